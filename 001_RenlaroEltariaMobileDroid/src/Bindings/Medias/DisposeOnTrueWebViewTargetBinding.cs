@@ -1,0 +1,30 @@
+using Android.Webkit;
+using MvvmCross.Platforms.Android.Binding.Target;
+
+namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Medias
+{
+    /// <summary>
+    /// https://www.mvvmcross.com/documentation/binding/customizing-android-target-binding
+    /// </summary>
+    public class DisposeOnTrueWebViewTargetBinding : MvxAndroidTargetBinding<WebView, bool?>
+    {
+        public DisposeOnTrueWebViewTargetBinding(WebView target)
+            : base(target)
+        {
+        }
+
+        /// <summary>
+        /// Only true destroys the web view; false and null do nothing, so the same view cannot be
+        /// brought back through this binding.
+        /// </summary>
+        protected override void SetValueImpl(WebView target, bool? value)
+        {
+            if (target != null && value.HasValue && value.Value)
+            {
+                target.Destroy();
+                target.Dispose();
+                target = null;
+            }
+        }
+    }
+}

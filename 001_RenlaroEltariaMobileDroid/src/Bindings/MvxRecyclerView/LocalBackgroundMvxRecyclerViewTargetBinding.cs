@@ -1,0 +1,20 @@
+using MvvmCross.DroidX.RecyclerView;
+using MvvmCross.Platforms.Android.Binding.Target;
+
+namespace Renlaro.Eltaria.Mobile.Droid.Bindings.MvxRecyclerView
+{
+    /// <summary>
+    /// https://www.mvvmcross.com/documentation/binding/customizing-android-target-binding
+    /// </summary>
+    public class LocalBackgroundMvxRecyclerViewTargetBinding : MvxAndroidTargetBinding<MvxRecyclerView, string>
+    {
+        public LocalBackgroundMvxRecyclerViewTargetBinding(MvxRecyclerView target)
+            : base(target)
+        {
+        }
+
+        protected override void SetValueImpl(MvxRecyclerView target, string value)
+        {
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Globalization;
+using Eltaria.Mobile.Core.Services.Theme;
+using Microcharts;
+using MvvmCross.Converters;
+using Eltaria.DataObject.Notifications.Global;
+using Eltaria.Mobile.Core.ViewModels.Alert;
+using Eltaria.Mobile.EmbeddedResources;
+using Xamarin.Essentials;
+
+namespace Renlaro.Eltaria.Mobile.Droid.Converters
+{
+    /// <summary>
+    /// Shows an alert's state label; a started alert shows its percentage instead.
+    /// </summary>
+    public class AlertStateToStringConverter : MvxValueConverter<AlertItemViewModel, string>
+    {
+        protected override string Convert(AlertItemViewModel value, Type targetType, object parameter, CultureInfo culture)
+        {
+            // A null item shows nothing, so the binding stays empty.
+            if (value == null)
+            {
+                return string.Empty;
+            }
+
+            switch (value.State)
+            {
+                case GlobalNotificationStateSdo.ended:
+                    return AdminAlert.TxtAdminAlertEndedStateLabel;
+
+                case GlobalNotificationStateSdo.started:
+                    return value.Percentage;
+
+                case GlobalNotificationStateSdo.scheduled:
+                    return AdminAlert.TxtAdminAlertPlannedStateLabel;
+
+                // Any other state shows an empty label.
+                default:
+                    return "";
+            }
+        }
+    }
+}

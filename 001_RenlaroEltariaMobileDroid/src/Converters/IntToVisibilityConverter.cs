@@ -1,0 +1,36 @@
+using System;
+using System.Globalization;
+using System.Text;
+using Android.Views;
+using MvvmCross.Converters;
+using MvvmCross.Plugin.Visibility;
+using MvvmCross.UI;
+using Eltaria.Mobile.Common.Models;
+using Eltaria.Mobile.Core.Converters;
+using Eltaria.Mobile.Core.ViewModels.Wall;
+
+namespace Renlaro.Eltaria.Mobile.Droid.Converters
+{
+    /// <summary>
+    /// Android wrapper over the shared core rule for integers, mapping its boolean result onto
+    /// MvxVisibility.
+    /// </summary>
+    public class IntToVisibilityConverter :
+        MvxBaseVisibilityValueConverter<int>
+    {
+        protected override MvxVisibility Convert(int value, object parameter, CultureInfo culture)
+        {
+            MvxVisibility vis = MvxVisibility.Collapsed;
+            // Any non-null binding parameter, whatever its value, is passed to the core rule as
+            // true.
+            bool param = parameter != null;
+            // The global:: prefix is needed because this class has the same simple name as the
+            // core converter.
+            if (global::Eltaria.Mobile.Core.Converters.IntToVisibilityConverter.Convert(value, param))
+            {
+                vis = MvxVisibility.Visible;
+            }
+            return vis;
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Drawing;
+using System.Globalization;
+
+using Android.Graphics;
+using AndroidX.Core.Content;
+using MvvmCross.Plugin.Color;
+using Eltaria.DataObject.Post;
+using Eltaria.Mobile.Core.Services.Theme;
+using Color = System.Drawing.Color;
+
+namespace Renlaro.Eltaria.Mobile.Droid.Converters
+{
+    public class UgcStatusToColorConverter : MvxColorValueConverter<PostSocStateSdo>
+    {
+        protected override Color Convert(PostSocStateSdo value, object parameter, CultureInfo culture)
+        {
+            // All five colours are resolved on every call from the current Android context. Draft
+            // and Awaiting share one colour, and Archived, Deleted, Hidden, None and any other
+            // state share the grey.
+            Color primaryColor = Color.FromArgb(new Android.Graphics.Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.MyGreen)).ToArgb());
+            Color successColor = Color.FromArgb(new Android.Graphics.Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.Purple)).ToArgb());
+            Color warningColor = Color.FromArgb(new Android.Graphics.Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.Orange)).ToArgb());
+            Color dangerColor = Color.FromArgb(new Android.Graphics.Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.BadgeErrorColor)).ToArgb());
+            Color infoColor = Color.FromArgb(new Android.Graphics.Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.BadgeGrey)).ToArgb());
+
+            switch (value)
+            {
+                case PostSocStateSdo.Draft:
+                    return primaryColor;
+
+
+                case PostSocStateSdo.Awaiting:
+                    return primaryColor;
+
+                case PostSocStateSdo.Refused:
+                    return successColor;
+
+                case PostSocStateSdo.Scheduled:
+                    return warningColor;
+
+                case PostSocStateSdo.Published:
+                    return dangerColor;
+
+                case PostSocStateSdo.Archived:
+                    return infoColor;
+
+                case PostSocStateSdo.Deleted:
+                    return infoColor;
+
+                case PostSocStateSdo.Hidden:
+                    return infoColor;
+
+                case PostSocStateSdo.None:
+                    return infoColor;
+
+                default:
+                    return infoColor;
+            }
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Globalization;
+using MvvmCross.Converters;
+using Eltaria.DataObject.Post;
+using Eltaria.Mobile.EmbeddedResources;
+
+namespace Renlaro.Eltaria.Mobile.Droid.Converters
+{
+    public class UgcStatusToLabel : MvxValueConverter<PostSocStateSdo, string>
+    {
+        protected override string Convert(PostSocStateSdo value, Type targetType, object parameter, CultureInfo culture)
+        {
+            // Hidden uses the hidden-draft label text. Any state not listed gives an empty label
+            // instead of throwing.
+            switch (value)
+            {
+                case PostSocStateSdo.Draft:
+                    return MyContent.TxtDraftLabel;
+
+                case PostSocStateSdo.Awaiting:
+                    return MyContent.TxtAwaitingLabel;
+
+                case PostSocStateSdo.Refused:
+                    return MyContent.TxtRefusedLabel;
+
+                case PostSocStateSdo.Scheduled:
+                    return MyContent.TxtScheduledLabel;
+
+                case PostSocStateSdo.Published:
+                    return MyContent.TxtPublishedLabel;
+
+                case PostSocStateSdo.Archived:
+                    return MyContent.TxtArchivedLabel;
+
+                case PostSocStateSdo.Deleted:
+                    return MyContent.TxtDeletedLabel;
+
+                case PostSocStateSdo.Hidden:
+                    return MyContent.TxtHiddenDraftLabel;
+
+                case PostSocStateSdo.Processing:
+                    return MyContent.TxtProcessingLabel;
+
+                case PostSocStateSdo.ProcessingError:
+                    return MyContent.TxtProcessingErrorLabel;
+
+                case PostSocStateSdo.None:
+                    return MyContent.TxtNoneLabel;
+
+                default:
+                    return string.Empty;
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Gifs
+{
+    public interface IGifChooserClickListener
+    {
+        /// <summary>
+        /// The position is an index into the adapter's list of animated images.
+        /// </summary>
+        void OnGifClicked(int position);  
+    }
+}

@@ -1,0 +1,11 @@
+namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Gifs
+{
+    public interface IGifChooserClickListener
+    {
+        /// <summary>
+        /// The position is the tapped cell's adapter position, used as an index into the gif
+        /// collection.
+        /// </summary>
+        void OnGifClicked(int position);
+    }
+}

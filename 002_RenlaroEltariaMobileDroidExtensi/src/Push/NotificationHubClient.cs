@@ -1,0 +1,125 @@
+namespace Renlaro.Eltaria.Mobile.Droid.Extension.Push
+{
+    using System;
+    using System.Threading.Tasks;
+    using Renlaro.Eltaria.Mobile.Droid.Shared.Push;
+    using global::Eltaria.Mobile.Common;
+    using global::Eltaria.Mobile.Common.Configuration;
+    using global::Eltaria.Mobile.Common.Services;
+    using global::Eltaria.Mobile.Core.CrossPlugins.PushNotifications;
+    using global::Eltaria.Mobile.Core.Services.Notifications;
+    using global::Eltaria.Mobile.Core.Services.Resilience;
+    using WindowsAzure.Messaging.NotificationHubs;
+
+    /// <summary>
+    /// Registration work runs on background threads; the returned tasks finish before that work
+    /// does.
+    /// </summary>
+    public class NotificationHubClient : INotificationHubClient
+    {
+        public NotificationHubClient()
+        {
+
+        }
+
+        /// <summary>
+        /// REgister to notification hub 
+        /// </summary>
+        public Task Register()
+        {
+            // Tags are copied before the connectivity check so UpdateTags or a later Register
+            // still sees the latest set while offline.
+            PushManager.PushTags = EltariaApp.Instance.NotificationHubTags;
+
+            if (!ResilienceService.Instance.IsConnected)
+                return Task.CompletedTask;
+            // A dedicated thread keeps hub start-up off the caller; an async lambda passed to
+            // Thread ends the thread at its first await, so failures surface only through the
+            // logger.
+            var thread = new System.Threading.Thread(async () =>
+            {
+                // With no tags the hub registration is dropped; note this also clears
+                // PushManager.PushTags, so AddTags below receives null.
+                if (PushManager.PushTags == null ||
+                PushManager.PushTags.Count == 0)
+                    await UnregisterHub();
+
+                // A changed hub name or connection string means the old registration points
+                // elsewhere, so it is cleared before starting again.
+                if (NotificationHubService.NotificationHubName != AzureNotifHub.NotificationHubName ||
+                    NotificationHubService.NotificationHubConnectionString != AzureNotifHub.ListenConnectionString)
+                    await UnregisterHub();
+
+                try
+                {
+                    NotificationHub.Start(AndroidService.Instance.CurrentTopActivity.Activity.Application, NotificationHubService.NotificationHubName, NotificationHubService.NotificationHubConnectionString);
+                    // Tags are replaced rather than merged so removed tags stop matching.
+                    NotificationHub.ClearTags();
+                    NotificationHub.AddTags(PushManager.PushTags);
+
+                }
+                catch (Exception ex)
+                {
+                    if (AppLogger.Instance != null)
+                        AppLogger.Instance.TrackException(ex);
+                }
+            });
+            thread.Start();
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Unregister 
+        /// </summary>
+        public Task Unregister()
+        {
+            var thread = new System.Threading.Thread(async () =>
+            {
+                await UnregisterHub();
+            });
+            thread.Start();
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Unregister tags
+        /// </summary>
+        private Task UnregisterHub()
+        {
+            try
+            {
+                // Local tag state is cleared even when offline, so the next Register starts from
+                // the app's tags again.
+                EltariaApp.Instance.NotificationHubTags = PushManager.PushTags = null;
+                if (!ResilienceService.Instance.IsConnected)
+                    return Task.CompletedTask;
+                NotificationHub.ClearTags();
+                NotificationHub.Instance.Dispose();
+            }
+            catch (Exception ex)
+            {
+                if (AppLogger.Instance != null)
+                    AppLogger.Instance.TrackException(ex);
+            }
+            return Task.CompletedTask;
+        }
+
+        public Task UpdateTags()
+        {
+            try
+            {
+                PushManager.PushTags = EltariaApp.Instance.NotificationHubTags;
+                if (!ResilienceService.Instance.IsConnected)
+                    return Task.CompletedTask;
+                NotificationHub.ClearTags();
+                NotificationHub.AddTags(PushManager.PushTags);
+            }
+            catch (Exception ex)
+            {
+                if (AppLogger.Instance != null)
+                    AppLogger.Instance.TrackException(ex);
+            }
+            return Task.CompletedTask;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Eltaria.DataObject.AdminThirdPartyAuthProvider
+{
+    /// <summary>
+    /// Empty response type with no members yet.
+    /// </summary>
+    public class AdminThirdPartyAuthProviderConfigurationResponseSdo
+    {
+        public AdminThirdPartyAuthProviderConfigurationResponseSdo()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Runtime.Serialization;
+
+namespace Eltaria.DataObject.Campaign
+{
+    public enum TypeCampaignSdo
+    {
+        /// <summary>
+        /// None is -1, so the default of 0 means Double, not no campaign type.
+        /// </summary>
+        [EnumMember]
+        None = -1,
+        [EnumMember]
+        Double = 0,
+        [EnumMember]
+        Triple = 1,
+        [EnumMember]
+        HighLight = 2,
+    }
+} 

@@ -1,0 +1,6 @@
+namespace Eltaria.DataObject.Chat;
+
+public class ChatConfigurationSdo
+{
+    public bool IsPrivateChatEnabled { get; set; }
+}

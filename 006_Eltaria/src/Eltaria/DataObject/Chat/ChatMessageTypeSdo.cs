@@ -1,0 +1,12 @@
+namespace Eltaria.DataObject.Chat;
+
+/// <summary>
+/// UserMessage is 0 and is the default message type.
+/// </summary>
+public enum ChatMessageTypeSdo
+{
+  UserMessage,
+  CustomMessage,
+  UserJoin,
+  UserLeave,
+}

@@ -1,0 +1,9 @@
+namespace Eltaria.DataObject.Chat
+{
+    /// <summary>
+    /// Signal that the sender stopped typing; carries only the base request fields.
+    /// </summary>
+    public class HasStoppedTypingChatMessageRequestSdo : ChatMessageRequestSdo
+    {
+    }
+}

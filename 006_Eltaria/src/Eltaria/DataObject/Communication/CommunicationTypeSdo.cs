@@ -1,0 +1,11 @@
+namespace Eltaria.DataObject.Communication
+{
+    /// <summary>
+    /// Newsletter is 0 and is the default.
+    /// </summary>
+    public enum CommunicationTypeSdo
+    {
+        Newsletter,
+        Notification
+    }
+}

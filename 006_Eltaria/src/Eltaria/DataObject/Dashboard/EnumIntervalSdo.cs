@@ -1,0 +1,11 @@
+namespace Eltaria.DataObject.Dashboard
+{
+    /// <summary>
+    /// DAY is 0 and is the default.
+    /// </summary>
+    public enum EnumIntervalSdo
+    {
+        DAY,
+        MONTH,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Eltaria.DataObject.FilterRule;
+/// <summary>
+/// Post is 0 and is the default context.
+/// </summary>
+public enum FilterRuleContextSdo
+{
+  Post,
+  User,
+}

@@ -1,0 +1,10 @@
+namespace Eltaria.DataObject.Media;
+
+/// <summary>
+/// View is 0 and is the default.
+/// </summary>
+public enum AssetStatTypeSdo
+{
+  View,
+  Download
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Eltaria.DataObject.Media.Document
+{
+    public class DocumentMediaSdo
+    {
+        public Guid MediaId { get; set; }
+        public string Title { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Eltaria.DataObject.NewsFeed
+{
+    public enum NewsFeedItemTypeSdo
+    {
+        /// <summary>
+        /// Unknow is 0, the value of an unset item type.
+        /// </summary>
+        Unknow = 0,
+        PostCommented = 1,
+        UscAccepted = 2,
+        KudosGiven = 3
+    }
+}

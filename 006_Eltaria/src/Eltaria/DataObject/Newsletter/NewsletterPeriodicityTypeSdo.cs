@@ -1,0 +1,13 @@
+namespace Eltaria.DataObject.Newsletter
+{
+    public enum NewsletterPeriodicityTypeSdo
+    {
+        /// <summary>
+        /// Day is 0 by position.
+        /// </summary>
+        Day,
+        Week,
+        Month,
+        Year
+    }
+}

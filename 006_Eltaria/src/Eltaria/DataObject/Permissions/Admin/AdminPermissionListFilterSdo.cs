@@ -1,0 +1,6 @@
+namespace Eltaria.DataObject.Permissions.Admin
+{
+    public class AdminPermissionListFilterSdo
+    {
+    }
+}

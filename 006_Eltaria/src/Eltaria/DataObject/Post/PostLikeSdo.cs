@@ -1,0 +1,11 @@
+using System;
+
+namespace Eltaria.DataObject.Post
+{
+    public class PostLikeSdo
+    {
+        public string Name { get; set; }
+        public int NbLike { get; set; }
+        public Guid UserId { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Eltaria.DataObject.Post
+{
+    public enum PostSocMyEltariaDisplaySdo
+    {
+        /// <summary>
+        /// UserAbos is 0 by position.
+        /// </summary>
+        UserAbos,
+        ForcedOn,
+        ForcedOff
+    }
+}

@@ -1,0 +1,10 @@
+namespace Eltaria.DataObject.Promotion
+{
+    public class PromotionRequest
+    {
+        /// <summary>
+        /// Identifies the requesting client's OS source.
+        /// </summary>
+        public string OsSourceName { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Eltaria.DataObject.Push.Payload
+{
+    public class ChallengeEndedPayloadSdo
+    {
+        public Guid ChallengeId { get; set; }
+        public Guid CopId { get; set; }
+        public DateTime EventDate { get; set; }
+        public bool HasAccessRestriction { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Eltaria.DataObject.SocialMediaPublishing.PostShare
+{
+    /// <summary>
+    /// A scheduled share of an existing post.
+    /// </summary>
+    public class PostShareSmpItemSdo: SmpItemSdo
+    {
+        public PostShareSmpItemSdo()
+        {
+        }
+
+        public override SmpEntityTypeSdo EntityType => SmpEntityTypeSdo.PostShare;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Eltaria.DataObject.SocialNetwork.Post
+{
+    public enum SocialNetworkPostSubMetricSdo
+    {
+        // LinkedIn 
+        linkedin_reactions
+    }
+}

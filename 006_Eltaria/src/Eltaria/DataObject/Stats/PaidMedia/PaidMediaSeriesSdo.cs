@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace Eltaria.DataObject.Stats.PaidMedia
+{
+	public class PaidMediaSeriesSdo
+	{
+		public string Name { get; set; }
+
+		/// <summary>
+		/// Null until assigned. It holds doubles, so fractional points are kept.
+		/// </summary>
+		public IEnumerable<double> Data { get; set; }
+
+		public string DataColor { get; set; }
+	}
+}

@@ -1,0 +1,8 @@
+namespace Eltaria.DataObject.Translation;
+
+public class TranslationTypeStatSdo
+{
+    public int TotalTranslations { get; set; }
+
+    public int TotalCharacters { get; set; }
+}

@@ -1,0 +1,24 @@
+using System;
+
+namespace Eltaria.DataObject.UserGroup
+{
+    public class DynamicsUserGroupAssignmentSdo
+    {
+        public Guid UserId { get; set; }
+
+        public Guid CopId { get; set; }
+
+        public DateTime? JoinDate { get; set; }
+
+        public DateTime? HiringDate { get; set; }
+
+        /// <summary>
+        /// HiringDate is used only for BasedOnHiringDate. Any other type, including null, uses
+        /// JoinDate.
+        /// </summary>
+        public DateTime? GetReferenceDate(DynamicUserGroupsTypeSdo? type)
+        {
+            return (type == DynamicUserGroupsTypeSdo.BasedOnHiringDate) ? HiringDate : JoinDate;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace Eltaria.DataObject.WebAPI.ApiRequests.MediaLibrary.OneDrive
+{
+    /// <summary>
+    /// Media thumbnail bby share URL request.
+    /// </summary>
+    public class MediaThumbnailByShareUrlRequest
+    {
+        /// <summary>
+        /// Gets or sets the share URL.
+        /// </summary>
+        /// <value>
+        /// The share URL.
+        /// </value>
+        [Required]
+        public string ShareUrl { get; set; }
+    }
+}

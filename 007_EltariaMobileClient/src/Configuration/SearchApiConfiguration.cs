@@ -1,0 +1,6 @@
+namespace Eltaria.Mobile.Client.Configuration;
+
+public class SearchApiConfiguration
+{
+    public string ApiRootUrl { get; set; }
+}

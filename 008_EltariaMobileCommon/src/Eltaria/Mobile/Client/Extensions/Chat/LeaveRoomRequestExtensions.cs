@@ -1,0 +1,26 @@
+using Eltaria.DataObject.WebAPI.ApiRequests.Chat;
+using System.Text;
+
+namespace Eltaria.Mobile.Client.Extensions.Chat
+{
+    public static class LeaveRoomRequestExtensions
+    {
+        /// <summary>
+        /// Produces a single "userids" entry built from every id in request.UserIds.
+        /// </summary>
+        public static IDictionary<string, string> AsQueryParameters(this LeaveRoomRequest request)
+        {
+            StringBuilder strBuilder = new StringBuilder();
+
+            foreach(Guid userId in request.UserIds)
+            {
+                strBuilder.Append(userId.ToString());
+            }
+
+            return new Dictionary<string, string>
+            {
+                { "userids", strBuilder.ToString() }
+            };
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace Eltaria.Mobile.Common.Extensions
+{
+    public static class SafeListExtensions
+    {
+        /// <summary>
+        /// Returns a new empty list in place of null, so callers can enumerate without a null
+        /// check.
+        /// </summary>
+        public static List<T> Safe<T>(this List<T> items)
+        {
+            return items ?? Enumerable.Empty<T>().ToList();
+        }
+        public static ICollection<T> Safe<T>(this ICollection<T> items)
+        {
+            return items ?? Enumerable.Empty<T>().ToList();
+        }
+        /// <summary>
+        /// For plain sequences no list is allocated. An empty enumerable is returned instead.
+        /// </summary>
+        public static IEnumerable<T> Safe<T>(this IEnumerable<T> items)
+        {
+            return items ?? Enumerable.Empty<T>();
+        }
+    }
+}

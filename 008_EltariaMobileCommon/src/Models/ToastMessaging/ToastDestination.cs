@@ -1,0 +1,11 @@
+namespace Eltaria.Mobile.Common.Models.ToastMessaging
+{
+    /// <summary>
+    /// Root is 0 and is the default when no destination is given.
+    /// </summary>
+    public enum ToastDestination
+    {
+        Root,
+        Ugc
+    }
+}

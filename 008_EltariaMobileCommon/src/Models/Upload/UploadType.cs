@@ -1,0 +1,12 @@
+namespace Eltaria.Mobile.Common.Models.Upload
+{
+    /// <summary>
+    /// Other is the catch-all for uploads that are neither Ugc nor Chat.
+    /// </summary>
+    public enum UploadType
+    {
+        Ugc,
+        Chat,
+        Other
+    }
+}

@@ -1,0 +1,13 @@
+using MvvmCross.Plugin.Messenger;
+
+namespace Eltaria.Mobile.Core.Messenging.Chat;
+
+/// <summary>
+/// This message has no payload; receiving this type is the whole signal.
+/// </summary>
+public class UpdateChatCountMessage : MvxMessage
+{
+    public UpdateChatCountMessage(object sender) : base(sender)
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using MvvmCross.Plugin.Messenger;
+
+namespace Eltaria.Mobile.Core.Messenging.Competition
+{
+    /// <summary>
+    /// This message has no payload; receiving this type is the whole signal.
+    /// </summary>
+    public class RefreshCompetitionMessage : MvxMessage
+    {
+        public RefreshCompetitionMessage(object sender) : base(sender)
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Eltaria.DataObject.Notifications;
+using Eltaria.Mobile.Core.Resilience.Models;
+
+namespace Eltaria.Mobile.Core.Services.Notifications.Models;
+
+/// <summary>
+/// Resilient POST of a NotificationAction that archives a single notification.
+/// </summary>
+public class ArchiveNotificationRequest: BaseResilientPostRequest<NotificationAction>
+{
+    
+}

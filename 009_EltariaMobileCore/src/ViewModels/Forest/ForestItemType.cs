@@ -1,0 +1,12 @@
+namespace Eltaria.Mobile.Core.ViewModels.Forest
+{
+    /// <summary>
+    /// Kind of item in a forest view; Planter is the default value.
+    /// </summary>
+    public enum ForestItemType
+    {
+        Planter,
+        
+        Tree
+    }
+}

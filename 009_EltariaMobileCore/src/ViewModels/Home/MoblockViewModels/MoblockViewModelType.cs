@@ -1,0 +1,16 @@
+namespace Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels
+{
+    /// <summary>
+    /// Explicitly numbered, so Challenge is 0 and therefore the default value.
+    /// </summary>
+    public enum MoblockViewModelType
+    {
+        Challenge = 0,
+        Gamification = 1,
+        Post = 2,
+        Title = 3,
+        Channel = 4,
+        Pinned = 5,
+        External = 6
+    }
+}

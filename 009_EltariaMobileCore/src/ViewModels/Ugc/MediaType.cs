@@ -1,0 +1,17 @@
+namespace Eltaria.Mobile.Core.ViewModels.Ugc
+{
+    /// <summary>
+    /// Explicit numbers: TakePicture is 0 and the default, and Other is last at 7.
+    /// </summary>
+    public enum MediaType
+    {
+        TakePicture = 0,
+        Pictures = 1,
+        Video = 2,
+        Gif = 3,
+        File = 4,
+        Cancel = 5,
+        Delete = 6,
+        Other = 7
+    }
+}

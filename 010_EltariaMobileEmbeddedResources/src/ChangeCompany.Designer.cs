@@ -1,0 +1,34 @@
+namespace Eltaria.Mobile.EmbeddedResources;
+
+  public static class ChangeCompany
+  {
+      static string GetString(string value)
+      {
+          return Eltaria.Mobile.EmbeddedResources.Strings.ChangeCompany
+                  .ResourceManager.GetString(
+                      value,
+                      System.Globalization.CultureInfo.CurrentCulture);
+      }
+          
+      public static string TxtDescriptionLabel
+      {
+          get
+          {
+              return GetString("TxtDescriptionLabel");
+          }
+      }
+      public static string TxtTitleLabel
+      {
+          get
+          {
+              return GetString("TxtTitleLabel");
+          }
+      }
+      public static string TxtConnectedLabel
+      {
+          get
+          {
+              return GetString("TxtConnectedLabel");
+          }
+      }
+  }

@@ -1,0 +1,10 @@
+namespace Eltaria.Signal.Common
+{
+    /// <summary>
+    /// Response carrying a peer's serialized public identity key.
+    /// </summary>
+    public class GetPublicIdentityResponse
+    {
+        public byte[] Identity { get; set; }
+    }
+}
