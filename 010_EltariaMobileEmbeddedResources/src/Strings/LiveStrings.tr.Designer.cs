@@ -9,14 +9,14 @@ namespace Eltaria.Mobile.EmbeddedResources.Strings {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Build.Tasks.StronglyTypedResourceBuilder", "15.1.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    public partial class LiveStrings_tr {
+    public partial class LiveStrings {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
         private static global::System.Globalization.CultureInfo resourceCulture;
         
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal LiveStrings_tr() {
+        internal LiveStrings() {
         }
         
         /// <summary>
@@ -26,7 +26,7 @@ namespace Eltaria.Mobile.EmbeddedResources.Strings {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Eltaria.Mobile.EmbeddedResources.Strings.LiveStrings.tr", typeof(LiveStrings_tr).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Eltaria.Mobile.EmbeddedResources.Strings.LiveStrings", typeof(LiveStrings).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

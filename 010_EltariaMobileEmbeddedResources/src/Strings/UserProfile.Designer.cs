@@ -1,0 +1,24 @@
+namespace Eltaria.Mobile.EmbeddedResources.Strings {
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    public class UserProfile {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        internal UserProfile() {
+        }
+        
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        public static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    resourceMan = new global::System.Resources.ResourceManager("Eltaria.Mobile.EmbeddedResources.Strings.UserProfile", typeof(UserProfile).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+    }
+}
