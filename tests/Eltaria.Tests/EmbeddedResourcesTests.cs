@@ -1,0 +1,42 @@
+using System.Globalization;
+using System.Linq;
+using System.Resources;
+using Eltaria.Mobile.EmbeddedResources;
+using Xunit;
+
+namespace Eltaria.Tests
+{
+    public class EmbeddedResourcesTests
+    {
+        [Fact]
+        public void EveryResourceSet_LoadsItsNeutralTexts_AndCultureTextsOverrideThem()
+        {
+            var saved = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+                Assert.False(string.IsNullOrEmpty(Access.TxtAccessButton));
+
+                var sets = typeof(Access).Assembly.GetTypes()
+                    .Where(t => t.Namespace == "Eltaria.Mobile.EmbeddedResources.Strings")
+                    .Select(t => t.GetProperty("ResourceManager")?.GetValue(null) as ResourceManager)
+                    .Where(rm => rm != null).ToList();
+                Assert.True(sets.Count >= 60);
+                foreach (var rm in sets)
+                {
+                    var entry = rm.GetResourceSet(CultureInfo.InvariantCulture, true, false).Cast<System.Collections.DictionaryEntry>().First();
+                    Assert.False(string.IsNullOrEmpty(rm.GetString((string)entry.Key)), rm.BaseName);
+                }
+
+                var neutral = ChatStrings.TxtConversationsLabel;
+                CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+                Assert.NotEqual(neutral, ChatStrings.TxtConversationsLabel);
+                Assert.False(string.IsNullOrEmpty(ChatStrings.TxtConversationsLabel));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = saved;
+            }
+        }
+    }
+}
