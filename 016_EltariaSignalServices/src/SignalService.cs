@@ -164,19 +164,19 @@ namespace Eltaria.Signal.Services
         /// </summary>
         public async Task<bool> SendMessage(Guid currentUserId, SendChatMessageRequestSdo message)
         {
-            if (message.TargetedGroup != PushGroupKeySdo.CHAT)
+            if (message.TargetedGroup != PushGroupKeySdo.ChatRoom)
             {
                 return await _server.SendMessage(message);
             }
 
             var roomInfos = await _server.GetRoomConversationInfos(message.TargetedGroupId);
 
-            if (roomInfos.EncryptionType == RoomEncryptionTypeSdo.NONE)
+            if (roomInfos.EncryptionType == RoomEncryptionTypeSdo.ClearText)
             {
                 return await _server.SendMessage(message);
             }
 
-            if (roomInfos.ConversationType == RoomConversationTypeSdo.PRIVATE)
+            if (roomInfos.ConversationType == RoomConversationTypeSdo.OneToOne)
             {
                 // The peer is the first participant other than the current user. If there is none,
                 // this yields Guid.Empty.
@@ -249,11 +249,11 @@ namespace Eltaria.Signal.Services
 
                 if (ciphertextMessage is PreKeySignalMessage)
                 {
-                    message.EncryptionType = ChatMessageEncryptionTypeSdo.PREKEY;
+                    message.EncryptionType = ChatMessageEncryptionTypeSdo.EncryptedWithHandshake;
                 }
                 else
                 {
-                    message.EncryptionType = ChatMessageEncryptionTypeSdo.SIGNAL;
+                    message.EncryptionType = ChatMessageEncryptionTypeSdo.Encrypted;
                 }
 
                 return await _server.SendMessage(message);
@@ -267,7 +267,7 @@ namespace Eltaria.Signal.Services
         /// </summary>
         public async Task<string> Decrypt(ChatMessagePayloadSdo message)
         {
-            if (message.EncryptionType == ChatMessageEncryptionTypeSdo.NONE || message.TargetedGroup != PushGroupKeySdo.CHAT)
+            if (message.EncryptionType == ChatMessageEncryptionTypeSdo.ClearText || message.TargetedGroup != PushGroupKeySdo.ChatRoom)
             {
                 return message.Message;
             }
@@ -293,7 +293,7 @@ namespace Eltaria.Signal.Services
         /// </summary>
         public async Task<Dictionary<string, object>> DecryptMetadata(ChatMessagePayloadSdo message)
         {
-            if (message.EncryptionType == ChatMessageEncryptionTypeSdo.NONE || message.TargetedGroup != PushGroupKeySdo.CHAT)
+            if (message.EncryptionType == ChatMessageEncryptionTypeSdo.ClearText || message.TargetedGroup != PushGroupKeySdo.ChatRoom)
             {
                 return message.Metadata;
             }

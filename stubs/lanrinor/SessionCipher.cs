@@ -50,7 +50,7 @@ namespace lanrinor
 
             var chainKey = state.SenderChain.ChainKey;
             var message = new SignalMessage { RatchetKey = state.SenderChain.SenderRatchetKey, Counter = chainKey.Index, PreviousCounter = state.PreviousCounter };
-            message.Ciphertext = ByteString.CopyFrom(Seal(SessionBuilder.MessageKeyOf(chainKey), Header(message, state.LocalIdentityPublic, state.RemoteIdentityPublic), paddedMessage));
+            message.Ciphertext = ByteString.CopyFrom(Seal(SessionBuilder.MessageKeyOf(chainKey), Header(message, state.LocalRegistrationId, state.LocalIdentityPublic, state.RemoteIdentityPublic), paddedMessage));
             state.SenderChain.ChainKey = SessionBuilder.NextChainKey(chainKey);
             sessionStore.StoreSession(remoteAddress, record);
 
@@ -176,7 +176,7 @@ namespace lanrinor
             }
 
             var messageKey = MessageKeyFor(chain, message.Counter);
-            var plaintext = Open(messageKey, Header(message, state.RemoteIdentityPublic, state.LocalIdentityPublic), message.Ciphertext.ToByteArray());
+            var plaintext = Open(messageKey, Header(message, state.RemoteRegistrationId, state.RemoteIdentityPublic, state.LocalIdentityPublic), message.Ciphertext.ToByteArray());
             // The peer answered: the session no longer needs pre-key messages.
             state.PendingPreKey = null;
             return plaintext;
@@ -218,13 +218,13 @@ namespace lanrinor
         }
 
         /// <summary>
-        /// What the cipher authenticates besides the body: sender and receiver identities and the
-        /// message's ratchet key and counters.
+        /// What the cipher authenticates besides the body: the sender's registration id, sender and
+        /// receiver identities, and the message's ratchet key and counters.
         /// </summary>
-        private static byte[] Header(SignalMessage message, ByteString senderIdentity, ByteString receiverIdentity)
+        private static byte[] Header(SignalMessage message, uint senderRegistrationId, ByteString senderIdentity, ByteString receiverIdentity)
         {
             var header = new SignalMessage { RatchetKey = message.RatchetKey, Counter = message.Counter, PreviousCounter = message.PreviousCounter };
-            return SessionBuilder.Concat(senderIdentity.ToByteArray(), receiverIdentity.ToByteArray(), header.ToByteArray());
+            return SessionBuilder.Concat(BitConverter.GetBytes(senderRegistrationId), senderIdentity.ToByteArray(), receiverIdentity.ToByteArray(), header.ToByteArray());
         }
 
         private static byte[] Seal(MessageKey key, byte[] associatedData, byte[] plaintext)

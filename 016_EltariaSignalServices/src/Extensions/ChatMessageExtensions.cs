@@ -17,8 +17,8 @@ namespace Eltaria.Signal.Services.Extensions
 
             return message.EncryptionType switch
             {
-                ChatMessageEncryptionTypeSdo.PREKEY => new PreKeySignalMessage(decodedMessage),
-                ChatMessageEncryptionTypeSdo.SIGNAL => new SignalMessage(decodedMessage),
+                ChatMessageEncryptionTypeSdo.EncryptedWithHandshake => new PreKeySignalMessage(decodedMessage),
+                ChatMessageEncryptionTypeSdo.Encrypted => new SignalMessage(decodedMessage),
                 _ => throw new ArgumentOutOfRangeException(nameof(message.EncryptionType), "Un message non chiffré a été transmis dans une room chiffrée")
             };
         }
@@ -33,8 +33,8 @@ namespace Eltaria.Signal.Services.Extensions
 
             return message.EncryptionType switch
             {
-                ChatMessageEncryptionTypeSdo.PREKEY => new PreKeySignalMessage(decodedMessage),
-                ChatMessageEncryptionTypeSdo.SIGNAL => new SignalMessage(decodedMessage),
+                ChatMessageEncryptionTypeSdo.EncryptedWithHandshake => new PreKeySignalMessage(decodedMessage),
+                ChatMessageEncryptionTypeSdo.Encrypted => new SignalMessage(decodedMessage),
                 _ => throw new ArgumentOutOfRangeException(nameof(message.EncryptionType), "Un message non chiffré a été transmis dans une room chiffrée")
             };
         }
