@@ -1,0 +1,7 @@
+// Stands in for MvvmCross: named in the app's linker list only; nothing calls a member of it.
+namespace MvvmCross.Commands
+{
+    public class MvxCommandCollectionBuilder
+    {
+    }
+}
