@@ -98,12 +98,12 @@ namespace Eltaria.DataObject.AuthAndRegister
         }
 
         /// <summary>
-        /// All defined providers except NotSpecified.
+        /// All defined providers except None.
         /// </summary>
         public static AccessProviderTypeSdo[] GetAllProviders()
         {
             return Enum.GetValues(typeof(AccessProviderTypeSdo)).Cast<AccessProviderTypeSdo>()
-                .Where(p => p != AccessProviderTypeSdo.NotSpecified).ToArray();
+                .Where(p => p != AccessProviderTypeSdo.None).ToArray();
         }
         
         public static AccessProviderTypeSdo[] GetStandardProvidersToRegister()

@@ -63,7 +63,7 @@ namespace Eltaria.DataObject.Badge
         {
             get
             {
-                return Type == BadgeTypeSdo.DefaultBadge
+                return Type == BadgeTypeSdo.Manual
                        || Type == BadgeTypeSdo.MultipleAssignation
                        || (IsProgressBadge && BadgeCriterias.FirstOrDefault().Field != BadgeCriteriaFieldSdo.Rookie);
             }

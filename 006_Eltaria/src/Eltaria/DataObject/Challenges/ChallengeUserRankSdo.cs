@@ -17,7 +17,7 @@ public class ChallengeUserRankSdo
     public bool HasAccessRestriction { get; set; }
 
     /// <summary>
-    /// Builds the legacy rank shape. Any status other than Unregistered counts as registered, and
+    /// Builds the legacy rank shape. Any status other than NotRegistered counts as registered, and
     /// the picture is always empty.
     /// </summary>
     public ChallengeRankSdo ToOldRank()
@@ -27,7 +27,7 @@ public class ChallengeUserRankSdo
             ChallengeId = ChallengeId,
             ChallengeName = ChallengeName,
             ChallengePictureUrl = string.Empty,
-            IsRegistered = Status != ChallengeUserRankStatusSdo.Unregistered,
+            IsRegistered = Status != ChallengeUserRankStatusSdo.NotRegistered,
             Points = Points,
             Rank = Rank,
             UsrId = UsrId

@@ -23,7 +23,7 @@ namespace Eltaria.DataObject.Competition
         {
             get
             {
-                return Result == MatchResultTypeSdo.Unknow && MinPronoDate <= DateTime.UtcNow && DateTime.UtcNow <= MaxPronoDate;
+                return Result == MatchResultTypeSdo.Unknown && MinPronoDate <= DateTime.UtcNow && DateTime.UtcNow <= MaxPronoDate;
             }
         }
         public MatchResultTypeSdo Result { get; set; }

@@ -79,6 +79,14 @@ namespace Eltaria.DataObject.Extensions
             return defaultValue;
         }
 
+        /// <summary>
+        /// Same lookup as ToEnumSafe(string), falling back to defaultValue when no name matches.
+        /// </summary>
+        public static T ToEnumSafe<T>(this string s, T defaultValue) where T : struct
+        {
+            return s.ToEnumSafe<T>() ?? defaultValue;
+        }
+
         public static T ToEnumSafe<T>(this string s, T defaultValue, bool ignoreCase) where T : struct
         {
             if (Enum.TryParse(s, ignoreCase, out T t))

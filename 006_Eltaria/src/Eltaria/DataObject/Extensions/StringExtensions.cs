@@ -105,7 +105,7 @@ namespace Eltaria.DataObject.Extensions
         /// <summary>
         /// Turns edited HTML into plain text, optionally keeping line breaks as "&lt;br&gt;".
         /// </summary>
-        public static string CleanContentEditableHtml(this string desc, bool allowBr)
+        public static string CleanContentEditableHtml(this string desc, bool allowBr = false)
         {
             if (string.IsNullOrEmpty(desc))
             {

@@ -10,6 +10,7 @@ namespace Eltaria.DataObject.Media
         Youtube,
         Eltaria,
         AzureVideo,
-        Brightcove
+        Brightcove,
+        None
     }
 }

@@ -7,6 +7,7 @@ namespace Eltaria.DataObject.Newsletter
         /// </summary>
         Save,
         Preview,
-        MailingPreview
+        MailingPreview,
+        Mailing
     }
 }

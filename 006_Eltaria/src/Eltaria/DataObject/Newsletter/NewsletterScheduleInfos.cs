@@ -50,9 +50,9 @@ public class NewsletterPeriodicityInfosSdo : IValidModel
     {
         if (!Enum.IsDefined(typeof(WeekOfMonthSdo), weekOfMonth)) return false;
 
-        // EndMonthDay means a fixed day number of the month, so it takes a day but no weekday;
+        // Day means a fixed day number of the month, so it takes a day but no weekday;
         // every other week value takes exactly one weekday and a zero day.
-        if (weekOfMonth == (int)WeekOfMonthSdo.EndMonthDay)
+        if (weekOfMonth == (int)WeekOfMonthSdo.Day)
         {
             if (dayOfWeekList != null) return false;
             return dayOfMonth > 0 && dayOfMonth <= 31;
@@ -70,7 +70,7 @@ public class NewsletterPeriodicityInfosSdo : IValidModel
         if (!Enum.IsDefined(typeof(MonthSdo), month)) return false;
         if (!Enum.IsDefined(typeof(WeekOfMonthSdo), weekOfMonth)) return false;
 
-        if (weekOfMonth == (int)WeekOfMonthSdo.EndMonthDay)
+        if (weekOfMonth == (int)WeekOfMonthSdo.Day)
         {
             if (dayOfWeekList != null) return false;
             return dayOfMonth > 0 && dayOfMonth <= 31;
@@ -85,9 +85,9 @@ public class NewsletterPeriodicityInfosSdo : IValidModel
     {
         if (Type is NewsletterPeriodicityTypeSdo.Month or NewsletterPeriodicityTypeSdo.Year)
         {
-            // Relies on IsValid having passed: outside EndMonthDay the list holds exactly one
+            // Relies on IsValid having passed: outside Day the list holds exactly one
             // weekday, so First and the null-forgiving access do not throw.
-            if (Granularity2 != (int)WeekOfMonthSdo.EndMonthDay) return Granularity4!.First();
+            if (Granularity2 != (int)WeekOfMonthSdo.Day) return Granularity4!.First();
             else return null;
         }
         else
@@ -151,7 +151,7 @@ public class NewsletterPeriodicityInfosSdo : IValidModel
         // Starts from the first of the month, keeping the hour and minute but dropping the
         // seconds.
         var currentDate = new DateTime(baseDate.Year, baseDate.Month, 1, baseDate.Hour, baseDate.Minute, 0);
-        if (wom == WeekOfMonthSdo.EndMonthDay)
+        if (wom == WeekOfMonthSdo.Day)
         {
             // A day number beyond the month's length rolls into the next month, e.g. day 31 in
             // April gives 1 May.

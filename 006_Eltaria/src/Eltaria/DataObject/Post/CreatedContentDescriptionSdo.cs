@@ -21,7 +21,7 @@ namespace Eltaria.DataObject.Post
             string prefillText;
             // Prefill is empty when it is disabled or no network is targeted. postHasUrl is not
             // read.
-            if (disablePrefill || requestTargetedNetwork == SocialNetworkNameSdo.None)
+            if (disablePrefill || requestTargetedNetwork == SocialNetworkNameSdo.none)
             {
                 prefillText = "";
             }

@@ -963,7 +963,7 @@ namespace Eltaria.DataObject.SocialNetwork
 
         #region Images    
 
-        public static string GetDefaultAccountPicture(this SocialNetworkNameSdo snn, string cdnImageUrl, Post.PostSocTypeSdo? postSocType = null, PostSocSubtypeSdo? pstSubType = null)
+        public static string GetDefaultAccountPicture(this SocialNetworkNameSdo snn, string cdnImageUrl, PostSocTypeSdo? postSocType = null, PostSocSubtypeSdo? pstSubType = null)
         {
             var imageUrl = "";
             // For example, linkedin gives "socialNetwork/linkedin/picto42_li.png". There is no
@@ -994,7 +994,7 @@ namespace Eltaria.DataObject.SocialNetwork
         }
 
         
-        public static string GetDefaultPicture60(this SocialNetworkNameSdo snn, string cdnImageUrl, Post.PostSocTypeSdo? postSocType = null, PostSocSubtypeSdo? pstSubType = null, string prefix = "https://cdn.example/blob/images/")
+        public static string GetDefaultPicture60(this SocialNetworkNameSdo snn, string cdnImageUrl, PostSocTypeSdo? postSocType = null, PostSocSubtypeSdo? pstSubType = null, string prefix = "https://cdn.example/blob/images/")
         {
             var imageUrl = "";
             // For example, twitter gives "socialNetwork/twitter/tw_60.png".
@@ -1021,7 +1021,7 @@ namespace Eltaria.DataObject.SocialNetwork
             return prefix + imageUrl;
         }
         
-        public static string GetDefaultMsPicture(this SocialNetworkNameSdo snn, string cdnImageUrl, Post.PostSocTypeSdo? postSocType = null, PostSocSubtypeSdo? pstSubType = null, string prefix = "https://cdn.example/blob/images/")
+        public static string GetDefaultMsPicture(this SocialNetworkNameSdo snn, string cdnImageUrl, PostSocTypeSdo? postSocType = null, PostSocSubtypeSdo? pstSubType = null, string prefix = "https://cdn.example/blob/images/")
         {
             var imageUrl = "";
             // For example, facebook gives "socialNetwork/facebook/picto_ms_fb.png".
@@ -1048,7 +1048,7 @@ namespace Eltaria.DataObject.SocialNetwork
         }
 
         // High resolution
-        public static string GetDefaultAccountPictureHighRes(this SocialNetworkNameSdo snn, string cdnImageUrl, Post.PostSocTypeSdo? postSocType = null, PostSocSubtypeSdo? pstSubType = null)
+        public static string GetDefaultAccountPictureHighRes(this SocialNetworkNameSdo snn, string cdnImageUrl, PostSocTypeSdo? postSocType = null, PostSocSubtypeSdo? pstSubType = null)
         {
             var imageUrl = "";
             var webImageRelativeUrl = string.Format("{0}/{1}/{2}_60.png", _networkFolder, snn, snn.ToShortName());

@@ -22,7 +22,7 @@ namespace Eltaria.DataObject.UserGroup
         /// </summary>
         public DateTime? GetReferenceDate()
         {
-            return (Type == DynamicUserGroupsTypeSdo.BasedOnHiringDate) ? HiringDate : JoinDate;
+            return (Type == DynamicUserGroupsTypeSdo.HiringDate) ? HiringDate : JoinDate;
         }
     }
 }

@@ -13,12 +13,12 @@ namespace Eltaria.DataObject.UserGroup
         public DateTime? HiringDate { get; set; }
 
         /// <summary>
-        /// HiringDate is used only for BasedOnHiringDate. Any other type, including null, uses
+        /// HiringDate is used only for the HiringDate type. Any other type, including null, uses
         /// JoinDate.
         /// </summary>
         public DateTime? GetReferenceDate(DynamicUserGroupsTypeSdo? type)
         {
-            return (type == DynamicUserGroupsTypeSdo.BasedOnHiringDate) ? HiringDate : JoinDate;
+            return (type == DynamicUserGroupsTypeSdo.HiringDate) ? HiringDate : JoinDate;
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Eltaria.DataObject.Wall
         /// </summary>
         public static Type SelectFor(PickingOriginSdo type)
         {
-            if (type == PickingOriginSdo.Newsletter)
+            if (type == PickingOriginSdo.newsletter)
             {
                 return typeof(NewsletterPostPickingContextSdo);
             }

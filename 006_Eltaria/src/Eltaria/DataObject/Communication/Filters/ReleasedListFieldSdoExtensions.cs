@@ -14,7 +14,7 @@ namespace Eltaria.DataObject.Communication.Filters
         {
             // Only these two fields count as text. Any new text field must be added here, or it is
             // treated as non-string.
-            return rlf == DashboardListFieldSdo.ReleaseName ||
+            return rlf == DashboardListFieldSdo.Name ||
                    rlf == DashboardListFieldSdo.UserName;
         }
     }

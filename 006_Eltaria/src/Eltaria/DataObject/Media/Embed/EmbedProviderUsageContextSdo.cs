@@ -60,7 +60,7 @@ namespace Eltaria.DataObject.Media.Embed
         /// </summary>
         public bool IsValidContextForV0()
         {
-            return this.Version == 0 && this.EntityType == MediaEmbedEntityTypeSdo.PostSoc
+            return this.Version == 0 && this.EntityType == MediaEmbedEntityTypeSdo.Post
                 && this.PostSocType.HasValue
                 && !string.IsNullOrEmpty(this.SelectedContainerId);
         }

@@ -57,12 +57,12 @@ namespace Eltaria.DataObject.Media.Embed
 
         public EmbedProviderUsageContextSdo GetPrivateConfig()
         {
-            return UsageContext?.FirstOrDefault(c => c.EntityType == MediaEmbedProviderEntityTypeSdo.Media && c.CanBeViewedPublicly == false);
+            return UsageContext?.FirstOrDefault(c => c.EntityType == MediaEmbedEntityTypeSdo.MediaLibrary && c.CanBeViewedPublicly == false);
         }
 
         public EmbedProviderUsageContextSdo GetPublicConfig()
         {
-            return UsageContext?.FirstOrDefault(c => c.EntityType == MediaEmbedProviderEntityTypeSdo.Media && c.CanBeViewedPublicly == true);
+            return UsageContext?.FirstOrDefault(c => c.EntityType == MediaEmbedEntityTypeSdo.MediaLibrary && c.CanBeViewedPublicly == true);
         }
     }
 }

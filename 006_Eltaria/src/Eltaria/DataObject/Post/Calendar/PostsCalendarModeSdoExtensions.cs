@@ -10,17 +10,17 @@ public static class PostsCalendarModeSdoExtensions
     /// others.
     /// </summary>
     public static bool IsCalendarMode(this PostsCalendarModeSdo mode)
-        => mode == PostsCalendarModeSdo.None ||
+        => mode == PostsCalendarModeSdo.month ||
            mode == PostsCalendarModeSdo.week ||
            mode == PostsCalendarModeSdo.week_compact;
 
     public static bool CheckMaxItemPerCell(this PostsCalendarModeSdo mode)
-        => mode == PostsCalendarModeSdo.None ||
+        => mode == PostsCalendarModeSdo.month ||
            mode == PostsCalendarModeSdo.week ||
            mode == PostsCalendarModeSdo.week_compact;
 
     public static bool IsSearchMultipleCallPossible(this PostsCalendarModeSdo mode)
-        => mode == PostsCalendarModeSdo.None ||
+        => mode == PostsCalendarModeSdo.month ||
            mode == PostsCalendarModeSdo.week ||
            mode == PostsCalendarModeSdo.week_compact;
 
@@ -36,7 +36,7 @@ public static class PostsCalendarModeSdoExtensions
     /// The union of the calendar modes and the day views. Keep it in step when either set changes.
     /// </summary>
     public static bool FilterStartAndEndDate(this PostsCalendarModeSdo mode)
-        => mode == PostsCalendarModeSdo.None ||
+        => mode == PostsCalendarModeSdo.month ||
            mode == PostsCalendarModeSdo.week ||
            mode == PostsCalendarModeSdo.week_compact ||
            mode == PostsCalendarModeSdo.day ||

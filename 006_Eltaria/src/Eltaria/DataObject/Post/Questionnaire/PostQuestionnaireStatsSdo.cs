@@ -30,7 +30,7 @@ namespace Eltaria.DataObject.Post.Questionnaire
         /// </summary>
         public static bool IsChoice(this QuestionTypeSdo type)
         {
-            return type == QuestionTypeSdo.UniqueChoice || type == QuestionTypeSdo.MultipleChoice;
+            return type == QuestionTypeSdo.SingleChoice || type == QuestionTypeSdo.MultipleChoice;
         }
 
         public static bool IsMedia(this QuestionTypeSdo type)

@@ -120,7 +120,7 @@ namespace Eltaria.DataObject.StatsV2.Request
         /// </summary>
         public bool UseDifferentTimezone()
         {
-            return (Granularity == Granularity.Day || Granularity == Granularity.NotDefined
+            return (Granularity == Granularity.Day || Granularity == Granularity.None
                                                    || Granularity == Granularity.DayOfWeek)
                    && Timezone.BaseUtcOffset.Hours != 0
                    && Fact != Fact.Activity

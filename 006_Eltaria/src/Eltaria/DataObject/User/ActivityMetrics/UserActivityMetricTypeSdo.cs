@@ -14,6 +14,7 @@ namespace Eltaria.DataObject.User.ActivityMetrics
         TotalSocialAccountsLinked=5,
         IsAcceptingNotifications=6,
         TotalReads=7,
+        IsKycChecked=8,
         TotalBadges = 9,
         TotalShares=10,
         TotalArticleUgcAccepted=11,
@@ -41,6 +42,7 @@ namespace Eltaria.DataObject.User.ActivityMetrics
         HasPrognosis = 29,
         TotalPrognosesWon = 30,
         TotalTreesPlanted = 31,
-        TotalExternalClicks = 32
+        TotalExternalClicks = 32,
+        IsKycCheckedAbortedKyc = 33
     }
 }

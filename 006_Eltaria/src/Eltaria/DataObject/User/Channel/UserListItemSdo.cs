@@ -1,5 +1,5 @@
 using System;
-namespace Eltaria.DataObject.User.Channel
+namespace Eltaria.DataObject.User
 {
     /// <summary>
     /// Minimal user entry for list display.
@@ -11,5 +11,11 @@ namespace Eltaria.DataObject.User.Channel
         public string FullName { get; set; }
 
         public string Username { get; set; }
+
+        public string Firstname { get; set; }
+
+        public string Lastname { get; set; }
+
+        public string Email { get; set; }
     }
 }

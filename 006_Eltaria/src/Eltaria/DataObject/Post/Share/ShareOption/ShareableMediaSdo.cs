@@ -69,7 +69,7 @@ namespace Eltaria.DataObject.Post.Share.ShareOption
         {
             Order = chainedMedia.Order;
             Short = chainedMedia.Short;
-            ShareableMediaType = chainedMedia.IsMainVideo() ? ShareableMediaTypeSdo.VIDEO : ShareableMediaTypeSdo.PICTURE;
+            ShareableMediaType = chainedMedia.IsMainVideo() ? ShareableMediaTypeSdo.Video : ShareableMediaTypeSdo.Image;
             ExternalMediaUrl = chainedMedia.ExternalDisplayUrl;
         }
 

@@ -46,11 +46,11 @@ namespace Eltaria.DataObject.WebAPI.ApiRequests.MediaLibrary
         /// from AsEnum.
         /// </summary>
         public T GetEnum<T>(MediaLibFolderSettingSdo name)
-            => Settings?.FirstOrDefault(it => it.Name == name) == null ? default : Settings?.FirstOrDefault(it => it.Name == name).AsEnum<T>();
+            => Settings?.FirstOrDefault(it => it.Name == name) == null ? default : Settings.FirstOrDefault(it => it.Name == name).AsEnum<T>();
         /// <summary>
         /// Same rule as GetEnum: default(T) when missing, and a throw from AsJson on bad JSON.
         /// </summary>
         public T GetJson<T>(MediaLibFolderSettingSdo name)
-            => Settings?.FirstOrDefault(it => it.Name == name) == null ? default : Settings?.FirstOrDefault(it => it.Name == name).AsJson<T>();
+            => Settings?.FirstOrDefault(it => it.Name == name) == null ? default : Settings.FirstOrDefault(it => it.Name == name).AsJson<T>();
     }
 }

@@ -1,7 +1,7 @@
 namespace Eltaria.DataObject.WebAPI.ApiResponses.SocialNetwork {
     using System.Collections.Generic;
     using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses;
-    using Share.TargetAudience;
+    using Eltaria.DataObject.Share.TargetAudience;
 
     public class FindEntityResponsePcl : ControllerResponsePcl {
         /// <summary>

@@ -13,10 +13,10 @@ namespace Renlaro.ZalreTix.WebAPI.Entities.PCL.Authentication
         public SocialNetworkPermissionsRequestTypeSdo RequestType { get; set; }
 
         /// <summary>
-        /// True for the sign-in flows, Authenticate and RefreshingToken, and false for
+        /// True for the sign-in flows, AppAuthorization and RefreshingToken, and false for
         /// permission-only requests.
         /// </summary>
-        public bool IsAuthentication() => RequestType == SocialNetworkPermissionsRequestTypeSdo.Authenticate || SocialNetworkPermissionsRequestTypeSdo.RefreshingToken == RequestType;
+        public bool IsAuthentication() => RequestType == SocialNetworkPermissionsRequestTypeSdo.AppAuthorization || SocialNetworkPermissionsRequestTypeSdo.RefreshingToken == RequestType;
         
         public string LoginCallbackScheme { get; set; }
 

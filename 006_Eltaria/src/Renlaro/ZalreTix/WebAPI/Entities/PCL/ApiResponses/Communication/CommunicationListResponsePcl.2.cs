@@ -8,7 +8,7 @@ namespace Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses.Communication
     /// Paged list of communication items returned with the base controller response; the paging
     /// details travel alongside the items.
     /// </summary>
-    public class CommunicationListResponsePcl : ControllerResponsePcl
+    public partial class CommunicationListResponsePcl : ControllerResponsePcl
     {
         public IEnumerable<CommunicationItemSdo> PaginatedList { get; set; }
         public PagingItemSdo PagingInfos { get; set; }

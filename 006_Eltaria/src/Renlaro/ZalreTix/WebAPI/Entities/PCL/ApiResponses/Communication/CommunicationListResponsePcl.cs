@@ -8,7 +8,7 @@ namespace Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses.Communication
     /// <summary>
     /// Generic list response; T is limited to CommunicationItemSdo types.
     /// </summary>
-    public class CommunicationListResponsePcl<T> : ControllerResponsePcl
+    public partial class CommunicationListResponsePcl<T> : ControllerResponsePcl
         where T : CommunicationItemSdo
     {
         public CommunicationListResponsePcl() { }

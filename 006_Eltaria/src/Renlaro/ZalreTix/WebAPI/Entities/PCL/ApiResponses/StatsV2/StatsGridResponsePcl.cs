@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Renlaro.ZalreTix.WebAPI.Entities.Contract.ApiResponses;
 using Eltaria.DataObject.Common;
-using Eltaria.DataObject.StatsV2.Result.Grid;
+using Eltaria.DataObject.StatsV2.Summary;
 
 namespace Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses.StatsV2
 {

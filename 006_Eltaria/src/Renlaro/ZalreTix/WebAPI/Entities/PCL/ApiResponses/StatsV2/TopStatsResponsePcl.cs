@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Renlaro.ZalreTix.WebAPI.Entities.Contract.ApiResponses;
 using Eltaria.DataObject.Common;
-using Eltaria.DataObject.StatsV2.Result.Top;
+using Eltaria.DataObject.StatsV2.Top;
 
 namespace Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses.StatsV2
 {

@@ -1,0 +1,9 @@
+namespace Eltaria.DataObject.FilterRule
+{
+    /// <summary>
+    /// One criterion of a filter rule.
+    /// </summary>
+    public class FilterRuleCriteriaSdo
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Eltaria.DataObject.Gif
+{
+    /// <summary>
+    /// One gif found by a gif search.
+    /// </summary>
+    public class GifItemSdo
+    {
+    }
+}

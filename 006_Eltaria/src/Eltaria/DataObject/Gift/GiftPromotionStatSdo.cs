@@ -1,0 +1,9 @@
+namespace Eltaria.DataObject.Gift
+{
+    /// <summary>
+    /// Figures of the gift promotion.
+    /// </summary>
+    public class GiftPromotionStatSdo
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Eltaria.DataObject.Gift
+{
+    /// <summary>
+    /// A redemption order in detail.
+    /// </summary>
+    public class GiftRedemptionDetailSdo
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Eltaria.DataObject.Gift
+{
+    /// <summary>
+    /// A redemption order.
+    /// </summary>
+    public class GiftRedemptionSdo
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Eltaria.DataObject.Gift
+{
+    /// <summary>
+    /// A gift reward.
+    /// </summary>
+    public class GiftRewardSdo
+    {
+    }
+}

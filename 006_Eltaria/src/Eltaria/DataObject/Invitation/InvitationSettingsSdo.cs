@@ -1,0 +1,9 @@
+namespace Eltaria.DataObject.Invitation
+{
+    /// <summary>
+    /// The company settings of invitations.
+    /// </summary>
+    public class InvitationSettingsSdo
+    {
+    }
+}

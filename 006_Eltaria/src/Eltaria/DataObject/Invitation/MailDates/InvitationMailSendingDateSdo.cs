@@ -1,0 +1,14 @@
+using Eltaria.DataObject.JsonConverters.Invitations;
+using Newtonsoft.Json;
+
+namespace Eltaria.DataObject.Invitation.MailDates
+{
+    /// <summary>
+    /// A sending of the invitation mail; Type tells which.
+    /// </summary>
+    [JsonConverter(typeof(InvitationMailSendingDateConverter))]
+    public abstract class InvitationMailSendingDateSdo
+    {
+        public InvitationMailSendingDateTypeSdo Type { get; set; }
+    }
+}

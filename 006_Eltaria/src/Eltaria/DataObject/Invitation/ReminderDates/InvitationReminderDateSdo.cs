@@ -1,0 +1,14 @@
+using Eltaria.DataObject.JsonConverters.Invitations;
+using Newtonsoft.Json;
+
+namespace Eltaria.DataObject.Invitation.ReminderDates
+{
+    /// <summary>
+    /// A reminder of the invitation; Type tells which.
+    /// </summary>
+    [JsonConverter(typeof(InvitationReminderDateConverter))]
+    public abstract class InvitationReminderDateSdo
+    {
+        public InvitationReminderDateTypeSdo Type { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Eltaria.DataObject.Invitation.ReminderDates
+{
+    public class InvitationThirdReminderDateSdo : InvitationReminderDateSdo
+    {
+        public InvitationThirdReminderDateSdo()
+        {
+            Type = InvitationReminderDateTypeSdo.Third;
+        }
+    }
+}

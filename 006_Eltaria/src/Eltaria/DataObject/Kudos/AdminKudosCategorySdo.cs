@@ -1,0 +1,9 @@
+namespace Eltaria.DataObject.Kudos
+{
+    /// <summary>
+    /// A kudos category with its kudos, as listed to the admin.
+    /// </summary>
+    public class AdminKudosCategorySdo
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Eltaria.DataObject.Kudos
+{
+    /// <summary>
+    /// A kudos a user received.
+    /// </summary>
+    public class UserKudosAttributionLightSdo
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Eltaria.DataObject.Post.Edit
+{
+    /// <summary>
+    /// Content part of a post edit.
+    /// </summary>
+    public class PostEditContentSdo
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Eltaria.DataObject.UserRequest
+{
+    /// <summary>
+    /// A kind (category) of user request forms.
+    /// </summary>
+    public class UserRequestFormKindSdo
+    {
+    }
+}

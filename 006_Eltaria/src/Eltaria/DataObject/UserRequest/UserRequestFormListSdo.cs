@@ -1,0 +1,9 @@
+namespace Eltaria.DataObject.UserRequest
+{
+    /// <summary>
+    /// A user request form as listed.
+    /// </summary>
+    public class UserRequestFormListSdo
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Eltaria.DataObject.UserRequest
+{
+    /// <summary>
+    /// A user request as listed.
+    /// </summary>
+    public class UserRequestListSdo
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Eltaria.DataObject.UserRequest
+{
+    /// <summary>
+    /// A user request in detail.
+    /// </summary>
+    public class UserRequestSdo
+    {
+    }
+}
