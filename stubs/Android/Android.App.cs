@@ -1,0 +1,321 @@
+// Stands in for the Android platform: android.app (Android.App). The life-cycle methods are virtual
+// so that a host runner can drive them; StartActivity records its intent for that runner.
+using Android.Content;
+using Android.Content.PM;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+
+namespace Android.App
+{
+    public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
+
+    [Register("android/app/Application", DoNotGenerateAcw = true)]
+    public partial class Application : ContextWrapper
+    {
+        internal const string DefaultPackageName = "com.standin.app";
+        static Context context;
+
+        public Application() { context ??= this; }
+        protected Application(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { context ??= this; }
+
+        /// <summary>The application's context: the first Application made in this process.</summary>
+        public static Context Context { get => context; set => context = value; }
+        public static Handler SynchronizationContext => new Handler(Looper.MainLooper);
+        public override Context ApplicationContext => this;
+
+        public virtual void OnCreate() { }
+        public virtual void OnTerminate() { }
+        public virtual void OnLowMemory() { }
+        public virtual void OnTrimMemory(TrimMemory level) { }
+        public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }
+
+        readonly List<IActivityLifecycleCallbacks> lifecycleCallbacks = new List<IActivityLifecycleCallbacks>();
+        public virtual void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => lifecycleCallbacks.Add(callback);
+        public virtual void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => lifecycleCallbacks.Remove(callback);
+        internal IEnumerable<IActivityLifecycleCallbacks> LifecycleCallbacks => lifecycleCallbacks.ToList();
+
+        public interface IActivityLifecycleCallbacks : IJavaObject
+        {
+            void OnActivityCreated(Activity activity, Bundle savedInstanceState);
+            void OnActivityDestroyed(Activity activity);
+            void OnActivityPaused(Activity activity);
+            void OnActivityResumed(Activity activity);
+            void OnActivitySaveInstanceState(Activity activity, Bundle outState);
+            void OnActivityStarted(Activity activity);
+            void OnActivityStopped(Activity activity);
+        }
+    }
+
+    public enum TrimMemory { Complete = 80, Moderate = 60, Background = 40, UiHidden = 20, RunningCritical = 15, RunningLow = 10, RunningModerate = 5 }
+
+    [Register("android/app/Activity", DoNotGenerateAcw = true)]
+    public partial class Activity : ContextThemeWrapper
+    {
+        readonly Dictionary<int, View> views = new Dictionary<int, View>();
+        View content;
+        Window window;
+
+        public Activity() { }
+        protected Activity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        public virtual Intent Intent { get; set; } = new Intent();
+        public virtual Window Window => window ??= new Window(this);
+        public virtual IWindowManager WindowManager => Window.WindowManager;
+        public virtual Application Application => Application.Context as Application;
+        public virtual bool IsFinishing { get; private set; }
+        public virtual bool IsDestroyed { get; private set; }
+        public virtual Result ResultCode { get; private set; }
+        public virtual Intent ResultData { get; private set; }
+        public virtual View CurrentFocus => null;
+        public virtual MenuInflater MenuInflater => new MenuInflater(this);
+        public virtual LayoutInflater LayoutInflater => LayoutInflater.From(this);
+        public virtual ScreenOrientation RequestedOrientation { get; set; } = ScreenOrientation.Unspecified;
+        public virtual Java.Lang.ICharSequence TitleFormatted { get; set; }
+        public virtual string Title { get => TitleFormatted?.ToString(); set => TitleFormatted = value == null ? null : new Java.Lang.String(value); }
+        public virtual ComponentName CallingActivity => null;
+        public virtual int TaskId => 1;
+        /// <summary>The request code and intent of each StartActivityForResult, in order.</summary>
+        public readonly List<(Intent intent, int requestCode)> StartedForResult = new List<(Intent, int)>();
+        /// <summary>The permissions asked with RequestPermissions, in order.</summary>
+        public readonly List<(string[] permissions, int requestCode)> RequestedPermissions = new List<(string[], int)>();
+
+        // Life cycle
+        protected virtual void OnCreate(Bundle savedInstanceState) { }
+        public virtual void OnCreate(Bundle savedInstanceState, PersistableBundle persistentState) => OnCreate(savedInstanceState);
+        protected virtual void OnPostCreate(Bundle savedInstanceState) { }
+        protected virtual void OnStart() { }
+        protected virtual void OnRestart() { }
+        protected virtual void OnResume() { }
+        protected virtual void OnPostResume() { }
+        protected virtual void OnPause() { }
+        protected virtual void OnStop() { }
+        protected virtual void OnDestroy() { IsDestroyed = true; }
+        protected virtual void OnNewIntent(Intent intent) { }
+        protected virtual void OnSaveInstanceState(Bundle outState) { }
+        protected virtual void OnRestoreInstanceState(Bundle savedInstanceState) { }
+        protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
+        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
+        public virtual void OnBackPressed() => Finish();
+        public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }
+        public virtual void OnWindowFocusChanged(bool hasFocus) { }
+        public virtual void OnAttachedToWindow() { }
+        public virtual void OnDetachedFromWindow() { }
+        public virtual void OnLowMemory() { }
+        public virtual void OnTrimMemory(TrimMemory level) { }
+        protected virtual void OnUserLeaveHint() { }
+        public virtual void OnUserInteraction() { }
+        public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
+        public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
+        public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
+        public virtual bool OnMenuItemSelected(int featureId, IMenuItem item) => OnOptionsItemSelected(item);
+        public virtual void OnCreateContextMenu(IContextMenu menu, View v, IContextMenuContextMenuInfo menuInfo) { }
+        public virtual bool OnContextItemSelected(IMenuItem item) => false;
+        public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) => false;
+        public virtual bool OnKeyUp(Keycode keyCode, KeyEvent e) => false;
+        public virtual bool OnTouchEvent(MotionEvent e) => false;
+        public virtual bool DispatchTouchEvent(MotionEvent ev) => OnTouchEvent(ev);
+        public virtual bool DispatchKeyEvent(KeyEvent e) => false;
+        public virtual void OnContentChanged() { }
+
+        /// <summary>Runs a life-cycle method by name for a host runner: Create, Start, Resume, Pause, Stop, Restart, Destroy.</summary>
+        public void PerformLifecycle(string step, Bundle state = null)
+        {
+            var app = Application;
+            switch (step)
+            {
+                case "Create": OnCreate(state); OnPostCreate(state); foreach (var c in app?.LifecycleCallbacks ?? Enumerable.Empty<Application.IActivityLifecycleCallbacks>()) c.OnActivityCreated(this, state); break;
+                case "Start": OnStart(); foreach (var c in app?.LifecycleCallbacks ?? Enumerable.Empty<Application.IActivityLifecycleCallbacks>()) c.OnActivityStarted(this); break;
+                case "Restart": OnRestart(); break;
+                case "Resume": OnResume(); OnPostResume(); foreach (var c in app?.LifecycleCallbacks ?? Enumerable.Empty<Application.IActivityLifecycleCallbacks>()) c.OnActivityResumed(this); break;
+                case "Pause": OnPause(); foreach (var c in app?.LifecycleCallbacks ?? Enumerable.Empty<Application.IActivityLifecycleCallbacks>()) c.OnActivityPaused(this); break;
+                case "Stop": OnStop(); foreach (var c in app?.LifecycleCallbacks ?? Enumerable.Empty<Application.IActivityLifecycleCallbacks>()) c.OnActivityStopped(this); break;
+                case "Destroy": OnDestroy(); foreach (var c in app?.LifecycleCallbacks ?? Enumerable.Empty<Application.IActivityLifecycleCallbacks>()) c.OnActivityDestroyed(this); break;
+                case "NewIntent": OnNewIntent(Intent); break;
+            }
+        }
+
+        /// <summary>Hands an activity result back, as Android does when the started activity finishes.</summary>
+        public void PerformActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
+
+        // Content and views
+        public virtual void SetContentView(int layoutResID) { content = LayoutInflater.Inflate(layoutResID, null); OnContentChanged(); }
+        public virtual void SetContentView(View view) { content = view; OnContentChanged(); }
+        public virtual void SetContentView(View view, ViewGroup.LayoutParams @params) => SetContentView(view);
+        public virtual void AddContentView(View view, ViewGroup.LayoutParams @params) { }
+        public View ContentView => content;
+
+        public virtual T FindViewById<T>(int id) where T : View
+        {
+            var found = content?.FindViewById(id);
+            if (found is T t)
+                return t;
+            return ViewLookup.Find<T>(views, this, id);
+        }
+
+        public virtual View FindViewById(int id) => FindViewById<View>(id);
+        public virtual T RequireViewById<T>(int id) where T : View => FindViewById<T>(id);
+
+        // Navigation
+        public override void StartActivity(Intent intent) => base.StartActivity(intent);
+        public virtual void StartActivityForResult(Intent intent, int requestCode) { StartedForResult.Add((intent, requestCode)); base.StartActivity(intent); }
+        public virtual void StartActivityForResult(Intent intent, int requestCode, Bundle options) => StartActivityForResult(intent, requestCode);
+        public virtual void StartActivityForResult(Type activityType, int requestCode) => StartActivityForResult(new Intent(this, activityType), requestCode);
+        public void StartActivity(Type type) => StartActivity(new Intent(this, type));
+        public virtual void SetResult(Result resultCode) { ResultCode = resultCode; }
+        public virtual void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
+        public virtual void Finish() { IsFinishing = true; }
+        public virtual void FinishAffinity() => Finish();
+        public virtual void FinishAndRemoveTask() => Finish();
+        public virtual void FinishAfterTransition() => Finish();
+        public virtual bool MoveTaskToBack(bool nonRoot) => true;
+        public virtual void Recreate() { }
+        public virtual void OverridePendingTransition(int enterAnim, int exitAnim) { }
+        public virtual void InvalidateOptionsMenu() { }
+        public virtual void RequestPermissions(string[] permissions, int requestCode) => RequestedPermissions.Add((permissions, requestCode));
+        public virtual bool ShouldShowRequestPermissionRationale(string permission) => false;
+        public virtual void RegisterForContextMenu(View view) { }
+        public virtual void OpenContextMenu(View view) { }
+
+        public void RunOnUiThread(Action action)
+        {
+            if (Looper.MyLooper() == Looper.MainLooper || Looper.MainContext == null) action();
+            else Looper.MainLooper.Post(action);
+        }
+
+        public void RunOnUiThread(Java.Lang.IRunnable action) => RunOnUiThread(action.Run);
+        public virtual FragmentManager FragmentManager { get; } = new FragmentManager();
+    }
+
+    [Register("android/app/FragmentManager", DoNotGenerateAcw = true)]
+    public class FragmentManager : Java.Lang.Object
+    {
+    }
+
+    [Register("android/app/Service", DoNotGenerateAcw = true)]
+    public abstract class Service : ContextWrapper
+    {
+        protected Service() : base(null) { }
+        protected Service(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+        public virtual void OnCreate() { }
+        public virtual void OnDestroy() { }
+        public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
+        public abstract IBinder OnBind(Intent intent);
+        public virtual void StopSelf() { }
+        
+        public virtual void StopForeground(bool removeNotification) { }
+        public override Context ApplicationContext => Application.Context ?? this;
+    }
+
+    public enum StartCommandResult { StickyCompatibility = 0, Sticky = 1, NotSticky = 2, RedeliverIntent = 3 }
+    [Flags] public enum StartCommandFlags { None = 0, Redelivery = 1, Retry = 2 }
+
+    // Manifest attributes: they carry their values only.
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed partial class ActivityAttribute : Attribute
+    {
+        public string Label { get; set; }
+        public string Name { get; set; }
+        public bool MainLauncher { get; set; }
+        public int Icon { get; set; }
+        public string Theme { get; set; }
+        public ConfigChanges ConfigurationChanges { get; set; }
+        public ScreenOrientation ScreenOrientation { get; set; }
+        public LaunchMode LaunchMode { get; set; }
+        public bool NoHistory { get; set; }
+        public bool Exported { get; set; }
+        public bool AlwaysRetainTaskState { get; set; }
+        public bool ClearTaskOnLaunch { get; set; }
+        public bool ExcludeFromRecents { get; set; }
+        public bool FinishOnTaskLaunch { get; set; }
+        public bool HardwareAccelerated { get; set; }
+        public string TaskAffinity { get; set; }
+        public SoftInput WindowSoftInputMode { get; set; }
+        public string ParentActivity { get; set; }
+        public string Permission { get; set; }
+        public bool ResizeableActivity { get; set; }
+        public string RoundIcon { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed partial class ApplicationAttribute : Attribute
+    {
+        public string Label { get; set; }
+        public string Name { get; set; }
+        public string Icon { get; set; }
+        public string RoundIcon { get; set; }
+        public string Theme { get; set; }
+        public bool AllowBackup { get; set; }
+        public bool Debuggable { get; set; }
+        public bool LargeHeap { get; set; }
+        public bool HardwareAccelerated { get; set; }
+        public bool UsesCleartextTraffic { get; set; }
+        public string NetworkSecurityConfig { get; set; }
+        public bool SupportsRtl { get; set; }
+        public bool RequestLegacyExternalStorage { get; set; }
+        public Type BackupAgent { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed partial class ServiceAttribute : Attribute
+    {
+        public string Name { get; set; }
+        public string Label { get; set; }
+        public bool Exported { get; set; }
+        public bool Enabled { get; set; }
+        public string Permission { get; set; }
+        public string Process { get; set; }
+        public bool DirectBootAware { get; set; }
+        public ForegroundService ForegroundServiceType { get; set; }
+    }
+
+    [Flags] public enum ForegroundService { TypeNone = 0, TypeDataSync = 1, TypeMediaPlayback = 2, TypeRemoteMessaging = 512 }
+
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = true)]
+    public sealed partial class IntentFilterAttribute : Attribute
+    {
+        public IntentFilterAttribute(string[] actions) { Actions = actions; }
+        public string[] Actions { get; }
+        public string[] Categories { get; set; }
+        public string DataScheme { get; set; }
+        public string DataHost { get; set; }
+        public string DataPath { get; set; }
+        public string DataPathPrefix { get; set; }
+        public string DataPathPattern { get; set; }
+        public string DataMimeType { get; set; }
+        public string[] DataSchemes { get; set; }
+        public string[] DataHosts { get; set; }
+        public string[] DataPathPrefixes { get; set; }
+        public string DataPort { get; set; }
+        public bool AutoVerify { get; set; }
+        public int Priority { get; set; }
+        public string Label { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = true)]
+    public sealed partial class MetaDataAttribute : Attribute
+    {
+        public MetaDataAttribute(string name) { Name = name; }
+        public string Name { get; }
+        public string Value { get; set; }
+        public string Resource { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public sealed class UsesPermissionAttribute : Attribute
+    {
+        public UsesPermissionAttribute() { }
+        public UsesPermissionAttribute(string name) { Name = name; }
+        public string Name { get; set; }
+        public int MaxSdkVersion { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public sealed class UsesFeatureAttribute : Attribute
+    {
+        public UsesFeatureAttribute() { }
+        public UsesFeatureAttribute(string name) { Name = name; }
+        public string Name { get; set; }
+        public bool Required { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+// Stands in for the Android platform: android.database (Android.Database).
+using Android.Runtime;
+
+namespace Android.Database
+{
+    public interface ICursor : IJavaObject, IDisposable
+    {
+        int Count { get; }
+        int Position { get; }
+        bool MoveToFirst();
+        bool MoveToNext();
+        bool MoveToPosition(int position);
+        int GetColumnIndex(string columnName);
+        int GetColumnIndexOrThrow(string columnName);
+        string GetString(int columnIndex);
+        int GetInt(int columnIndex);
+        long GetLong(int columnIndex);
+        bool IsNull(int columnIndex);
+        void Close();
+    }
+}

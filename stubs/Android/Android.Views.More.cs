@@ -1,0 +1,202 @@
+// Stands in for the Android platform: android.view.inputmethod, android.view.animation and android.animation
+// (Android.Views.InputMethods, Android.Views.Animations, Android.Animation). Without a screen an animation ends at once.
+using Android.Content;
+using Android.Runtime;
+using Android.Views;
+
+namespace Android.Views.InputMethods
+{
+    [Flags]
+    public enum ImeAction { Unspecified = 0, None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6, Previous = 7, ImeMaskAction = 255, ImeFlagNoExtractUi = 0x10000000, ImeFlagNoFullscreen = 0x2000000 }
+
+    public interface IInputConnection : IJavaObject { }
+
+    [Register("android/view/inputmethod/EditorInfo", DoNotGenerateAcw = true)]
+    public class EditorInfo : Java.Lang.Object
+    {
+        public ImeAction ImeOptions { get; set; }
+        public Android.Text.InputTypes InputType { get; set; }
+    }
+
+    [Flags] public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1, NotAlways = 2 }
+    [Flags] public enum ShowFlags { Implicit = 1, Forced = 2 }
+    [Flags] public enum ShowSoftInputFlags { None = 0, Implicit = 1, Forced = 2 }
+
+    [Register("android/view/inputmethod/InputMethodManager", DoNotGenerateAcw = true)]
+    public sealed class InputMethodManager : Java.Lang.Object
+    {
+        public bool IsActive => false;
+        public bool IsAcceptingText => false;
+        public bool HideSoftInputFromWindow(Android.OS.IBinder windowToken, HideSoftInputFlags flags) => true;
+        public bool ShowSoftInput(View view, ShowFlags flags) => true;
+        public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) { }
+    }
+}
+
+namespace Android.Views.Animations
+{
+    [Register("android/view/animation/Animation", DoNotGenerateAcw = true)]
+    public abstract class Animation : Java.Lang.Object
+    {
+        IAnimationListener listener;
+        bool cancelled;
+        protected Animation() { }
+        protected Animation(Context context, Android.Util.IAttributeSet attrs) { }
+        public virtual long Duration { get; set; }
+        public virtual long StartOffset { get; set; }
+        public virtual bool FillAfter { get; set; }
+        public virtual bool FillBefore { get; set; }
+        public virtual int RepeatCount { get; set; }
+        public virtual RepeatMode RepeatMode { get; set; }
+        public virtual IInterpolator Interpolator { get; set; }
+        public virtual bool HasStarted { get; private set; }
+        public virtual bool HasEnded { get; private set; }
+        public virtual void SetAnimationListener(IAnimationListener listener) => this.listener = listener;
+        public event EventHandler<AnimationStartEventArgs> AnimationStart;
+        public event EventHandler<AnimationEndEventArgs> AnimationEnd;
+        public event EventHandler<AnimationRepeatEventArgs> AnimationRepeat;
+        public virtual void Start() { }
+        public virtual void Cancel() => cancelled = true;
+        public virtual void Reset() { HasStarted = HasEnded = cancelled = false; }
+        public virtual void Initialize(int width, int height, int parentWidth, int parentHeight) { }
+        protected virtual void ApplyTransformation(float interpolatedTime, Transformation t) { }
+
+        internal void Run()
+        {
+            Reset();
+            HasStarted = true;
+            listener?.OnAnimationStart(this);
+            AnimationStart?.Invoke(this, new AnimationStartEventArgs(this));
+            if (cancelled) return;
+            ApplyTransformation(1f, new Transformation());
+            HasEnded = true;
+            listener?.OnAnimationEnd(this);
+            AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
+        }
+
+        public interface IAnimationListener : IJavaObject
+        {
+            void OnAnimationEnd(Animation animation);
+            void OnAnimationRepeat(Animation animation);
+            void OnAnimationStart(Animation animation);
+        }
+
+        public class AnimationStartEventArgs : EventArgs { public AnimationStartEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
+        public class AnimationEndEventArgs : EventArgs { public AnimationEndEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
+        public class AnimationRepeatEventArgs : EventArgs { public AnimationRepeatEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
+    }
+
+    public enum RepeatMode { Restart = 1, Reverse = 2 }
+
+    [Register("android/view/animation/Transformation", DoNotGenerateAcw = true)]
+    public class Transformation : Java.Lang.Object
+    {
+        public virtual float Alpha { get; set; } = 1f;
+        public virtual Android.Graphics.Matrix Matrix { get; } = new Android.Graphics.Matrix();
+    }
+
+    public interface IInterpolator : Android.Animation.ITimeInterpolator { }
+
+    [Register("android/view/animation/AnimationUtils", DoNotGenerateAcw = true)]
+    public class AnimationUtils : Java.Lang.Object
+    {
+        /// <summary>An animation resource gives an animation that changes nothing: no resource files are read.</summary>
+        public static Animation LoadAnimation(Context context, int id) => new AlphaAnimation(1f, 1f);
+        public static IInterpolator LoadInterpolator(Context context, int id) => new LinearInterpolator();
+        public static long CurrentAnimationTimeMillis() => Java.Lang.JavaSystem.CurrentTimeMillis();
+    }
+
+    [Register("android/view/animation/AlphaAnimation", DoNotGenerateAcw = true)]
+    public class AlphaAnimation : Animation
+    {
+        readonly float from, to;
+        public AlphaAnimation(float fromAlpha, float toAlpha) { from = fromAlpha; to = toAlpha; }
+        protected override void ApplyTransformation(float interpolatedTime, Transformation t) => t.Alpha = from + (to - from) * interpolatedTime;
+    }
+
+    public class LinearInterpolator : Java.Lang.Object, IInterpolator { public float GetInterpolation(float input) => input; }
+    public class AccelerateInterpolator : Java.Lang.Object, IInterpolator { public float GetInterpolation(float input) => input * input; }
+    public class DecelerateInterpolator : Java.Lang.Object, IInterpolator
+    {
+        public DecelerateInterpolator() { }
+        public DecelerateInterpolator(float factor) { }
+        public float GetInterpolation(float input) => 1f - (1f - input) * (1f - input);
+    }
+    public class AccelerateDecelerateInterpolator : Java.Lang.Object, IInterpolator { public float GetInterpolation(float input) => (float)(Math.Cos((input + 1) * Math.PI) / 2.0 + 0.5); }
+    public class OvershootInterpolator : Java.Lang.Object, IInterpolator
+    {
+        public OvershootInterpolator() { }
+        public OvershootInterpolator(float tension) { }
+        public float GetInterpolation(float input) => input;
+    }
+}
+
+namespace Android.Animation
+{
+    public interface ITimeInterpolator : IJavaObject { float GetInterpolation(float input); }
+
+    [Register("android/animation/Animator", DoNotGenerateAcw = true)]
+    public abstract class Animator : Java.Lang.Object
+    {
+        readonly List<IAnimatorListener> listeners = new List<IAnimatorListener>();
+        public virtual long Duration { get; set; }
+        public virtual long StartDelay { get; set; }
+        public virtual bool IsRunning { get; protected set; }
+        public virtual bool IsStarted => IsRunning;
+        public virtual ITimeInterpolator Interpolator { get; set; }
+        public virtual Animator SetDuration(long duration) { Duration = duration; return this; }
+        public virtual void SetInterpolator(ITimeInterpolator value) => Interpolator = value;
+        public virtual void SetTarget(Java.Lang.Object target) { }
+        public virtual void AddListener(IAnimatorListener listener) => listeners.Add(listener);
+        public virtual void RemoveListener(IAnimatorListener listener) => listeners.Remove(listener);
+        public virtual void RemoveAllListeners() => listeners.Clear();
+        public event EventHandler AnimationStart;
+        public event EventHandler AnimationEnd;
+        public event EventHandler AnimationCancel;
+        /// <summary>Without a screen an animation ends at once: it runs to its end value and tells its listeners.</summary>
+        public virtual void Start()
+        {
+            IsRunning = true;
+            foreach (var l in listeners.ToList()) l.OnAnimationStart(this);
+            AnimationStart?.Invoke(this, EventArgs.Empty);
+            RunToEnd();
+            IsRunning = false;
+            foreach (var l in listeners.ToList()) l.OnAnimationEnd(this);
+            AnimationEnd?.Invoke(this, EventArgs.Empty);
+        }
+        protected virtual void RunToEnd() { }
+        public virtual void Cancel()
+        {
+            if (!IsRunning) return;
+            foreach (var l in listeners.ToList()) l.OnAnimationCancel(this);
+            AnimationCancel?.Invoke(this, EventArgs.Empty);
+        }
+        public virtual void End() { }
+
+        public interface IAnimatorListener : IJavaObject
+        {
+            void OnAnimationCancel(Animator animation);
+            void OnAnimationEnd(Animator animation);
+            void OnAnimationRepeat(Animator animation);
+            void OnAnimationStart(Animator animation);
+        }
+    }
+
+    [Register("android/animation/AnimatorListenerAdapter", DoNotGenerateAcw = true)]
+    public abstract class AnimatorListenerAdapter : Java.Lang.Object, Animator.IAnimatorListener
+    {
+        public virtual void OnAnimationCancel(Animator animation) { }
+        public virtual void OnAnimationEnd(Animator animation) { }
+        public virtual void OnAnimationRepeat(Animator animation) { }
+        public virtual void OnAnimationStart(Animator animation) { }
+    }
+
+    [Register("android/animation/LayoutTransition", DoNotGenerateAcw = true)]
+    public class LayoutTransition : Java.Lang.Object
+    {
+        public virtual void EnableTransitionType(LayoutTransitionType transitionType) { }
+        public virtual void DisableTransitionType(LayoutTransitionType transitionType) { }
+    }
+
+    public enum LayoutTransitionType { ChangeAppearing = 0, ChangeDisappearing = 1, Appearing = 2, Disappearing = 3, Changing = 4 }
+}
