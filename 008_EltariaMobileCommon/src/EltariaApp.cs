@@ -12,8 +12,7 @@ using Eltaria.DataObject.WebAPI.ApiResponses.QuietHours;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 
 using Eltaria.Mobile.Common.Extensions;
-using Eltaria.Mobile.Common.Models.Devices;
-using Eltaria.Mobile.Common.Models.Versions;
+using Eltaria.Mobile.Common.Configuration.Versions;
 
 
 
@@ -122,6 +121,23 @@ namespace Eltaria.Mobile.Common
 		public GetUserQuietHoursConfigurationResponse UserQuietHoursConfiguration { get; set; }
 
 		public List<MobileMenuEntrySdo> MenuEntries { get; set; }
+
+		public bool IsWallV2Enabled { get; set; }
+
+		public bool IsBiometricsEnabled { get; set; }
+
+		public DateTime LastAuthenticateWithFingerprintDisplayDateTime { get; set; }
+
+		public bool IsKudosSingleRecipientMode { get; set; }
+
+		public string CurrentCompanySupportMail { get; set; }
+
+		public bool ForceEdgeBrowser { get; set; }
+
+		/// <summary>
+		/// True when the app runs as the store company (cop); nothing sets it, so it never does.
+		/// </summary>
+		public bool IsStoreCop { get; set; }
 
 		/// <summary>
 		/// Acts on the shared instance, not on this one. Afterwards CurrentCompanyParameters and

@@ -20,6 +20,7 @@ namespace Eltaria.Mobile.Common.Services
 
         private bool _isIntialized;
         private string _deviceId;
+        private IGaClient _gaClient;
 
         private static readonly object Instancelock = new object();
 
@@ -64,6 +65,27 @@ namespace Eltaria.Mobile.Common.Services
                 AppCenter.SetUserId(GetCurrentUserId().ToString());
 
                 AppCenter.Start(key, typeof(Analytics), typeof(Crashes));
+
+                _isIntialized = true;
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// The platform's form: the App Center client starts App Center itself, and the analytics
+        /// client is started here and then receives the views. Any exception is swallowed, and
+        /// tracking stays off.
+        /// </summary>
+        public void Initialize(IAppCenterClient appCenterClient, IGaClient gaClient)
+        {
+            try
+            {
+                gaClient?.Initialize();
+                _gaClient = gaClient;
+
+                appCenterClient.SetUserId(GetCurrentUserId());
 
                 _isIntialized = true;
             }
@@ -169,6 +191,7 @@ namespace Eltaria.Mobile.Common.Services
                 .Replace("Fragment", "");
 
             TrackEvent($"VIEW", new Dictionary<string, string> { { "View", name } });
+            _gaClient?.SendView(name);
         }
 
         public void TrackEvent(string name, IDictionary<string, string> properties = null)
@@ -239,6 +262,20 @@ namespace Eltaria.Mobile.Common.Services
                 WriteEvent($"ERROR", message + exceptionToUse.StackTrace);
 
                 Crashes.TrackError(exceptionToUse, commonProperties);
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// Like DebugLog, for a message of the given type.
+        /// </summary>
+        public void LogMessageType(DbConstants.MessageType messageType, string message)
+        {
+            try
+            {
+                WriteEvent(messageType.ToString(), message);
             }
             catch
             {

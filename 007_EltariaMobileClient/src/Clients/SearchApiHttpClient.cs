@@ -3,7 +3,7 @@ using Eltaria.DataObject.Post;
 using Eltaria.DataObject.Post.MyContent;
 using Eltaria.DataObject.User.Common;
 using Eltaria.Mobile.Client.Clients.ExceptionHandling;
-using Eltaria.Mobile.Client.Events.HttpClientEvents;
+using static Eltaria.Mobile.Client.Events.HttpClientEvents;
 using Eltaria.Mobile.Client.Extensions.Search;
 using Eltaria.Mobile.Common.Models.ApiExtended;
 using Eltaria.Mobile.Logger;

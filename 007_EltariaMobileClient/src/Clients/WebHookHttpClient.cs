@@ -2,7 +2,7 @@ using System;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
-using Eltaria.Mobile.Client.Events.HttpClientEvents;
+using static Eltaria.Mobile.Client.Events.HttpClientEvents;
 using Eltaria.Mobile.Common.Configuration.ConfigurationSettings;
 using Eltaria.Mobile.Common.Services;
 using Newtonsoft.Json;

@@ -61,10 +61,5 @@ namespace Eltaria.Mobile.Common.Extensions
         {
             return comparer != null ? !secondList.Except(firstList, comparer).Any() : !secondList.Except(firstList).Any();
         }
-
-        public static List<T> Safe<T>(this List<T> items)
-        {
-            return items ?? Enumerable.Empty<T>().ToList();
-        }
     }
 }

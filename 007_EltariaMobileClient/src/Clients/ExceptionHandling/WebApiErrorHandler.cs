@@ -14,7 +14,7 @@ namespace Eltaria.Mobile.Client.Clients.ExceptionHandling
             HttpContent content,
             string requestMethod,
             string requestPath,
-            object requestParameters)
+            object requestParameters = null)
         {
             var eltariaException = new EltariaApiException(innerException);
 
@@ -38,7 +38,7 @@ namespace Eltaria.Mobile.Client.Clients.ExceptionHandling
             SimpleHttpException innerException,
             string requestMethod,
             string requestPath,
-            object requestParameters)
+            object requestParameters = null)
         {
             var eltariaException = new EltariaApiException(innerException);
 

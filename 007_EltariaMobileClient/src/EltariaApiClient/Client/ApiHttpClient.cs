@@ -10,7 +10,8 @@ using Renlaro.ZalreTix.WebAPI.Entities.PCL.AccountResources;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiRequests.Notifications;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResult;
 using Newtonsoft.Json;
-using Eltaria.Mobile.Client.Events.HttpClientEvents;
+using static Eltaria.Mobile.Client.Events.HttpClientEvents;
+using Eltaria.Mobile.Client.Clients.ExceptionHandling;
 using Eltaria.Mobile.Common.Services;
 
 namespace Eltaria.Mobile.Client.EltariaApiClient.Client
@@ -127,7 +128,7 @@ namespace Eltaria.Mobile.Client.EltariaApiClient.Client
 
                     }
                 }
-                EltariaClient.Instance.OnHttpUnauthorizedEvent?.Invoke(this, new HttpUnauthorizedEvent(debounceHandling));
+                EltariaClient.Instance.OnHttpUnauthorizedEvent?.Invoke(this, new HttpUnauthorizedEvent(debounceHandling, methodPath));
 
                 return default(T);
             }
@@ -198,7 +199,7 @@ namespace Eltaria.Mobile.Client.EltariaApiClient.Client
                 // Reads the code from e.ApiError, whereas GetAsync parses the reason phrase, so
                 // the two methods can decide debouncing differently for the same response.
                 var debounceHandling = e.ApiError != Renlaro.ZalreTix.WebAPI.Entities.PCL.Errors.ApiErrorCode.AccountUserActionForbidden ? true : false;
-                EltariaClient.Instance.OnHttpUnauthorizedEvent?.Invoke(this, new HttpUnauthorizedEvent(debounceHandling));
+                EltariaClient.Instance.OnHttpUnauthorizedEvent?.Invoke(this, new HttpUnauthorizedEvent(debounceHandling, methodPath));
 
                 return default(T);
 
@@ -275,7 +276,7 @@ namespace Eltaria.Mobile.Client.EltariaApiClient.Client
                 }
 
                 var debounceHandling = e.ApiError != Renlaro.ZalreTix.WebAPI.Entities.PCL.Errors.ApiErrorCode.AccountUserActionForbidden ? true : false;
-                EltariaClient.Instance.OnHttpUnauthorizedEvent?.Invoke(this, new HttpUnauthorizedEvent(debounceHandling));
+                EltariaClient.Instance.OnHttpUnauthorizedEvent?.Invoke(this, new HttpUnauthorizedEvent(debounceHandling, methodPath));
 
                 return default(T);
 
@@ -347,7 +348,7 @@ namespace Eltaria.Mobile.Client.EltariaApiClient.Client
                 }
 
                 var debounceHandling = e.ApiError != Renlaro.ZalreTix.WebAPI.Entities.PCL.Errors.ApiErrorCode.AccountUserActionForbidden ? true : false;
-                EltariaClient.Instance.OnHttpUnauthorizedEvent?.Invoke(this, new HttpUnauthorizedEvent(debounceHandling));
+                EltariaClient.Instance.OnHttpUnauthorizedEvent?.Invoke(this, new HttpUnauthorizedEvent(debounceHandling, methodPath));
 
                 return default(T);
 
@@ -439,7 +440,7 @@ namespace Eltaria.Mobile.Client.EltariaApiClient.Client
                 }
 
                 var debounceHandling = e.ApiError != Renlaro.ZalreTix.WebAPI.Entities.PCL.Errors.ApiErrorCode.AccountUserActionForbidden ? true : false;
-                EltariaClient.Instance.OnHttpUnauthorizedEvent?.Invoke(this, new HttpUnauthorizedEvent(debounceHandling));
+                EltariaClient.Instance.OnHttpUnauthorizedEvent?.Invoke(this, new HttpUnauthorizedEvent(debounceHandling, methodPath));
 
                 return null;
 

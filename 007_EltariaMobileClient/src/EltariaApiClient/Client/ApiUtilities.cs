@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Eltaria.Mobile.Common.Configuration;
 using Eltaria.Mobile.Common.Services;
+using Eltaria.Mobile.Client.Clients.ExceptionHandling;
 
 namespace Eltaria.Mobile.Client.EltariaApiClient.Client
 {
@@ -72,9 +73,9 @@ namespace Eltaria.Mobile.Client.EltariaApiClient.Client
                     return default(T);
                 case HttpStatusCode.Unauthorized:
                 case HttpStatusCode.Forbidden:
-                    throw ApiErrorHandler.GetForbidenException(new SimpleHttpException(msg.StatusCode, msg.ReasonPhrase), methodName, methodPath, queryParameters);
+                    throw WebApiErrorHandler.GetForbidenException(new SimpleHttpException(msg.StatusCode, msg.ReasonPhrase), methodName, methodPath, queryParameters);
                 default:
-                    throw ApiErrorHandler.GetApiException(new SimpleHttpException(msg.StatusCode, msg.ReasonPhrase), msg.Content, methodName, methodPath, queryParameters);
+                    throw WebApiErrorHandler.GetApiException(new SimpleHttpException(msg.StatusCode, msg.ReasonPhrase), msg.Content, methodName, methodPath, queryParameters);
 
             }
 
@@ -169,13 +170,13 @@ namespace Eltaria.Mobile.Client.EltariaApiClient.Client
         }
 
 
-        public static HttpRequestMessage CreateGetRequest(string endPoint, IEnumerable<KeyValuePair<string, string>> queryParameters, IEnumerable<KeyValuePair<string, string>> additionalHeaders, bool isSecured)
+        public static HttpRequestMessage CreateGetRequest(string endPoint, IEnumerable<KeyValuePair<string, string>> queryParameters = null, IEnumerable<KeyValuePair<string, string>> additionalHeaders = null, bool isSecured = true)
         {
             var message = new HttpRequestMessage(HttpMethod.Get, AttachParameters(GetQuery(endPoint), queryParameters));
             return AddHeaders(message, isSecured, additionalHeaders);
         }
 
-        public static HttpRequestMessage CreatePostRequest(string endPoint, object objectToPost, IEnumerable<KeyValuePair<string, string>> additionalHeaders, bool isSecured)
+        public static HttpRequestMessage CreatePostRequest(string endPoint, object objectToPost, IEnumerable<KeyValuePair<string, string>> additionalHeaders = null, bool isSecured = true)
         {
             var message = new HttpRequestMessage(HttpMethod.Post, GetQuery(endPoint)) { Content = MakePostContent(objectToPost) };
 

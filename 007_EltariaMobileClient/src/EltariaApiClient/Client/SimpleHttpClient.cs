@@ -4,7 +4,8 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
-using Eltaria.Mobile.Client.Events.HttpClientEvents;
+using static Eltaria.Mobile.Client.Events.HttpClientEvents;
+using Eltaria.Mobile.Client.Clients.ExceptionHandling;
 
 namespace Eltaria.Mobile.Client.EltariaApiClient.Client
 {

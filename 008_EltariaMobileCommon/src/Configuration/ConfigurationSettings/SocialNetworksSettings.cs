@@ -28,6 +28,15 @@ namespace Eltaria.Mobile.Common.Configuration.ConfigurationSettings
         public bool IsSamlLoginEnabled { get; set; }
         public bool IsSalesForceLoginEnabled { get; set; }
 
+        public bool IsExternalNetworkAddingEnabled { get; set; }
+        public bool IsFacebookAddEnabled { get; set; }
+        public bool IsTwitterAddEnabled { get; set; }
+        public bool IsYammerAddEnabled { get; set; }
+        public bool IsInstagramAddEnabled { get; set; }
+        public bool IsLinkedInAddEnabled { get; set; }
+        public bool IsGoogleAddEnabled { get; set; }
+        public bool IsVkontakteAddEnabled { get; set; }
+
         public bool UseInstagramShare { get; set; }
         public bool UseFacebookWorkplaceShare { get; set; }
     }
