@@ -185,6 +185,7 @@ namespace Android.App
 
         public void RunOnUiThread(Java.Lang.IRunnable action) => RunOnUiThread(action.Run);
         public virtual FragmentManager FragmentManager { get; } = new FragmentManager();
+        public virtual Android.Media.Session.MediaController MediaController { get; set; }
     }
 
     [Register("android/app/FragmentManager", DoNotGenerateAcw = true)]

@@ -477,6 +477,17 @@ namespace Android.Content
         void Dismiss();
     }
 
+    public interface IDialogInterfaceOnShowListener : IJavaObject
+    {
+        void OnShow(IDialogInterface dialog);
+    }
+
+    public interface IServiceConnection : IJavaObject
+    {
+        void OnServiceConnected(ComponentName name, IBinder service);
+        void OnServiceDisconnected(ComponentName name);
+    }
+
     public interface IDialogInterfaceOnClickListener : IJavaObject
     {
         void OnClick(IDialogInterface dialog, int which);

@@ -19,3 +19,13 @@ namespace Android.Database
         void Close();
     }
 }
+
+namespace Android.Database
+{
+    [Register("android/database/DataSetObserver", DoNotGenerateAcw = true)]
+    public abstract class DataSetObserver : Java.Lang.Object
+    {
+        public virtual void OnChanged() { }
+        public virtual void OnInvalidated() { }
+    }
+}

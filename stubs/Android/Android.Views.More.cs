@@ -200,3 +200,72 @@ namespace Android.Animation
 
     public enum LayoutTransitionType { ChangeAppearing = 0, ChangeDisappearing = 1, Appearing = 2, Disappearing = 3, Changing = 4 }
 }
+
+namespace Android.Views
+{
+    [Register("android/view/GestureDetector", DoNotGenerateAcw = true)]
+    public class GestureDetector : Java.Lang.Object
+    {
+        readonly IOnGestureListener listener;
+        MotionEvent down;
+        public GestureDetector(Context context, IOnGestureListener listener) { this.listener = listener; }
+        public GestureDetector(IOnGestureListener listener) { this.listener = listener; }
+        public GestureDetector(Context context, IOnGestureListener listener, Android.OS.Handler handler) : this(context, listener) { }
+        public virtual bool IsLongpressEnabled { get; set; } = true;
+        public virtual void SetOnDoubleTapListener(IOnDoubleTapListener onDoubleTapListener) { }
+
+        /// <summary>Turns touch events into gestures: a down, then a single tap on an up near it, or a fling when it moved.</summary>
+        public virtual bool OnTouchEvent(MotionEvent ev)
+        {
+            if (ev == null || listener == null) return false;
+            switch (ev.ActionMasked)
+            {
+                case MotionEventActions.Down:
+                    down = MotionEvent.Obtain(ev);
+                    return listener.OnDown(ev);
+                case MotionEventActions.Up:
+                    if (down == null) return false;
+                    float dx = ev.GetX() - down.GetX(), dy = ev.GetY() - down.GetY();
+                    var start = down; down = null;
+                    if (Math.Abs(dx) < 10 && Math.Abs(dy) < 10)
+                        return listener.OnSingleTapUp(ev) | (listener is IOnDoubleTapListener d && d.OnSingleTapConfirmed(ev));
+                    long dt = Math.Max(1, ev.EventTime - start.EventTime);
+                    return listener.OnFling(start, ev, dx * 1000f / dt, dy * 1000f / dt);
+                case MotionEventActions.Move:
+                    return down != null && listener.OnScroll(down, ev, down.GetX() - ev.GetX(), down.GetY() - ev.GetY());
+            }
+            return false;
+        }
+
+        public interface IOnGestureListener : IJavaObject
+        {
+            bool OnDown(MotionEvent e);
+            bool OnFling(MotionEvent e1, MotionEvent e2, float velocityX, float velocityY);
+            void OnLongPress(MotionEvent e);
+            bool OnScroll(MotionEvent e1, MotionEvent e2, float distanceX, float distanceY);
+            void OnShowPress(MotionEvent e);
+            bool OnSingleTapUp(MotionEvent e);
+        }
+
+        public interface IOnDoubleTapListener : IJavaObject
+        {
+            bool OnDoubleTap(MotionEvent e);
+            bool OnDoubleTapEvent(MotionEvent e);
+            bool OnSingleTapConfirmed(MotionEvent e);
+        }
+
+        [Register("android/view/GestureDetector$SimpleOnGestureListener", DoNotGenerateAcw = true)]
+        public class SimpleOnGestureListener : Java.Lang.Object, IOnGestureListener, IOnDoubleTapListener
+        {
+            public virtual bool OnDown(MotionEvent e) => false;
+            public virtual bool OnFling(MotionEvent e1, MotionEvent e2, float velocityX, float velocityY) => false;
+            public virtual void OnLongPress(MotionEvent e) { }
+            public virtual bool OnScroll(MotionEvent e1, MotionEvent e2, float distanceX, float distanceY) => false;
+            public virtual void OnShowPress(MotionEvent e) { }
+            public virtual bool OnSingleTapUp(MotionEvent e) => false;
+            public virtual bool OnDoubleTap(MotionEvent e) => false;
+            public virtual bool OnDoubleTapEvent(MotionEvent e) => false;
+            public virtual bool OnSingleTapConfirmed(MotionEvent e) => false;
+        }
+    }
+}

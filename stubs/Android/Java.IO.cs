@@ -90,3 +90,11 @@ namespace Java.Net
         public override string ToString() => text;
     }
 }
+
+namespace Java.IO
+{
+    [Register("java/io/FileDescriptor", DoNotGenerateAcw = true)]
+    public sealed class FileDescriptor : Java.Lang.Object
+    {
+    }
+}
