@@ -1,0 +1,22 @@
+// Stands in for AndroidX Core's content helpers (AndroidX.Core.Content, .Content.Resources):
+// ContextCompat and ResourcesCompat hand the call to the platform context and resources.
+using Android.Content;
+using Android.Content.Res;
+using Android.Graphics.Drawables;
+
+namespace AndroidX.Core.Content
+{
+    public class ContextCompat : Java.Lang.Object
+    {
+        public static int GetColor(Context context, int id) => context.GetColor(id);
+        public static Drawable GetDrawable(Context context, int id) => context.GetDrawable(id);
+    }
+}
+
+namespace AndroidX.Core.Content.Resources
+{
+    public class ResourcesCompat : Java.Lang.Object
+    {
+        public static Drawable GetDrawable(Android.Content.Res.Resources res, int id, Android.Content.Res.Resources.Theme theme) => res.GetDrawable(id, theme);
+    }
+}

@@ -1,0 +1,424 @@
+// Stands in for AndroidX Fragment (AndroidX.Fragment.App): fragments, dialog fragments, the activity
+// that hosts them, the fragment manager with its transactions and back stack, and pager adapters.
+// There is no screen: a committed transaction records which fragments are added under which tag and
+// container, and the back stack keeps its entries; the life-cycle methods are there to be overridden
+// and called by whoever drives them.
+using Android.Content;
+using Android.Content.PM;
+using Android.Content.Res;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+
+namespace AndroidX.Fragment.App
+{
+    using Activity = Android.App.Activity;
+    using Dialog = Android.App.Dialog;
+    using View = Android.Views.View;
+
+    public class Fragment : Java.Lang.Object, global::AndroidX.Lifecycle.ILifecycleOwner
+    {
+        FragmentManager _childFragmentManager;
+
+        public Fragment() { }
+        public Fragment(int contentLayoutId) { }
+        protected Fragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        /// <summary>Makes the fragment of the class named, found by its full name among the loaded types.</summary>
+        public static Fragment Instantiate(Context context, string fname) => Instantiate(context, fname, null);
+
+        public static Fragment Instantiate(Context context, string fname, Bundle args)
+        {
+            var type = Type.GetType(fname) ?? AppDomain.CurrentDomain.GetAssemblies()
+                .Select(a => a.GetType(fname, false)).FirstOrDefault(t => t != null)
+                ?? throw new InstantiationException($"Unable to instantiate fragment {fname}: no such class");
+            var fragment = (Fragment)Activator.CreateInstance(type);
+            if (args != null) fragment.Arguments = args;
+            return fragment;
+        }
+
+        public class InstantiationException : Exception
+        {
+            public InstantiationException(string message) : base(message) { }
+        }
+
+        public virtual FragmentActivity Activity => Host;
+        internal FragmentActivity Host { get; set; }
+        public virtual Context Context => Host;
+        public virtual View View { get; internal set; }
+        public virtual Bundle Arguments { get; set; }
+        public virtual FragmentManager FragmentManager { get; internal set; }
+        public virtual FragmentManager ParentFragmentManager => FragmentManager;
+        public virtual FragmentManager ChildFragmentManager => _childFragmentManager ??= new FragmentManager { Host = Host, Parent = this };
+        public virtual Fragment ParentFragment => FragmentManager?.Parent;
+        public virtual Fragment TargetFragment { get; set; }
+        public virtual string Tag { get; internal set; }
+        public virtual int Id { get; internal set; }
+        public virtual bool IsAdded { get; internal set; }
+        public virtual bool IsDetached { get; internal set; }
+        public virtual bool IsRemoving { get; internal set; }
+        public virtual bool IsHidden { get; internal set; }
+        public virtual bool IsResumed { get; internal set; }
+        public virtual bool IsVisible => IsAdded && !IsHidden && View != null;
+        public virtual bool IsStateSaved => false;
+        public virtual bool RetainInstance { get; set; }
+        public virtual bool HasOptionsMenu { get; set; }
+        public virtual bool UserVisibleHint { get; set; } = true;
+        public virtual Resources Resources => RequireContext().Resources;
+        public virtual global::AndroidX.Lifecycle.Lifecycle Lifecycle { get; } = new global::AndroidX.Lifecycle.Lifecycle();
+        public virtual global::AndroidX.Lifecycle.ILifecycleOwner ViewLifecycleOwner => this;
+
+        public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.IllegalStateException($"Fragment {this} not attached to an activity.");
+        public Context RequireContext() => Context ?? throw new Java.Lang.IllegalStateException($"Fragment {this} not attached to a context.");
+        public View RequireView() => View ?? throw new Java.Lang.IllegalStateException($"Fragment {this} did not return a View from OnCreateView.");
+        public Bundle RequireArguments() => Arguments ?? throw new Java.Lang.IllegalStateException($"Fragment {this} does not have any arguments.");
+
+        public virtual void SetHasOptionsMenu(bool hasMenu) => HasOptionsMenu = hasMenu;
+        public string GetString(int resId) => Resources.GetString(resId);
+        public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
+        public Java.Lang.ICharSequence GetText(int resId) => Resources.GetText(resId);
+
+        public virtual void StartActivity(Intent intent) => RequireActivity().StartActivity(intent);
+        public virtual void StartActivityForResult(Intent intent, int requestCode) => RequireActivity().StartActivityForResult(intent, requestCode);
+        public void RequestPermissions(string[] permissions, int requestCode) { }
+        public virtual bool ShouldShowRequestPermissionRationale(string permission) => false;
+
+        public virtual void OnAttach(Context context) { }
+        public virtual void OnCreate(Bundle savedInstanceState) { }
+        public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
+        public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
+        public virtual void OnActivityCreated(Bundle savedInstanceState) { }
+        public virtual void OnViewStateRestored(Bundle savedInstanceState) { }
+        public virtual void OnStart() { }
+        public virtual void OnResume() { }
+        public virtual void OnPause() { }
+        public virtual void OnStop() { }
+        public virtual void OnDestroyView() { }
+        public virtual void OnDestroy() { }
+        public virtual void OnDetach() { }
+        public virtual void OnSaveInstanceState(Bundle outState) { }
+        public virtual void OnHiddenChanged(bool hidden) { }
+        public virtual void OnConfigurationChanged(Configuration newConfig) { }
+        public virtual void OnLowMemory() { }
+        public virtual void OnActivityResult(int requestCode, int resultCode, Intent data) { }
+        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults) { }
+        public virtual void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater) { }
+        public virtual void OnPrepareOptionsMenu(IMenu menu) { }
+        public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
+        public virtual bool OnContextItemSelected(IMenuItem item) => false;
+    }
+
+    public class DialogFragment : Fragment, IDialogInterfaceOnCancelListener, IDialogInterfaceOnDismissListener
+    {
+        public const int StyleNormal = 0;
+        public const int StyleNoTitle = 1;
+        public const int StyleNoFrame = 2;
+        public const int StyleNoInput = 3;
+
+        public DialogFragment() { }
+        protected DialogFragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        public virtual Dialog Dialog { get; private set; }
+        public virtual bool Cancelable { get; set; } = true;
+        public virtual bool ShowsDialog { get; set; } = true;
+        public virtual int Theme { get; private set; }
+        public virtual void SetStyle(int style, int theme) => Theme = theme;
+
+        public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(RequireContext(), Theme);
+        public Dialog RequireDialog() => Dialog ?? throw new Java.Lang.IllegalStateException($"DialogFragment {this} does not have a Dialog.");
+
+        /// <summary>Adds the fragment under the tag and makes its dialog.</summary>
+        public virtual void Show(FragmentManager manager, string tag)
+        {
+            manager.BeginTransaction().Add(this, tag).Commit();
+            Dialog ??= OnCreateDialog(null);
+        }
+
+        public virtual int Show(FragmentTransaction transaction, string tag) => transaction.Add(this, tag).Commit();
+        public virtual void ShowNow(FragmentManager manager, string tag) => Show(manager, tag);
+
+        public virtual void Dismiss()
+        {
+            FragmentManager?.BeginTransaction().Remove(this).Commit();
+            var dialog = Dialog;
+            Dialog = null;
+            if (dialog != null) OnDismiss(dialog);
+        }
+
+        public virtual void DismissAllowingStateLoss() => Dismiss();
+        public virtual void OnCancel(IDialogInterface dialog) { }
+        public virtual void OnDismiss(IDialogInterface dialog) { }
+    }
+
+    public class FragmentActivity : global::AndroidX.Activity.ComponentActivity
+    {
+        FragmentManager _manager;
+
+        public FragmentActivity() { }
+        protected FragmentActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        public virtual FragmentManager SupportFragmentManager => _manager ??= new FragmentManager { Host = this };
+        public virtual void OnAttachFragment(Fragment fragment) { }
+        public virtual void SupportInvalidateOptionsMenu() { }
+        public virtual void SupportFinishAfterTransition() => Finish();
+        public virtual void SupportPostponeEnterTransition() { }
+        public virtual void SupportStartPostponedEnterTransition() { }
+    }
+
+    /// <summary>Keeps the fragments added to its host and the entries of its back stack.</summary>
+    public class FragmentManager : Java.Lang.Object
+    {
+        internal readonly List<Fragment> Added = new List<Fragment>();
+        internal readonly List<BackStackRecord> BackStack = new List<BackStackRecord>();
+        readonly List<IOnBackStackChangedListener> _listeners = new List<IOnBackStackChangedListener>();
+        internal FragmentActivity Host;
+        internal Fragment Parent;
+
+        public virtual IList<Fragment> Fragments => Added.ToList();
+        public virtual int BackStackEntryCount => BackStack.Count;
+        public virtual bool IsDestroyed => false;
+        public virtual bool IsStateSaved => false;
+        public virtual Fragment PrimaryNavigationFragment { get; internal set; }
+
+        public virtual FragmentTransaction BeginTransaction() => new BackStackRecord(this);
+        public virtual bool ExecutePendingTransactions() => false;
+        public virtual Fragment FindFragmentByTag(string tag) => Added.LastOrDefault(f => f.Tag == tag);
+        public virtual Fragment FindFragmentById(int id) => Added.LastOrDefault(f => f.Id == id);
+        public virtual IBackStackEntry GetBackStackEntryAt(int index) => BackStack[index];
+
+        public virtual void AddOnBackStackChangedListener(IOnBackStackChangedListener listener) => _listeners.Add(listener);
+        public virtual void RemoveOnBackStackChangedListener(IOnBackStackChangedListener listener) => _listeners.Remove(listener);
+
+        public virtual void PopBackStack() => PopBackStackImmediate();
+        public virtual void PopBackStack(string name, int flags) => PopBackStackImmediate(name, flags);
+        public virtual void PopBackStack(int id, int flags) => PopBackStackImmediate(id, flags);
+
+        public virtual bool PopBackStackImmediate()
+        {
+            if (BackStack.Count == 0) return false;
+            Pop(BackStack.Count - 1);
+            return true;
+        }
+
+        /// <summary>Pops back to the entry of that name; with PopBackStackInclusive the entry goes too.</summary>
+        public virtual bool PopBackStackImmediate(string name, int flags)
+        {
+            var index = name == null ? (flags & PopBackStackInclusive) != 0 ? 0 : BackStack.Count
+                : BackStack.FindLastIndex(e => e.Name == name);
+            if (index < 0) return false;
+            if (name != null && (flags & PopBackStackInclusive) == 0) index++;
+            if (index >= BackStack.Count) return false;
+            Pop(index);
+            return true;
+        }
+
+        public virtual bool PopBackStackImmediate(int id, int flags)
+        {
+            var index = BackStack.FindIndex(e => e.Id == id);
+            if (index < 0) return false;
+            if ((flags & PopBackStackInclusive) == 0) index++;
+            if (index >= BackStack.Count) return false;
+            Pop(index);
+            return true;
+        }
+
+        void Pop(int from)
+        {
+            for (var i = BackStack.Count - 1; i >= from; i--)
+            {
+                BackStack[i].Reverse();
+                BackStack.RemoveAt(i);
+            }
+            foreach (var l in _listeners.ToArray()) l.OnBackStackChanged();
+        }
+
+        internal void Committed(BackStackRecord record)
+        {
+            if (!record.AddToBackStackRequested) return;
+            record.Id = BackStack.Count;
+            BackStack.Add(record);
+            foreach (var l in _listeners.ToArray()) l.OnBackStackChanged();
+        }
+
+        internal void Attach(Fragment fragment, int containerId, string tag)
+        {
+            if (tag != null) fragment.Tag = tag;
+            if (containerId != 0) fragment.Id = containerId;
+            fragment.FragmentManager = this;
+            fragment.Host = Host ?? Parent?.Host;
+            fragment.IsAdded = true;
+            fragment.IsRemoving = false;
+            if (!Added.Contains(fragment)) Added.Add(fragment);
+        }
+
+        internal void Detach(Fragment fragment)
+        {
+            fragment.IsAdded = false;
+            Added.Remove(fragment);
+        }
+
+        public const int PopBackStackInclusive = 1;
+
+        public interface IBackStackEntry : IJavaObject
+        {
+            int Id { get; }
+            string Name { get; }
+        }
+
+        public interface IOnBackStackChangedListener : IJavaObject
+        {
+            void OnBackStackChanged();
+        }
+    }
+
+    public abstract class FragmentTransaction : Java.Lang.Object
+    {
+        public const int TransitNone = 0;
+        public const int TransitFragmentOpen = 4097;
+        public const int TransitFragmentClose = 8194;
+        public const int TransitFragmentFade = 4099;
+
+        public abstract FragmentTransaction Add(Fragment fragment, string tag);
+        public abstract FragmentTransaction Add(int containerViewId, Fragment fragment);
+        public abstract FragmentTransaction Add(int containerViewId, Fragment fragment, string tag);
+        public abstract FragmentTransaction Replace(int containerViewId, Fragment fragment);
+        public abstract FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag);
+        public abstract FragmentTransaction Remove(Fragment fragment);
+        public abstract FragmentTransaction Hide(Fragment fragment);
+        public abstract FragmentTransaction Show(Fragment fragment);
+        public abstract FragmentTransaction Detach(Fragment fragment);
+        public abstract FragmentTransaction Attach(Fragment fragment);
+        public abstract FragmentTransaction AddToBackStack(string name);
+        public abstract FragmentTransaction SetCustomAnimations(int enter, int exit);
+        public abstract FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit);
+        public abstract FragmentTransaction SetTransition(int transit);
+        public abstract FragmentTransaction SetReorderingAllowed(bool reorderingAllowed);
+        public abstract FragmentTransaction SetPrimaryNavigationFragment(Fragment fragment);
+        public abstract FragmentTransaction AddSharedElement(View sharedElement, string name);
+        public abstract int Commit();
+        public abstract int CommitAllowingStateLoss();
+        public abstract void CommitNow();
+        public abstract void CommitNowAllowingStateLoss();
+    }
+
+    /// <summary>A transaction that, on commit, applies its steps to its manager and can reverse them when popped.</summary>
+    internal sealed class BackStackRecord : FragmentTransaction, FragmentManager.IBackStackEntry
+    {
+        readonly FragmentManager _manager;
+        readonly List<Action> _apply = new List<Action>();
+        readonly List<Action> _reverse = new List<Action>();
+        bool _committed;
+
+        public BackStackRecord(FragmentManager manager) { _manager = manager; }
+
+        public int Id { get; set; } = -1;
+        public string Name { get; private set; }
+        public bool AddToBackStackRequested { get; private set; }
+
+        FragmentTransaction Step(Action apply, Action reverse)
+        {
+            _apply.Add(apply);
+            _reverse.Insert(0, reverse);
+            return this;
+        }
+
+        public override FragmentTransaction Add(Fragment fragment, string tag) => Add(0, fragment, tag);
+        public override FragmentTransaction Add(int containerViewId, Fragment fragment) => Add(containerViewId, fragment, null);
+        public override FragmentTransaction Add(int containerViewId, Fragment fragment, string tag)
+            => Step(() => _manager.Attach(fragment, containerViewId, tag), () => _manager.Detach(fragment));
+        public override FragmentTransaction Replace(int containerViewId, Fragment fragment) => Replace(containerViewId, fragment, null);
+
+        public override FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag)
+        {
+            var replaced = new List<Fragment>();
+            return Step(() =>
+            {
+                replaced.Clear();
+                replaced.AddRange(_manager.Added.Where(f => f.Id == containerViewId && f != fragment));
+                foreach (var f in replaced) _manager.Detach(f);
+                _manager.Attach(fragment, containerViewId, tag);
+            }, () =>
+            {
+                _manager.Detach(fragment);
+                foreach (var f in replaced) _manager.Attach(f, f.Id, f.Tag);
+            });
+        }
+
+        public override FragmentTransaction Remove(Fragment fragment)
+        {
+            var (id, tag) = (fragment.Id, fragment.Tag);
+            return Step(() => _manager.Detach(fragment), () => _manager.Attach(fragment, id, tag));
+        }
+
+        public override FragmentTransaction Hide(Fragment fragment) => Step(() => fragment.IsHidden = true, () => fragment.IsHidden = false);
+        public override FragmentTransaction Show(Fragment fragment) => Step(() => fragment.IsHidden = false, () => fragment.IsHidden = true);
+        public override FragmentTransaction Detach(Fragment fragment) => Step(() => fragment.IsDetached = true, () => fragment.IsDetached = false);
+        public override FragmentTransaction Attach(Fragment fragment) => Step(() => fragment.IsDetached = false, () => fragment.IsDetached = true);
+
+        public override FragmentTransaction AddToBackStack(string name)
+        {
+            AddToBackStackRequested = true;
+            Name = name;
+            return this;
+        }
+
+        public override FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
+        public override FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
+        public override FragmentTransaction SetTransition(int transit) => this;
+        public override FragmentTransaction SetReorderingAllowed(bool reorderingAllowed) => this;
+        public override FragmentTransaction AddSharedElement(View sharedElement, string name) => this;
+
+        public override FragmentTransaction SetPrimaryNavigationFragment(Fragment fragment)
+        {
+            var previous = _manager.PrimaryNavigationFragment;
+            return Step(() => _manager.PrimaryNavigationFragment = fragment, () => _manager.PrimaryNavigationFragment = previous);
+        }
+
+        public override int Commit()
+        {
+            if (_committed) throw new Java.Lang.IllegalStateException("commit already called");
+            _committed = true;
+            foreach (var a in _apply) a();
+            _manager.Committed(this);
+            return Id;
+        }
+
+        public override int CommitAllowingStateLoss() => Commit();
+        public override void CommitNow() => Commit();
+        public override void CommitNowAllowingStateLoss() => Commit();
+
+        internal void Reverse()
+        {
+            foreach (var r in _reverse) r();
+        }
+    }
+
+    /// <summary>A pager adapter that hands the pager the fragment of each page.</summary>
+    public abstract class FragmentPagerAdapter : ViewPager.Widget.PagerAdapter
+    {
+        public const int BehaviorSetUserVisibleHint = 0;
+        public const int BehaviorResumeOnlyCurrentFragment = 1;
+
+        protected FragmentPagerAdapter(FragmentManager fm) : this(fm, BehaviorSetUserVisibleHint) { }
+        protected FragmentPagerAdapter(FragmentManager fm, int behavior) { FragmentManagerOfPages = fm; }
+        protected FragmentPagerAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        protected FragmentManager FragmentManagerOfPages { get; }
+        public abstract Fragment GetItem(int position);
+        public virtual long GetItemId(int position) => position;
+        public override Java.Lang.Object InstantiateItem(ViewGroup container, int position) => GetItem(position);
+        public override bool IsViewFromObject(View view, Java.Lang.Object @object) => (@object as Fragment)?.View == view;
+    }
+
+    public abstract class FragmentStatePagerAdapter : ViewPager.Widget.PagerAdapter
+    {
+        protected FragmentStatePagerAdapter(FragmentManager fm) : this(fm, 0) { }
+        protected FragmentStatePagerAdapter(FragmentManager fm, int behavior) { FragmentManagerOfPages = fm; }
+        protected FragmentStatePagerAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        protected FragmentManager FragmentManagerOfPages { get; }
+        public abstract Fragment GetItem(int position);
+        public override Java.Lang.Object InstantiateItem(ViewGroup container, int position) => GetItem(position);
+        public override bool IsViewFromObject(View view, Java.Lang.Object @object) => (@object as Fragment)?.View == view;
+    }
+}
