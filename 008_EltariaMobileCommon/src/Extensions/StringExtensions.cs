@@ -1,7 +1,10 @@
+using System;
+using Eltaria.Mobile.Common.Utilities;
+
 namespace Eltaria.Mobile.Common.Extensions
 {
     /// <summary>
-    /// string's null-or-blank checks in extension form, so they read on a value that may be null.
+    /// string helpers in extension form, so they read on a value that may be null.
     /// </summary>
     public static class StringExtensions
     {
@@ -23,6 +26,30 @@ namespace Eltaria.Mobile.Common.Extensions
         public static bool IsNotNullOrEmpty(this string value)
         {
             return !string.IsNullOrEmpty(value);
+        }
+
+        public static string DecodeHtml(this string value)
+        {
+            return TextUtils.DecodeHtml(value);
+        }
+
+        public static string ValueOrEmpty(this string value)
+        {
+            return value ?? string.Empty;
+        }
+
+        /// <summary>
+        /// Text longer than maxLength is cut and ends with "...", the whole staying within
+        /// maxLength.
+        /// </summary>
+        public static string TruncateText(this string value, int maxLength)
+        {
+            if (value == null || value.Length <= maxLength)
+            {
+                return value;
+            }
+
+            return value.Substring(0, Math.Max(0, maxLength - 3)) + "...";
         }
     }
 }
