@@ -24,10 +24,8 @@ namespace MvvmCross.Commands
         void Cancel();
     }
 
-    public interface IMvxAsyncCommand<T> : IMvxCommand<T>
+    public interface IMvxAsyncCommand<T> : IMvxCommand<T>, IMvxAsyncCommand
     {
-        bool IsRunning { get; }
         Task ExecuteAsync(T parameter);
-        void Cancel();
     }
 }

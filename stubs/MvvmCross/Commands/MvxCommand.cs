@@ -51,15 +51,15 @@ namespace MvvmCross.Commands
             _canExecute = canExecute;
         }
 
-        public bool CanExecute(object parameter) => CanExecute(parameter == null ? default : (T)parameter);
+        bool System.Windows.Input.ICommand.CanExecute(object parameter) => CanExecute(parameter == null ? default : (T)parameter);
 
-        public bool CanExecute() => CanExecute(null);
+        public bool CanExecute() => CanExecute(default(T));
 
         public bool CanExecute(T parameter) => _canExecute == null || _canExecute(parameter);
 
-        public void Execute(object parameter) => Execute(parameter == null ? default : (T)parameter);
+        void System.Windows.Input.ICommand.Execute(object parameter) => Execute(parameter == null ? default : (T)parameter);
 
-        public void Execute() => Execute(null);
+        public void Execute() => Execute(default(T));
 
         public void Execute(T parameter)
         {
