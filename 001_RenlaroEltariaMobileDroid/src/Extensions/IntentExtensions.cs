@@ -3,7 +3,7 @@ using Android.Content;
 using Renlaro.Eltaria.Mobile.Droid.SplashScreenInitModels;
 using Renlaro.Eltaria.Mobile.Droid.SplashScreenInitModels.SplashScreenIntentHandlers;
 using Eltaria.Mobile.Client;
-using Eltaria.Mobile.Client.Extensions;
+using Eltaria.Mobile.Client.Extensions.Security;
 using Eltaria.Mobile.Core.Services.ExternalActivation;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Extensions

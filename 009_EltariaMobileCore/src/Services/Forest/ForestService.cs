@@ -84,7 +84,7 @@ internal class ForestService : ServiceBase
             new("count", count.ToString()),
             new("page", page.ToString())
         };
-        var forest = await WebApiHttpClient.Instance.GetAsync<IList<TreeSdo>?>("/Forest/MyTrees", ct, queryStringParams: query);
+        var forest = await WebApiHttpClient.Instance.GetAsync<IList<TreeSdo>?>("/Forest/MyTrees", ct, queryParams: query);
         if (forest is not null) await CacheService.Instance.StoreObjectAsync(forest, cacheKey, CacheDurationInMn.MidDay, "ListMyTreesAsync");
 
         return forest;
@@ -105,7 +105,7 @@ internal class ForestService : ServiceBase
             new("count", count.ToString()),
             new("page", page.ToString())
         };
-        var forest = await WebApiHttpClient.Instance.GetAsync<IList<TreeSdo>?>("/Forest/Trees", ct, queryStringParams: query);
+        var forest = await WebApiHttpClient.Instance.GetAsync<IList<TreeSdo>?>("/Forest/Trees", ct, queryParams: query);
         if (forest is not null) await CacheService.Instance.StoreObjectAsync(forest, cacheKey, CacheDurationInMn.MidDay, "ListTreesAsync");
 
         return forest;
@@ -124,7 +124,7 @@ internal class ForestService : ServiceBase
             new("count", count.ToString()),
             new("page", page.ToString())
         };
-        var forest = await WebApiHttpClient.Instance.GetAsync<IList<PlanterSdo>?>("/Forest/Planters", ct, queryStringParams: query);
+        var forest = await WebApiHttpClient.Instance.GetAsync<IList<PlanterSdo>?>("/Forest/Planters", ct, queryParams: query);
         if (forest is not null) await CacheService.Instance.StoreObjectAsync(forest, cacheKey, CacheDurationInMn.MidDay, "ListPlantersAsync");
 
         return forest;

@@ -6,7 +6,7 @@ using MvvmCross.ViewModels;
 using Eltaria.DataObject.ApiClients;
 using Eltaria.Mobile.Client;
 using Eltaria.Mobile.Client.Enums;
-using Eltaria.Mobile.Client.Events.HttpClientEvents;
+using static Eltaria.Mobile.Client.Events.HttpClientEvents;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Models;
 using Eltaria.Mobile.Common.Services;

@@ -1005,7 +1005,7 @@ namespace Eltaria.Mobile.Core.ViewModels.User
                 ManageViewModelException(exception);
                 ToastMessagingService.Instance.SendToast(this,
                                                          ToastMessageType.Error,
-                                                         global::Eltaria.Mobile.Client.EltariaApiClient.EltariaApiErrorCodeHelper.GetApiErrorCode(exception),
+                                                         global::Eltaria.Mobile.Client.Clients.ExceptionHandling.EltariaApiErrorCodeHelper.GetApiErrorCode(exception),
                                                          MvxMsgToast.ToastLength.Long);
             }
 
