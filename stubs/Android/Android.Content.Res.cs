@@ -12,6 +12,7 @@ namespace Android.Content.Res
         /// <summary>Values a host may give to resource ids; an id with none gives its default.</summary>
         public static readonly Dictionary<int, object> Values = new Dictionary<int, object>();
         static Resources system;
+        static Resources() => Android.Resource.Seed(Values);
 
         public Resources() { }
         public static Resources System => system ??= new Resources();

@@ -77,7 +77,7 @@ namespace Android.Text
         {
             var sub = new SpannableString(text.ToString(start, end - start));
             foreach (var s in spans.Where(s => s.end > start && s.start < end))
-                sub.SetSpan(s.what, Math.Max(0, s.start - start), Math.Min(end, s.end) - start, s.flags);
+                sub.SetSpan(s.what, System.Math.Max(0, s.start - start), System.Math.Min(end, s.end) - start, s.flags);
             return sub;
         }
         public override string ToString() => text.ToString();

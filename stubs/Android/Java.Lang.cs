@@ -237,6 +237,8 @@ namespace Java.Lang
         public static Class ForName(string className) => new Class(typeof(Object));
         public override string ToString() => "class " + Name;
         internal bool Is(object o) => o != null && type.IsInstanceOfType(o);
+        public Java.Lang.Reflect.Field GetDeclaredField(string name) => new Java.Lang.Reflect.Field(name);
+        public Java.Lang.Reflect.Field GetField(string name) => new Java.Lang.Reflect.Field(name);
     }
 
     [Register("java/lang/Enum", DoNotGenerateAcw = true)]
