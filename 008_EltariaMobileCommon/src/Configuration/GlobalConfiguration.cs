@@ -7,7 +7,8 @@ namespace Eltaria.Mobile.Common.Configuration
     /// <summary>
     /// The app's settings. Every root URL hangs off one server root, read once from the
     /// ELTARIA_SERVER_URL environment variable, so a run or a test points the whole app at a server
-    /// of its own. Unset, the root is this machine, never a remote address. Roots end with "/".
+    /// of its own. Unset, the root is this machine, never a remote address. Roots end with "/" but
+    /// the search API's, whose endpoints start with one.
     /// </summary>
     public static class GlobalConfiguration
     {
@@ -17,7 +18,7 @@ namespace Eltaria.Mobile.Common.Configuration
 
         public static string WebApiRootUrl => ServerRootUrl;
 
-        public static string SearchApiRootUrl => ServerRootUrl + "search/";
+        public static string SearchApiRootUrl => ServerRootUrl + "search";
 
         public static string WebRootUrl => ServerRootUrl + "web/";
 
