@@ -374,7 +374,7 @@ namespace Eltaria.Mobile.Client.EltariaApiClient.Client
         /// Sends the acknowledgement anonymously, with no bearer token, and uses a new client built
         /// for this one call.
         /// </summary>
-        public async Task<Result> AcknowledgeNotification(Guid notificationId, Guid companyId)
+        public async Task<Result> AcknowledgeNotification(Guid companyId, Guid notificationId)
         {
             var request = new AcknowledgeNotificationRequest()
             {
