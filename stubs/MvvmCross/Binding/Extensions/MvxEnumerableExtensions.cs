@@ -5,6 +5,19 @@ namespace MvvmCross.Binding.Extensions
 {
     public static class MvxEnumerableExtensions
     {
+        /// <summary>The index of the first item equal to item; -1 if there is none.</summary>
+        public static int GetPosition(this IEnumerable items, object item)
+        {
+            var position = 0;
+            foreach (var candidate in items)
+            {
+                if (Equals(candidate, item))
+                    return position;
+                position++;
+            }
+            return -1;
+        }
+
         public static object ElementAt(this IEnumerable items, int position)
         {
             if (items is IList list)
