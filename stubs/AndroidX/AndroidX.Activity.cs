@@ -17,6 +17,11 @@ namespace AndroidX.Activity
 
         /// <summary>A back press goes to the dispatcher, which falls back to the activity's own handling.</summary>
         public override void OnBackPressed() => OnBackPressedDispatcher.OnBackPressed();
+
+        readonly List<global::AndroidX.Core.View.IMenuProvider> _menuProviders = new();
+        public void AddMenuProvider(global::AndroidX.Core.View.IMenuProvider provider) => _menuProviders.Add(provider);
+        public void AddMenuProvider(global::AndroidX.Core.View.IMenuProvider provider, global::AndroidX.Lifecycle.ILifecycleOwner owner) => AddMenuProvider(provider);
+        public void RemoveMenuProvider(global::AndroidX.Core.View.IMenuProvider provider) => _menuProviders.Remove(provider);
     }
 
     public class OnBackPressedDispatcher : Java.Lang.Object

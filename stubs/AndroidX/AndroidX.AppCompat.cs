@@ -148,6 +148,10 @@ namespace AndroidX.AppCompat.Widget
         public virtual string QueryHint { get; set; }
         public virtual bool Iconified { get; set; } = true;
         public virtual bool IconifiedByDefault { get; private set; } = true;
+        public virtual int MaxWidth { get; set; }
+        public virtual Java.Lang.Object SearchableInfo { get; private set; }
+        public virtual void SetSearchableInfo(Java.Lang.Object searchable) => SearchableInfo = searchable;
+        public virtual void OnActionViewCollapsed() { SetQuery(string.Empty, false); Iconified = true; }
 
         public virtual void SetIconifiedByDefault(bool iconified) => IconifiedByDefault = iconified;
         public virtual void SetOnQueryTextListener(IOnQueryTextListener listener) => _queryListener = listener;
@@ -174,9 +178,9 @@ namespace AndroidX.AppCompat.Widget
 
         public class QueryTextSubmitEventArgs : EventArgs
         {
-            public QueryTextSubmitEventArgs(bool handled, string query) { Handled = handled; Query = query; }
+            public QueryTextSubmitEventArgs(bool handled, string query) { Handled = handled; NewText = query; }
             public bool Handled { get; set; }
-            public string Query { get; }
+            public string NewText { get; }
         }
 
         public interface IOnQueryTextListener : IJavaObject

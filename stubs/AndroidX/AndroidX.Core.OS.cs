@@ -27,7 +27,11 @@ namespace AndroidX.Core.Hardware.Fingerprint
                 callback?.OnAuthenticationError(FingerprintErrorHwUnavailable, new Java.Lang.String("Fingerprint hardware not available."));
         }
 
-        public class CryptoObject : Java.Lang.Object { }
+        public class CryptoObject : Java.Lang.Object
+        {
+            public CryptoObject(Javax.Crypto.Cipher cipher) { Cipher = cipher; }
+            public Javax.Crypto.Cipher Cipher { get; }
+        }
 
         public class AuthenticationResult : Java.Lang.Object
         {

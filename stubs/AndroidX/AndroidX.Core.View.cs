@@ -21,6 +21,14 @@ namespace AndroidX.Core.View
         public static void PostOnAnimation(View view, Java.Lang.IRunnable action) => view.Post(action);
     }
 
+    public interface IMenuProvider : Android.Runtime.IJavaObject
+    {
+        void OnCreateMenu(IMenu menu, MenuInflater menuInflater);
+        bool OnMenuItemSelected(IMenuItem menuItem);
+        void OnPrepareMenu(IMenu menu) { }
+        void OnMenuClosed(IMenu menu) { }
+    }
+
     public class GestureDetectorCompat : Java.Lang.Object
     {
         readonly GestureDetector _detector;

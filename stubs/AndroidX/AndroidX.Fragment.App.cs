@@ -159,6 +159,7 @@ namespace AndroidX.Fragment.App
 
         public virtual FragmentManager SupportFragmentManager => _manager ??= new FragmentManager { Host = this };
         public virtual void OnAttachFragment(Fragment fragment) { }
+        public virtual global::AndroidX.Loader.App.LoaderManager SupportLoaderManager => global::AndroidX.Loader.App.LoaderManager.GetInstance(this);
         public virtual void SupportInvalidateOptionsMenu() { }
         public virtual void SupportFinishAfterTransition() => Finish();
         public virtual void SupportPostponeEnterTransition() { }

@@ -374,7 +374,26 @@ namespace AndroidX.CustomView.Widget
         public static ViewDragHelper Create(ViewGroup forParent, float sensitivity, Callback cb) => new ViewDragHelper(forParent, cb);
         public static ViewDragHelper Create(ViewGroup forParent, Callback cb) => new ViewDragHelper(forParent, cb);
 
+        public const int EdgeLeft = 1;
+        public const int EdgeRight = 2;
+        public const int EdgeTop = 4;
+        public const int EdgeBottom = 8;
+        public const int EdgeAll = 15;
+
         public virtual int ViewDragState { get; private set; }
+        public virtual int TrackingEdges { get; private set; }
+        public virtual View CapturedView { get; private set; }
+        public virtual void SetEdgeTrackingEnabled(int edgeFlags) => TrackingEdges = edgeFlags;
+
+        /// <summary>Takes hold of the child for dragging and tells the callback.</summary>
+        public virtual void CaptureChildView(View childView, int activePointerId)
+        {
+            CapturedView = childView;
+            _callback.OnViewCaptured(childView, activePointerId);
+            ViewDragState = StateDragging;
+            _callback.OnViewDragStateChanged(StateDragging);
+        }
+
         public virtual bool ShouldInterceptTouchEvent(MotionEvent ev) => false;
         public virtual void ProcessTouchEvent(MotionEvent ev) { }
         public virtual bool ContinueSettling(bool deferCallbacks) => false;
@@ -401,6 +420,7 @@ namespace AndroidX.CustomView.Widget
             public virtual void OnViewPositionChanged(View changedView, int left, int top, int dx, int dy) { }
             public virtual void OnViewCaptured(View capturedChild, int activePointerId) { }
             public virtual void OnViewReleased(View releasedChild, float xvel, float yvel) { }
+            public virtual void OnEdgeDragStarted(int edgeFlags, int pointerId) { }
             public virtual int GetViewHorizontalDragRange(View child) => 0;
             public virtual int GetViewVerticalDragRange(View child) => 0;
             public virtual int ClampViewPositionHorizontal(View child, int left, int dx) => 0;

@@ -44,6 +44,13 @@ namespace AndroidX.Work
         }
     }
 
+    public sealed class ForegroundInfo : Java.Lang.Object
+    {
+        public ForegroundInfo(int notificationId, Android.App.Notification notification) { NotificationId = notificationId; Notification = notification; }
+        public int NotificationId { get; }
+        public Android.App.Notification Notification { get; }
+    }
+
     public sealed class WorkerParameters : Java.Lang.Object
     {
         public WorkerParameters(Data inputData) { InputData = inputData ?? Data.Empty; }
@@ -64,6 +71,9 @@ namespace AndroidX.Work
         public Data InputData => Parameters?.InputData ?? Data.Empty;
         public bool IsStopped { get; private set; }
         public virtual void OnStopped() { }
+
+        /// <summary>What the worker shows while it runs in the foreground; none unless a worker says.</summary>
+        public virtual ForegroundInfo ForegroundInfo => null;
 
         public abstract class Result : Java.Lang.Object
         {
@@ -241,6 +251,10 @@ namespace AndroidX.Palette.Graphics
             public Swatch(int color, int population) { Rgb = color; Population = population; }
             public int Rgb { get; }
             public int Population { get; }
+
+            /// <summary>White or black, whichever stands out on the swatch colour.</summary>
+            public int TitleTextColor => (0.299 * ((Rgb >> 16) & 0xff) + 0.587 * ((Rgb >> 8) & 0xff) + 0.114 * (Rgb & 0xff)) > 150 ? unchecked((int)0xff000000) : unchecked((int)0xffffffff);
+            public int BodyTextColor => TitleTextColor;
         }
     }
 }

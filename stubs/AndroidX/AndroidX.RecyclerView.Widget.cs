@@ -284,6 +284,7 @@ namespace AndroidX.RecyclerView.Widget
             public virtual bool CanScrollHorizontally() => false;
             public virtual void OnLayoutChildren(Recycler recycler, State state) { }
             public virtual void OnLayoutCompleted(State state) { }
+            public virtual void OnItemsChanged(RecyclerView recyclerView) { }
             public virtual bool SupportsPredictiveItemAnimations() => false;
             public virtual int ScrollVerticallyBy(int dy, Recycler recycler, State state) => 0;
             public virtual int ScrollHorizontallyBy(int dx, Recycler recycler, State state) => 0;
@@ -385,6 +386,7 @@ namespace AndroidX.RecyclerView.Widget
         protected LinearSmoothScroller(IntPtr javaReference, JniHandleOwnership transfer) { }
         protected virtual int VerticalSnapPreference => SNAP_TO_ANY;
         protected virtual int HorizontalSnapPreference => SNAP_TO_ANY;
+        protected virtual int CalculateTimeForScrolling(int dx) => (int)Math.Ceiling(Math.Abs(dx) * 25f / 160);
         protected virtual float CalculateSpeedPerPixel(DisplayMetrics displayMetrics) => 25f / Math.Max(1, (int?)displayMetrics?.DensityDpi ?? 160);
         public virtual int CalculateDtToFit(int viewStart, int viewEnd, int boxStart, int boxEnd, int snapPreference) => 0;
     }

@@ -25,6 +25,7 @@ namespace Google.Android.Material.Button
         public virtual ColorStateList StrokeColor { get; set; }
         public virtual ColorStateList RippleColor { get; set; }
         public virtual int CornerRadius { get; set; }
+        public virtual void SetIconResource(int iconResourceId) => Icon = Context?.GetDrawable(iconResourceId);
     }
 }
 
@@ -141,6 +142,13 @@ namespace Google.Android.Material.Tabs
         public virtual int TabMode { get; set; }
         public virtual int TabGravity { get; set; }
         public virtual ColorStateList TabTextColors { get; set; }
+        public virtual bool SmoothScrollingEnabled { get; set; }
+
+        /// <summary>Where the tab indicator is drawn; with updateSelectedText, the tab there is selected too.</summary>
+        public virtual void SetScrollPosition(int position, float positionOffset, bool updateSelectedText)
+        {
+            if (updateSelectedText && positionOffset == 0) SelectTab(GetTabAt(position));
+        }
 
         public virtual Tab NewTab() => new Tab { Parent = this };
         public virtual Tab GetTabAt(int index) => index >= 0 && index < _tabs.Count ? _tabs[index] : null;
@@ -255,7 +263,22 @@ namespace Google.Android.Material.TextField
         public virtual string Error { get; set; }
         public virtual bool ErrorEnabled { get; set; }
         public virtual bool HintEnabled { get; set; } = true;
-        public virtual EditText EditText { get; internal set; }
+        public virtual ColorStateList PlaceholderTextColor { get; set; }
+        public virtual global::Android.Graphics.Typeface Typeface { get; set; }
+        public virtual void SetBoxStrokeColorStateList(ColorStateList boxStrokeColorStateList) => BoxStrokeColorStateList = boxStrokeColorStateList;
+
+        /// <summary>The field's edit text: its first EditText child, made and added on first use when it has none.</summary>
+        public virtual EditText EditText
+        {
+            get
+            {
+                for (var i = 0; i < ChildCount; i++)
+                    if (GetChildAt(i) is EditText child) return child;
+                var editText = new TextInputEditText(Context);
+                AddView(editText);
+                return editText;
+            }
+        }
         public virtual ColorStateList HintTextColor { get; set; }
         public virtual ColorStateList DefaultHintTextColor { get; set; }
         public virtual ColorStateList BoxStrokeColorStateList { get; set; }
@@ -317,6 +340,7 @@ namespace Google.Android.Material.Snackbar
         }
 
         public static Snackbar Make(View view, string text, int duration) => new Snackbar(view, text, duration);
+        public static Snackbar Make(Context context, View view, string text, int duration) => new Snackbar(view, text, duration);
         public static Snackbar Make(View view, int resId, int duration) => new Snackbar(view, view.Context.GetString(resId), duration);
 
         public virtual View View { get; }
@@ -478,3 +502,9 @@ namespace Google.Android.Material.BottomNavigation
         public virtual ColorStateList ItemTextColor { get; set; }
     }
 }
+
+// Namespaces the app imports without naming a type of them.
+namespace Google.Android.Material.Behavior { internal static class NamespaceMarker { } }
+namespace Google.Android.Material.Transition { internal static class NamespaceMarker { } }
+namespace Google.Android.Material.Dialog { internal static class NamespaceMarker { } }
+namespace Google.Android.Material.BottomAppBar { internal static class NamespaceMarker { } }

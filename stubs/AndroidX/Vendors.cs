@@ -151,6 +151,7 @@ namespace Android.Gms.Analytics
         static readonly GoogleAnalytics Instance = new GoogleAnalytics();
         public static GoogleAnalytics GetInstance(Context context) => Instance;
         public Tracker NewTracker(string trackingId) => new Tracker(trackingId);
+        public void SetLocalDispatchPeriod(int dispatchPeriodInSeconds) { }
     }
 
     /// <summary>Keeps its settings; hits are sent nowhere.</summary>
@@ -270,12 +271,12 @@ namespace Xamarin.Facebook.Share.Model
 {
     public abstract class ShareContent : Java.Lang.Object
     {
-        public Android.Net.Uri ContentUrl { get; internal set; }
+        public global::Android.Net.Uri ContentUrl { get; internal set; }
 
         public abstract class Builder : Java.Lang.Object
         {
-            internal Android.Net.Uri Url;
-            public Builder SetContentUrl(Android.Net.Uri contentUrl) { Url = contentUrl; return this; }
+            internal global::Android.Net.Uri Url;
+            public Builder SetContentUrl(global::Android.Net.Uri contentUrl) { Url = contentUrl; return this; }
         }
     }
 
