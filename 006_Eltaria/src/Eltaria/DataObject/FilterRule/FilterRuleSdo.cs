@@ -1,12 +1,16 @@
+using System;
 using System.Collections.Generic;
 
 namespace Eltaria.DataObject.FilterRule
 {
     /// <summary>
-    /// A filter rule: its criteria.
+    /// A filter rule: an audience computed from its criteria, or a plain group.
     /// </summary>
     public class FilterRuleSdo
     {
+        public Guid Id { get; set; }
+        public string Name { get; set; }
+        public bool IsCalculated { get; set; }
         public IEnumerable<FilterRuleCriteriaSdo> CriteriaList { get; set; }
     }
 }

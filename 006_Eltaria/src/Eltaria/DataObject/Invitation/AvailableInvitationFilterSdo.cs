@@ -1,9 +1,13 @@
+using System.Collections.Generic;
+
 namespace Eltaria.DataObject.Invitation
 {
     /// <summary>
-    /// A filter the invitation list can be filtered on.
+    /// A filter of the invitation list, with the values it offers.
     /// </summary>
     public class AvailableInvitationFilterSdo
     {
+        public string Label { get; set; }
+        public IEnumerable<InvitationAvailableFilterItemSdo> AvailableFilters { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace Eltaria.DataObject.Kudos
 {
     /// <summary>
@@ -5,5 +7,9 @@ namespace Eltaria.DataObject.Kudos
     /// </summary>
     public class AggregatedUserKudosLightSdo
     {
+        public Guid Id { get; set; }
+        public string Name { get; set; }
+        public string MediaShortCode { get; set; }
+        public int NumberReceived { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace Eltaria.DataObject.Kudos
 {
     /// <summary>
@@ -5,5 +7,10 @@ namespace Eltaria.DataObject.Kudos
     /// </summary>
     public class KudosLightSdo
     {
+        public Guid Id { get; set; }
+        public string Name { get; set; }
+        public string MediaShortCode { get; set; }
+        public string Placeholder { get; set; }
+        public int BonuslyPoints { get; set; }
     }
 }

@@ -1,9 +1,12 @@
+using System;
+
 namespace Eltaria.DataObject.User
 {
     /// <summary>
-    /// Display setting of one field of the members directory.
+    /// Display setting of one field of the members directory; GrpId names the group level it shows.
     /// </summary>
     public class UserDirectoryFieldSettingsSdo
     {
+        public Guid? GrpId { get; set; }
     }
 }

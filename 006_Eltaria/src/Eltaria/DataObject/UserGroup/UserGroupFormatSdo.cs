@@ -10,6 +10,7 @@ namespace Eltaria.DataObject.UserGroup
         /// </summary>
         UserGroupForSelectorSdo,
         HierarchicalGroupSdo,
-        HierarchicalGroupExtendedSdo
+        HierarchicalGroupExtendedSdo,
+        BadgeListWithProgressData
     }
 }

@@ -1,0 +1,11 @@
+using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses;
+
+namespace Eltaria.DataObject.WebAPI.ApiResponses.AdminMember
+{
+    /// <summary>
+    /// The field settings of the members directory, for the admin.
+    /// </summary>
+    public class GetAdminMemberDirectoryFieldSettingsResponse : ControllerResponsePcl
+    {
+    }
+}
