@@ -26,7 +26,3 @@ namespace Eltaria.Mobile.Client.Signal.Impl { internal static class NamespaceMar
 namespace Eltaria.Mobile.Client.WebServices.Badge { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Client.WebServices.Kudos { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Client.WebServices.Post { internal static class NamespaceMarker { } }
-
-// Two namespaces of 006 (Eltaria) that this part's files import, held here until 006 declares them.
-namespace Eltaria.DataObject.User.Common { internal static class NamespaceMarker { } }
-namespace Renlaro.ZalreTix.WebAPI.Entities.PCL.AccountResources { internal static class NamespaceMarker { } }
