@@ -1,0 +1,128 @@
+using Eltaria.DataObject.Challenges.Restrictions;
+using Eltaria.DataObject.Common.PatchRequest;
+using Eltaria.DataObject.Content.PatchRequestBuilders;
+using Eltaria.DataObject.Content.UserContent;
+using Eltaria.DataObject.Invitation.MailDates;
+using Eltaria.DataObject.JsonConverters.Invitations;
+using Eltaria.DataObject.Moblock;
+using Eltaria.DataObject.Moblock.JsonConverters;
+using Eltaria.DataObject.NewsFeed;
+using Eltaria.DataObject.User.DetailPage.Sections.UserFeed;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace Eltaria.Tests
+{
+    public class DataObjectTests
+    {
+        private static T Read<T>(string json, JsonConverter converter) => JsonConvert.DeserializeObject<T>(json, converter);
+
+        [Fact]
+        public void MoblockConverter_PicksTheBlockFromType_AndFillsIt()
+        {
+            var id = Guid.NewGuid();
+            var moblock = Read<MoblockSdo>($"{{\"Type\":\"Channel\",\"Id\":\"{id}\",\"Title\":\"News\"}}", new MoblockJsonConverter());
+
+            var channel = Assert.IsType<ChannelMoblockSdo>(moblock);
+            Assert.Equal(id, channel.Id);
+            Assert.Equal("News", channel.Title);
+        }
+
+        [Theory]
+        [InlineData("{\"Type\":\"Other\"}")]
+        [InlineData("{\"Type\":\"Campaign\"}")]
+        [InlineData("{\"Type\":\"99\"}")]
+        [InlineData("{\"Type\":\"Unknown\"}")]
+        [InlineData("{\"Title\":\"no type\"}")]
+        public void MoblockConverter_GivesNull_ForBlocksWithoutClass_NumbersOutsideTheEnum_AndUnknownTypes(string json)
+        {
+            Assert.Null(Read<MoblockSdo>(json, new MoblockJsonConverter()));
+        }
+
+        [Fact]
+        public void InvitationMailSendingDateConverter_MapsEachSending_AndNoneOrNumbersToNull()
+        {
+            var converter = new InvitationMailSendingDateConverter();
+
+            var first = Read<InvitationMailSendingDateSdo>("{\"Type\":\"FirstSending\",\"Date\":\"2024-03-01T10:00:00Z\"}", converter);
+            Assert.IsType<InvitationFirstSendingDateSdo>(first);
+            Assert.Equal(new DateTime(2024, 3, 1, 10, 0, 0, DateTimeKind.Utc), first.Date.ToUniversalTime());
+            Assert.IsType<InvitationIntermediateSendingDateSdo>(Read<InvitationMailSendingDateSdo>("{\"Type\":\"IntermediateSending\"}", converter));
+            Assert.IsType<InvitationLastSendingDateSdo>(Read<InvitationMailSendingDateSdo>("{\"Type\":\"LastSending\"}", converter));
+            Assert.IsType<InvitationReminderSendingDateSdo>(Read<InvitationMailSendingDateSdo>("{\"Type\":\"3\"}", converter));
+
+            Assert.Null(Read<InvitationMailSendingDateSdo>("{\"Type\":\"None\"}", converter));
+            Assert.Null(Read<InvitationMailSendingDateSdo>("{\"Type\":\"12\"}", converter));
+            Assert.Null(Read<InvitationMailSendingDateSdo>("{\"Type\":\"firstsending\"}", converter));
+        }
+
+        [Fact]
+        public void ChallengeRestrictionConverter_GivesAPlainRestriction_ForAnUnknownType()
+        {
+            var restrictions = JsonConvert.DeserializeObject<List<ChallengeRestrictionSdo>>(
+                "[{\"Type\":\"Mobile\"},{\"Type\":42},{}]", new Eltaria.DataObject.JsonConverters.Challenges.ChallengeRestrictionConverter());
+
+            Assert.IsType<ChallengeMobileRestrictionSdo>(restrictions[0]);
+            Assert.IsType<ChallengeRestrictionSdo>(restrictions[1]);
+            Assert.IsType<ChallengeRestrictionSdo>(restrictions[2]);
+        }
+
+        [Fact]
+        public void UserFeedItems_ReadBackAsTheirSubtypes_MentionsAsPosts_UnknownAsNull()
+        {
+            var postId = Guid.NewGuid();
+            var items = JsonConvert.DeserializeObject<List<UserFeedItemSdo>>(
+                $"[{{\"Type\":\"Share\",\"PostId\":\"{postId}\"}},{{\"Type\":\"Mention\"}},{{\"Type\":\"Comment\"}},{{\"Type\":\"42\"}}]");
+
+            Assert.Equal(postId, Assert.IsType<ShareUserFeedItemSdo>(items[0]).GetPostId());
+            Assert.Equal(UserFeedItemTypeSdo.Mention, Assert.IsType<PostUserFeedItemSdo>(items[1]).Type);
+            Assert.IsType<CommentFeedItemSdo>(items[2]);
+            Assert.Null(items[3]);
+        }
+
+        [Fact]
+        public void ClickActionMetadata_SkipsKeysTheEnumDoesNotName()
+        {
+            var action = JsonConvert.DeserializeObject<ClickActionSdo>("{\"Metadatas\":{\"PostId\":\"p1\",\"NotAKey\":\"x\",\"commentid\":\"c1\"}}");
+
+            Assert.Equal(2, action.Metadatas.Count);
+            Assert.Equal("p1", action.Metadatas[ClickActionMetadataKeys.PostId]);
+            Assert.Equal("c1", action.Metadatas[ClickActionMetadataKeys.CommentId]);
+        }
+
+        [Fact]
+        public void PollPatchBuilder_GathersAnswersOfALanguageInOneOperation_AndBuildDetachesTheRequest()
+        {
+            var builder = new PatchUserPollContentCreationBuilderSdo();
+            builder.AddAnswerByLanguage("fr", "Oui").AddAnswerByLanguage("fr", "Non").AddAnswerByLanguage("en", "Yes");
+
+            var request = builder.Build();
+
+            Assert.Equal(UserContentCreationDiscriminatorSdo.Poll, request.UserContentDiscriminator);
+            Assert.Equal(2, request.Operations.Count);
+            var fr = request.Operations[0];
+            Assert.Equal(OperationName.Add, fr.Op);
+            Assert.Equal("contents[language eq fr].answers", fr.Path.ToString());
+            Assert.Equal(new[] { "Oui", "Non" }, JsonConvert.DeserializeObject<string[]>(fr.Value));
+            Assert.Empty(builder.Build().Operations);
+        }
+
+        [Fact]
+        public void PatchBuilder_RefusesConflictingOperations()
+        {
+            var builder = new PatchUserPollContentCreationBuilderSdo();
+            builder.ReplaceChannelIds(new[] { Guid.NewGuid() });
+            Assert.Throws<InvalidOperationException>(() => builder.AddChannelId(Guid.NewGuid()));
+            Assert.Throws<InvalidOperationException>(() => builder.RemoveAllChannelIds());
+
+            var removing = new PatchUserPollContentCreationBuilderSdo();
+            removing.RemoveAllChannelIds();
+            Assert.Throws<InvalidOperationException>(() => removing.RemoveChannelId(Guid.NewGuid()));
+
+            var answers = new PatchUserPollContentCreationBuilderSdo();
+            answers.ReplaceAnswersByLanguage("fr", new[] { "A" });
+            Assert.Throws<InvalidOperationException>(() => answers.AddAnswerByLanguage("fr", "B"));
+            answers.AddAnswerByLanguage("en", "B");
+        }
+    }
+}
