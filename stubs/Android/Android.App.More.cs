@@ -137,6 +137,9 @@ namespace Android.App
             public virtual Builder SetView(View view) { this.view = view; return this; }
             public virtual Builder SetView(int layoutResId) { view = LayoutInflater.From(context).Inflate(layoutResId, null); return this; }
             public virtual Builder SetCancelable(bool cancelable) { this.cancelable = cancelable; return this; }
+            public virtual Builder SetIcon(int iconId) => this;
+            public virtual Builder SetIcon(Android.Graphics.Drawables.Drawable icon) => this;
+            public virtual Builder SetAdapter(Android.Widget.IListAdapter adapter, EventHandler<DialogClickEventArgs> handler) { buttons.Add((DialogButtonType.Neutral, null, handler)); return this; }
             public virtual Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { buttons.Add((DialogButtonType.Positive, text, handler)); return this; }
             public virtual Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(context?.GetString(textId), handler);
             public virtual Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { buttons.Add((DialogButtonType.Negative, text, handler)); return this; }
@@ -165,6 +168,8 @@ namespace Android.App
         public const int DisplayShowHome = 2;
         public const int DisplayHomeAsUp = 4;
         public const int DisplayUseLogo = 1;
+        public virtual int SelectedNavigationIndex { get; private set; }
+        public virtual void SetSelectedNavigationItem(int position) => SelectedNavigationIndex = position;
 
         [Register("android/app/ActionBar$LayoutParams", DoNotGenerateAcw = true)]
         public class LayoutParams : ViewGroup.MarginLayoutParams
@@ -379,6 +384,7 @@ namespace Android.App
             public virtual Request SetDestinationInExternalFilesDir(Context context, string dirType, string subPath) => this;
             public virtual Request SetAllowedOverMetered(bool allow) => this;
             public virtual Request SetAllowedOverRoaming(bool allowed) => this;
+            public virtual void AllowScanningByMediaScanner() { }
         }
 
         [Register("android/app/DownloadManager$Query", DoNotGenerateAcw = true)]

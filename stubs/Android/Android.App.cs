@@ -71,6 +71,7 @@ namespace Android.App
         public virtual MenuInflater MenuInflater => new MenuInflater(this);
         public virtual LayoutInflater LayoutInflater => LayoutInflater.From(this);
         public virtual ScreenOrientation RequestedOrientation { get; set; } = ScreenOrientation.Unspecified;
+        public virtual Android.Media.Stream VolumeControlStream { get; set; }
         public virtual Java.Lang.ICharSequence TitleFormatted { get; set; }
         public virtual string Title { get => TitleFormatted?.ToString(); set => TitleFormatted = value == null ? null : new Java.Lang.String(value); }
         public virtual ComponentName CallingActivity => null;

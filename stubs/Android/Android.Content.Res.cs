@@ -67,8 +67,7 @@ namespace Android.Content.Res
     public partial class Configuration : Java.Lang.Object
     {
         public Configuration() { }
-        public Configuration(Configuration o) { if (o != null) { Orientation = o.Orientation; UiMode = o.UiMode; FontScale = o.FontScale; Locale = o.Locale; } }
-        public Orientation Orientation { get; set; } = Orientation.Portrait;
+        public Configuration(Configuration o) { if (o != null) { UiMode = o.UiMode; FontScale = o.FontScale; Locale = o.Locale; } }
         public UiMode UiMode { get; set; } = UiMode.NightNo | UiMode.TypeNormal;
         public float FontScale { get; set; } = 1f;
         public int ScreenWidthDp { get; set; } = 411;
@@ -77,8 +76,6 @@ namespace Android.Content.Res
         public Java.Util.Locale Locale { get; set; } = Java.Util.Locale.Default;
         public void SetLocale(Java.Util.Locale locale) => Locale = locale;
     }
-
-    public enum Orientation { Undefined = 0, Portrait = 1, Landscape = 2, Square = 3 }
 
     [Flags]
     public enum UiMode
@@ -151,6 +148,7 @@ namespace Android.Content.Res
         public string DataDir { get; set; }
         public PM.ApplicationInfoFlags Flags { get; set; }
         public int TargetSdkVersion { get; set; } = 34;
+        public bool Enabled { get; set; } = true;
         public Android.OS.Bundle MetaData { get; set; }
     }
 }
@@ -163,7 +161,7 @@ namespace Android.Content.PM
     public enum ApplicationInfoFlags { None = 0, Debuggable = 2, System = 1 }
 
     [Flags]
-    public enum PackageInfoFlags { None = 0, Activities = 1, MetaData = 128, Signatures = 64, SigningCertificates = 0x08000000 }
+    public enum PackageInfoFlags { None = 0, MatchAll = 0x00020000, Activities = 1, MetaData = 128, Signatures = 64, SigningCertificates = 0x08000000 }
 
     [Flags]
     public enum ConfigChanges
@@ -197,6 +195,7 @@ namespace Android.Content.PM
         public virtual bool HasSystemFeature(string name) => false;
         public virtual IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags) => new List<ResolveInfo>();
         public virtual ResolveInfo ResolveActivity(Intent intent, PackageInfoFlags flags) => null;
+        public virtual ResolveInfo ResolveService(Intent intent, PackageInfoFlags flags) => null;
         public virtual Res.ApplicationInfo GetApplicationInfo(string packageName, PackageInfoFlags flags) => new Res.ApplicationInfo { PackageName = packageName };
         public virtual Permission CheckPermission(string permName, string pkgName) => Permission.Denied;
 

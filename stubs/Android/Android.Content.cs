@@ -211,6 +211,8 @@ namespace Android.Content
         public const string ExtraIntent = "android.intent.extra.INTENT";
         public const string ExtraInitialIntents = "android.intent.extra.INITIAL_INTENTS";
         public const string ExtraChosenComponent = "android.intent.extra.CHOSEN_COMPONENT";
+        public const string ExtraReferrer = "android.intent.extra.REFERRER";
+        public const string ActionSearch = "android.intent.action.SEARCH";
 
         readonly List<string> categories = new List<string>();
 
@@ -285,6 +287,7 @@ namespace Android.Content
         public virtual string[] GetStringArrayExtra(string name) => Extras?.GetStringArray(name);
         public virtual IList<string> GetStringArrayListExtra(string name) => Extras?.GetStringArrayList(name);
         public virtual Bundle GetBundleExtra(string name) => Extras?.GetBundle(name);
+        public virtual IList<IParcelable> GetParcelableArrayListExtra(string name) => Extras?.GetParcelableArrayList(name);
         public virtual Java.Lang.Object GetParcelableExtra(string name) => Extras?.GetParcelable(name);
         public virtual Java.IO.ISerializable GetSerializableExtra(string name) => Extras?.GetSerializable(name);
         public virtual Java.Lang.ICharSequence GetCharSequenceExtra(string name) => Extras?.GetCharSequence(name);
@@ -385,6 +388,7 @@ namespace Android.Content
         public virtual Android.Database.ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder) => null;
         public virtual Android.Net.Uri Insert(Android.Net.Uri url, ContentValues values) => null;
         public virtual int Delete(Android.Net.Uri url, string where, string[] selectionArgs) => 0;
+        public virtual void NotifyChange(Android.Net.Uri uri, Android.Database.ContentObserver observer) { }
         public virtual void TakePersistableUriPermission(Android.Net.Uri uri, ActivityFlags modeFlags) { }
     }
 

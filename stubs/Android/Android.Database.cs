@@ -16,12 +16,21 @@ namespace Android.Database
         int GetInt(int columnIndex);
         long GetLong(int columnIndex);
         bool IsNull(int columnIndex);
+        string[] GetColumnNames();
+        bool IsClosed { get; }
         void Close();
     }
 }
 
 namespace Android.Database
 {
+    [Register("android/database/ContentObserver", DoNotGenerateAcw = true)]
+    public abstract class ContentObserver : Java.Lang.Object
+    {
+        protected ContentObserver(Android.OS.Handler handler) { }
+        public virtual void OnChange(bool selfChange) { }
+    }
+
     [Register("android/database/DataSetObserver", DoNotGenerateAcw = true)]
     public abstract class DataSetObserver : Java.Lang.Object
     {

@@ -149,6 +149,7 @@ namespace Android.Media
         public long GetLong(string key) => values.GetLong(key);
         public Android.Graphics.Bitmap GetBitmap(string key) => values.Read<Android.Graphics.Bitmap>(key, null);
         public bool ContainsKey(string key) => values.ContainsKey(key);
+        public MediaDescription Description => new MediaDescription(GetString(MetadataKeyMediaId), GetString(MetadataKeyDisplayTitle) ?? GetString(MetadataKeyTitle), GetString(MetadataKeyDisplaySubtitle) ?? GetString(MetadataKeyArtist));
 
         [Register("android/media/MediaMetadata$Builder", DoNotGenerateAcw = true)]
         public sealed class Builder : Java.Lang.Object
@@ -159,6 +160,17 @@ namespace Android.Media
             public Builder PutBitmap(string key, Android.Graphics.Bitmap value) { m.values.Put(key, value); return this; }
             public MediaMetadata Build() => m;
         }
+    }
+
+    [Register("android/media/MediaDescription", DoNotGenerateAcw = true)]
+    public sealed class MediaDescription : Java.Lang.Object
+    {
+        internal MediaDescription(string mediaId, string title, string subtitle) { MediaId = mediaId; Title = title; Subtitle = subtitle; }
+        public string MediaId { get; }
+        public string Title { get; }
+        public string Subtitle { get; }
+        public Java.Lang.ICharSequence TitleFormatted => Title == null ? null : new Java.Lang.String(Title);
+        public Java.Lang.ICharSequence SubtitleFormatted => Subtitle == null ? null : new Java.Lang.String(Subtitle);
     }
 
     [Register("android/media/MediaMetadataRetriever", DoNotGenerateAcw = true)]

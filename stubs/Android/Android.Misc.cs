@@ -207,6 +207,8 @@ namespace Android.Transitions
         public virtual long Duration { get; set; } = -1;
         public virtual Transition SetDuration(long duration) { Duration = duration; return this; }
         public virtual Transition AddTarget(View target) => this;
+        public virtual Android.Animation.ITimeInterpolator Interpolator { get; set; }
+        public virtual Transition SetInterpolator(Android.Animation.ITimeInterpolator interpolator) { Interpolator = interpolator; return this; }
     }
 
     [Register("android/transition/TransitionSet", DoNotGenerateAcw = true)]
@@ -383,6 +385,16 @@ namespace Android.Database
         public virtual void AddRow(IEnumerable<object> columnValues) => rows.Add(columnValues.ToArray());
         public virtual void AddRow(object[] columnValues) => rows.Add(columnValues);
         public string[] GetColumnNames() => columns;
+        public virtual RowBuilder NewRow() { var row = new object[columns.Length]; rows.Add(row); return new RowBuilder(this, row); }
+
+        public class RowBuilder : Java.Lang.Object
+        {
+            readonly MatrixCursor cursor;
+            readonly object[] row;
+            internal RowBuilder(MatrixCursor cursor, object[] row) { this.cursor = cursor; this.row = row; }
+            public virtual RowBuilder Add(string columnName, Java.Lang.Object value) { var i = cursor.GetColumnIndex(columnName); if (i >= 0) row[i] = value; return this; }
+            public virtual RowBuilder Add(Java.Lang.Object columnValue) { var i = Array.IndexOf(row, null); if (i >= 0) row[i] = columnValue; return this; }
+        }
         public int ColumnCount => columns.Length;
         public int Count => rows.Count;
         public int Position => position;

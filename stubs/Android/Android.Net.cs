@@ -4,7 +4,7 @@ using Android.Runtime;
 namespace Android.Net
 {
     [Register("android/net/Uri", DoNotGenerateAcw = true)]
-    public abstract partial class Uri : Java.Lang.Object, IComparable
+    public abstract partial class Uri : Java.Lang.Object, IComparable, Android.OS.IParcelable
     {
         readonly string text;
         readonly System.Uri parsed;
@@ -75,6 +75,8 @@ namespace Android.Net
         public override bool Equals(Java.Lang.Object obj) => obj is Uri u && u.text == text;
         public override int JavaHashCode() => text.GetHashCode();
         public int CompareTo(object obj) => string.CompareOrdinal(text, obj?.ToString());
+        public int DescribeContents() => 0;
+        public void WriteToParcel(Android.OS.Parcel dest, Android.OS.ParcelableWriteFlags flags) => dest.WriteString(text);
 
         sealed class StringUri : Uri { public StringUri(string s) : base(s) { } }
 

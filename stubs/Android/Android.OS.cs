@@ -30,6 +30,8 @@ namespace Android.OS
         public void WriteLong(long val) => items.Add(val);
         public void WriteDouble(double val) => items.Add(val);
         public void WriteByte(sbyte val) => items.Add(val);
+        public void WriteParcelable(IParcelable p, ParcelableWriteFlags parcelableFlags) => items.Add(p);
+        public Java.Lang.Object ReadParcelable(Java.Lang.ClassLoader loader) => items[position++] as Java.Lang.Object;
         public string ReadString() => (string)items[position++];
         public int ReadInt() => (int)items[position++];
         public long ReadLong() => (long)items[position++];
@@ -84,8 +86,8 @@ namespace Android.OS
         public virtual string[] GetStringArray(string key) => Read<string[]>(key, null);
     }
 
-    /// <summary>Wraps a plain managed value kept in a bundle.</summary>
-    internal sealed class JavaObjectWrapper : Java.Lang.Object
+    /// <summary>Wraps a plain managed value (or an array) where a Java object is asked for.</summary>
+    public sealed class JavaObjectWrapper : Java.Lang.Object
     {
         public JavaObjectWrapper(object value) { Value = value; }
         public object Value { get; }

@@ -397,6 +397,18 @@ namespace Android.Runtime
             return ToHandle(Constant(kls, m.Name));
         }
 
+        // Fields: kept among the object's Java-side fields, under "field:" and the field's name.
+        static void SetFieldValue(IntPtr jobject, IntPtr jfieldID, object value)
+        {
+            if (members.TryGetValue(jfieldID, out var m) && Get(jobject) is JavaInstance inst)
+                inst.Fields["field:" + m.Name] = value;
+        }
+        public static void SetField(IntPtr jobject, IntPtr jfieldID, int val) => SetFieldValue(jobject, jfieldID, val);
+        public static void SetField(IntPtr jobject, IntPtr jfieldID, bool val) => SetFieldValue(jobject, jfieldID, val);
+        public static void SetField(IntPtr jobject, IntPtr jfieldID, IntPtr val) => SetFieldValue(jobject, jfieldID, Resolve(val));
+        public static int GetIntField(IntPtr jobject, IntPtr jfieldID)
+            => members.TryGetValue(jfieldID, out var m) && Get(jobject)?.Fields.GetValueOrDefault("field:" + m.Name) is int i ? i : 0;
+
         // Strings and arrays
         public static IntPtr NewString(string text) => text == null ? IntPtr.Zero : ToHandle(text);
 

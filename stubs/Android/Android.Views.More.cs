@@ -38,6 +38,7 @@ namespace Android.Views.Animations
     [Register("android/view/animation/Animation", DoNotGenerateAcw = true)]
     public abstract class Animation : Java.Lang.Object
     {
+        public const int Infinite = -1;
         IAnimationListener listener;
         bool cancelled;
         protected Animation() { }

@@ -264,6 +264,24 @@ namespace Android.Views
         public virtual IBinder WindowToken => null;
         public virtual Display Display => new Display();
 
+        static int nextGeneratedId = 1;
+        public static int GenerateViewId() => Interlocked.Increment(ref nextGeneratedId) & 0x00FFFFFF;
+        public static View Inflate(Context context, int resource, ViewGroup root) => LayoutInflater.From(context).Inflate(resource, root);
+        public virtual ScrollbarStyles ScrollBarStyle { get; set; }
+        public virtual TouchDelegate TouchDelegate { get; set; }
+        public virtual void DestroyDrawingCache() { }
+        public virtual void GetWindowVisibleDisplayFrame(Rect outRect) { var m = Resources?.DisplayMetrics ?? new DisplayMetrics(); outRect?.Set(0, 0, m.WidthPixels, m.HeightPixels); }
+        readonly List<IOnLayoutChangeListener> layoutChangeListeners = new List<IOnLayoutChangeListener>();
+        public virtual void AddOnLayoutChangeListener(IOnLayoutChangeListener listener) => layoutChangeListeners.Add(listener);
+        public virtual void RemoveOnLayoutChangeListener(IOnLayoutChangeListener listener) => layoutChangeListeners.Remove(listener);
+        public virtual bool CallOnClick() { clickListener?.OnClick(this); Click?.Invoke(this, EventArgs.Empty); return clickListener != null || Click != null; }
+        public virtual int[] OnCreateDrawableState(int extraSpace) => new int[extraSpace];
+        protected static int[] MergeDrawableStates(int[] baseState, int[] additionalState)
+        {
+            int i = Array.FindLastIndex(baseState, s => s != 0) + 1;
+            Array.Copy(additionalState, 0, baseState, i, Math.Min(additionalState.Length, baseState.Length - i));
+            return baseState;
+        }
         public virtual void SetPadding(int left, int top, int right, int bottom) { PaddingLeft = left; PaddingTop = top; PaddingRight = right; PaddingBottom = bottom; }
         public virtual void SetPaddingRelative(int start, int top, int end, int bottom) => SetPadding(start, top, end, bottom);
         public virtual void SetBackgroundColor(Color color) => Background = new ColorDrawable(color);
@@ -340,7 +358,11 @@ namespace Android.Views
             Left = l; Top = t; Right = r; Bottom = b;
             if (changed) OnSizeChanged(r - l, b - t, or - ol, ob - ot);
             OnLayout(changed, l, t, r, b);
-            if (changed) LayoutChange?.Invoke(this, new LayoutChangeEventArgs(l, t, r, b, ol, ot, or, ob));
+            if (changed)
+            {
+                foreach (var lc in layoutChangeListeners.ToList()) lc.OnLayoutChange(this, l, t, r, b, ol, ot, or, ob);
+                LayoutChange?.Invoke(this, new LayoutChangeEventArgs(l, t, r, b, ol, ot, or, ob));
+            }
         }
 
         public void Measure(int widthMeasureSpec, int heightMeasureSpec) => OnMeasure(widthMeasureSpec, heightMeasureSpec);
@@ -543,6 +565,7 @@ namespace Android.Views
         public virtual bool ClipChildren { get; set; } = true;
         public virtual bool ClipToPadding { get; set; } = true;
         public virtual DescendantFocusability DescendantFocusability { get; set; }
+        public virtual View FocusedChild => children.FirstOrDefault(c => c.HasFocus || (c is ViewGroup g && g.FocusedChild != null));
         public virtual bool MotionEventSplittingEnabled { get; set; }
         public virtual Android.Animation.LayoutTransition LayoutTransition { get; set; }
 
@@ -671,6 +694,7 @@ namespace Android.Views
         public LayoutInflater(Context context) { Context = context; }
         protected LayoutInflater(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public virtual Context Context { get; }
+        public static LayoutInflater FromContext(Context context) => From(context);
         public static LayoutInflater From(Context context) => context?.GetSystemService(Android.Content.Context.LayoutInflaterService) as LayoutInflater ?? new LayoutInflater(context);
         public virtual LayoutInflater CloneInContext(Context newContext) => new LayoutInflater(newContext);
         public virtual IFactory2 Factory2 { get; set; }
@@ -692,6 +716,15 @@ namespace Android.Views
 
         public interface IFactory : IJavaObject { View OnCreateView(string name, Context context, IAttributeSet attrs); }
         public interface IFactory2 : IFactory { View OnCreateView(View parent, string name, Context context, IAttributeSet attrs); }
+    }
+
+    [Register("android/view/TouchDelegate", DoNotGenerateAcw = true)]
+    public class TouchDelegate : Java.Lang.Object
+    {
+        public TouchDelegate(Rect bounds, View delegateView) { Bounds = bounds; DelegateView = delegateView; }
+        public Rect Bounds { get; }
+        public View DelegateView { get; }
+        public virtual bool OnTouchEvent(MotionEvent e) => Bounds.Contains((int)e.GetX(), (int)e.GetY()) && DelegateView.DispatchTouchEvent(e);
     }
 
     [Register("android/view/ViewTreeObserver", DoNotGenerateAcw = true)]

@@ -244,6 +244,7 @@ namespace Android.Webkit
         public virtual bool OnConsoleMessage(ConsoleMessage consoleMessage) => false;
         public virtual void OnPermissionRequest(PermissionRequest request) => request?.Deny();
         public virtual Bitmap DefaultVideoPoster => null;
+        public virtual View VideoLoadingProgressView => null;
 
         [Register("android/webkit/WebChromeClient$FileChooserParams", DoNotGenerateAcw = true)]
         public abstract class FileChooserParams : Java.Lang.Object

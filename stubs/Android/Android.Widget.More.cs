@@ -133,6 +133,8 @@ namespace Android.Widget
         public ScrollView(Context context) : base(context) { }
         public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public ScrollView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        public ScrollView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
+        protected virtual void OnOverScrolled(int scrollX, int scrollY, bool clampedX, bool clampedY) => ScrollTo(scrollX, scrollY);
         protected ScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public virtual bool FillViewport { get; set; }
         public virtual bool SmoothScrollingEnabled { get; set; } = true;
@@ -240,7 +242,15 @@ namespace Android.Widget
         public RatingBar(Context context) : base(context) { }
         public RatingBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected RatingBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public virtual float Rating { get; set; }
+        float rating;
+        public event EventHandler<RatingBarChangeEventArgs> RatingBarChange;
+        public virtual float Rating { get => rating; set { if (rating == value) return; rating = value; RatingBarChange?.Invoke(this, new RatingBarChangeEventArgs(this, value, false)); } }
+
+        public class RatingBarChangeEventArgs : EventArgs
+        {
+            public RatingBarChangeEventArgs(RatingBar ratingBar, float rating, bool fromUser) { RatingBar = ratingBar; Rating = rating; FromUser = fromUser; }
+            public RatingBar RatingBar { get; } public float Rating { get; } public bool FromUser { get; }
+        }
         public virtual int NumStars { get; set; } = 5;
         public virtual float StepSize { get; set; } = 0.5f;
         public virtual bool IsIndicator { get; set; }
@@ -293,6 +303,7 @@ namespace Android.Widget
         public GridLayout(Context context) : base(context) { }
         public GridLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public GridLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        public GridLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
         protected GridLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public virtual int ColumnCount { get; set; }
         public virtual int RowCount { get; set; }
@@ -591,6 +602,8 @@ namespace Android.Widget
         public virtual bool FastScrollEnabled { get; set; }
         public virtual void SmoothScrollToPosition(int position) => SetSelection(position);
     }
+
+    public enum ScrollState { Idle = 0, TouchScroll = 1, Fling = 2 }
 
     public enum ChoiceMode { None = 0, Single = 1, Multiple = 2, MultipleModal = 3 }
 

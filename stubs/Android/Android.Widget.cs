@@ -95,7 +95,10 @@ namespace Android.Widget
         public virtual float LetterSpacing { get; set; }
         public virtual bool AllCaps { get; set; }
         public virtual void SetAllCaps(bool allCaps) => AllCaps = allCaps;
-        public virtual int PaintFlags { get; set; }
+        public virtual PaintFlags PaintFlags { get; set; }
+        public virtual Color HighlightColor { get; private set; }
+        public virtual void SetHighlightColor(Color color) => HighlightColor = color;
+        public virtual void SetWidth(int pixels) { MinimumWidth = pixels; }
         public virtual TextPaintHolder Paint => new TextPaintHolder(this);
         public virtual bool TextIsSelectable { get; set; }
         public virtual void SetTextIsSelectable(bool selectable) => TextIsSelectable = selectable;
@@ -146,7 +149,7 @@ namespace Android.Widget
         {
             readonly TextView owner;
             internal TextPaintHolder(TextView owner) { this.owner = owner; TextSize = owner.TextSize; Typeface = owner.Typeface; }
-            public override PaintFlags Flags { get => (PaintFlags)owner.PaintFlags; set => owner.PaintFlags = (int)value; }
+            public override PaintFlags Flags { get => owner.PaintFlags; set => owner.PaintFlags = value; }
         }
     }
 

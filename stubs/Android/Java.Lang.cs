@@ -81,6 +81,7 @@ namespace Java.Lang
         public static implicit operator Object(float value) => new Float(value);
         public static implicit operator Object(double value) => new Double(value);
         public static implicit operator Object(string value) => value == null ? null : new String(value);
+        public static implicit operator Object(Object[] value) => value == null ? null : new Android.OS.JavaObjectWrapper(value);
         public static explicit operator bool(Object value) => ((Boolean)value).BooleanValue();
         public static explicit operator int(Object value) => ((Number)value).IntValue();
         public static explicit operator long(Object value) => ((Number)value).LongValue();
@@ -129,10 +130,6 @@ namespace Java.Lang
         IEnumerator IEnumerable.GetEnumerator() => value.GetEnumerator();
     }
 
-    public static class StringExtensions
-    {
-    }
-
     public abstract class Number : Object
     {
         protected Number() { }
@@ -157,6 +154,7 @@ namespace Java.Lang
         public override float FloatValue() => value;
         public override double DoubleValue() => value;
         public static Integer ValueOf(int i) => new Integer(i);
+        public static Class Type => new Class(typeof(int));
         public static int ParseInt(string s) => int.Parse(s);
         public static string ToHexString(int i) => i.ToString("x");
         public override string ToString() => value.ToString();
@@ -239,6 +237,14 @@ namespace Java.Lang
         internal bool Is(object o) => o != null && type.IsInstanceOfType(o);
         public Java.Lang.Reflect.Field GetDeclaredField(string name) => new Java.Lang.Reflect.Field(name);
         public Java.Lang.Reflect.Field GetField(string name) => new Java.Lang.Reflect.Field(name);
+        public Java.Lang.Reflect.Method GetMethod(string name, params Class[] parameterTypes) => new Java.Lang.Reflect.Method(name);
+        public Java.Lang.Reflect.Method GetDeclaredMethod(string name, params Class[] parameterTypes) => new Java.Lang.Reflect.Method(name);
+        public ClassLoader ClassLoader => new ClassLoader();
+    }
+
+    [Register("java/lang/ClassLoader", DoNotGenerateAcw = true)]
+    public class ClassLoader : Object
+    {
     }
 
     [Register("java/lang/Enum", DoNotGenerateAcw = true)]

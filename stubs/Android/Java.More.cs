@@ -453,3 +453,45 @@ namespace Android.Security.Keystore
         public KeyPermanentlyInvalidatedException(string message) : base(message) { }
     }
 }
+
+namespace Java.Lang.Reflect
+{
+    /// <summary>A method of a Java object: "setX" sets the object's property X, "getX" reads it.</summary>
+    [Register("java/lang/reflect/Method", DoNotGenerateAcw = true)]
+    public sealed class Method : Java.Lang.Object
+    {
+        readonly string name;
+        internal Method(string name) { this.name = name; }
+        public string Name => name;
+        public bool Accessible { get; set; }
+        public Java.Lang.Object Invoke(Java.Lang.Object receiver, params Java.Lang.Object[] args)
+        {
+            if (receiver == null) throw new Java.Lang.NullPointerException();
+            bool set = name.StartsWith("set") && args?.Length == 1, get = name.StartsWith("get") && (args == null || args.Length == 0);
+            var p = (set || get) ? receiver.GetType().GetProperty(name.Substring(3)) : null;
+            if (p == null) throw new Java.Lang.NoSuchMethodException(name);
+            if (get) return p.GetValue(receiver) as Java.Lang.Object;
+            object v = args[0];
+            if (v is Java.Lang.Number n) v = p.PropertyType.IsEnum ? System.Enum.ToObject(p.PropertyType, n.IntValue()) : System.Convert.ChangeType(n.LongValue(), p.PropertyType);
+            else if (v is Java.Lang.Boolean b) v = b.BooleanValue();
+            p.SetValue(receiver, v);
+            return null;
+        }
+    }
+}
+
+namespace Java.Lang
+{
+    [Register("java/lang/NoSuchMethodException", DoNotGenerateAcw = true)]
+    public class NoSuchMethodException : Exception
+    {
+        public NoSuchMethodException(string message) : base(message) { }
+    }
+
+    [Register("java/lang/NullPointerException", DoNotGenerateAcw = true)]
+    public class NullPointerException : RuntimeException
+    {
+        public NullPointerException() { }
+        public NullPointerException(string message) : base(message) { }
+    }
+}
