@@ -40,7 +40,6 @@ namespace AndroidX.Activity
 
         public virtual void AddCallback(global::AndroidX.Lifecycle.ILifecycleOwner owner, OnBackPressedCallback onBackPressedCallback) => AddCallback(onBackPressedCallback);
 
-        public virtual bool HasEnabledCallbacks() => _callbacks.Any(c => c.Enabled);
 
         public virtual void OnBackPressed()
         {

@@ -26,7 +26,6 @@ namespace AndroidX.AppCompat.App
         public virtual ActionBar SupportActionBar => _actionBar ??= new ActionBar();
 
         public virtual void SetSupportActionBar(Toolbar toolbar) => _actionBar = new ActionBar(toolbar);
-        public virtual bool OnSupportNavigateUp() => false;
     }
 
     public class AppCompatDialog : Android.App.Dialog
@@ -45,7 +44,6 @@ namespace AndroidX.AppCompat.App
 
     public class ActionBar : Java.Lang.Object
     {
-        public const int DisplayUseLogo = 1;
         public const int DisplayShowHome = 2;
         public const int DisplayHomeAsUp = 4;
         public const int DisplayShowTitle = 8;

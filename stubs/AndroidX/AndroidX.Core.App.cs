@@ -23,22 +23,19 @@ namespace AndroidX.Core.App
     {
         /// <summary>No user is asked here: nothing is granted and no result comes back.</summary>
         public static void RequestPermissions(Activity activity, string[] permissions, int requestCode) { }
-        public static bool ShouldShowRequestPermissionRationale(Activity activity, string permission) => false;
     }
 
     public class Person : Java.Lang.Object
     {
         public string Name { get; private set; }
         public IconCompat Icon { get; private set; }
-        public string Key { get; private set; }
 
         public class Builder : Java.Lang.Object
         {
             readonly Person _person = new Person();
             public Builder SetName(string name) { _person.Name = name; return this; }
             public Builder SetIcon(IconCompat icon) { _person.Icon = icon; return this; }
-            public Builder SetKey(string key) { _person.Key = key; return this; }
-            public Person Build() => new Person { Name = _person.Name, Icon = _person.Icon, Key = _person.Key };
+            public Person Build() => new Person { Name = _person.Name, Icon = _person.Icon };
         }
     }
 

@@ -24,7 +24,6 @@ namespace AndroidX.Core.Graphics.Drawable
     {
         public static Drawable Wrap(Drawable drawable) => drawable;
         public static void SetTint(Drawable drawable, int tint) => drawable.SetTint(tint);
-        public static void SetTintList(Drawable drawable, ColorStateList tint) => drawable.SetTintList(tint);
     }
 
     public class IconCompat : Java.Lang.Object

@@ -25,8 +25,6 @@ namespace AndroidX.Core.View
     {
         void OnCreateMenu(IMenu menu, MenuInflater menuInflater);
         bool OnMenuItemSelected(IMenuItem menuItem);
-        void OnPrepareMenu(IMenu menu) { }
-        void OnMenuClosed(IMenu menu) { }
     }
 
     public class GestureDetectorCompat : Java.Lang.Object
@@ -74,15 +72,9 @@ namespace AndroidX.Core.Widget
 
         public class ScrollChangeEventArgs : EventArgs
         {
-            public ScrollChangeEventArgs(NestedScrollView v, int scrollX, int scrollY, int oldScrollX, int oldScrollY)
-            {
-                V = v; ScrollX = scrollX; ScrollY = scrollY; OldScrollX = oldScrollX; OldScrollY = oldScrollY;
-            }
+            public ScrollChangeEventArgs(NestedScrollView v, int scrollX, int scrollY, int oldScrollX, int oldScrollY) { V = v; ScrollY = scrollY; }
             public NestedScrollView V { get; }
-            public int ScrollX { get; }
             public int ScrollY { get; }
-            public int OldScrollX { get; }
-            public int OldScrollY { get; }
         }
 
         public interface IOnScrollChangeListener : IJavaObject

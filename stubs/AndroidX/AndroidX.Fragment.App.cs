@@ -50,19 +50,13 @@ namespace AndroidX.Fragment.App
         public virtual FragmentManager FragmentManager { get; internal set; }
         public virtual FragmentManager ParentFragmentManager => FragmentManager;
         public virtual FragmentManager ChildFragmentManager => _childFragmentManager ??= new FragmentManager { Host = Host, Parent = this };
-        public virtual Fragment ParentFragment => FragmentManager?.Parent;
-        public virtual Fragment TargetFragment { get; set; }
         public virtual string Tag { get; internal set; }
         public virtual int Id { get; internal set; }
         public virtual bool IsAdded { get; internal set; }
         public virtual bool IsDetached { get; internal set; }
         public virtual bool IsRemoving { get; internal set; }
         public virtual bool IsHidden { get; internal set; }
-        public virtual bool IsResumed { get; internal set; }
         public virtual bool IsVisible => IsAdded && !IsHidden && View != null;
-        public virtual bool IsStateSaved => false;
-        public virtual bool RetainInstance { get; set; }
-        public virtual bool HasOptionsMenu { get; set; }
         public virtual bool UserVisibleHint { get; set; } = true;
         public virtual Resources Resources => RequireContext().Resources;
         public virtual global::AndroidX.Lifecycle.Lifecycle Lifecycle { get; } = new global::AndroidX.Lifecycle.Lifecycle();
@@ -70,62 +64,46 @@ namespace AndroidX.Fragment.App
 
         public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.IllegalStateException($"Fragment {this} not attached to an activity.");
         public Context RequireContext() => Context ?? throw new Java.Lang.IllegalStateException($"Fragment {this} not attached to a context.");
-        public View RequireView() => View ?? throw new Java.Lang.IllegalStateException($"Fragment {this} did not return a View from OnCreateView.");
-        public Bundle RequireArguments() => Arguments ?? throw new Java.Lang.IllegalStateException($"Fragment {this} does not have any arguments.");
 
-        public virtual void SetHasOptionsMenu(bool hasMenu) => HasOptionsMenu = hasMenu;
         public string GetString(int resId) => Resources.GetString(resId);
         public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
-        public Java.Lang.ICharSequence GetText(int resId) => Resources.GetText(resId);
 
         public virtual void StartActivity(Intent intent) => RequireActivity().StartActivity(intent);
         public virtual void StartActivityForResult(Intent intent, int requestCode) => RequireActivity().StartActivityForResult(intent, requestCode);
         public void RequestPermissions(string[] permissions, int requestCode) { }
-        public virtual bool ShouldShowRequestPermissionRationale(string permission) => false;
 
         public virtual void OnAttach(Context context) { }
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
         public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
         public virtual void OnActivityCreated(Bundle savedInstanceState) { }
-        public virtual void OnViewStateRestored(Bundle savedInstanceState) { }
         public virtual void OnStart() { }
         public virtual void OnResume() { }
         public virtual void OnPause() { }
         public virtual void OnStop() { }
         public virtual void OnDestroyView() { }
         public virtual void OnDestroy() { }
-        public virtual void OnDetach() { }
         public virtual void OnSaveInstanceState(Bundle outState) { }
-        public virtual void OnHiddenChanged(bool hidden) { }
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
-        public virtual void OnLowMemory() { }
         public virtual void OnActivityResult(int requestCode, int resultCode, Intent data) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults) { }
         public virtual void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater) { }
         public virtual void OnPrepareOptionsMenu(IMenu menu) { }
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
-        public virtual bool OnContextItemSelected(IMenuItem item) => false;
     }
 
     public class DialogFragment : Fragment, IDialogInterfaceOnCancelListener, IDialogInterfaceOnDismissListener
     {
-        public const int StyleNormal = 0;
-        public const int StyleNoTitle = 1;
-        public const int StyleNoFrame = 2;
-        public const int StyleNoInput = 3;
 
         public DialogFragment() { }
         protected DialogFragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public virtual Dialog Dialog { get; private set; }
         public virtual bool Cancelable { get; set; } = true;
-        public virtual bool ShowsDialog { get; set; } = true;
         public virtual int Theme { get; private set; }
         public virtual void SetStyle(int style, int theme) => Theme = theme;
 
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(RequireContext(), Theme);
-        public Dialog RequireDialog() => Dialog ?? throw new Java.Lang.IllegalStateException($"DialogFragment {this} does not have a Dialog.");
 
         /// <summary>Adds the fragment under the tag and makes its dialog.</summary>
         public virtual void Show(FragmentManager manager, string tag)
@@ -135,7 +113,6 @@ namespace AndroidX.Fragment.App
         }
 
         public virtual int Show(FragmentTransaction transaction, string tag) => transaction.Add(this, tag).Commit();
-        public virtual void ShowNow(FragmentManager manager, string tag) => Show(manager, tag);
 
         public virtual void Dismiss()
         {
@@ -145,7 +122,6 @@ namespace AndroidX.Fragment.App
             if (dialog != null) OnDismiss(dialog);
         }
 
-        public virtual void DismissAllowingStateLoss() => Dismiss();
         public virtual void OnCancel(IDialogInterface dialog) { }
         public virtual void OnDismiss(IDialogInterface dialog) { }
     }
@@ -158,12 +134,7 @@ namespace AndroidX.Fragment.App
         protected FragmentActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public virtual FragmentManager SupportFragmentManager => _manager ??= new FragmentManager { Host = this };
-        public virtual void OnAttachFragment(Fragment fragment) { }
         public virtual global::AndroidX.Loader.App.LoaderManager SupportLoaderManager => global::AndroidX.Loader.App.LoaderManager.GetInstance(this);
-        public virtual void SupportInvalidateOptionsMenu() { }
-        public virtual void SupportFinishAfterTransition() => Finish();
-        public virtual void SupportPostponeEnterTransition() { }
-        public virtual void SupportStartPostponedEnterTransition() { }
     }
 
     /// <summary>Keeps the fragments added to its host and the entries of its back stack.</summary>
@@ -171,15 +142,12 @@ namespace AndroidX.Fragment.App
     {
         internal readonly List<Fragment> Added = new List<Fragment>();
         internal readonly List<BackStackRecord> BackStack = new List<BackStackRecord>();
-        readonly List<IOnBackStackChangedListener> _listeners = new List<IOnBackStackChangedListener>();
         internal FragmentActivity Host;
         internal Fragment Parent;
 
         public virtual IList<Fragment> Fragments => Added.ToList();
         public virtual int BackStackEntryCount => BackStack.Count;
         public virtual bool IsDestroyed => false;
-        public virtual bool IsStateSaved => false;
-        public virtual Fragment PrimaryNavigationFragment { get; internal set; }
 
         public virtual FragmentTransaction BeginTransaction() => new BackStackRecord(this);
         public virtual bool ExecutePendingTransactions() => false;
@@ -187,8 +155,6 @@ namespace AndroidX.Fragment.App
         public virtual Fragment FindFragmentById(int id) => Added.LastOrDefault(f => f.Id == id);
         public virtual IBackStackEntry GetBackStackEntryAt(int index) => BackStack[index];
 
-        public virtual void AddOnBackStackChangedListener(IOnBackStackChangedListener listener) => _listeners.Add(listener);
-        public virtual void RemoveOnBackStackChangedListener(IOnBackStackChangedListener listener) => _listeners.Remove(listener);
 
         public virtual void PopBackStack() => PopBackStackImmediate();
         public virtual void PopBackStack(string name, int flags) => PopBackStackImmediate(name, flags);
@@ -230,7 +196,6 @@ namespace AndroidX.Fragment.App
                 BackStack[i].Reverse();
                 BackStack.RemoveAt(i);
             }
-            foreach (var l in _listeners.ToArray()) l.OnBackStackChanged();
         }
 
         internal void Committed(BackStackRecord record)
@@ -238,7 +203,6 @@ namespace AndroidX.Fragment.App
             if (!record.AddToBackStackRequested) return;
             record.Id = BackStack.Count;
             BackStack.Add(record);
-            foreach (var l in _listeners.ToArray()) l.OnBackStackChanged();
         }
 
         internal void Attach(Fragment fragment, int containerId, string tag)
@@ -265,19 +229,10 @@ namespace AndroidX.Fragment.App
             int Id { get; }
             string Name { get; }
         }
-
-        public interface IOnBackStackChangedListener : IJavaObject
-        {
-            void OnBackStackChanged();
-        }
     }
 
     public abstract class FragmentTransaction : Java.Lang.Object
     {
-        public const int TransitNone = 0;
-        public const int TransitFragmentOpen = 4097;
-        public const int TransitFragmentClose = 8194;
-        public const int TransitFragmentFade = 4099;
 
         public abstract FragmentTransaction Add(Fragment fragment, string tag);
         public abstract FragmentTransaction Add(int containerViewId, Fragment fragment);
@@ -292,14 +247,8 @@ namespace AndroidX.Fragment.App
         public abstract FragmentTransaction AddToBackStack(string name);
         public abstract FragmentTransaction SetCustomAnimations(int enter, int exit);
         public abstract FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit);
-        public abstract FragmentTransaction SetTransition(int transit);
-        public abstract FragmentTransaction SetReorderingAllowed(bool reorderingAllowed);
-        public abstract FragmentTransaction SetPrimaryNavigationFragment(Fragment fragment);
-        public abstract FragmentTransaction AddSharedElement(View sharedElement, string name);
         public abstract int Commit();
         public abstract int CommitAllowingStateLoss();
-        public abstract void CommitNow();
-        public abstract void CommitNowAllowingStateLoss();
     }
 
     /// <summary>A transaction that, on commit, applies its steps to its manager and can reverse them when popped.</summary>
@@ -365,15 +314,6 @@ namespace AndroidX.Fragment.App
 
         public override FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
         public override FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
-        public override FragmentTransaction SetTransition(int transit) => this;
-        public override FragmentTransaction SetReorderingAllowed(bool reorderingAllowed) => this;
-        public override FragmentTransaction AddSharedElement(View sharedElement, string name) => this;
-
-        public override FragmentTransaction SetPrimaryNavigationFragment(Fragment fragment)
-        {
-            var previous = _manager.PrimaryNavigationFragment;
-            return Step(() => _manager.PrimaryNavigationFragment = fragment, () => _manager.PrimaryNavigationFragment = previous);
-        }
 
         public override int Commit()
         {
@@ -385,8 +325,6 @@ namespace AndroidX.Fragment.App
         }
 
         public override int CommitAllowingStateLoss() => Commit();
-        public override void CommitNow() => Commit();
-        public override void CommitNowAllowingStateLoss() => Commit();
 
         internal void Reverse()
         {
@@ -397,18 +335,13 @@ namespace AndroidX.Fragment.App
     /// <summary>A pager adapter that hands the pager the fragment of each page.</summary>
     public abstract class FragmentPagerAdapter : ViewPager.Widget.PagerAdapter
     {
-        public const int BehaviorSetUserVisibleHint = 0;
-        public const int BehaviorResumeOnlyCurrentFragment = 1;
 
-        protected FragmentPagerAdapter(FragmentManager fm) : this(fm, BehaviorSetUserVisibleHint) { }
+        protected FragmentPagerAdapter(FragmentManager fm) : this(fm, 0) { }
         protected FragmentPagerAdapter(FragmentManager fm, int behavior) { FragmentManagerOfPages = fm; }
         protected FragmentPagerAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         protected FragmentManager FragmentManagerOfPages { get; }
         public abstract Fragment GetItem(int position);
-        public virtual long GetItemId(int position) => position;
-        public override Java.Lang.Object InstantiateItem(ViewGroup container, int position) => GetItem(position);
-        public override bool IsViewFromObject(View view, Java.Lang.Object @object) => (@object as Fragment)?.View == view;
     }
 
     public abstract class FragmentStatePagerAdapter : ViewPager.Widget.PagerAdapter
@@ -419,7 +352,5 @@ namespace AndroidX.Fragment.App
 
         protected FragmentManager FragmentManagerOfPages { get; }
         public abstract Fragment GetItem(int position);
-        public override Java.Lang.Object InstantiateItem(ViewGroup container, int position) => GetItem(position);
-        public override bool IsViewFromObject(View view, Java.Lang.Object @object) => (@object as Fragment)?.View == view;
     }
 }

@@ -34,9 +34,7 @@ namespace AndroidX.ConstraintLayout.Widget
 
             public int TopToTop = Unset, TopToBottom = Unset, BottomToBottom = Unset, BottomToTop = Unset;
             public int StartToStart = Unset, StartToEnd = Unset, EndToEnd = Unset, EndToStart = Unset;
-            public int LeftToLeft = Unset, LeftToRight = Unset, RightToRight = Unset, RightToLeft = Unset;
-            public float HorizontalBias = 0.5f, VerticalBias = 0.5f;
-            public string DimensionRatio;
+            public float HorizontalBias = 0.5f;
         }
     }
 
@@ -44,13 +42,12 @@ namespace AndroidX.ConstraintLayout.Widget
     public class ConstraintSet : Java.Lang.Object
     {
         public const int ParentId = 0;
-        public const int Unset = -1;
         public const int MatchConstraint = 0;
         public const int WrapContent = -2;
         public const int MatchConstraintWrap = 1;
         public const int MatchConstraintSpread = 0;
         public const int Spread = 0;
-        public const int Left = 1, Right = 2, Top = 3, Bottom = 4, Baseline = 5, Start = 6, End = 7;
+        public const int Top = 3, Bottom = 4, Start = 6, End = 7;
 
         internal sealed class Constraint
         {
@@ -146,7 +143,6 @@ namespace AndroidX.CardView.Widget
 
         public virtual ColorStateList CardBackgroundColor { get; private set; }
         public virtual float Radius { get; set; }
-        public virtual float CardElevation { get; set; }
         public virtual void SetCardBackgroundColor(int color) => CardBackgroundColor = ColorStateList.ValueOf(new Color(color));
         public virtual void SetCardBackgroundColor(ColorStateList color) => CardBackgroundColor = color;
     }
@@ -180,8 +176,6 @@ namespace AndroidX.CoordinatorLayout.Widget
             public virtual bool OnStartNestedScroll(CoordinatorLayout coordinatorLayout, Java.Lang.Object child, View directTargetChild, View target, int axes, int type) => false;
             public virtual void OnNestedScroll(CoordinatorLayout coordinatorLayout, Java.Lang.Object child, View target, int dxConsumed, int dyConsumed, int dxUnconsumed, int dyUnconsumed, int type) { }
             public virtual void OnStopNestedScroll(CoordinatorLayout coordinatorLayout, Java.Lang.Object child, View target, int type) { }
-            public virtual bool LayoutDependsOn(CoordinatorLayout parent, Java.Lang.Object child, View dependency) => false;
-            public virtual bool OnDependentViewChanged(CoordinatorLayout parent, Java.Lang.Object child, View dependency) => false;
         }
     }
 }
@@ -194,7 +188,6 @@ namespace AndroidX.DrawerLayout.Widget
     {
         public const int LockModeUnlocked = 0;
         public const int LockModeLockedClosed = 1;
-        public const int LockModeLockedOpen = 2;
 
         readonly List<IDrawerListener> _listeners = new List<IDrawerListener>();
         readonly HashSet<int> _open = new HashSet<int>();
@@ -207,10 +200,7 @@ namespace AndroidX.DrawerLayout.Widget
         public virtual int DrawerLockMode { get; private set; }
         public virtual void SetDrawerLockMode(int lockMode) => DrawerLockMode = lockMode;
         public virtual void AddDrawerListener(IDrawerListener listener) => _listeners.Add(listener);
-        public virtual void RemoveDrawerListener(IDrawerListener listener) => _listeners.Remove(listener);
 
-        public virtual bool IsDrawerOpen(int drawerGravity) => _open.Contains(drawerGravity);
-        public virtual bool IsDrawerOpen(View drawer) => _open.Count > 0;
 
         public virtual void OpenDrawer(int gravity)
         {
@@ -220,13 +210,8 @@ namespace AndroidX.DrawerLayout.Widget
 
         public virtual void CloseDrawer(int gravity)
         {
-            if (DrawerLockMode == LockModeLockedOpen || !_open.Remove(gravity)) return;
+            if (!_open.Remove(gravity)) return;
             foreach (var l in _listeners.ToArray()) l.OnDrawerClosed(this);
-        }
-
-        public virtual void CloseDrawers()
-        {
-            foreach (var g in _open.ToArray()) CloseDrawer(g);
         }
 
 
@@ -251,7 +236,6 @@ namespace AndroidX.SwipeRefreshLayout.Widget
         public event EventHandler Refresh;
         public virtual bool Refreshing { get; set; }
         public virtual void SetColorSchemeColors(params int[] colors) { }
-        public virtual void SetProgressBackgroundColorSchemeColor(int color) { }
 
         /// <summary>What a pull-to-refresh gesture does: shows refreshing and raises Refresh.</summary>
         protected virtual void OnRefresh()
@@ -282,21 +266,12 @@ namespace AndroidX.ViewPager.Widget
 
     public abstract class PagerAdapter : Java.Lang.Object
     {
-        public const int PositionUnchanged = -1;
-        public const int PositionNone = -2;
-
         protected PagerAdapter() { }
         protected PagerAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        internal event EventHandler Changed;
         public abstract int Count { get; }
-        public abstract bool IsViewFromObject(View view, Java.Lang.Object @object);
-        public virtual Java.Lang.Object InstantiateItem(ViewGroup container, int position) => null;
-        public virtual void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object) { }
-        public virtual int GetItemPosition(Java.Lang.Object @object) => PositionUnchanged;
         public virtual Java.Lang.ICharSequence GetPageTitleFormatted(int position) => null;
-        public string GetPageTitle(int position) => GetPageTitleFormatted(position)?.ToString();
-        public virtual void NotifyDataSetChanged() => Changed?.Invoke(this, EventArgs.Empty);
+        public virtual void NotifyDataSetChanged() { }
     }
 
     public class ViewPager : ViewGroup
@@ -336,7 +311,6 @@ namespace AndroidX.ViewPager.Widget
 
         public virtual void AddOnPageChangeListener(IOnPageChangeListener listener) => _listeners.Add(listener);
         public virtual void RemoveOnPageChangeListener(IOnPageChangeListener listener) => _listeners.Remove(listener);
-        public virtual void ClearOnPageChangeListeners() => _listeners.Clear();
 
         public interface IOnPageChangeListener : IJavaObject
         {
@@ -374,21 +348,13 @@ namespace AndroidX.CustomView.Widget
         public static ViewDragHelper Create(ViewGroup forParent, float sensitivity, Callback cb) => new ViewDragHelper(forParent, cb);
         public static ViewDragHelper Create(ViewGroup forParent, Callback cb) => new ViewDragHelper(forParent, cb);
 
-        public const int EdgeLeft = 1;
-        public const int EdgeRight = 2;
-        public const int EdgeTop = 4;
-        public const int EdgeBottom = 8;
-        public const int EdgeAll = 15;
 
         public virtual int ViewDragState { get; private set; }
-        public virtual int TrackingEdges { get; private set; }
-        public virtual View CapturedView { get; private set; }
-        public virtual void SetEdgeTrackingEnabled(int edgeFlags) => TrackingEdges = edgeFlags;
+        public virtual void SetEdgeTrackingEnabled(int edgeFlags) { }
 
         /// <summary>Takes hold of the child for dragging and tells the callback.</summary>
         public virtual void CaptureChildView(View childView, int activePointerId)
         {
-            CapturedView = childView;
             _callback.OnViewCaptured(childView, activePointerId);
             ViewDragState = StateDragging;
             _callback.OnViewDragStateChanged(StateDragging);
@@ -397,19 +363,8 @@ namespace AndroidX.CustomView.Widget
         public virtual bool ShouldInterceptTouchEvent(MotionEvent ev) => false;
         public virtual void ProcessTouchEvent(MotionEvent ev) { }
         public virtual bool ContinueSettling(bool deferCallbacks) => false;
-        public virtual void Abort() => ViewDragState = StateIdle;
-
-        /// <summary>Places the child at once (there is nothing to animate) and tells the callback.</summary>
-        public virtual bool SmoothSlideViewTo(View child, int finalLeft, int finalTop)
-        {
-            int dx = finalLeft - child.Left, dy = finalTop - child.Top;
-            child.Left = finalLeft;
-            child.Top = finalTop;
-            _callback.OnViewPositionChanged(child, finalLeft, finalTop, dx, dy);
-            return false;
-        }
-
         public virtual bool SettleCapturedViewAt(int finalLeft, int finalTop) => false;
+
 
         public abstract class Callback : Java.Lang.Object
         {
@@ -422,7 +377,6 @@ namespace AndroidX.CustomView.Widget
             public virtual void OnViewReleased(View releasedChild, float xvel, float yvel) { }
             public virtual void OnEdgeDragStarted(int edgeFlags, int pointerId) { }
             public virtual int GetViewHorizontalDragRange(View child) => 0;
-            public virtual int GetViewVerticalDragRange(View child) => 0;
             public virtual int ClampViewPositionHorizontal(View child, int left, int dx) => 0;
             public virtual int ClampViewPositionVertical(View child, int top, int dy) => 0;
         }

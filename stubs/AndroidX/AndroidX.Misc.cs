@@ -19,18 +19,8 @@ namespace AndroidX.Work
 
         public static readonly Data Empty = new Data(new Dictionary<string, object>());
 
-        public IDictionary<string, Java.Lang.Object> KeyValueMap => _values.ToDictionary(kv => kv.Key, kv => kv.Value switch
-        {
-            string s => (Java.Lang.Object)s,
-            int i => i,
-            long l => l,
-            bool b => b,
-            _ => null
-        });
-
         public string GetString(string key) => _values.TryGetValue(key, out var v) ? v as string : null;
         public int GetInt(string key, int defaultValue) => _values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-        public long GetLong(string key, long defaultValue) => _values.TryGetValue(key, out var v) && v is long l ? l : defaultValue;
         public bool GetBoolean(string key, bool defaultValue) => _values.TryGetValue(key, out var v) && v is bool b ? b : defaultValue;
 
         public sealed class Builder : Java.Lang.Object
@@ -38,7 +28,6 @@ namespace AndroidX.Work
             readonly Dictionary<string, object> _values = new Dictionary<string, object>();
             public Builder PutString(string key, string value) { _values[key] = value; return this; }
             public Builder PutInt(string key, int value) { _values[key] = value; return this; }
-            public Builder PutLong(string key, long value) { _values[key] = value; return this; }
             public Builder PutBoolean(string key, bool value) { _values[key] = value; return this; }
             public Data Build() => new Data(new Dictionary<string, object>(_values));
         }
@@ -55,7 +44,6 @@ namespace AndroidX.Work
     {
         public WorkerParameters(Data inputData) { InputData = inputData ?? Data.Empty; }
         public Data InputData { get; }
-        public Guid Id { get; } = Guid.NewGuid();
     }
 
     public abstract class ListenableWorker : Java.Lang.Object
@@ -69,8 +57,6 @@ namespace AndroidX.Work
         public Context ApplicationContext { get; }
         WorkerParameters Parameters { get; }
         public Data InputData => Parameters?.InputData ?? Data.Empty;
-        public bool IsStopped { get; private set; }
-        public virtual void OnStopped() { }
 
         /// <summary>What the worker shows while it runs in the foreground; none unless a worker says.</summary>
         public virtual ForegroundInfo ForegroundInfo => null;
@@ -83,11 +69,9 @@ namespace AndroidX.Work
             public static Result InvokeSuccess(Data outputData) => new Success(outputData);
             public static Result InvokeFailure() => new Failure(Data.Empty);
             public static Result InvokeFailure(Data outputData) => new Failure(outputData);
-            public static Result InvokeRetry() => new Retry();
 
             public sealed class Success : Result { public Success(Data outputData) { OutputData = outputData; } }
             public sealed class Failure : Result { public Failure(Data outputData) { OutputData = outputData; } }
-            public sealed class Retry : Result { }
         }
     }
 
@@ -106,7 +90,6 @@ namespace AndroidX.Browser.CustomTabs
 
         /// <summary>No custom tabs service runs here, so nothing binds.</summary>
         public static bool BindCustomTabsService(Context context, string packageName, CustomTabsServiceConnection connection) => false;
-        public virtual bool WarmUp(long flags) => false;
     }
 
     public abstract class CustomTabsServiceConnection : Java.Lang.Object, IServiceConnection
@@ -189,17 +172,10 @@ namespace AndroidX.Loader.App
 
         public static LoaderManager GetInstance(Java.Lang.Object owner) => Managers.GetValue(owner, _ => new LoaderManager());
 
-        public virtual Loader GetLoader(int id) => _loaders.TryGetValue(id, out var l) ? l.Loader : null;
 
         public virtual Loader InitLoader(int id, Bundle args, ILoaderCallbacks callback)
         {
             if (_loaders.TryGetValue(id, out var existing)) return existing.Loader;
-            return Start(id, args, callback);
-        }
-
-        public virtual Loader RestartLoader(int id, Bundle args, ILoaderCallbacks callback)
-        {
-            DestroyLoader(id);
             return Start(id, args, callback);
         }
 
@@ -248,13 +224,11 @@ namespace AndroidX.Palette.Graphics
 
         public sealed class Swatch : Java.Lang.Object
         {
-            public Swatch(int color, int population) { Rgb = color; Population = population; }
+            public Swatch(int color) { Rgb = color; }
             public int Rgb { get; }
-            public int Population { get; }
 
             /// <summary>White or black, whichever stands out on the swatch colour.</summary>
             public int TitleTextColor => (0.299 * ((Rgb >> 16) & 0xff) + 0.587 * ((Rgb >> 8) & 0xff) + 0.114 * (Rgb & 0xff)) > 150 ? unchecked((int)0xff000000) : unchecked((int)0xffffffff);
-            public int BodyTextColor => TitleTextColor;
         }
     }
 }

@@ -16,14 +16,11 @@ namespace AndroidX.RecyclerView.Widget
     {
         public const int NoPosition = -1;
         public const int ScrollStateIdle = 0;
-        public const int ScrollStateDragging = 1;
-        public const int ScrollStateSettling = 2;
         public const int Horizontal = 0;
         public const int Vertical = 1;
 
         readonly List<ItemDecoration> _decorations = new List<ItemDecoration>();
         readonly List<OnScrollListener> _scrollListeners = new List<OnScrollListener>();
-        readonly List<IOnItemTouchListener> _touchListeners = new List<IOnItemTouchListener>();
         RecycledViewPool _pool;
         Adapter _adapter;
         LayoutManager _layout;
@@ -50,12 +47,7 @@ namespace AndroidX.RecyclerView.Widget
         }
 
         public virtual bool HasFixedSize { get; set; }
-        public virtual void SetHasFixedSize(bool hasFixedSize) => HasFixedSize = hasFixedSize;
-        public virtual bool NestedScrollingEnabled { get; set; } = true;
-        public virtual ItemAnimator GetItemAnimator() => _animator;
-        public virtual void SetItemAnimator(ItemAnimator animator) => _animator = animator;
-        ItemAnimator _animator = new DefaultItemAnimator();
-        public virtual void SetItemViewCacheSize(int size) { }
+        public virtual void SetItemAnimator(ItemAnimator animator) { }
         public virtual int ScrollState { get; protected set; }
 
         public virtual RecycledViewPool GetRecycledViewPool() => _pool ??= new RecycledViewPool();
@@ -66,20 +58,13 @@ namespace AndroidX.RecyclerView.Widget
         public virtual void AddItemDecoration(ItemDecoration decor, int index) => _decorations.Insert(index < 0 ? _decorations.Count : index, decor);
         public virtual void RemoveItemDecoration(ItemDecoration decor) => _decorations.Remove(decor);
         public virtual void RemoveItemDecorationAt(int index) => _decorations.RemoveAt(index);
-        public virtual ItemDecoration GetItemDecorationAt(int index) => _decorations[index];
-        public virtual void InvalidateItemDecorations() { }
 
         public virtual void AddOnScrollListener(OnScrollListener listener) => _scrollListeners.Add(listener);
         public virtual void RemoveOnScrollListener(OnScrollListener listener) => _scrollListeners.Remove(listener);
         public virtual void ClearOnScrollListeners() => _scrollListeners.Clear();
-        public virtual void AddOnItemTouchListener(IOnItemTouchListener listener) => _touchListeners.Add(listener);
-        public virtual void RemoveOnItemTouchListener(IOnItemTouchListener listener) => _touchListeners.Remove(listener);
 
         public virtual void ScrollToPosition(int position) => _layout?.ScrollToPosition(position);
         public virtual void SmoothScrollToPosition(int position) => _layout?.ScrollToPosition(position);
-        public virtual void SmoothScrollBy(int dx, int dy) => OnScrolled(dx, dy);
-        public override void ScrollBy(int x, int y) => OnScrolled(x, y);
-        public virtual void StopScroll() { }
 
         /// <summary>Tells the scroll listeners that the list moved by (dx, dy).</summary>
         public virtual void OnScrolled(int dx, int dy)
@@ -94,29 +79,19 @@ namespace AndroidX.RecyclerView.Widget
         }
 
         public virtual ViewHolder FindViewHolderForAdapterPosition(int position) => null;
-        public virtual ViewHolder FindViewHolderForLayoutPosition(int position) => null;
-        public virtual ViewHolder FindContainingViewHolder(View view) => null;
-        public virtual ViewHolder GetChildViewHolder(View child) => null;
         public virtual int GetChildAdapterPosition(View child) => NoPosition;
         public virtual int GetChildLayoutPosition(View child) => NoPosition;
         public virtual View FindChildViewUnder(float x, float y) => null;
-        public virtual int ComputeVerticalScrollOffset() => 0;
-        public virtual int ComputeHorizontalScrollOffset() => 0;
-        public virtual int ComputeVerticalScrollRange() => 0;
-        public virtual int ComputeVerticalScrollExtent() => 0;
 
 
         public class State : Java.Lang.Object
         {
             public int ItemCount { get; set; }
-            public bool IsPreLayout { get; set; }
-            public virtual bool DidStructureChange() => false;
         }
 
         public class Recycler : Java.Lang.Object
         {
             public virtual void Clear() { }
-            public virtual View GetViewForPosition(int position) => null;
         }
 
         public class RecycledViewPool : Java.Lang.Object
@@ -124,7 +99,6 @@ namespace AndroidX.RecyclerView.Widget
             readonly Dictionary<int, int> _max = new Dictionary<int, int>();
             public virtual void Clear() { }
             public virtual void SetMaxRecycledViews(int viewType, int max) => _max[viewType] = max;
-            public virtual int GetRecycledViewCount(int viewType) => 0;
         }
 
         public abstract class AdapterDataObserver : Java.Lang.Object
@@ -160,20 +134,6 @@ namespace AndroidX.RecyclerView.Widget
             public virtual void OnAttachedToRecyclerView(RecyclerView recyclerView) { }
             public virtual void OnDetachedFromRecyclerView(RecyclerView recyclerView) { }
 
-            /// <summary>Makes a holder for the view type and binds it to the item at the position.</summary>
-            public ViewHolder CreateViewHolder(ViewGroup parent, int viewType)
-            {
-                var holder = OnCreateViewHolder(parent, viewType);
-                if (holder != null) holder.ItemViewType = viewType;
-                return holder;
-            }
-
-            public void BindViewHolder(ViewHolder holder, int position)
-            {
-                holder.Position = holder.AdapterPosition = holder.LayoutPosition = holder.BindingAdapterPosition = position;
-                OnBindViewHolder(holder, position);
-            }
-
             public virtual void RegisterAdapterDataObserver(AdapterDataObserver observer) => _observers.Add(observer);
             public virtual void UnregisterAdapterDataObserver(AdapterDataObserver observer) => _observers.Remove(observer);
 
@@ -198,14 +158,10 @@ namespace AndroidX.RecyclerView.Widget
             public View ItemView { get; set; }
             public int AdapterPosition { get; internal set; } = NoPosition;
             public int BindingAdapterPosition { get; internal set; } = NoPosition;
-            public int AbsoluteAdapterPosition => AdapterPosition;
             public int LayoutPosition { get; internal set; } = NoPosition;
             public int Position { get; internal set; } = NoPosition;
-            public int OldPosition => NoPosition;
             public int ItemViewType { get; internal set; }
             public long ItemId { get; internal set; } = NoPosition;
-            public bool IsRecyclable { get; set; } = true;
-            public void SetIsRecyclable(bool recyclable) => IsRecyclable = recyclable;
         }
 
         public abstract class ItemDecoration : Java.Lang.Object
@@ -232,15 +188,7 @@ namespace AndroidX.RecyclerView.Widget
             void OnRequestDisallowInterceptTouchEvent(bool disallowIntercept);
         }
 
-        public abstract class ItemAnimator : Java.Lang.Object
-        {
-            public virtual long AddDuration { get; set; } = 120;
-            public virtual long RemoveDuration { get; set; } = 120;
-            public virtual long MoveDuration { get; set; } = 250;
-            public virtual long ChangeDuration { get; set; } = 250;
-            public virtual bool IsRunning => false;
-            public virtual void EndAnimations() { }
-        }
+        public abstract class ItemAnimator : Java.Lang.Object { }
 
         public abstract class OnFlingListener : Java.Lang.Object
         {
@@ -272,8 +220,6 @@ namespace AndroidX.RecyclerView.Widget
             public virtual int PaddingRight => RecyclerView?.PaddingRight ?? 0;
             public virtual int PaddingTop => RecyclerView?.PaddingTop ?? 0;
             public virtual int PaddingBottom => RecyclerView?.PaddingBottom ?? 0;
-            public virtual bool AutoMeasureEnabled { get; set; } = true;
-            public virtual bool ItemPrefetchEnabled { get; set; } = true;
             public virtual View GetChildAt(int index) => null;
             public virtual View FindViewByPosition(int position) => null;
             public virtual int GetPosition(View view) => NoPosition;
@@ -283,15 +229,11 @@ namespace AndroidX.RecyclerView.Widget
             public virtual bool CanScrollVertically() => false;
             public virtual bool CanScrollHorizontally() => false;
             public virtual void OnLayoutChildren(Recycler recycler, State state) { }
-            public virtual void OnLayoutCompleted(State state) { }
             public virtual void OnItemsChanged(RecyclerView recyclerView) { }
             public virtual bool SupportsPredictiveItemAnimations() => false;
-            public virtual int ScrollVerticallyBy(int dy, Recycler recycler, State state) => 0;
-            public virtual int ScrollHorizontallyBy(int dx, Recycler recycler, State state) => 0;
             public virtual void OnDetachedFromWindow(RecyclerView view, Recycler recycler) { }
             public virtual Android.OS.IParcelable OnSaveInstanceState() => null;
             public virtual void OnRestoreInstanceState(Android.OS.IParcelable state) { }
-            public virtual LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
         }
     }
 
@@ -299,7 +241,6 @@ namespace AndroidX.RecyclerView.Widget
     {
         public const int Horizontal = 0;
         public const int Vertical = 1;
-        public const int InvalidOffset = int.MinValue;
 
         int _first = RecyclerView.NoPosition;
 
@@ -317,8 +258,6 @@ namespace AndroidX.RecyclerView.Widget
         public virtual int Orientation { get; set; }
         public virtual bool ReverseLayout { get; set; }
         public virtual bool StackFromEnd { get; set; }
-        public virtual int InitialPrefetchItemCount { get; set; }
-        public virtual bool SmoothScrollbarEnabled { get; set; } = true;
 
         public override bool CanScrollVertically() => Orientation == Vertical;
         public override bool CanScrollHorizontally() => Orientation == Horizontal;
@@ -342,7 +281,6 @@ namespace AndroidX.RecyclerView.Widget
         protected GridLayoutManager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public virtual int SpanCount { get; set; }
-        public virtual SpanSizeLookup GetSpanSizeLookup() => _lookup;
         public virtual void SetSpanSizeLookup(SpanSizeLookup lookup) => _lookup = lookup;
         SpanSizeLookup _lookup;
 
@@ -351,17 +289,12 @@ namespace AndroidX.RecyclerView.Widget
             protected SpanSizeLookup() { }
             protected SpanSizeLookup(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
             public abstract int GetSpanSize(int position);
-            public virtual int GetSpanIndex(int position, int spanCount) => GetSpanSize(position) >= spanCount ? 0 : position % spanCount;
-            public virtual int GetSpanGroupIndex(int adapterPosition, int spanCount) => adapterPosition / Math.Max(1, spanCount);
-            public bool SpanIndexCacheEnabled { get; set; }
         }
 
         public new class LayoutParams : RecyclerView.LayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
-            public virtual int SpanIndex { get; set; }
-            public virtual int SpanSize { get; set; } = 1;
         }
     }
 
@@ -380,15 +313,11 @@ namespace AndroidX.RecyclerView.Widget
     public class LinearSmoothScroller : RecyclerView.SmoothScroller
     {
         public const int SNAP_TO_START = -1;
-        public const int SNAP_TO_END = 1;
-        public const int SNAP_TO_ANY = 0;
         public LinearSmoothScroller(Context context) { }
         protected LinearSmoothScroller(IntPtr javaReference, JniHandleOwnership transfer) { }
-        protected virtual int VerticalSnapPreference => SNAP_TO_ANY;
-        protected virtual int HorizontalSnapPreference => SNAP_TO_ANY;
+        protected virtual int VerticalSnapPreference => 0;
         protected virtual int CalculateTimeForScrolling(int dx) => (int)Math.Ceiling(Math.Abs(dx) * 25f / 160);
         protected virtual float CalculateSpeedPerPixel(DisplayMetrics displayMetrics) => 25f / Math.Max(1, (int?)displayMetrics?.DensityDpi ?? 160);
-        public virtual int CalculateDtToFit(int viewStart, int viewEnd, int boxStart, int boxEnd, int snapPreference) => 0;
     }
 
     public abstract class SnapHelper : RecyclerView.OnFlingListener
@@ -409,8 +338,6 @@ namespace AndroidX.RecyclerView.Widget
         public DividerItemDecoration(Context context, int orientation) { Orientation = orientation; }
         public int Orientation { get; set; }
         public Android.Graphics.Drawables.Drawable Drawable { get; set; }
-        public virtual void SetDrawable(Android.Graphics.Drawables.Drawable drawable) => Drawable = drawable;
-        public virtual void SetOrientation(int orientation) => Orientation = orientation;
     }
 
     public class ItemTouchHelper : RecyclerView.ItemDecoration
@@ -421,9 +348,7 @@ namespace AndroidX.RecyclerView.Widget
         public const int Right = 8;
         public const int Start = 16;
         public const int End = 32;
-        public const int ActionStateIdle = 0;
         public const int ActionStateSwipe = 1;
-        public const int ActionStateDrag = 2;
 
         readonly Callback _callback;
         RecyclerView _attached;
@@ -439,71 +364,30 @@ namespace AndroidX.RecyclerView.Widget
         }
 
         public virtual void StartDrag(RecyclerView.ViewHolder viewHolder) { }
-        public virtual void StartSwipe(RecyclerView.ViewHolder viewHolder) { }
 
         public abstract class Callback : Java.Lang.Object
         {
             protected Callback() { }
             protected Callback(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-            public static int MakeMovementFlags(int dragFlags, int swipeFlags) => MakeFlag(ActionStateIdle, swipeFlags | dragFlags) | MakeFlag(ActionStateSwipe, swipeFlags) | MakeFlag(ActionStateDrag, dragFlags);
-            public static int MakeFlag(int actionState, int directions) => directions << (actionState * 8);
-
-            public abstract int GetMovementFlags(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder);
             public abstract bool OnMove(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder, RecyclerView.ViewHolder target);
             public abstract void OnSwiped(RecyclerView.ViewHolder viewHolder, int direction);
-            public virtual bool IsLongPressDragEnabled => true;
-            public virtual bool IsItemViewSwipeEnabled => true;
             public virtual float GetSwipeThreshold(RecyclerView.ViewHolder viewHolder) => 0.5f;
             public virtual float GetSwipeEscapeVelocity(float defaultValue) => defaultValue;
             public virtual float GetSwipeVelocityThreshold(float defaultValue) => defaultValue;
-            public virtual void OnSelectedChanged(RecyclerView.ViewHolder viewHolder, int actionState) { }
-            public virtual void ClearView(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) { }
             public virtual void OnChildDraw(Canvas c, RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder, float dX, float dY, int actionState, bool isCurrentlyActive) { }
-            public virtual void OnChildDrawOver(Canvas c, RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder, float dX, float dY, int actionState, bool isCurrentlyActive) { }
-            public virtual int ConvertToAbsoluteDirection(int flags, int layoutDirection) => flags;
         }
 
         public abstract class SimpleCallback : Callback
         {
-            protected SimpleCallback(int dragDirs, int swipeDirs) { DefaultDragDirs = dragDirs; DefaultSwipeDirs = swipeDirs; }
+            protected SimpleCallback(int dragDirs, int swipeDirs) { DefaultSwipeDirs = swipeDirs; }
             protected SimpleCallback(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-            public int DefaultDragDirs { get; set; }
-            public int DefaultSwipeDirs { get; set; }
-            public virtual void SetDefaultDragDirs(int dirs) => DefaultDragDirs = dirs;
-            public virtual void SetDefaultSwipeDirs(int dirs) => DefaultSwipeDirs = dirs;
-            public virtual int GetDragDirs(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) => DefaultDragDirs;
+            int DefaultSwipeDirs { get; }
             public virtual int GetSwipeDirs(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) => DefaultSwipeDirs;
-            public override int GetMovementFlags(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder)
-                => MakeMovementFlags(GetDragDirs(recyclerView, viewHolder), GetSwipeDirs(recyclerView, viewHolder));
         }
     }
 
-    public class DiffUtil : Java.Lang.Object
-    {
-        public abstract class ItemCallback : Java.Lang.Object
-        {
-            public abstract bool AreItemsTheSame(Java.Lang.Object oldItem, Java.Lang.Object newItem);
-            public abstract bool AreContentsTheSame(Java.Lang.Object oldItem, Java.Lang.Object newItem);
-        }
-    }
-
-    public class AsyncListDiffer : Java.Lang.Object
-    {
-        IList<Java.Lang.Object> _list = new List<Java.Lang.Object>();
-        readonly RecyclerView.Adapter _adapter;
-        public AsyncListDiffer(RecyclerView.Adapter adapter, DiffUtil.ItemCallback diffCallback) { _adapter = adapter; }
-        public virtual IList<Java.Lang.Object> CurrentList => _list;
-        public virtual void SubmitList(IList<Java.Lang.Object> newList)
-        {
-            _list = newList ?? new List<Java.Lang.Object>();
-            _adapter?.NotifyDataSetChanged();
-        }
-
-        public interface IListListener : IJavaObject
-        {
-            void OnCurrentListChanged(IList<Java.Lang.Object> previousList, IList<Java.Lang.Object> currentList);
-        }
-    }
+    /// <summary>The app imports it statically and names nothing of it.</summary>
+    public class AsyncListDiffer : Java.Lang.Object { }
 }
 

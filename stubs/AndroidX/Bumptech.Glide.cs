@@ -29,13 +29,11 @@ namespace Bumptech.Glide
     public sealed class Priority : Java.Lang.Object
     {
         readonly string _name;
-        Priority(string name, int ordinal) { _name = name; Ordinal = ordinal; }
-        public int Ordinal { get; }
+        Priority(string name) { _name = name; }
         public override string ToString() => _name;
-        public static readonly Priority Immediate = new Priority("IMMEDIATE", 0);
-        public static readonly Priority High = new Priority("HIGH", 1);
-        public static readonly Priority Normal = new Priority("NORMAL", 2);
-        public static readonly Priority Low = new Priority("LOW", 3);
+        public static readonly Priority Immediate = new Priority("IMMEDIATE");
+        public static readonly Priority High = new Priority("HIGH");
+        public static readonly Priority Normal = new Priority("NORMAL");
     }
 
     public class RequestManager : Java.Lang.Object
@@ -45,16 +43,13 @@ namespace Bumptech.Glide
 
         RequestBuilder Builder(string resourceType) => new RequestBuilder(this, resourceType);
         public virtual RequestBuilder AsBitmap() => Builder("Bitmap");
-        public virtual RequestBuilder AsGif() => Builder("GifDrawable");
         public virtual RequestBuilder AsDrawable() => Builder("Drawable");
-        public virtual RequestBuilder AsFile() => Builder("File");
         public virtual RequestBuilder Load(string @string) => AsDrawable().Load(@string);
         public virtual RequestBuilder Load(int resourceId) => AsDrawable().Load(resourceId);
         public virtual RequestBuilder Load(Android.Net.Uri uri) => AsDrawable().Load(uri);
         public virtual RequestBuilder Load(Drawable drawable) => AsDrawable().Load(drawable);
         public virtual RequestBuilder Load(Bitmap bitmap) => AsDrawable().Load(bitmap);
         public virtual RequestBuilder Load(Java.Lang.Object model) => AsDrawable().Load(model);
-        public virtual RequestBuilder Download(Java.Lang.Object model) => AsFile().Load(model);
         public virtual void Clear(View view) { }
         public virtual void Clear(ITarget target) { }
     }
@@ -91,7 +86,6 @@ namespace Bumptech.Glide
         public virtual RequestBuilder Override(int width, int height) { Set(o => (o.Width, o.Height) = (width, height)); return this; }
         public virtual RequestBuilder Override(int size) => Override(size, size);
         public virtual RequestBuilder Error(int resourceId) { Set(o => o.ErrorId = resourceId); return this; }
-        public virtual RequestBuilder Error(Drawable drawable) { Set(o => o.ErrorDrawable = drawable); return this; }
         public virtual RequestBuilder Placeholder(int resourceId) { Set(o => o.PlaceholderId = resourceId); return this; }
         public virtual RequestBuilder Placeholder(Drawable drawable) { Set(o => o.PlaceholderDrawable = drawable); return this; }
         public virtual RequestBuilder SetPriority(Priority priority) { Set(o => o.Priority = priority); return this; }
@@ -109,10 +103,6 @@ namespace Bumptech.Glide
     sealed class RequestFutureTarget : Java.Lang.Object, IFutureTarget
     {
         public Java.Lang.Object Get() => null;
-        public Java.Lang.Object Get(long timeout, Java.Util.Concurrent.TimeUnit unit) => null;
-        public bool Cancel(bool mayInterruptIfRunning) => true;
-        public bool IsCancelled => false;
-        public bool IsDone => false;
         public IRequest Request { get; set; }
     }
 
@@ -133,7 +123,7 @@ namespace Bumptech.Glide.Request
         {
             public string Crop;
             public int Width = -1, Height = -1, ErrorId, PlaceholderId;
-            public Drawable ErrorDrawable, PlaceholderDrawable;
+            public Drawable PlaceholderDrawable;
             public Priority Priority = Priority.Normal;
             public bool SkipMemoryCache;
             public ITransformation Transformation;
@@ -144,18 +134,11 @@ namespace Bumptech.Glide.Request
         private protected void Set(Action<Values> change) => change(Options);
         private protected void CopyFrom(BaseRequestOptions other) { if (other != null) Options = other.Options.Copy(); }
 
-        public int OverrideWidth => Options.Width;
-        public int OverrideHeight => Options.Height;
-        public int ErrorId => Options.ErrorId;
-        public int PlaceholderId => Options.PlaceholderId;
-        public Priority Priority => Options.Priority;
-        public bool IsSkipMemoryCacheSet => Options.SkipMemoryCache;
     }
 
     public class RequestOptions : BaseRequestOptions
     {
         public static RequestOptions CircleCropTransform() => new RequestOptions().CircleCrop();
-        public static RequestOptions CenterCropTransform() => new RequestOptions().CenterCrop();
 
         public virtual RequestOptions CenterCrop() { Set(o => o.Crop = "CenterCrop"); return this; }
         public virtual RequestOptions CircleCrop() { Set(o => o.Crop = "CircleCrop"); return this; }
@@ -164,7 +147,6 @@ namespace Bumptech.Glide.Request
         public virtual RequestOptions Override(int width, int height) { Set(o => (o.Width, o.Height) = (width, height)); return this; }
         public virtual RequestOptions Override(int size) => Override(size, size);
         public virtual RequestOptions Error(int resourceId) { Set(o => o.ErrorId = resourceId); return this; }
-        public virtual RequestOptions Error(Drawable drawable) { Set(o => o.ErrorDrawable = drawable); return this; }
         public virtual RequestOptions Placeholder(int resourceId) { Set(o => o.PlaceholderId = resourceId); return this; }
         public virtual RequestOptions Placeholder(Drawable drawable) { Set(o => o.PlaceholderDrawable = drawable); return this; }
         public virtual RequestOptions SetPriority(Priority priority) { Set(o => o.Priority = priority); return this; }
@@ -175,15 +157,11 @@ namespace Bumptech.Glide.Request
     public interface IRequest : IJavaObject
     {
         void Clear();
-        bool IsRunning { get; }
     }
 
     public interface IFutureTarget : ITarget
     {
         Java.Lang.Object Get();
-        bool Cancel(bool mayInterruptIfRunning);
-        bool IsCancelled { get; }
-        bool IsDone { get; }
     }
 
     public interface IRequestListener : IJavaObject
@@ -222,7 +200,6 @@ namespace Bumptech.Glide.Request.Target
         protected CustomTarget(int width, int height) { }
         protected CustomTarget(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public IRequest Request { get; set; }
-        public virtual void OnLoadStarted(Drawable placeholder) { }
         public virtual void OnLoadFailed(Drawable errorDrawable) { }
         public abstract void OnLoadCleared(Drawable placeholder);
         public abstract void OnResourceReady(Java.Lang.Object resource, ITransition transition);
@@ -237,7 +214,6 @@ namespace Bumptech.Glide.Request.Target
         public abstract void OnLoadFailed(Drawable errorDrawable);
         public abstract void OnResourceReady(Java.Lang.Object resource, ITransition transition);
         protected abstract void OnResourceCleared(Drawable placeholder);
-        protected virtual void OnResourceLoading(Drawable placeholder) { }
     }
 }
 
@@ -247,18 +223,16 @@ namespace Bumptech.Glide.Request.Transition
 
     public class DrawableCrossFadeFactory : Java.Lang.Object
     {
-        DrawableCrossFadeFactory(int duration, bool crossFadeEnabled) { Duration = duration; IsCrossFadeEnabled = crossFadeEnabled; }
+        DrawableCrossFadeFactory(int duration) { Duration = duration; }
         public int Duration { get; }
-        public bool IsCrossFadeEnabled { get; }
 
         public class Builder : Java.Lang.Object
         {
             int _duration = 300;
-            bool _crossFade;
             public Builder() { }
             public Builder(int durationMillis) { _duration = durationMillis; }
-            public Builder SetCrossFadeEnabled(bool isCrossFadeEnabled) { _crossFade = isCrossFadeEnabled; return this; }
-            public DrawableCrossFadeFactory Build() => new DrawableCrossFadeFactory(_duration, _crossFade);
+            public Builder SetCrossFadeEnabled(bool isCrossFadeEnabled) => this;
+            public DrawableCrossFadeFactory Build() => new DrawableCrossFadeFactory(_duration);
         }
     }
 }
@@ -268,14 +242,10 @@ namespace Bumptech.Glide.Load
     public sealed class DataSource : Java.Lang.Object
     {
         readonly string _name;
-        DataSource(string name, int ordinal) { _name = name; Ordinal = ordinal; }
-        public int Ordinal { get; }
+        DataSource(string name) { _name = name; }
         public override string ToString() => _name;
-        public static readonly DataSource Local = new DataSource("LOCAL", 0);
-        public static readonly DataSource Remote = new DataSource("REMOTE", 1);
-        public static readonly DataSource DataDiskCache = new DataSource("DATA_DISK_CACHE", 2);
-        public static readonly DataSource ResourceDiskCache = new DataSource("RESOURCE_DISK_CACHE", 3);
-        public static readonly DataSource MemoryCache = new DataSource("MEMORY_CACHE", 4);
+        public static readonly DataSource Local = new DataSource("LOCAL");
+        public static readonly DataSource Remote = new DataSource("REMOTE");
     }
 
     public interface IKey : IJavaObject

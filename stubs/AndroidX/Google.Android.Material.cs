@@ -21,10 +21,7 @@ namespace Google.Android.Material.Button
         protected MaterialButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public virtual Drawable Icon { get; set; }
-        public virtual ColorStateList IconTint { get; set; }
         public virtual ColorStateList StrokeColor { get; set; }
-        public virtual ColorStateList RippleColor { get; set; }
-        public virtual int CornerRadius { get; set; }
         public virtual void SetIconResource(int iconResourceId) => Icon = Context?.GetDrawable(iconResourceId);
     }
 }
@@ -38,8 +35,6 @@ namespace Google.Android.Material.FloatingActionButton
         public FloatingActionButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected FloatingActionButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public virtual bool IsOrWillBeShown => Visibility == ViewStates.Visible;
-        public virtual bool IsOrWillBeHidden => Visibility != ViewStates.Visible;
         public virtual void Show() => Visibility = ViewStates.Visible;
         public virtual void Hide() => Visibility = ViewStates.Gone;
     }
@@ -72,7 +67,6 @@ namespace Google.Android.Material.AppBar
         public virtual bool Expanded { get; private set; } = true;
 
         public virtual void AddOnOffsetChangedListener(IOnOffsetChangedListener listener) => _listeners.Add(listener);
-        public virtual void RemoveOnOffsetChangedListener(IOnOffsetChangedListener listener) => _listeners.Remove(listener);
         public virtual void SetExpanded(bool expanded) => SetExpanded(expanded, true);
 
         /// <summary>Expands or collapses the bar and tells the listeners the new offset.</summary>
@@ -91,10 +85,8 @@ namespace Google.Android.Material.AppBar
         {
             public const int ScrollFlagNoScroll = 0;
             public const int ScrollFlagScroll = 1;
-            public const int ScrollFlagExitUntilCollapsed = 2;
             public const int ScrollFlagEnterAlways = 4;
             public const int ScrollFlagEnterAlwaysCollapsed = 8;
-            public const int ScrollFlagSnap = 16;
 
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
@@ -111,11 +103,7 @@ namespace Google.Android.Material.AppBar
         public virtual string Title { get; set; }
         public virtual bool TitleEnabled { get; set; } = true;
         public virtual int ExpandedTitleColor { get; private set; }
-        public virtual int CollapsedTitleTextColor { get; private set; }
-        public virtual Drawable ContentScrim { get; set; }
         public virtual void SetExpandedTitleColor(int color) => ExpandedTitleColor = color;
-        public virtual void SetCollapsedTitleTextColor(int color) => CollapsedTitleTextColor = color;
-        public virtual void SetContentScrimColor(int color) => ContentScrim = new ColorDrawable(new global::Android.Graphics.Color(color));
     }
 }
 
@@ -133,15 +121,7 @@ namespace Google.Android.Material.Tabs
         public TabLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected TabLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public event EventHandler<TabSelectedEventArgs> TabSelected;
-        public event EventHandler<TabUnselectedEventArgs> TabUnselected;
-        public event EventHandler<TabReselectedEventArgs> TabReselected;
 
-        public virtual int TabCount => _tabs.Count;
-        public virtual int SelectedTabPosition => _selected?.Position ?? -1;
-        public virtual int TabMode { get; set; }
-        public virtual int TabGravity { get; set; }
-        public virtual ColorStateList TabTextColors { get; set; }
         public virtual bool SmoothScrollingEnabled { get; set; }
 
         /// <summary>Where the tab indicator is drawn; with updateSelectedText, the tab there is selected too.</summary>
@@ -169,7 +149,6 @@ namespace Google.Android.Material.Tabs
 
         public virtual void AddOnTabSelectedListener(IOnTabSelectedListener listener) => _listeners.Add(listener);
         public virtual void RemoveOnTabSelectedListener(IOnTabSelectedListener listener) => _listeners.Remove(listener);
-        public virtual void ClearOnTabSelectedListeners() => _listeners.Clear();
         public virtual void SetSelectedTabIndicatorColor(int color) { }
         public virtual void SetTabTextColors(int normalColor, int selectedColor) { }
 
@@ -179,7 +158,7 @@ namespace Google.Android.Material.Tabs
             RemoveAllTabs();
             var adapter = viewPager?.Adapter;
             if (adapter == null) return;
-            for (var i = 0; i < adapter.Count; i++) AddTab(NewTab().SetText(adapter.GetPageTitle(i)), i == viewPager.CurrentItem);
+            for (var i = 0; i < adapter.Count; i++) AddTab(NewTab().SetText(adapter.GetPageTitleFormatted(i)?.ToString()), i == viewPager.CurrentItem);
         }
 
         /// <summary>Selects the tab and tells the listeners and handlers.</summary>
@@ -190,18 +169,15 @@ namespace Google.Android.Material.Tabs
             {
                 if (tab == null) return;
                 foreach (var l in _listeners.ToArray()) l.OnTabReselected(tab);
-                TabReselected?.Invoke(this, new TabReselectedEventArgs(tab));
                 return;
             }
             _selected = tab;
             if (previous != null)
             {
                 foreach (var l in _listeners.ToArray()) l.OnTabUnselected(previous);
-                TabUnselected?.Invoke(this, new TabUnselectedEventArgs(previous));
             }
             if (tab == null) return;
             foreach (var l in _listeners.ToArray()) l.OnTabSelected(tab);
-            TabSelected?.Invoke(this, new TabSelectedEventArgs(tab));
         }
 
         public class Tab : Java.Lang.Object
@@ -230,24 +206,6 @@ namespace Google.Android.Material.Tabs
             void OnTabSelected(Tab tab);
             void OnTabUnselected(Tab tab);
         }
-
-        public class TabSelectedEventArgs : EventArgs
-        {
-            public TabSelectedEventArgs(Tab tab) { Tab = tab; }
-            public Tab Tab { get; }
-        }
-
-        public class TabUnselectedEventArgs : EventArgs
-        {
-            public TabUnselectedEventArgs(Tab tab) { Tab = tab; }
-            public Tab Tab { get; }
-        }
-
-        public class TabReselectedEventArgs : EventArgs
-        {
-            public TabReselectedEventArgs(Tab tab) { Tab = tab; }
-            public Tab Tab { get; }
-        }
     }
 }
 
@@ -261,8 +219,6 @@ namespace Google.Android.Material.TextField
 
         public virtual string Hint { get; set; }
         public virtual string Error { get; set; }
-        public virtual bool ErrorEnabled { get; set; }
-        public virtual bool HintEnabled { get; set; } = true;
         public virtual ColorStateList PlaceholderTextColor { get; set; }
         public virtual global::Android.Graphics.Typeface Typeface { get; set; }
         public virtual void SetBoxStrokeColorStateList(ColorStateList boxStrokeColorStateList) => BoxStrokeColorStateList = boxStrokeColorStateList;
@@ -282,8 +238,6 @@ namespace Google.Android.Material.TextField
         public virtual ColorStateList HintTextColor { get; set; }
         public virtual ColorStateList DefaultHintTextColor { get; set; }
         public virtual ColorStateList BoxStrokeColorStateList { get; set; }
-        public virtual int BoxStrokeColor { get; set; }
-        public virtual int BoxBackgroundColor { get; set; }
     }
 
     public class TextInputEditText : EditText
@@ -317,11 +271,8 @@ namespace Google.Android.Material.Snackbar
 
         public abstract class BaseCallback : Java.Lang.Object
         {
-            public const int DismissEventSwipe = 0;
             public const int DismissEventAction = 1;
-            public const int DismissEventTimeout = 2;
             public const int DismissEventManual = 3;
-            public const int DismissEventConsecutive = 4;
         }
     }
 
@@ -351,9 +302,7 @@ namespace Google.Android.Material.Snackbar
 
         public virtual Snackbar SetText(string message) { Text = message; return this; }
         public virtual Snackbar SetDuration(int duration) { Duration = duration; return this; }
-        public virtual Snackbar SetActionTextColor(int color) => this;
         public virtual Snackbar SetTextColor(int color) => this;
-        public virtual Snackbar SetBackgroundTint(int color) => this;
 
         public virtual Snackbar SetAction(string text, View.IOnClickListener listener)
         {
@@ -372,24 +321,14 @@ namespace Google.Android.Material.Snackbar
         }
 
         public virtual Snackbar AddCallback(Callback callback) { _callbacks.Add(callback); return this; }
-        public virtual Snackbar RemoveCallback(Callback callback) { _callbacks.Remove(callback); return this; }
 
         public virtual void Show()
         {
             if (IsShown) return;
             IsShown = true;
-            foreach (var c in _callbacks.ToArray()) c.OnShown(this);
         }
 
         public virtual void Dismiss() => DismissWith(BaseCallback.DismissEventManual);
-
-        /// <summary>What tapping the action does: runs it, then dismisses the bar.</summary>
-        public virtual void PerformAction()
-        {
-            _actionListener?.OnClick(View);
-            _actionHandler?.Invoke(View);
-            DismissWith(BaseCallback.DismissEventAction);
-        }
 
         void DismissWith(int dismissEvent)
         {
@@ -402,7 +341,6 @@ namespace Google.Android.Material.Snackbar
         {
             public Callback() { }
             protected Callback(IntPtr javaReference, JniHandleOwnership transfer) { }
-            public virtual void OnShown(Snackbar sb) { }
             public virtual void OnDismissed(Snackbar transientBottomBar, int @event) { }
         }
     }
@@ -414,12 +352,8 @@ namespace Google.Android.Material.BottomSheet
 
     public class BottomSheetBehavior : AndroidX.CoordinatorLayout.Widget.CoordinatorLayout.Behavior
     {
-        public const int StateDragging = 1;
-        public const int StateSettling = 2;
         public const int StateExpanded = 3;
         public const int StateCollapsed = 4;
-        public const int StateHidden = 5;
-        public const int StateHalfExpanded = 6;
 
         static readonly System.Runtime.CompilerServices.ConditionalWeakTable<View, BottomSheetBehavior> Behaviors = new();
 
@@ -431,9 +365,6 @@ namespace Google.Android.Material.BottomSheet
 
         public virtual int State { get; set; } = StateCollapsed;
         public virtual bool Draggable { get; set; } = true;
-        public virtual bool Hideable { get; set; }
-        public virtual bool SkipCollapsed { get; set; }
-        public virtual int PeekHeight { get; set; }
     }
 
     public class BottomSheetDialog : AndroidX.AppCompat.App.AppCompatDialog
@@ -464,42 +395,54 @@ namespace Google.Android.Material.Navigation
         public NavigationView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected NavigationView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public event EventHandler<NavigationItemSelectedEventArgs> NavigationItemSelected;
-        public virtual IMenu Menu { get; internal set; }
-        public virtual int HeaderCount => 0;
-        public virtual global::Android.Views.View GetHeaderView(int index) => null;
-        public virtual ColorStateList ItemIconTintList { get; set; }
-        public virtual ColorStateList ItemTextColor { get; set; }
+        IMenu _menu;
+        public virtual IMenu Menu => _menu ??= new Menu(Context);
+    }
+}
 
-        /// <summary>What choosing an item does: raises NavigationItemSelected.</summary>
-        public virtual bool SelectItem(IMenuItem item)
+namespace Google.Android.Material.Navigation
+{
+    /// <summary>A bar of menu items; setting the selected item raises ItemSelected with that item.</summary>
+    public abstract class NavigationBarView : FrameLayout
+    {
+        IMenu _menu;
+        int _selectedItemId;
+
+        protected NavigationBarView(Context context) : base(context) { }
+        protected NavigationBarView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        protected NavigationBarView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        public event EventHandler<ItemSelectedEventArgs> ItemSelected;
+        public virtual IMenu Menu => _menu ??= new Menu(Context);
+
+        public virtual int SelectedItemId
         {
-            var args = new NavigationItemSelectedEventArgs(true, item);
-            NavigationItemSelected?.Invoke(this, args);
-            return args.Handled;
+            get => _selectedItemId;
+            set
+            {
+                var item = Menu.FindItem(value);
+                if (item == null) return;
+                _selectedItemId = value;
+                ItemSelected?.Invoke(this, new ItemSelectedEventArgs(true, item));
+            }
         }
 
-        public class NavigationItemSelectedEventArgs : EventArgs
+        public class ItemSelectedEventArgs : EventArgs
         {
-            public NavigationItemSelectedEventArgs(bool handled, IMenuItem menuItem) { Handled = handled; MenuItem = menuItem; }
+            public ItemSelectedEventArgs(bool handled, IMenuItem item) { Handled = handled; Item = item; }
             public bool Handled { get; set; }
-            public IMenuItem MenuItem { get; }
+            public IMenuItem Item { get; }
         }
     }
 }
 
 namespace Google.Android.Material.BottomNavigation
 {
-    public class BottomNavigationView : FrameLayout
+    public class BottomNavigationView : Google.Android.Material.Navigation.NavigationBarView
     {
         public BottomNavigationView(Context context) : base(context) { }
         public BottomNavigationView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected BottomNavigationView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-
-        public virtual IMenu Menu { get; internal set; }
-        public virtual int SelectedItemId { get; set; }
-        public virtual ColorStateList ItemIconTintList { get; set; }
-        public virtual ColorStateList ItemTextColor { get; set; }
     }
 }
 

@@ -24,46 +24,30 @@ namespace Org.Threeten.BP
         public int Value { get; }
         public static DayOfWeek Of(int dayOfWeek) => dayOfWeek is >= 1 and <= 7 ? Days[dayOfWeek - 1] : throw new ArgumentOutOfRangeException(nameof(dayOfWeek), "Invalid value for DayOfWeek: " + dayOfWeek);
         public static DayOfWeek[] Values() => (DayOfWeek[])Days.Clone();
-        public DayOfWeek Plus(long days) => Days[(int)(((Value - 1 + days) % 7 + 7) % 7)];
-        public DayOfWeek Minus(long days) => Plus(-(days % 7));
-        public int Ordinal() => Value - 1;
         public string Name() => ((System.DayOfWeek)(Value % 7)).ToString().ToUpperInvariant();
         public override string ToString() => Name();
     }
 
-    public sealed class LocalDate : Java.Lang.Object, ITemporalAccessor, IComparable<LocalDate>
+    public sealed class LocalDate : Java.Lang.Object, ITemporalAccessor
     {
         readonly DateOnly _date;
         LocalDate(DateOnly date) { _date = date; }
 
         public static LocalDate Now() => new LocalDate(DateOnly.FromDateTime(DateTime.Now));
         public static LocalDate Of(int year, int month, int dayOfMonth) => new LocalDate(new DateOnly(year, month, dayOfMonth));
-        public static LocalDate OfEpochDay(long epochDay) => new LocalDate(DateOnly.FromDayNumber((int)(epochDay + EpochDayNumber)));
-        static readonly int EpochDayNumber = new DateOnly(1970, 1, 1).DayNumber;
 
         public int Year => _date.Year;
         public int MonthValue => _date.Month;
         public int DayOfMonth => _date.Day;
-        public int DayOfYear => _date.DayOfYear;
         public DayOfWeek DayOfWeek => DayOfWeek.Of(_date.DayOfWeek == System.DayOfWeek.Sunday ? 7 : (int)_date.DayOfWeek);
-        public int LengthOfMonth() => DateTime.DaysInMonth(Year, MonthValue);
-        public bool IsLeapYear => DateTime.IsLeapYear(Year);
-        public long ToEpochDay() => _date.DayNumber - EpochDayNumber;
 
         public LocalDate PlusDays(long days) => new LocalDate(_date.AddDays((int)days));
         public LocalDate MinusDays(long days) => PlusDays(-days);
-        public LocalDate PlusWeeks(long weeks) => PlusDays(weeks * 7);
-        public LocalDate MinusWeeks(long weeks) => PlusDays(-weeks * 7);
         public LocalDate PlusMonths(long months) => new LocalDate(_date.AddMonths((int)months));
         public LocalDate MinusMonths(long months) => PlusMonths(-months);
-        public LocalDate PlusYears(long years) => new LocalDate(_date.AddYears((int)years));
-        public LocalDate MinusYears(long years) => PlusYears(-years);
-        public LocalDate WithDayOfMonth(int dayOfMonth) => Of(Year, MonthValue, dayOfMonth);
 
         public bool IsAfter(LocalDate other) => _date > other._date;
         public bool IsBefore(LocalDate other) => _date < other._date;
-        public bool IsEqual(LocalDate other) => _date == other._date;
-        public int CompareTo(LocalDate other) => _date.CompareTo(other._date);
 
         public override bool Equals(Java.Lang.Object obj) => obj is LocalDate d && d._date == _date;
         public override int JavaHashCode() => _date.GetHashCode();
@@ -71,7 +55,7 @@ namespace Org.Threeten.BP
         public DateTime ToDateTime() => _date.ToDateTime(TimeOnly.MinValue);
     }
 
-    public sealed class YearMonth : Java.Lang.Object, ITemporalAccessor, IComparable<YearMonth>
+    public sealed class YearMonth : Java.Lang.Object, ITemporalAccessor
     {
         YearMonth(int year, int month) { Year = year; MonthValue = month; }
 
@@ -81,17 +65,15 @@ namespace Org.Threeten.BP
 
         public int Year { get; }
         public int MonthValue { get; }
-        public int LengthOfMonth() => DateTime.DaysInMonth(Year, MonthValue);
+        int LengthOfMonth() => DateTime.DaysInMonth(Year, MonthValue);
 
         public YearMonth PlusMonths(long months) => From(new DateTime(Year, MonthValue, 1).AddMonths((int)months));
         public YearMonth MinusMonths(long months) => PlusMonths(-months);
-        public YearMonth PlusYears(long years) => PlusMonths(years * 12);
-        public YearMonth MinusYears(long years) => PlusMonths(-years * 12);
         public LocalDate AtDay(int dayOfMonth) => LocalDate.Of(Year, MonthValue, dayOfMonth);
         public LocalDate AtEndOfMonth() => LocalDate.Of(Year, MonthValue, LengthOfMonth());
         public bool IsAfter(YearMonth other) => CompareTo(other) > 0;
         public bool IsBefore(YearMonth other) => CompareTo(other) < 0;
-        public int CompareTo(YearMonth other) => (Year * 12 + MonthValue).CompareTo(other.Year * 12 + other.MonthValue);
+        int CompareTo(YearMonth other) => (Year * 12 + MonthValue).CompareTo(other.Year * 12 + other.MonthValue);
 
         public override bool Equals(Java.Lang.Object obj) => obj is YearMonth m && m.Year == Year && m.MonthValue == MonthValue;
         public override int JavaHashCode() => Year ^ (MonthValue << 27);

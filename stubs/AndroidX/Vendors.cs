@@ -19,8 +19,6 @@ using SkiaSharp;
 namespace Android.Gms.Tasks
 {
     public interface IOnCompleteListener : IJavaObject { void OnComplete(Task task); }
-    public interface IOnSuccessListener : IJavaObject { void OnSuccess(Java.Lang.Object result); }
-    public interface IOnFailureListener : IJavaObject { void OnFailure(Java.Lang.Exception e); }
 
     /// <summary>A task that ends once, with a result or an exception, and tells its listeners then (at once if it has ended).</summary>
     public class Task : Java.Lang.Object
@@ -77,11 +75,8 @@ namespace Android.Gms.Common.Apis
 
 namespace Android.Gms.Common
 {
-    public sealed class ConnectionResult : Java.Lang.Object
-    {
-        public const int Success = 0;
-        public const int ServiceMissing = 1;
-    }
+    // The app imports the namespace without naming a type of it.
+    internal static class NamespaceMarker { }
 }
 
 namespace Android.Gms.SafetyNet
@@ -157,8 +152,7 @@ namespace Android.Gms.Analytics
     /// <summary>Keeps its settings; hits are sent nowhere.</summary>
     public sealed class Tracker : Java.Lang.Object
     {
-        internal Tracker(string trackingId) { TrackingId = trackingId; }
-        public string TrackingId { get; }
+        internal Tracker(string trackingId) { }
         public string ScreenName { get; private set; }
         public void EnableExceptionReporting(bool enable) { }
         public void EnableAdvertisingIdCollection(bool enabled) { }
@@ -338,8 +332,6 @@ namespace Com.Tencent.MM.Opensdk.Modelmsg
 
     public sealed class SendMessageToWX : Java.Lang.Object
     {
-        public const int WXSceneSession = 0;
-        public const int WXSceneTimeline = 1;
 
         public sealed class Req : BaseReq
         {
@@ -355,7 +347,6 @@ namespace Com.Tencent.MM.Opensdk.Openapi
 
     public interface IWXAPI : IJavaObject
     {
-        bool IsWXAppInstalled { get; }
         bool SendReq(BaseReq req);
     }
 
@@ -366,7 +357,6 @@ namespace Com.Tencent.MM.Opensdk.Openapi
         /// <summary>WeChat is not installed here, so no request is handed over.</summary>
         sealed class Api : Java.Lang.Object, IWXAPI
         {
-            public bool IsWXAppInstalled => false;
             public bool SendReq(BaseReq req) => false;
         }
     }
@@ -374,12 +364,10 @@ namespace Com.Tencent.MM.Opensdk.Openapi
 
 namespace Laerdal.FFmpeg.Android
 {
-    public enum Signal { Sigint = 2, Sigquit = 3, Sigpipe = 13, Sigterm = 15, Sigxcpu = 24 }
+    public enum Signal { Sigxcpu = 24 }
 
     public static class Config
     {
-        public const int ReturnCodeSuccess = 0;
-        public const int ReturnCodeCancel = 255;
         public static void IgnoreSignal(Signal signal) { }
     }
 
@@ -422,12 +410,10 @@ namespace Microcharts
         public string Label { get; set; }
         public string ValueLabel { get; set; }
         public SKColor Color { get; set; } = SKColors.Black;
-        public SKColor TextColor { get; set; } = SKColors.Gray;
-        public SKColor ValueLabelColor { get; set; } = SKColors.Black;
     }
 
     public enum PointMode { None, Circle, Square }
-    public enum LineMode { None, Spline, Straight }
+    public enum LineMode { None, Spline }
 
     /// <summary>A chart's entries and settings; there is no canvas here, so it is not drawn.</summary>
     public abstract class Chart
@@ -436,11 +422,8 @@ namespace Microcharts
         public float Margin { get; set; } = 20;
         public float LabelTextSize { get; set; } = 16;
         public SKColor BackgroundColor { get; set; } = SKColors.White;
-        public SKColor LabelColor { get; set; } = SKColors.Gray;
         public TimeSpan AnimationDuration { get; set; } = TimeSpan.FromSeconds(1.5);
         public bool IsAnimated { get; set; } = true;
-        public float? MinValue { get; set; }
-        public float? MaxValue { get; set; }
     }
 
     public class DonutChart : Chart
@@ -452,8 +435,6 @@ namespace Microcharts
     {
         public PointMode PointMode { get; set; } = PointMode.Circle;
         public LineMode LineMode { get; set; } = LineMode.Spline;
-        public float LineSize { get; set; } = 3;
-        public float PointSize { get; set; } = 14;
     }
 }
 
@@ -477,10 +458,6 @@ namespace ImageViews.Photo
         public PhotoView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected PhotoView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public float Scale { get; set; } = 1f;
-        public float MinimumScale { get; set; } = 1f;
-        public float MaximumScale { get; set; } = 3f;
-        public bool Zoomable { get; set; } = true;
     }
 }
 
