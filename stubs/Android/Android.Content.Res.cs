@@ -67,7 +67,8 @@ namespace Android.Content.Res
     public partial class Configuration : Java.Lang.Object
     {
         public Configuration() { }
-        public Configuration(Configuration o) { if (o != null) { UiMode = o.UiMode; FontScale = o.FontScale; Locale = o.Locale; } }
+        public Configuration(Configuration o) { if (o != null) { Orientation = o.Orientation; UiMode = o.UiMode; FontScale = o.FontScale; Locale = o.Locale; } }
+        public Orientation Orientation { get; set; } = Orientation.Portrait;
         public UiMode UiMode { get; set; } = UiMode.NightNo | UiMode.TypeNormal;
         public float FontScale { get; set; } = 1f;
         public int ScreenWidthDp { get; set; } = 411;
@@ -76,6 +77,8 @@ namespace Android.Content.Res
         public Java.Util.Locale Locale { get; set; } = Java.Util.Locale.Default;
         public void SetLocale(Java.Util.Locale locale) => Locale = locale;
     }
+
+    public enum Orientation { Undefined = 0, Portrait = 1, Landscape = 2, Square = 3 }
 
     [Flags]
     public enum UiMode

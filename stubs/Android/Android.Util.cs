@@ -89,6 +89,20 @@ namespace Android.Util
         public virtual Java.Lang.Object ValueAt(int index) => map.Values.ElementAt(index);
     }
 
+    [Register("android/util/SparseBooleanArray", DoNotGenerateAcw = true)]
+    public class SparseBooleanArray : Java.Lang.Object
+    {
+        readonly SortedDictionary<int, bool> map = new SortedDictionary<int, bool>();
+        public virtual bool Get(int key) => map.TryGetValue(key, out var v) && v;
+        public virtual bool Get(int key, bool valueIfKeyNotFound) => map.TryGetValue(key, out var v) ? v : valueIfKeyNotFound;
+        public virtual void Put(int key, bool value) => map[key] = value;
+        public virtual void Delete(int key) => map.Remove(key);
+        public virtual int Size() => map.Count;
+        public virtual int KeyAt(int index) => map.Keys.ElementAt(index);
+        public virtual bool ValueAt(int index) => map.Values.ElementAt(index);
+        public virtual void Clear() => map.Clear();
+    }
+
     public static class Base64
     {
         public static byte[] Decode(string str, Base64Flags flags) => Convert.FromBase64String(Normalize(str, flags));

@@ -598,6 +598,10 @@ namespace Android.Widget
         protected AbsListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public override IListAdapter Adapter { get => adapter; set => adapter = value; }
         public virtual ChoiceMode ChoiceMode { get; set; }
+        readonly Android.Util.SparseBooleanArray checkedItems = new Android.Util.SparseBooleanArray();
+        public virtual Android.Util.SparseBooleanArray CheckedItemPositions => checkedItems;
+        public virtual void SetItemChecked(int position, bool value) => checkedItems.Put(position, value);
+        public virtual bool IsItemChecked(int position) => checkedItems.Get(position);
         public virtual bool SmoothScrollbarEnabled { get; set; }
         public virtual bool FastScrollEnabled { get; set; }
         public virtual void SmoothScrollToPosition(int position) => SetSelection(position);
