@@ -384,6 +384,7 @@ namespace Android.Content
             var path = uri?.Path;
             return path == null ? null : File.Create(path);
         }
+        public virtual Stream OpenOutputStream(Android.Net.Uri uri, string mode) => OpenOutputStream(uri);
         public virtual string GetType(Android.Net.Uri uri) => null;
         public virtual Android.Database.ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder) => null;
         public virtual Android.Net.Uri Insert(Android.Net.Uri url, ContentValues values) => null;

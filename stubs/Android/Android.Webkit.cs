@@ -221,6 +221,7 @@ namespace Android.Webkit
         public virtual void OnPageStarted(WebView view, string url, Bitmap favicon) { }
         public virtual void OnPageFinished(WebView view, string url) { }
         public virtual void OnLoadResource(WebView view, string url) { }
+        public virtual bool ShouldOverrideKeyEvent(WebView view, KeyEvent e) => false;
         public virtual WebResourceResponse ShouldInterceptRequest(WebView view, IWebResourceRequest request) => null;
         public virtual void OnReceivedError(WebView view, IWebResourceRequest request, WebResourceError error) { }
         public virtual void OnReceivedError(WebView view, ClientError errorCode, string description, string failingUrl) { }

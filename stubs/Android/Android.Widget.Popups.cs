@@ -43,6 +43,7 @@ namespace Android.Widget
         public virtual void Update() { }
         public virtual void Update(int width, int height) { Width = width; Height = height; }
         public virtual void Update(int x, int y, int width, int height) { Width = width; Height = height; }
+        public virtual void Update(View anchor, int xoff, int yoff, int width, int height) { Width = width; Height = height; }
         void Show() { IsShowing = true; ContentView?.Attach(true); }
         public virtual void Dismiss()
         {
