@@ -9,10 +9,12 @@ namespace Java.Lang
     public partial class Object : IJavaObject, IDisposable
     {
         IntPtr handle;
+        readonly bool ownsJavaObject;
 
+        /// <summary>A new object: its Java side (a handle in the stand-in's Java world) is made when its handle is first asked for.</summary>
         public Object()
         {
-            handle = JNIEnv.AllocPeer(this, JNIEnv.ClassNameOf(GetType()));
+            ownsJavaObject = true;
         }
 
         public Object(IntPtr handle, JniHandleOwnership transfer)
@@ -20,7 +22,19 @@ namespace Java.Lang
             SetHandle(handle, transfer);
         }
 
-        public IntPtr Handle => handle;
+        public IntPtr Handle
+        {
+            get
+            {
+                if (handle == IntPtr.Zero && ownsJavaObject)
+                {
+                    var h = JNIEnv.AllocPeer(this, JNIEnv.ClassNameOf(GetType()));
+                    if (Interlocked.CompareExchange(ref handle, h, IntPtr.Zero) != IntPtr.Zero)
+                        JNIEnv.Forget(h);
+                }
+                return handle;
+            }
+        }
 
         public virtual Java.Interop.JniPeerMembers JniPeerMembers => null;
         protected virtual IntPtr ThresholdClass => JNIEnv.FindClass(JNIEnv.ClassNameOf(GetType()));
@@ -70,6 +84,8 @@ namespace Java.Lang
         public void Dispose()
         {
             Dispose(true);
+            JNIEnv.Forget(handle);
+            handle = IntPtr.Zero;
             GC.SuppressFinalize(this);
         }
 
@@ -262,13 +278,13 @@ namespace Java.Lang
     [Register("java/lang/Throwable", DoNotGenerateAcw = true)]
     public class Throwable : System.Exception, IJavaObject
     {
-        readonly IntPtr handle;
-        public Throwable() { handle = JNIEnv.AllocPeer(this, JNIEnv.ClassNameOf(GetType())); }
-        public Throwable(string message) : base(message) { handle = JNIEnv.AllocPeer(this, JNIEnv.ClassNameOf(GetType())); }
-        public Throwable(string message, Throwable cause) : base(message, cause) { handle = JNIEnv.AllocPeer(this, JNIEnv.ClassNameOf(GetType())); }
-        public Throwable(Throwable cause) : base(cause?.Message, cause) { handle = JNIEnv.AllocPeer(this, JNIEnv.ClassNameOf(GetType())); }
-        public Throwable(IntPtr handle, JniHandleOwnership transfer) { this.handle = handle; }
-        public IntPtr Handle => handle;
+        IntPtr handle;
+        public Throwable() { }
+        public Throwable(string message) : base(message) { }
+        public Throwable(string message, Throwable cause) : base(message, cause) { }
+        public Throwable(Throwable cause) : base(cause?.Message, cause) { }
+        public Throwable(IntPtr handle, JniHandleOwnership transfer) { this.handle = handle; if (handle != IntPtr.Zero) JNIEnv.Bind(handle, this); }
+        public IntPtr Handle { get { if (handle == IntPtr.Zero) handle = JNIEnv.AllocPeer(this, JNIEnv.ClassNameOf(GetType())); return handle; } }
         public virtual string LocalizedMessage => Message;
         public virtual Throwable Cause => InnerException as Throwable;
         public virtual void PrintStackTrace() => Console.Error.WriteLine(ToString());
