@@ -73,7 +73,7 @@ namespace Renlaro.Eltaria.Mobile.Droid
         {
             _appPackagesByProvider = new Dictionary<EmbedMediaPlayerProviderSdo, string>
                                          {
-                                             { EmbedMediaPlayerProviderSdo.YouTube, "com.google.android.youtube" },
+                                             { EmbedMediaPlayerProviderSdo.Youtube, "com.google.android.youtube" },
                                          };
         }
 

@@ -16,7 +16,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
         {
             switch (value)
             {
-                case GlobalNotificationStateSdo.ended:
+                case GlobalNotificationStateSdo.Ended:
                     return Color.LightGray;
 
                 case GlobalNotificationStateSdo.started:

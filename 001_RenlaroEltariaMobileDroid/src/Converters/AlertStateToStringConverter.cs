@@ -25,7 +25,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
 
             switch (value.State)
             {
-                case GlobalNotificationStateSdo.ended:
+                case GlobalNotificationStateSdo.Ended:
                     return AdminAlert.TxtAdminAlertEndedStateLabel;
 
                 case GlobalNotificationStateSdo.started:

@@ -18,10 +18,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
         {
             switch (value)
             {
-                case ChallengeStateSdo.created:
+                case ChallengeStateSdo.Created:
                     return ColorConverters.FromHex(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ChallengeCreated);
 
-                case ChallengeStateSdo.inprogress:
+                case ChallengeStateSdo.InProgress:
                     return ColorConverters.FromHex(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ChallengeInprogress);
 
                 // Every state other than created and in progress uses the default colour.

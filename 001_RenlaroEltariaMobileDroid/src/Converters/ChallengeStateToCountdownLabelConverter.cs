@@ -17,9 +17,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
         {
             switch (value)
             {
-                case ChallengeStateSdo.created:
+                case ChallengeStateSdo.Created:
                     return "Challenges:TxtChallengeBeginningInLabel";
-                case ChallengeStateSdo.inprogress:
+                case ChallengeStateSdo.InProgress:
                     return "Challenges:TxtChallengeEndingInLabel";
                 // Other states have no countdown, so the label is empty.
                 default:

@@ -13,7 +13,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
     {
         protected override MvxVisibility Convert(ChallengeStateSdo value, object parameter, CultureInfo culture)
         {
-            if (value == ChallengeStateSdo.created || value == ChallengeStateSdo.inprogress)
+            if (value == ChallengeStateSdo.Created || value == ChallengeStateSdo.InProgress)
             {
                 return MvxVisibility.Visible;
             }

@@ -26,32 +26,32 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
 
             switch (value)
             {
-                case PostSocStateSdo.Draft:
+                case PostSocStateSdo.draft:
                     return primaryColor;
 
 
                 case PostSocStateSdo.Awaiting:
                     return primaryColor;
 
-                case PostSocStateSdo.Refused:
+                case PostSocStateSdo.refused:
                     return successColor;
 
                 case PostSocStateSdo.Scheduled:
                     return warningColor;
 
-                case PostSocStateSdo.Published:
+                case PostSocStateSdo.published:
                     return dangerColor;
 
-                case PostSocStateSdo.Archived:
+                case PostSocStateSdo.archived:
                     return infoColor;
 
-                case PostSocStateSdo.Deleted:
+                case PostSocStateSdo.deleted:
                     return infoColor;
 
                 case PostSocStateSdo.Hidden:
                     return infoColor;
 
-                case PostSocStateSdo.None:
+                case PostSocStateSdo.none:
                     return infoColor;
 
                 default:

@@ -14,37 +14,37 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
             // instead of throwing.
             switch (value)
             {
-                case PostSocStateSdo.Draft:
+                case PostSocStateSdo.draft:
                     return MyContent.TxtDraftLabel;
 
                 case PostSocStateSdo.Awaiting:
                     return MyContent.TxtAwaitingLabel;
 
-                case PostSocStateSdo.Refused:
+                case PostSocStateSdo.refused:
                     return MyContent.TxtRefusedLabel;
 
                 case PostSocStateSdo.Scheduled:
                     return MyContent.TxtScheduledLabel;
 
-                case PostSocStateSdo.Published:
+                case PostSocStateSdo.published:
                     return MyContent.TxtPublishedLabel;
 
-                case PostSocStateSdo.Archived:
+                case PostSocStateSdo.archived:
                     return MyContent.TxtArchivedLabel;
 
-                case PostSocStateSdo.Deleted:
+                case PostSocStateSdo.deleted:
                     return MyContent.TxtDeletedLabel;
 
                 case PostSocStateSdo.Hidden:
                     return MyContent.TxtHiddenDraftLabel;
 
-                case PostSocStateSdo.Processing:
+                case PostSocStateSdo.processing:
                     return MyContent.TxtProcessingLabel;
 
-                case PostSocStateSdo.ProcessingError:
+                case PostSocStateSdo.processingerror:
                     return MyContent.TxtProcessingErrorLabel;
 
-                case PostSocStateSdo.None:
+                case PostSocStateSdo.none:
                     return MyContent.TxtNoneLabel;
 
                 default:

@@ -16,7 +16,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
         {
             // Eltaria posts show their title as the body. Posts from other networks are stripped
             // to plain text and truncated at 320 characters.
-            if(value.SocialNetwork() == SocialNetworkNameSdo.Eltaria)
+            if(value.SocialNetwork() == SocialNetworkNameSdo.eltaria)
             {
                 return value.Title;
             }

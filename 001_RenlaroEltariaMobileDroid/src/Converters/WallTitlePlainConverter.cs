@@ -19,7 +19,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
             // the body text.
             switch (socialNetwork)
             {
-                case SocialNetworkNameSdo.Eltaria:
+                case SocialNetworkNameSdo.eltaria:
                 case SocialNetworkNameSdo.Eltaria_Test:
                     return string.Empty;
 

@@ -21,12 +21,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
 
             switch (socialNetworkName)
             {
-                case SocialNetworkNameSdo.Eltaria:
+                case SocialNetworkNameSdo.eltaria:
                 case SocialNetworkNameSdo.Eltaria_Test:
-                case SocialNetworkNameSdo.Twitter:
-                case SocialNetworkNameSdo.Instagram:
+                case SocialNetworkNameSdo.twitter:
+                case SocialNetworkNameSdo.instagram:
                 case SocialNetworkNameSdo.Internal:
-                case SocialNetworkNameSdo.Facebook:
+                case SocialNetworkNameSdo.facebook:
                     return MvxVisibility.Collapsed;
 
                 default:

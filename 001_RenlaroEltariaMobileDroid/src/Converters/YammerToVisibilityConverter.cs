@@ -15,7 +15,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
         {
             var displayMode = parameter as string;
 
-            if (value == SocialNetworkNameSdo.Yammer)
+            if (value == SocialNetworkNameSdo.yammer)
             {
                 // A non-string parameter is cast to bool and throws if it is not a bool. The
                 // string "inverted" shows the view for every network except Yammer.

@@ -10,7 +10,7 @@ public static class MediaDisplayModeEntrySdoExtensions
     /// </summary>
     public static string GetSwitchModeFullLabel(this MediasDisplayModeEntrySdo mode)
     {
-        if (mode.DisplayMode == MediasDisplayModeSdo.Carousel)
+        if (mode.DisplayMode == MediasDisplayModeSdo.CAROUSEL)
         {
             return Share.TxtDisplayModeCarouselFullLabel;
         }

@@ -13,25 +13,25 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
         {
             switch (name)
             {
-                case SocialNetworkNameSdo.Facebook:
+                case SocialNetworkNameSdo.facebook:
                     return new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.color_social_network_facebook));
 
                 case SocialNetworkNameSdo.WordPress:
                     return new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.color_social_network_wordpress));
 
-                case SocialNetworkNameSdo.Instagram:
+                case SocialNetworkNameSdo.instagram:
                     return new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.color_social_network_instagram));
 
-                case SocialNetworkNameSdo.Tiktok:
+                case SocialNetworkNameSdo.tiktok:
                     return new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.color_social_network_tiktok));
 
-                case SocialNetworkNameSdo.Google:
+                case SocialNetworkNameSdo.google:
                     return new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.color_social_network_google));
 
-                case SocialNetworkNameSdo.WeChat:
+                case SocialNetworkNameSdo.wechat:
                     return new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.color_social_network_wechat));
 
-                case SocialNetworkNameSdo.Twitter:
+                case SocialNetworkNameSdo.twitter:
                     return new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.color_social_network_twitter));
 
                 case SocialNetworkNameSdo.Media:
@@ -41,7 +41,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
                 case SocialNetworkNameSdo.EchoBoost:
                     return new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.color_app_blue));
 
-                case SocialNetworkNameSdo.LinkedIn:
+                case SocialNetworkNameSdo.linkedin:
                     return new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.color_social_network_linkedin));
 
                 case SocialNetworkNameSdo.Vk:
@@ -53,16 +53,16 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
                 case SocialNetworkNameSdo.QqZone:
                     return new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.color_social_network_qqzone));
 
-                case SocialNetworkNameSdo.YouTube:
+                case SocialNetworkNameSdo.youtube:
                     return new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.color_social_network_youtube));
 
-                case SocialNetworkNameSdo.Snapchat:
+                case SocialNetworkNameSdo.snapchat:
                     return new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.color_social_network_snapchat));
 
                 case SocialNetworkNameSdo.Baidu:
                     return new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.color_social_network_baidu));
 
-                case SocialNetworkNameSdo.Xing:
+                case SocialNetworkNameSdo.xing:
                     return new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.color_social_network_xing));
 
                 case SocialNetworkNameSdo.Reddit:
@@ -80,31 +80,31 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
         {
             switch (name)
             {
-                case SocialNetworkNameSdo.Facebook:
+                case SocialNetworkNameSdo.facebook:
                     return Resource.Drawable.logo_circle_facebook;
 
                 case SocialNetworkNameSdo.WordPress:
                     return Resource.Drawable.logo_circle_wordpress;
 
-                case SocialNetworkNameSdo.Instagram:
+                case SocialNetworkNameSdo.instagram:
                     return Resource.Drawable.logo_circle_instagram;
 
-                case SocialNetworkNameSdo.Tiktok:
+                case SocialNetworkNameSdo.tiktok:
                     return Resource.Drawable.logo_circle_tiktok;
 
-                case SocialNetworkNameSdo.Google:
+                case SocialNetworkNameSdo.google:
                     return Resource.Drawable.logo_circle_google;
 
-                case SocialNetworkNameSdo.WeChat:
+                case SocialNetworkNameSdo.wechat:
                     return Resource.Drawable.logo_circle_wechat;
 
                 case SocialNetworkNameSdo.Media:
                     return Resource.Drawable.logo_circle_media;
 
-                case SocialNetworkNameSdo.Twitter:
+                case SocialNetworkNameSdo.twitter:
                     return Resource.Drawable.logo_circle_twitter;
 
-                case SocialNetworkNameSdo.LinkedIn:
+                case SocialNetworkNameSdo.linkedin:
                     return Resource.Drawable.logo_circle_linkedin;
 
                 case SocialNetworkNameSdo.Weibo:
@@ -113,16 +113,16 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
                 case SocialNetworkNameSdo.QqZone:
                     return Resource.Drawable.logo_circle_qqzone;
 
-                case SocialNetworkNameSdo.YouTube:
+                case SocialNetworkNameSdo.youtube:
                     return Resource.Drawable.logo_circle_youtube;
 
-                case SocialNetworkNameSdo.Snapchat:
+                case SocialNetworkNameSdo.snapchat:
                     return Resource.Drawable.logo_circle_snapchat;
 
                 case SocialNetworkNameSdo.Baidu:
                     return Resource.Drawable.logo_circle_baidu;
 
-                case SocialNetworkNameSdo.Xing:
+                case SocialNetworkNameSdo.xing:
                     return Resource.Drawable.logo_circle_xing;
 
                 case SocialNetworkNameSdo.Reddit:
@@ -140,13 +140,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
         {
             switch (name)
             {
-                case SocialNetworkNameSdo.Facebook:
+                case SocialNetworkNameSdo.facebook:
                     return Resource.Drawable.img_ugc_chooser_logo_facebook;
 
-                case SocialNetworkNameSdo.Google:
+                case SocialNetworkNameSdo.google:
                     return Resource.Drawable.img_ugc_chooser_logo_google;
 
-                case SocialNetworkNameSdo.WeChat:
+                case SocialNetworkNameSdo.wechat:
                     return Resource.Drawable.img_ugc_chooser_logo_wechat;
             }
 

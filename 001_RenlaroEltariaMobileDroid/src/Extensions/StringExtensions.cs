@@ -115,7 +115,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
         public static MediaCenterType ToMediaCenterType(this string mimeType)
         {
             if (MimeType.IsVideo(mimeType))
-                return MediaCenterType.Video;
+                return MediaCenterType.video;
             if (MimeType.IsImage(mimeType))
                 return MediaCenterType.Image;
             return MediaCenterType.Unknown;

@@ -96,7 +96,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
         private bool IsNotImagePostType(PostSocTypeSdo postType)
         {
             return postType == PostSocTypeSdo.Quizz
-                   || postType == PostSocTypeSdo.Usc
+                   || postType == PostSocTypeSdo.usc
                    || postType == PostSocTypeSdo.Event;
         }
     }

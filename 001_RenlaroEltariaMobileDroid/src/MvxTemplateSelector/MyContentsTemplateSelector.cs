@@ -37,7 +37,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
                         break;
                     }
                     // Any network other than Facebook uses the LinkedIn layout.
-                    if (viewModelNotification.TargetNetwork == SocialNetworkNameSdo.Facebook)
+                    if (viewModelNotification.TargetNetwork == SocialNetworkNameSdo.facebook)
                     {
                         return Resource.Layout.item_my_contents_notification_facebook;
                     }

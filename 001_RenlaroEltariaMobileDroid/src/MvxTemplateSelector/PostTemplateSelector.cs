@@ -36,10 +36,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
                 case PostSocTypeSdo.Quizz:
                     // A quiz still in draft gets the incomplete card, so it is not shown as
                     // playable.
-                    return viewModel.Post.State == PostSocStateSdo.Draft
+                    return viewModel.Post.State == PostSocStateSdo.draft
                         ? Resource.Layout.moblock_card_quiz_incomplete
                         : Resource.Layout.moblock_card_quiz;
-                case PostSocTypeSdo.Poll:
+                case PostSocTypeSdo.poll:
                     return Resource.Layout.moblock_card_poll;
                 case PostSocTypeSdo.MoBlock:
                     // Both single and multiple smart polls share one card; every other moblock

@@ -67,7 +67,7 @@ namespace Eltaria.Mobile.Common.Extensions
                 Enum.TryParse(post.SocialNetworkType, true, out SocialNetworkNameSdo socialNetworkNameSdo);
                 return socialNetworkNameSdo;
             }
-            return SocialNetworkNameSdo.Eltaria;
+            return SocialNetworkNameSdo.eltaria;
         }
 
         public static bool IsLiked(this EltariaPostSdo post, SocialNetworkNameSdo socialNetwork)
@@ -92,7 +92,7 @@ namespace Eltaria.Mobile.Common.Extensions
         public static string WallTitle(this EltariaPostSdo post)
         {
             // Titles from Twitter, Facebook and LinkedIn are hidden on the wall.
-            if (post != null && (post.SocialNetwork() == SocialNetworkNameSdo.Twitter || post.SocialNetwork() == SocialNetworkNameSdo.Facebook || post.SocialNetwork() == SocialNetworkNameSdo.LinkedIn))
+            if (post != null && (post.SocialNetwork() == SocialNetworkNameSdo.twitter || post.SocialNetwork() == SocialNetworkNameSdo.facebook || post.SocialNetwork() == SocialNetworkNameSdo.linkedin))
             {
                 return string.Empty;
             }
@@ -111,7 +111,7 @@ namespace Eltaria.Mobile.Common.Extensions
                 return post.Description;
             }
 
-            if (post != null && post.SocialNetwork() == SocialNetworkNameSdo.Twitter)
+            if (post != null && post.SocialNetwork() == SocialNetworkNameSdo.twitter)
             {
                 return post.Title?.Trim();
             }
@@ -440,10 +440,10 @@ namespace Eltaria.Mobile.Common.Extensions
             {
                 // Without created content the link label shows for Email, and for Twitter only
                 // when the post did not itself come from Twitter.
-                return targetNetwork == SocialNetworkNameSdo.Email || (targetNetwork == SocialNetworkNameSdo.Twitter && post.SocialNetwork() != SocialNetworkNameSdo.Twitter);
+                return targetNetwork == SocialNetworkNameSdo.Email || (targetNetwork == SocialNetworkNameSdo.twitter && post.SocialNetwork() != SocialNetworkNameSdo.twitter);
             }
             // For created content on Twitter or Email, the label is hidden in native share.
-            return targetNetwork == SocialNetworkNameSdo.Twitter || targetNetwork == SocialNetworkNameSdo.Email ? !isNativeShare : post.IsPostLinkEditEnabled(companySetting);
+            return targetNetwork == SocialNetworkNameSdo.twitter || targetNetwork == SocialNetworkNameSdo.Email ? !isNativeShare : post.IsPostLinkEditEnabled(companySetting);
         }
 
         public static bool IsPostLinkVisible(this EltariaPostSdo post, SocialNetworkNameSdo targetNetwork, CompanySetting companySetting)
@@ -453,8 +453,8 @@ namespace Eltaria.Mobile.Common.Extensions
                 return false;
             }
             return post.CreatedContentDescriptions.Any()
-                ? (targetNetwork == SocialNetworkNameSdo.Twitter || targetNetwork == SocialNetworkNameSdo.Email) ? (post.Url().IsNotNullOrWhiteSpace() || post.IsPostLinkEditEnabled(companySetting)) : post.IsPostLinkEditEnabled(companySetting)
-                : (targetNetwork == SocialNetworkNameSdo.Email || targetNetwork == SocialNetworkNameSdo.Twitter && post.SocialNetwork() != SocialNetworkNameSdo.Twitter) && post.Url().IsNotNullOrWhiteSpace();
+                ? (targetNetwork == SocialNetworkNameSdo.twitter || targetNetwork == SocialNetworkNameSdo.Email) ? (post.Url().IsNotNullOrWhiteSpace() || post.IsPostLinkEditEnabled(companySetting)) : post.IsPostLinkEditEnabled(companySetting)
+                : (targetNetwork == SocialNetworkNameSdo.Email || targetNetwork == SocialNetworkNameSdo.twitter && post.SocialNetwork() != SocialNetworkNameSdo.twitter) && post.Url().IsNotNullOrWhiteSpace();
         }
 
         public static bool IsPostLinkEditEnabled(this EltariaPostSdo post, CompanySetting companySetting)
@@ -664,9 +664,9 @@ namespace Eltaria.Mobile.Common.Extensions
                 return "";
             }
             SocialNetworkNameSdo socialNetworkNameSdo = post.SocialNetwork();
-            if (socialNetworkNameSdo != SocialNetworkNameSdo.Twitter)
+            if (socialNetworkNameSdo != SocialNetworkNameSdo.twitter)
             {
-                if (socialNetworkNameSdo != SocialNetworkNameSdo.Facebook)
+                if (socialNetworkNameSdo != SocialNetworkNameSdo.facebook)
                 {
                     return string.Empty;
                 }
@@ -680,7 +680,7 @@ namespace Eltaria.Mobile.Common.Extensions
 
         public static bool IsIdea(this EltariaPostSdo post)
         {
-            return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.Idea;
+            return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.idea;
         }
 
         public static bool IsCtaEvent(this EltariaPostSdo post)
@@ -715,7 +715,7 @@ namespace Eltaria.Mobile.Common.Extensions
 
         public static bool IsMatch(this EltariaPostSdo post)
         {
-            return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.Match;
+            return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.match;
         }
 
         public static string GetImageUrl(this EltariaPostSdo post, MediaSize size = MediaSize.Max)

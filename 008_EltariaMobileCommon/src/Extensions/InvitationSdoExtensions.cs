@@ -20,12 +20,12 @@ namespace Eltaria.Mobile.Common.Extensions
 
                     invitationStatus = Invitations.TxtSentInvitationLabel;
                     break;
-                case InvitationStatusSdo.Pending:
+                case InvitationStatusSdo.PENDING:
 
                     invitationStatus = Invitations.TxtPendingInvitationLabel;
                     break;
 
-                case InvitationStatusSdo.Accepted:
+                case InvitationStatusSdo.ACCEPTED:
 
                     invitationStatus = Invitations.TxtAcceptedInvitationLabel;
                     break;
@@ -51,7 +51,7 @@ namespace Eltaria.Mobile.Common.Extensions
                         invitationStatus = Invitations.TxtCancelledInvitationLabel;
                     }
                     break;
-                case InvitationStatusSdo.Expired:
+                case InvitationStatusSdo.EXPIRED:
 
                     invitationStatus = Invitations.TxtExpiredInvitationLabel;
                     break;

@@ -18,11 +18,11 @@ namespace Eltaria.Mobile.Common.Extensions
                     invitationStatus = Invitations.TxtSentInvitationLabel;
                     break;
 
-                case InvitationStatusSdo.Pending:
+                case InvitationStatusSdo.PENDING:
                     invitationStatus = Invitations.TxtPendingInvitationLabel;
                     break;
 
-                case InvitationStatusSdo.Accepted:
+                case InvitationStatusSdo.ACCEPTED:
                     invitationStatus = Invitations.TxtAcceptedInvitationLabel;
                     break;
 
@@ -34,7 +34,7 @@ namespace Eltaria.Mobile.Common.Extensions
                         Invitations.TxtCancelledInvitationLabel;
                     break;
 
-                case InvitationStatusSdo.Expired:
+                case InvitationStatusSdo.EXPIRED:
                     invitationStatus = Invitations.TxtExpiredInvitationLabel;
                     break;
 

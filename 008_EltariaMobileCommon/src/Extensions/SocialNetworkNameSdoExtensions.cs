@@ -14,23 +14,23 @@ namespace Eltaria.Mobile.Common.Extensions
             // own case here.
             switch (socialNetwork)
             {
-                case SocialNetworkNameSdo.Twitter:
+                case SocialNetworkNameSdo.twitter:
                     return EltariaApp.Instance.UserSocialConnectionsStatus.IsTwitterConnected;
-                case SocialNetworkNameSdo.Facebook:
+                case SocialNetworkNameSdo.facebook:
                     return EltariaApp.Instance.UserSocialConnectionsStatus.IsFacebookConnected;
-                case SocialNetworkNameSdo.LinkedIn:
+                case SocialNetworkNameSdo.linkedin:
                     return EltariaApp.Instance.UserSocialConnectionsStatus.IsLinkedInConnected;
-                case SocialNetworkNameSdo.Yammer:
+                case SocialNetworkNameSdo.yammer:
                     return EltariaApp.Instance.UserSocialConnectionsStatus.IsYammerConnected;
-                case SocialNetworkNameSdo.Google:
+                case SocialNetworkNameSdo.google:
                     return EltariaApp.Instance.UserSocialConnectionsStatus.IsGoogleConnected;
-                case SocialNetworkNameSdo.Instagram:
+                case SocialNetworkNameSdo.instagram:
                     return EltariaApp.Instance.UserSocialConnectionsStatus.IsInstagramConnected;
-                case SocialNetworkNameSdo.VKontakte:
+                case SocialNetworkNameSdo.vkontakte:
                     return EltariaApp.Instance.UserSocialConnectionsStatus.IsVKontakteConnected;
-                case SocialNetworkNameSdo.Viadeo:
+                case SocialNetworkNameSdo.viadeo:
                     return EltariaApp.Instance.UserSocialConnectionsStatus.IsViadeoConnected;
-                case SocialNetworkNameSdo.Xing:
+                case SocialNetworkNameSdo.xing:
                     return EltariaApp.Instance.UserSocialConnectionsStatus.IsXingConnected;
                 // Any network without a case, Site included, always counts as not connected.
                 default:

@@ -82,11 +82,11 @@ namespace Eltaria.Mobile.Common.Utilities
 			var text = string.Empty;
 			var claimShare = string.Empty;
 
-			if (parsedNetwork != SocialNetworkNameSdo.Twitter || targetNetwork != SocialNetworkNameSdo.Twitter)
+			if (parsedNetwork != SocialNetworkNameSdo.twitter || targetNetwork != SocialNetworkNameSdo.twitter)
 			{
 				if (!string.IsNullOrWhiteSpace(thePost.TwitterPrefillShareText))
 				{
-					claimShare = targetNetwork == SocialNetworkNameSdo.Twitter ? thePost.TwitterPrefillShareText : thePost.Text;
+					claimShare = targetNetwork == SocialNetworkNameSdo.twitter ? thePost.TwitterPrefillShareText : thePost.Text;
 					if (claimShare == null && thePost.Text != null)
 					{
 						claimShare = thePost.Text;
@@ -107,7 +107,7 @@ namespace Eltaria.Mobile.Common.Utilities
 					claimShare = !string.IsNullOrEmpty(thePost.Title) ? title : text;
 				}
 
-				if (parsedNetwork != SocialNetworkNameSdo.Twitter && targetNetwork == SocialNetworkNameSdo.Twitter)
+				if (parsedNetwork != SocialNetworkNameSdo.twitter && targetNetwork == SocialNetworkNameSdo.twitter)
 				{    // Cross networking message to Twitter
 					// Shares from another network into Twitter are truncated to 260. Every other
 					// combination is truncated to 280.

@@ -23,7 +23,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                 // The background is set before the load so the round shape is visible while the
                 // logo arrives.
                 target.SetBackgroundResource(Resource.Color.shape_publishernetwork_image);
-                GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context).Load(SocialNetworkNameSdo.Facebook.ToDrawable()).Into(target);
+                GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context).Load(SocialNetworkNameSdo.facebook.ToDrawable()).Into(target);
             }
         }
     }

@@ -55,7 +55,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                         break;
                     case UgcPublishType.Poll: target.SetImageResource(2131231455);
                         break;
-                    case UgcPublishType.Idea: target.SetImageResource(2131231128);
+                    case UgcPublishType.idea: target.SetImageResource(2131231128);
                         break;
                 }
 

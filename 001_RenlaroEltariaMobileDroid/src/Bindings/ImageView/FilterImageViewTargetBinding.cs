@@ -40,7 +40,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                     if(Enum.TryParse(value.Filter.ToString(),true, out SocialNetworkNameSdo targetNetwork))
                     switch (targetNetwork)
                     {
-                        case SocialNetworkNameSdo.Facebook:
+                        case SocialNetworkNameSdo.facebook:
                             target.Visibility = ViewStates.Visible;
 
                             GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context)
@@ -51,7 +51,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                             target.SetColorFilter(ThemeService.Instance.ButtonsColor.ToAndroidColor(), PorterDuff.Mode.SrcIn);
 
                             break;
-                        case SocialNetworkNameSdo.Eltaria:
+                        case SocialNetworkNameSdo.eltaria:
                             target.Visibility = ViewStates.Visible;
 
                             GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context)

@@ -103,7 +103,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                 case AccessProviderTypeSdo.Twitter:
                     GlideHelper.WithCurrentFragmentOrDefaultContext(imageView.Context).Load(Resource.Drawable.tw20).Into(imageView);
                     break;
-                case AccessProviderTypeSdo.Linkedin:
+                case AccessProviderTypeSdo.LinkedIn:
                     GlideHelper.WithCurrentFragmentOrDefaultContext(imageView.Context).Load(Resource.Drawable.ld20).Into(imageView);
                     break;
                 case AccessProviderTypeSdo.WeChat:

@@ -31,7 +31,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                 // Only Eltaria posts with a picture show it; every other case hides the view.
                 // Nothing here sets it Visible again, so a recycled view that was hidden stays
                 // hidden.
-                if (post.SocialNetwork() == SocialNetworkNameSdo.Eltaria)
+                if (post.SocialNetwork() == SocialNetworkNameSdo.eltaria)
                 {
                     if (post.AccountProfilePicture.IsNotNullOrWhiteSpace())
                     {

@@ -30,7 +30,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
 
                 switch (value.Value)
                 {
-                    case InvitationStatusSdo.Pending:
+                    case InvitationStatusSdo.PENDING:
                         imgResId = Resource.Drawable.invitation_status_pending;
                         color = new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.invitation_status_pending_color));
                         break;

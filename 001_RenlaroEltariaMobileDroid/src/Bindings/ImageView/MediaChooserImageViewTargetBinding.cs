@@ -41,7 +41,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                                 GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context).Load("chat_add_doc_36dp".ToDrawableResourceId()).Into(target);
                                 break;
                             }
-                        case MediaType.GIF:
+                        case MediaType.Gif:
                             {
                                 GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context).Load("chat_add_gif_36dp".ToDrawableResourceId()).Into(target);
                                 break;

@@ -34,7 +34,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                 {
                     // This repeats the clear above; the view is already empty at this point.
                     GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context).Clear(target);
-                    if (value.TargetNetwork == SocialNetworkNameSdo.Facebook)
+                    if (value.TargetNetwork == SocialNetworkNameSdo.facebook)
                     {
                         GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context)
                         .Load("facebook_facette_on_70dp".ToDrawableResourceId())

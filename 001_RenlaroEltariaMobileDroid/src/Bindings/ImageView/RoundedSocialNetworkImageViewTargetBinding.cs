@@ -35,7 +35,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                 {
                     // Google pictures load without circle crop; every other network's picture is
                     // circle-cropped.
-                    if (value.SourceNetwork == SocialNetworkNameSdo.Google)
+                    if (value.SourceNetwork == SocialNetworkNameSdo.google)
                     {
                         //NOTE: Determine if it is a default logo. If not, set default BG and logo
                         GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context).Load(value.Url).Listener(new GlideRequestListener(() =>

@@ -38,7 +38,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
 
                     switch (ntwName)
                     {
-                        case SocialNetworkNameSdo.Cms:
+                        case SocialNetworkNameSdo.cms:
                             txtView.Text = ShareControl.TxtCmsNetworkName;
                             break;
 

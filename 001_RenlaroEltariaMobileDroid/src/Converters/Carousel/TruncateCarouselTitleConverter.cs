@@ -22,7 +22,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters.Carousel
                 {
                     // Only posts tied to a social network other than None are shortened. The rest
                     // keep the full title.
-                    if (value.Post.SocialNetwork() != SocialNetworkNameSdo.None)
+                    if (value.Post.SocialNetwork() != SocialNetworkNameSdo.none)
                     {
                         return value.Title.TruncateAtWord(length, true);
                     }

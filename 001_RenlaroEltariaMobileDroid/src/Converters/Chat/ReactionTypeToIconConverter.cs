@@ -29,10 +29,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters.Chat
                 case ChatMessageReactionTypeSdo.Angry:
                     return "ic_reaction_angry";
 
-                case ChatMessageReactionTypeSdo.Thumbsup:
+                case ChatMessageReactionTypeSdo.ThumbsUp:
                     return "ic_reaction_thumbsup";
 
-                case ChatMessageReactionTypeSdo.Thumbsdown:
+                case ChatMessageReactionTypeSdo.ThumbsDown:
                     return "ic_reaction_thumbsdown";
 
                 // Any unrecognised reaction shows the love icon.

@@ -21,29 +21,29 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters.SocialNetworks
             // second group uses the 36dp logo.
             switch (value)
             {
-                case SocialNetworkNameSdo.Eltaria:
-                case SocialNetworkNameSdo.Facebook:
-                case SocialNetworkNameSdo.Google:
-                case SocialNetworkNameSdo.LinkedIn:
+                case SocialNetworkNameSdo.eltaria:
+                case SocialNetworkNameSdo.facebook:
+                case SocialNetworkNameSdo.google:
+                case SocialNetworkNameSdo.linkedin:
                 case SocialNetworkNameSdo.VoIS:
                     return $"profile_connect_{value}_32dp";
 
-                case SocialNetworkNameSdo.YouTube:
-                case SocialNetworkNameSdo.Pinterest:
-                case SocialNetworkNameSdo.Twitter:
-                case SocialNetworkNameSdo.Instagram:
-                case SocialNetworkNameSdo.Snapchat:
+                case SocialNetworkNameSdo.youtube:
+                case SocialNetworkNameSdo.pinterest:
+                case SocialNetworkNameSdo.twitter:
+                case SocialNetworkNameSdo.instagram:
+                case SocialNetworkNameSdo.snapchat:
                 case SocialNetworkNameSdo.Dailymotion:
-                case SocialNetworkNameSdo.TikTok:
+                case SocialNetworkNameSdo.tiktok:
                 case SocialNetworkNameSdo.Twitch:
                 case SocialNetworkNameSdo.Reddit:
-                case SocialNetworkNameSdo.Vimeo:
+                case SocialNetworkNameSdo.vimeo:
                 case SocialNetworkNameSdo.Wattpad:
                 case SocialNetworkNameSdo.WordPress:
                 case SocialNetworkNameSdo.Blogger:
                 case SocialNetworkNameSdo.Medium:
                 case SocialNetworkNameSdo.VK:
-                case SocialNetworkNameSdo.WeChat:
+                case SocialNetworkNameSdo.wechat:
                     return $"social_{value}_logo_36dp";
             }
             // Any value not listed falls back to the 36dp Eltaria logo, which is spelled in

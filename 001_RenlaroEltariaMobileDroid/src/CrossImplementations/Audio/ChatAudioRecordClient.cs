@@ -213,7 +213,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
                     {
                         Filename = Path.GetFileName(mp3Path),
                         Extension = ".mp3",
-                        MediaType = Renlaro.ZalreTix.WebAPI.Entities.PCL.Enums.MediaCenterType.Audio,
+                        MediaType = Renlaro.ZalreTix.WebAPI.Entities.PCL.Enums.MediaCenterType.audio,
                         DataStream = streamMp3Path,
                         Size = streamMp3Path.Length,
                         MimeType = "audio/mpeg",

@@ -14,8 +14,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Display
         readonly IDictionary<float, ScreenDensity> _densities = new Dictionary<float, ScreenDensity>
         {
 	        { 1.0f, ScreenDensity.Ldpi },
-            { 1.5f, ScreenDensity.Mdpi },
-            { 2.0f, ScreenDensity.Hdpi },
+            { 1.5f, ScreenDensity.mdpi },
+            { 2.0f, ScreenDensity.hdpi },
             { 2.6f, ScreenDensity.Xdpi },
             { 3.0f, ScreenDensity.Xdpi },
             { 3.5f, ScreenDensity.Xxdpi },

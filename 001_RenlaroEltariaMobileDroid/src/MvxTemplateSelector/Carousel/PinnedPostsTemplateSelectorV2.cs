@@ -65,7 +65,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector.Carousel
                 return Resource.Layout.eltaria_fancard_poll_item;
             }
 
-            if (item.Post.PostSocType == PostSocTypeSdo.Match)
+            if (item.Post.PostSocType == PostSocTypeSdo.match)
             {
                 // For match posts, the prognosis check comes before in-progress and ended. A match
                 // in none of these states uses the no-media layout.

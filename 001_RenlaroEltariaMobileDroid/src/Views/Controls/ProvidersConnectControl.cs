@@ -52,7 +52,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls
                 _linkedIn.Visibility = value.Safe().Contains(AccessProviderTypeSdo.LinkedIn) ? ViewStates.Visible : ViewStates.Gone;
                 _yammer.Visibility = value.Safe().Contains(AccessProviderTypeSdo.Yammer) ? ViewStates.Visible : ViewStates.Gone;
                 _xing.Visibility = value.Safe().Contains(AccessProviderTypeSdo.Xing) ? ViewStates.Visible : ViewStates.Gone;
-                _vkontakte.Visibility = value.Safe().Contains(AccessProviderTypeSdo.Vkontakte) ? ViewStates.Visible : ViewStates.Gone;
+                _vkontakte.Visibility = value.Safe().Contains(AccessProviderTypeSdo.VKontakte) ? ViewStates.Visible : ViewStates.Gone;
                 _instagram.Visibility = value.Safe().Contains(AccessProviderTypeSdo.Instagram) ? ViewStates.Visible : ViewStates.Gone;
                 _google.Visibility = value.Safe().Contains(AccessProviderTypeSdo.Google) ? ViewStates.Visible : ViewStates.Gone;
             }
@@ -128,7 +128,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls
 
         private void VkontakteOnClick(object sender, EventArgs e)
         {
-            ProviderClicked?.Invoke(this, AccessProviderTypeSdo.Vkontakte);
+            ProviderClicked?.Invoke(this, AccessProviderTypeSdo.VKontakte);
         }
 
         private void XingOnClick(object sender, EventArgs e)

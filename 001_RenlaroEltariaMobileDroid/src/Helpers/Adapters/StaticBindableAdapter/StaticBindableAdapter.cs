@@ -89,7 +89,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter
                 var c = item as NewsFeedPostItemViewModel ;
                 if (c != null)
                 {
-                    if (c.PostType == PostSocTypeSdo.Poll)
+                    if (c.PostType == PostSocTypeSdo.poll)
                     {
                         // Poll colours are optional; when null, the layout's own colours stay on
                         // the card and its texts.
@@ -109,7 +109,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter
                         ThemeHelper.FormatTextViewAsButton(voteButton, c.PollTextColor.ToAndroidColor(),c.PollColor.ToAndroidColor());
                         voteButton.Text = c.PollButtonText;
                     }
-                    else if (c.PostType == PostSocTypeSdo.Idea)
+                    else if (c.PostType == PostSocTypeSdo.idea)
                     {
                         holder.ItemView.FindViewById<ImageView>(Resource.Id.post_idea_cell_image).SetColorFilter(
                             ThemeService.Instance.ViewsForegroundColor.ToAndroidColor(), 

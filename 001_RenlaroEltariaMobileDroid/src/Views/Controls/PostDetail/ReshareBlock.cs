@@ -107,7 +107,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.PostDetail
         private void SetImageFromSdo(ImageView imageView, SocialNetworkNameSdo sdo)
         {
             // The app's own network gets no badge.
-            if (sdo == SocialNetworkNameSdo.Eltaria)
+            if (sdo == SocialNetworkNameSdo.eltaria)
             {
                 imageView.Visibility = ViewStates.Gone;
                 return;

@@ -221,7 +221,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.MyContents
 					{
 						new UnderlyingButton<MyContentItemViewModel>(MyContent.TxtDeleteBtn, Resource.Color.warning,
 							DeleteButtonClicked)
-							.SetSwipeableCondition(item => item.State == PostSocStateSdo.DRAFT ||
+							.SetSwipeableCondition(item => item.State == PostSocStateSdo.draft ||
 							                               item.State == PostSocStateSdo.NEED_REFORMULATING)
 					}
 				}

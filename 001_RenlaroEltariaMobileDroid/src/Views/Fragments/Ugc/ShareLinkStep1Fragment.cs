@@ -80,7 +80,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
             {
                 if (ViewModel.UgcDraft.Post.State.HasValue)
                 {
-                    if (ViewModel.UgcDraft.Post.State.Value == PostSocStateSdo.Draft)
+                    if (ViewModel.UgcDraft.Post.State.Value == PostSocStateSdo.draft)
                     {
                         UgcService.Instance.RemoveCurrentDraft();
                     }

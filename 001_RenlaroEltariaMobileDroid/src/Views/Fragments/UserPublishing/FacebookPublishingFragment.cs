@@ -53,7 +53,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.UserPublishing
         public void AfterTextChanged(IEditable s)
         {
             EditText editText = _view.FindViewById<EditText>(2131231702);
-            LinkPreviewBox.Instance.SearchForLinkPreview(s.ToString(), editText.SelectionStart, SocialNetworkNameSdo.FACEBOOK, ViewModel.CancellationToken);
+            LinkPreviewBox.Instance.SearchForLinkPreview(s.ToString(), editText.SelectionStart, SocialNetworkNameSdo.facebook, ViewModel.CancellationToken);
         }
         public void BeforeTextChanged(Java.Lang.ICharSequence s, int start, int count, int after) { }
         public void OnTextChanged(Java.Lang.ICharSequence s, int start, int before, int count) { }
@@ -142,7 +142,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.UserPublishing
         {
             ((AndroidX.AppCompat.App.AppCompatActivity)((MvxActivity)Activity)).SupportActionBar.Title = string.Format(
                 global::Eltaria.Mobile.EmbeddedResources.UserPublishing.TxtUserPublishingTitle,
-                SocialNetworkNameSdo.FACEBOOK.ToString().ToFirstLetterUpperCase()
+                SocialNetworkNameSdo.facebook.ToString().ToFirstLetterUpperCase()
             );
         }
 

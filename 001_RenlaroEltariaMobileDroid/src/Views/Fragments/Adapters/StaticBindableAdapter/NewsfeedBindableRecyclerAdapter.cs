@@ -108,7 +108,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAd
                         var textButton = holder.ItemView.FindViewById<TextView>(Resource.Id.newsfeed_poll_category_btn)!;
                         textButton.FormatTextViewAsButton(textColor, bgColor);
                         textButton.Text = itemVm.PollButtonText;
-                    }else if (itemVm.PostType == PostSocTypeSdo.Idea)
+                    }else if (itemVm.PostType == PostSocTypeSdo.idea)
                     {
                         var postIdeaImageView = holder.ItemView.FindViewById<ImageView>(Resource.Id.newsfeed_idea_image)!;
                         postIdeaImageView.SetColorFilter(ThemeService.Instance.ViewsForegroundColor.ToAndroidColor(), PorterDuff.Mode.SrcIn);

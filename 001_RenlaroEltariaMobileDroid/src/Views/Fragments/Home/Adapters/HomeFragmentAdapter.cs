@@ -383,7 +383,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters
                 showMoreView.PostMoblockVm = postViewModel;
                 showMoreView.Visibility = ViewStates.Visible;
                 //Dynamic sizing
-                if (postViewModel.MediasViewModels.Count == 1 && postViewModel.Post.SocialNetwork() != SocialNetworkNameSdo.Twitter)
+                if (postViewModel.MediasViewModels.Count == 1 && postViewModel.Post.SocialNetwork() != SocialNetworkNameSdo.twitter)
                 {
                     var media = postViewModel.MediasViewModels.FirstOrDefault() as EltariaMediaImageViewModel;
                     if (media != null)
