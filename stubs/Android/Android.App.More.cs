@@ -28,7 +28,6 @@ namespace Android.App
         public virtual bool IsShowing { get; private set; }
         public virtual bool Cancelable { get; private set; } = true;
         public virtual bool CanceledOnTouchOutside { get; private set; } = true;
-        public virtual Activity OwnerActivity { get; set; }
         public virtual LayoutInflater LayoutInflater => LayoutInflater.From(context);
         public virtual View CurrentFocus => null;
 
@@ -85,11 +84,8 @@ namespace Android.App
         public virtual void SetTitle(Java.Lang.ICharSequence title) => Title = title?.ToString();
         public string Title { get; set; }
         public virtual void SetCancelable(bool flag) => Cancelable = flag;
-        public virtual void SetCanceledOnTouchOutside(bool cancel) => CanceledOnTouchOutside = cancel;
         public virtual void SetOnShowListener(IDialogInterfaceOnShowListener listener) => showListener = listener;
         public virtual void SetOnDismissListener(IDialogInterfaceOnDismissListener listener) => dismissListener = listener;
-        public virtual void SetOnCancelListener(IDialogInterfaceOnCancelListener listener) => cancelListener = listener;
-        public virtual bool RequestWindowFeature(int featureId) => true;
 
         public class DialogKeyEventArgs : EventArgs
         {
@@ -111,7 +107,6 @@ namespace Android.App
         public void SetMessage(string message) => Message = message;
         public virtual void SetView(View view) => SetContentView(view);
         public virtual void SetButton(int whichButton, Java.Lang.ICharSequence text, EventHandler<DialogClickEventArgs> handler) => buttons[(DialogButtonType)whichButton] = (text?.ToString(), handler);
-        public Android.Widget.Button GetButton(int whichButton) => null;
         /// <summary>Presses one of the dialog's buttons, as a tap on it does.</summary>
         public void Press(DialogButtonType which)
         {
@@ -144,7 +139,6 @@ namespace Android.App
             public virtual Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(context?.GetString(textId), handler);
             public virtual Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { buttons.Add((DialogButtonType.Negative, text, handler)); return this; }
             public virtual Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNegativeButton(context?.GetString(textId), handler);
-            public virtual Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { buttons.Add((DialogButtonType.Neutral, text, handler)); return this; }
             public virtual AlertDialog Create()
             {
                 var d = new AlertDialog(context) { Title = title };
@@ -167,7 +161,6 @@ namespace Android.App
         public const int DisplayShowTitle = 8;
         public const int DisplayShowHome = 2;
         public const int DisplayHomeAsUp = 4;
-        public const int DisplayUseLogo = 1;
         public virtual int SelectedNavigationIndex { get; private set; }
         public virtual void SetSelectedNavigationItem(int position) => SelectedNavigationIndex = position;
 
@@ -191,10 +184,6 @@ namespace Android.App
     public partial class Notification : Java.Lang.Object, IParcelable
     {
         public const string CategorySocial = "social";
-        public const string CategoryMessage = "msg";
-        public const string CategoryTransport = "transport";
-        public const string CategoryService = "service";
-        public const string CategoryProgress = "progress";
         public const string ExtraTitle = "android.title";
         public const string ExtraText = "android.text";
 
@@ -203,7 +192,6 @@ namespace Android.App
         public string Category { get; set; }
         public string Group { get; set; }
         public int SmallIconResource { get; set; }
-        public Java.Lang.ICharSequence TickerText { get; set; }
         public NotificationFlags Flags { get; set; }
         public NotificationDefaults Defaults { get; set; }
         public NotificationPriority Priority { get; set; }
@@ -242,7 +230,6 @@ namespace Android.App
         public class BigTextStyle : Style
         {
             public virtual BigTextStyle BigText(string cs) => this;
-            public virtual BigTextStyle SetBigContentTitle(string title) => this;
         }
 
         [Register("android/app/Notification$Builder", DoNotGenerateAcw = true)]
@@ -256,19 +243,14 @@ namespace Android.App
             public virtual Builder SetSmallIcon(int icon) { n.SmallIconResource = icon; return this; }
             public virtual Builder SetLargeIcon(Bitmap b) => this;
             public virtual Builder SetContentIntent(PendingIntent intent) { n.ContentIntent = intent; return this; }
-            public virtual Builder SetDeleteIntent(PendingIntent intent) { n.DeleteIntent = intent; return this; }
             public virtual Builder SetAutoCancel(bool autoCancel) { n.Flags = autoCancel ? n.Flags | NotificationFlags.AutoCancel : n.Flags & ~NotificationFlags.AutoCancel; return this; }
             public virtual Builder SetOngoing(bool ongoing) { n.Flags = ongoing ? n.Flags | NotificationFlags.OngoingEvent : n.Flags & ~NotificationFlags.OngoingEvent; return this; }
-            public virtual Builder SetOnlyAlertOnce(bool onlyAlertOnce) => this;
             public virtual Builder SetShowWhen(bool show) => this;
-            public virtual Builder SetWhen(long when) { n.When = when; return this; }
             public virtual Builder SetPriority(int pri) { n.Priority = (NotificationPriority)pri; return this; }
             public virtual Builder SetVisibility(NotificationVisibility visibility) { n.Visibility = visibility; return this; }
             public virtual Builder SetCategory(string category) { n.Category = category; return this; }
-            public virtual Builder SetChannelId(string channelId) { n.ChannelId = channelId; return this; }
             public virtual Builder SetStyle(Style style) => this;
             public virtual Builder SetColor(int argb) { n.Color = new Color(argb); return this; }
-            public virtual Builder SetNumber(int number) { n.Number = number; return this; }
             public virtual Builder AddAction(Action action) { n.Actions = n.Actions.Append(action).ToArray(); return this; }
             public virtual Builder SetActions(params Action[] actions) { n.Actions = actions; return this; }
             public virtual Builder SetGroup(string groupKey) { n.Group = groupKey; return this; }
@@ -287,15 +269,10 @@ namespace Android.App
         public string Description { get; set; }
         public string Group { get; set; }
         public NotificationVisibility LockscreenVisibility { get; set; }
-        public bool CanShowBadge() => showBadge;
         bool showBadge = true;
-        public void SetShowBadge(bool showBadge) => this.showBadge = showBadge;
         public void EnableVibration(bool vibration) { }
         public void EnableLights(bool lights) { }
-        public void SetVibrationPattern(long[] pattern) { }
         public void SetSound(Android.Net.Uri sound, Android.Media.AudioAttributes audioAttributes) { }
-        public void SetBypassDnd(bool bypassDnd) { }
-        public Android.Graphics.Color LightColor { get; set; }
     }
 
     [Register("android/app/NotificationManager", DoNotGenerateAcw = true)]
@@ -307,21 +284,16 @@ namespace Android.App
         public static NotificationManager FromContext(Context context) => instance;
         internal static NotificationManager Instance => instance;
         public virtual void CreateNotificationChannel(NotificationChannel channel) { lock (channels) channels[channel.Id] = channel; }
-        public virtual void DeleteNotificationChannel(string channelId) { lock (channels) channels.Remove(channelId); }
         public virtual NotificationChannel GetNotificationChannel(string channelId) { lock (channels) return channels.TryGetValue(channelId, out var c) ? c : null; }
-        public virtual IList<NotificationChannel> NotificationChannels { get { lock (channels) return channels.Values.ToList(); } }
         public virtual void Notify(int id, Notification notification) => Notify(null, id, notification);
         public virtual void Notify(string tag, int id, Notification notification) { lock (active) active[(tag, id)] = notification; }
         public virtual void Cancel(int id) => Cancel(null, id);
         public virtual void Cancel(string tag, int id) { lock (active) active.Remove((tag, id)); }
-        public virtual void CancelAll() { lock (active) active.Clear(); }
-        public virtual bool AreNotificationsEnabled() => true;
         public virtual Android.Service.Notification.StatusBarNotification[] GetActiveNotifications()
         {
             lock (active) return active.Select(kv => new Android.Service.Notification.StatusBarNotification(kv.Key.Item1, kv.Key.Item2, kv.Value)).ToArray();
         }
         public virtual NotificationImportance Importance => NotificationImportance.Default;
-        public virtual InterruptionFilter CurrentInterruptionFilter => InterruptionFilter.All;
     }
 
     public enum InterruptionFilter { Unknown = 0, All = 1, Priority = 2, None = 3, Alarms = 4 }
@@ -338,11 +310,9 @@ namespace Android.App
         public Intent Intent { get; }
         public PendingIntentFlags Flags { get; }
         public string Kind { get; }
-        public string CreatorPackage => Context?.PackageName;
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, requestCode, intent, flags, "activity");
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags, Bundle options) => GetActivity(context, requestCode, intent, flags);
         public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, requestCode, intent, flags, "broadcast");
-        public static PendingIntent GetService(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, requestCode, intent, flags, "service");
         /// <summary>Sends the intent as its kind says: starts the activity or service, or broadcasts it.</summary>
         public void Send()
         {
@@ -359,10 +329,8 @@ namespace Android.App
     public class DownloadManager : Java.Lang.Object
     {
         public const string ActionDownloadComplete = "android.intent.action.DOWNLOAD_COMPLETE";
-        public const string ExtraDownloadId = "extra_download_id";
         public const string ColumnStatus = "status";
         public const string ColumnLocalUri = "local_uri";
-        public const string ColumnReason = "reason";
         long next;
         public virtual long Enqueue(Request request) => Interlocked.Increment(ref next);
         public virtual Android.Database.ICursor InvokeQuery(Query query) => null;
@@ -377,13 +345,8 @@ namespace Android.App
             public Request SetTitle(string title) => this;
             public virtual Request SetDescription(Java.Lang.ICharSequence description) => this;
             public Request SetDescription(string description) => this;
-            public virtual Request SetMimeType(string mimeType) => this;
-            public virtual Request AddRequestHeader(string header, string value) => this;
             public virtual Request SetNotificationVisibility(DownloadVisibility visibility) => this;
             public virtual Request SetDestinationInExternalPublicDir(string dirType, string subPath) => this;
-            public virtual Request SetDestinationInExternalFilesDir(Context context, string dirType, string subPath) => this;
-            public virtual Request SetAllowedOverMetered(bool allow) => this;
-            public virtual Request SetAllowedOverRoaming(bool allowed) => this;
             public virtual void AllowScanningByMediaScanner() { }
         }
 
@@ -418,6 +381,5 @@ namespace Android.Service.Notification
         public virtual Android.App.Notification Notification { get; }
         public virtual string GroupKey => Notification?.Group;
         public virtual string PackageName => Android.App.Application.Context?.PackageName;
-        public virtual long PostTime { get; } = Java.Lang.JavaSystem.CurrentTimeMillis();
     }
 }

@@ -25,14 +25,12 @@ namespace Android.App
         public override Context ApplicationContext => this;
 
         public virtual void OnCreate() { }
-        public virtual void OnTerminate() { }
         public virtual void OnLowMemory() { }
         public virtual void OnTrimMemory(TrimMemory level) { }
         public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }
 
         readonly List<IActivityLifecycleCallbacks> lifecycleCallbacks = new List<IActivityLifecycleCallbacks>();
         public virtual void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => lifecycleCallbacks.Add(callback);
-        public virtual void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => lifecycleCallbacks.Remove(callback);
         internal IEnumerable<IActivityLifecycleCallbacks> LifecycleCallbacks => lifecycleCallbacks.ToList();
 
         public interface IActivityLifecycleCallbacks : IJavaObject
@@ -74,8 +72,6 @@ namespace Android.App
         public virtual Android.Media.Stream VolumeControlStream { get; set; }
         public virtual Java.Lang.ICharSequence TitleFormatted { get; set; }
         public virtual string Title { get => TitleFormatted?.ToString(); set => TitleFormatted = value == null ? null : new Java.Lang.String(value); }
-        public virtual ComponentName CallingActivity => null;
-        public virtual int TaskId => 1;
         /// <summary>The request code and intent of each StartActivityForResult, in order.</summary>
         public readonly List<(Intent intent, int requestCode)> StartedForResult = new List<(Intent, int)>();
         /// <summary>The permissions asked with RequestPermissions, in order.</summary>
@@ -104,14 +100,11 @@ namespace Android.App
         public virtual void OnDetachedFromWindow() { }
         public virtual void OnLowMemory() { }
         public virtual void OnTrimMemory(TrimMemory level) { }
-        protected virtual void OnUserLeaveHint() { }
-        public virtual void OnUserInteraction() { }
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
         public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
         public virtual bool OnMenuItemSelected(int featureId, IMenuItem item) => OnOptionsItemSelected(item);
         public virtual void OnCreateContextMenu(IContextMenu menu, View v, IContextMenuContextMenuInfo menuInfo) { }
-        public virtual bool OnContextItemSelected(IMenuItem item) => false;
         public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) => false;
         public virtual bool OnKeyUp(Keycode keyCode, KeyEvent e) => false;
         public virtual bool OnTouchEvent(MotionEvent e) => false;
@@ -143,7 +136,6 @@ namespace Android.App
         public virtual void SetContentView(int layoutResID) { content = LayoutInflater.Inflate(layoutResID, null); OnContentChanged(); }
         public virtual void SetContentView(View view) { content = view; OnContentChanged(); }
         public virtual void SetContentView(View view, ViewGroup.LayoutParams @params) => SetContentView(view);
-        public virtual void AddContentView(View view, ViewGroup.LayoutParams @params) { }
         public View ContentView => content;
 
         public virtual T FindViewById<T>(int id) where T : View
@@ -166,17 +158,9 @@ namespace Android.App
         public virtual void SetResult(Result resultCode) { ResultCode = resultCode; }
         public virtual void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
         public virtual void Finish() { IsFinishing = true; }
-        public virtual void FinishAffinity() => Finish();
-        public virtual void FinishAndRemoveTask() => Finish();
-        public virtual void FinishAfterTransition() => Finish();
         public virtual bool MoveTaskToBack(bool nonRoot) => true;
-        public virtual void Recreate() { }
         public virtual void OverridePendingTransition(int enterAnim, int exitAnim) { }
-        public virtual void InvalidateOptionsMenu() { }
         public virtual void RequestPermissions(string[] permissions, int requestCode) => RequestedPermissions.Add((permissions, requestCode));
-        public virtual bool ShouldShowRequestPermissionRationale(string permission) => false;
-        public virtual void RegisterForContextMenu(View view) { }
-        public virtual void OpenContextMenu(View view) { }
 
         public void RunOnUiThread(Action action)
         {
@@ -201,9 +185,7 @@ namespace Android.App
         protected Service(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public virtual void OnCreate() { }
         public virtual void OnDestroy() { }
-        public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
         public abstract IBinder OnBind(Intent intent);
-        public virtual void StopSelf() { }
         
         public virtual void StopForeground(bool removeNotification) { }
         public override Context ApplicationContext => Application.Context ?? this;
@@ -226,14 +208,10 @@ namespace Android.App
         public LaunchMode LaunchMode { get; set; }
         public bool NoHistory { get; set; }
         public bool Exported { get; set; }
-        public bool AlwaysRetainTaskState { get; set; }
         public bool ClearTaskOnLaunch { get; set; }
         public bool ExcludeFromRecents { get; set; }
-        public bool FinishOnTaskLaunch { get; set; }
         public bool HardwareAccelerated { get; set; }
-        public string TaskAffinity { get; set; }
         public SoftInput WindowSoftInputMode { get; set; }
-        public string ParentActivity { get; set; }
         public string Permission { get; set; }
         public bool ResizeableActivity { get; set; }
         public string RoundIcon { get; set; }
@@ -247,15 +225,8 @@ namespace Android.App
         public string Icon { get; set; }
         public string RoundIcon { get; set; }
         public string Theme { get; set; }
-        public bool AllowBackup { get; set; }
         public bool Debuggable { get; set; }
-        public bool LargeHeap { get; set; }
         public bool HardwareAccelerated { get; set; }
-        public bool UsesCleartextTraffic { get; set; }
-        public string NetworkSecurityConfig { get; set; }
-        public bool SupportsRtl { get; set; }
-        public bool RequestLegacyExternalStorage { get; set; }
-        public Type BackupAgent { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -268,7 +239,6 @@ namespace Android.App
         public string Permission { get; set; }
         public string Process { get; set; }
         public bool DirectBootAware { get; set; }
-        public ForegroundService ForegroundServiceType { get; set; }
     }
 
     [Flags] public enum ForegroundService { TypeNone = 0, TypeDataSync = 1, TypeMediaPlayback = 2, TypeRemoteMessaging = 512 }
@@ -279,17 +249,7 @@ namespace Android.App
         public IntentFilterAttribute(string[] actions) { Actions = actions; }
         public string[] Actions { get; }
         public string[] Categories { get; set; }
-        public string DataScheme { get; set; }
-        public string DataHost { get; set; }
-        public string DataPath { get; set; }
-        public string DataPathPrefix { get; set; }
-        public string DataPathPattern { get; set; }
         public string DataMimeType { get; set; }
-        public string[] DataSchemes { get; set; }
-        public string[] DataHosts { get; set; }
-        public string[] DataPathPrefixes { get; set; }
-        public string DataPort { get; set; }
-        public bool AutoVerify { get; set; }
         public int Priority { get; set; }
         public string Label { get; set; }
     }
@@ -309,7 +269,6 @@ namespace Android.App
         public UsesPermissionAttribute() { }
         public UsesPermissionAttribute(string name) { Name = name; }
         public string Name { get; set; }
-        public int MaxSdkVersion { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]

@@ -45,10 +45,7 @@ namespace Android.Content.Res
         public virtual int GetDimensionPixelOffset(int id) => (int)GetDimension(id);
         public virtual int GetInteger(int id) => Value(id, 0);
         public virtual bool GetBoolean(int id) => Value(id, false);
-        public virtual string GetResourceEntryName(int resid) => resid.ToString();
-        public virtual string GetResourceName(int resid) => resid.ToString();
         public virtual int GetIdentifier(string name, string defType, string defPackage) => 0;
-        public virtual global::System.IO.Stream OpenRawResource(int id) => null;
         public virtual Theme NewTheme() => new Theme(this);
 
         [Register("android/content/res/Resources$Theme", DoNotGenerateAcw = true)]
@@ -71,11 +68,8 @@ namespace Android.Content.Res
         public Orientation Orientation { get; set; } = Orientation.Portrait;
         public UiMode UiMode { get; set; } = UiMode.NightNo | UiMode.TypeNormal;
         public float FontScale { get; set; } = 1f;
-        public int ScreenWidthDp { get; set; } = 411;
-        public int ScreenHeightDp { get; set; } = 891;
         public int DensityDpi { get; set; } = 420;
         public Java.Util.Locale Locale { get; set; } = Java.Util.Locale.Default;
-        public void SetLocale(Java.Util.Locale locale) => Locale = locale;
     }
 
     public enum Orientation { Undefined = 0, Portrait = 1, Landscape = 2, Square = 3 }
@@ -94,14 +88,6 @@ namespace Android.Content.Res
         public int[][] States { get; }
         public int[] Colors { get; }
         public virtual int DefaultColor => Colors != null && Colors.Length > 0 ? Colors[Colors.Length - 1] : 0;
-        public virtual int GetColorForState(int[] stateSet, int defaultColor)
-        {
-            if (States != null)
-                for (int i = 0; i < States.Length; i++)
-                    if (States[i].All(s => s >= 0 ? stateSet?.Contains(s) == true : stateSet?.Contains(-s) != true))
-                        return Colors[i];
-            return defaultColor;
-        }
         public static ColorStateList ValueOf(Color color) => new ColorStateList(new[] { new int[0] }, new[] { color.ToArgb() });
     }
 
@@ -122,7 +108,6 @@ namespace Android.Content.Res
         public float GetDimension(int index, float defValue) => defValue;
         public int GetDimensionPixelSize(int index, int defValue) => defValue;
         public int GetDimensionPixelOffset(int index, int defValue) => defValue;
-        public int GetLayoutDimension(int index, int defValue) => defValue;
         public int GetResourceId(int index, int defValue) => defValue;
         public Drawable GetDrawable(int index) => null;
         public int GetIndex(int at) => at;
@@ -148,9 +133,7 @@ namespace Android.Content.Res
     {
         internal static readonly ApplicationInfo Default = new ApplicationInfo();
         public string PackageName { get; set; }
-        public string DataDir { get; set; }
         public PM.ApplicationInfoFlags Flags { get; set; }
-        public int TargetSdkVersion { get; set; } = 34;
         public bool Enabled { get; set; } = true;
         public Android.OS.Bundle MetaData { get; set; }
     }
@@ -182,8 +165,6 @@ namespace Android.Content.PM
     public class PackageManager : Java.Lang.Object
     {
         internal static readonly PackageManager Default = new PackageManager();
-        public const string FeatureCamera = "android.hardware.camera";
-        public const string FeatureFingerprint = "android.hardware.fingerprint";
         /// <summary>Packages a host says are installed.</summary>
         public static readonly HashSet<string> InstalledPackages = new HashSet<string>();
 
@@ -195,12 +176,10 @@ namespace Android.Content.PM
         }
         public virtual PackageInfo GetPackageInfo(string packageName, int flags) => GetPackageInfo(packageName, (PackageInfoFlags)flags);
         public virtual Intent GetLaunchIntentForPackage(string packageName) => InstalledPackages.Contains(packageName) ? new Intent(Intent.ActionMain).SetPackage(packageName) : null;
-        public virtual bool HasSystemFeature(string name) => false;
         public virtual IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags) => new List<ResolveInfo>();
         public virtual ResolveInfo ResolveActivity(Intent intent, PackageInfoFlags flags) => null;
         public virtual ResolveInfo ResolveService(Intent intent, PackageInfoFlags flags) => null;
         public virtual Res.ApplicationInfo GetApplicationInfo(string packageName, PackageInfoFlags flags) => new Res.ApplicationInfo { PackageName = packageName };
-        public virtual Permission CheckPermission(string permName, string pkgName) => Permission.Denied;
 
         public class NameNotFoundException : Android.Util.AndroidException
         {

@@ -8,22 +8,12 @@ namespace Android.Content
     public abstract partial class Context : Java.Lang.Object
     {
         public const string ActivityService = "activity";
-        public const string AlarmService = "alarm";
         public const string AudioService = "audio";
-        public const string ClipboardService = "clipboard";
-        public const string ConnectivityService = "connectivity";
         public const string InputMethodService = "input_method";
         public const string KeyguardService = "keyguard";
         public const string LayoutInflaterService = "layout_inflater";
-        public const string LocationService = "location";
         public const string NotificationService = "notification";
-        public const string PowerService = "power";
-        public const string TelephonyService = "phone";
-        public const string VibratorService = "vibrator";
-        public const string WindowService = "window";
         public const string DownloadService = "download";
-        public const string FingerprintService = "fingerprint";
-        public const string JobSchedulerService = "jobscheduler";
 
         protected Context() { }
         protected Context(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
@@ -84,7 +74,6 @@ namespace Android.Content
         public static string DataDirectory = Path.Combine(Path.GetTempPath(), "android-standin");
 
         public virtual Context BaseContext => baseContext;
-        protected virtual void AttachBaseContext(Context @base) { baseContext = @base; }
 
         public override Context ApplicationContext => baseContext?.ApplicationContext ?? Android.App.Application.Context ?? this;
         public override Res.Resources Resources => baseContext?.Resources ?? (resources ??= new Res.Resources());
@@ -188,29 +177,12 @@ namespace Android.Content
         public const string ActionSend = "android.intent.action.SEND";
         public const string ActionSendMultiple = "android.intent.action.SEND_MULTIPLE";
         public const string ActionMain = "android.intent.action.MAIN";
-        public const string ActionDial = "android.intent.action.DIAL";
-        public const string ActionCall = "android.intent.action.CALL";
-        public const string ActionSendto = "android.intent.action.SENDTO";
-        public const string ActionGetContent = "android.intent.action.GET_CONTENT";
-        public const string ActionPick = "android.intent.action.PICK";
-        public const string ActionOpenDocument = "android.intent.action.OPEN_DOCUMENT";
-        public const string ActionEdit = "android.intent.action.EDIT";
-        public const string ActionBootCompleted = "android.intent.action.BOOT_COMPLETED";
-        public const string ActionInsert = "android.intent.action.INSERT";
-        public const string CategoryLauncher = "android.intent.category.LAUNCHER";
         public const string CategoryDefault = "android.intent.category.DEFAULT";
         public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
-        public const string CategoryOpenable = "android.intent.category.OPENABLE";
         public const string ExtraText = "android.intent.extra.TEXT";
-        public const string ExtraSubject = "android.intent.extra.SUBJECT";
-        public const string ExtraStream = "android.intent.extra.STREAM";
-        public const string ExtraEmail = "android.intent.extra.EMAIL";
         public const string ExtraTitle = "android.intent.extra.TITLE";
         public const string ExtraAllowMultiple = "android.intent.extra.ALLOW_MULTIPLE";
-        public const string ExtraMimeTypes = "android.intent.extra.MIME_TYPES";
         public const string ExtraIntent = "android.intent.extra.INTENT";
-        public const string ExtraInitialIntents = "android.intent.extra.INITIAL_INTENTS";
-        public const string ExtraChosenComponent = "android.intent.extra.CHOSEN_COMPONENT";
         public const string ExtraReferrer = "android.intent.extra.REFERRER";
         public const string ActionSearch = "android.intent.action.SEARCH";
 
@@ -233,7 +205,6 @@ namespace Android.Content
 
         public virtual string Action { get; set; }
         public virtual Android.Net.Uri Data { get; set; }
-        public virtual string DataString => Data?.ToString();
         public virtual string Type { get; set; }
         public virtual ActivityFlags Flags { get; set; }
         public virtual ComponentName Component { get; set; }
@@ -241,28 +212,17 @@ namespace Android.Content
         public virtual Bundle Extras { get; private set; }
         public virtual ClipData ClipData { get; set; }
         public virtual ICollection<string> Categories => categories;
-        /// <summary>The managed type this intent names, when it was made from a Type.</summary>
-        public Type ComponentType => Component?.ManagedType;
 
         Bundle E => Extras ??= new Bundle();
 
         public virtual Intent SetAction(string action) { Action = action; return this; }
         public virtual Intent SetData(Android.Net.Uri data) { Data = data; return this; }
-        public virtual Intent SetType(string type) { Type = type; return this; }
-        public virtual Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
         public virtual Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public virtual Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public virtual Intent SetPackage(string packageName) { Package = packageName; return this; }
-        public virtual Intent SetClass(Context packageContext, Java.Lang.Class cls) { Component = new ComponentName(packageContext?.PackageName, cls?.Name); return this; }
-        public virtual Intent SetComponent(ComponentName component) { Component = component; return this; }
         public virtual Intent SetClassName(string packageName, string className) { Component = new ComponentName(packageName, className); return this; }
         public virtual Intent SetClassName(Context packageContext, string className) { Component = new ComponentName(packageContext?.PackageName, className); return this; }
         public virtual Intent AddCategory(string category) { categories.Add(category); return this; }
-        public virtual bool HasCategory(string category) => categories.Contains(category);
-        public virtual bool HasExtra(string name) => Extras?.ContainsKey(name) == true;
-        public virtual Intent PutExtras(Bundle extras) { if (extras != null) E.PutAll(extras); return this; }
-        public virtual Intent ReplaceExtras(Bundle extras) { Extras = extras == null ? null : new Bundle(extras); return this; }
-        public virtual void RemoveExtra(string name) => Extras?.Remove(name);
         public virtual Intent PutExtra(string name, string value) { E.PutString(name, value); return this; }
         public virtual Intent PutExtra(string name, bool value) { E.PutBoolean(name, value); return this; }
         public virtual Intent PutExtra(string name, int value) { E.PutInt(name, value); return this; }
@@ -276,21 +236,11 @@ namespace Android.Content
         public virtual Intent PutExtra(string name, IParcelable[] value) { E.PutParcelableArray(name, value); return this; }
         public virtual Intent PutExtra(string name, Java.IO.ISerializable value) { E.PutSerializable(name, value); return this; }
         public virtual Intent PutExtra(string name, Java.Lang.ICharSequence value) { E.PutCharSequence(name, value); return this; }
-        public virtual Intent PutStringArrayListExtra(string name, IList<string> value) { E.PutStringArrayList(name, value); return this; }
         public virtual Intent PutParcelableArrayListExtra(string name, IList<IParcelable> value) { E.PutParcelableArrayList(name, value); return this; }
         public virtual string GetStringExtra(string name) => Extras?.GetString(name);
         public virtual bool GetBooleanExtra(string name, bool defaultValue) => Extras == null ? defaultValue : Extras.GetBoolean(name, defaultValue);
-        public virtual int GetIntExtra(string name, int defaultValue) => Extras == null ? defaultValue : Extras.GetInt(name, defaultValue);
         public virtual long GetLongExtra(string name, long defaultValue) => Extras == null ? defaultValue : Extras.GetLong(name, defaultValue);
-        public virtual double GetDoubleExtra(string name, double defaultValue) => Extras == null ? defaultValue : Extras.GetDouble(name, defaultValue);
-        public virtual float GetFloatExtra(string name, float defaultValue) => Extras == null ? defaultValue : Extras.GetFloat(name, defaultValue);
-        public virtual string[] GetStringArrayExtra(string name) => Extras?.GetStringArray(name);
-        public virtual IList<string> GetStringArrayListExtra(string name) => Extras?.GetStringArrayList(name);
-        public virtual Bundle GetBundleExtra(string name) => Extras?.GetBundle(name);
         public virtual IList<IParcelable> GetParcelableArrayListExtra(string name) => Extras?.GetParcelableArrayList(name);
-        public virtual Java.Lang.Object GetParcelableExtra(string name) => Extras?.GetParcelable(name);
-        public virtual Java.IO.ISerializable GetSerializableExtra(string name) => Extras?.GetSerializable(name);
-        public virtual Java.Lang.ICharSequence GetCharSequenceExtra(string name) => Extras?.GetCharSequence(name);
         public virtual ComponentName ResolveActivity(PM.PackageManager pm) => Component;
 
         public static Intent CreateChooser(Intent target, string title) => new Intent(ActionChooser).PutExtra(ExtraIntent, target).PutExtra(ExtraTitle, title);
@@ -311,7 +261,6 @@ namespace Android.Content
         public ComponentName(Context pkg, Java.Lang.Class cls) : this(pkg?.PackageName, cls?.Name) { }
         public string PackageName { get; }
         public string ClassName { get; }
-        public string ShortClassName => ClassName;
         public Type ManagedType { get; }
         public string FlattenToString() => PackageName + "/" + ClassName;
         public override string ToString() => "ComponentInfo{" + FlattenToString() + "}";
@@ -341,7 +290,6 @@ namespace Android.Content
         protected BroadcastReceiver() { }
         protected BroadcastReceiver(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public abstract void OnReceive(Context context, Intent intent);
-        public bool IsOrderedBroadcast => false;
         public int ResultCode { get; set; }
 
         internal static void Register(BroadcastReceiver receiver, IntentFilter filter) { lock (registered) registered.Add((receiver, filter)); }
@@ -371,9 +319,6 @@ namespace Android.Content
     public class ContentResolver : Java.Lang.Object
     {
         internal static readonly ContentResolver Default = new ContentResolver();
-        public const string SchemeContent = "content";
-        public const string SchemeFile = "file";
-        public const string SchemeAndroidResource = "android.resource";
         public virtual Stream OpenInputStream(Android.Net.Uri uri)
         {
             var path = uri?.Path;
@@ -390,7 +335,6 @@ namespace Android.Content
         public virtual Android.Net.Uri Insert(Android.Net.Uri url, ContentValues values) => null;
         public virtual int Delete(Android.Net.Uri url, string where, string[] selectionArgs) => 0;
         public virtual void NotifyChange(Android.Net.Uri uri, Android.Database.ContentObserver observer) { }
-        public virtual void TakePersistableUriPermission(Android.Net.Uri uri, ActivityFlags modeFlags) { }
     }
 
     [Register("android/content/ContentValues", DoNotGenerateAcw = true)]
@@ -401,7 +345,6 @@ namespace Android.Content
         public void Put(string key, int value) => values[key] = value;
         public void Put(string key, long value) => values[key] = value;
         public void Put(string key, bool value) => values[key] = value;
-        public string GetAsString(string key) => values.TryGetValue(key, out var v) ? v?.ToString() : null;
     }
 
     public interface ISharedPreferences : IJavaObject
@@ -522,9 +465,6 @@ namespace Android.Content
         public string Label { get; }
         public int ItemCount => items.Count;
         public Item GetItemAt(int index) => items[index];
-        public void AddItem(Item item) => items.Add(item);
-        public static ClipData NewPlainText(string label, string text) => new ClipData(label, new[] { "text/plain" }, new Item(text));
-        public static ClipData NewUri(ContentResolver resolver, string label, Android.Net.Uri uri) => new ClipData(label, null, new Item(uri));
 
         public sealed class Item : Java.Lang.Object
         {

@@ -28,7 +28,6 @@ namespace Android.Database
     public abstract class ContentObserver : Java.Lang.Object
     {
         protected ContentObserver(Android.OS.Handler handler) { }
-        public virtual void OnChange(bool selfChange) { }
     }
 
     [Register("android/database/DataSetObserver", DoNotGenerateAcw = true)]

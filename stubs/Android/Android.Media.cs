@@ -29,7 +29,6 @@ namespace Android.Media
             readonly AudioAttributes a = new AudioAttributes();
             public virtual Builder SetUsage(AudioUsageKind usage) { a.Usage = usage; return this; }
             public virtual Builder SetContentType(AudioContentType contentType) { a.ContentType = contentType; return this; }
-            public virtual Builder SetLegacyStreamType(Stream streamType) => this;
             public virtual AudioAttributes Build() => a;
         }
     }
@@ -58,7 +57,6 @@ namespace Android.Media
         public virtual void SetDataSource(Context context, Android.Net.Uri uri, IDictionary<string, string> headers) => DataSource = uri?.ToString();
         public virtual void SetDataSource(Java.IO.FileDescriptor fd) => DataSource = fd?.ToString();
         public virtual void SetAudioAttributes(AudioAttributes attributes) { }
-        public virtual void SetAudioStreamType(Stream streamtype) { }
         public virtual void SetWakeMode(Context context, WakeLockFlags mode) { }
         public virtual void SetVolume(float leftVolume, float rightVolume) { }
         public virtual void Prepare()
@@ -67,7 +65,6 @@ namespace Android.Media
             preparedListener?.OnPrepared(this);
             Prepared?.Invoke(this, EventArgs.Empty);
         }
-        public virtual void PrepareAsync() => Android.OS.Looper.MainLooper.Post(Prepare);
         public virtual void Start() => IsPlaying = true;
         public virtual void Pause() => IsPlaying = false;
         public virtual void Stop() { IsPlaying = false; position = 0; }
@@ -112,9 +109,6 @@ namespace Android.Media
         public virtual void SetAudioSource(AudioSource audioSource) { }
         public virtual void SetOutputFormat(OutputFormat outputFormat) { }
         public virtual void SetAudioEncoder(AudioEncoder audioEncoder) { }
-        public virtual void SetAudioEncodingBitRate(int bitRate) { }
-        public virtual void SetAudioSamplingRate(int samplingRate) { }
-        public virtual void SetAudioChannels(int numChannels) { }
         public virtual void SetMaxDuration(int maxDurationMs) { }
         public virtual void SetOutputFile(string path) => outputFile = path;
         public virtual void SetOnInfoListener(IOnInfoListener listener) => infoListener = listener;
@@ -134,16 +128,9 @@ namespace Android.Media
     {
         public const string MetadataKeyTitle = "android.media.metadata.TITLE";
         public const string MetadataKeyArtist = "android.media.metadata.ARTIST";
-        public const string MetadataKeyAlbum = "android.media.metadata.ALBUM";
-        public const string MetadataKeyDuration = "android.media.metadata.DURATION";
         public const string MetadataKeyMediaId = "android.media.metadata.MEDIA_ID";
-        public const string MetadataKeyMediaUri = "android.media.metadata.MEDIA_URI";
         public const string MetadataKeyDisplayTitle = "android.media.metadata.DISPLAY_TITLE";
         public const string MetadataKeyDisplaySubtitle = "android.media.metadata.DISPLAY_SUBTITLE";
-        public const string MetadataKeyDisplayIconUri = "android.media.metadata.DISPLAY_ICON_URI";
-        public const string MetadataKeyAlbumArt = "android.media.metadata.ALBUM_ART";
-        public const string MetadataKeyAlbumArtUri = "android.media.metadata.ALBUM_ART_URI";
-        public const string MetadataKeyArtUri = "android.media.metadata.ART_URI";
         readonly Bundle values = new Bundle();
         public string GetString(string key) => values.GetString(key);
         public long GetLong(string key) => values.GetLong(key);
@@ -170,7 +157,6 @@ namespace Android.Media
         public string Title { get; }
         public string Subtitle { get; }
         public Java.Lang.ICharSequence TitleFormatted => Title == null ? null : new Java.Lang.String(Title);
-        public Java.Lang.ICharSequence SubtitleFormatted => Subtitle == null ? null : new Java.Lang.String(Subtitle);
     }
 
     [Register("android/media/MediaMetadataRetriever", DoNotGenerateAcw = true)]
@@ -182,7 +168,6 @@ namespace Android.Media
         /// <summary>No decoder: every key is unknown.</summary>
         public virtual string ExtractMetadata(MetadataKey keyCode) => null;
         public virtual Android.Graphics.Bitmap GetFrameAtTime(long timeUs) => null;
-        public virtual Android.Graphics.Bitmap FrameAtTime => null;
         public virtual void Release() { }
     }
 
@@ -203,7 +188,6 @@ namespace Android.Media
         public ExifInterface(string filename) { }
         public ExifInterface(System.IO.Stream inputStream) { }
         public virtual int GetAttributeInt(string tag, int defaultValue) => defaultValue;
-        public virtual string GetAttribute(string tag) => null;
     }
 
     public enum Orientation { Undefined = 0, Normal = 1, Rotate90 = 6, Rotate180 = 3, Rotate270 = 8 }
@@ -228,7 +212,6 @@ namespace Android.Media.Session
             readonly PlaybackState s = new PlaybackState();
             public Builder() { }
             public Builder(PlaybackState from) { if (from != null) { s.State = from.State; s.Position = from.Position; s.Actions = from.Actions; s.PlaybackSpeed = from.PlaybackSpeed; } }
-            public Builder SetState(PlaybackStateCode state, long position, float playbackSpeed) { s.State = state; s.Position = position; s.PlaybackSpeed = playbackSpeed; return this; }
             public Builder SetActions(long actions) { s.Actions = actions; return this; }
             public PlaybackState Build() => new Builder(s).s;
         }
@@ -246,10 +229,6 @@ namespace Android.Media.Session
         internal PlaybackState State { get; private set; }
         internal MediaMetadata Metadata { get; private set; }
         internal Android.App.PendingIntent Activity { get; private set; }
-        public void SetCallback(Callback callback) => SessionCallback = callback;
-        public void SetPlaybackState(PlaybackState state) => State = state;
-        public void SetMetadata(MediaMetadata metadata) => Metadata = metadata;
-        public void SetSessionActivity(Android.App.PendingIntent pi) => Activity = pi;
         public void SetFlags(MediaSessionFlags flags) { }
         public void Release() => Active = false;
 
@@ -273,7 +252,6 @@ namespace Android.Media.Session
             public virtual void OnSeekTo(long pos) { }
             public virtual void OnPlayFromMediaId(string mediaId, Bundle extras) { }
             public virtual void OnCustomAction(string action, Bundle extras) { }
-            public virtual bool OnMediaButtonEvent(Intent mediaButtonIntent) => false;
         }
     }
 
@@ -299,11 +277,7 @@ namespace Android.Media.Session
             public void Play() => callback?.OnPlay();
             public void Pause() => callback?.OnPause();
             public void Stop() => callback?.OnStop();
-            public void SkipToNext() => callback?.OnSkipToNext();
-            public void SkipToPrevious() => callback?.OnSkipToPrevious();
             public void SeekTo(long pos) => callback?.OnSeekTo(pos);
-            public void PlayFromMediaId(string mediaId, Bundle extras) => callback?.OnPlayFromMediaId(mediaId, extras);
-            public void SendCustomAction(string action, Bundle args) => callback?.OnCustomAction(action, args);
         }
     }
 }

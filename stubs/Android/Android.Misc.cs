@@ -24,8 +24,6 @@ namespace Android
             public const int StateFocused = 0x0101009c;
             public const int StateChecked = 0x010100a0;
             public const int StateEnabled = 0x0101009e;
-            public const int StatePressed = 0x010100a7;
-            public const int StateSelected = 0x010100a1;
             public const int StateActivated = 0x010102fe;
             public const int StateHovered = 0x01010367;
             public const int ActionBarSize = 0x010102eb;
@@ -77,13 +75,7 @@ namespace Android
     {
         public static class Permission
         {
-            public const string Camera = "android.permission.CAMERA";
-            public const string Internet = "android.permission.INTERNET";
-            public const string PostNotifications = "android.permission.POST_NOTIFICATIONS";
-            public const string ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE";
             public const string RecordAudio = "android.permission.RECORD_AUDIO";
-            public const string UseBiometric = "android.permission.USE_BIOMETRIC";
-            public const string UseFingerprint = "android.permission.USE_FINGERPRINT";
             public const string WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE";
         }
     }
@@ -99,9 +91,6 @@ namespace Android.Provider
 
     public static class MediaStore
     {
-        public const string ActionImageCapture = "android.media.action.IMAGE_CAPTURE";
-        public const string ActionVideoCapture = "android.media.action.VIDEO_CAPTURE";
-        public const string ExtraOutput = "output";
 
         public interface IMediaColumns
         {
@@ -110,7 +99,6 @@ namespace Android.Provider
             public const string MimeType = "mime_type";
             public const string Size = "_size";
             public const string Data = "_data";
-            public const string DateAdded = "date_added";
             public const string Duration = "duration";
             public const string Width = "width";
             public const string Height = "height";
@@ -190,7 +178,6 @@ namespace Android.Graphics.Drawables
         public override int IntrinsicWidth => IntrinsicWidthValue;
         public override int IntrinsicHeight => IntrinsicHeightValue;
         public virtual void SetIntrinsicWidth(int width) => IntrinsicWidthValue = width;
-        public virtual void SetIntrinsicHeight(int height) => IntrinsicHeightValue = height;
         public override void Draw(Canvas canvas)
         {
             Shape?.Resize(Bounds.Width(), Bounds.Height());
@@ -206,7 +193,6 @@ namespace Android.Transitions
     {
         public virtual long Duration { get; set; } = -1;
         public virtual Transition SetDuration(long duration) { Duration = duration; return this; }
-        public virtual Transition AddTarget(View target) => this;
         public virtual Android.Animation.ITimeInterpolator Interpolator { get; set; }
         public virtual Transition SetInterpolator(Android.Animation.ITimeInterpolator interpolator) { Interpolator = interpolator; return this; }
     }
@@ -217,8 +203,6 @@ namespace Android.Transitions
         readonly List<Transition> transitions = new List<Transition>();
         public virtual TransitionOrdering Ordering { get; set; }
         public virtual TransitionSet AddTransition(Transition transition) { transitions.Add(transition); return this; }
-        public virtual TransitionSet SetOrdering(TransitionOrdering ordering) { Ordering = ordering; return this; }
-        public virtual int TransitionCount => transitions.Count;
     }
 
     public enum TransitionOrdering { Together = 0, Sequential = 1 }
@@ -266,8 +250,6 @@ namespace Android.Animation
         public virtual void SetIntValues(params int[] values) => this.values = values.Cast<object>().ToArray();
         public virtual void SetFloatValues(params float[] values) => this.values = values.Cast<object>().ToArray();
         public virtual void AddUpdateListener(IAnimatorUpdateListener listener) => updateListeners.Add(listener);
-        public virtual void RemoveUpdateListener(IAnimatorUpdateListener listener) => updateListeners.Remove(listener);
-        public virtual void RemoveAllUpdateListeners() => updateListeners.Clear();
         public event EventHandler<AnimatorUpdateEventArgs> Update;
 
         /// <summary>Steps through the first and the last value, telling the update listeners of each.</summary>
@@ -330,8 +312,6 @@ namespace Android.Animation
     public sealed class AnimatorSet : Animator
     {
         readonly List<Animator> items = new List<Animator>();
-        public void PlayTogether(params Animator[] items) => this.items.AddRange(items);
-        public void PlaySequentially(params Animator[] items) => this.items.AddRange(items);
         public new AnimatorSet SetDuration(long duration) { Duration = duration; return this; }
         protected override void RunToEnd() { foreach (var a in items) a.Start(); }
     }
@@ -344,7 +324,6 @@ namespace Android.OS
     public abstract class AsyncTask<TParams, TProgress, TResult> : Java.Lang.Object
     {
         protected AsyncTask() { }
-        public AsyncTaskStatus GetStatus() => status;
         AsyncTaskStatus status = AsyncTaskStatus.Pending;
         public bool IsCancelled { get; private set; }
         protected abstract TResult RunInBackground(params TParams[] @params);
@@ -401,10 +380,7 @@ namespace Android.Database
         public bool IsClosed { get; private set; }
         public bool MoveToFirst() => MoveToPosition(0);
         public bool MoveToNext() => MoveToPosition(position + 1);
-        public bool MoveToPrevious() => MoveToPosition(position - 1);
-        public bool MoveToLast() => MoveToPosition(rows.Count - 1);
         public bool MoveToPosition(int p) { position = Math.Max(-1, Math.Min(rows.Count, p)); return position >= 0 && position < rows.Count; }
-        public bool IsAfterLast => position >= rows.Count;
         public int GetColumnIndex(string columnName) => Array.IndexOf(columns, columnName);
         public int GetColumnIndexOrThrow(string columnName) { var i = GetColumnIndex(columnName); if (i < 0) throw new Java.Lang.IllegalArgumentException("column '" + columnName + "' does not exist"); return i; }
         object Value(int columnIndex) { var v = rows[position][columnIndex]; return v is Android.OS.JavaObjectWrapper w ? w.Value : v; }
@@ -424,8 +400,6 @@ namespace Android.Locations
     {
         public Location(string provider) { Provider = provider; }
         public virtual string Provider { get; }
-        public virtual double Latitude { get; set; }
-        public virtual double Longitude { get; set; }
     }
 }
 

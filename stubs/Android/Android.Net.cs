@@ -18,8 +18,6 @@ namespace Android.Net
         public static readonly Uri Empty = Parse("");
         public static Uri Parse(string uriString) => new StringUri(uriString);
         public static Uri FromFile(Java.IO.File file) => Parse("file://" + file.AbsolutePath);
-        public static Uri FromParts(string scheme, string ssp, string fragment) => Parse(scheme + ":" + ssp + (fragment != null ? "#" + fragment : ""));
-        public static Uri WithAppendedPath(Uri baseUri, string pathSegment) => Parse(baseUri.ToString().TrimEnd('/') + "/" + System.Uri.EscapeDataString(pathSegment));
         public static string Encode(string s) => s == null ? null : System.Uri.EscapeDataString(s);
         public static string Decode(string s) => s == null ? null : System.Uri.UnescapeDataString(s);
 
@@ -41,21 +39,10 @@ namespace Android.Net
         public virtual string Fragment => parsed == null ? null : (parsed.Fragment.Length > 1 ? System.Uri.UnescapeDataString(parsed.Fragment.Substring(1)) : null);
         public virtual string Authority => parsed?.Authority;
         public virtual string UserInfo => parsed?.UserInfo;
-        public virtual string SchemeSpecificPart { get { int i = text.IndexOf(':'); return i >= 0 ? text.Substring(i + 1) : text; } }
         public virtual string LastPathSegment => PathSegments.LastOrDefault();
         public virtual IList<string> PathSegments => (Path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).ToList();
-        public virtual bool IsAbsolute => Scheme != null;
-        public virtual bool IsRelative => Scheme == null;
-        public virtual bool IsHierarchical => parsed != null;
 
         public virtual string GetQueryParameter(string key) => QueryPairs().Where(p => p.key == key).Select(p => p.value).FirstOrDefault();
-        public virtual IList<string> GetQueryParameters(string key) => QueryPairs().Where(p => p.key == key).Select(p => p.value).ToList();
-        public virtual ICollection<string> QueryParameterNames => QueryPairs().Select(p => p.key).Distinct().ToList();
-        public virtual bool GetBooleanQueryParameter(string key, bool defaultValue)
-        {
-            var v = GetQueryParameter(key);
-            return v == null ? defaultValue : !(v == "false" || v == "0");
-        }
 
         IEnumerable<(string key, string value)> QueryPairs()
         {
@@ -70,7 +57,6 @@ namespace Android.Net
             }
         }
 
-        public virtual Builder BuildUpon() => new Builder(text);
         public override string ToString() => text;
         public override bool Equals(Java.Lang.Object obj) => obj is Uri u && u.text == text;
         public override int JavaHashCode() => text.GetHashCode();
@@ -98,13 +84,8 @@ namespace Android.Net
             }
             public Builder Scheme(string scheme) { this.scheme = scheme; return this; }
             public Builder Authority(string authority) { this.authority = authority; return this; }
-            public Builder EncodedAuthority(string authority) { this.authority = authority; return this; }
             public Builder Path(string path) { this.path = path; return this; }
             public Builder EncodedPath(string path) { this.path = path; return this; }
-            public Builder AppendPath(string segment) { path = path.TrimEnd('/') + "/" + System.Uri.EscapeDataString(segment); return this; }
-            public Builder AppendEncodedPath(string segment) { path = path.TrimEnd('/') + "/" + segment.TrimStart('/'); return this; }
-            public Builder AppendQueryParameter(string key, string value) { query.Add(System.Uri.EscapeDataString(key) + "=" + System.Uri.EscapeDataString(value ?? "")); return this; }
-            public Builder ClearQuery() { query.Clear(); return this; }
             public Builder Fragment(string fragment) { this.fragment = fragment; return this; }
             public Uri Build()
             {

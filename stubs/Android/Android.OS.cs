@@ -28,15 +28,11 @@ namespace Android.OS
         public void WriteString(string val) => items.Add(val);
         public void WriteInt(int val) => items.Add(val);
         public void WriteLong(long val) => items.Add(val);
-        public void WriteDouble(double val) => items.Add(val);
-        public void WriteByte(sbyte val) => items.Add(val);
         public void WriteParcelable(IParcelable p, ParcelableWriteFlags parcelableFlags) => items.Add(p);
         public Java.Lang.Object ReadParcelable(Java.Lang.ClassLoader loader) => items[position++] as Java.Lang.Object;
         public string ReadString() => (string)items[position++];
         public int ReadInt() => (int)items[position++];
         public long ReadLong() => (long)items[position++];
-        public double ReadDouble() => (double)items[position++];
-        public sbyte ReadByte() => (sbyte)items[position++];
     }
 
     [Register("android/os/BaseBundle", DoNotGenerateAcw = true)]
@@ -51,7 +47,6 @@ namespace Android.OS
 
         public virtual int Size() => map.Count;
         public virtual bool IsEmpty => map.Count == 0;
-        public virtual ICollection<string> KeySet() => map.Keys.ToList();
         public virtual bool ContainsKey(string key) => map.ContainsKey(key);
         public virtual void Remove(string key) => map.Remove(key);
         public virtual void Clear() => map.Clear();
@@ -112,8 +107,6 @@ namespace Android.OS
         public void PutSerializable(string key, Java.IO.ISerializable value) => map[key] = value;
         public void PutCharSequence(string key, Java.Lang.ICharSequence value) => map[key] = value;
         public void PutStringArrayList(string key, IList<string> value) => map[key] = value;
-        public void PutIntArray(string key, int[] value) => map[key] = value;
-        public void PutByteArray(string key, byte[] value) => map[key] = value;
         public float GetFloat(string key) => Read(key, 0f);
         public float GetFloat(string key, float defaultValue) => Read(key, defaultValue);
         public Bundle GetBundle(string key) => Read<Bundle>(key, null);
@@ -124,7 +117,6 @@ namespace Android.OS
         public Java.Lang.ICharSequence GetCharSequence(string key) => Read<Java.Lang.ICharSequence>(key, null);
         public IList<string> GetStringArrayList(string key) => Read<IList<string>>(key, null);
         public int[] GetIntArray(string key) => Read<int[]>(key, null);
-        public byte[] GetByteArray(string key) => Read<byte[]>(key, null);
         public int DescribeContents() => 0;
         public void WriteToParcel(Parcel dest, ParcelableWriteFlags flags) { }
         public override string ToString() => "Bundle[" + string.Join(", ", map.Select(kv => kv.Key + "=" + kv.Value)) + "]";
@@ -150,7 +142,6 @@ namespace Android.OS
         public static Looper MyLooper() => current ?? (System.Environment.CurrentManagedThreadId == MainThreadId ? main : null);
         public static void Prepare() => current ??= new Looper(System.Threading.SynchronizationContext.Current);
         public Java.Lang.Thread Thread => new Java.Lang.Thread();
-        public bool IsCurrentThread => MyLooper() == this;
 
         internal void Post(Action action)
         {
@@ -199,15 +190,11 @@ namespace Android.OS
         public bool Post(Java.Lang.IRunnable r) { Schedule(r, 0, r.Run); return true; }
         public bool PostDelayed(Action action, long delayMillis) { Schedule(action, delayMillis, action); return true; }
         public bool PostDelayed(Java.Lang.IRunnable r, long delayMillis) { Schedule(r, delayMillis, r.Run); return true; }
-        public bool PostAtFrontOfQueue(Action action) => Post(action);
         public void RemoveCallbacks(Action action) { lock (cancelled) cancelled.Add(action); }
         public void RemoveCallbacks(Java.Lang.IRunnable r) { lock (cancelled) cancelled.Add(r); }
-        public void RemoveCallbacksAndMessages(Java.Lang.Object token) { lock (cancelled) { generation++; cancelled.Clear(); } }
         public void RemoveMessages(int what) { lock (cancelled) cancelled.Add(what); }
         public bool SendMessage(Message msg) { msg.Target = this; Schedule(msg.What, 0, () => DispatchMessage(msg)); return true; }
         public bool SendMessageDelayed(Message msg, long delayMillis) { msg.Target = this; Schedule(msg.What, delayMillis, () => DispatchMessage(msg)); return true; }
-        public bool SendEmptyMessage(int what) => SendMessage(new Message { What = what });
-        public bool SendEmptyMessageDelayed(int what, long delayMillis) => SendMessageDelayed(new Message { What = what }, delayMillis);
         public Message ObtainMessage() => new Message { Target = this };
         public Message ObtainMessage(int what) => new Message { What = what, Target = this };
         public Message ObtainMessage(int what, Java.Lang.Object obj) => new Message { What = what, Obj = obj, Target = this };
@@ -217,15 +204,12 @@ namespace Android.OS
     public sealed class Message : Java.Lang.Object
     {
         public int What { get; set; }
-        public int Arg1 { get; set; }
-        public int Arg2 { get; set; }
         public Java.Lang.Object Obj { get; set; }
         public Bundle Data { get; set; }
         public Handler Target { get; set; }
         public Java.Lang.IRunnable Callback { get; set; }
         public static Message Obtain() => new Message();
         public static Message Obtain(Handler h, int what) => new Message { Target = h, What = what };
-        public void SendToTarget() => Target?.SendMessage(this);
     }
 
     public enum BuildVersionCodes
@@ -237,30 +221,22 @@ namespace Android.OS
     public static partial class Build
     {
         public static string Brand { get; set; } = "generic";
-        public static string Manufacturer { get; set; } = "generic";
         public static string Model { get; set; } = "stand-in";
         public static string Device { get; set; } = "generic";
         public static string Product { get; set; } = "generic";
         public static string Hardware { get; set; } = "generic";
         public static string Fingerprint { get; set; } = "generic/stand-in";
         public static string Board { get; set; } = "generic";
-        public static string Bootloader { get; set; } = "unknown";
         public static string Host { get; set; } = "localhost";
         public static string Id { get; set; } = "standin";
         public static string Tags { get; set; } = "release-keys";
         public static string Type { get; set; } = "user";
-        public static string Serial { get; set; } = "unknown";
         public static string Display { get; set; } = "stand-in";
-        public static string Radio { get; set; } = "unknown";
-        public static string[] SupportedAbis { get; set; } = { "x86_64" };
 
         public static class VERSION
         {
             public static BuildVersionCodes SdkInt { get; set; } = BuildVersionCodes.UpsideDownCake;
             public static string Release { get; set; } = "14";
-            public static string Incremental { get; set; } = "1";
-            public static string Codename { get; set; } = "REL";
-            public static string Sdk => ((int)SdkInt).ToString();
         }
     }
 
@@ -268,23 +244,15 @@ namespace Android.OS
     public class Environment : Java.Lang.Object
     {
         public const string MediaMounted = "mounted";
-        public static string DirectoryPictures = "Pictures";
         public static string DirectoryDownloads = "Download";
-        public static string DirectoryDocuments = "Documents";
-        public static string DirectoryDcim = "DCIM";
         public static string DirectoryMovies = "Movies";
-        public static string DirectoryMusic = "Music";
-        public static string ExternalStorageState => MediaMounted;
         public static Java.IO.File ExternalStorageDirectory => new Java.IO.File(Path.Combine(Android.Content.ContextWrapper.DataDirectory, "sdcard"));
-        public static Java.IO.File GetExternalStoragePublicDirectory(string type) => new Java.IO.File(Path.Combine(ExternalStorageDirectory.AbsolutePath, type ?? ""));
         public static Java.IO.File DataDirectory => new Java.IO.File(Android.Content.ContextWrapper.DataDirectory);
-        public static bool IsExternalStorageManager => false;
     }
 
     public static class Process
     {
         public static int MyPid() => System.Environment.ProcessId;
-        public static int MyUid() => 10000;
         public static void KillProcess(int pid) { }
     }
 

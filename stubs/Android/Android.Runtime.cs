@@ -19,7 +19,6 @@ namespace Android.Runtime
         public string Signature { get; set; }
         public string Connector { get; set; }
         public bool DoNotGenerateAcw { get; set; }
-        public int ApiSince { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.All)]
@@ -244,7 +243,6 @@ namespace Android.Runtime
         // References
         public static IntPtr NewGlobalRef(IntPtr jobject) => jobject;
         public static void DeleteGlobalRef(IntPtr jobject) { }
-        public static IntPtr NewLocalRef(IntPtr jobject) => jobject;
 
         public static void DeleteLocalRef(IntPtr jobject)
         {
@@ -260,7 +258,6 @@ namespace Android.Runtime
         }
 
         public static IntPtr ToLocalJniHandle(IJavaObject value) => value == null ? IntPtr.Zero : value.Handle;
-        public static IntPtr ToJniHandle(IJavaObject value) => ToLocalJniHandle(value);
 
         // Creation
         public static unsafe IntPtr StartCreateInstance(Type type, string jniCtorSignature, JValue* constructorParameters)
@@ -369,7 +366,6 @@ namespace Android.Runtime
         public static unsafe void CallVoidMethod(IntPtr jobject, IntPtr jmethod) => Invoke(jobject, jmethod, (JValue*)null);
         public static unsafe void CallVoidMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => Invoke(jobject, jmethod, parms);
         public static void CallVoidMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => Invoke(jobject, jmethod, parms);
-        public static void CallNonvirtualVoidMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => Invoke(jobject, jmethod, parms);
         public static unsafe IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod) => AsHandle(Invoke(jobject, jmethod, (JValue*)null));
         public static unsafe IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => AsHandle(Invoke(jobject, jmethod, parms));
         public static IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => AsHandle(Invoke(jobject, jmethod, parms));
@@ -406,8 +402,6 @@ namespace Android.Runtime
         public static void SetField(IntPtr jobject, IntPtr jfieldID, int val) => SetFieldValue(jobject, jfieldID, val);
         public static void SetField(IntPtr jobject, IntPtr jfieldID, bool val) => SetFieldValue(jobject, jfieldID, val);
         public static void SetField(IntPtr jobject, IntPtr jfieldID, IntPtr val) => SetFieldValue(jobject, jfieldID, Resolve(val));
-        public static int GetIntField(IntPtr jobject, IntPtr jfieldID)
-            => members.TryGetValue(jfieldID, out var m) && Get(jobject)?.Fields.GetValueOrDefault("field:" + m.Name) is int i ? i : 0;
 
         // Strings and arrays
         public static IntPtr NewString(string text) => text == null ? IntPtr.Zero : ToHandle(text);

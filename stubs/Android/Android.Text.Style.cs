@@ -183,8 +183,6 @@ namespace Android.Text
             if (trim > 0) result.Delete(s.Length - trim, s.Length);
             return result;
         }
-        public static string ToHtml(ISpanned text) => System.Net.WebUtility.HtmlEncode(text?.ToString() ?? "");
-        public static string EscapeHtml(Java.Lang.ICharSequence text) => System.Net.WebUtility.HtmlEncode(text?.ToString() ?? "");
     }
 }
 
@@ -233,7 +231,6 @@ namespace Android.Text.Format
 {
     public static class DateUtils
     {
-        public const long SecondInMillis = 1000, MinuteInMillis = 60000, HourInMillis = 3600000, DayInMillis = 86400000, WeekInMillis = 604800000;
 
         /// <summary>"MM:SS", or "H:MM:SS" from an hour on.</summary>
         public static string FormatElapsedTime(long elapsedSeconds)
@@ -242,11 +239,9 @@ namespace Android.Text.Format
             return h > 0 ? $"{h}:{m:00}:{s:00}" : $"{m:00}:{s:00}";
         }
 
-        public static bool IsToday(long when) => DateTimeOffset.FromUnixTimeMilliseconds(when).LocalDateTime.Date == DateTime.Today;
     }
 
     public static class DateFormat
     {
-        public static bool Is24HourFormat(Android.Content.Context context) => true;
     }
 }

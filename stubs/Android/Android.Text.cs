@@ -156,17 +156,12 @@ namespace Android.Text
         public TextPaint(PaintFlags flags) : base(flags) { }
         public virtual Color LinkColor { get; set; }
         public virtual int BgColor { get; set; }
-        public virtual float BaselineShift { get; set; }
     }
 
     [Register("android/text/Layout", DoNotGenerateAcw = true)]
     public abstract class Layout : Java.Lang.Object
     {
         public abstract int LineCount { get; }
-        public virtual int GetEllipsisCount(int line) => 0;
-        public virtual int GetLineEnd(int line) => 0;
-        public virtual int GetLineStart(int line) => 0;
-        public virtual float GetLineWidth(int line) => 0;
         public enum Alignment { AlignNormal = 0, AlignOpposite = 1, AlignCenter = 2 }
     }
 
@@ -192,14 +187,6 @@ namespace Android.Text
         public static string Join(string delimiter, IEnumerable<object> tokens) => string.Join(delimiter, tokens);
         public static bool Equals(string a, string b) => a == b;
         public static string HtmlEncode(string s) => System.Net.WebUtility.HtmlEncode(s);
-        public static ICharSequence Concat(params ICharSequence[] text)
-        {
-            var b = new SpannableStringBuilder();
-            foreach (var t in text) b.Append(t);
-            return b;
-        }
-        public static ICharSequence EllipsizeFormatted(ICharSequence text, TextPaint p, float avail, TruncateAt where) => text;
-        public static bool IsDigitsOnly(string str) => str != null && str.All(char.IsDigit);
 
         [Register("android/text/TextUtils$TruncateAt", DoNotGenerateAcw = true)]
         public sealed class TruncateAt : Java.Lang.Object

@@ -20,7 +20,6 @@ namespace Android.Util
         public int WidthPixels { get; set; } = 1080;
         public int HeightPixels { get; set; } = 2340;
         public float Xdpi { get; set; } = 420f;
-        public float Ydpi { get; set; } = 420f;
     }
 
     public enum DisplayMetricsDensity { Low = 120, Medium = 160, High = 240, Xhigh = 320, D420 = 420, Xxhigh = 480, Xxxhigh = 640, Default = 160 }
@@ -31,7 +30,6 @@ namespace Android.Util
     public class TypedValue : Java.Lang.Object
     {
         public int Data { get; set; }
-        public int ResourceId { get; set; }
         public DataType Type { get; set; }
         public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics)
         {
@@ -64,8 +62,6 @@ namespace Android.Util
         public static int Error(string tag, string msg) => Write("E", tag, msg);
         public static int Error(string tag, string msg, Java.Lang.Throwable tr) => Write("E", tag, msg, tr);
         public static int Verbose(string tag, string msg) => Write("V", tag, msg);
-        public static int Wtf(string tag, string msg) => Write("A", tag, msg);
-        public static bool IsLoggable(string tag, LogPriority level) => true;
     }
 
     public enum LogPriority { Verbose = 2, Debug = 3, Info = 4, Warn = 5, Error = 6, Assert = 7 }

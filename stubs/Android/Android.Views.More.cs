@@ -26,10 +26,8 @@ namespace Android.Views.InputMethods
     public sealed class InputMethodManager : Java.Lang.Object
     {
         public bool IsActive => false;
-        public bool IsAcceptingText => false;
         public bool HideSoftInputFromWindow(Android.OS.IBinder windowToken, HideSoftInputFlags flags) => true;
         public bool ShowSoftInput(View view, ShowFlags flags) => true;
-        public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) { }
     }
 }
 
@@ -45,8 +43,6 @@ namespace Android.Views.Animations
         protected Animation(Context context, Android.Util.IAttributeSet attrs) { }
         public virtual long Duration { get; set; }
         public virtual long StartOffset { get; set; }
-        public virtual bool FillAfter { get; set; }
-        public virtual bool FillBefore { get; set; }
         public virtual int RepeatCount { get; set; }
         public virtual RepeatMode RepeatMode { get; set; }
         public virtual IInterpolator Interpolator { get; set; }
@@ -55,7 +51,6 @@ namespace Android.Views.Animations
         public virtual void SetAnimationListener(IAnimationListener listener) => this.listener = listener;
         public event EventHandler<AnimationStartEventArgs> AnimationStart;
         public event EventHandler<AnimationEndEventArgs> AnimationEnd;
-        public event EventHandler<AnimationRepeatEventArgs> AnimationRepeat;
         public virtual void Start() { }
         public virtual void Cancel() => cancelled = true;
         public virtual void Reset() { HasStarted = HasEnded = cancelled = false; }
@@ -103,8 +98,6 @@ namespace Android.Views.Animations
     {
         /// <summary>An animation resource gives an animation that changes nothing: no resource files are read.</summary>
         public static Animation LoadAnimation(Context context, int id) => new AlphaAnimation(1f, 1f);
-        public static IInterpolator LoadInterpolator(Context context, int id) => new LinearInterpolator();
-        public static long CurrentAnimationTimeMillis() => Java.Lang.JavaSystem.CurrentTimeMillis();
     }
 
     [Register("android/view/animation/AlphaAnimation", DoNotGenerateAcw = true)]
@@ -141,7 +134,6 @@ namespace Android.Animation
     {
         readonly List<IAnimatorListener> listeners = new List<IAnimatorListener>();
         public virtual long Duration { get; set; }
-        public virtual long StartDelay { get; set; }
         public virtual bool IsRunning { get; protected set; }
         public virtual bool IsStarted => IsRunning;
         public virtual ITimeInterpolator Interpolator { get; set; }
@@ -150,7 +142,6 @@ namespace Android.Animation
         public virtual void SetTarget(Java.Lang.Object target) { }
         public virtual void AddListener(IAnimatorListener listener) => listeners.Add(listener);
         public virtual void RemoveListener(IAnimatorListener listener) => listeners.Remove(listener);
-        public virtual void RemoveAllListeners() => listeners.Clear();
         public event EventHandler AnimationStart;
         public event EventHandler AnimationEnd;
         public event EventHandler AnimationCancel;
@@ -195,8 +186,6 @@ namespace Android.Animation
     [Register("android/animation/LayoutTransition", DoNotGenerateAcw = true)]
     public class LayoutTransition : Java.Lang.Object
     {
-        public virtual void EnableTransitionType(LayoutTransitionType transitionType) { }
-        public virtual void DisableTransitionType(LayoutTransitionType transitionType) { }
     }
 
     public enum LayoutTransitionType { ChangeAppearing = 0, ChangeDisappearing = 1, Appearing = 2, Disappearing = 3, Changing = 4 }
@@ -212,8 +201,6 @@ namespace Android.Views
         public GestureDetector(Context context, IOnGestureListener listener) { this.listener = listener; }
         public GestureDetector(IOnGestureListener listener) { this.listener = listener; }
         public GestureDetector(Context context, IOnGestureListener listener, Android.OS.Handler handler) : this(context, listener) { }
-        public virtual bool IsLongpressEnabled { get; set; } = true;
-        public virtual void SetOnDoubleTapListener(IOnDoubleTapListener onDoubleTapListener) { }
 
         /// <summary>Turns touch events into gestures: a down, then a single tap on an up near it, or a fling when it moved.</summary>
         public virtual bool OnTouchEvent(MotionEvent ev)

@@ -154,7 +154,6 @@ namespace Android.Views
         protected ContextThemeWrapper(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public int ThemeResId { get; private set; }
         public override void SetTheme(int resid) => ThemeResId = resid;
-        public virtual void ApplyOverrideConfiguration(Android.Content.Res.Configuration overrideConfiguration) { }
     }
 
     [Register("android/view/View", DoNotGenerateAcw = true)]
@@ -197,7 +196,6 @@ namespace Android.Views
         public virtual bool IsShown => Visibility == ViewStates.Visible;
         public virtual bool IsAttachedToWindow { get; private set; }
         public virtual bool IsLaidOut => Width > 0 || Height > 0;
-        public virtual bool IsInTouchMode => true;
         public virtual Java.Lang.Object Tag { get; set; }
         public virtual Java.Lang.Object GetTag(int key) { tags.TryGetValue(key, out var v); return v; }
         public virtual void SetTag(int key, Java.Lang.Object tag) => tags[key] = tag;
@@ -208,10 +206,6 @@ namespace Android.Views
         public virtual float ScaleX { get; set; } = 1f;
         public virtual float ScaleY { get; set; } = 1f;
         public virtual float Rotation { get; set; }
-        public virtual float RotationX { get; set; }
-        public virtual float RotationY { get; set; }
-        public virtual float PivotX { get; set; }
-        public virtual float PivotY { get; set; }
         public virtual float Elevation { get; set; }
         public virtual float GetX() => Left + TranslationX;
         public virtual float GetY() => Top + TranslationY;
@@ -232,31 +226,20 @@ namespace Android.Views
         public virtual int PaddingTop { get; private set; }
         public virtual int PaddingRight { get; private set; }
         public virtual int PaddingBottom { get; private set; }
-        public virtual int PaddingStart => PaddingLeft;
-        public virtual int PaddingEnd => PaddingRight;
         public virtual int ScrollX { get; set; }
         public virtual int ScrollY { get; set; }
         public virtual Drawable Background { get; set; }
         public virtual Android.Content.Res.ColorStateList BackgroundTintList { get; set; }
-        public virtual Android.Graphics.PorterDuff.Mode BackgroundTintMode { get; set; }
         public virtual Drawable Foreground { get; set; }
         public virtual IViewParent Parent { get; internal set; }
         public virtual View RootView { get { View v = this; while (v.Parent is View p) v = p; return v; } }
         public virtual string ContentDescription { get; set; }
-        public virtual Java.Lang.ICharSequence ContentDescriptionFormatted { get => ContentDescription == null ? null : new Java.Lang.String(ContentDescription); set => ContentDescription = value?.ToString(); }
         public virtual LayoutDirection LayoutDirection { get; set; }
         public virtual ImportantForAccessibility ImportantForAccessibility { get; set; }
         public virtual SystemUiFlags SystemUiFlags { get; set; }
-        public virtual StatusBarVisibility SystemUiVisibility { get; set; }
-        public virtual bool HapticFeedbackEnabled { get; set; }
-        public virtual bool SoundEffectsEnabled { get; set; }
-        public virtual bool NestedScrollingEnabled { get; set; }
-        public virtual bool VerticalScrollBarEnabled { get; set; }
-        public virtual bool HorizontalScrollBarEnabled { get; set; }
         public virtual bool ClipToOutline { get; set; }
         public virtual OverScrollMode OverScrollMode { get; set; }
         public virtual TextAlignment TextAlignment { get; set; }
-        public virtual ViewOutlineProvider OutlineProvider { get; set; }
         public virtual Android.Views.Animations.Animation Animation { get; set; }
         public virtual Handler Handler => new Handler(Looper.MainLooper);
         public virtual ViewTreeObserver ViewTreeObserver => treeObserver ??= new ViewTreeObserver();
@@ -283,19 +266,13 @@ namespace Android.Views
             return baseState;
         }
         public virtual void SetPadding(int left, int top, int right, int bottom) { PaddingLeft = left; PaddingTop = top; PaddingRight = right; PaddingBottom = bottom; }
-        public virtual void SetPaddingRelative(int start, int top, int end, int bottom) => SetPadding(start, top, end, bottom);
         public virtual void SetBackgroundColor(Color color) => Background = new ColorDrawable(color);
         public virtual void SetBackgroundResource(int resid) { BackgroundResource = resid; Background = Resources.GetDrawable(resid); }
         public int BackgroundResource { get; private set; }
         public virtual void SetBackgroundDrawable(Drawable background) => Background = background;
-        public virtual void SetMinimumHeight(int minHeight) => MinimumHeight = minHeight;
-        public virtual void SetMinimumWidth(int minWidth) => MinimumWidth = minWidth;
-        public virtual void SetLayerType(LayerType layerType, Paint paint) { }
         public virtual void SetOnClickListener(IOnClickListener l) { clickListener = l; Clickable = true; }
         public virtual void SetOnLongClickListener(IOnLongClickListener l) { longClickListener = l; LongClickable = true; }
         public virtual void SetOnTouchListener(IOnTouchListener l) => touchListener = l;
-        public virtual void SetOnFocusChangeListener(IOnFocusChangeListener l) => focusListener = l;
-        public virtual IOnFocusChangeListener OnFocusChangeListener { get => focusListener; set => focusListener = value; }
 
         // Events: raised by the matching Perform/Dispatch methods.
         public event EventHandler Click;
@@ -372,7 +349,6 @@ namespace Android.Views
             var mode = MeasureSpec.GetMode(measureSpec);
             return mode == MeasureSpecMode.Unspecified ? size : MeasureSpec.GetSize(measureSpec);
         }
-        public static int ResolveSize(int size, int measureSpec) => ResolveSizeAndState(size, measureSpec, 0);
         public static int ResolveSizeAndState(int size, int measureSpec, int childMeasuredState)
         {
             var mode = MeasureSpec.GetMode(measureSpec); var specSize = MeasureSpec.GetSize(measureSpec);
@@ -416,12 +392,9 @@ namespace Android.Views
         public virtual bool OnKeyLongPress(Keycode keyCode, KeyEvent e) => false;
         public virtual bool OnKeyMultiple(Keycode keyCode, int count, KeyEvent e) => false;
         public virtual bool OnCheckIsTextEditor() => false;
-        public virtual Android.Views.InputMethods.IInputConnection OnCreateInputConnection(Android.Views.InputMethods.EditorInfo outAttrs) => null;
         public virtual void InvalidateDrawable(Drawable who) => Invalidate();
         public virtual void ScheduleDrawable(Drawable who, Java.Lang.IRunnable what, long when) { }
         public virtual void UnscheduleDrawable(Drawable who, Java.Lang.IRunnable what) { }
-        protected virtual bool VerifyDrawable(Drawable who) => who == Background;
-        protected virtual void DrawableStateChanged() { }
         public virtual void ScrollTo(int x, int y) { int ox = ScrollX, oy = ScrollY; ScrollX = x; ScrollY = y; if (ox != x || oy != y) OnScrollChanged(x, y, ox, oy); }
         public virtual void ScrollBy(int x, int y) => ScrollTo(ScrollX + x, ScrollY + y);
         public virtual bool CanScrollVertically(int direction) => false;
@@ -430,21 +403,12 @@ namespace Android.Views
         public virtual void Invalidate() { }
         public virtual void PostInvalidate() { }
         public virtual void RequestLayout() { }
-        public virtual void ForceLayout() { }
         public virtual void RefreshDrawableState() { }
-        public virtual bool PerformHapticFeedback(HapticFeedbackConstants feedbackConstant) => false;
-        public virtual bool ShowContextMenu() => false;
         public virtual void BringToFront() { }
-        public virtual void SetWillNotDraw(bool willNotDraw) { }
-        public virtual void SetFitsSystemWindows(bool fitSystemWindows) { }
-        public virtual void RequestApplyInsets() { }
-        public virtual void SetOnApplyWindowInsetsListener(IOnApplyWindowInsetsListener listener) { }
         public virtual void GetLocationOnScreen(int[] outLocation) { if (outLocation?.Length >= 2) { outLocation[0] = (int)GetX(); outLocation[1] = (int)GetY(); } }
-        public virtual void GetLocationInWindow(int[] outLocation) => GetLocationOnScreen(outLocation);
         public virtual bool GetGlobalVisibleRect(Rect r) { r?.Set(Left, Top, Right, Bottom); return IsShown; }
         public virtual bool GetLocalVisibleRect(Rect r) { r?.Set(0, 0, Width, Height); return IsShown; }
         public virtual void GetHitRect(Rect outRect) => outRect?.Set(Left, Top, Right, Bottom);
-        public virtual void GetDrawingRect(Rect outRect) => outRect?.Set(ScrollX, ScrollY, ScrollX + Width, ScrollY + Height);
 
         public bool Post(Action action) { Handler.Post(action); return true; }
         public bool Post(Java.Lang.IRunnable action) { Handler.Post(action); return true; }
@@ -562,11 +526,8 @@ namespace Android.Views
         public virtual int ChildCount => children.Count;
         public virtual View GetChildAt(int index) => index >= 0 && index < children.Count ? children[index] : null;
         public virtual int IndexOfChild(View child) => children.IndexOf(child);
-        public virtual bool ClipChildren { get; set; } = true;
-        public virtual bool ClipToPadding { get; set; } = true;
         public virtual DescendantFocusability DescendantFocusability { get; set; }
         public virtual View FocusedChild => children.FirstOrDefault(c => c.HasFocus || (c is ViewGroup g && g.FocusedChild != null));
-        public virtual bool MotionEventSplittingEnabled { get; set; }
         public virtual Android.Animation.LayoutTransition LayoutTransition { get; set; }
 
         public event EventHandler<ChildViewAddedEventArgs> ChildViewAdded;
@@ -597,19 +558,13 @@ namespace Android.Views
         }
         public virtual void RemoveViewAt(int index) => RemoveView(GetChildAt(index));
         public virtual void RemoveAllViews() { foreach (var c in children.ToList()) RemoveView(c); }
-        public virtual void RemoveAllViewsInLayout() => RemoveAllViews();
-        public virtual void RemoveViews(int start, int count) { foreach (var c in children.Skip(start).Take(count).ToList()) RemoveView(c); }
         public virtual void UpdateViewLayout(View view, LayoutParams @params) { if (view != null) view.LayoutParameters = @params; }
         public virtual void OnViewAdded(View child) { }
         public virtual void OnViewRemoved(View child) { }
         public virtual void RequestDisallowInterceptTouchEvent(bool disallowIntercept) { }
         public virtual bool OnInterceptTouchEvent(MotionEvent ev) => false;
         protected virtual LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent);
-        public virtual LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent);
-        protected virtual bool CheckLayoutParams(LayoutParams p) => p != null;
         protected override void OnLayout(bool changed, int l, int t, int r, int b) { }
-        protected virtual void MeasureChildren(int widthMeasureSpec, int heightMeasureSpec) { foreach (var c in children) c.Measure(widthMeasureSpec, heightMeasureSpec); }
-        protected virtual void MeasureChild(View child, int parentWidthMeasureSpec, int parentHeightMeasureSpec) => child.Measure(parentWidthMeasureSpec, parentHeightMeasureSpec);
         public static int GetChildMeasureSpec(int spec, int padding, int childDimension)
             => childDimension >= 0 ? MeasureSpec.MakeMeasureSpec(childDimension, MeasureSpecMode.Exactly) : MeasureSpec.MakeMeasureSpec(Math.Max(0, MeasureSpec.GetSize(spec) - padding), MeasureSpec.GetMode(spec));
         public override bool DispatchTouchEvent(MotionEvent e) => OnInterceptTouchEvent(e) ? OnTouchEvent(e) : base.DispatchTouchEvent(e);
@@ -654,7 +609,6 @@ namespace Android.Views
         public partial class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public const int FillParent = -1;
             public const int WrapContent = -2;
             public LayoutParams(int width, int height) { Width = width; Height = height; }
             public LayoutParams(LayoutParams source) : this(source?.Width ?? WrapContent, source?.Height ?? WrapContent) { }
@@ -696,8 +650,6 @@ namespace Android.Views
         public virtual Context Context { get; }
         public static LayoutInflater FromContext(Context context) => From(context);
         public static LayoutInflater From(Context context) => context?.GetSystemService(Android.Content.Context.LayoutInflaterService) as LayoutInflater ?? new LayoutInflater(context);
-        public virtual LayoutInflater CloneInContext(Context newContext) => new LayoutInflater(newContext);
-        public virtual IFactory2 Factory2 { get; set; }
 
         public virtual View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
         public virtual View Inflate(int resource, ViewGroup root, bool attachToRoot)
@@ -732,15 +684,11 @@ namespace Android.Views
     {
         readonly List<IOnGlobalLayoutListener> layoutListeners = new List<IOnGlobalLayoutListener>();
         readonly List<IOnPreDrawListener> preDrawListeners = new List<IOnPreDrawListener>();
-        public bool IsAlive => true;
         public event EventHandler GlobalLayout;
         public event EventHandler<PreDrawEventArgs> PreDraw;
         public event EventHandler ScrollChanged;
         public void AddOnGlobalLayoutListener(IOnGlobalLayoutListener listener) => layoutListeners.Add(listener);
         public void RemoveOnGlobalLayoutListener(IOnGlobalLayoutListener victim) => layoutListeners.Remove(victim);
-        public void RemoveGlobalOnLayoutListener(IOnGlobalLayoutListener victim) => layoutListeners.Remove(victim);
-        public void AddOnPreDrawListener(IOnPreDrawListener listener) => preDrawListeners.Add(listener);
-        public void RemoveOnPreDrawListener(IOnPreDrawListener victim) => preDrawListeners.Remove(victim);
 
         /// <summary>Tells the listeners of a layout pass, as Android does after laying out the tree.</summary>
         public void DispatchOnGlobalLayout()
@@ -782,22 +730,16 @@ namespace Android.Views
         public ViewPropertyAnimator Alpha(float value) => Change(() => view.Alpha = value);
         public ViewPropertyAnimator TranslationX(float value) => Change(() => view.TranslationX = value);
         public ViewPropertyAnimator TranslationY(float value) => Change(() => view.TranslationY = value);
-        public ViewPropertyAnimator TranslationYBy(float value) => Change(() => view.TranslationY += value);
-        public ViewPropertyAnimator TranslationXBy(float value) => Change(() => view.TranslationX += value);
         public ViewPropertyAnimator ScaleX(float value) => Change(() => view.ScaleX = value);
         public ViewPropertyAnimator ScaleY(float value) => Change(() => view.ScaleY = value);
         public ViewPropertyAnimator Rotation(float value) => Change(() => view.Rotation = value);
-        public ViewPropertyAnimator RotationBy(float value) => Change(() => view.Rotation += value);
         public ViewPropertyAnimator X(float value) => Change(() => view.SetX(value));
         public ViewPropertyAnimator Y(float value) => Change(() => view.SetY(value));
         public ViewPropertyAnimator SetDuration(long duration) => this;
-        public ViewPropertyAnimator SetStartDelay(long delay) => this;
         public ViewPropertyAnimator SetInterpolator(Android.Animation.ITimeInterpolator interpolator) => this;
         public ViewPropertyAnimator SetListener(Android.Animation.Animator.IAnimatorListener listener) { this.listener = listener; return this; }
-        public ViewPropertyAnimator WithStartAction(Action runnable) { start = runnable; return this; }
         public ViewPropertyAnimator WithEndAction(Action runnable) { end = runnable; return this; }
         public ViewPropertyAnimator WithEndAction(Java.Lang.IRunnable runnable) { end = runnable.Run; return this; }
-        public ViewPropertyAnimator WithLayer() => this;
         /// <summary>Without a screen the animation ends at once: the values are set and the end action runs.</summary>
         public void Start()
         {
@@ -823,10 +765,7 @@ namespace Android.Views
     [Register("android/view/Display", DoNotGenerateAcw = true)]
     public class Display : Java.Lang.Object
     {
-        public virtual void GetMetrics(DisplayMetrics outMetrics) { }
-        public virtual void GetRealMetrics(DisplayMetrics outMetrics) { }
         public virtual void GetSize(Point outSize) { if (outSize != null) { outSize.X = 1080; outSize.Y = 2340; } }
-        public virtual void GetRealSize(Point outSize) => GetSize(outSize);
         public virtual SurfaceOrientation Rotation => SurfaceOrientation.Rotation0;
         public virtual int Width => 1080;
         public virtual int Height => 2340;
@@ -837,12 +776,6 @@ namespace Android.Views
     [Register("android/view/WindowInsets", DoNotGenerateAcw = true)]
     public sealed class WindowInsets : Java.Lang.Object
     {
-        public int SystemWindowInsetTop => 0;
-        public int SystemWindowInsetBottom => 0;
-        public int SystemWindowInsetLeft => 0;
-        public int SystemWindowInsetRight => 0;
-        public int StableInsetTop => 0;
-        public WindowInsets ConsumeSystemWindowInsets() => this;
     }
 
     [Register("android/view/MotionEvent", DoNotGenerateAcw = true)]
@@ -854,19 +787,14 @@ namespace Android.Views
         public static MotionEvent Obtain(MotionEvent other) => new MotionEvent(other.Action, other.x, other.y) { DownTime = other.DownTime, EventTime = other.EventTime };
         public MotionEventActions Action { get; set; }
         public MotionEventActions ActionMasked => Action & MotionEventActions.Mask;
-        public int ActionIndex => 0;
         public long DownTime { get; private set; }
         public long EventTime { get; private set; }
-        public int PointerCount => 1;
         public float GetX() => x;
         public float GetY() => y;
         public float GetX(int pointerIndex) => x;
         public float GetY(int pointerIndex) => y;
         public float RawX => x;
         public float RawY => y;
-        public int GetPointerId(int pointerIndex) => 0;
-        public int FindPointerIndex(int pointerId) => 0;
-        public void SetLocation(float x, float y) { }
         public void Recycle() { }
     }
 
@@ -879,8 +807,6 @@ namespace Android.Views
         public virtual KeyEventActions Action { get; }
         public virtual Keycode KeyCode { get; }
         public virtual int RepeatCount => 0;
-        public virtual bool IsShiftPressed => false;
-        public virtual int UnicodeChar => 0;
 
         public interface ICallback : IJavaObject
         {
@@ -903,25 +829,19 @@ namespace Android.Views
         public virtual IWindowManager WindowManager { get; } = new WindowManagerImpl();
         public virtual Color StatusBarColor { get; set; }
         public virtual Color NavigationBarColor { get; set; }
-        public virtual IWindowInsetsController InsetsController => null;
         public virtual WindowManagerFlags Flags => Attributes.Flags;
         public virtual SoftInput SoftInputMode => Attributes.SoftInputMode;
         public virtual void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) => Attributes.Flags = (Attributes.Flags & ~mask) | (flags & mask);
         public virtual void AddFlags(WindowManagerFlags flags) => Attributes.Flags |= flags;
         public virtual void ClearFlags(WindowManagerFlags flags) => Attributes.Flags &= ~flags;
         public virtual void SetStatusBarColor(Color color) => StatusBarColor = color;
-        public virtual void SetNavigationBarColor(Color color) => NavigationBarColor = color;
         public virtual void SetSoftInputMode(SoftInput mode) => Attributes.SoftInputMode = mode;
         public virtual void SetBackgroundDrawable(Drawable drawable) => DecorView.Background = drawable;
-        public virtual void SetBackgroundDrawableResource(int resId) => DecorView.SetBackgroundResource(resId);
         public virtual void SetLayout(int width, int height) { Attributes.Width = width; Attributes.Height = height; }
         public virtual void SetGravity(GravityFlags gravity) => Attributes.Gravity = gravity;
-        public virtual void SetDimAmount(float amount) => Attributes.DimAmount = amount;
         public virtual bool RequestFeature(WindowFeatures featureId) => true;
-        public virtual void SetDecorFitsSystemWindows(bool decorFitsSystemWindows) { }
         public virtual T FindViewById<T>(int id) where T : View => DecorView.FindViewById<T>(id);
         public virtual View CurrentFocus => null;
-        public virtual void SetWindowAnimations(int resId) { }
 
         sealed class WindowManagerImpl : Java.Lang.Object, IWindowManager
         {
@@ -949,7 +869,6 @@ namespace Android.Views
         public virtual SoftInput SoftInputMode { get; set; }
         public virtual GravityFlags Gravity { get; set; }
         public virtual float DimAmount { get; set; }
-        public virtual float ScreenBrightness { get; set; } = -1f;
         public virtual int X { get; set; }
         public virtual int Y { get; set; }
         public virtual WindowManagerTypes Type { get; set; }

@@ -62,7 +62,6 @@ namespace Android.Webkit
     public class SslErrorHandler : Android.OS.Handler
     {
         public virtual bool Proceeded { get; private set; }
-        public virtual void Proceed() => Proceeded = true;
         public virtual void Cancel() => Proceeded = false;
     }
 
@@ -152,20 +151,15 @@ namespace Android.Webkit
         public virtual WebViewClient WebViewClient { get; private set; } = new WebViewClient();
         public virtual WebChromeClient WebChromeClient { get; private set; }
         public virtual string Url => current >= 0 ? history[current] : null;
-        public virtual string OriginalUrl => Url;
         public virtual string Title { get; private set; }
         public virtual int Progress { get; private set; }
-        public virtual int ContentHeight => 0;
         public virtual float Scale => 1f;
         /// <summary>The HTML last handed to LoadData or LoadDataWithBaseURL.</summary>
         public string Data { get; private set; }
-        public IReadOnlyDictionary<string, Java.Lang.Object> JavascriptInterfaces => interfaces;
-        public static void SetWebContentsDebuggingEnabled(bool enabled) { }
 
         public virtual void SetWebViewClient(WebViewClient client) => WebViewClient = client ?? new WebViewClient();
         public virtual void SetWebChromeClient(WebChromeClient client) => WebChromeClient = client;
         public virtual void AddJavascriptInterface(Java.Lang.Object @object, string name) => interfaces[name] = @object;
-        public virtual void RemoveJavascriptInterface(string name) => interfaces.Remove(name);
 
         public virtual void LoadUrl(string url) => LoadUrl(url, null);
         public virtual void LoadUrl(string url, IDictionary<string, string> additionalHttpHeaders)
@@ -196,12 +190,7 @@ namespace Android.Webkit
         public virtual bool CanGoBack() => current > 0;
         public virtual bool CanGoForward() => current < history.Count - 1;
         public virtual void GoBack() { if (CanGoBack()) Show(history[--current]); }
-        public virtual void GoForward() { if (CanGoForward()) Show(history[++current]); }
-        public virtual void Reload() { if (current >= 0) Show(history[current]); }
-        public virtual void StopLoading() { }
         public virtual void ClearHistory() { if (current >= 0) { var u = history[current]; history.Clear(); history.Add(u); current = 0; } }
-        public virtual void ClearCache(bool includeDiskFiles) { }
-        public virtual void ClearFormData() { }
         public virtual void Destroy() { interfaces.Clear(); }
         public virtual void OnPause() { }
         public virtual void OnResume() { }
@@ -222,7 +211,6 @@ namespace Android.Webkit
         public virtual void OnPageFinished(WebView view, string url) { }
         public virtual void OnLoadResource(WebView view, string url) { }
         public virtual bool ShouldOverrideKeyEvent(WebView view, KeyEvent e) => false;
-        public virtual WebResourceResponse ShouldInterceptRequest(WebView view, IWebResourceRequest request) => null;
         public virtual void OnReceivedError(WebView view, IWebResourceRequest request, WebResourceError error) { }
         public virtual void OnReceivedError(WebView view, ClientError errorCode, string description, string failingUrl) { }
         public virtual void OnReceivedHttpError(WebView view, IWebResourceRequest request, WebResourceResponse errorResponse) { }
@@ -237,22 +225,16 @@ namespace Android.Webkit
         public WebChromeClient() { }
         protected WebChromeClient(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public virtual void OnProgressChanged(WebView view, int newProgress) { }
-        public virtual void OnReceivedTitle(WebView view, string title) { }
         public virtual void OnShowCustomView(View view, ICustomViewCallback callback) { }
         public virtual void OnShowCustomView(View view, Android.Content.PM.ScreenOrientation requestedOrientation, ICustomViewCallback callback) => OnShowCustomView(view, callback);
         public virtual void OnHideCustomView() { }
         public virtual bool OnShowFileChooser(WebView webView, IValueCallback filePathCallback, FileChooserParams fileChooserParams) => false;
-        public virtual bool OnConsoleMessage(ConsoleMessage consoleMessage) => false;
-        public virtual void OnPermissionRequest(PermissionRequest request) => request?.Deny();
-        public virtual Bitmap DefaultVideoPoster => null;
         public virtual View VideoLoadingProgressView => null;
 
         [Register("android/webkit/WebChromeClient$FileChooserParams", DoNotGenerateAcw = true)]
         public abstract class FileChooserParams : Java.Lang.Object
         {
-            public abstract string[] GetAcceptTypes();
             public abstract FileChooserMode Mode { get; }
-            public abstract bool IsCaptureEnabled { get; }
             public abstract Intent CreateIntent();
             public static Android.Net.Uri[] ParseResult(int resultCode, Intent data)
             {
@@ -278,8 +260,6 @@ namespace Android.Webkit
     [Register("android/webkit/PermissionRequest", DoNotGenerateAcw = true)]
     public abstract class PermissionRequest : Java.Lang.Object
     {
-        public abstract string[] GetResources();
-        public abstract void Grant(string[] resources);
         public abstract void Deny();
     }
 
@@ -289,11 +269,6 @@ namespace Android.Webkit
         static readonly CookieManager instance = new CookieManager();
         readonly Dictionary<string, List<string>> cookies = new Dictionary<string, List<string>>();
         public static CookieManager Instance => instance;
-        public virtual void SetAcceptCookie(bool accept) { }
-        public virtual void SetAcceptThirdPartyCookies(WebView webview, bool accept) { }
-        public virtual void SetCookie(string url, string value) { lock (cookies) { if (!cookies.TryGetValue(url, out var l)) cookies[url] = l = new List<string>(); l.Add(value); } }
-        public virtual string GetCookie(string url) { lock (cookies) return cookies.TryGetValue(url, out var l) ? string.Join("; ", l) : null; }
-        public virtual void RemoveAllCookies(IValueCallback callback) { lock (cookies) cookies.Clear(); callback?.OnReceiveValue(true); }
         public virtual void Flush() { }
     }
 
@@ -321,22 +296,12 @@ namespace Android.Webkit
         }
         public virtual string GetMimeTypeFromExtension(string extension) => extension != null && types.TryGetValue(extension, out var t) ? t : null;
         public virtual string GetExtensionFromMimeType(string mimeType) => types.FirstOrDefault(kv => kv.Value == mimeType).Key;
-        public virtual bool HasExtension(string extension) => extension != null && types.ContainsKey(extension);
-        public virtual bool HasMimeType(string mimeType) => types.ContainsValue(mimeType);
     }
 
     public static class URLUtil
     {
-        public static bool IsValidUrl(string url) => System.Uri.TryCreate(url, UriKind.Absolute, out _);
-        public static bool IsNetworkUrl(string url) => IsHttpUrl(url) || IsHttpsUrl(url);
         public static bool IsHttpUrl(string url) => url?.StartsWith("http://", StringComparison.OrdinalIgnoreCase) == true;
         public static bool IsHttpsUrl(string url) => url?.StartsWith("https://", StringComparison.OrdinalIgnoreCase) == true;
-        public static string GuessFileName(string url, string contentDisposition, string mimeType)
-        {
-            var name = url?.Split('#')[0].Split('?')[0];
-            name = name?.Substring(name.LastIndexOf('/') + 1);
-            return string.IsNullOrEmpty(name) ? "downloadfile.bin" : name;
-        }
     }
 }
 
@@ -349,7 +314,6 @@ namespace Android.Net.Http
         public virtual SslErrorType PrimaryError { get; }
         public virtual SslCertificate Certificate { get; }
         public virtual string Url { get; }
-        public virtual bool HasError(SslErrorType error) => PrimaryError == error;
     }
 
     public enum SslErrorType { Notyetvalid = 0, Expired = 1, Idmismatch = 2, Untrusted = 3, DateInvalid = 4, Invalid = 5 }

@@ -36,7 +36,6 @@ namespace Android.Widget
         public virtual void SetOnCheckedChangeListener(IOnCheckedChangeListener listener) => this.listener = listener;
         public virtual ColorStateList ButtonTintList { get; set; }
         public virtual Drawable ButtonDrawable { get; set; }
-        public virtual void SetButtonDrawable(int resId) => ButtonDrawable = Resources.GetDrawable(resId);
 
         public interface IOnCheckedChangeListener : IJavaObject { void OnCheckedChanged(CompoundButton buttonView, bool isChecked); }
 
@@ -70,9 +69,6 @@ namespace Android.Widget
         public Switch(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected Switch(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public virtual ColorStateList ThumbTintList { get; set; }
-        public virtual ColorStateList TrackTintList { get; set; }
-        public virtual Drawable ThumbDrawable { get; set; }
-        public virtual Drawable TrackDrawable { get; set; }
     }
 
     [Register("android/widget/RadioButton", DoNotGenerateAcw = true)]
@@ -94,7 +90,6 @@ namespace Android.Widget
         public virtual bool Checked { get; set; }
         public virtual void Toggle() => Checked = !Checked;
         public virtual Drawable CheckMarkDrawable { get; set; }
-        public virtual void SetCheckMarkDrawable(int resId) => CheckMarkDrawable = Resources.GetDrawable(resId);
     }
 
     [Register("android/widget/RadioGroup", DoNotGenerateAcw = true)]
@@ -115,7 +110,6 @@ namespace Android.Widget
             listener?.OnCheckedChanged(this, id);
             CheckedChange?.Invoke(this, new CheckedChangeEventArgs(id));
         }
-        public virtual void ClearCheck() => Check(-1);
         public virtual void SetOnCheckedChangeListener(IOnCheckedChangeListener listener) => this.listener = listener;
 
         public interface IOnCheckedChangeListener : IJavaObject { void OnCheckedChanged(RadioGroup group, int checkedId); }
@@ -167,13 +161,8 @@ namespace Android.Widget
         public virtual int Max { get; set; } = 100;
         public virtual int Min { get; set; }
         public virtual int Progress { get => progress; set => progress = Math.Max(Min, Math.Min(Max, value)); }
-        public virtual int SecondaryProgress { get; set; }
-        public virtual bool Indeterminate { get; set; }
         public virtual void SetProgress(int progress, bool animate) => Progress = progress;
-        public virtual void IncrementProgressBy(int diff) => Progress += diff;
         public virtual ColorStateList ProgressTintList { get; set; }
-        public virtual ColorStateList ProgressBackgroundTintList { get; set; }
-        public virtual ColorStateList IndeterminateTintList { get; set; }
         public virtual Drawable ProgressDrawable { get; set; }
         public virtual Drawable IndeterminateDrawable { get; set; }
     }
@@ -186,7 +175,6 @@ namespace Android.Widget
         protected AbsSeekBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public virtual Drawable Thumb { get; set; }
         public virtual ColorStateList ThumbTintList { get; set; }
-        public virtual int ThumbOffset { get; set; }
     }
 
     [Register("android/widget/SeekBar", DoNotGenerateAcw = true)]
@@ -199,7 +187,6 @@ namespace Android.Widget
         public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
         public event EventHandler<StartTrackingTouchEventArgs> StartTrackingTouch;
         public event EventHandler<StopTrackingTouchEventArgs> StopTrackingTouch;
-        public virtual void SetOnSeekBarChangeListener(IOnSeekBarChangeListener l) => listener = l;
         public override int Progress
         {
             get => base.Progress;
@@ -251,9 +238,6 @@ namespace Android.Widget
             public RatingBarChangeEventArgs(RatingBar ratingBar, float rating, bool fromUser) { RatingBar = ratingBar; Rating = rating; FromUser = fromUser; }
             public RatingBar RatingBar { get; } public float Rating { get; } public bool FromUser { get; }
         }
-        public virtual int NumStars { get; set; } = 5;
-        public virtual float StepSize { get; set; } = 0.5f;
-        public virtual bool IsIndicator { get; set; }
     }
 
     [Register("android/widget/RelativeLayout", DoNotGenerateAcw = true)]
@@ -277,9 +261,6 @@ namespace Android.Widget
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
             public virtual void AddRule(LayoutRules verb) => rules[verb] = -1;
             public virtual void AddRule(LayoutRules verb, int subject) => rules[verb] = subject;
-            public virtual void RemoveRule(LayoutRules verb) => rules.Remove(verb);
-            public virtual int[] GetRules() { var r = new int[22]; foreach (var kv in rules) r[(int)kv.Key] = kv.Value; return r; }
-            public virtual int GetRule(LayoutRules verb) => rules.TryGetValue(verb, out var v) ? v : 0;
         }
     }
 
@@ -308,7 +289,6 @@ namespace Android.Widget
         public virtual int ColumnCount { get; set; }
         public virtual int RowCount { get; set; }
         public virtual GridOrientation Orientation { get; set; }
-        public virtual bool UseDefaultMargins { get; set; }
         public static Spec InvokeSpec(int start) => new Spec(start, 1, 0f);
         public static Spec InvokeSpec(int start, float weight) => new Spec(start, 1, weight);
         public static Spec InvokeSpec(int start, int size) => new Spec(start, size, 0f);
@@ -452,7 +432,6 @@ namespace Android.Widget
         public virtual void Remove(Java.Lang.Object @object) { items.Remove(@object); NotifyDataSetChanged(); }
         public virtual void Insert(Java.Lang.Object @object, int index) { items.Insert(index, @object); NotifyDataSetChanged(); }
         public virtual int GetPosition(Java.Lang.Object item) => items.IndexOf(item);
-        public virtual void SetDropDownViewResource(int resource) { }
         public virtual Filter Filter => null;
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
@@ -493,7 +472,6 @@ namespace Android.Widget
         public override long GetItemId(int position) => position;
         public abstract void BindView(View view, Context context, Android.Database.ICursor cursor);
         public abstract View NewView(Context context, Android.Database.ICursor cursor, ViewGroup parent);
-        public virtual View NewDropDownView(Context context, Android.Database.ICursor cursor, ViewGroup parent) => NewView(context, cursor, parent);
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
             if (Cursor == null || !Cursor.MoveToPosition(position)) return convertView;
@@ -501,7 +479,6 @@ namespace Android.Widget
             BindView(v, Context, Cursor);
             return v;
         }
-        public virtual void ChangeCursor(Android.Database.ICursor cursor) { var old = SwapCursor(cursor); old?.Close(); }
         public virtual Android.Database.ICursor SwapCursor(Android.Database.ICursor newCursor) { var old = Cursor; Cursor = newCursor; NotifyDataSetChanged(); return old; }
         public virtual Filter Filter => null;
     }
@@ -523,11 +500,6 @@ namespace Android.Widget
         public event EventHandler<NothingSelectedEventArgs> NothingSelected;
         public virtual int SelectedItemPosition { get; private set; } = -1;
         public virtual int Count => RawAdapter?.Count ?? 0;
-        public virtual int FirstVisiblePosition => 0;
-        public virtual int LastVisiblePosition => Count - 1;
-        public virtual Java.Lang.Object SelectedItem => SelectedItemPosition >= 0 ? RawAdapter?.GetItem(SelectedItemPosition) : null;
-        public virtual Java.Lang.Object GetItemAtPosition(int position) => RawAdapter?.GetItem(position);
-        public virtual View EmptyView { get; set; }
         protected abstract IAdapter RawAdapter { get; }
         public virtual void SetSelection(int position)
         {
@@ -535,8 +507,6 @@ namespace Android.Widget
             itemSelectedListener?.OnItemSelected(this, null, position, position);
             ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, null, position, position));
         }
-        public virtual IOnItemClickListener OnItemClickListener { get => itemClickListener; set => itemClickListener = value; }
-        public virtual IOnItemSelectedListener OnItemSelectedListener { get => itemSelectedListener; set => itemSelectedListener = value; }
         public virtual bool PerformItemClick(View view, int position, long id)
         {
             itemClickListener?.OnItemClick(this, view, position, id);
@@ -549,7 +519,6 @@ namespace Android.Widget
             ItemLongClick?.Invoke(this, args);
             return args.Handled;
         }
-        protected void RaiseNothingSelected() => NothingSelected?.Invoke(this, new NothingSelectedEventArgs(this));
 
         public interface IOnItemClickListener : IJavaObject { void OnItemClick(AdapterView parent, View view, int position, long id); }
         public interface IOnItemLongClickListener : IJavaObject { bool OnItemLongClick(AdapterView parent, View view, int position, long id); }
@@ -600,10 +569,6 @@ namespace Android.Widget
         public virtual ChoiceMode ChoiceMode { get; set; }
         readonly Android.Util.SparseBooleanArray checkedItems = new Android.Util.SparseBooleanArray();
         public virtual Android.Util.SparseBooleanArray CheckedItemPositions => checkedItems;
-        public virtual void SetItemChecked(int position, bool value) => checkedItems.Put(position, value);
-        public virtual bool IsItemChecked(int position) => checkedItems.Get(position);
-        public virtual bool SmoothScrollbarEnabled { get; set; }
-        public virtual bool FastScrollEnabled { get; set; }
         public virtual void SmoothScrollToPosition(int position) => SetSelection(position);
     }
 
@@ -618,9 +583,6 @@ namespace Android.Widget
         public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public ListView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected ListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public virtual Drawable Divider { get; set; }
         public virtual int DividerHeight { get; set; }
-        public virtual void AddHeaderView(View v) { }
-        public virtual void AddFooterView(View v) { }
     }
 }

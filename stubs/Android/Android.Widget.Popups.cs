@@ -25,14 +25,12 @@ namespace Android.Widget
         public virtual int Width { get; set; }
         public virtual int Height { get; set; }
         public virtual bool Focusable { get; set; }
-        public virtual bool Touchable { get; set; } = true;
         public virtual bool OutsideTouchable { get; set; }
         public virtual bool IsShowing { get; private set; }
         public virtual float Elevation { get; set; }
         public virtual int AnimationStyle { get; set; }
         public virtual Drawable BackgroundDrawable { get; private set; }
         public virtual SoftInput SoftInputMode { get; set; }
-        public virtual int InputMethodMode { get; set; }
         public virtual void SetBackgroundDrawable(Drawable background) => BackgroundDrawable = background;
         public virtual void SetOnDismissListener(IOnDismissListener onDismissListener) => dismissListener = onDismissListener;
         public virtual void SetTouchInterceptor(View.IOnTouchListener l) { }
@@ -115,7 +113,6 @@ namespace Android.Widget
         public virtual int Duration => player.Duration;
         public virtual MediaController MediaController { get; private set; }
         public virtual void SetMediaController(MediaController controller) => MediaController = controller;
-        public virtual void SetVideoPath(string path) => SetVideoURI(Android.Net.Uri.Parse(path));
         public virtual void SetVideoURI(Android.Net.Uri uri)
         {
             VideoUri = uri;
@@ -133,8 +130,6 @@ namespace Android.Widget
         public virtual void Pause() => player.Pause();
         public virtual void Resume() => player.Start();
         public virtual void SeekTo(int msec) => player.SeekTo(msec);
-        public virtual void StopPlayback() { player.Stop(); }
-        public virtual void Suspend() => player.Pause();
         /// <summary>Ends playback as reaching the end of the video does.</summary>
         public void Complete()
         {
@@ -154,7 +149,6 @@ namespace Android.Widget
         public virtual View AnchorView { get; private set; }
         public virtual bool IsShowing { get; private set; }
         public virtual void SetAnchorView(View view) => AnchorView = view;
-        public virtual void SetMediaPlayer(IMediaPlayerControl player) { }
         public virtual void Show() => IsShowing = true;
         public virtual void Show(int timeout) => IsShowing = true;
         public virtual void Hide() => IsShowing = false;
@@ -185,7 +179,6 @@ namespace Android.Widget
         public virtual Java.Lang.Integer CurrentHour { get => new Java.Lang.Integer(Hour); set => Hour = value?.IntValue() ?? 0; }
         public virtual Java.Lang.Integer CurrentMinute { get => new Java.Lang.Integer(Minute); set => Minute = value?.IntValue() ?? 0; }
         public virtual bool Is24HourView { get; private set; }
-        public virtual void SetIs24HourView(Java.Lang.Boolean is24HourView) => Is24HourView = is24HourView?.BooleanValue() ?? false;
         public virtual void SetOnTimeChangedListener(IOnTimeChangedListener onTimeChangedListener) => listener = onTimeChangedListener;
         void Changed()
         {
@@ -210,7 +203,6 @@ namespace Android.Widget
         protected ActionMenuView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public virtual IMenu Menu => menu ??= new Android.Views.Menu(Context);
         Android.Views.Menu menu;
-        public virtual Drawable OverflowIcon { get; set; }
     }
 }
 
@@ -223,7 +215,5 @@ namespace Android.Views
         public SurfaceView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public SurfaceView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected SurfaceView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public virtual void SetZOrderOnTop(bool onTop) { }
-        public virtual void SetZOrderMediaOverlay(bool isMediaOverlay) { }
     }
 }

@@ -55,12 +55,9 @@ namespace Android.Widget
         public virtual void Append(Java.Lang.ICharSequence text) => Text += text?.ToString();
         public virtual int Length() => Text.Length;
         public virtual string Hint { get; set; }
-        public virtual Java.Lang.ICharSequence HintFormatted { get => Hint == null ? null : new Java.Lang.String(Hint); set => Hint = value?.ToString(); }
-        public virtual void SetHint(int resid) => Hint = Context?.GetString(resid);
         public virtual float TextSize { get; set; } = 14f;
         public virtual void SetTextSize(ComplexUnitType unit, float size) => TextSize = TypedValue.ApplyDimension(unit, size, Resources?.DisplayMetrics);
         public virtual ColorStateList TextColors { get; private set; } = ColorStateList.ValueOf(Color.Black);
-        public virtual int CurrentTextColor => TextColors.DefaultColor;
         public virtual void SetTextColor(Color color) => TextColors = ColorStateList.ValueOf(color);
         public virtual void SetTextColor(ColorStateList colors) => TextColors = colors;
         public virtual ColorStateList HintTextColors { get; private set; }
@@ -75,8 +72,6 @@ namespace Android.Widget
         public virtual int MaxLines { get; set; } = int.MaxValue;
         public virtual int MinLines { get; set; }
         public virtual void SetMaxLines(int maxLines) => MaxLines = maxLines;
-        public virtual void SetMinLines(int minLines) => MinLines = minLines;
-        public virtual void SetLines(int lines) { MaxLines = MinLines = lines; }
         public virtual void SetSingleLine(bool singleLine) { if (singleLine) MaxLines = 1; }
         public virtual void SetSingleLine() => MaxLines = 1;
         public virtual int LineCount => string.IsNullOrEmpty(Text) ? 0 : Math.Min(MaxLines, Text.Split('\n').Length);
@@ -86,9 +81,6 @@ namespace Android.Widget
         public virtual Android.Text.InputTypes InputType { get; set; }
         public virtual Android.Views.InputMethods.ImeAction ImeOptions { get; set; }
         public virtual Android.Text.Method.IMovementMethod MovementMethod { get; set; }
-        public virtual Android.Text.Method.ITransformationMethod TransformationMethod { get; set; }
-        public virtual Android.Text.IInputFilter[] GetFilters() => filters;
-        public virtual void SetFilters(Android.Text.IInputFilter[] filters) => this.filters = filters ?? Array.Empty<Android.Text.IInputFilter>();
         Android.Text.IInputFilter[] filters = Array.Empty<Android.Text.IInputFilter>();
         public virtual bool LinksClickable { get; set; } = true;
         public virtual Android.Text.Util.MatchOptions AutoLinkMask { get; set; }
@@ -101,15 +93,10 @@ namespace Android.Widget
         public virtual void SetWidth(int pixels) { MinimumWidth = pixels; }
         public virtual TextPaintHolder Paint => new TextPaintHolder(this);
         public virtual bool TextIsSelectable { get; set; }
-        public virtual void SetTextIsSelectable(bool selectable) => TextIsSelectable = selectable;
-        public virtual void SetLineSpacing(float add, float mult) { }
         public virtual void SetTextAppearance(int resId) { }
         public virtual void SetTextAppearance(Context context, int resId) { }
         public virtual void SetMaxWidth(int maxPixels) { }
-        public virtual void SetMinWidth(int minPixels) { }
-        public virtual void SetEms(int ems) { }
         public virtual void SetShadowLayer(float radius, float dx, float dy, Color color) { }
-        public virtual void SetHorizontallyScrolling(bool whether) { }
         public virtual void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom) { }
         public virtual void SetCompoundDrawablesWithIntrinsicBounds(Drawable left, Drawable top, Drawable right, Drawable bottom) => compound = new[] { left, top, right, bottom };
         public virtual void SetCompoundDrawablesRelativeWithIntrinsicBounds(int start, int top, int end, int bottom) { }
@@ -117,11 +104,9 @@ namespace Android.Widget
         public virtual void SetCompoundDrawables(Drawable left, Drawable top, Drawable right, Drawable bottom) => compound = new[] { left, top, right, bottom };
         Drawable[] compound = new Drawable[4];
         public virtual Drawable[] GetCompoundDrawables() => compound;
-        public virtual Drawable[] GetCompoundDrawablesRelative() => compound;
         public virtual int CompoundDrawablePadding { get; set; }
         public virtual void AddTextChangedListener(Android.Text.ITextWatcher watcher) => watchers.Add(watcher);
         public virtual void RemoveTextChangedListener(Android.Text.ITextWatcher watcher) => watchers.Remove(watcher);
-        public virtual void SetOnEditorActionListener(IOnEditorActionListener l) => editorListener = l;
         IOnEditorActionListener editorListener;
         protected virtual void OnTextChanged(Java.Lang.ICharSequence text, int start, int lengthBefore, int lengthAfter) { }
 
@@ -164,9 +149,7 @@ namespace Android.Widget
         public virtual int SelectionEnd { get; private set; }
         public virtual void SetSelection(int index) { SelectionStart = SelectionEnd = Math.Min(index, Text.Length); }
         public virtual void SetSelection(int start, int stop) { SelectionStart = start; SelectionEnd = stop; }
-        public virtual void SelectAll() => SetSelection(0, Text.Length);
         public virtual Android.Text.IEditable EditableText => TextFormatted as Android.Text.IEditable ?? new Android.Text.SpannableStringBuilder(Text);
-        public virtual void SetRawInputType(Android.Text.InputTypes type) => InputType = type;
         public override bool OnCheckIsTextEditor() => true;
     }
 
@@ -191,24 +174,17 @@ namespace Android.Widget
         public virtual Drawable Drawable { get; private set; }
         public virtual int ImageResource { get; private set; }
         public virtual Android.Net.Uri ImageUri { get; private set; }
-        public virtual ScaleType GetScaleType() => scaleType;
         public virtual void SetScaleType(ScaleType scaleType) => this.scaleType = scaleType;
         ScaleType scaleType = ScaleType.FitCenter;
-        public virtual bool AdjustViewBounds { get; set; }
-        public virtual int ImageAlpha { get; set; } = 255;
-        public virtual ColorStateList ImageTintList { get; set; }
         public virtual ColorFilter ColorFilter { get; private set; }
         public virtual void SetImageDrawable(Drawable drawable) { Drawable = drawable; ImageResource = 0; }
         public virtual void SetImageBitmap(Bitmap bm) => SetImageDrawable(bm == null ? null : new BitmapDrawable(Resources, bm));
         public virtual void SetImageResource(int resId) { Drawable = resId == 0 ? null : Resources.GetDrawable(resId); ImageResource = resId; }
-        public virtual void SetImageURI(Android.Net.Uri uri) { ImageUri = uri; Drawable = null; }
         public virtual void SetColorFilter(Color color) => ColorFilter = new PorterDuffColorFilter(color, PorterDuff.Mode.SrcAtop);
         public virtual void SetColorFilter(Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter(color, mode);
         public virtual void SetColorFilter(ColorFilter cf) => ColorFilter = cf;
         public virtual void ClearColorFilter() => ColorFilter = null;
-        public virtual void SetMaxHeight(int maxHeight) { }
         public virtual void SetMaxWidth(int maxWidth) { }
-        public virtual Matrix ImageMatrix { get; set; } = new Matrix();
 
         [Register("android/widget/ImageView$ScaleType", DoNotGenerateAcw = true)]
         public sealed class ScaleType : Java.Lang.Object
@@ -238,7 +214,6 @@ namespace Android.Widget
         public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
         protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public virtual GravityFlags ForegroundGravity { get; set; }
 
         [Register("android/widget/FrameLayout$LayoutParams", DoNotGenerateAcw = true)]
         public new partial class LayoutParams : MarginLayoutParams
@@ -260,13 +235,8 @@ namespace Android.Widget
         public LinearLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
         protected LinearLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public virtual Orientation Orientation { get; set; }
-        public virtual float WeightSum { get; set; }
         public virtual void SetGravity(GravityFlags gravity) => Gravity = gravity;
         public virtual GravityFlags Gravity { get; set; }
-        public virtual void SetHorizontalGravity(GravityFlags gravity) => Gravity = gravity;
-        public virtual void SetVerticalGravity(GravityFlags gravity) => Gravity = gravity;
-        public virtual bool BaselineAligned { get; set; }
-        public virtual Drawable DividerDrawable { get; set; }
         public virtual ShowDividers ShowDividers { get; set; }
 
         [Register("android/widget/LinearLayout$LayoutParams", DoNotGenerateAcw = true)]

@@ -15,32 +15,23 @@ namespace Java.IO
         public File(File parent, string child) : this(parent?.path, child) { }
         public File(Java.Net.URI uri) : this(new System.Uri(uri.ToString()).LocalPath) { }
         public static readonly string Separator = "/";
-        public static readonly char SeparatorChar = '/';
         public virtual string Path => path;
         public virtual string AbsolutePath => System.IO.Path.GetFullPath(path);
-        public virtual string CanonicalPath => AbsolutePath;
-        public virtual File AbsoluteFile => new File(AbsolutePath);
         public virtual string Name => System.IO.Path.GetFileName(path.TrimEnd('/'));
         public virtual string Parent => System.IO.Path.GetDirectoryName(AbsolutePath);
-        public virtual File ParentFile => Parent == null ? null : new File(Parent);
         public virtual bool IsDirectory => System.IO.Directory.Exists(path);
         public virtual bool IsFile => System.IO.File.Exists(path);
         public virtual bool Exists() => IsFile || IsDirectory;
-        public virtual bool CanRead() => Exists();
         public virtual bool CanWrite() => Exists();
         public virtual long Length() => IsFile ? new System.IO.FileInfo(path).Length : 0;
-        public virtual long LastModified() => Exists() ? new DateTimeOffset(System.IO.File.GetLastWriteTimeUtc(path)).ToUnixTimeMilliseconds() : 0;
         public virtual bool Mkdir() { if (Exists()) return false; System.IO.Directory.CreateDirectory(path); return true; }
         public virtual bool Mkdirs() => Mkdir();
-        public virtual bool CreateNewFile() { if (Exists()) return false; System.IO.File.Create(path).Dispose(); return true; }
         public virtual bool Delete()
         {
             if (IsFile) { System.IO.File.Delete(path); return true; }
             if (IsDirectory && !System.IO.Directory.EnumerateFileSystemEntries(path).Any()) { System.IO.Directory.Delete(path); return true; }
             return false;
         }
-        public virtual bool RenameTo(File dest) { try { System.IO.File.Move(path, dest.path); return true; } catch (System.IO.IOException) { return false; } }
-        public virtual File[] ListFiles() => IsDirectory ? System.IO.Directory.GetFileSystemEntries(path).Select(p => new File(p)).ToArray() : null;
         public virtual string[] List() => IsDirectory ? System.IO.Directory.GetFileSystemEntries(path).Select(System.IO.Path.GetFileName).ToArray() : null;
         public virtual Java.Net.URI ToURI() => new Java.Net.URI("file://" + AbsolutePath);
         public static File CreateTempFile(string prefix, string suffix, File directory)

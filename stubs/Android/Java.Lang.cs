@@ -154,8 +154,6 @@ namespace Java.Lang
         public abstract long LongValue();
         public abstract float FloatValue();
         public abstract double DoubleValue();
-        public virtual short ShortValue() => (short)IntValue();
-        public virtual sbyte ByteValue() => (sbyte)IntValue();
     }
 
     [Register("java/lang/Integer", DoNotGenerateAcw = true)]
@@ -171,8 +169,6 @@ namespace Java.Lang
         public override double DoubleValue() => value;
         public static Integer ValueOf(int i) => new Integer(i);
         public static Class Type => new Class(typeof(int));
-        public static int ParseInt(string s) => int.Parse(s);
-        public static string ToHexString(int i) => i.ToString("x");
         public override string ToString() => value.ToString();
         public override bool Equals(Object obj) => obj is Integer i && i.value == value;
         public override int JavaHashCode() => value;
@@ -245,10 +241,7 @@ namespace Java.Lang
         readonly Type type;
         public Class(Type type) { this.type = type; }
         public string Name => JNIEnv.ClassNameOf(type)?.Replace('/', '.');
-        public string SimpleName => type.Name;
-        public string CanonicalName => Name;
         public static Class FromType(Type type) => new Class(type);
-        public static Class ForName(string className) => new Class(typeof(Object));
         public override string ToString() => "class " + Name;
         internal bool Is(object o) => o != null && type.IsInstanceOfType(o);
         public Java.Lang.Reflect.Field GetDeclaredField(string name) => new Java.Lang.Reflect.Field(name);
@@ -285,9 +278,6 @@ namespace Java.Lang
         public Throwable(Throwable cause) : base(cause?.Message, cause) { }
         public Throwable(IntPtr handle, JniHandleOwnership transfer) { this.handle = handle; if (handle != IntPtr.Zero) JNIEnv.Bind(handle, this); }
         public IntPtr Handle { get { if (handle == IntPtr.Zero) handle = JNIEnv.AllocPeer(this, JNIEnv.ClassNameOf(GetType())); return handle; } }
-        public virtual string LocalizedMessage => Message;
-        public virtual Throwable Cause => InnerException as Throwable;
-        public virtual void PrintStackTrace() => Console.Error.WriteLine(ToString());
         public static Throwable FromException(System.Exception e) => e as Throwable ?? new Throwable(e.Message);
         public void Dispose() { }
     }
@@ -339,18 +329,13 @@ namespace Java.Lang
         public virtual void Run() { if (runnable != null) runnable.Run(); else action?.Invoke(); }
         public virtual void Start() => new System.Threading.Thread(Run) { IsBackground = true }.Start();
         public static void Sleep(long millis) => System.Threading.Thread.Sleep((int)millis);
-        public static Thread CurrentThread() => new Thread();
         public virtual string Name { get; set; }
     }
 
     public static class JavaSystem
     {
         public static long CurrentTimeMillis() => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-        public static long NanoTime() => System.Diagnostics.Stopwatch.GetTimestamp() * (1_000_000_000L / System.Diagnostics.Stopwatch.Frequency);
         public static string GetProperty(string key) => null;
-        public static string LineSeparator() => "\n";
-        public static void Gc() => GC.Collect();
-        public static void LoadLibrary(string libname) { }
     }
 }
 

@@ -10,15 +10,6 @@ namespace Java.Util.Concurrent
         readonly long nanos;
         readonly string name;
         TimeUnit(string name, long nanos) { this.name = name; this.nanos = nanos; }
-        public static readonly TimeUnit Nanoseconds = new TimeUnit("NANOSECONDS", 1), Microseconds = new TimeUnit("MICROSECONDS", 1000),
-            Milliseconds = new TimeUnit("MILLISECONDS", 1000_000), Seconds = new TimeUnit("SECONDS", 1000_000_000),
-            Minutes = new TimeUnit("MINUTES", 60_000_000_000), Hours = new TimeUnit("HOURS", 3600_000_000_000), Days = new TimeUnit("DAYS", 86400_000_000_000);
-        public long ToMillis(long duration) => duration * nanos / 1000_000;
-        public long ToSeconds(long duration) => duration * nanos / 1000_000_000;
-        public long ToMinutes(long duration) => duration * nanos / 60_000_000_000;
-        public long ToHours(long duration) => duration * nanos / 3600_000_000_000;
-        public long ToDays(long duration) => duration * nanos / 86400_000_000_000;
-        public long ToNanos(long duration) => duration * nanos;
         public long Convert(long sourceDuration, TimeUnit sourceUnit) => sourceDuration * sourceUnit.nanos / nanos;
         public override string ToString() => name;
     }
@@ -171,8 +162,6 @@ namespace Java.Util.Regex
         public string Group(int group) => match?.Groups[group].Success == true ? match.Groups[group].Value : null;
         public int Start() => match?.Index ?? -1;
         public int End() => match == null ? -1 : match.Index + match.Length;
-        public int GroupCount() => regex.GetGroupNumbers().Length - 1;
-        public string ReplaceAll(string replacement) => regex.Replace(input, System.Text.RegularExpressions.Regex.Replace(replacement, @"\$(\d)", "$${$1}"));
     }
 }
 
@@ -187,7 +176,6 @@ namespace Java.Net
         {
             if (!System.Uri.TryCreate(spec, UriKind.Absolute, out uri)) throw new MalformedURLException(spec);
         }
-        public string Protocol => uri.Scheme;
         public string Host => uri.Host;
         public int Port => uri.IsDefaultPort ? -1 : uri.Port;
         public string Path => uri.AbsolutePath;
@@ -243,12 +231,9 @@ namespace Java.Security
         public static KeyStore GetInstance(string type) => new KeyStore(type);
         public virtual void Load(IDisposable param) { }
         public virtual void Load(System.IO.Stream stream, char[] password) { }
-        public virtual bool ContainsAlias(string alias) { lock (entries) return entries.ContainsKey(alias); }
         public virtual void DeleteEntry(string alias) { lock (entries) entries.Remove(alias); }
         public virtual IEntry GetEntry(string alias, IProtectionParameter protParam) { lock (entries) return entries.TryGetValue(alias, out var e) ? e : null; }
-        public virtual IKey GetKey(string alias, char[] password) => (GetEntry(alias, null) as SecretKeyEntry)?.SecretKey;
         public virtual void SetEntry(string alias, IEntry entry, IProtectionParameter protParam) { lock (entries) entries[alias] = entry; }
-        public virtual IEnumerable<string> Aliases() { lock (entries) return entries.Keys.ToList(); }
 
         public interface IEntry : IJavaObject { }
         public interface IProtectionParameter : IJavaObject { }
@@ -278,7 +263,6 @@ namespace Java.Security
     [Register("java/security/SecureRandom", DoNotGenerateAcw = true)]
     public class SecureRandom : Java.Lang.Object
     {
-        public virtual void NextBytes(byte[] bytes) => System.Security.Cryptography.RandomNumberGenerator.Fill(bytes);
     }
 }
 
@@ -311,7 +295,6 @@ namespace Javax.Crypto
         }
         public string Algorithm => transformation;
         public byte[] GetIV() => iv;
-        public int BlockSize => 16;
         public virtual void Init(CipherMode opmode, Java.Security.IKey key) => Init(opmode, key, (Java.Security.Spec.IAlgorithmParameterSpec)null);
         public virtual void Init(CipherMode opmode, Java.Security.IKey key, Java.Security.Spec.IAlgorithmParameterSpec @params)
         {
@@ -410,10 +393,7 @@ namespace Android.Security.Keystore
     public static class KeyProperties
     {
         public const string BlockModeCbc = "CBC";
-        public const string BlockModeGcm = "GCM";
         public const string EncryptionPaddingPkcs7 = "PKCS7Padding";
-        public const string EncryptionPaddingNone = "NoPadding";
-        public const string KeyAlgorithmAes = "AES";
     }
 
     [Flags] public enum KeyStorePurpose { Encrypt = 1, Decrypt = 2, Sign = 4, Verify = 8 }
@@ -436,7 +416,6 @@ namespace Android.Security.Keystore
         {
             readonly KeyGenParameterSpec s;
             public Builder(string keystoreAlias, KeyStorePurpose purposes) { s = new KeyGenParameterSpec(keystoreAlias, purposes); }
-            public Builder SetKeySize(int keySize) { s.KeySize = keySize; return this; }
             public Builder SetBlockModes(params string[] blockModes) { s.BlockModes = blockModes; return this; }
             public Builder SetEncryptionPaddings(params string[] paddings) { s.EncryptionPaddings = paddings; return this; }
             public Builder SetRandomizedEncryptionRequired(bool required) { s.IsRandomizedEncryptionRequired = required; return this; }

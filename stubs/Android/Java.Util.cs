@@ -19,15 +19,8 @@ namespace Java.Util
         }
         static Locale defaultLocale = FromCulture(CultureInfo.CurrentCulture);
         public static Locale Default { get => defaultLocale; set => defaultLocale = value; }
-        public static Locale GetDefault(Category category) => defaultLocale;
-        public static void SetDefault(Locale locale) => defaultLocale = locale;
         public static readonly Locale English = new Locale("en"), Us = new Locale("en", "US"), Uk = new Locale("en", "GB"), German = new Locale("de"), Germany = new Locale("de", "DE"),
             French = new Locale("fr"), France = new Locale("fr", "FR"), Italian = new Locale("it"), Root = new Locale("");
-        public static Locale ForLanguageTag(string languageTag)
-        {
-            var parts = (languageTag ?? "").Split('-', '_');
-            return new Locale(parts[0], parts.Length > 1 ? parts[1] : "");
-        }
         public static Locale FromCulture(CultureInfo c)
         {
             var parts = c.Name.Split('-');
@@ -38,10 +31,6 @@ namespace Java.Util
         public string Variant { get; }
         public string DisplayLanguage => culture.IsNeutralCulture || culture == CultureInfo.InvariantCulture ? culture.DisplayName : culture.Parent.DisplayName;
         public string DisplayName => culture.DisplayName;
-        public string DisplayCountry => Country.Length > 0 ? new RegionInfo(Country).DisplayName : "";
-        public string GetDisplayLanguage(Locale inLocale) => DisplayLanguage;
-        public string ToLanguageTag() => Country.Length > 0 ? Language + "-" + Country : Language;
-        public string ISO3Language => culture.ThreeLetterISOLanguageName;
         public override string ToString() => Country.Length > 0 ? Language + "_" + Country : Language;
         public override bool Equals(Java.Lang.Object obj) => obj is Locale l && l.ToString() == ToString();
         public override int JavaHashCode() => ToString().GetHashCode();
