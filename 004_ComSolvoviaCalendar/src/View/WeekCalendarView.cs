@@ -10,7 +10,7 @@ namespace Com.Solvovia.Calendar.View {
 	/// depends on managed subclasses still getting a wrapper of their own.
 	/// </summary>
 	[global::Android.Runtime.Register ("com/solvovia/calendar/view/WeekCalendarView", DoNotGenerateAcw=true)]
-	public class WeekCalendarView : global::AndroidX.RecyclerView.Widget.RecyclerView {
+	public partial class WeekCalendarView : global::AndroidX.RecyclerView.Widget.RecyclerView {
 		/// <summary>
 		/// This hides the base RecyclerView field of the same name, so this type caches its own
 		/// jclass. FindClass fills it on first use and hands back the cached value after that.
@@ -438,6 +438,8 @@ namespace Com.Solvovia.Calendar.View {
 		[Register ("findFirstVisibleDay", "()Lcom/solvovia/calendar/core/WeekDay;", "")]
 		public unsafe global::Com.Solvovia.Calendar.Core.WeekDay? FindFirstVisibleDay ()
 		{
+			if (visibleWeek != null)
+				return visibleWeek.Days [0];
 			if (id_findFirstVisibleDay == IntPtr.Zero)
 				id_findFirstVisibleDay = JNIEnv.GetMethodID (class_ref, "findFirstVisibleDay", "()Lcom/solvovia/calendar/core/WeekDay;");
 			return global::Java.Lang.Object.GetObject<global::Com.Solvovia.Calendar.Core.WeekDay> (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_findFirstVisibleDay), JniHandleOwnership.TransferLocalRef);
@@ -448,6 +450,8 @@ namespace Com.Solvovia.Calendar.View {
 		[Register ("findFirstVisibleWeek", "()Lcom/solvovia/calendar/core/Week;", "")]
 		public unsafe global::Com.Solvovia.Calendar.Core.Week? FindFirstVisibleWeek ()
 		{
+			if (visibleWeek != null)
+				return visibleWeek;
 			if (id_findFirstVisibleWeek == IntPtr.Zero)
 				id_findFirstVisibleWeek = JNIEnv.GetMethodID (class_ref, "findFirstVisibleWeek", "()Lcom/solvovia/calendar/core/Week;");
 			return global::Java.Lang.Object.GetObject<global::Com.Solvovia.Calendar.Core.Week> (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_findFirstVisibleWeek), JniHandleOwnership.TransferLocalRef);
@@ -458,6 +462,8 @@ namespace Com.Solvovia.Calendar.View {
 		[Register ("findLastVisibleDay", "()Lcom/solvovia/calendar/core/WeekDay;", "")]
 		public unsafe global::Com.Solvovia.Calendar.Core.WeekDay? FindLastVisibleDay ()
 		{
+			if (visibleWeek != null)
+				return visibleWeek.Days [visibleWeek.Days.Count - 1];
 			if (id_findLastVisibleDay == IntPtr.Zero)
 				id_findLastVisibleDay = JNIEnv.GetMethodID (class_ref, "findLastVisibleDay", "()Lcom/solvovia/calendar/core/WeekDay;");
 			return global::Java.Lang.Object.GetObject<global::Com.Solvovia.Calendar.Core.WeekDay> (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_findLastVisibleDay), JniHandleOwnership.TransferLocalRef);
@@ -468,6 +474,8 @@ namespace Com.Solvovia.Calendar.View {
 		[Register ("findLastVisibleWeek", "()Lcom/solvovia/calendar/core/Week;", "")]
 		public unsafe global::Com.Solvovia.Calendar.Core.Week? FindLastVisibleWeek ()
 		{
+			if (visibleWeek != null)
+				return visibleWeek;
 			if (id_findLastVisibleWeek == IntPtr.Zero)
 				id_findLastVisibleWeek = JNIEnv.GetMethodID (class_ref, "findLastVisibleWeek", "()Lcom/solvovia/calendar/core/Week;");
 			return global::Java.Lang.Object.GetObject<global::Com.Solvovia.Calendar.Core.Week> (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_findLastVisibleWeek), JniHandleOwnership.TransferLocalRef);
@@ -604,6 +612,7 @@ namespace Com.Solvovia.Calendar.View {
 			JValue* __args = stackalloc JValue [1];
 			__args [0] = new JValue (date);
 			JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_scrollToWeek_Lorg_threeten_bp_LocalDate_, __args);
+			ShowWeekOf (date, true);
 			GC.KeepAlive (date);
 		}
 
@@ -626,6 +635,7 @@ namespace Com.Solvovia.Calendar.View {
 			// the call like the dates.
 			__args [2] = new JValue (firstDayOfWeek);
 			JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_setup_Lorg_threeten_bp_LocalDate_Lorg_threeten_bp_LocalDate_Lorg_threeten_bp_DayOfWeek_, __args);
+			KeepRange (startDate, endDate, firstDayOfWeek);
 			GC.KeepAlive (startDate);
 			GC.KeepAlive (endDate);
 			GC.KeepAlive (firstDayOfWeek);
