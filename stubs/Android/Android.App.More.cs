@@ -296,8 +296,6 @@ namespace Android.App
         public virtual NotificationImportance Importance => NotificationImportance.Default;
     }
 
-    public enum InterruptionFilter { Unknown = 0, All = 1, Priority = 2, None = 3, Alarms = 4 }
-
     [Flags]
     public enum PendingIntentFlags { OneShot = 1073741824, NoCreate = 536870912, CancelCurrent = 268435456, UpdateCurrent = 134217728, Immutable = 67108864, Mutable = 33554432 }
 
@@ -323,6 +321,12 @@ namespace Android.App
         public void Cancel() { }
         public int DescribeContents() => 0;
         public void WriteToParcel(Parcel dest, ParcelableWriteFlags flags) { }
+    }
+
+    [Register("android/app/SearchManager", DoNotGenerateAcw = true)]
+    public class SearchManager : Java.Lang.Object
+    {
+        public const string Query = "query";
     }
 
     [Register("android/app/DownloadManager", DoNotGenerateAcw = true)]

@@ -191,9 +191,6 @@ namespace Android.App
         public override Context ApplicationContext => Application.Context ?? this;
     }
 
-    public enum StartCommandResult { StickyCompatibility = 0, Sticky = 1, NotSticky = 2, RedeliverIntent = 3 }
-    [Flags] public enum StartCommandFlags { None = 0, Redelivery = 1, Retry = 2 }
-
     // Manifest attributes: they carry their values only.
     [AttributeUsage(AttributeTargets.Class)]
     public sealed partial class ActivityAttribute : Attribute

@@ -167,6 +167,8 @@ namespace Android.Content.PM
         internal static readonly PackageManager Default = new PackageManager();
         /// <summary>Packages a host says are installed.</summary>
         public static readonly HashSet<string> InstalledPackages = new HashSet<string>();
+        readonly Dictionary<string, ComponentEnabledState> componentStates = new Dictionary<string, ComponentEnabledState>();
+        public virtual void SetComponentEnabledSetting(ComponentName componentName, ComponentEnabledState newState, ComponentEnableOption flags) { lock (componentStates) componentStates[componentName.FlattenToString()] = newState; }
 
         public virtual PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags)
         {
@@ -187,6 +189,9 @@ namespace Android.Content.PM
             public NameNotFoundException(string name) : base(name) { }
         }
     }
+
+    public enum ComponentEnabledState { Default = 0, Enabled = 1, Disabled = 2, DisabledUser = 3 }
+    [Flags] public enum ComponentEnableOption { None = 0, DontKillApp = 1 }
 
     [Register("android/content/pm/PackageInfo", DoNotGenerateAcw = true)]
     public class PackageInfo : Java.Lang.Object

@@ -118,6 +118,8 @@ namespace Android.Content
         public override Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { BroadcastReceiver.Register(receiver, filter); return null; }
         public override void UnregisterReceiver(BroadcastReceiver receiver) => BroadcastReceiver.Unregister(receiver);
         public override PM.Permission CheckSelfPermission(string permission) => PM.Permission.Denied;
+        public virtual void GrantUriPermission(string toPackage, Android.Net.Uri uri, ActivityFlags modeFlags) { }
+        public virtual void RevokeUriPermission(Android.Net.Uri uri, ActivityFlags modeFlags) { }
 
         public override ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode)
         {
@@ -223,6 +225,7 @@ namespace Android.Content
         public virtual Intent SetClassName(string packageName, string className) { Component = new ComponentName(packageName, className); return this; }
         public virtual Intent SetClassName(Context packageContext, string className) { Component = new ComponentName(packageContext?.PackageName, className); return this; }
         public virtual Intent AddCategory(string category) { categories.Add(category); return this; }
+        public virtual Intent PutExtras(Bundle extras) { if (extras != null) E.PutAll(extras); return this; }
         public virtual Intent PutExtra(string name, string value) { E.PutString(name, value); return this; }
         public virtual Intent PutExtra(string name, bool value) { E.PutBoolean(name, value); return this; }
         public virtual Intent PutExtra(string name, int value) { E.PutInt(name, value); return this; }
@@ -239,6 +242,7 @@ namespace Android.Content
         public virtual Intent PutParcelableArrayListExtra(string name, IList<IParcelable> value) { E.PutParcelableArrayList(name, value); return this; }
         public virtual string GetStringExtra(string name) => Extras?.GetString(name);
         public virtual bool GetBooleanExtra(string name, bool defaultValue) => Extras == null ? defaultValue : Extras.GetBoolean(name, defaultValue);
+        public virtual int GetIntExtra(string name, int defaultValue) => Extras == null ? defaultValue : Extras.GetInt(name, defaultValue);
         public virtual long GetLongExtra(string name, long defaultValue) => Extras == null ? defaultValue : Extras.GetLong(name, defaultValue);
         public virtual IList<IParcelable> GetParcelableArrayListExtra(string name) => Extras?.GetParcelableArrayList(name);
         public virtual ComponentName ResolveActivity(PM.PackageManager pm) => Component;
@@ -335,6 +339,11 @@ namespace Android.Content
         public virtual Android.Net.Uri Insert(Android.Net.Uri url, ContentValues values) => null;
         public virtual int Delete(Android.Net.Uri url, string where, string[] selectionArgs) => 0;
         public virtual void NotifyChange(Android.Net.Uri uri, Android.Database.ContentObserver observer) { }
+    }
+
+    public static class ContentUris
+    {
+        public static Android.Net.Uri WithAppendedId(Android.Net.Uri contentUri, long id) => Android.Net.Uri.Parse(contentUri.ToString().TrimEnd('/') + "/" + id);
     }
 
     [Register("android/content/ContentValues", DoNotGenerateAcw = true)]

@@ -13,7 +13,6 @@ namespace Android.Media
     public enum OutputFormat { Default = 0, ThreeGpp = 1, Mpeg4 = 2, AmrNb = 3, AacAdts = 6, Webm = 9, Ogg = 11 }
     public enum AudioEncoder { Default = 0, AmrNb = 1, AmrWb = 2, Aac = 3, HeAac = 4, AacEld = 5, Vorbis = 6, Opus = 7 }
     public enum MediaError { Unknown = 1, ServerDied = 100, Io = -1004, Malformed = -1007, Unsupported = -1010, TimedOut = -110 }
-    public enum MediaInfo { Unknown = 1, BufferingStart = 701, BufferingEnd = 702 }
     public enum MediaRecorderInfo { Unknown = 1, MaxDurationReached = 800, MaxFilesizeReached = 801 }
     public enum WakeLockFlags { Partial = 1, Full = 26, ScreenBright = 10, ScreenDim = 6 }
 

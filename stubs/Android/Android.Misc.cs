@@ -83,7 +83,7 @@ namespace Android
 
 namespace Android.Provider
 {
-    public static class OpenableColumns
+    public interface IOpenableColumns
     {
         public const string DisplayName = "_display_name";
         public const string Size = "_size";

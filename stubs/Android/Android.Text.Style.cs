@@ -122,10 +122,6 @@ namespace Android.Text.Style
         void DrawBackground(Canvas canvas, Paint paint, int left, int right, int top, int baseline, int bottom, Java.Lang.ICharSequence text, int start, int end, int lineNumber);
     }
 
-    public interface ILeadingMarginSpan : IJavaObject
-    {
-        int GetLeadingMargin(bool first);
-    }
 }
 
 namespace Android.Text
@@ -241,7 +237,4 @@ namespace Android.Text.Format
 
     }
 
-    public static class DateFormat
-    {
-    }
 }

@@ -162,7 +162,6 @@ namespace Android.Text
     public abstract class Layout : Java.Lang.Object
     {
         public abstract int LineCount { get; }
-        public enum Alignment { AlignNormal = 0, AlignOpposite = 1, AlignCenter = 2 }
     }
 
     [Flags]
@@ -203,7 +202,6 @@ namespace Android.Text.Method
 {
     public interface IMovementMethod : IJavaObject { }
     public interface ITransformationMethod : IJavaObject { ICharSequence GetTransformationFormatted(ICharSequence source, Android.Views.View view); }
-    public interface IKeyListener : IJavaObject { }
 
     [Register("android/text/method/LinkMovementMethod", DoNotGenerateAcw = true)]
     public class LinkMovementMethod : Java.Lang.Object, IMovementMethod

@@ -64,8 +64,6 @@ namespace Android.Util
         public static int Verbose(string tag, string msg) => Write("V", tag, msg);
     }
 
-    public enum LogPriority { Verbose = 2, Debug = 3, Info = 4, Warn = 5, Error = 6, Assert = 7 }
-
     public class AndroidException : Java.Lang.Exception
     {
         public AndroidException() { }
@@ -97,6 +95,11 @@ namespace Android.Util
         public virtual int KeyAt(int index) => map.Keys.ElementAt(index);
         public virtual bool ValueAt(int index) => map.Values.ElementAt(index);
         public virtual void Clear() => map.Clear();
+    }
+
+    public static class StateSet
+    {
+        public static readonly int[] WildCard = Array.Empty<int>();
     }
 
     public static class Base64

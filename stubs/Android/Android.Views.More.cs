@@ -9,8 +9,6 @@ namespace Android.Views.InputMethods
     [Flags]
     public enum ImeAction { Unspecified = 0, None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6, Previous = 7, ImeMaskAction = 255, ImeFlagNoExtractUi = 0x10000000, ImeFlagNoFullscreen = 0x2000000 }
 
-    public interface IInputConnection : IJavaObject { }
-
     [Register("android/view/inputmethod/EditorInfo", DoNotGenerateAcw = true)]
     public class EditorInfo : Java.Lang.Object
     {
@@ -20,7 +18,6 @@ namespace Android.Views.InputMethods
 
     [Flags] public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1, NotAlways = 2 }
     [Flags] public enum ShowFlags { Implicit = 1, Forced = 2 }
-    [Flags] public enum ShowSoftInputFlags { None = 0, Implicit = 1, Forced = 2 }
 
     [Register("android/view/inputmethod/InputMethodManager", DoNotGenerateAcw = true)]
     public sealed class InputMethodManager : Java.Lang.Object
@@ -188,7 +185,6 @@ namespace Android.Animation
     {
     }
 
-    public enum LayoutTransitionType { ChangeAppearing = 0, ChangeDisappearing = 1, Appearing = 2, Disappearing = 3, Changing = 4 }
 }
 
 namespace Android.Views

@@ -91,10 +91,6 @@ namespace Android.Views
         Visible = 0, LowProfile = 1, HideNavigation = 2, Fullscreen = 4, LightNavigationBar = 16, LayoutStable = 256, LayoutHideNavigation = 512,
         LayoutFullscreen = 1024, Immersive = 2048, ImmersiveSticky = 4096, LightStatusBar = 8192,
     }
-
-    [Flags]
-    public enum StatusBarVisibility { Visible = 0, Hidden = 1 }
-
     [Flags]
     public enum WindowManagerFlags
     {
@@ -113,13 +109,9 @@ namespace Android.Views
 
     public enum ScrollAxis { None = 0, Horizontal = 1, Vertical = 2 }
 
-    public enum LayerType { None = 0, Software = 1, Hardware = 2 }
-
     public enum ShowAsAction { Never = 0, IfRoom = 1, Always = 2, WithText = 4, CollapseActionView = 8 }
 
     public enum FocusSearchDirection { Backward = 1, Forward = 2, Left = 17, Up = 33, Right = 66, Down = 130 }
-
-    public enum HapticFeedbackConstants { LongPress = 0, VirtualKey = 1, KeyboardTap = 3, ContextClick = 6 }
 
     public enum TextAlignment { Inherit = 0, Gravity = 1, TextStart = 2, TextEnd = 3, Center = 4, ViewStart = 5, ViewEnd = 6 }
 
@@ -442,12 +434,8 @@ namespace Android.Views
         public interface IOnLongClickListener : IJavaObject { bool OnLongClick(View v); }
         public interface IOnTouchListener : IJavaObject { bool OnTouch(View v, MotionEvent e); }
         public interface IOnFocusChangeListener : IJavaObject { void OnFocusChange(View v, bool hasFocus); }
-        public interface IOnKeyListener : IJavaObject { bool OnKey(View v, Keycode keyCode, KeyEvent e); }
         public interface IOnLayoutChangeListener : IJavaObject { void OnLayoutChange(View v, int left, int top, int right, int bottom, int oldLeft, int oldTop, int oldRight, int oldBottom); }
-        public interface IOnAttachStateChangeListener : IJavaObject { void OnViewAttachedToWindow(View attachedView); void OnViewDetachedFromWindow(View detachedView); }
         public interface IOnScrollChangeListener : IJavaObject { void OnScrollChange(View v, int scrollX, int scrollY, int oldScrollX, int oldScrollY); }
-        public interface IOnApplyWindowInsetsListener : IJavaObject { WindowInsets OnApplyWindowInsets(View v, WindowInsets insets); }
-        public interface IOnCreateContextMenuListener : IJavaObject { void OnCreateContextMenu(IContextMenu menu, View v, IContextMenuContextMenuInfo menuInfo); }
 
         public class LongClickEventArgs : EventArgs
         {
@@ -667,7 +655,16 @@ namespace Android.Views
         }
 
         public interface IFactory : IJavaObject { View OnCreateView(string name, Context context, IAttributeSet attrs); }
-        public interface IFactory2 : IFactory { View OnCreateView(View parent, string name, Context context, IAttributeSet attrs); }
+    }
+
+    [Register("android/view/ViewConfiguration", DoNotGenerateAcw = true)]
+    public class ViewConfiguration : Java.Lang.Object
+    {
+        readonly float density;
+        ViewConfiguration(Context context) { density = context?.Resources?.DisplayMetrics?.Density ?? 1f; }
+        public static ViewConfiguration Get(Context context) => new ViewConfiguration(context);
+        /// <summary>How far a touch moves before it is a scroll: 8dp, as on Android.</summary>
+        public virtual int ScaledTouchSlop => (int)(8 * density + 0.5f);
     }
 
     [Register("android/view/TouchDelegate", DoNotGenerateAcw = true)]
@@ -850,14 +847,6 @@ namespace Android.Views
             public void RemoveView(View view) => view.Attach(false);
             public void UpdateViewLayout(View view, ViewGroup.LayoutParams @params) => view.LayoutParameters = @params;
         }
-    }
-
-    public interface IWindowInsetsController : IJavaObject
-    {
-        void Hide(int types);
-        void Show(int types);
-        void SetSystemBarsAppearance(int appearance, int mask);
-        int SystemBarsBehavior { get; set; }
     }
 
     [Register("android/view/WindowManager$LayoutParams", DoNotGenerateAcw = true)]

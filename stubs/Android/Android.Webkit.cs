@@ -298,11 +298,6 @@ namespace Android.Webkit
         public virtual string GetExtensionFromMimeType(string mimeType) => types.FirstOrDefault(kv => kv.Value == mimeType).Key;
     }
 
-    public static class URLUtil
-    {
-        public static bool IsHttpUrl(string url) => url?.StartsWith("http://", StringComparison.OrdinalIgnoreCase) == true;
-        public static bool IsHttpsUrl(string url) => url?.StartsWith("https://", StringComparison.OrdinalIgnoreCase) == true;
-    }
 }
 
 namespace Android.Net.Http

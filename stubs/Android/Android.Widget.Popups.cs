@@ -153,15 +153,6 @@ namespace Android.Widget
         public virtual void Show(int timeout) => IsShowing = true;
         public virtual void Hide() => IsShowing = false;
 
-        public interface IMediaPlayerControl : IJavaObject
-        {
-            bool IsPlaying { get; }
-            int CurrentPosition { get; }
-            int Duration { get; }
-            void Start();
-            void Pause();
-            void SeekTo(int pos);
-        }
     }
 
     [Register("android/widget/TimePicker", DoNotGenerateAcw = true)]

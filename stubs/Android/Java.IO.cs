@@ -4,7 +4,6 @@ using Android.Runtime;
 namespace Java.IO
 {
     public interface ISerializable : IJavaObject { }
-    public interface ICloseable : IJavaObject { void Close(); }
 
     [Register("java/io/File", DoNotGenerateAcw = true)]
     public class File : Java.Lang.Object, ISerializable, IComparable

@@ -192,15 +192,6 @@ namespace Java.Net
         public MalformedURLException(string message) : base(message) { }
     }
 
-    public static class URLEncoder
-    {
-        public static string Encode(string s, string enc) => System.Net.WebUtility.UrlEncode(s);
-    }
-
-    public static class URLDecoder
-    {
-        public static string Decode(string s, string enc) => System.Net.WebUtility.UrlDecode(s);
-    }
 }
 
 namespace Java.Security
