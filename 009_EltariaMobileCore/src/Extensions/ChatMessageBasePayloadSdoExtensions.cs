@@ -280,7 +280,7 @@ namespace Eltaria.Mobile.Core.Extensions
                     original.ContainsImage = original.Image != null;
                     original.FileInfos = GetFileInfos(userMessage);
                     original.ContainsFile = original.FileInfos != null && original.FileInfos.MediaType == MediaCenterType.File;
-                    original.ContainsAudio = original.FileInfos != null && original.FileInfos.MediaType == MediaCenterType.Audio;
+                    original.ContainsAudio = original.FileInfos != null && original.FileInfos.MediaType == MediaCenterType.audio;
 
                     var link = original.LinkPreview?.Link ?? String.Empty;
                     var text = original.Text.ValueOrEmpty().Trim();
@@ -564,7 +564,7 @@ namespace Eltaria.Mobile.Core.Extensions
                     returnedViewModel.ContainsImage = returnedViewModel.Image != null;
                     returnedViewModel.FileInfos = GetFileInfos(userMessage);
                     returnedViewModel.ContainsFile = returnedViewModel.FileInfos != null && returnedViewModel.FileInfos.MediaType == MediaCenterType.File;
-                    returnedViewModel.ContainsAudio = returnedViewModel.FileInfos != null && returnedViewModel.FileInfos.MediaType == MediaCenterType.Audio;
+                    returnedViewModel.ContainsAudio = returnedViewModel.FileInfos != null && returnedViewModel.FileInfos.MediaType == MediaCenterType.audio;
 
                     // ContainsAudio requires FileInfos, so "extension", "size", "filename" and
                     // "mimetype" were all present.
@@ -686,7 +686,7 @@ namespace Eltaria.Mobile.Core.Extensions
                 var mediaType = MediaCenterType.File;
                 if (contentType == ChatMessageContentTypes.Audio)
                 {
-                    mediaType = MediaCenterType.Audio;
+                    mediaType = MediaCenterType.audio;
 
                     // The `as` cast yields null when the duration is stored as a number.
                     // ToViewModel reads the same key with ToString, so its MediaDuration is still

@@ -81,7 +81,7 @@ namespace Eltaria.Mobile.Core.Extensions
             switch (post.PostSocType)
             {
                 case PostSocTypeSdo.Facebook:
-                case PostSocTypeSdo.Poll:
+                case PostSocTypeSdo.poll:
                     return post.CreateAt.TimeAgoLocal();
 
                 case PostSocTypeSdo.Competition:
@@ -136,7 +136,7 @@ namespace Eltaria.Mobile.Core.Extensions
                 return;
 
             // CMS only
-            if (targetNetwork == SocialNetworkNameSdo.Cms)
+            if (targetNetwork == SocialNetworkNameSdo.cms)
             {
                 // isCreatedContent is false here because created-content CMS shares are handled
                 // inside ShowShareCreatedContentViewModel.
@@ -155,15 +155,15 @@ namespace Eltaria.Mobile.Core.Extensions
             // GeneralCase.
             switch (targetNetwork)
             {
-                case SocialNetworkNameSdo.Twitter:
+                case SocialNetworkNameSdo.twitter:
                     condition = ShareViewerService.ShareCondition.Twitter;
                     break;
 
-                case SocialNetworkNameSdo.Facebook:
+                case SocialNetworkNameSdo.facebook:
                     condition = ShareViewerService.ShareCondition.Facebook;
                     break;
 
-                case SocialNetworkNameSdo.Teams:
+                case SocialNetworkNameSdo.teams:
                     condition = ShareViewerService.ShareCondition.Teams;
                     break;
                 default:
@@ -180,7 +180,7 @@ namespace Eltaria.Mobile.Core.Extensions
             {
                 // Teams never uses the created-content flow; it always goes through the standard
                 // flow with its own Teams condition.
-                if (post == null || !post.CreatedContentDescriptions.Any() || targetNetwork == SocialNetworkNameSdo.Teams)
+                if (post == null || !post.CreatedContentDescriptions.Any() || targetNetwork == SocialNetworkNameSdo.teams)
                     return false;
 
                 // SingleOrDefault throws if two keys match the network name case-insensitively.
@@ -207,7 +207,7 @@ namespace Eltaria.Mobile.Core.Extensions
 
                 // When the company enables the Twitter plugin, it takes precedence over scheduling
                 // and description choice for Twitter shares.
-                if (EltariaApp.Instance.CurrentCompanyParameters.EnableTwitterSharePlugin && targetNetwork == SocialNetworkNameSdo.Twitter)
+                if (EltariaApp.Instance.CurrentCompanyParameters.EnableTwitterSharePlugin && targetNetwork == SocialNetworkNameSdo.twitter)
                 {
                     await TwitterService.Instance.SendToTwitterAsync(post);
                     return true;
@@ -216,7 +216,7 @@ namespace Eltaria.Mobile.Core.Extensions
                 // A scheduled share to a non-CMS network opens the customize screen on the
                 // scheduled description. If that schedule has no PostSocContentId, nothing opens,
                 // but true is still returned so the standard flow is not started either.
-                if (scheduledInfos.Value != null && targetNetwork != SocialNetworkNameSdo.Cms)
+                if (scheduledInfos.Value != null && targetNetwork != SocialNetworkNameSdo.cms)
                 {
                     if (scheduledInfos.Value.PostSocContentId != null)
                     {
@@ -235,7 +235,7 @@ namespace Eltaria.Mobile.Core.Extensions
                     // For CMS with a single description, a scheduled custom image is passed on as
                     // mediaKey. ProcessCmsShare then looks that key up instead of showing its
                     // media picker.
-                    if (targetNetwork == SocialNetworkNameSdo.Cms)
+                    if (targetNetwork == SocialNetworkNameSdo.cms)
                     {
                         ShareDetailSchedulingInfosSdo schedulingInfosSdo = null;
 
@@ -260,7 +260,7 @@ namespace Eltaria.Mobile.Core.Extensions
 
                         // Facebook skips media selection, so mediaList stays null and the
                         // customize screen gets no preselection.
-                        if (targetNetwork != SocialNetworkNameSdo.Facebook)
+                        if (targetNetwork != SocialNetworkNameSdo.facebook)
                         {
                             var shareMultipleMediasShareOptionSdo = availableOptions?.FirstOrDefault(o => o.GetType() == typeof(ShareMultipleMediasShareOptionSdo)) as ShareMultipleMediasShareOptionSdo;
 
@@ -437,7 +437,7 @@ namespace Eltaria.Mobile.Core.Extensions
             // wins for every network.
             if (!post.CreatedContentDescriptions.Any())
             {
-                if (socialNetwork != SocialNetworkNameSdo.Twitter)
+                if (socialNetwork != SocialNetworkNameSdo.twitter)
                 {
                     return PostStrings.PostLinkShareLabel;
                 }
@@ -448,7 +448,7 @@ namespace Eltaria.Mobile.Core.Extensions
             if (post.IsPostLinkEditEnabled(companySetting))
                 return PostStrings.PostLinkCreatedContentLabel;
 
-            if (socialNetwork != SocialNetworkNameSdo.Twitter)
+            if (socialNetwork != SocialNetworkNameSdo.twitter)
             {
                 return PostStrings.PostLinkShareLabel;
             }
@@ -676,8 +676,8 @@ namespace Eltaria.Mobile.Core.Extensions
                 case PostSocTypeSdo.Facebook:
                 case PostSocTypeSdo.Wp:
                 case PostSocTypeSdo.Twitter:
-                case PostSocTypeSdo.Poll:
-                case PostSocTypeSdo.Video:
+                case PostSocTypeSdo.poll:
+                case PostSocTypeSdo.video:
                 case PostSocTypeSdo.SourceSubmitted:
                 case PostSocTypeSdo.PostContentSourcePoll:
                 case PostSocTypeSdo.PostContentSource:
@@ -731,7 +731,7 @@ namespace Eltaria.Mobile.Core.Extensions
 
                         break;
                     }
-                case PostSocTypeSdo.Video:
+                case PostSocTypeSdo.video:
                     {
                         result = CreateContentUgcTypeSdo.NormalVideo;
 

@@ -53,13 +53,13 @@ namespace Eltaria.Mobile.Core.Extensions
                 "state" => Enum.TryParse(filter.Filter.ToString(), true, out PostSocStateSdo state) ?
                             state switch
                             {
-                                PostSocStateSdo.Draft => Search.FilterStateDraft,
+                                PostSocStateSdo.draft => Search.FilterStateDraft,
                                 PostSocStateSdo.WaitingForValidation => Search.FilterStateWaitingValidation,
-                                PostSocStateSdo.Refused => Search.FilterStateRefused,
+                                PostSocStateSdo.refused => Search.FilterStateRefused,
                                 PostSocStateSdo.Scheduled => Search.FilterStateScheduled,
-                                PostSocStateSdo.Published => Search.FilterStatePublished,
-                                PostSocStateSdo.Processing => Search.FilterStateProcessing,
-                                PostSocStateSdo.ProcessingError => Search.FilterStateProcessingError,
+                                PostSocStateSdo.published => Search.FilterStatePublished,
+                                PostSocStateSdo.processing => Search.FilterStateProcessing,
+                                PostSocStateSdo.processingerror => Search.FilterStateProcessingError,
                                 _ => state.ToString().ToFirstLetterUpperCase()
                             } :
                             throw new InvalidCastException($"Cannot convert State FacetResult.Filter ({filter.Filter}) to PostSocStateSdo enum"),
@@ -94,7 +94,7 @@ namespace Eltaria.Mobile.Core.Extensions
                                         socialNetwork switch
                                         {
                                             SocialNetworkNameSdo.Internal => 1,
-                                            SocialNetworkNameSdo.Facebook => 2,
+                                            SocialNetworkNameSdo.facebook => 2,
                                             _ => int.MaxValue
                                         } :
                                         throw new InvalidCastException($"Cannot convert social network FacetResult.Filter ({filter.Filter}) to SocialNetworkNameSdo enum"),
@@ -103,9 +103,9 @@ namespace Eltaria.Mobile.Core.Extensions
                             {
                                 PostSocStateSdo.Scheduled => 4,
                                 PostSocStateSdo.WaitingForValidation => 2,
-                                PostSocStateSdo.Draft => 1,
-                                PostSocStateSdo.Published => 5,
-                                PostSocStateSdo.Refused => 3,
+                                PostSocStateSdo.draft => 1,
+                                PostSocStateSdo.published => 5,
+                                PostSocStateSdo.refused => 3,
                                 _ => int.MaxValue
                             } :
                             throw new InvalidCastException($"Cannot convert State FacetResult.Filter ({filter.Filter}) to PostSocStateSdo enum"),

@@ -20,7 +20,7 @@ using Eltaria.Mobile.Core.Services.Cache;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Errors;
 using Eltaria.Mobile.Core.Services.MoblockCache;
 using Eltaria.Mobile.Core.Services.Navigation;
-using Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
+using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 using Eltaria.Mobile.Core.Services.Notifications;
 using Eltaria.Mobile.Core.Services.Posts;
 using Eltaria.Mobile.Core.Services.SocialActions;
@@ -192,12 +192,12 @@ namespace Eltaria.Mobile.Core.MessageBus
 			{
 				// Only for the Eltaria network with the Twitter share plugin on and no reaction
 				// type. The tweet is liked by the post's Key instead of through ReactionsService.
-				if (message.TargetNetworkType == SocialNetworkNameSdo.Eltaria &&
+				if (message.TargetNetworkType == SocialNetworkNameSdo.eltaria &&
 				    EltariaApp.Instance.CurrentCompanyParameters.EnableTwitterSharePlugin &&
 				    string.IsNullOrEmpty(message.ReactionTypeString))
 				{
 					var twitterAction = message.Post.WallAvailableActions.ToList()
-						.FirstOrDefault(a => a.Network == SocialNetworkNameSdo.Eltaria &&
+						.FirstOrDefault(a => a.Network == SocialNetworkNameSdo.eltaria &&
 						                     a.Type == SocialButtonTypeSdo.Like);
 
 					if (twitterAction != null)
@@ -342,10 +342,10 @@ namespace Eltaria.Mobile.Core.MessageBus
 						message.ResultAction?.Invoke(result.ToMessage(this,
 							message.IsLiked ? SocialActionTypeEnum.Unlike : SocialActionTypeEnum.Like));
 
-						if (message.TargetNetworkType == SocialNetworkNameSdo.Eltaria)
+						if (message.TargetNetworkType == SocialNetworkNameSdo.eltaria)
 						{
 							var soc = message.Post.WallAvailableActions.ToList().FirstOrDefault(a =>
-								a.Network == SocialNetworkNameSdo.Eltaria && a.Type == SocialButtonTypeSdo.Like);
+								a.Network == SocialNetworkNameSdo.eltaria && a.Type == SocialButtonTypeSdo.Like);
 
 							if (soc != null)
 							{

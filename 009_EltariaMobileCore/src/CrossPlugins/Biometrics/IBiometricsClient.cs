@@ -5,7 +5,6 @@ using Eltaria.Mobile.Core.Application;
 using Eltaria.Mobile.Core.Constants;
 using Eltaria.Mobile.Core.CrossPlugins.SecureStorage;
 using Newtonsoft.Json;
-using Eltaria.Mobile.Core.Client;
 using Eltaria.Mobile.Core.Exceptions;
 using Eltaria.Mobile.Core.ViewModels.Biometrics;
 using Eltaria.Mobile.Utils.Constants;

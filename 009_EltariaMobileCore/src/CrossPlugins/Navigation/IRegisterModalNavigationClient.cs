@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Eltaria.DataObject.UserGroup;
 using Eltaria.DataObject.WebAPI.ApiRequests.GenericFeatureRequest;
-using Eltaria.Mobile.Core.DataObject;
 using Eltaria.Mobile.Core.ViewModels.Groups;
 using Eltaria.Mobile.Core.ViewModels.Home;
 using Eltaria.Mobile.Core.ViewModels.Share.Base;

@@ -134,10 +134,10 @@ namespace Eltaria.Mobile.Core.Services.Authentication
                             builtProviderList.Add(AccessProviderTypeSdo.Google);
                         }
                         break;
-                    case AccessProviderTypeSdo.Vkontakte:
+                    case AccessProviderTypeSdo.VKontakte:
                         if (ConfigurationSettings.ApplicationSettingsManager.SocialNetworksSettings.IsVkontakteLoginEnabled)
                         {
-                            builtProviderList.Add(AccessProviderTypeSdo.Vkontakte);
+                            builtProviderList.Add(AccessProviderTypeSdo.VKontakte);
                         }
                         break;
                     case AccessProviderTypeSdo.Yammer:

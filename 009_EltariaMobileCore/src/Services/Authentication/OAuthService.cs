@@ -65,7 +65,7 @@ namespace Eltaria.Mobile.Core.Services.Authentication
                     CurrentAuthenticationParameters.Provider,
                     CurrentAuthenticationParameters.Location,
                     CurrentAuthenticationParameters.AuthorizationMode,
-                    OAuthAuthorizationRequestErrorType.NoError,
+                    OAuthAuthorizationRequestErrorType.None,
                     shareTargetNetwork: shareTargetNetwork);
 
                 EltariaMvxMessenger.Instance.Publish(message);
@@ -91,14 +91,14 @@ namespace Eltaria.Mobile.Core.Services.Authentication
             }
 
             // The literal "cancel" travels as the response text, paired with
-            // UserClosedAuthenticationEmbeddedBrowserWindow.
+            // Canceled.
             var message = new MvxMsgProviderAuthorization(
                 this,
                 "cancel",
                 CurrentAuthenticationParameters.Provider,
                 CurrentAuthenticationParameters.Location,
                 CurrentAuthenticationParameters.AuthorizationMode,
-                OAuthAuthorizationRequestErrorType.UserClosedAuthenticationEmbeddedBrowserWindow);
+                OAuthAuthorizationRequestErrorType.Canceled);
 
             EltariaMvxMessenger.Instance.Publish(message);
             // Cleared so a later ReportOk or ReportError for the same attempt is dropped.

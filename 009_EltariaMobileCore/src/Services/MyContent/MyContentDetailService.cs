@@ -43,7 +43,7 @@ internal class MyContentDetailService : ServiceBase
         _viewers = new Dictionary<PostSocTypeSdo, MyContentsDetailViewer>
         {
             { PostSocTypeSdo.Link, new SocialNetworkContentDetailChooser() },
-            { PostSocTypeSdo.Video, eltariaContentDetailViewer },
+            { PostSocTypeSdo.video, eltariaContentDetailViewer },
             { PostSocTypeSdo.Picture, eltariaContentDetailViewer },
             { PostSocTypeSdo.Reaction, eltariaContentDetailViewer }
         };

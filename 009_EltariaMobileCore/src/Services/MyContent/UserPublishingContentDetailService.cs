@@ -42,7 +42,7 @@ internal class UserPublishingContentDetailService: ServiceBase
         // Only Facebook has a viewer. Every other network gets the None result below.
         _viewers = new Dictionary<SocialNetworkNameSdo, UserPublishingContentDetailViewer>
         {
-            { SocialNetworkNameSdo.Facebook, new FacebookPublishingContentDetailViewer() }
+            { SocialNetworkNameSdo.facebook, new FacebookPublishingContentDetailViewer() }
         };
     }
 

@@ -79,7 +79,7 @@ internal class InternalContentService : ServiceBase
 				};
 				// Images reuse their data URL as their icon. Other media types leave IconUrl
 				// unset.
-				if (m.MediaType == MediaTypePCL.Image)
+				if (m.MediaType == MediaTypePCL.image)
 				{
 					media.IconUrl = m.DataUrl;
 				}

@@ -73,7 +73,7 @@ namespace Eltaria.Mobile.Core.Services.Posts
                     PostSocTypeSdo.Post, genericPostDetailViewer
                 },
                 {
-                    PostSocTypeSdo.Video, genericPostDetailViewer
+                    PostSocTypeSdo.video, genericPostDetailViewer
                 },
                 {
                     PostSocTypeSdo.Retweet, genericPostDetailViewer
@@ -82,7 +82,7 @@ namespace Eltaria.Mobile.Core.Services.Posts
                     PostSocTypeSdo.Quizz, new QuizzDetailViewer()
                 },
                 {
-                    PostSocTypeSdo.Poll, new PollDetailViewer()
+                    PostSocTypeSdo.poll, new PollDetailViewer()
                 },
                 {
                     PostSocTypeSdo.Moment, genericPostDetailViewer
@@ -103,13 +103,13 @@ namespace Eltaria.Mobile.Core.Services.Posts
                     PostSocTypeSdo.Link, genericPostDetailViewer
                 },
                 {
-                    PostSocTypeSdo.Cta, new CtaDetailViewer()
+                    PostSocTypeSdo.cta, new CtaDetailViewer()
                 },
                 {
-                    PostSocTypeSdo.Live, new LiveDetailViewer()
+                    PostSocTypeSdo.live, new LiveDetailViewer()
                 },
                 {
-                    PostSocTypeSdo.Match, new MatchDetailViewer()
+                    PostSocTypeSdo.match, new MatchDetailViewer()
                 }
             };
         }
@@ -135,7 +135,7 @@ namespace Eltaria.Mobile.Core.Services.Posts
             if (!Enum.TryParse(navigationParameters.PostMoblock.Post.SocialNetworkType, true,
                     out SocialNetworkNameSdo socialNetworkType))
             {
-                socialNetworkType = SocialNetworkNameSdo.None;
+                socialNetworkType = SocialNetworkNameSdo.none;
             }
 
             switch (socialNetworkType)
@@ -143,7 +143,7 @@ namespace Eltaria.Mobile.Core.Services.Posts
                 // Twitter posts open externally only when the URL points to twitter.com or x.com
                 // and UseExternalLinksTwitter is on. Otherwise they fall through to the in-app
                 // viewer.
-                case SocialNetworkNameSdo.Twitter when (navigationParameters.PostMoblock.Post.PostUrl.ToLowerInvariant()
+                case SocialNetworkNameSdo.twitter when (navigationParameters.PostMoblock.Post.PostUrl.ToLowerInvariant()
                             .Contains("twitter.com/") ||
                         navigationParameters.PostMoblock.Post.PostUrl.ToLowerInvariant().Contains("x.com/")):
                 {
@@ -161,7 +161,7 @@ namespace Eltaria.Mobile.Core.Services.Posts
                 }
                 
                 // Yammer links always open externally, with no configuration switch.
-                case SocialNetworkNameSdo.Yammer when navigationParameters.PostMoblock.Post.PostUrl.ToLowerInvariant()
+                case SocialNetworkNameSdo.yammer when navigationParameters.PostMoblock.Post.PostUrl.ToLowerInvariant()
                     .Contains("yammer.com/"):
                 {
                     XService.Instance.ExternalLinksClient.OpenYammer(navigationParameters.PostMoblock.Post.PostUrl);
@@ -186,7 +186,7 @@ namespace Eltaria.Mobile.Core.Services.Posts
             // not a Match.
             if ((navigationParameters.PostMoblock.Post.State.HasValue
                  && navigationParameters.PostMoblock.Post.State == PostSocStateSdo.Expired &&
-                 navigationParameters.PostMoblock.Post.PostSocType != PostSocTypeSdo.Match)
+                 navigationParameters.PostMoblock.Post.PostSocType != PostSocTypeSdo.match)
                 || !navigationParameters.PostMoblock.Post.State.HasValue)
             {
                 TrackingService.Instance.TrackClick(navigationParameters.PostMoblock.Post.Id, trackChannel);

@@ -60,7 +60,7 @@ namespace Eltaria.Mobile.Core.Services.Search
                 new KeyValuePair<string, string>("targetedAccount", WebUtility.UrlEncode(OrganisationUrl))
             };
 
-            var largeProfileEndpoint = $"/SocialNetwork/{SocialNetworkNameSdo.Linkedin}/SearchUsers";
+            var largeProfileEndpoint = $"/SocialNetwork/{SocialNetworkNameSdo.linkedin}/SearchUsers";
             SearchUserResponsePcl response = await WebApiHttpClient.Instance.GetAsync<SearchUserResponsePcl>(largeProfileEndpoint, ct, subRouteParameters);
             // A failed call gives an empty list, never null.
             if (response == null || !response.Success)

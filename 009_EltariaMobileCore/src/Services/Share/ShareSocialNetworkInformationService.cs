@@ -39,16 +39,16 @@ class ShareSocialNetworkInformationService : ServiceBase
         // SocialNetworkNameSdo value used as a target needs an entry.
         _shareInformationServices = new Dictionary<SocialNetworkNameSdo, ShareSocialNetworkInformationServiceBase>
                                     {
-                                        { SocialNetworkNameSdo.Twitter, new ShareTwitterInformationService() },
-                                        { SocialNetworkNameSdo.Facebook, new ShareFacebookInformationService() },
-                                        { SocialNetworkNameSdo.Instagram, defaultServices },
+                                        { SocialNetworkNameSdo.twitter, new ShareTwitterInformationService() },
+                                        { SocialNetworkNameSdo.facebook, new ShareFacebookInformationService() },
+                                        { SocialNetworkNameSdo.instagram, defaultServices },
                                         { SocialNetworkNameSdo.Threads, defaultServices },
                                         { SocialNetworkNameSdo.Mastodon, defaultServices },
-                                        { SocialNetworkNameSdo.TikTok, defaultServices },
-                                        { SocialNetworkNameSdo.LinkedIn, defaultServices },
+                                        { SocialNetworkNameSdo.tiktok, defaultServices },
+                                        { SocialNetworkNameSdo.linkedin, defaultServices },
                                         { SocialNetworkNameSdo.EltariaShareCaseStudy, defaultServices },
                                         { SocialNetworkNameSdo.Bluesky, defaultServices },
-                                        { SocialNetworkNameSdo.YouTube, defaultServices }
+                                        { SocialNetworkNameSdo.youtube, defaultServices }
                                     };
     }
 

@@ -11,7 +11,7 @@ public class ShareTwitterInformationService : ShareSocialNetworkInformationServi
     {
         // Only a Twitter source gets the retweet-style label; other sources get the generic repost
         // label. The display name follows after a space.
-        return $"{((sourceNetwork == SocialNetworkNameSdo.Twitter) ? Share.TwitterShareRepostLabel : Share.ShareRepostLabel)} {socialAccountDisplayName}";
+        return $"{((sourceNetwork == SocialNetworkNameSdo.twitter) ? Share.TwitterShareRepostLabel : Share.ShareRepostLabel)} {socialAccountDisplayName}";
     }
 
     public override string GetPostAsYourOwnLabel(SocialNetworkNameSdo sourceNetwork, EltariaPostSdo post)
@@ -22,7 +22,7 @@ public class ShareTwitterInformationService : ShareSocialNetworkInformationServi
         var author = post.ParentPost?.Author;
         if (metas != null && author != null && metas.CanBeRetweeted)
         {
-            return $"{((sourceNetwork == SocialNetworkNameSdo.Twitter) ? Share.TwitterShareRepostLabel : Share.ShareRepostLabel)} {author.Name}";
+            return $"{((sourceNetwork == SocialNetworkNameSdo.twitter) ? Share.TwitterShareRepostLabel : Share.ShareRepostLabel)} {author.Name}";
         }
 
         return Share.TwitterSharePostAsYourOwnLabel;
@@ -33,7 +33,7 @@ public class ShareTwitterInformationService : ShareSocialNetworkInformationServi
         // Own content is always a tweet. Otherwise it is a retweet only when the source is
         // Twitter.
         if (isPostAsYourOwn) return Share.ShareTwitterCustomizeTweet;
-        return sourceNetwork == SocialNetworkNameSdo.Twitter
+        return sourceNetwork == SocialNetworkNameSdo.twitter
             ? Share.ShareTwitterCustomizeRetweet
             : Share.ShareTwitterCustomizeTweet;
     }
@@ -43,7 +43,7 @@ public class ShareTwitterInformationService : ShareSocialNetworkInformationServi
         // Same rule as the customize label: the retweet button appears only for a non-own share
         // from Twitter.
         if (isPostAsYourOwn) return Share.ShareTwitterTweetNowButton;
-        return sourceNetwork == SocialNetworkNameSdo.Twitter
+        return sourceNetwork == SocialNetworkNameSdo.twitter
             ? Share.ShareTwitterRetweetNowButton
             : Share.ShareTwitterTweetNowButton;
     }

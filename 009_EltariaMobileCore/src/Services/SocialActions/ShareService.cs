@@ -23,7 +23,7 @@ using Eltaria.Mobile.Core.Messenging.ShareUgc;
 using Eltaria.Mobile.Core.Messenging.SocialActions;
 using Eltaria.Mobile.Core.Services.Cache;
 using Eltaria.Mobile.Core.Services.Navigation;
-using Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
+using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 using Eltaria.Mobile.Core.Services.Notifications;
 using Eltaria.Mobile.Core.Services.Resilience;
 using Eltaria.Mobile.Core.Services.Resilience.Interfaces;

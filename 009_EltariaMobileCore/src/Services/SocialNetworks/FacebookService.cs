@@ -53,7 +53,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             var request = new GetShareLinkRequestPcl
             {
                 ChannelId = channelId,
-                SocialNetwork = SocialNetworkNameSdo.Facebook,
+                SocialNetwork = SocialNetworkNameSdo.facebook,
                 IsPostAsYourOwn = isPostAsYourOwn,
                 PotId = postId,
                 ShareItEditedLink = shareItEditedLink,

@@ -83,7 +83,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             var success = await AddInstagramShareSocialAction(post.Id);
             await PostService.Instance.GetByIdAsync(post.Id, CancellationToken.None);
             
-            post?.SetPostShareMode(SocialNetworkNameSdo.Instagram);
+            post?.SetPostShareMode(SocialNetworkNameSdo.instagram);
             
             if (post != null)
             {
@@ -98,7 +98,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             // share in Instagram.
             EltariaMvxMessenger.Instance.Publish(new Messenging.SocialActions.ShareDoneMessage(this)
             {
-                TargetNetworkType = SocialNetworkNameSdo.Instagram,
+                TargetNetworkType = SocialNetworkNameSdo.instagram,
                 PostId = post.Id
             });
             return success;
@@ -185,7 +185,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             {
                 ChannelId = TrackingService.Instance.ChannelNavigationTracker,
                 PotId = postId,
-                SocialNetwork = SocialNetworkNameSdo.Instagram,
+                SocialNetwork = SocialNetworkNameSdo.instagram,
             };
             var response = await ShareService.Instance.GetShareLink(request);
             if (response == null || !response.Success)

@@ -106,8 +106,8 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             // Twitter share button
             shareStates.TwitterShareState = postsocialOptions.Find(
                 s =>
-                    s.Network == SocialNetworkNameSdo.Twitter && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
-            var twitterReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.Twitter && s.Type == SocialButtonTypeSdo.Like).ToList();
+                    s.Network == SocialNetworkNameSdo.twitter && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+            var twitterReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.twitter && s.Type == SocialButtonTypeSdo.Like).ToList();
             // With two or more Like entries the whole list goes to TwitterReactions and
             // TwitterLikeState stays unset. With exactly one, that entry becomes the like state;
             // with none, the like state is null. The other networks below use the same split.
@@ -120,8 +120,8 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             // facebook share button
             shareStates.FacebookShareState = postsocialOptions.Find(
                 s =>
-                    s.Network == SocialNetworkNameSdo.Facebook && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
-            var fbReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.Facebook && s.Type == SocialButtonTypeSdo.Like).ToList();
+                    s.Network == SocialNetworkNameSdo.facebook && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+            var fbReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.facebook && s.Type == SocialButtonTypeSdo.Like).ToList();
             if (fbReactions != null && fbReactions.Count() > 1)
                 shareStates.FacebookReactions = fbReactions;
             else
@@ -130,33 +130,33 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             // LinkedIn button
             shareStates.LinkedInShareState = postsocialOptions.Find(
                 s =>
-                    s.Network == SocialNetworkNameSdo.LinkedIn && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+                    s.Network == SocialNetworkNameSdo.linkedin && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
 
-            var linkedinReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.LinkedIn && s.Type == SocialButtonTypeSdo.Like).ToList();
+            var linkedinReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.linkedin && s.Type == SocialButtonTypeSdo.Like).ToList();
             if (linkedinReactions != null && linkedinReactions.Count() > 1)
                 shareStates.LinkedinReactions = linkedinReactions;
 
             // Only assigned when the post has a LinkedIn comment entry.
-            var linkedinComment = postsocialOptions.Find(s => s.Network == SocialNetworkNameSdo.LinkedIn && s.Type == SocialButtonTypeSdo.Comment);
+            var linkedinComment = postsocialOptions.Find(s => s.Network == SocialNetworkNameSdo.linkedin && s.Type == SocialButtonTypeSdo.Comment);
             if (linkedinComment != null)
                 shareStates.LinkedinComment = linkedinComment;
 
             // Google share button
             shareStates.GoogleShareState = postsocialOptions.Find(
                 s =>
-                    s.Network == SocialNetworkNameSdo.Google && s.Type == SocialButtonTypeSdo.ShareOnCompanyNetwork);
+                    s.Network == SocialNetworkNameSdo.google && s.Type == SocialButtonTypeSdo.ShareOnCompanyNetwork);
 
             // Instagram share button
             shareStates.InstagramShareState = postsocialOptions.Find(
                 s =>
-                    s.Network == SocialNetworkNameSdo.Instagram &&
+                    s.Network == SocialNetworkNameSdo.instagram &&
                     s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
 
             shareStates.VkontakteShareState = postsocialOptions.Find(
                 s =>
-                    s.Network == SocialNetworkNameSdo.VKontakte && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+                    s.Network == SocialNetworkNameSdo.vkontakte && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
 
-            var vkReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.VKontakte && s.Type == SocialButtonTypeSdo.Like).ToList();
+            var vkReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.vkontakte && s.Type == SocialButtonTypeSdo.Like).ToList();
             if (vkReactions != null && vkReactions.Count() > 1)
                 shareStates.VkontakteReactions = vkReactions;
             else
@@ -165,9 +165,9 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             // viadeo share button
             shareStates.ViadeoShareState = postsocialOptions.Find(
                 s =>
-                    s.Network == SocialNetworkNameSdo.Viadeo && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+                    s.Network == SocialNetworkNameSdo.viadeo && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
 
-            var viadeoReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.Viadeo && s.Type == SocialButtonTypeSdo.Like).ToList();
+            var viadeoReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.viadeo && s.Type == SocialButtonTypeSdo.Like).ToList();
             if (viadeoReactions != null && viadeoReactions.Count() > 1)
                 shareStates.ViadeoReactions = viadeoReactions;
             else
@@ -180,8 +180,8 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                 // enabled flags further down are forced to false.
                 shareStates.XingShareState = postsocialOptions.Find(
                     s =>
-                        s.Network == SocialNetworkNameSdo.Xing && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
-                var xingReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.Xing && s.Type == SocialButtonTypeSdo.Like).ToList();
+                        s.Network == SocialNetworkNameSdo.xing && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+                var xingReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.xing && s.Type == SocialButtonTypeSdo.Like).ToList();
                 if (xingReactions != null && xingReactions.Count() > 1)
                     shareStates.XingReactions = xingReactions;
                 else
@@ -191,9 +191,9 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             // yammer share button
             shareStates.YammerShareState = postsocialOptions.Find(
                 s =>
-                    s.Network == SocialNetworkNameSdo.Yammer && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+                    s.Network == SocialNetworkNameSdo.yammer && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
 
-            var yammerReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.Yammer && s.Type == SocialButtonTypeSdo.Like).ToList();
+            var yammerReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.yammer && s.Type == SocialButtonTypeSdo.Like).ToList();
             if (yammerReactions != null && yammerReactions.Count() > 1)
                 shareStates.YammerReactions = yammerReactions;
             else
@@ -224,12 +224,12 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                 shareStates.IsMailEnabled = false;
             }
 
-            if ((postsocialOptions.Any(s => s.Network == SocialNetworkNameSdo.WhatsApp)))
+            if ((postsocialOptions.Any(s => s.Network == SocialNetworkNameSdo.whatsapp)))
             {
                 shareStates.IsWhatsAppShareEnabled = true;
                 shareStates.WhatsAppShareState = postsocialOptions.Find(
                     s =>
-                        s.Network == SocialNetworkNameSdo.WhatsApp && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+                        s.Network == SocialNetworkNameSdo.whatsapp && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
             }
             else
             {
@@ -296,7 +296,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             // IsWechatShareEnabled is written only when the post has some Wechat entry, of any
             // type. Otherwise it keeps the value a new ShareButtonsStates starts with. When
             // written, it needs both the company parameter and a non-empty key.
-            if (postsocialOptions.Find(s => s.Network == SocialNetworkNameSdo.Wechat) != null)
+            if (postsocialOptions.Find(s => s.Network == SocialNetworkNameSdo.wechat) != null)
             {
                 shareStates.IsWechatShareEnabled = EltariaApp.Instance.CurrentCompanyParameters.IsWechatMobileEnabled && !string.IsNullOrEmpty(ApiKeys.WechatKey);
             }
@@ -317,39 +317,39 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
 
             // These lookups run for every network, even ones whose state is cleared below. They
             // are used only in the states region.
-            var isFacebookScheduled = IsScheduled(post, SocialNetworkNameSdo.Facebook);
-            var isTweetScheduled = IsScheduled(post, SocialNetworkNameSdo.Twitter);
-            var isLinkedInScheduled = IsScheduled(post, SocialNetworkNameSdo.LinkedIn);
-            var isVkontkteScheduled = IsScheduled(post, SocialNetworkNameSdo.VKontakte);
-            var isXingScheduled = IsScheduled(post, SocialNetworkNameSdo.Xing);
-            var isYammerScheduled = IsScheduled(post, SocialNetworkNameSdo.Yammer);
+            var isFacebookScheduled = IsScheduled(post, SocialNetworkNameSdo.facebook);
+            var isTweetScheduled = IsScheduled(post, SocialNetworkNameSdo.twitter);
+            var isLinkedInScheduled = IsScheduled(post, SocialNetworkNameSdo.linkedin);
+            var isVkontkteScheduled = IsScheduled(post, SocialNetworkNameSdo.vkontakte);
+            var isXingScheduled = IsScheduled(post, SocialNetworkNameSdo.xing);
+            var isYammerScheduled = IsScheduled(post, SocialNetworkNameSdo.yammer);
             var isEltariaScheduled = IsScheduled(post, SocialNetworkNameSdo.EltariaBlog);
             var isCmsScheduled = IsScheduled(post, SocialNetworkNameSdo.MyCms);
-            var isGoogleScheduled = IsScheduled(post, SocialNetworkNameSdo.Google);
+            var isGoogleScheduled = IsScheduled(post, SocialNetworkNameSdo.google);
             var isTeamsScheduled = IsScheduled(post, SocialNetworkNameSdo.MicrosoftTeams);
 
-            var isFacebookDone = IsShareIsDone(post, SocialNetworkNameSdo.Facebook);
-            var isTweetDone = IsShareIsDone(post, SocialNetworkNameSdo.Twitter);
-            var isInstagramDone = IsShareIsDone(post, SocialNetworkNameSdo.Instagram);
-            var isLinkedInDone = IsShareIsDone(post, SocialNetworkNameSdo.LinkedIn);
-            var isVkontkteDone = IsShareIsDone(post, SocialNetworkNameSdo.VKontakte);
-            var isXingDone = IsShareIsDone(post, SocialNetworkNameSdo.Xing);
-            var isYammerDone = IsShareIsDone(post, SocialNetworkNameSdo.Yammer);
+            var isFacebookDone = IsShareIsDone(post, SocialNetworkNameSdo.facebook);
+            var isTweetDone = IsShareIsDone(post, SocialNetworkNameSdo.twitter);
+            var isInstagramDone = IsShareIsDone(post, SocialNetworkNameSdo.instagram);
+            var isLinkedInDone = IsShareIsDone(post, SocialNetworkNameSdo.linkedin);
+            var isVkontkteDone = IsShareIsDone(post, SocialNetworkNameSdo.vkontakte);
+            var isXingDone = IsShareIsDone(post, SocialNetworkNameSdo.xing);
+            var isYammerDone = IsShareIsDone(post, SocialNetworkNameSdo.yammer);
             var isEltariaDone = IsShareIsDone(post, SocialNetworkNameSdo.EltariaBlog);
             var isMailDone = IsShareIsDone(post, SocialNetworkNameSdo.EltariaSearch);
-            var isWhatsAppDone = IsShareIsDone(post, SocialNetworkNameSdo.WhatsApp);
+            var isWhatsAppDone = IsShareIsDone(post, SocialNetworkNameSdo.whatsapp);
             var isCmsDone = IsShareIsDone(post, SocialNetworkNameSdo.MyCms);
-            var isGoogleDone = IsShareIsDone(post, SocialNetworkNameSdo.Google);
+            var isGoogleDone = IsShareIsDone(post, SocialNetworkNameSdo.google);
             var isTeamsDone = IsShareIsDone(post, SocialNetworkNameSdo.MicrosoftTeams);
 
 
-            var isFacebookLikeDone = IsLikeIsDone(post, SocialNetworkNameSdo.Facebook);
-            var isTweetLikeDone = IsLikeIsDone(post, SocialNetworkNameSdo.Twitter);
-            var isInstagramLikeDone = IsLikeIsDone(post, SocialNetworkNameSdo.Instagram);
-            var isVkontkteLikeDone = IsLikeIsDone(post, SocialNetworkNameSdo.VKontakte);
-            var isViadeoLikeDone = IsLikeIsDone(post, SocialNetworkNameSdo.Viadeo);
-            var isXingLikeDone = IsLikeIsDone(post, SocialNetworkNameSdo.Xing);
-            var isYammerLikeDone = IsLikeIsDone(post, SocialNetworkNameSdo.Yammer);
+            var isFacebookLikeDone = IsLikeIsDone(post, SocialNetworkNameSdo.facebook);
+            var isTweetLikeDone = IsLikeIsDone(post, SocialNetworkNameSdo.twitter);
+            var isInstagramLikeDone = IsLikeIsDone(post, SocialNetworkNameSdo.instagram);
+            var isVkontkteLikeDone = IsLikeIsDone(post, SocialNetworkNameSdo.vkontakte);
+            var isViadeoLikeDone = IsLikeIsDone(post, SocialNetworkNameSdo.viadeo);
+            var isXingLikeDone = IsLikeIsDone(post, SocialNetworkNameSdo.xing);
+            var isYammerLikeDone = IsLikeIsDone(post, SocialNetworkNameSdo.yammer);
             var isEltariaLikeDone = IsLikeIsDone(post, SocialNetworkNameSdo.EltariaBlog);
 
 
@@ -421,7 +421,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             if (shareStates.FacebookShareState != null)
             {
                 if (isFacebookScheduled)
-                    shareStates.FacebookShareState.State = SocialButtonStateSdo.Scheduled;
+                    shareStates.FacebookShareState.State = SocialButtonStateSdo.SCHEDULED;
                 else if (isFacebookDone)
                     shareStates.FacebookShareState.State = SocialButtonStateSdo.Done;
                 else if (!isFacebookDone)
@@ -436,7 +436,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             if (shareStates.TwitterShareState != null)
             {
                 if (isTweetScheduled)
-                    shareStates.TwitterShareState.State = SocialButtonStateSdo.Scheduled;
+                    shareStates.TwitterShareState.State = SocialButtonStateSdo.SCHEDULED;
 
                 else if (isTweetDone)
                     shareStates.TwitterShareState.State = SocialButtonStateSdo.Done;
@@ -450,7 +450,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             if (shareStates.LinkedInShareState != null)
             {
                 if (isLinkedInScheduled)
-                    shareStates.LinkedInShareState.State = SocialButtonStateSdo.Scheduled;
+                    shareStates.LinkedInShareState.State = SocialButtonStateSdo.SCHEDULED;
                 else if (isLinkedInDone)
                     shareStates.LinkedInShareState.State = SocialButtonStateSdo.Done;
                 else if (!isLinkedInScheduled && !isLinkedInDone)
@@ -460,7 +460,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             if (shareStates.VkontakteShareState != null)
             {
                 if (isVkontkteScheduled)
-                    shareStates.VkontakteShareState.State = SocialButtonStateSdo.Scheduled;
+                    shareStates.VkontakteShareState.State = SocialButtonStateSdo.SCHEDULED;
                 else if (isVkontkteDone)
                     shareStates.VkontakteShareState.State = SocialButtonStateSdo.Done;
                 else if (!isVkontkteScheduled && !isVkontkteDone)
@@ -481,7 +481,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             if (shareStates.XingShareState != null)
             {
                 if (isXingScheduled)
-                    shareStates.XingShareState.State = SocialButtonStateSdo.Scheduled;
+                    shareStates.XingShareState.State = SocialButtonStateSdo.SCHEDULED;
                 else if (isXingDone)
                     shareStates.XingShareState.State = SocialButtonStateSdo.Done;
                 else if (!isXingScheduled && !isXingDone)
@@ -494,7 +494,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             if (shareStates.YammerShareState != null)
             {
                 if (isYammerScheduled)
-                    shareStates.YammerShareState.State = SocialButtonStateSdo.Scheduled;
+                    shareStates.YammerShareState.State = SocialButtonStateSdo.SCHEDULED;
                 else if (isYammerDone)
                     shareStates.YammerShareState.State = SocialButtonStateSdo.Done;
                 else if (!isYammerScheduled && !isYammerDone)
@@ -507,7 +507,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             if (shareStates.GoogleShareState != null)
             {
                 if (isGoogleScheduled)
-                    shareStates.GoogleShareState.State = SocialButtonStateSdo.Scheduled;
+                    shareStates.GoogleShareState.State = SocialButtonStateSdo.SCHEDULED;
                 else if (isGoogleDone)
                     shareStates.GoogleShareState.State = SocialButtonStateSdo.Done;
                 else if (!isGoogleScheduled && !isGoogleDone)
@@ -517,7 +517,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             if (shareStates.EltariaShareState != null)
             {
                 if (isEltariaScheduled)
-                    shareStates.EltariaShareState.State = SocialButtonStateSdo.Scheduled;
+                    shareStates.EltariaShareState.State = SocialButtonStateSdo.SCHEDULED;
                 else if (isEltariaDone)
                     shareStates.EltariaShareState.State = SocialButtonStateSdo.Done;
                 else if (!isEltariaScheduled && !isEltariaDone)
@@ -535,7 +535,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             if (shareStates.CmsShareState != null)
             {
                 if (isCmsScheduled)
-                    shareStates.CmsShareState.State = SocialButtonStateSdo.Scheduled;
+                    shareStates.CmsShareState.State = SocialButtonStateSdo.SCHEDULED;
                 else if (isCmsDone)
                     shareStates.CmsShareState.State = SocialButtonStateSdo.Done;
                 else if (!isCmsScheduled && !isCmsDone)
@@ -545,7 +545,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             if (shareStates.TeamsShareState != null)
             {
                 if (isTeamsScheduled)
-                    shareStates.TeamsShareState.State = SocialButtonStateSdo.Scheduled;
+                    shareStates.TeamsShareState.State = SocialButtonStateSdo.SCHEDULED;
                 else if (isTeamsDone)
                     shareStates.TeamsShareState.State = SocialButtonStateSdo.Done;
                 else if (!isTeamsScheduled && !isTeamsDone)

@@ -67,11 +67,11 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
 
             // Local state is changed before UpdatePostAfterSocialActionAsync so the update carries
             // the Twitter share mode and the active Share button.
-            post.SetPostShareMode(SocialNetworkNameSdo.Twitter,
+            post.SetPostShareMode(SocialNetworkNameSdo.twitter,
                                   null,
                                   PostShareModePCL.ShareOnTwitter);
 
-            post.WallAvailableActions.ToList().FirstOrDefault(a => a.Network == SocialNetworkNameSdo.Twitter && a.Type == SocialButtonTypeSdo.Share)!.State =
+            post.WallAvailableActions.ToList().FirstOrDefault(a => a.Network == SocialNetworkNameSdo.twitter && a.Type == SocialButtonTypeSdo.Share)!.State =
                 SocialButtonStateSdo.Active;
 
 
@@ -82,7 +82,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
 
             EltariaMvxMessenger.Instance.Publish(new ShareDoneMessage(this)
                                                    {
-                                                       TargetNetworkType = SocialNetworkNameSdo.Twitter,
+                                                       TargetNetworkType = SocialNetworkNameSdo.twitter,
                                                        PostId = post.Id,
                                                        ShareMode = PostShareModePCL.ShareOnTwitter,
                                                        ScheduleInfos = null
@@ -106,7 +106,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                                                      {
                                                          ChannelId = TrackingService.Instance.ChannelNavigationTracker,
                                                          PotId = postId,
-                                                         SocialNetwork = SocialNetworkNameSdo.Twitter
+                                                         SocialNetwork = SocialNetworkNameSdo.twitter
                                                      };
 
             ShareGetShareLinkResponsePcl? link = await ShareService.Instance.GetShareLink(shareApiRequest);
@@ -146,11 +146,11 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
         {
             if (post != null)
             {
-                post.SetPostShareMode(SocialNetworkNameSdo.Twitter,
+                post.SetPostShareMode(SocialNetworkNameSdo.twitter,
                                       null,
                                       PostShareModePCL.ShareOnTwitter);
 
-                post.WallAvailableActions.ToList().FirstOrDefault(a => a.Network == SocialNetworkNameSdo.Twitter && a.Type == SocialButtonTypeSdo.Share)!.State =
+                post.WallAvailableActions.ToList().FirstOrDefault(a => a.Network == SocialNetworkNameSdo.twitter && a.Type == SocialButtonTypeSdo.Share)!.State =
                     SocialButtonStateSdo.Active;
 
                 await SocialActionUpdaterService.Instance.UpdatePostAfterSocialActionAsync(post);
@@ -158,7 +158,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
 
             EltariaMvxMessenger.Instance.Publish(new ShareDoneMessage(this)
                                                    {
-                                                       TargetNetworkType = SocialNetworkNameSdo.Twitter,
+                                                       TargetNetworkType = SocialNetworkNameSdo.twitter,
                                                        PostId = post!.Id,
                                                        ShareMode = PostShareModePCL.ShareOnTwitter,
                                                        ScheduleInfos = null

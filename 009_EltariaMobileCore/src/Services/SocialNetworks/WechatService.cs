@@ -57,7 +57,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                                                      {
                                                          ChannelId = TrackingService.Instance.ChannelNavigationTracker,
                                                          PotId = postId,
-                                                         SocialNetwork = SocialNetworkNameSdo.WeChat
+                                                         SocialNetwork = SocialNetworkNameSdo.wechat
                                                      };
 
             ShareGetShareLinkResponsePcl? link = await ShareService.Instance.GetShareLink(shareApiRequest);

@@ -56,7 +56,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                                                          PotId = postId,
                                                          IsPostAsYourOwn = isPostAsYourOwn,
                                                          PscId = postSocContentId,
-                                                         SocialNetwork = SocialNetworkNameSdo.WhatsApp,
+                                                         SocialNetwork = SocialNetworkNameSdo.whatsapp,
                                                      };
 
             ShareGetShareLinkResponsePcl? link = await ShareService.Instance.GetShareLink(shareApiRequest);

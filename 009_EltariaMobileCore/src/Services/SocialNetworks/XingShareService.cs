@@ -54,7 +54,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                           {
                               ChannelId = TrackingService.Instance.ChannelNavigationTracker,
                               PotId = postId,
-                              SocialNetwork = SocialNetworkNameSdo.Xing,
+                              SocialNetwork = SocialNetworkNameSdo.xing,
                               IsPostAsYourOwn = isPostAsYourOwn,
                               PscId = postSocContentId
                           };

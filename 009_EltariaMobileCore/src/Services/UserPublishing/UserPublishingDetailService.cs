@@ -41,7 +41,7 @@ namespace Eltaria.Mobile.Core.Services.UserPublishing
         {
             _detailViewers = new Dictionary<SocialNetworkNameSdo, UserPublishingDetailViewer>
             {
-                {SocialNetworkNameSdo.Facebook, new FacebookPublishingDetailViewer()}
+                {SocialNetworkNameSdo.facebook, new FacebookPublishingDetailViewer()}
             };
         }
 

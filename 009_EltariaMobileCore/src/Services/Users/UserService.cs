@@ -99,13 +99,13 @@ namespace Eltaria.Mobile.Core.Services.Users
         {
           // Only the first Slack and the first Yammer entry are removed, and this happens before
           // caching, so cached copies also lack them.
-          var slackAccount = response.UserDetailPage.SectionListSocialAccounts.Items.FirstOrDefault(s => s.SocialNetworkNameSdo == SocialNetworkNameSdo.Slack);
+          var slackAccount = response.UserDetailPage.SectionListSocialAccounts.Items.FirstOrDefault(s => s.SocialNetworkNameSdo == SocialNetworkNameSdo.slack);
           if (slackAccount != null)
           {
             response.UserDetailPage.SectionListSocialAccounts.Items.Remove(slackAccount);
           }
 
-          var yammerAccount = response.UserDetailPage.SectionListSocialAccounts.Items.FirstOrDefault(s => s.SocialNetworkNameSdo == SocialNetworkNameSdo.Yammer);
+          var yammerAccount = response.UserDetailPage.SectionListSocialAccounts.Items.FirstOrDefault(s => s.SocialNetworkNameSdo == SocialNetworkNameSdo.yammer);
           if (yammerAccount != null)
           {
             response.UserDetailPage.SectionListSocialAccounts.Items.Remove(yammerAccount);

@@ -102,7 +102,7 @@ namespace Eltaria.Mobile.Core.ViewModels.CompanyPage
             {
                 // For Facebook, under 2018 share mode or without company-page permission, the
                 // user's own account entries are left out of the list.
-                if (Nav.Network == SocialNetworkNameSdo.Facebook && (EltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 || !EltariaApp.Instance.CurrentCompanyParameters.IsFacebookCompanyPagePermissionGranted))
+                if (Nav.Network == SocialNetworkNameSdo.facebook && (EltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 || !EltariaApp.Instance.CurrentCompanyParameters.IsFacebookCompanyPagePermissionGranted))
                 {
                     List<CompanyPageViewModel> list = new List<CompanyPageViewModel>();
                     // The Sdk entry has no company page, so its AccountName and AccountPictureUrl

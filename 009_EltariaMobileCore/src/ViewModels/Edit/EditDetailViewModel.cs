@@ -533,7 +533,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
 
                     ShouldDisplayOfficialIcon = Post.Header?.IsOfficial ?? false;
 
-                    IsEdito = Post.PostSocType == PostSocTypeSdo.LinkReferenced && Post.SocialNetwork() == SocialNetworkNameSdo.Eltaria;
+                    IsEdito = Post.PostSocType == PostSocTypeSdo.LinkReferenced && Post.SocialNetwork() == SocialNetworkNameSdo.eltaria;
 
                     ShouldDisplayMultiPhotos = Medias?.RemainingCount > 0;
 
@@ -694,7 +694,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
                             ShouldDisplayPublishBtn = false;
                             ShouldDisplayDraftBtn = false;
                         }
-                        else if (Post.State == PostSocStateSdo.Archived || Post.State == PostSocStateSdo.Rejected)
+                        else if (Post.State == PostSocStateSdo.archived || Post.State == PostSocStateSdo.Rejected)
                         {
                             ShouldDisplayArchiveBtn = false;
                             ShouldDisplaySaveBtn = false;
@@ -1189,7 +1189,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
                 };
             }
 
-            else if (Post.PostSocType == PostSocTypeSdo.Content)
+            else if (Post.PostSocType == PostSocTypeSdo.content)
             {
 
                 if (Post.PostSocSubType == PostSocSubtypeSdo.ImageFact)

@@ -1078,7 +1078,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
             
             // For Facebook, all buttons are reset. The reacted one is selected again only if some
             // button was selected before; otherwise the post is marked as having no social action.
-            if (message.TargetNetworkType == SocialNetworkNameSdo.Facebook)
+            if (message.TargetNetworkType == SocialNetworkNameSdo.facebook)
             {
                 if (!string.IsNullOrEmpty(message.ReactionString))
                 {

@@ -246,12 +246,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Invitations
             // This is read from the current profile only when the row is built, so later profile
             // changes do not update it.
             ShouldShowInvitedBy = EltariaApp.Instance.CurrentUserProfile.IsAdmin;
-            ShouldShowResendButton = invitation.Status == InvitationStatusSdo.Pending;
+            ShouldShowResendButton = invitation.Status == InvitationStatusSdo.PENDING;
             // Cancelling reminders is offered only for a pending invitation whose reminders are
             // scheduled and not yet cancelled.
             ShouldShowReminderCancelButton = invitation.HasReminderScheduled
                                              && !invitation.IsReminderCanceled
-                                             && invitation.Status == InvitationStatusSdo.Pending;
+                                             && invitation.Status == InvitationStatusSdo.PENDING;
 
             //Convert datetime to local date time
             foreach (InvitationMailSendingDateSdo invitationMailSending in invitation.Sendings.Safe())
@@ -271,7 +271,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Invitations
 
             // The info button is hidden for both accepted outcomes, that is, Accepted and
             // TargetedUserAlreadyMember.
-            ShouldShowInfoButton = invitation.Status != InvitationStatusSdo.Accepted
+            ShouldShowInfoButton = invitation.Status != InvitationStatusSdo.ACCEPTED
                                    && invitation.Status != InvitationStatusSdo.TargetedUserAlreadyMember;
         }
         #endregion

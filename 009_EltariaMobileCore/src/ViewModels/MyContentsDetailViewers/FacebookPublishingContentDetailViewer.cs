@@ -19,7 +19,7 @@ namespace Eltaria.Mobile.Core.ViewModels.MyContentsDetailViewers
     {
         public override async Task<MyContentPostResult> ShowDetail(CancellationToken ct, PostSocPublishDetailSdo publishDetail, PostSocStateSdo state, Guid postId)
         {
-            if (state == PostSocStateSdo.Published)
+            if (state == PostSocStateSdo.published)
             {
                 try
                 {

@@ -326,22 +326,22 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile
                 && EltariaApp.Instance.UserSocialConnectionsStatus != null)
             {
                 IsFacebookLoginEnabled = (EltariaApp.Instance.CurrentUserProfile.ConnectableSocialNetworks
-                                          .Any(s => s == SocialNetworkNameSdo.Facebook) &&
+                                          .Any(s => s == SocialNetworkNameSdo.facebook) &&
                                           !EltariaApp.Instance.UserSocialConnectionsStatus.IsFacebookConnected);
                 IsTwitterLoginEnabled = (EltariaApp.Instance.CurrentUserProfile.ConnectableSocialNetworks
-                                         .Any(s => s == SocialNetworkNameSdo.Twitter) &&
+                                         .Any(s => s == SocialNetworkNameSdo.twitter) &&
                                          !EltariaApp.Instance.UserSocialConnectionsStatus.IsTwitterConnected);
                 IsYammerLoginEnabled = (EltariaApp.Instance.CurrentUserProfile.ConnectableSocialNetworks
-                                        .Any(s => s == SocialNetworkNameSdo.Yammer) &&
+                                        .Any(s => s == SocialNetworkNameSdo.yammer) &&
                                         !EltariaApp.Instance.UserSocialConnectionsStatus.IsYammerConnected);
                 IsLinkedInLoginEnabled = (EltariaApp.Instance.CurrentUserProfile.ConnectableSocialNetworks
-                                          .Any(s => s == SocialNetworkNameSdo.Linkedin) &&
+                                          .Any(s => s == SocialNetworkNameSdo.linkedin) &&
                                           !EltariaApp.Instance.UserSocialConnectionsStatus.IsLinkedInConnected);
                 IsGoogleLoginEnabled = (EltariaApp.Instance.CurrentUserProfile.ConnectableSocialNetworks
-                                        .Any(s => s == SocialNetworkNameSdo.Google) &&
+                                        .Any(s => s == SocialNetworkNameSdo.google) &&
                                         !EltariaApp.Instance.UserSocialConnectionsStatus.IsGoogleConnected);
                 IsVkontakteLoginEnabled = (EltariaApp.Instance.CurrentUserProfile.ConnectableSocialNetworks
-                                           .Any(s => s == SocialNetworkNameSdo.VKontakte) &&
+                                           .Any(s => s == SocialNetworkNameSdo.vkontakte) &&
                                            !EltariaApp.Instance.UserSocialConnectionsStatus.IsVKontakteConnected);
             }
 
@@ -355,79 +355,79 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile
             // has no entry for it yet. This keeps repeated calls from ReloadData from adding
             // duplicates. Every later block follows the same rule.
             if (IsFacebookLoginEnabled && (SocialNetworkConnections?
-                                               .FirstOrDefault(x => x.SocialNetwork == SocialNetworkNameSdo.Facebook) == null))
+                                               .FirstOrDefault(x => x.SocialNetwork == SocialNetworkNameSdo.facebook) == null))
             {
                 var data = new SocialNetworkConnectionSdo
                 {
                     IsConnected = false,
-                    SocialNetworkName = SocialNetworkNameSdo.Facebook.ToString()
+                    SocialNetworkName = SocialNetworkNameSdo.facebook.ToString()
                 }.ToViewModel(this);
 
                 SocialNetworkConnections?.Add(data);
             }
 
             if (IsTwitterLoginEnabled && (SocialNetworkConnections?
-                                              .FirstOrDefault(x => x.SocialNetwork == SocialNetworkNameSdo.Twitter) == null))
+                                              .FirstOrDefault(x => x.SocialNetwork == SocialNetworkNameSdo.twitter) == null))
             {
                 var data = new SocialNetworkConnectionSdo
                 {
                     IsConnected = false,
-                    SocialNetworkName = SocialNetworkNameSdo.Twitter.ToString()
+                    SocialNetworkName = SocialNetworkNameSdo.twitter.ToString()
                 }.ToViewModel(this);
                 SocialNetworkConnections?.Add(data);
             }
 
             if (IsYammerLoginEnabled
-                && (SocialNetworkConnections?.FirstOrDefault(x => x.SocialNetwork == SocialNetworkNameSdo.Yammer) == null ))
+                && (SocialNetworkConnections?.FirstOrDefault(x => x.SocialNetwork == SocialNetworkNameSdo.yammer) == null ))
             {
                 var data = new SocialNetworkConnectionSdo
                 {
                     IsConnected = false,
-                    SocialNetworkName = SocialNetworkNameSdo.Yammer.ToString()
+                    SocialNetworkName = SocialNetworkNameSdo.yammer.ToString()
                 }.ToViewModel(this);
                 SocialNetworkConnections?.Add(data);
             }
 
             if (IsLinkedInLoginEnabled && (SocialNetworkConnections?
-                                               .FirstOrDefault(x => x.SocialNetwork == SocialNetworkNameSdo.Linkedin) == null))
+                                               .FirstOrDefault(x => x.SocialNetwork == SocialNetworkNameSdo.linkedin) == null))
             {
                 var data = new SocialNetworkConnectionSdo
                 {
                     IsConnected = false,
-                    SocialNetworkName = SocialNetworkNameSdo.Linkedin.ToString()
+                    SocialNetworkName = SocialNetworkNameSdo.linkedin.ToString()
                 }.ToViewModel(this);
                 SocialNetworkConnections?.Add(data);
             }
 
             if (IsGoogleLoginEnabled && (SocialNetworkConnections?
-                                             .FirstOrDefault(x => x.SocialNetwork == SocialNetworkNameSdo.Google) == null))
+                                             .FirstOrDefault(x => x.SocialNetwork == SocialNetworkNameSdo.google) == null))
             {
                 var data = new SocialNetworkConnectionSdo
                 {
                     IsConnected = false,
-                    SocialNetworkName = SocialNetworkNameSdo.Google.ToString()
+                    SocialNetworkName = SocialNetworkNameSdo.google.ToString()
                 }.ToViewModel(this);
                 SocialNetworkConnections?.Add(data);
             }
 
             if (IsViadeoLoginEnabled && (SocialNetworkConnections?
-                                             .FirstOrDefault(x => x.SocialNetwork == SocialNetworkNameSdo.Viadeo) == null))
+                                             .FirstOrDefault(x => x.SocialNetwork == SocialNetworkNameSdo.viadeo) == null))
             {
                 var data = new SocialNetworkConnectionSdo
                 {
                     IsConnected = false,
-                    SocialNetworkName = SocialNetworkNameSdo.Viadeo.ToString()
+                    SocialNetworkName = SocialNetworkNameSdo.viadeo.ToString()
                 }.ToViewModel(this);
                 SocialNetworkConnections?.Add(data);
             }
 
             if (IsVkontakteLoginEnabled && (SocialNetworkConnections?
-                                                .FirstOrDefault(x => x.SocialNetwork == SocialNetworkNameSdo.VKontakte) == null))
+                                                .FirstOrDefault(x => x.SocialNetwork == SocialNetworkNameSdo.vkontakte) == null))
             {
                 var data = new SocialNetworkConnectionSdo
                 {
                     IsConnected = false,
-                    SocialNetworkName = SocialNetworkNameSdo.VKontakte.ToString()
+                    SocialNetworkName = SocialNetworkNameSdo.vkontakte.ToString()
                 }.ToViewModel(this);
                 SocialNetworkConnections?.Add(data);
             }

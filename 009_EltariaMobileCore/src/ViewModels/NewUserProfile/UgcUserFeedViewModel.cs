@@ -126,7 +126,7 @@ public class UgcUserFeedViewModel : UserFeedViewModel
         SubType = item.Post?.PostSocType;
         // A poll shows its poll layout only when both PollInfos and FlashPollInfos are present.
         // Otherwise it falls through to the title/text branch below.
-        if (SubType == PostSocTypeSdo.Poll && Post?.PollInfos != null && Post?.FlashPollInfos != null)
+        if (SubType == PostSocTypeSdo.poll && Post?.PollInfos != null && Post?.FlashPollInfos != null)
         {
             // Null when the poll has no question.
             PostTitle = Post.FlashPollInfos.Question?.Text;

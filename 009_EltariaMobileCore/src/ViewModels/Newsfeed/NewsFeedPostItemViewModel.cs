@@ -135,7 +135,7 @@ public class NewsFeedPostItemViewModel : NewsfeedItemViewModel
             // The metadata holds the enum's integer as text, so "3" becomes the member with value
             // 3. Enum.ToObject does not reject integers that have no named member.
             PostType = value != null ? (PostSocTypeSdo)Enum.ToObject(typeof(PostSocTypeSdo), int.Parse(value)) : PostSocTypeSdo.Text;
-            if (PostType == PostSocTypeSdo.Poll)
+            if (PostType == PostSocTypeSdo.poll)
             {
                 // Poll styling is read only for polls. For any other post type these three stay
                 // null.

@@ -82,11 +82,11 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
         private SocialItemRelatedMediaTypeSdo MediaTypeToSocialItemType(Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL type)
         {
             switch (type){
-                case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.Pdf:
+                case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.pdf:
                     return SocialItemRelatedMediaTypeSdo.Pdf;
-                case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.Image:
+                case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.image:
                     return SocialItemRelatedMediaTypeSdo.Image;
-                case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.Video:
+                case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.video:
                     return SocialItemRelatedMediaTypeSdo.Video;
                 case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.Audio:
                     return SocialItemRelatedMediaTypeSdo.Audio;

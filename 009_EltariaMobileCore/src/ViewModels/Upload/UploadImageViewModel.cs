@@ -279,7 +279,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Upload
             IsLoading = true;
             ResizedImage resizedImage = null;
             
-            if(MediaInfos?.MediaType is MediaCenterType.Video)
+            if(MediaInfos?.MediaType is MediaCenterType.video)
             {
                 resizedImage = await Task.Run(() => XService.Instance.UploadClient.OpenVideoThumbmail(MediaInfos)).ConfigureAwait(false);
             }
@@ -341,7 +341,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Upload
                     || uploadResult.MediaDescription == null)
                 {
                     // *** Si la video n'a pas de thumbnail, ce n'est pas grave.
-                    return MediaInfos.MediaType == MediaCenterType.Video;
+                    return MediaInfos.MediaType == MediaCenterType.video;
                 }
 
                 // Server fields are written into the description built by OpenAsync, so its name,
@@ -381,7 +381,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Upload
         {
             try
             {
-                if (MediaInfos.MediaType is MediaCenterType.Video && Image == null)
+                if (MediaInfos.MediaType is MediaCenterType.video && Image == null)
                 {
                     return Task.CompletedTask;
                 }
@@ -453,14 +453,14 @@ namespace Eltaria.Mobile.Core.ViewModels.Upload
         private async Task<bool> CheckVideoImage()
         {
             if (EltariaApp.Instance.CurrentDevice.IsIos 
-                && MediaInfos.MediaType != MediaCenterType.Video)
+                && MediaInfos.MediaType != MediaCenterType.video)
             {
                 var resizedImage = await XService.Instance.UploadClient.GetResizedImage(MediaInfos, false);
 
                 Image = resizedImage.Image;
             }
 
-            if (MediaInfos.MediaType == MediaCenterType.Video && Image == null)
+            if (MediaInfos.MediaType == MediaCenterType.video && Image == null)
             {
                 return false;
             }

@@ -104,7 +104,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Upload
                 new MediaInfos
                 {
                         Filename = "thumbnail_" + System.IO.Path.GetFileNameWithoutExtension(MediaInfos.Filename) + ".jpg",
-                        MediaType = MediaCenterType.Video,
+                        MediaType = MediaCenterType.video,
                         OpenableData = mediaInfos.OpenableData,
                         Extension = ".jpg"
                 },

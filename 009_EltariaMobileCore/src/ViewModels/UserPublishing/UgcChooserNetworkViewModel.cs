@@ -88,10 +88,10 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing
 
                 // In Facebook share mode 2018, the isConnected argument is ignored. The entry
                 // counts as connected only when the profile holds a Facebook company page key.
-                if (SocialNetwork == SocialNetworkNameSdo.Facebook &&
+                if (SocialNetwork == SocialNetworkNameSdo.facebook &&
                     EltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018)
                 {
-                    IsConnected = EltariaApp.Instance.CurrentUserProfile.CompanyPages.TryGetValue(SocialNetworkNameSdo.Facebook.ToLowerString(), out var _);
+                    IsConnected = EltariaApp.Instance.CurrentUserProfile.CompanyPages.TryGetValue(SocialNetworkNameSdo.facebook.ToLowerString(), out var _);
                 }
                 else
                 {
@@ -119,7 +119,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing
                     // The toast appears only for Facebook in share mode 2018 without a company
                     // page. In every not-connected case the chooser still closes and the network
                     // editor opens.
-                    if (SocialNetwork == SocialNetworkNameSdo.Facebook && EltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 && !EltariaApp.Instance.CurrentUserProfile.CompanyPages.TryGetValue(SocialNetworkNameSdo.Facebook.ToLowerString(), out var _))
+                    if (SocialNetwork == SocialNetworkNameSdo.facebook && EltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 && !EltariaApp.Instance.CurrentUserProfile.CompanyPages.TryGetValue(SocialNetworkNameSdo.facebook.ToLowerString(), out var _))
                     {
                         ToastMessagingService.Instance.SendToast(this, Common.Models.ToastMessaging.ToastMessageType.Error,
                         EmbeddedResources.UserPublishing.TxtNoCompanyPage);

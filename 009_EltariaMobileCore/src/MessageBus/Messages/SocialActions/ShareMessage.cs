@@ -50,7 +50,7 @@ namespace Eltaria.Mobile.Core.MessageBus.Messages.SocialActions
             Guid? channelId,
             string companyPage = null,
             List<ShareableMediaSdo> medias = null,
-            MediasDisplayModeSdo displayMode = MediasDisplayModeSdo.Carousel,
+            MediasDisplayModeSdo displayMode = MediasDisplayModeSdo.CAROUSEL,
             string cmsCustomTitle = null,
             string cmsCustomText = null,
             string customImage = null,
@@ -91,7 +91,7 @@ namespace Eltaria.Mobile.Core.MessageBus.Messages.SocialActions
             // When neither the target nor the post's own network is set, the edited link is
             // appended to the comment after a space. Example: comment "Nice" and link "L" give
             // "Nice L".
-            if (this.TargetNetworkType == SocialNetworkNameSdo.None && post.SocialNetwork() == SocialNetworkNameSdo.None)
+            if (this.TargetNetworkType == SocialNetworkNameSdo.none && post.SocialNetwork() == SocialNetworkNameSdo.none)
             {
                 // Both parts must be non-empty. Otherwise FormatedMessage stays the plain comment,
                 // even if that is null.

@@ -31,7 +31,7 @@ namespace Eltaria.Mobile.Core.Services.InternalNotification.DetailViewers {
             EltariaMvxMessenger.Instance.Publish(new ToggleAdminDisplayMessage(this, false));
             // Live posts open the live screen built from LiveInfos. All other post types open the
             // post detail screen.
-            if (post.PostSocType != PostSocTypeSdo.Live) {
+            if (post.PostSocType != PostSocTypeSdo.live) {
                 return NavigationService.Instance.Navigate<PostDetailV2ViewModel, PostDetailV2ViewModel.PostNavigation, MyContentPostResult>(PostDetailV2ViewModel.PostNavigation.Create(post.ToPostMoblockViewModel(null, typeof(CommentDetailViewer)),
                                                                                                                                                                                    default(Guid), null,
                                                                                                                                                                                    default(Guid), false, new BookmarkViewModel(post),

@@ -126,7 +126,7 @@ namespace Eltaria.Mobile.Core.Services.Share.ShareViewers
             Guid? channelId, string? serializedShareDetails)
         {
             // Twitter has its own chooser screen. All other networks share one.
-            if (targetNetwork == SocialNetworkNameSdo.Twitter)
+            if (targetNetwork == SocialNetworkNameSdo.twitter)
             {
                 await NavigationService.Instance.Navigate<ShareTwitterChoosePayoViewModel, ShareTwitterChoosePayoViewModel.Navigation>(
                     new ShareTwitterChoosePayoViewModel.Navigation(serializedPost, serializedShareDetails,

@@ -29,7 +29,7 @@ namespace Eltaria.Mobile.Core.Services.Share.ShareViewers
 			var enabledMedias = new List<UploadImageViewModel>();
 			if (EltariaApp.Instance.CurrentCompanyParameters.EnableTwitterSharePlugin)
 				{
-				if (post.SocialNetwork() == SocialNetworkNameSdo.Twitter)
+				if (post.SocialNetwork() == SocialNetworkNameSdo.twitter)
 					await XService.Instance.TwitterClient.Retweet(shareDetails.Id);//Retweet
                 else
                     await TwitterService.Instance.SendToTwitterAsync(post);

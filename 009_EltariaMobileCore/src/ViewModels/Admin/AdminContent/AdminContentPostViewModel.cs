@@ -213,7 +213,7 @@ public class AdminContentPostViewModel : BaseViewModel, IUgcAdminViewModel, IUgc
         VideoPlayerParams = parent.VideoPlayerParams;
         SubType = post.PostSocSubType;
         // Every post shown here starts as Proposed, whatever state the post object carries.
-        State = PostSocStateSdo.Proposed;
+        State = PostSocStateSdo.proposed;
     }
 
     private Task DoQuickRefuse(string reason)

@@ -231,13 +231,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminInvitations
             // This is read from the signed-in profile once, at construction.
             ShouldShowInvitedBy = EltariaApp.Instance.CurrentUserProfile.IsAdmin;
             // Resending is only offered for pending invitations.
-            ShouldShowResendButton = invitation.Status == InvitationStatusSdo.Pending;
+            ShouldShowResendButton = invitation.Status == InvitationStatusSdo.PENDING;
 
             // Cancelling reminders needs a scheduled reminder that is not yet cancelled, on a
             // pending invitation.
             ShouldShowReminderCancelButton = invitation.HasReminderScheduled &&
                !invitation.IsReminderCanceled &&
-               invitation.Status == InvitationStatusSdo.Pending;
+               invitation.Status == InvitationStatusSdo.PENDING;
 
 
             // The sending dates are converted in place on the shared InvitationSdo, so the detail
@@ -257,7 +257,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminInvitations
             InvitedOnLabel = $"{EmbeddedResources.Invitations.TxtInvitedOnLabel} {invitationDate.ToString("M", CultureInfo.CurrentUICulture)}, {invitationDate.ToString("yyyy", CultureInfo.CurrentUICulture)}";
 
             // The info button is hidden only for expired and cancelled invitations.
-            ShouldShowInfoButton = invitation.Status != InvitationStatusSdo.Expired
+            ShouldShowInfoButton = invitation.Status != InvitationStatusSdo.EXPIRED
                 && invitation.Status != InvitationStatusSdo.Cancelled;
         }
 

@@ -214,7 +214,7 @@ public class AdminMemberItemViewModel : MvxNotifyPropertyChanged, IExpandableIte
                 // written only after success.
                 IsAdmin = !IsAdmin;
 
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.ERROR, MembersStrings.TxtToggleUserAdminErrorLabel);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, MembersStrings.TxtToggleUserAdminErrorLabel);
                 return;
             }
 
@@ -254,7 +254,7 @@ public class AdminMemberItemViewModel : MvxNotifyPropertyChanged, IExpandableIte
             {
                 IsDisabled = !IsDisabled;
 
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.ERROR, MembersStrings.TxtToggleUserActivationErrorLabel);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, MembersStrings.TxtToggleUserActivationErrorLabel);
                 return;
             }
 

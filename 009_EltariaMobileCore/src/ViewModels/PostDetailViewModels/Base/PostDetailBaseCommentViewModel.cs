@@ -242,7 +242,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base;
                 
                 if (SelectedMedias == null || !SelectedMedias.Any())
                 {
-                    EltariaMvxMessenger.Instance.Publish(new CommentMessage(this, SocialNetworkNameSdo.Eltaria, ThePost, true, ChannelId, TemporaryComment));
+                    EltariaMvxMessenger.Instance.Publish(new CommentMessage(this, SocialNetworkNameSdo.eltaria, ThePost, true, ChannelId, TemporaryComment));
                     // Inserted at index 0 so the newest comment appears first.
                     Comments.Insert(0, TemporaryComment);
                     await RaisePropertyChanged(() => Comments);
@@ -325,7 +325,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base;
 
                 if (SelectedMedias == null || !SelectedMedias.Any())
                 {
-                    EltariaMvxMessenger.Instance.Publish(new CommentMessage(this, SocialNetworkNameSdo.Eltaria, ThePost, true, ChannelId, TemporaryComment));
+                    EltariaMvxMessenger.Instance.Publish(new CommentMessage(this, SocialNetworkNameSdo.eltaria, ThePost, true, ChannelId, TemporaryComment));
                     await RaisePropertyChanged(() => Comments);
                     Comments[index] = TemporaryComment;
                     var response = await PostCommentService.Instance.EditCommentAsync(postComment);
@@ -340,7 +340,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base;
                 else
                 {
                     TemporaryComment.Images = SelectedMedias.ToList();
-                    EltariaMvxMessenger.Instance.Publish(new CommentMessage(this, SocialNetworkNameSdo.Eltaria, ThePost, true, ChannelId, TemporaryComment));
+                    EltariaMvxMessenger.Instance.Publish(new CommentMessage(this, SocialNetworkNameSdo.eltaria, ThePost, true, ChannelId, TemporaryComment));
                     await RaisePropertyChanged(() => Comments);
                     Comments[index] = TemporaryComment;
                     // A null new-comment slot, plus the original comment and its index, lets the
@@ -390,7 +390,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base;
                     Comment = commentVM,
                     CommentNumber = Comments.Count,
                     PostId = ThePost.Id,
-                    TargetNetworkType = SocialNetworkNameSdo.Eltaria
+                    TargetNetworkType = SocialNetworkNameSdo.eltaria
                 });
             }
 
@@ -429,7 +429,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base;
                     Comment = temporaryComment,
                     CommentNumber = Comments.Count,
                     PostId = ThePost.Id,
-                    TargetNetworkType = SocialNetworkNameSdo.Eltaria
+                    TargetNetworkType = SocialNetworkNameSdo.eltaria
                 });
             }
 
@@ -541,7 +541,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base;
                     var result = await PostCommentService.Instance.DeletePostCommentAsync(deletePostComment);
                     if (result)
                     {
-                        EltariaMvxMessenger.Instance.Publish(new CommentMessage(this, SocialNetworkNameSdo.Eltaria, ThePost, false, ChannelId, commentVm));
+                        EltariaMvxMessenger.Instance.Publish(new CommentMessage(this, SocialNetworkNameSdo.eltaria, ThePost, false, ChannelId, commentVm));
                         // Carries the new first entry, which is the newest comment since new ones
                         // are inserted at 0, or null when none remain, along with the remaining
                         // count.
@@ -550,7 +550,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base;
                             Comment = Comments.FirstOrDefault(),
                             CommentNumber = Comments.Count,
                             PostId = ThePost.Id,
-                            TargetNetworkType = SocialNetworkNameSdo.Eltaria
+                            TargetNetworkType = SocialNetworkNameSdo.eltaria
                         });
                     }
                 }

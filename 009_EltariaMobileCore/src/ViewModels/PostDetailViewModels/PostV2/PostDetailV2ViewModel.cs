@@ -633,7 +633,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.PostV2
         /// </summary>
         private async Task DoGoToShareLink()
         {
-            if (ThePostMoblock.Post.State.HasValue && ThePostMoblock.Post.State.Value != PostSocStateSdo.Published)
+            if (ThePostMoblock.Post.State.HasValue && ThePostMoblock.Post.State.Value != PostSocStateSdo.published)
             {
                 return;
             }
@@ -1668,7 +1668,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.PostV2
         /// </summary>
         private async Task InitializeHeader()
         {
-           this.IsEdito = this.ThePostMoblock.Post.PostSocType == PostSocTypeSdo.Edito &&
+           this.IsEdito = this.ThePostMoblock.Post.PostSocType == PostSocTypeSdo.edito &&
                           this.ThePostMoblock.Post.SocialNetwork() == SocialNetworkNameSdo.HardCoded6Shopping;
            this.Date = this.ThePostMoblock.Post.Header?.SubmissionDate.TimeAgoLocal();
            this.PostNetworkName = this.ThePostMoblock.Post.Header?.HeaderName;

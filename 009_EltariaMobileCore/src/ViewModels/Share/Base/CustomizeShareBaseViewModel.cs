@@ -198,7 +198,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
         /// <summary>
         /// Only Yammer can be impossible to share to, and only when the user has no groups.
         /// </summary>
-        public bool IsShareYammerPossible => TargetNetwork != SocialNetworkNameSdo.Yammer || YammerGroups?.Any() == true;
+        public bool IsShareYammerPossible => TargetNetwork != SocialNetworkNameSdo.yammer || YammerGroups?.Any() == true;
         /// <summary>
         /// The AI button needs the user permission, the company switch and a visible comment
         /// editor.
@@ -552,7 +552,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
         /// <summary>
         /// Yammer posts immediately, so its button uses the no-schedule wording.
         /// </summary>
-        public string NextLabel => TargetNetwork == SocialNetworkNameSdo.Yammer ? ShareResource.ShareNoSchedule : ShareResource.NextLabel;
+        public string NextLabel => TargetNetwork == SocialNetworkNameSdo.yammer ? ShareResource.ShareNoSchedule : ShareResource.NextLabel;
         public string CancelLabel => ShareResource.CancelShareButtonLabel;
 
         public string DeleteScheduleButtonLabel => ShareResource.DeleteScheduleButtonLabel;
@@ -573,7 +573,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
             get
             {
                 // Shown only for Yammer, when the chosen group is marked as already shared on.
-                return TargetNetwork == SocialNetworkNameSdo.Yammer && SelectedYammerGroup != null ? SelectedYammerGroup.HasBeenSharedOn.GetValueOrDefault() : false;
+                return TargetNetwork == SocialNetworkNameSdo.yammer && SelectedYammerGroup != null ? SelectedYammerGroup.HasBeenSharedOn.GetValueOrDefault() : false;
             }
         }
 
@@ -665,7 +665,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
                     // permission, falls back to the default Facebook link share. That share
                     // carries no selected medias and no schedule.
                     if (result.Type == CompanyPageTypeViewModel.MyAccount &&
-                        TargetNetwork == SocialNetworkNameSdo.Facebook &&
+                        TargetNetwork == SocialNetworkNameSdo.facebook &&
                         (EltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 ||
                          !EltariaApp.Instance.CurrentCompanyParameters.IsFacebookCompanyPagePermissionGranted))
                     {
@@ -717,7 +717,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
                                     IsPostSharePreviewVisible = false;
                                     IsGooglePostSharePreviewVisible = false;
                                 }
-                                else if (CompanyPageId == CompanyPageConstants.MyAccountKey && TargetNetwork == SocialNetworkNameSdo.Facebook)
+                                else if (CompanyPageId == CompanyPageConstants.MyAccountKey && TargetNetwork == SocialNetworkNameSdo.facebook)
                                 {
                                     IsPostSharePreviewVisible = true;
                                     IsGooglePostSharePreviewVisible = false;
@@ -899,7 +899,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
         /// </summary>
         Task DoCompanyPageSelectionChangeReset(bool isCancel)
         {
-            if (TargetNetwork != SocialNetworkNameSdo.Facebook)
+            if (TargetNetwork != SocialNetworkNameSdo.facebook)
             {
                 return GoBackTo(ViewModelFromType);
             }
@@ -944,7 +944,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
                 return;
             }
 
-            if (ShouldShowFacebookDefault && TargetNetwork == SocialNetworkNameSdo.Facebook && EltariaApp.Instance.CurrentCompanyParameters != null &&
+            if (ShouldShowFacebookDefault && TargetNetwork == SocialNetworkNameSdo.facebook && EltariaApp.Instance.CurrentCompanyParameters != null &&
                 (EltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 || !EltariaApp.Instance.CurrentCompanyParameters.IsFacebookCompanyPagePermissionGranted))
             {
                 // On iOS the screen is closed before the link share starts.
@@ -963,7 +963,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
                     return;
                 }
 
-                if (TargetNetwork == SocialNetworkNameSdo.Yammer)
+                if (TargetNetwork == SocialNetworkNameSdo.yammer)
                 {
                     await DoPostCommand();
 
@@ -1163,13 +1163,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
         /// </summary>
         public void InitializeSocialNetworkInfos()
         {
-            ShouldDisplayCompanyPagesSelector = TargetNetwork == SocialNetworkNameSdo.Facebook || TargetNetwork == SocialNetworkNameSdo.LinkedIn || TargetNetwork == SocialNetworkNameSdo.Google;
+            ShouldDisplayCompanyPagesSelector = TargetNetwork == SocialNetworkNameSdo.facebook || TargetNetwork == SocialNetworkNameSdo.linkedin || TargetNetwork == SocialNetworkNameSdo.google;
 
             // With company page sharing off, only the default Facebook share keeps a selector, and
             // it offers a single page.
             if (!EltariaApp.Instance.CurrentCompanyParameters.IsCompanyPageShareEnabled)
             {
-                if (TargetNetwork == SocialNetworkNameSdo.Facebook && (EltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 || !EltariaApp.Instance.CurrentCompanyParameters.IsFacebookCompanyPagePermissionGranted))
+                if (TargetNetwork == SocialNetworkNameSdo.facebook && (EltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 || !EltariaApp.Instance.CurrentCompanyParameters.IsFacebookCompanyPagePermissionGranted))
                 {
                     ShouldShowFacebookDefault = true;
                     ShouldDisplayCompanyPagesSelector = true;
@@ -1204,7 +1204,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
                     CompanyPageId = firstAccount.Id;
                 }
 
-                ShouldShowFacebookDefault = TargetNetwork == SocialNetworkNameSdo.Facebook && (EltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 || !EltariaApp.Instance.CurrentCompanyParameters.IsFacebookCompanyPagePermissionGranted);
+                ShouldShowFacebookDefault = TargetNetwork == SocialNetworkNameSdo.facebook && (EltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 || !EltariaApp.Instance.CurrentCompanyParameters.IsFacebookCompanyPagePermissionGranted);
 
                 // HasMultiplePages is only ever raised here, never lowered.
                 if (socialAccounts.Count >= 2)
@@ -1214,7 +1214,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
 
                 ShouldDisplayCompanyPagesSelector = true;
             }
-            else if (TargetNetwork == SocialNetworkNameSdo.Facebook && (EltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 ||
+            else if (TargetNetwork == SocialNetworkNameSdo.facebook && (EltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 ||
                 !EltariaApp.Instance.CurrentCompanyParameters.IsFacebookCompanyPagePermissionGranted))
             {
                 ShouldShowFacebookDefault = true;
@@ -1264,31 +1264,31 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
 
         bool IsNotTwitterLinkedInOrYammer()
         {
-            return TargetNetwork != SocialNetworkNameSdo.Twitter &&
-                TargetNetwork != SocialNetworkNameSdo.LinkedIn &&
-                TargetNetwork != SocialNetworkNameSdo.Yammer;
+            return TargetNetwork != SocialNetworkNameSdo.twitter &&
+                TargetNetwork != SocialNetworkNameSdo.linkedin &&
+                TargetNetwork != SocialNetworkNameSdo.yammer;
         }
 
         bool IsLinkedInAndRemainingCharsValid()
         {
-            return TargetNetwork == SocialNetworkNameSdo.LinkedIn && LinkedInRemainingChars >= 0;
+            return TargetNetwork == SocialNetworkNameSdo.linkedin && LinkedInRemainingChars >= 0;
         }
 
         bool IsYammerAndGroupsValid()
         {
-            return TargetNetwork == SocialNetworkNameSdo.Yammer && YammerGroups?.Any() == true;
+            return TargetNetwork == SocialNetworkNameSdo.yammer && YammerGroups?.Any() == true;
         }
 
         bool IsTwitterAndRemainingCharsValid()
         {
             // Twitter also requires MIN_COMMENT_SIZE characters, except when not posting as your
             // own and the post itself comes from Twitter. Comment must not be null here.
-            return TargetNetwork == SocialNetworkNameSdo.Twitter &&
+            return TargetNetwork == SocialNetworkNameSdo.twitter &&
                 TwitterRemainingChars >= 0 &&
                 ((IsPostAsYourOwn && Comment.Length >= ApplicationConstants.MIN_COMMENT_SIZE) ||
-                (!IsPostAsYourOwn && ((Post.SocialNetworkType.ToSocialNetworkNameSdo() != SocialNetworkNameSdo.Twitter
+                (!IsPostAsYourOwn && ((Post.SocialNetworkType.ToSocialNetworkNameSdo() != SocialNetworkNameSdo.twitter
                                 && Comment.Length >= ApplicationConstants.MIN_COMMENT_SIZE)
-                                || Post.SocialNetworkType.ToSocialNetworkNameSdo() == SocialNetworkNameSdo.Twitter)));
+                                || Post.SocialNetworkType.ToSocialNetworkNameSdo() == SocialNetworkNameSdo.twitter)));
         }
         #endregion
     }

@@ -183,7 +183,7 @@ public class
 
         ShouldSendMedias = false;
 
-        if (TargetNetwork == SocialNetworkNameSdo.LinkedIn)
+        if (TargetNetwork == SocialNetworkNameSdo.linkedin)
         {
             // LinkedIn falls back to the post thumbnail when the description has no cropped image,
             // and passes the title where other networks pass title and text. The last flag is true
@@ -240,7 +240,7 @@ public class
             // permission hands sharing to FacebookService, skipping the in-app flow. On iOS this
             // screen is closed first.
             if (ShouldShowFacebookDefault &&
-                TargetNetwork == SocialNetworkNameSdo.Facebook)
+                TargetNetwork == SocialNetworkNameSdo.facebook)
             {
                 if (EltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 ||
                     !EltariaApp.Instance.CurrentCompanyParameters.IsFacebookCompanyPagePermissionGranted)
@@ -266,7 +266,7 @@ public class
                 return;
             }
 
-            if (TargetNetwork == SocialNetworkNameSdo.Yammer)
+            if (TargetNetwork == SocialNetworkNameSdo.yammer)
             {
                 PostCommand.Execute();
                 return;
@@ -303,7 +303,7 @@ public class
         var mentions = new List<SocialNetworkUserSdo>();
         // Mentions are collected only for LinkedIn with mentions enabled. Otherwise an empty list
         // is sent, never null.
-        if (TargetNetwork == SocialNetworkNameSdo.LinkedIn && ShareDetails.AreMentionsEnabled)
+        if (TargetNetwork == SocialNetworkNameSdo.linkedin && ShareDetails.AreMentionsEnabled)
         {
             foreach (UserMention userMention in MentionBox.Instance.UserMentions)
             {
@@ -406,7 +406,7 @@ public class
         };
 
         var mentions = new List<SocialNetworkUserSdo>();
-        if (TargetNetwork == SocialNetworkNameSdo.LinkedIn && ShareDetails.AreMentionsEnabled)
+        if (TargetNetwork == SocialNetworkNameSdo.linkedin && ShareDetails.AreMentionsEnabled)
         {
             foreach (UserMention userMention in MentionBox.Instance.UserMentions)
             {
@@ -474,7 +474,7 @@ public class
         }
 
         var mentions = new List<SocialNetworkUserSdo>();
-        if (TargetNetwork == SocialNetworkNameSdo.LinkedIn && ShareDetails.AreMentionsEnabled)
+        if (TargetNetwork == SocialNetworkNameSdo.linkedin && ShareDetails.AreMentionsEnabled)
         {
             foreach (UserMention userMention in MentionBox.Instance.UserMentions)
             {
@@ -538,7 +538,7 @@ public class
     {
         // "myAccount" is the personal-account marker set in InitializeLogic. Any other value means
         // a company page.
-        var showOption = TargetNetwork == SocialNetworkNameSdo.LinkedIn || (TargetNetwork == SocialNetworkNameSdo.Facebook && CompanyPageId != "myAccount");
+        var showOption = TargetNetwork == SocialNetworkNameSdo.linkedin || (TargetNetwork == SocialNetworkNameSdo.facebook && CompanyPageId != "myAccount");
         if (ShareableVideo == null || !showOption)
         {
             ShouldDisplayVideoPreview = false;
@@ -573,8 +573,8 @@ public class
         ShareScheduledOnLabel = ShareResources.ShareScheduledOnLabel;
         ShareNetworkTitleLabel = ShareResources.ShareToNetworkLabel;
 
-        TwitterRemainingCharsShouldBeVisible = TargetNetwork == SocialNetworkNameSdo.Twitter;
-        LinkedInRemainingCharsShouldBeVisible = TargetNetwork == SocialNetworkNameSdo.LinkedIn;
+        TwitterRemainingCharsShouldBeVisible = TargetNetwork == SocialNetworkNameSdo.twitter;
+        LinkedInRemainingCharsShouldBeVisible = TargetNetwork == SocialNetworkNameSdo.linkedin;
 
         InitPostLink();
 
@@ -604,7 +604,7 @@ public class
 
     private async Task InitYammerGroups()
     {
-        if (TargetNetwork == SocialNetworkNameSdo.Yammer)
+        if (TargetNetwork == SocialNetworkNameSdo.yammer)
         {
             IsBusy = true;
             var yammerGroups = await UserService.Instance.GetYammerGroupsAsync(EltariaApp.Instance.CurrentUserProfile.User.Id, Post.Id, CancellationToken, false);
@@ -698,7 +698,7 @@ public class
         };
 
         var mentions = new List<SocialNetworkUserSdo>();
-        if (TargetNetwork == SocialNetworkNameSdo.LinkedIn && ShareDetails.AreMentionsEnabled)
+        if (TargetNetwork == SocialNetworkNameSdo.linkedin && ShareDetails.AreMentionsEnabled)
         {
             foreach (UserMention userMention in MentionBox.Instance.UserMentions)
             {

@@ -297,8 +297,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.CreatedContent
 			var currentCompanyPages = new List<DataObjectCompanyPage.CompanyPageLightSdo>();
 
 			// Get stored Company Pages
-			ShouldDisplayCompanyPagesSelector = TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.Facebook   ||
-												TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.LinkedIn   ||
+			ShouldDisplayCompanyPagesSelector = TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.facebook   ||
+												TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.linkedin   ||
 												TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.FacebookRetroCompatibility;
 
 			// Every branch below sets the selector flag. It ends up true only when company page
@@ -330,7 +330,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.CreatedContent
 
 					// The condition here is checked again in DoDescriptionClickCommand and
 					// DoShowCompanyPages, so all three must be kept in step.
-					ShouldShowFacebookDefault = TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.Facebook &&
+					ShouldShowFacebookDefault = TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.facebook &&
 												(MobileCommonEltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 ||
 												 !MobileCommonEltariaApp.Instance.CurrentCompanyParameters.IsFacebookCompanyPagePermissionGranted);
 
@@ -356,7 +356,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.CreatedContent
 
 		private void InitData()
 		{
-			if (TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.LinkedIn)
+			if (TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.linkedin)
 			{
 				// LinkedIn previews get an empty first argument and the description's Title
 				// second. Other networks pass Title and Text.
@@ -402,7 +402,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.CreatedContent
 		/// </summary>
 		private Task DoDescriptionClickCommand(PostSharePreviewViewModel item)
 		{
-			if (ShouldShowFacebookDefault && TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.Facebook)
+			if (ShouldShowFacebookDefault && TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.facebook)
 			{
 				if (MobileCommonEltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 ||
 					!MobileCommonEltariaApp.Instance.CurrentCompanyParameters.IsFacebookCompanyPagePermissionGranted)
@@ -423,7 +423,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.CreatedContent
 					                                          item.PostSocContentId);
 				}
 			}
-			if (TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.Cms)
+			if (TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.cms)
 			{
 				// CMS publishing is started without being awaited, and the command finishes at
 				// once.
@@ -470,7 +470,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.CreatedContent
 			// Choosing a Facebook page while the default Facebook share applies only switches back
 			// to that default. The previously shown page fields are left unchanged.
 			if (companyPageChosen.Type == CompanyPageViewModel.CompanyPageTypeEnum.Facebook &&
-				TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.Facebook &&
+				TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.facebook &&
 				(MobileCommonEltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 ||
 				 !MobileCommonEltariaApp.Instance.CurrentCompanyParameters.IsFacebookCompanyPagePermissionGranted))
 			{

@@ -133,8 +133,8 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
         {
             // Facebook counts as a company share only when a page other than "myAccount" is
             // targeted. LinkedIn always qualifies.
-            bool isFacebookAsCompany = this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.Facebook && this.CompanyPageId != "myAccount";
-            bool isLinkedInAsCompany = this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.Linkedin;
+            bool isFacebookAsCompany = this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.facebook && this.CompanyPageId != "myAccount";
+            bool isLinkedInAsCompany = this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.linkedin;
 
             // The video preview is used only when a shareable video exists and the target is a
             // Facebook page or LinkedIn. In every other case, selected images take precedence,
@@ -157,8 +157,8 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                     {
                         // Google has its own preview control, so exactly one of the two preview
                         // flags is true.
-                        this.IsPostSharePreviewVisible = this.TargetNetwork != DataObject.SocialNetwork.SocialNetworkNameSdo.Google;
-                        this.IsGooglePostSharePreviewVisible = this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.Google;
+                        this.IsPostSharePreviewVisible = this.TargetNetwork != DataObject.SocialNetwork.SocialNetworkNameSdo.google;
+                        this.IsGooglePostSharePreviewVisible = this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.google;
                         this.IsPostLinkLabelVisible = false;
                         this.IsPostLinkVisible = false;
                         this.PostSharePreview = JsonConvert
@@ -225,7 +225,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                 // Mentions are collected only for LinkedIn with mentions enabled. Other targets
                 // get an empty list, never null.
                 var userMentions = new List<SocialNetworkUserSdo>();
-                if (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.Linkedin
+                if (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.linkedin
                     && this.ShareDetails.AreMentionsEnabled)
                 {
                     foreach (var mention in MentionBox.Instance.UserMentions)
@@ -301,7 +301,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                     scheduleInfo: scheduleInfo,
                     channelSocContentId: this.ChannelId,
                     companyPageId: this.CompanyPageId,
-                    shareableVideoId: (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.Facebook && this.CompanyPageId == "myAccount") ? null : this.ShareDetails?.ShareableVideo?.MedId,
+                    shareableVideoId: (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.facebook && this.CompanyPageId == "myAccount") ? null : this.ShareDetails?.ShareableVideo?.MedId,
                     usersMention: userMentions,
                     shareAISessionId: this.ShareAISessionId);
 
@@ -318,7 +318,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
         if (this.Comment == this.CommentPlaceholder) this.Comment = string.Empty;
 
         var userMentions = new List<SocialNetworkUserSdo>();
-        if (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.Linkedin
+        if (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.linkedin
             && this.ShareDetails.AreMentionsEnabled)
         {
             foreach (var mention in MentionBox.Instance.UserMentions)
@@ -375,7 +375,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
         }
         // This matches UpdatePostPreview, where a Facebook share to "myAccount" shows no video
         // preview, so no video id is sent either.
-        var shareableVideo = (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.Facebook && this.CompanyPageId == "myAccount") ? null : this.ShareDetails?.ShareableVideo?.MedId;
+        var shareableVideo = (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.facebook && this.CompanyPageId == "myAccount") ? null : this.ShareDetails?.ShareableVideo?.MedId;
         var message2 = new ShareMessage(
             sender: this,
             post: this.Post,
@@ -406,7 +406,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
         if (this.Comment == this.CommentPlaceholder) this.Comment = string.Empty;
 
         var userMentions = new List<SocialNetworkUserSdo>();
-        if (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.Linkedin
+        if (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.linkedin
             && this.ShareDetails.AreMentionsEnabled)
         {
             foreach (var mention in MentionBox.Instance.UserMentions)
@@ -459,7 +459,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                 return;
             }
         }
-        var shareableVideo = (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.Facebook && this.CompanyPageId == "myAccount") ? null : this.ShareDetails?.ShareableVideo?.MedId;
+        var shareableVideo = (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.facebook && this.CompanyPageId == "myAccount") ? null : this.ShareDetails?.ShareableVideo?.MedId;
         var message2 = new ShareMessage(
             sender: this,
             post: this.Post,
@@ -513,7 +513,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                 };
 
                 var userMentions = new List<SocialNetworkUserSdo>();
-                if (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.Linkedin
+                if (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.linkedin
                     && this.ShareDetails.AreMentionsEnabled)
                 {
                     foreach (var mention in MentionBox.Instance.UserMentions)
@@ -616,7 +616,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
             // Only LinkedIn shows a remaining-characters counter on this screen; the Twitter
             // counter stays hidden.
             this.LinkedInRemainingCharsShouldBeVisible =
-                (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.Linkedin);
+                (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.linkedin);
 
             var availableImageSharingOption = this.ShareDetails.AvailableOptions?
                 .FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleImages)
@@ -667,7 +667,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
     private async Task InitYammerGroups()
     {
         // Initialize available Yammer groups
-        if (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.Yammer)
+        if (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.yammer)
         {
             this.IsBusy = true;
             // The groups are fetched for the current user and this post, and only when Yammer is

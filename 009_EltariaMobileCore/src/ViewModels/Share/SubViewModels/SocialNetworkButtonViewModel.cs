@@ -132,7 +132,7 @@ public class SocialNetworkButtonViewModel : MvxViewModel
         // replaces the label.
         if (this.Network == SocialNetworkNameSdo.GoogleDisplayAd)
         {
-            if (this.State == SocialButtonStateSdo.Scheduled)
+            if (this.State == SocialButtonStateSdo.SCHEDULED)
             {
                 label += $" - {ShareControlRes.TxtNetworkNameScheduled}";
             }
@@ -167,7 +167,7 @@ public class SocialNetworkButtonViewModel : MvxViewModel
         // keep whatever label the earlier checks produced.
         if (Type == SocialButtonTypeSdo.Comment)
         {
-            if (Network == SocialNetworkNameSdo.Eltaria)
+            if (Network == SocialNetworkNameSdo.eltaria)
             {
                 // Falls back to an empty string, so the label is never null for a Eltaria
                 // comment.

@@ -542,37 +542,37 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
 
                         // Networks with their own flow are checked before the copy-link and
                         // connected-account paths, so they never go through CheckIsConnected here.
-                        if (network.Network.HasValue && network.Network.Value == SocialNetworkNameSdo.NativeMobile)
+                        if (network.Network.HasValue && network.Network.Value == SocialNetworkNameSdo.nativemobile)
                         {
                             await NativeShareService.Instance.Share(Nav.Post);
                             return;
                         }
 
-                        if (network.Network.HasValue && network.Network.Value == SocialNetworkNameSdo.Instagram)
+                        if (network.Network.HasValue && network.Network.Value == SocialNetworkNameSdo.instagram)
                         {
                             await ShowShareInstagramViewModel();
                             return;
                         }
 
-                        if (network.Network.HasValue && network.Network.Value == SocialNetworkNameSdo.WeChat)
+                        if (network.Network.HasValue && network.Network.Value == SocialNetworkNameSdo.wechat)
                         {
                             await ShowShareWechatViewModel();
                             return;
                         }
 
-                        if (network.Network.HasValue && network.Network.Value == SocialNetworkNameSdo.Mail)
+                        if (network.Network.HasValue && network.Network.Value == SocialNetworkNameSdo.mail)
                         {
                             await CheckShareMailType();
                             return;
                         }
 
-                        if (network.Network.HasValue && network.Network.Value == SocialNetworkNameSdo.Xing)
+                        if (network.Network.HasValue && network.Network.Value == SocialNetworkNameSdo.xing)
                         {
                             await ShowShareXingViewModel();
                             return;
                         }
 
-                        if (network.Network.HasValue && network.Network.Value == SocialNetworkNameSdo.WhatsApp)
+                        if (network.Network.HasValue && network.Network.Value == SocialNetworkNameSdo.whatsapp)
                         {
                             await ShowWhatsAppViewModel();
                             return;
@@ -668,14 +668,14 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
 
             // Exception : cas particulier pour CMS
             // Pas besoin de connexion
-            if (network.Network.Value == SocialNetworkNameSdo.Cms)
+            if (network.Network.Value == SocialNetworkNameSdo.cms)
             {
                 return true;
             }
 
             // True only for networks whose access provider is Facebook. It is passed to
             // GetShareDetails and also decides which reconnect path runs below.
-            var manageReconnectErrorByShareDetails = network.Network.Value.ToAccessProvider() == AccessProviderTypeSdo.FaceBook;
+            var manageReconnectErrorByShareDetails = network.Network.Value.ToAccessProvider() == AccessProviderTypeSdo.Facebook;
 
             PostShareDetailResponsePcl response = await PostService.Instance.GetShareDetails(new PostShareDetailRequestPcl { PotId = Nav.Post.Id, TargetNetwork = network.Network.Value }, CancellationToken, false, manageReconnectErrorByShareDetails);
 
@@ -773,7 +773,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
                 return;
             }
 
-            var description = await PostService.Instance.GetShareDetails(new PostShareDetailRequestPcl { PotId = Nav.Post.Id, TargetNetwork = SocialNetworkNameSdo.WeChat }, CancellationToken.None, false, true);
+            var description = await PostService.Instance.GetShareDetails(new PostShareDetailRequestPcl { PotId = Nav.Post.Id, TargetNetwork = SocialNetworkNameSdo.wechat }, CancellationToken.None, false, true);
 
             List<PostSharePreview> previews = new List<PostSharePreview>();
 
@@ -833,7 +833,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
         /// </summary>
         private async Task ShowWhatsAppViewModel()
         {
-            var description = await PostService.Instance.GetShareDetails(new PostShareDetailRequestPcl { PotId = Nav.Post.Id, TargetNetwork = SocialNetworkNameSdo.WhatsApp }, CancellationToken.None, false, true);
+            var description = await PostService.Instance.GetShareDetails(new PostShareDetailRequestPcl { PotId = Nav.Post.Id, TargetNetwork = SocialNetworkNameSdo.whatsapp }, CancellationToken.None, false, true);
 
             List<PostSharePreview> previews = new List<PostSharePreview>();
 
@@ -897,7 +897,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
         /// </summary>
         private async Task ShowShareXingViewModel()
         {
-            PostShareDetailResponsePcl response = await PostService.Instance.GetShareDetails(new PostShareDetailRequestPcl { PotId = Nav.Post.Id, TargetNetwork = SocialNetworkNameSdo.Xing }, CancellationToken.None, false, true);
+            PostShareDetailResponsePcl response = await PostService.Instance.GetShareDetails(new PostShareDetailRequestPcl { PotId = Nav.Post.Id, TargetNetwork = SocialNetworkNameSdo.xing }, CancellationToken.None, false, true);
 
             List<PostSharePreview> previews = new List<PostSharePreview>();
 
@@ -1009,27 +1009,27 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
             // buttons appear and is the connected state given to each button.
             switch (network)
             {
-                case SocialNetworkNameSdo.Twitter:
+                case SocialNetworkNameSdo.twitter:
                     shareButtons = GenericHandle(buttons, isHighlighted, states.IsTwitterShareEnabled);
                     break;
 
-                case SocialNetworkNameSdo.FaceBook:
+                case SocialNetworkNameSdo.facebook:
                     shareButtons = GenericHandle(buttons, isHighlighted, states.IsFaceBookShareEnabled);
                     break;
 
-                case SocialNetworkNameSdo.LinkedIn:
+                case SocialNetworkNameSdo.linkedin:
                     shareButtons = GenericHandle(buttons, isHighlighted, states.IsLinkedInShareEnabled);
                     break;
 
-                case SocialNetworkNameSdo.Yammer:
+                case SocialNetworkNameSdo.yammer:
                     shareButtons = GenericHandle(buttons, isHighlighted, states.IsYammerShareEnabled);
                     break;
 
-                case SocialNetworkNameSdo.Google:
+                case SocialNetworkNameSdo.google:
                     shareButtons = GenericHandle(buttons, isHighlighted, states.IsGoogleShareEnabled);
                     break;
 
-                case SocialNetworkNameSdo.Instagram:
+                case SocialNetworkNameSdo.instagram:
                     // Instagram buttons are built only when sharing is enabled. The other networks
                     // still get their buttons, marked with the disabled state.
                     if (states.IsInstagramShareEnabled)
@@ -1038,31 +1038,31 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
                     }
                     break;
 
-                case SocialNetworkNameSdo.Vkontakte:
+                case SocialNetworkNameSdo.vkontakte:
                     shareButtons = GenericHandle(buttons, isHighlighted, states.IsVkontakteShareEnabled);
                     break;
 
-                case SocialNetworkNameSdo.WeChat:
+                case SocialNetworkNameSdo.wechat:
                     shareButtons = GenericHandle(buttons, isHighlighted, states.IsWechatShareEnabled);
                     break;
 
-                case SocialNetworkNameSdo.Teams:
+                case SocialNetworkNameSdo.teams:
                     shareButtons = GenericHandle(buttons, isHighlighted, states.IsTeamsShareEnabled);
                     break;
 
-                case SocialNetworkNameSdo.WhatsApp:
+                case SocialNetworkNameSdo.whatsapp:
                     shareButtons = GenericHandle(buttons, isHighlighted, states.IsWhatsAppShareEnabled);
                     break;
 
-                case SocialNetworkNameSdo.Cms:
+                case SocialNetworkNameSdo.cms:
                     shareButtons = GenericHandle(buttons, isHighlighted, states.IsCmsShareEnabled);
                     break;
 
-                case SocialNetworkNameSdo.Mail:
+                case SocialNetworkNameSdo.mail:
                     shareButtons = GenericHandle(buttons, isHighlighted, states.IsMailEnabled);
                     break;
 
-                case SocialNetworkNameSdo.NativeMobile:
+                case SocialNetworkNameSdo.nativemobile:
                     shareButtons = GenericHandle(buttons, isHighlighted, states.IsNativeMobileEnabled);
                     break;
 
@@ -1092,7 +1092,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
                     InternalNetworksShareBtns.Add(key);
                 }
             }
-            else if (network == SocialNetworkNameSdo.Mail || network == SocialNetworkNameSdo.Cms || network == SocialNetworkNameSdo.EltariaLinks)
+            else if (network == SocialNetworkNameSdo.mail || network == SocialNetworkNameSdo.cms || network == SocialNetworkNameSdo.EltariaLinks)
             {
                 foreach (var key in shareButtons)
                 {
@@ -1121,7 +1121,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
             }
             if (states.FacebookReactions != null && states.FacebookReactions.Any())
             {
-                SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.FaceBook, SocialButtonTypeSdo.Like, SocialButtonStateSdo.Nothing, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
+                SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.facebook, SocialButtonTypeSdo.Like, SocialButtonStateSdo.Nothing, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
                 reactionBtnVm.Reactions = states.FacebookReactions.ToButtonViewModels(true);
                 shareButtons.Add(reactionBtnVm);
             }
@@ -1143,7 +1143,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
             {
                 if (states.TwitterReactions != null && states.TwitterReactions.Any())
                 {
-                    SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.Twitter, SocialButtonTypeSdo.Like, SocialButtonStateSdo.Nothing, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
+                    SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.twitter, SocialButtonTypeSdo.Like, SocialButtonStateSdo.Nothing, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
                     reactionBtnVm.Reactions = states.TwitterReactions.ToButtonViewModels(true);
                     shareButtons.Add(reactionBtnVm);
                 }
@@ -1197,7 +1197,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
             }
             if (states.LinkedinReactions != null && states.LinkedinReactions.Any())
             {
-                SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.LinkedIn, SocialButtonTypeSdo.Like, SocialButtonStateSdo.Nothing, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
+                SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.linkedin, SocialButtonTypeSdo.Like, SocialButtonStateSdo.Nothing, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
                 reactionBtnVm.Reactions = states.LinkedinReactions.ToButtonViewModels(true);
                 shareButtons.Add(reactionBtnVm);
             }
@@ -1237,7 +1237,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
             {
                 if (states.VkontakteReactions != null && states.VkontakteReactions.Any())
                 {
-                    SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.Vkontakte, SocialButtonTypeSdo.Like, SocialButtonStateSdo.Nothing, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
+                    SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.vkontakte, SocialButtonTypeSdo.Like, SocialButtonStateSdo.Nothing, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
                     reactionBtnVm.Reactions = states.VkontakteReactions.ToButtonViewModels(true);
                     shareButtons.Add(reactionBtnVm);
                 }
@@ -1258,7 +1258,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
             List<SocialNetworkButtonViewModel> shareButtons = new List<SocialNetworkButtonViewModel>();
             if (states.IsWechatShareEnabled)
             {
-                SocialNetworkButtonViewModel shareBtnVm = new SocialNetworkButtonViewModel(new SocialPostButtonSdo(SocialNetworkNameSdo.WeChat), states.IsWechatShareEnabled, SocialActionTypeEnum.Share);
+                SocialNetworkButtonViewModel shareBtnVm = new SocialNetworkButtonViewModel(new SocialPostButtonSdo(SocialNetworkNameSdo.wechat), states.IsWechatShareEnabled, SocialActionTypeEnum.Share);
                 shareButtons.Add(shareBtnVm);
             }
             return shareButtons;
@@ -1272,7 +1272,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
             List<SocialNetworkButtonViewModel> shareButtons = new List<SocialNetworkButtonViewModel>();
             if (states.IsWhatsAppShareEnabled)
             {
-                SocialNetworkButtonViewModel shareBtnVm = new SocialNetworkButtonViewModel(new SocialPostButtonSdo(SocialNetworkNameSdo.WhatsApp), states.IsWhatsAppShareEnabled, SocialActionTypeEnum.Share);
+                SocialNetworkButtonViewModel shareBtnVm = new SocialNetworkButtonViewModel(new SocialPostButtonSdo(SocialNetworkNameSdo.whatsapp), states.IsWhatsAppShareEnabled, SocialActionTypeEnum.Share);
                 shareButtons.Add(shareBtnVm);
             }
             return shareButtons;
@@ -1301,7 +1301,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
             {
                 if (states.YammerReactions != null && states.YammerReactions.Any())
                 {
-                    SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.Yammer, SocialButtonTypeSdo.Like, SocialButtonStateSdo.Nothing, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
+                    SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.yammer, SocialButtonTypeSdo.Like, SocialButtonStateSdo.Nothing, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
                     reactionBtnVm.Reactions = states.YammerReactions.ToButtonViewModels(true);
                     shareButtons.Add(reactionBtnVm);
                 }

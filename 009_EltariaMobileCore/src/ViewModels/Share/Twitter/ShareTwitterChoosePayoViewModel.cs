@@ -213,7 +213,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
                 {
                     // Only a post that came from Twitter is retweeted. Posts from other networks
                     // are sent as a new tweet.
-                    if (Post.SocialNetwork() == DataObject.SocialNetwork.SocialNetworkNameSdo.Twitter)
+                    if (Post.SocialNetwork() == DataObject.SocialNetwork.SocialNetworkNameSdo.twitter)
                     {
                         await TwitterService.Instance.SendRetweetAsync(ShareDetails, Post);
                     }
@@ -275,7 +275,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
             CompanyPageViewModel companyPageViewModel = null;
             // Only Facebook and LinkedIn open the page chooser. For any other target network the
             // result stays null and nothing changes.
-            if (TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.Facebook || TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.LinkedIn)
+            if (TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.facebook || TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.linkedin)
             {
                 companyPageViewModel = await NavigationService.Instance.Navigate<CompanyPagesChooserViewModel, CompanyPagesChooserViewModel.Navigation, CompanyPageViewModel>(new CompanyPagesChooserViewModel.Navigation(TargetNetwork, false));
             }

@@ -234,7 +234,7 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions
         {
             try
             {
-                EltariaMvxMessenger.Instance.Publish(new ReactionUpdateMessage(this, !DidReact, post, SocialNetworkNameSdo.Eltaria, channelId, type, null));
+                EltariaMvxMessenger.Instance.Publish(new ReactionUpdateMessage(this, !DidReact, post, SocialNetworkNameSdo.eltaria, channelId, type, null));
 
                 await PostService.Instance.ClearReactionsCache(post.Id);
             }

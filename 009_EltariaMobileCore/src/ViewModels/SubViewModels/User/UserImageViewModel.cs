@@ -115,8 +115,8 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.User
             var isEltariaUserPost = post.PostSocCreatorId.HasValue;
             if (isEltariaUserPost)
             {
-                var networkIsInternal = post.SocialNetwork() != SocialNetworkNameSdo.Facebook && post.SocialNetwork() != SocialNetworkNameSdo.Pinterest;
-                var networkIsInternalAndAccountIsTiktok = post.SocialAccountIsUser() && post.SocialNetwork() == SocialNetworkNameSdo.Tiktok;
+                var networkIsInternal = post.SocialNetwork() != SocialNetworkNameSdo.facebook && post.SocialNetwork() != SocialNetworkNameSdo.pinterest;
+                var networkIsInternalAndAccountIsTiktok = post.SocialAccountIsUser() && post.SocialNetwork() == SocialNetworkNameSdo.tiktok;
                 // Only a TikTok post whose social account is the user reaches this branch, since
                 // TikTok already satisfies the first condition.
                 if (networkIsInternal && networkIsInternalAndAccountIsTiktok)

@@ -95,7 +95,7 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.UserPublishing
         {
             // Picks the first connection whose name matches "Facebook" ignoring case, for example
             // "facebook" or "FACEBOOK".
-            var currentUserNetInfos = (await UserProfileService.Instance.GetUserNetworkConnections(CancellationToken)).Safe().FirstOrDefault(c => string.Equals(c.SocialNetworkName, SocialNetworkNameSdo.Facebook.ToString(), StringComparison.OrdinalIgnoreCase));
+            var currentUserNetInfos = (await UserProfileService.Instance.GetUserNetworkConnections(CancellationToken)).Safe().FirstOrDefault(c => string.Equals(c.SocialNetworkName, SocialNetworkNameSdo.facebook.ToString(), StringComparison.OrdinalIgnoreCase));
 
             // With no Facebook connection, UserPicture and Username keep their previous values.
             if (currentUserNetInfos != null)

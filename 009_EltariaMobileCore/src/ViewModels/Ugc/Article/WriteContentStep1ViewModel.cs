@@ -127,7 +127,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
         /// <summary>
         /// Counts only non-video entries, so a video alone does not show the image list.
         /// </summary>
-        public bool ImageListVisible => this.ImageFiles?.Any(m => m.MediaInfos.MediaType != MediaCenterType.Video) ?? false;
+        public bool ImageListVisible => this.ImageFiles?.Any(m => m.MediaInfos.MediaType != MediaCenterType.video) ?? false;
 
         public bool ShouldDisplayVideoLayout => this.VideoViewModel != null;
 
@@ -431,11 +431,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
 
             if (this.Nav.MediaInfos != null)
             {
-                if (this.Nav.MediaInfos.Any(m => m.MediaType == MediaCenterType.Video))
+                if (this.Nav.MediaInfos.Any(m => m.MediaType == MediaCenterType.video))
                 {
                     // Only the first video entry is dropped. The language selector is hidden along
                     // with it.
-                    var media = this.Nav.MediaInfos.FirstOrDefault(m => m.MediaType == MediaCenterType.Video);
+                    var media = this.Nav.MediaInfos.FirstOrDefault(m => m.MediaType == MediaCenterType.video);
                     var medias = this.Nav.MediaInfos.ToList();
                     medias.Remove(media);
                     this.Nav.MediaInfos = medias;
@@ -900,7 +900,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
                     !EltariaApp.Instance.CurrentDevice.IsMinimumIOS14 &&
                     imageChosenFromGalleryEventArgs.MediasInfos.Safe().Any())
                 {
-                    if (!imageChosenFromGalleryEventArgs.MediasInfos.Safe().Any(m => m.MediaType == MediaCenterType.Video))
+                    if (!imageChosenFromGalleryEventArgs.MediasInfos.Safe().Any(m => m.MediaType == MediaCenterType.video))
                     {
                         var medias = imageChosenFromGalleryEventArgs.MediasInfos.Safe().Select(i => i.Filename).ToList();
                         var images = this.ImageFiles.Select(vm => vm.MediaInfos.Filename).ToList();
@@ -986,7 +986,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
                     {
                         if (!this.ImageFiles.Safe().Select(vm => vm.MediaInfos.Filename).Contains(mediaInfo.Filename))
                         {
-                            if (mediaInfo.MediaType == MediaCenterType.Video)
+                            if (mediaInfo.MediaType == MediaCenterType.video)
                             {
                                 // Only Android deletes the current video first. Elsewhere the new
                                 // video view model simply replaces it.
@@ -1118,7 +1118,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
                     // The language selector is shown only when the context asks for it, a video is
                     // present among the passed medias or in the failed post, and at least one
                     // language is offered.
-                    var hasMedia = this.Nav.MediaInfos.Safe().Any(m => m.MediaType == MediaCenterType.Video) ||
+                    var hasMedia = this.Nav.MediaInfos.Safe().Any(m => m.MediaType == MediaCenterType.video) ||
                                    this.Nav.FailedUgc?.Video != null;
                     this.ShowVideoLanguageSelector = this.Nav.ContentCreationContext.ShouldAskVideoLanguage &&
                                                      hasMedia && this.VideoListLanguages.Safe().Any();

@@ -115,7 +115,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.MyContents
             // any state.
             if (item.Post.PostSocSubType is PostSocSubtypeSdo.Article ||
                 item.Post.PostSocSubType is PostSocSubtypeSdo.Video)
-                if (item.Post.State != PostSocStateSdo.Published)
+                if (item.Post.State != PostSocStateSdo.published)
                     return;
 
             // A null result means nothing is reflected back into the list.
@@ -154,7 +154,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.MyContents
 
             if (postResult.Action == MyContentPostActionResult.Published && postResult.PostId != Guid.Empty)
             {
-                post.State = PostSocStateSdo.Published;
+                post.State = PostSocStateSdo.published;
                 // Publishing reuses the rescheduling callback, with the current local time as the
                 // post's new date.
                 Parent.ScheduledDateChangedCallback(post.Post.Id, DateTime.Now);
@@ -173,7 +173,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.MyContents
 
             if (postResult.Action == MyContentPostActionResult.Archived && postResult.PostId != Guid.Empty)
             {
-                post.State = PostSocStateSdo.Archived;
+                post.State = PostSocStateSdo.archived;
             }
         }
 

@@ -307,7 +307,7 @@ public class MyContentsViewModel : BaseViewModel, IFacetMenuViewModel
 
         if (postResult.Action == MyContentPostActionResult.Archived && postResult.PostId != Guid.Empty)
         {
-            post.State = PostSocStateSdo.Archived;
+            post.State = PostSocStateSdo.archived;
         }
     }
 

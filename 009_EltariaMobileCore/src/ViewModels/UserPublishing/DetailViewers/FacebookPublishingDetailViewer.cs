@@ -18,7 +18,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.DetailViewers
         /// </summary>
         public override async Task ShowPublishView()
         {
-            if (EltariaApp.Instance.CurrentUserProfile.CompanyPages.TryGetValue(SocialNetworkNameSdo.Facebook.ToString().ToLowerInvariant(), out var comp) && comp.Count > 1)
+            if (EltariaApp.Instance.CurrentUserProfile.CompanyPages.TryGetValue(SocialNetworkNameSdo.facebook.ToString().ToLowerInvariant(), out var comp) && comp.Count > 1)
             {
                 // The view model is started with false and Guid.Empty as its navigation values.
                 await NavigationService.Instance.Navigate<FacebookPublishingViewModel, FacebookPublishingViewModel.Navigation>(

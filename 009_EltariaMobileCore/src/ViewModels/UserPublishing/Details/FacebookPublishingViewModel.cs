@@ -441,7 +441,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
         private async Task DoShowFacebookUserPages()
         {
             CompanyPageViewModel facebookPage = await NavigationService.Instance.Navigate<CompanyPagesChooserViewModel, CompanyPagesChooserViewModel.Navigation, CompanyPageViewModel>(
-                new CompanyPagesChooserViewModel.Navigation(SocialNetworkNameSdo.Facebook, true));
+                new CompanyPagesChooserViewModel.Navigation(SocialNetworkNameSdo.facebook, true));
 
             if (facebookPage != null)
             {
@@ -666,7 +666,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                 var companyPages = new List<CompanyPageLightSdo>();
                 // The profile keys pages by the lower-case network name; TryGetValue overwrites
                 // the list created above.
-                if (EltariaApp.Instance.CurrentUserProfile.CompanyPages.TryGetValue(SocialNetworkNameSdo.Facebook.ToLowerString(), out companyPages))
+                if (EltariaApp.Instance.CurrentUserProfile.CompanyPages.TryGetValue(SocialNetworkNameSdo.facebook.ToLowerString(), out companyPages))
                 {
                     // SingleOrDefault throws when more than one page is the user's own account;
                     // that exception ends up in the catch below and the page list stays unset.
@@ -754,7 +754,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                 }
 
                 var companyPages = new List<CompanyPageLightSdo>();
-                if (EltariaApp.Instance.CurrentUserProfile.CompanyPages.TryGetValue(SocialNetworkNameSdo.Facebook.ToLowerString(), out companyPages))
+                if (EltariaApp.Instance.CurrentUserProfile.CompanyPages.TryGetValue(SocialNetworkNameSdo.facebook.ToLowerString(), out companyPages))
                 {
                     var companyPageFocus = companyPages.SingleOrDefault(p => p.IsMyAccount());
                     List<CompanyPageViewModel> otherCompanyPages = new List<CompanyPageViewModel>();
@@ -847,7 +847,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                         Comment = Comment,
                         Medias = ImageFiles.Select(i => new UserPublishingPostMediaSdo { Id = i.MediaDescription.MediaId }).ToList(),
                         PostShareMode = PostShareModeSdo.Immediate,
-                        TargetNetwork = SocialNetworkNameSdo.Facebook,
+                        TargetNetwork = SocialNetworkNameSdo.facebook,
                         SubmittedUrl = SubmittedUrl,
                         PotId = Nav?.IsEditMode ?? false ? PostId : Guid.NewGuid(),
                         ContentId = Nav?.IsEditMode ?? false ? ContentId : Guid.NewGuid(),
@@ -865,7 +865,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                     ToastMessagingService.Instance.SendToast(
                         this,
                         ToastMessageType.Toast,
-                        string.Format(EmbeddedResources.UserPublishing.TxtUserPublishingFailedLabel, SocialNetworkNameSdo.Facebook.ToString().ToFirstLetterUpperCase()));
+                        string.Format(EmbeddedResources.UserPublishing.TxtUserPublishingFailedLabel, SocialNetworkNameSdo.facebook.ToString().ToFirstLetterUpperCase()));
                     return;
                 }
 
@@ -874,7 +874,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                     ToastMessagingService.Instance.SendToast(
                         this,
                         ToastMessageType.Toast,
-                        string.Format(EmbeddedResources.UserPublishing.TxtUserPublishingSuccessLabel, SocialNetworkNameSdo.Facebook.ToString().ToFirstLetterUpperCase()));
+                        string.Format(EmbeddedResources.UserPublishing.TxtUserPublishingSuccessLabel, SocialNetworkNameSdo.facebook.ToString().ToFirstLetterUpperCase()));
 
                     DidSubmit = true;
 
@@ -918,8 +918,8 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                         {
                             Comment = Comment,
                             Medias = ImageFiles.Select(i => new UserPublishingPostMediaSdo { Id = i.MediaDescription.MediaId }).ToList(),
-                            PostShareMode = PostShareModeSdo.Scheduled,
-                            TargetNetwork = SocialNetworkNameSdo.Facebook,
+                            PostShareMode = PostShareModeSdo.SCHEDULED,
+                            TargetNetwork = SocialNetworkNameSdo.facebook,
                             SubmittedUrl = SubmittedUrl,
                             PotId = Nav?.IsEditMode ?? false ? PostId : Guid.NewGuid(),
                             ContentId = Nav?.IsEditMode ?? false ? ContentId : Guid.NewGuid(),
@@ -937,7 +937,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                         ToastMessagingService.Instance.SendToast(
                             this,
                             ToastMessageType.Toast,
-                            string.Format(EmbeddedResources.UserPublishing.TxtScheduledShareSuccessLabel, SocialNetworkNameSdo.Facebook.ToString().ToFirstLetterUpperCase()));
+                            string.Format(EmbeddedResources.UserPublishing.TxtScheduledShareSuccessLabel, SocialNetworkNameSdo.facebook.ToString().ToFirstLetterUpperCase()));
 
                         DidSubmit = true;
                         // The close result carries the local scheduled time, not the UTC value
@@ -949,7 +949,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                         ToastMessagingService.Instance.SendToast(
                             this,
                             ToastMessageType.Toast,
-                            string.Format(EmbeddedResources.UserPublishing.TxtScheduledShareFailedLabel, SocialNetworkNameSdo.Facebook.ToString().ToFirstLetterUpperCase()));
+                            string.Format(EmbeddedResources.UserPublishing.TxtScheduledShareFailedLabel, SocialNetworkNameSdo.facebook.ToString().ToFirstLetterUpperCase()));
                     }
                 }
             }
