@@ -195,10 +195,8 @@ namespace Android.App
     [AttributeUsage(AttributeTargets.Class)]
     public sealed partial class ActivityAttribute : Attribute
     {
-        public string Label { get; set; }
         public string Name { get; set; }
         public bool MainLauncher { get; set; }
-        public int Icon { get; set; }
         public string Theme { get; set; }
         public ConfigChanges ConfigurationChanges { get; set; }
         public ScreenOrientation ScreenOrientation { get; set; }
@@ -206,39 +204,23 @@ namespace Android.App
         public bool NoHistory { get; set; }
         public bool Exported { get; set; }
         public bool ClearTaskOnLaunch { get; set; }
-        public bool ExcludeFromRecents { get; set; }
-        public bool HardwareAccelerated { get; set; }
         public SoftInput WindowSoftInputMode { get; set; }
-        public string Permission { get; set; }
-        public bool ResizeableActivity { get; set; }
-        public string RoundIcon { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed partial class ApplicationAttribute : Attribute
     {
-        public string Label { get; set; }
-        public string Name { get; set; }
-        public string Icon { get; set; }
-        public string RoundIcon { get; set; }
-        public string Theme { get; set; }
         public bool Debuggable { get; set; }
         public bool HardwareAccelerated { get; set; }
+        public bool ResizeableActivity { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed partial class ServiceAttribute : Attribute
     {
         public string Name { get; set; }
-        public string Label { get; set; }
-        public bool Exported { get; set; }
-        public bool Enabled { get; set; }
-        public string Permission { get; set; }
-        public string Process { get; set; }
-        public bool DirectBootAware { get; set; }
     }
 
-    [Flags] public enum ForegroundService { TypeNone = 0, TypeDataSync = 1, TypeMediaPlayback = 2, TypeRemoteMessaging = 512 }
 
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = true)]
     public sealed partial class IntentFilterAttribute : Attribute
@@ -247,7 +229,6 @@ namespace Android.App
         public string[] Actions { get; }
         public string[] Categories { get; set; }
         public string DataMimeType { get; set; }
-        public int Priority { get; set; }
         public string Label { get; set; }
     }
 
@@ -256,24 +237,7 @@ namespace Android.App
     {
         public MetaDataAttribute(string name) { Name = name; }
         public string Name { get; }
-        public string Value { get; set; }
         public string Resource { get; set; }
     }
 
-    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
-    public sealed class UsesPermissionAttribute : Attribute
-    {
-        public UsesPermissionAttribute() { }
-        public UsesPermissionAttribute(string name) { Name = name; }
-        public string Name { get; set; }
-    }
-
-    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
-    public sealed class UsesFeatureAttribute : Attribute
-    {
-        public UsesFeatureAttribute() { }
-        public UsesFeatureAttribute(string name) { Name = name; }
-        public string Name { get; set; }
-        public bool Required { get; set; }
-    }
 }

@@ -312,11 +312,7 @@ namespace Android.Content
     {
         public bool Enabled { get; set; }
         public bool Exported { get; set; }
-        public string Label { get; set; }
         public string Name { get; set; }
-        public string Permission { get; set; }
-        public string Process { get; set; }
-        public bool DirectBootAware { get; set; }
     }
 
     [Register("android/content/ContentResolver", DoNotGenerateAcw = true)]
