@@ -69,6 +69,13 @@ namespace MvvmCross.Platforms.Android.Presenters.Attributes
             PopBackStackMode = popBackStackMode;
         }
 
+        /// <summary>The same, in the form with the host's view model type and container id named "type" and "resourceId".</summary>
+        public MvxFragmentPresentationAttribute(Type type, int resourceId, bool addToBackStack, int enterAnimation, int exitAnimation,
+            int popEnterAnimation, int popExitAnimation)
+            : this(type, resourceId, addToBackStack, enterAnimation, exitAnimation, popEnterAnimation, popExitAnimation, int.MinValue)
+        {
+        }
+
         public Type ActivityHostViewModelType { get; set; }
         public int FragmentContentId { get; set; }
         public bool AddToBackStack { get; set; }
