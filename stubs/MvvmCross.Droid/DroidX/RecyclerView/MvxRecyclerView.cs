@@ -1,9 +1,11 @@
 // Stands in for MvvmCross's Android side (DroidX RecyclerView): a RecyclerView with an MvvmCross
 // adapter. Its item template (or template selector) comes from the layout's attributes; ItemsSource,
 // ItemClick, ItemLongClick and ItemTemplateId pass to the adapter, and a new adapter takes over what
-// the old one had.
+// the old one had. Laid out (Layout, or ShowItems), it shows one child view per item: a holder made
+// for the item's view type, bound to the item and attached, as Android's layout pass would.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Windows.Input;
 using Android.Content;
 using Android.Runtime;
@@ -18,6 +20,8 @@ namespace MvvmCross.DroidX.RecyclerView
 {
     public class MvxRecyclerView : AndroidX.RecyclerView.Widget.RecyclerView
     {
+        private readonly List<(Adapter adapter, ViewHolder holder)> _shownHolders = new List<(Adapter, ViewHolder)>();
+
         public MvxRecyclerView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
@@ -117,6 +121,35 @@ namespace MvvmCross.DroidX.RecyclerView
                 var adapter = Adapter;
                 if (adapter != null)
                     adapter.ItemLongClick = value;
+            }
+        }
+    
+        protected override void OnLayout(bool changed, int l, int t, int r, int b)
+        {
+            base.OnLayout(changed, l, t, r, b);
+            ShowItems();
+        }
+
+        /// <summary>Lets the holders shown go (detached, recycled), then makes, binds and attaches one per item of the adapter.</summary>
+        public virtual void ShowItems()
+        {
+            foreach (var (shownAdapter, holder) in _shownHolders)
+            {
+                shownAdapter.OnViewDetachedFromWindow(holder);
+                shownAdapter.OnViewRecycled(holder);
+            }
+            _shownHolders.Clear();
+            RemoveAllViews();
+            var adapter = GetAdapter();
+            if (adapter == null)
+                return;
+            for (var position = 0; position < adapter.ItemCount; position++)
+            {
+                var holder = adapter.OnCreateViewHolder(this, adapter.GetItemViewType(position));
+                adapter.OnBindViewHolder(holder, position);
+                AddView(holder.ItemView);
+                adapter.OnViewAttachedToWindow(holder);
+                _shownHolders.Add((adapter, holder));
             }
         }
     }
