@@ -1,6 +1,7 @@
 // Stands in for MvvmCross's value converter registry, filled by the Android setup from its
 // ValueConverterAssemblies: each converter class that can be built without arguments is kept under
-// its name less a "ValueConverter" or "Converter" ending (VisibilityValueConverter -> "Visibility").
+// its name less a "ValueConverter" or "Converter" ending (VisibilityValueConverter -> "Visibility");
+// one whose constructor throws is left out and reported.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,7 +31,17 @@ namespace MvvmCross.Platforms.Android.Binding
             }
             foreach (var type in types.Where(t => !t.IsAbstract && !t.IsGenericTypeDefinition && typeof(IMvxValueConverter).IsAssignableFrom(t)
                          && t.GetConstructor(Type.EmptyTypes) != null))
-                AddOrOverwrite(NameOf(type), (IMvxValueConverter)Activator.CreateInstance(type));
+            {
+                try
+                {
+                    AddOrOverwrite(NameOf(type), (IMvxValueConverter)Activator.CreateInstance(type));
+                }
+                catch (TargetInvocationException e)
+                {
+                    // As in MvvmCross, a converter that cannot be built is left out and reported.
+                    System.Diagnostics.Trace.TraceWarning("Value converter {0} not registered: {1}", type.FullName, e.InnerException?.Message);
+                }
+            }
         }
 
         private static string NameOf(Type type)
