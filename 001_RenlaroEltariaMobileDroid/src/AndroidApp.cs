@@ -87,7 +87,7 @@ namespace Renlaro.Eltaria.Mobile.Droid {
             // Task.Run keeps the await off the calling thread, which later blocks on .Result, so
             // continuations do not deadlock on it. If the load throws, SetResult is never reached.
             Task.Run(async () => {
-                var user = await ContextService.Instance.LoadUserContext(GetRequestReturnMode.CacheThenNetwork,
+                var user = await ContextService.Instance.LoadUserContext(GetRequestReturnMode.Both,
                     PreferencesService.Instance.LastCompanyId);
                 result.SetResult(user);
             });
@@ -120,7 +120,7 @@ namespace Renlaro.Eltaria.Mobile.Droid {
         private Task<MobileAppConfigSdo> InitAppConfiguration() {
             var result = new TaskCompletionSource<MobileAppConfigSdo>();
             Task.Run(async () => {
-                var appAccount = await MobileApplicationService.Instance.GetAppConfigAsync(GetRequestReturnMode.CacheThenNetwork);
+                var appAccount = await MobileApplicationService.Instance.GetAppConfigAsync(GetRequestReturnMode.Both);
                 result.SetResult(appAccount);
             });
             return result.Task;

@@ -195,7 +195,7 @@ namespace Renlaro.Eltaria.Mobile.Droid
             base.InitializeFirstChance(iocProvider);
 
             // Registered first in this method, before any of the platform clients.
-            Singleton(new DeviceDetails(DeviceName.Android, false, true, null));
+            Singleton(new DeviceDetails(DeviceName.Droid, false, true, null));
 
             // Initialize core specific class
             Singleton<UploadClient>(new AndroidUploadClient());

@@ -85,8 +85,8 @@ public class EltariaApiSecurity
     {
         public string AuthenticationBearer => AuthToken?.AccessToken;
         public DeviceName DeviceOsName { get; set; }
-        public bool IsDroid => DeviceOsName == DeviceName.Android;
-        public bool IsIos => DeviceOsName == DeviceName.Ios;
+        public bool IsDroid => DeviceOsName == DeviceName.Droid;
+        public bool IsIos => DeviceOsName == DeviceName.Touch;
         public Guid CurrentVersion { get; set; }
         public MobileToken AuthToken { get; set; }
 

@@ -11,6 +11,7 @@ namespace Eltaria.Notifications.ToastEngine.Core
         ResetBadge,
         BadgeOnly,
         Conversation,
-        Mandatory
+        Mandatory,
+        Local
     }
 }

@@ -14,7 +14,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
     {
         protected override string Convert(AccessProviderTypeSdo value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value == AccessProviderTypeSdo.Eltaria
+            if (value == AccessProviderTypeSdo.EltariaByForm
                   || value == AccessProviderTypeSdo.Google
                   || value == AccessProviderTypeSdo.Facebook
                   || value == AccessProviderTypeSdo.Twitter

@@ -19,10 +19,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
                 case GlobalNotificationStateSdo.Ended:
                     return Color.LightGray;
 
-                case GlobalNotificationStateSdo.started:
+                case GlobalNotificationStateSdo.Active:
                     return Color.Green;
 
-                case GlobalNotificationStateSdo.scheduled:
+                case GlobalNotificationStateSdo.Planned:
                     return Color.Yellow;
 
                 // Unknown states look the same as ended ones.

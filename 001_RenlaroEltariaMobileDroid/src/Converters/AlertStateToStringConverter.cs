@@ -28,10 +28,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
                 case GlobalNotificationStateSdo.Ended:
                     return AdminAlert.TxtAdminAlertEndedStateLabel;
 
-                case GlobalNotificationStateSdo.started:
+                case GlobalNotificationStateSdo.Active:
                     return value.Percentage;
 
-                case GlobalNotificationStateSdo.scheduled:
+                case GlobalNotificationStateSdo.Planned:
                     return AdminAlert.TxtAdminAlertPlannedStateLabel;
 
                 // Any other state shows an empty label.

@@ -24,8 +24,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
             MvxVisibility vis = MvxVisibility.Visible;
             // Both checks must be Unspecified to collapse; a known network on either side keeps
             // the box visible.
-            if (value.TargetSocialNetworkNameSdo == SocialNetworkNameSdo.Unspecified &&
-                value.ThePost.SocialNetwork() == SocialNetworkNameSdo.Unspecified)
+            if (value.TargetSocialNetworkNameSdo == SocialNetworkNameSdo.none &&
+                value.ThePost.SocialNetwork() == SocialNetworkNameSdo.none)
             {
                 vis = MvxVisibility.Collapsed;
             }

@@ -29,7 +29,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
             // Created, Replay, Ended and any unlisted step all fall to the collapsed default.
             switch (value.LiveState)
             {
-                case LiveEventStep.Scheduled:
+                case LiveEventStep.PreLive:
                 case LiveEventStep.Live:
                     return MvxVisibility.Visible;
 

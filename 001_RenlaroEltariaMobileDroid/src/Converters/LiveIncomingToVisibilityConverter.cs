@@ -20,7 +20,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
         protected override MvxVisibility Convert(LiveEventStep value, object parameter, CultureInfo culture)
         {
             // Live, Replay and Ended all collapse the view.
-            return value == LiveEventStep.Created || value == LiveEventStep.Scheduled
+            return value == LiveEventStep.Published || value == LiveEventStep.PreLive
                     ? MvxVisibility.Visible
                     : MvxVisibility.Collapsed;
         }

@@ -20,7 +20,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
         protected override MvxVisibility Convert(LiveEventStep value, object parameter, CultureInfo culture)
         {
             // Any step added to LiveEventStep later is collapsed unless it is listed here.
-            return (value == LiveEventStep.Live || value == LiveEventStep.Scheduled) 
+            return (value == LiveEventStep.Live || value == LiveEventStep.PreLive) 
                     ? MvxVisibility.Visible 
                     : MvxVisibility.Collapsed;
         }

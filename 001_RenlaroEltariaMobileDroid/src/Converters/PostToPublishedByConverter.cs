@@ -24,7 +24,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
 
             // Only UGC posts get the label; all other networks return the social account name
             // unchanged.
-            if (value.SocialNetwork() == global::Eltaria.DataObject.SocialNetwork.SocialNetworkNameSdo.UGC)
+            if (value.SocialNetwork() == global::Eltaria.DataObject.SocialNetwork.SocialNetworkNameSdo.eltaria)
             {
                 // This is user generated content
                 string by;

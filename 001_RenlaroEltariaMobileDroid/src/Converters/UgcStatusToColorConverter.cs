@@ -30,7 +30,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
                     return primaryColor;
 
 
-                case PostSocStateSdo.Awaiting:
+                case PostSocStateSdo.waitingvalidation:
                     return primaryColor;
 
                 case PostSocStateSdo.refused:
@@ -48,7 +48,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
                 case PostSocStateSdo.deleted:
                     return infoColor;
 
-                case PostSocStateSdo.Hidden:
+                case PostSocStateSdo.hiddendraft:
                     return infoColor;
 
                 case PostSocStateSdo.none:

@@ -17,7 +17,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
                 case PostSocStateSdo.draft:
                     return MyContent.TxtDraftLabel;
 
-                case PostSocStateSdo.Awaiting:
+                case PostSocStateSdo.waitingvalidation:
                     return MyContent.TxtAwaitingLabel;
 
                 case PostSocStateSdo.refused:
@@ -35,7 +35,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
                 case PostSocStateSdo.deleted:
                     return MyContent.TxtDeletedLabel;
 
-                case PostSocStateSdo.Hidden:
+                case PostSocStateSdo.hiddendraft:
                     return MyContent.TxtHiddenDraftLabel;
 
                 case PostSocStateSdo.processing:

@@ -46,11 +46,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
                 {
                     return (HubMessageType)messageTypeToInt;
                 }
-                return HubMessageType.NEWNOTIF;
+                return HubMessageType.Classic;
             }
             catch (Exception)
             {
-                return HubMessageType.NEWNOTIF;
+                return HubMessageType.Classic;
             }
         }
 
@@ -65,11 +65,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
                 {
                     return (NotificationChannelType)notificationChannelTypeToInt;
                 }
-                return NotificationChannelType.Notification;
+                return NotificationChannelType.Classic;
             }
             catch (Exception)
             {
-                return NotificationChannelType.Notification;
+                return NotificationChannelType.Classic;
             }
         }
 

@@ -15,7 +15,7 @@ public static class MediaDisplayModeEntrySdoExtensions
             return Share.TxtDisplayModeCarouselFullLabel;
         }
 
-        if (mode.DisplayMode == MediasDisplayModeSdo.Album)
+        if (mode.DisplayMode == MediasDisplayModeSdo.CAROUSEL)
         {
             return Share.TxtDisplayModeAlbumFullLabel;
         }

@@ -12,14 +12,14 @@ public static class MediaPickerItemExtensions
     {
         if (media.IsVideo())
         {
-            return MediaCenterType.Videos;
+            return MediaCenterType.video;
         }
 
         if (media.IsImage())
         {
-            return MediaCenterType.Images;
+            return MediaCenterType.picture;
         }
 
-        return MediaCenterType.Undefined;
+        return MediaCenterType.unknow;
     }
 }

@@ -44,7 +44,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
                 case SocialNetworkNameSdo.linkedin:
                     return new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.color_social_network_linkedin));
 
-                case SocialNetworkNameSdo.Vk:
+                case SocialNetworkNameSdo.vkontakte:
                     return new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.color_app_blue));
 
                 case SocialNetworkNameSdo.Weibo:

@@ -117,8 +117,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
             if (MimeType.IsVideo(mimeType))
                 return MediaCenterType.video;
             if (MimeType.IsImage(mimeType))
-                return MediaCenterType.Image;
-            return MediaCenterType.Unknown;
+                return MediaCenterType.picture;
+            return MediaCenterType.unknow;
         }
 
         /// <summary>

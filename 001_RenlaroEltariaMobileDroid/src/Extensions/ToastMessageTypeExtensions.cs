@@ -11,7 +11,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
         {
             switch (type)
             {
-                case ToastMessageType.Information:
+                case ToastMessageType.Info:
                     return Resource.Color.color_message_toast_background_information;
 
                 case ToastMessageType.Test:

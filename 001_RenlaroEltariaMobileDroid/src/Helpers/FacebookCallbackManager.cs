@@ -54,7 +54,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
                     ObjectToPost = new Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiRequests.Share.StoreShareLinkSacRequestPcl()
                     {
                         Code = CurrentCode,
-                        SocialNetwork = global::Eltaria.DataObject.SocialNetwork.SocialNetworkNameSdo.Facebook
+                        SocialNetwork = global::Eltaria.DataObject.SocialNetwork.SocialNetworkNameSdo.facebook
                     }
                 };
                 global::Eltaria.Mobile.Core.Services.SocialActions.ShareService.Instance.StoreShareLinkSac(shareLinkRequest);
@@ -67,7 +67,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
                 if (currentPost != null)
                 {
                     // Met à jour la post pour refleter le partage.
-                    currentPost.SetPostShareMode(global::Eltaria.DataObject.SocialNetwork.SocialNetworkNameSdo.Facebook);
+                    currentPost.SetPostShareMode(global::Eltaria.DataObject.SocialNetwork.SocialNetworkNameSdo.facebook);
                     await global::Eltaria.Mobile.Core.Services.SocialActions.SocialActionUpdaterService.Instance
                         .UpdatePostAfterSocialActionAsync(currentPost);
                 }
@@ -75,7 +75,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
                 // Envoit le message disant que le post a été partagé.
                 EltariaMvxMessenger.Instance.Publish(new ShareDoneMessage(this)
                 {
-                    TargetNetworkType = global::Eltaria.DataObject.SocialNetwork.SocialNetworkNameSdo.Facebook,
+                    TargetNetworkType = global::Eltaria.DataObject.SocialNetwork.SocialNetworkNameSdo.facebook,
                     PostId = XService.Instance.FacebookClient.PostId,
                     ShareMode = Renlaro.ZalreTix.WebAPI.Entities.PCL.SocialActions.PostShareModePCL.ManuallySave,
                     ScheduleInfos = null

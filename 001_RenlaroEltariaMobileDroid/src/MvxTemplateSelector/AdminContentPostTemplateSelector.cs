@@ -24,7 +24,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
                 case PostSocTypeSdo.ContentTriviaMemory:
                     return Resource.Layout.item_admin_content_light_ugc;
 
-                case PostSocTypeSdo.ContentPoll:
+                case PostSocTypeSdo.poll:
                     return Resource.Layout.item_admin_content_moblock;
 
                 default:

@@ -95,7 +95,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
         
         private bool IsNotImagePostType(PostSocTypeSdo postType)
         {
-            return postType == PostSocTypeSdo.Quizz
+            return postType == PostSocTypeSdo.quiz
                    || postType == PostSocTypeSdo.usc
                    || postType == PostSocTypeSdo.Event;
         }

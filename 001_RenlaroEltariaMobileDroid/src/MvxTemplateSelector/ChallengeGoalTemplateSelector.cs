@@ -18,11 +18,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
             // An unknown goal type falls back to the spinner layout instead of throwing.
             switch (goal.Type)
             {
-                case ChallengeGoalTypeSdo.CountedPost:
+                case ChallengeGoalTypeSdo.Ugc:
                     return Resource.Layout.item_challenge_goal_counted_post;
                 case ChallengeGoalTypeSdo.CountedActivity:
                     return Resource.Layout.item_challenge_goal_counted_activity;
-                case ChallengeGoalTypeSdo.CountedChallengeMember:
+                case ChallengeGoalTypeSdo.Invitation:
                     return Resource.Layout.item_challenge_goal_counted_challenge_members;
                 case ChallengeGoalTypeSdo.CountedOfflineActivity:
                     return Resource.Layout.item_challenge_goal_counted_activity_offline;

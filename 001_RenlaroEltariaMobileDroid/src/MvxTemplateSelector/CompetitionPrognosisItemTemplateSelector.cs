@@ -27,7 +27,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
             }
             if (item.CanChangePrognosis)
             {
-                if (item.PrognosisType == MatchPrognosisTypeSdo.PronosticTeamWinner)
+                if (item.PrognosisType == MatchPrognosisTypeSdo.Winner)
                 {
                     return Resource.Layout.item_competition_prognosis_can_change_winner;
                 }
@@ -36,7 +36,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
             }
             if (item.IsMatchInProgress)
             {
-                if (item.PrognosisType == MatchPrognosisTypeSdo.PronosticTeamWinner)
+                if (item.PrognosisType == MatchPrognosisTypeSdo.Winner)
                 {
                     return Resource.Layout.item_competition_prognosis_is_in_progress_winner;
                 }
@@ -45,7 +45,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
             }
             if (item.MatchEnded)
             {
-                if (item.PrognosisType == MatchPrognosisTypeSdo.PronosticTeamWinner)
+                if (item.PrognosisType == MatchPrognosisTypeSdo.Winner)
                 {
                     return Resource.Layout.item_competition_prognosis_match_ended_winner;
                 }

@@ -20,9 +20,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
             // Only simple and switch filters are supported; any other type throws.
             switch (forItemObject.Type)
             {
-                case AvailableMembersFilterTypeSdo.Simple:
+                case AvailableMembersFilterTypeSdo.List:
                     return Resource.Layout.item_member_filter_entry;
-                case AvailableMembersFilterTypeSdo.Switch:
+                case AvailableMembersFilterTypeSdo.Boolean:
                     return Resource.Layout.item_member_filter_entry_switch;
                 default:
                     throw new ArgumentOutOfRangeException();

@@ -90,7 +90,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
                                         }
                                         return Resource.Layout.item_spinner;
                                     }
-                                case PostSocTypeSdo.Quizz:
+                                case PostSocTypeSdo.quiz:
                                     {
                                         return Resource.Layout.moblock_post_quizz;
                                     }

@@ -28,7 +28,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
 
             switch (newsfeedItem.Type)
             {
-                case NewsFeedItemTypeSdo.Post:
+                case NewsFeedItemTypeSdo.NewsFeedPostItem:
                     return Resource.Layout.newsfeed_item_post;
                 case NewsFeedItemTypeSdo.Moblock:
                     if(newsfeedItem.Datas is not null)
@@ -38,12 +38,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
                         var socTypeString = newsfeedItem
                                                 .Datas
                                                 .Metadatas
-                                                .FirstOrDefault(meta => meta.Key == NewsFeedItemMetadataKeySdo.SocType)
+                                                .FirstOrDefault(meta => meta.Key == NewsFeedItemMetadataKeySdo.PostSocType)
                                                 .Value?
                                                 .ToString();
                         // The metadata value must be an integer string; anything else makes
                         // int.Parse throw.
-                        var socType = socTypeString is null ? PostSocTypeSdo.Default : (PostSocTypeSdo)System.Enum.ToObject(typeof(PostSocTypeSdo), int.Parse(socTypeString));
+                        var socType = socTypeString is null ? PostSocTypeSdo.none : (PostSocTypeSdo)System.Enum.ToObject(typeof(PostSocTypeSdo), int.Parse(socTypeString));
                         if (socType == PostSocTypeSdo.ContentRecipe)
                             return Resource.Layout.newsfeed_item_recipe;
                         if (socType == PostSocTypeSdo.ContentTvShow)

@@ -33,7 +33,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
                 case PostSocTypeSdo.MessageMobs:
                 case PostSocTypeSdo.Information:
                     return Resource.Layout.item_post_text;
-                case PostSocTypeSdo.Quizz:
+                case PostSocTypeSdo.quiz:
                     // A quiz still in draft gets the incomplete card, so it is not shown as
                     // playable.
                     return viewModel.Post.State == PostSocStateSdo.draft
@@ -61,7 +61,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
                     return Resource.Layout.moblock_card_recipe;
                 case PostSocTypeSdo.ContentTvShow:
                     return Resource.Layout.moblock_card_tv_show;
-                case PostSocTypeSdo.EventLive:
+                case PostSocTypeSdo.live:
                     // MatchInfos must be set for live events; a null value throws here.
                     if (viewModel.MatchInfos.MatchEnded)
                         return Resource.Layout.moblock_card_match_prediction_end;

@@ -205,7 +205,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Services
 
                 // A badge-cleaning message only removes the shown notification; no badge change
                 // and nothing new is posted.
-                if (messageType == HubMessageType.BADGECLEANING)
+                if (messageType == HubMessageType.ResetBadge)
                 {
                     notificationManager.Cancel(notificationId);
                     return;
@@ -239,7 +239,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Services
                     // refreshes it.
                     var badgeClient = new BadgeIconClient();
 
-                    if (notificationChannelType == NotificationChannelType.Notification)
+                    if (notificationChannelType == NotificationChannelType.Classic)
                     {
                         var counter = badgeClient.GetNotificationBadgeValue(externalParams.CompanyId);
                         SignalRMessageBus.Instance.NotificationCounterMessageReceived(externalParams.CompanyId, counter);
@@ -276,7 +276,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Services
         // of their room.
         private static void HandleBadgeIncrement(NotificationChannelType notificationChannelType, ExternalActivationUtils.ToastInfo externalParams)
         {
-            if (notificationChannelType == NotificationChannelType.Notification)
+            if (notificationChannelType == NotificationChannelType.Classic)
             {
                 var badgeClient = new BadgeIconClient();
                 badgeClient.IncrementNotificationBadge(externalParams.CompanyId);

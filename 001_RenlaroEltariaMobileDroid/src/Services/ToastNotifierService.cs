@@ -89,9 +89,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Services
             /// </summary>
             public void CleanWaitingSnackbars()
             {
-                CleanSnackbarsOfType(ToastMessageType.ConnectionStaying, ToastMessageType.ConnectionDisappearing);
+                CleanSnackbarsOfType(ToastMessageType.ConnectionLost, ToastMessageType.ConnectionBack);
 
-                CleanSnackbarsOfType(ToastMessageType.InfoStaying, ToastMessageType.InfoDisappearing);
+                CleanSnackbarsOfType(ToastMessageType.StayingInfo, ToastMessageType.DismissInfo);
             }
 
             /// <summary>
@@ -133,12 +133,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Services
 
             private bool IsCurrentSnackbarConnectionType(ToastMessageType type)
             {
-                return _currentSnackbar.Type == ToastMessageType.ConnectionStaying && type == ToastMessageType.ConnectionDisappearing;
+                return _currentSnackbar.Type == ToastMessageType.ConnectionLost && type == ToastMessageType.ConnectionBack;
             }
 
             private bool IsCurrentSnackbarStayingInfo(ToastMessageType type)
             {
-                return _currentSnackbar.Type == ToastMessageType.InfoStaying && type == ToastMessageType.InfoDisappearing;
+                return _currentSnackbar.Type == ToastMessageType.StayingInfo && type == ToastMessageType.DismissInfo;
             }
 
             /// <summary>
@@ -169,7 +169,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Services
 
             private bool ShouldShowSnackbar(SnackbarInfos snackbar)
             {
-                return snackbar.Type != ToastMessageType.ConnectionDisappearing && snackbar.Type != ToastMessageType.InfoDisappearing;
+                return snackbar.Type != ToastMessageType.ConnectionBack && snackbar.Type != ToastMessageType.DismissInfo;
             }
 
             /// <summary>
@@ -229,7 +229,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Services
             var snackbarText = (TextView)snackbarView.FindViewById(Resource.Id.snackbar_text);
             snackbarText.SetTextColor(new Color(ContextCompat.GetColor(context, Resource.Color.white)));
             snackbarText.SetMaxLines(5);
-            if (message.MessageType == ToastMessageType.BookmarkageCreation)
+            if (message.MessageType == ToastMessageType.Bookmark)
             {
                 // Only bookmark-creation snackbars are clickable, to open the bookmarks.
                 snackbarView.SetOnClickListener(new BookmarkClickListener(snackbar));
@@ -244,8 +244,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Services
         {
             // Disappearing messages only close snackbar banners and have no toast form; null text
             // is dropped.
-            if (message.MessageType == ToastMessageType.ConnectionDisappearing
-                || message.MessageType == ToastMessageType.InfoDisappearing
+            if (message.MessageType == ToastMessageType.ConnectionBack
+                || message.MessageType == ToastMessageType.DismissInfo
                 || message.StringMessage == null)
             {
                 return;
@@ -267,7 +267,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Services
         {
             // Bookmark creation becomes a snackbar, and is dropped when the top activity has no
             // coordinator layout.
-            if (message.MessageType == ToastMessageType.BookmarkageCreation)
+            if (message.MessageType == ToastMessageType.Bookmark)
             {
                 var layout = AndroidService.Instance.CurrentTopActivity?.Activity?.FindViewById<CoordinatorLayout>(Resource.Id.ba_coordinator_layout);
                 if (layout != null)
@@ -305,7 +305,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Services
                 return;
             }
 
-            MvxMsgToast toast = new MvxMsgToast(AndroidService.Instance.Context, ToastMessageType.Normal, ToastDestination.Screen, MvxMsgToast.ToastLength.Short, message);
+            MvxMsgToast toast = new MvxMsgToast(AndroidService.Instance.Context, ToastMessageType.Info, ToastDestination.Screen, MvxMsgToast.ToastLength.Short, message);
             DisplayToast(toast);
         }
 

@@ -60,7 +60,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Workers
                     Stream source;
                     // For video thumbnails, a frame is taken from the video and uploaded as a PNG.
                     // GetFrameAtTime(-1) lets the retriever pick a representative frame.
-                    if (type == MediaStyleSdo.ThumbnailVideo)
+                    if (type == MediaStyleSdo.VideoThumbnail)
                     {
                         var metaRetriever = new MediaMetadataRetriever();
                         metaRetriever.SetDataSource(AndroidService.Instance.Context, Android.Net.Uri.Parse(path));

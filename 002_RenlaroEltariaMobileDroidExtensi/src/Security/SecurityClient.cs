@@ -66,7 +66,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extension.Security
                 var response = await GetSafetyNetClient().EnableVerifyAppsAsync();
                 if (!response.IsVerifyAppsEnabled)
                 {
-                    check.ErrorCode = SecurityErrorCode.UserDoesNotAgree;
+                    check.ErrorCode = SecurityErrorCode.AndroidAppsVerificationDisabled;
                     check.Error = "The user didn't give consent to enable the Verify Apps feature.";
                     return check;
                 }
@@ -74,7 +74,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extension.Security
                 SafetyNetApiHarmfulAppsResponse appsResponse = await GetSafetyNetClient().ListHarmfulAppsAsync();
                 if (appsResponse == null)
                 {
-                    check.ErrorCode = SecurityErrorCode.Error;
+                    check.ErrorCode = SecurityErrorCode.CheckHarmfulFailed;
                     check.Error = "ListHarmfulAppsAsync failed";
                     return check;
                 }
@@ -92,7 +92,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extension.Security
                         check.HarmfulApps.Add($"Harmful-ApkCategory-{count}", app.ApkCategory.ToString());
                         count++;
                     }
-                    check.ErrorCode = SecurityErrorCode.HarmfulApp;
+                    check.ErrorCode = SecurityErrorCode.AndroidHarmfulApp;
                     check.Error = "Harmful app detected";
                     return check;
                 }
@@ -102,7 +102,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extension.Security
             }
             catch (Exception e)
             {
-                check.ErrorCode = SecurityErrorCode.Error;
+                check.ErrorCode = SecurityErrorCode.CheckHarmfulFailed;
                 check.Error = e.Message;
                 check.Exception = e;
             }
@@ -132,13 +132,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extension.Security
                     var data = response.DecodeJwsResult(nonce);
                     return VerifyAttestResponse(data, nonce);
                 }
-                check.ErrorCode = SecurityErrorCode.AttestError;
+                check.ErrorCode = SecurityErrorCode.CheckIntegrityFailed;
                 check.Error = "Failed to Check Compatibility";
                 return check;
             }
             catch (Exception e)
             {
-                check.ErrorCode = SecurityErrorCode.AttestError;
+                check.ErrorCode = SecurityErrorCode.CheckIntegrityFailed;
                 check.Error = e.Message;
                 check.Exception = e;
                 return check;
@@ -160,7 +160,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extension.Security
                 if (!string.IsNullOrEmpty(response.error))
                 {
                     appIntegrity.Error = response.error;
-                    appIntegrity.ErrorCode = SecurityErrorCode.AttestError;
+                    appIntegrity.ErrorCode = SecurityErrorCode.CheckIntegrityFailed;
                     appIntegrity.IsValid = false;
                     return appIntegrity;
                 }
@@ -170,7 +170,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extension.Security
                 if (!response.ctsProfileMatch)
                 {
                     appIntegrity.Error = $"CTS Profile was false, device is probably rooted";
-                    appIntegrity.ErrorCode = SecurityErrorCode.AttestCheckAppBasicIntegrity;
+                    appIntegrity.ErrorCode = SecurityErrorCode.AndroidRooted;
                     appIntegrity.IsRooted = true;
                 }
 
@@ -180,7 +180,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extension.Security
                 if (!response.nonce.Equals(nonce))
                 {
                     appIntegrity.Error = "Nonce's do no match";
-                    appIntegrity.ErrorCode = SecurityErrorCode.AttestNonceNotMatch;
+                    appIntegrity.ErrorCode = SecurityErrorCode.AndroidNonceNotMatch;
                     appIntegrity.IsValid = false;
                     return appIntegrity;
                 }
@@ -189,14 +189,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extension.Security
                 if (AndroidService.Instance.Context.PackageName != response.apkPackageName)
                 {
                     appIntegrity.Error = $"Package Names do not match: {response.apkPackageName}";
-                    appIntegrity.ErrorCode = SecurityErrorCode.AttestPackageNamesDoNotMatch;
+                    appIntegrity.ErrorCode = SecurityErrorCode.AndroidPackageNotMatch;
                     appIntegrity.IsValid = false;
                     return appIntegrity;
                 }
             }
             catch (Exception e)
             {
-                appIntegrity.ErrorCode = SecurityErrorCode.AttestError;
+                appIntegrity.ErrorCode = SecurityErrorCode.CheckIntegrityFailed;
                 appIntegrity.Error = e.Message;
                 appIntegrity.Exception = e;
                 appIntegrity.IsValid = false;

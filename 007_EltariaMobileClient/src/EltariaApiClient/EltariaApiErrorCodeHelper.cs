@@ -71,7 +71,7 @@ namespace Eltaria.Mobile.Client.EltariaApiClient
                     // Lowercased first, so this match ignores case.
                     if (exception.Message.ToLowerInvariant().Contains("nameresolutionfailure"))
                     {
-                        return ApiErrorCode.HttpStatusCodeInternetConnectionFailed;
+                        return ApiErrorCode.NameResolutionFailure;
                     }
                     return ApiErrorCode.UnknownError;
                 }
@@ -102,7 +102,7 @@ namespace Eltaria.Mobile.Client.EltariaApiClient
 
                 if (reasonPhrase.Contains("nameresolutionfailure"))
                 {
-                    return ApiErrorCode.HttpStatusCodeInternetConnectionFailed;
+                    return ApiErrorCode.NameResolutionFailure;
                 }
                 return error;
 

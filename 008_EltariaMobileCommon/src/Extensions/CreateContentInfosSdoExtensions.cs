@@ -12,15 +12,15 @@ namespace Eltaria.Mobile.Common.Extensions
         public static bool IsChannelRequired(this CreateContentUgcSettingsSdo context)
         {
             return context != null
-                   && (context.ChannelChoiceOption == UgcChannelChoiceOptionSdo.PlatformDefault
-                   || context.ChannelChoiceOption == UgcChannelChoiceOptionSdo.ChooseMultiple);
+                   && (context.ChannelChoiceOption == UgcChannelChoiceOptionSdo.RequiredChannelChoice
+                   || context.ChannelChoiceOption == UgcChannelChoiceOptionSdo.RequiredOneChannelChoice);
         }
 
         public static bool IsChannelSingleChoice(this CreateContentUgcSettingsSdo context)
         {
             // The null-conditional returns null for null settings, which the pattern treats as
             // false.
-            return context?.ChannelChoiceOption is UgcChannelChoiceOptionSdo.Choose or UgcChannelChoiceOptionSdo.ChooseMultiple;
+            return context?.ChannelChoiceOption is UgcChannelChoiceOptionSdo.OptionalOneChannelChoice or UgcChannelChoiceOptionSdo.RequiredOneChannelChoice;
         }
     }
 }

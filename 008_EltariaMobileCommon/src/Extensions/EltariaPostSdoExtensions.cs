@@ -26,7 +26,7 @@ namespace Eltaria.Mobile.Common.Extensions
         {
             // Only USC and picture posts with an image and no link can be zoomed, so tapping a
             // linked post is not taken over by zoom.
-            return post != null && post.PostSocType.HasValue && (post.PostSocType == PostSocTypeSdo.InboxUSC || post.PostSocType == PostSocTypeSdo.Picture) && post.Url().IsNullOrWhiteSpace() && post.GetImageUrl().IsNotNullOrWhiteSpace();
+            return post != null && post.PostSocType.HasValue && (post.PostSocType == PostSocTypeSdo.usc || post.PostSocType == PostSocTypeSdo.Picture) && post.Url().IsNullOrWhiteSpace() && post.GetImageUrl().IsNotNullOrWhiteSpace();
         }
 
         public static string PostNetworkName(this EltariaPostSdo post)
@@ -106,7 +106,7 @@ namespace Eltaria.Mobile.Common.Extensions
                 return post.Text;
             }
 
-            if (post != null && post.PostSocType == PostSocTypeSdo.InboxUSC)
+            if (post != null && post.PostSocType == PostSocTypeSdo.usc)
             {
                 return post.Description;
             }
@@ -160,13 +160,13 @@ namespace Eltaria.Mobile.Common.Extensions
                 var scheduled = post.WallIsScheduledOn.FirstOrDefault((KeyValuePair<string, ScheduleInfoSdo> s) => s.Key == socialNetwork.ToString()).Value;
                 // The entry is removed and re-added rather than assigned, which works whether or
                 // not the key exists.
-                if (scheduled == null && shareMode != PostShareModePCL.Clear)
+                if (scheduled == null && shareMode != PostShareModePCL.SCHEDULE_CANCELED)
                 {
                     post.WallIsScheduledOn.Remove(socialNetwork.ToString());
                     post.WallIsScheduledOn.Add(socialNetwork.ToString(), infos);
                     post.HasSocialAction = true;
                 }
-                else if (shareMode != PostShareModePCL.Clear)
+                else if (shareMode != PostShareModePCL.SCHEDULE_CANCELED)
                 {
                     post.WallIsScheduledOn[socialNetwork.ToString()] = infos;
                     post.HasSocialAction = true;
@@ -310,7 +310,7 @@ namespace Eltaria.Mobile.Common.Extensions
             {
                 return "";
             }
-            if (post.PostSocType == PostSocTypeSdo.InboxUSC)
+            if (post.PostSocType == PostSocTypeSdo.usc)
             {
                 return post.PostSocAuthor;
             }
@@ -319,12 +319,12 @@ namespace Eltaria.Mobile.Common.Extensions
 
         public static bool SocialNetworkPictureShouldBeVisible(this EltariaPostSdo post)
         {
-            return post != null && post.PostSocType != PostSocTypeSdo.InboxUSC;
+            return post != null && post.PostSocType != PostSocTypeSdo.usc;
         }
 
         public static bool SocialAccountIsUser(this EltariaPostSdo post)
         {
-            return post != null && post.PostSocType == PostSocTypeSdo.InboxUSC;
+            return post != null && post.PostSocType == PostSocTypeSdo.usc;
         }
 
         public static string GetPostLink(this EltariaPostSdo post, UserSdo user, SocialNetworkNameSdo targetNetwork)
@@ -384,11 +384,11 @@ namespace Eltaria.Mobile.Common.Extensions
                 {
                     switch (settings.Type)
                     {
-                        case EndorsementTypeSdo.Partial:
+                        case EndorsementTypeSdo.EnableOut:
                             return true;
-                        case EndorsementTypeSdo.None:
+                        case EndorsementTypeSdo.Disable:
                             return false;
-                        case EndorsementTypeSdo.Full:
+                        case EndorsementTypeSdo.EnableIn:
                             return true;
                         default:
                             result2 = false;
@@ -440,10 +440,10 @@ namespace Eltaria.Mobile.Common.Extensions
             {
                 // Without created content the link label shows for Email, and for Twitter only
                 // when the post did not itself come from Twitter.
-                return targetNetwork == SocialNetworkNameSdo.Email || (targetNetwork == SocialNetworkNameSdo.twitter && post.SocialNetwork() != SocialNetworkNameSdo.twitter);
+                return targetNetwork == SocialNetworkNameSdo.mail || (targetNetwork == SocialNetworkNameSdo.twitter && post.SocialNetwork() != SocialNetworkNameSdo.twitter);
             }
             // For created content on Twitter or Email, the label is hidden in native share.
-            return targetNetwork == SocialNetworkNameSdo.twitter || targetNetwork == SocialNetworkNameSdo.Email ? !isNativeShare : post.IsPostLinkEditEnabled(companySetting);
+            return targetNetwork == SocialNetworkNameSdo.twitter || targetNetwork == SocialNetworkNameSdo.mail ? !isNativeShare : post.IsPostLinkEditEnabled(companySetting);
         }
 
         public static bool IsPostLinkVisible(this EltariaPostSdo post, SocialNetworkNameSdo targetNetwork, CompanySetting companySetting)
@@ -453,8 +453,8 @@ namespace Eltaria.Mobile.Common.Extensions
                 return false;
             }
             return post.CreatedContentDescriptions.Any()
-                ? (targetNetwork == SocialNetworkNameSdo.twitter || targetNetwork == SocialNetworkNameSdo.Email) ? (post.Url().IsNotNullOrWhiteSpace() || post.IsPostLinkEditEnabled(companySetting)) : post.IsPostLinkEditEnabled(companySetting)
-                : (targetNetwork == SocialNetworkNameSdo.Email || targetNetwork == SocialNetworkNameSdo.twitter && post.SocialNetwork() != SocialNetworkNameSdo.twitter) && post.Url().IsNotNullOrWhiteSpace();
+                ? (targetNetwork == SocialNetworkNameSdo.twitter || targetNetwork == SocialNetworkNameSdo.mail) ? (post.Url().IsNotNullOrWhiteSpace() || post.IsPostLinkEditEnabled(companySetting)) : post.IsPostLinkEditEnabled(companySetting)
+                : (targetNetwork == SocialNetworkNameSdo.mail || targetNetwork == SocialNetworkNameSdo.twitter && post.SocialNetwork() != SocialNetworkNameSdo.twitter) && post.Url().IsNotNullOrWhiteSpace();
         }
 
         public static bool IsPostLinkEditEnabled(this EltariaPostSdo post, CompanySetting companySetting)
@@ -562,7 +562,7 @@ namespace Eltaria.Mobile.Common.Extensions
 
         public static bool IsUsc(this EltariaPostSdo post)
         {
-            return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.InboxUSC;
+            return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.usc;
         }
 
         /// <summary>
@@ -685,32 +685,32 @@ namespace Eltaria.Mobile.Common.Extensions
 
         public static bool IsCtaEvent(this EltariaPostSdo post)
         {
-            return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.CTA_Events && (post.PostSocSubType.HasValue && post.PostSocSubType == PostSocSubtypeSdo.CTA_Events_MeetingPoint);
+            return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.cta && (post.PostSocSubType.HasValue && post.PostSocSubType == PostSocSubtypeSdo.cta_event);
         }
 
         public static bool IsCtaUsc(this EltariaPostSdo post)
         {
-            return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.CTA_Events && (post.PostSocSubType.HasValue && post.PostSocSubType == PostSocSubtypeSdo.CTA_Events_SendUSC);
+            return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.cta && (post.PostSocSubType.HasValue && post.PostSocSubType == PostSocSubtypeSdo.cta_usc);
         }
 
         public static bool IsCtaInvitation(this EltariaPostSdo post)
         {
-            return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.CTA_Events && (post.PostSocSubType.HasValue && post.PostSocSubType == PostSocSubtypeSdo.CTA_Events_Invitation);
+            return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.cta && (post.PostSocSubType.HasValue && post.PostSocSubType == PostSocSubtypeSdo.cta_invite);
         }
 
         public static bool IsQuizz(this EltariaPostSdo post)
         {
-            return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.ContentReview_Quiz;
+            return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.quiz;
         }
 
         public static bool IsPoll(this EltariaPostSdo post)
         {
-            return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.ContentReview_Poll;
+            return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.poll;
         }
 
         public static bool IsQuickPoll(this EltariaPostSdo post)
         {
-            return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.ContentReview_Poll && (post.PostSocSubType.HasValue && (post.PostSocSubType == PostSocSubtypeSdo.QuickPolls || post.PostSocSubType == PostSocSubtypeSdo.QuickPollAwareness));
+            return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.poll && (post.PostSocSubType.HasValue && (post.PostSocSubType == PostSocSubtypeSdo.poll_quick || post.PostSocSubType == PostSocSubtypeSdo.QuickPollAwareness));
         }
 
         public static bool IsMatch(this EltariaPostSdo post)
@@ -718,14 +718,14 @@ namespace Eltaria.Mobile.Common.Extensions
             return post != null && post.PostSocType.HasValue && post.PostSocType == PostSocTypeSdo.match;
         }
 
-        public static string GetImageUrl(this EltariaPostSdo post, MediaSize size = MediaSize.Max)
+        public static string GetImageUrl(this EltariaPostSdo post, MediaSize size = MediaSize.Original)
         {
             if (post == null)
             {
                 return "";
             }
             // CTA event posts always use the content image, even when they have a media list.
-            if (post.MediaList == null || !post.MediaList.Any() || post.PostSocType == PostSocTypeSdo.CTA_Events)
+            if (post.MediaList == null || !post.MediaList.Any() || post.PostSocType == PostSocTypeSdo.cta)
             {
                 return post.ContentImageUrl.IsNotNullOrWhiteSpace() ? EltariaMediaHelper.GetMediaUrl(post.ContentImageUrl, size) : string.Empty;
             }
@@ -782,13 +782,13 @@ namespace Eltaria.Mobile.Common.Extensions
             }
             switch (shareMode)
             {
-                case PostShareModePCL.Clear:
-                    post.SetScheduled(targetNetwork, infos, PostShareModePCL.Clear);
+                case PostShareModePCL.SCHEDULE_CANCELED:
+                    post.SetScheduled(targetNetwork, infos, PostShareModePCL.SCHEDULE_CANCELED);
                     return;
-                case PostShareModePCL.Schedule:
-                    post.SetScheduled(targetNetwork, infos, PostShareModePCL.Schedule);
+                case PostShareModePCL.SCHEDULED:
+                    post.SetScheduled(targetNetwork, infos, PostShareModePCL.SCHEDULED);
                     return;
-                case PostShareModePCL.Share:
+                case PostShareModePCL.NOW:
                     post.SetShareDone(targetNetwork);
                     return;
                 default:

@@ -29,7 +29,7 @@ namespace Eltaria.Mobile.Common.Extensions
 
                     invitationStatus = Invitations.TxtAcceptedInvitationLabel;
                     break;
-                case InvitationStatusSdo.Cancelled:
+                case InvitationStatusSdo.CANCELED:
 
                     if (invitation.AlreadyMember)
                     {

@@ -26,7 +26,7 @@ namespace Eltaria.Mobile.Common.Extensions
                     invitationStatus = Invitations.TxtAcceptedInvitationLabel;
                     break;
 
-                case InvitationStatusSdo.Cancelled:
+                case InvitationStatusSdo.CANCELED:
                     // The full date with short time ("f") uses the current culture, not the UI
                     // culture used elsewhere.
                     invitationStatus = isAlreadyMember ? 

@@ -18,13 +18,13 @@ namespace Eltaria.Mobile.Common.Extensions
             var begin = isTile ? "" : $" {liveInfos.LiveBeginDate.ToLiveDisplay()}";
             switch (liveInfos.LiveEventStep)
             {
-                case LiveEventStep.Fire:
+                case LiveEventStep.Live:
                     return LiveStrings.TxtLiveInProgressLabel;
-                case LiveEventStep.Scheduled:
+                case LiveEventStep.PreLive:
                 case LiveEventStep.Ready:
                     return LiveStrings.TxtLive + begin;
 
-                case LiveEventStep.Played:
+                case LiveEventStep.Replay:
                     return LiveStrings.TxtLiveReplayLabel;
                 default:
                     return string.Empty;

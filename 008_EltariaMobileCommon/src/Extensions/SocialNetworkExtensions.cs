@@ -20,7 +20,7 @@ namespace Eltaria.Mobile.Common.Extensions
         {
             // Same name-based, case-insensitive match in reverse; a network with no same-named
             // provider becomes Eltaria.
-            if (!Enum.TryParse(value.ToString(), true, out AccessProviderTypeSdo result)) return AccessProviderTypeSdo.Eltaria;
+            if (!Enum.TryParse(value.ToString(), true, out AccessProviderTypeSdo result)) return AccessProviderTypeSdo.EltariaByForm;
 
             return result;
         }

@@ -25,6 +25,11 @@ namespace Eltaria.Mobile.Common.Models
         UserDetail,
         ChangeCompany,
         UscAdminDetail,
-        IdeaAdminDetail
+        IdeaAdminDetail,
+        AppMenu,
+        MyAccount,
+        Root,
+        TopTab,
+        UgcPopupSettings
     }
 }

@@ -20,7 +20,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Button
             {
                 switch (value)
                 {
-                    case PodcastStateEnum.Play:
+                    case PodcastStateEnum.Playing:
                         target.SetIconResource(Resource.Drawable.ic_btn_pause__media);
                         break;
                     // Any new PodcastStateEnum member falls here and shows the play icon.

@@ -17,7 +17,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.FacetsView
         {
             if (target is not null)
             {
-                if (value is null || value.Value != ChannelTypeSdo.MyChannel)
+                if (value is null || value.Value != ChannelTypeSdo.Colored)
                 {
                     // Gone rather than Invisible, so the marker takes no layout space when hidden.
                     target.Visibility = Android.Views.ViewStates.Gone;

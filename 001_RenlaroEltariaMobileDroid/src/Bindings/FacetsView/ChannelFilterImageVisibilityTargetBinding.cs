@@ -24,7 +24,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.FacetsView
                 {
                     target.Visibility = Android.Views.ViewStates.Visible;
                 }
-                else if(value.Value == ChannelTypeSdo.None)
+                else if(value.Value == ChannelTypeSdo.Pictured)
                 {
                     target.Visibility = Android.Views.ViewStates.Visible;
                 }

@@ -53,7 +53,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                 {
                     case UgcPublishType.Post: target.SetImageResource(2131231260);
                         break;
-                    case UgcPublishType.Poll: target.SetImageResource(2131231455);
+                    case UgcPublishType.quickpoll: target.SetImageResource(2131231455);
                         break;
                     case UgcPublishType.idea: target.SetImageResource(2131231128);
                         break;

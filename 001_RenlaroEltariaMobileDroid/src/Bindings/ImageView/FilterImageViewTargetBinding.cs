@@ -75,7 +75,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                     if (Enum.TryParse(value.Filter.ToString(), true, out PostDisplayTypeSdo targetNetwork))
                         switch (targetNetwork)
                         {
-                            case PostDisplayTypeSdo.WebLink:
+                            case PostDisplayTypeSdo.UgcLink:
                                 target.Visibility = ViewStates.Visible;
 
                                 GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context)
@@ -83,7 +83,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                                         .Into(target);
                                 target.SetColorFilter(ThemeService.Instance.ButtonsColor.ToAndroidColor(), PorterDuff.Mode.SrcIn);
                                 break;
-                            case PostDisplayTypeSdo.NewsArticle:
+                            case PostDisplayTypeSdo.News:
                                 target.Visibility = ViewStates.Visible;
 
                                 GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context)
@@ -92,7 +92,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                                 target.SetColorFilter(ThemeService.Instance.ButtonsColor.ToAndroidColor(), PorterDuff.Mode.SrcIn);
                                 break;
 
-                            case PostDisplayTypeSdo.Idea:
+                            case PostDisplayTypeSdo.UgcIdea:
                                 target.Visibility = ViewStates.Visible;
 
                                 GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context)
@@ -101,7 +101,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                                 target.SetColorFilter(ThemeService.Instance.ButtonsColor.ToAndroidColor(), PorterDuff.Mode.SrcIn);
                                 break;
 
-                            case PostDisplayTypeSdo.FacebookPost:
+                            case PostDisplayTypeSdo.UgcFacebook:
                                 target.Visibility = ViewStates.Visible;
 
                                 GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context)

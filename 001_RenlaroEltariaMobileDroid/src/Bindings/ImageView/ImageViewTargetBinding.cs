@@ -427,24 +427,24 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
 
             switch (viewModel.State)
             {
-                case SocialButtonStateSdo.Planned:
+                case SocialButtonStateSdo.SCHEDULED:
                     button.Visibility = Android.Views.ViewStates.Visible;
                     // In the Planned state only the BtnShare type is disabled. Other types stay
                     // clickable.
-                    button.Enabled    = viewModel.Type != SocialButtonTypeSdo.BtnShare;
+                    button.Enabled    = viewModel.Type != SocialButtonTypeSdo.Share;
                     button.SetColorFilter(ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor(), PorterDuff.Mode.SrcIn);
                     button.Planned = false;
                     button.Done    = true;
                     break;
                 // The Default state sets no colour filter, so any tint from an earlier binding
                 // stays on the view.
-                case SocialButtonStateSdo.Default:
+                case SocialButtonStateSdo.OFF:
                     button.Visibility = Android.Views.ViewStates.Visible;
                     button.Enabled    = true;
                     button.Done       = false;
                     button.Planned    = false;
                     break;
-                case SocialButtonStateSdo.Done:
+                case SocialButtonStateSdo.ON:
                     button.Visibility = Android.Views.ViewStates.Visible;
                     button.Enabled    = true;
                     button.Done       = false;

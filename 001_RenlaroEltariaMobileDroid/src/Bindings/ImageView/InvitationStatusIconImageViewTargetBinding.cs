@@ -40,13 +40,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                         color = ThemeService.Instance.PrimaryBackgroundColor.ToAndroidColor();
                         break;
 
-                    case InvitationStatusSdo.Joining:
+                    case InvitationStatusSdo.WAITING_USER_VERIFICATION:
                         imgResId = Resource.Drawable.ic_circular_check_24dp;
                         color = new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.invitation_status_joining_color));
                         break;
 
                     // Joined and Invited share the same icon and faded colour.
-                    case InvitationStatusSdo.Joined:
+                    case InvitationStatusSdo.ACCEPTED:
                     case InvitationStatusSdo.Invited:
                         imgResId = Resource.Drawable.invitation_status_joined;
                         color = new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.generic_faded_text_color));

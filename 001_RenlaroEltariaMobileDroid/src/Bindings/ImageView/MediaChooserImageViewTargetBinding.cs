@@ -34,7 +34,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                             {
                                 break;
                             }
-                        case MediaType.DOC:
+                        case MediaType.File:
                             {
                                 // Icons are looked up by resource name, so renaming a drawable
                                 // breaks only at run time.
@@ -46,7 +46,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                                 GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context).Load("chat_add_gif_36dp".ToDrawableResourceId()).Into(target);
                                 break;
                             }
-                        case MediaType.IMAGE:
+                        case MediaType.Pictures:
                             {
                                 GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context).Load("userpublishing_image_48dp".ToDrawableResourceId()).Into(target);
                                 break;

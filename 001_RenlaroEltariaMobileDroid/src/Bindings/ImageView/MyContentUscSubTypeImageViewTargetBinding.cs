@@ -29,7 +29,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                     case PostSocSubtypeSdo.NewsArticle:
                         GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context).Load("new_content_facette_70dp".ToDrawableResourceId()).Into(target);
                         break;
-                    case PostSocSubtypeSdo.WebLink:
+                    case PostSocSubtypeSdo.usc_url:
                         GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context).Load("web_link_facette_70dp".ToDrawableResourceId()).Into(target);
                         break;
 

@@ -25,7 +25,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
         protected override void SetValueImpl(Android.Widget.ImageView target, SocialNetworkButtonViewModel value)
         {
             // Network is nullable, so both checks are needed before reading Value.
-            if (value.State == SocialButtonStateSdo.Activated && value.Network != null)
+            if (value.State == SocialButtonStateSdo.ON && value.Network != null)
             {
                 var socialNetwork = value.Network.Value;
                 // Fill comes from the popup background theme color and the stroke from the

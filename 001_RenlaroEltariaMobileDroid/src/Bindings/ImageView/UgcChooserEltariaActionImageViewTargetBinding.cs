@@ -28,7 +28,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                             .Load("userpublishing_link_48dp".ToDrawableResourceId())
                             .Into(target);
                         break;
-                    case EltariaActionType.Image:
+                    case EltariaActionType.Pictures:
                         GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context)
                             .Load("userpublishing_image_48dp".ToDrawableResourceId())
                             .Into(target);
@@ -38,7 +38,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                             .Load("userpublishing_idea_48dp".ToDrawableResourceId())
                             .Into(target);
                         break;
-                    case EltariaActionType.Kudo:
+                    case EltariaActionType.Kudos:
                         GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context)
                             .Load("userpublishing_kudo_48dp".ToDrawableResourceId())
                             .Into(target);

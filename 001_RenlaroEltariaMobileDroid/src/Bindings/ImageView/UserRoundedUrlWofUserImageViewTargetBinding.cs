@@ -34,8 +34,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
 
                 if (userId != Guid.Empty)
                 {
-                    // MediaSize.M selects the medium image size from the CDN service.
-                    var userProfilePicture = ImageCdnService.Instance.GetUserProfileImage(userId, MediaSize.M);
+                    // MediaSize.Medium selects the medium image size from the CDN service.
+                    var userProfilePicture = ImageCdnService.Instance.GetUserProfileImage(userId, MediaSize.Medium);
 
                     if (userProfilePicture.IsNotNullOrWhiteSpace())
                     {

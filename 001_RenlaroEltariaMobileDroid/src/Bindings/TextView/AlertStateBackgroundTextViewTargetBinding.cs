@@ -38,7 +38,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
                         case GlobalNotificationStateSdo.Suspended:
                             color = new Color(ContextCompat.GetColor(AndroidService.Instance.Context, 2131034157));
                             break;
-                        case GlobalNotificationStateSdo.Pending:
+                        case GlobalNotificationStateSdo.Planned:
                             color = new Color(ContextCompat.GetColor(AndroidService.Instance.Context, 2131034154));
                             break;
                         case GlobalNotificationStateSdo.Demo:

@@ -42,7 +42,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
                             txtView.Text = ShareControl.TxtCmsNetworkName;
                             break;
 
-                        case SocialNetworkNameSdo.NativeMobileApp:
+                        case SocialNetworkNameSdo.nativemobile:
                             txtView.Text = ShareControl.TxtNativeMobileNetworkName;
                             break;
 

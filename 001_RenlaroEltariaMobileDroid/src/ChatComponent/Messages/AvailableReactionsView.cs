@@ -94,7 +94,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 
             // Outgoing messages align the popup to the anchor's end edge. All other message types
             // align it to the start edge.
-            GravityFlags gravity = message.Type == ChatDialogMessageType.Outgoing ? GravityFlags.End : GravityFlags.Start;
+            GravityFlags gravity = message.Type == ChatDialogMessageType.Outcoming ? GravityFlags.End : GravityFlags.Start;
 
             // Both paddings come from the incoming style, even when the message is outgoing.
             int verticalOffset = _style.IncomingDefaultBubblePaddingTop + _style.IncomingDefaultBubblePaddingBottom;

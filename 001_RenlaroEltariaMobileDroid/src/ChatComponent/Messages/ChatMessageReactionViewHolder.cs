@@ -58,16 +58,16 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
         {
             switch (reactionType)
             {
-                case ChatMessageReactionTypeSdo.LoveIt:
+                case ChatMessageReactionTypeSdo.Love:
                     return Resource.Drawable.fire;
 
-                case ChatMessageReactionTypeSdo.Joke:
+                case ChatMessageReactionTypeSdo.Laugh:
                     return Resource.Drawable.laugh;
 
-                case ChatMessageReactionTypeSdo.Agree:
+                case ChatMessageReactionTypeSdo.ThumbsUp:
                     return Resource.Drawable.thumb_up;
 
-                case ChatMessageReactionTypeSdo.Disagree:
+                case ChatMessageReactionTypeSdo.ThumbsDown:
                     return Resource.Drawable.thumb_down;
 
                 case ChatMessageReactionTypeSdo.Interested:

@@ -302,8 +302,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                 if (ViewModel.PlayerViewModel != null)
                 {
                     int resource = Resource.Drawable.play_square_outlined;
-                    if (ViewModel.PlayerViewModel.PlayerState == State.Idle ||
-                        ViewModel.PlayerViewModel.PlayerState == State.Stopped)
+                    if (ViewModel.PlayerViewModel.PlayerState == State.AwaitingPlay ||
+                        ViewModel.PlayerViewModel.PlayerState == State.AwaitingPlay)
                     {
                         resource = Resource.Drawable.pause_square_outlined;
                     }

@@ -353,7 +353,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
         {
             _clickListener.OnMessageLongClicked(new CopyActionParameters()
             {
-                ActionType = CopyMessageActionType.MessageCopy,
+                ActionType = CopyMessageActionType.CopyMessage,
                 SelectedMessage = ViewModel
             });
             return true;

@@ -111,7 +111,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             _clickListener.OnMessageLongClicked(
                 new CopyActionParameters
                 {
-                    ActionType = CopyMessageActionType.Link,
+                    ActionType = CopyMessageActionType.CopyLink,
                     SelectedMessage = ViewModel
                 });
         }

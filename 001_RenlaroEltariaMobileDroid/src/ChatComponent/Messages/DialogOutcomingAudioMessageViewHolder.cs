@@ -255,7 +255,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
         }
         public bool OnLongClick(View v)
         {
-            _clickListener.OnMessageLongClicked(new CopyActionParameters() { ActionType = CopyMessageActionType.Copy, SelectedMessage = ViewModel });
+            _clickListener.OnMessageLongClicked(new CopyActionParameters() { ActionType = CopyMessageActionType.CopyMessage, SelectedMessage = ViewModel });
             // Returning true consumes the long press, so no click follows it.
             return true;
         }

@@ -279,7 +279,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
         {
                 // A long press on the bubble, the icon or the file name always offers the copy
                 // action for the current message.
-                _clickListener.OnMessageLongClicked(new CopyActionParameters() {  ActionType = CopyMessageActionType.Copy , SelectedMessage = ViewModel});
+                _clickListener.OnMessageLongClicked(new CopyActionParameters() {  ActionType = CopyMessageActionType.CopyMessage , SelectedMessage = ViewModel});
 
 
             // Returning true consumes the long press, so no click and no document opening follows

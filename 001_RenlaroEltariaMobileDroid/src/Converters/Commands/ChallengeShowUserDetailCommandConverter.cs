@@ -24,7 +24,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters.Commands
                 // other Type, makes the tap do nothing.
                 switch (value.UserFocusedDashboard.Type)
                 {
-                    case ChallengeUserFocusedDashboardTypeSdo.StrongestAccuracy:
+                    case ChallengeUserFocusedDashboardTypeSdo.User1st:
                         // Challenge best user first rank
                         if (value.UserFocusedDashboard is ChallengeUser1stDashboardSdo challengeUserFocuredDashboardSdo1stRank)
                         {
@@ -32,7 +32,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters.Commands
                         }
                         break;
 
-                    case ChallengeUserFocusedDashboardTypeSdo.StrongestAccuracy2and3:
+                    case ChallengeUserFocusedDashboardTypeSdo.User2nd3rd:
                         // Challenge best user second rank and third rank
                         if (value.UserFocusedDashboard is ChallengeUser2nd3rdDashboardSdo challengeUserFocuredDashboardSdo2ndAnd3RdRank)
                         {
@@ -40,7 +40,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters.Commands
                         }
                         break;
 
-                    case ChallengeUserFocusedDashboardTypeSdo.StrongestAccuracy4thTo10th:
+                    case ChallengeUserFocusedDashboardTypeSdo.User4th10th:
                         // Challenge best user fourth to tenth rank
                         if (value.UserFocusedDashboard is ChallengeUser4th10thDashboardSdo challengeUserFocuredDashboardSdo4ThTo10thRank)
                         {

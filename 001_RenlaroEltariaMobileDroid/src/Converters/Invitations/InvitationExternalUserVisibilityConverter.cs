@@ -12,7 +12,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters.Invitations
         protected override MvxVisibility Convert(InvitationTypeSdo value, object parameter, CultureInfo culture)
         {
             // Shown only for External invitations; every other type collapses.
-            if (value == InvitationTypeSdo.External)
+            if (value == InvitationTypeSdo.EXTERNAL_MEMBER)
             {
                 return MvxVisibility.Visible;
             }

@@ -19,12 +19,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters.Invitations
         {
             switch (value)
             {
-                case InvitationStatusSdo.InvitationEmailSent:
+                case InvitationStatusSdo.Sent:
                     // A sent invitation uses the theme's background colour. Any status not listed
                     // falls back to the accepted green.
                     return ColorConverters.FromHex(ThemeService.Instance.PrimaryBackgroundColor);
 
-                case InvitationStatusSdo.InvitationAccepted:
+                case InvitationStatusSdo.ACCEPTED:
                     return Color.FromArgb(new Android.Graphics.Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.MyGreen)).ToArgb());
 
                 case InvitationStatusSdo.InvitationDeclined:

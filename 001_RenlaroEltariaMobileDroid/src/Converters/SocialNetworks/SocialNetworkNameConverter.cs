@@ -15,7 +15,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters.SocialNetworks
             if(value != null)
             {
                 // Native has a localized label instead of an enum name.
-                if(value == SocialNetworkNameSdo.Native)
+                if(value == SocialNetworkNameSdo.nativemobile)
                 {
                     return ShareControl.TxtNativeShareLabel;
                 }

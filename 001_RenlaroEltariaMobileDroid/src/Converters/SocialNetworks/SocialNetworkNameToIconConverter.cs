@@ -42,7 +42,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters.SocialNetworks
                 case SocialNetworkNameSdo.WordPress:
                 case SocialNetworkNameSdo.Blogger:
                 case SocialNetworkNameSdo.Medium:
-                case SocialNetworkNameSdo.VK:
+                case SocialNetworkNameSdo.vkontakte:
                 case SocialNetworkNameSdo.wechat:
                     return $"social_{value}_logo_36dp";
             }

@@ -67,7 +67,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
             {
                 _player.Pause();
             }
-            State = AudioSessionState.Pause;
+            State = AudioSessionState.Paused;
         }
 
         public void ResumeAudio()
@@ -76,7 +76,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
             {
                 _player.Start();
             }
-            State = AudioSessionState.Play;
+            State = AudioSessionState.Playing;
         }
 
 
@@ -201,7 +201,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
             {
                 AppLogger.Instance.TrackException(ex, null);
             }
-            State = AudioSessionState.Deleted;
+            State = AudioSessionState.RecordDeleted;
         }
 
         /// <summary>
@@ -231,7 +231,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
                     {
                         Filename = Path.GetFileName(sPathMp3),
                         Extension = ".mp3",
-                        MediaType = MediaCenterType.ChatAudio,
+                        MediaType = MediaCenterType.audio,
                         DataStream = fileStreamMp3,
                         Size = fileStreamMp3.Length,
                         MimeType = "audio/mpeg",
@@ -265,7 +265,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
             // restarting the same message keeps its state.
             if (_playingChatMessage != null)
             {
-                if (State == AudioSessionState.Play || State == AudioSessionState.Pause)
+                if (State == AudioSessionState.Playing || State == AudioSessionState.Paused)
                 {
                     if (_playingChatMessage != viewModel)
                     {
@@ -310,7 +310,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
                 _playTimer.Enabled = true;
                 _playTimer.Elapsed += Timer_PlayElapsed;
 
-                State = AudioSessionState.Play;
+                State = AudioSessionState.Playing;
 
                 _playingChatMessage.PlayerState = ChatAudioPlayerViewModel.State.Play;
             }
@@ -330,7 +330,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
                 _playingChatMessage.MediaDuration = GetAudioPlayerDuration(_player.Duration);
                 _player.Pause();
                 _playingChatMessage.PlayerState = ChatAudioPlayerViewModel.State.Stop;
-                State = AudioSessionState.Pause;
+                State = AudioSessionState.Paused;
                 _player.Reset();
                 _player = null;
                 _playTimer.Stop();
@@ -353,7 +353,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
             {
                 _player.Pause();
                 _playTimer?.Stop();
-                State = AudioSessionState.Pause;
+                State = AudioSessionState.Paused;
                 viewModel.PlayerState = ChatAudioPlayerViewModel.State.Pause;
             }
         }
@@ -368,7 +368,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
             _player.Start();
             _playTimer.Start();
 
-            State = AudioSessionState.Play;
+            State = AudioSessionState.Playing;
             viewModel.PlayerState = ChatAudioPlayerViewModel.State.Play;
         }
 

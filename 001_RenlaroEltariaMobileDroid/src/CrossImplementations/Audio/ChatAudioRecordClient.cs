@@ -185,7 +185,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
                 AppLogger.Instance.TrackException(exception);
             }
 
-            State = AudioSessionState.Removed;
+            State = AudioSessionState.RecordDeleted;
         }
 
         /// <summary>

@@ -143,7 +143,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
                         // Before switching files the old one gets back its full length in place of
                         // the countdown.
                         _currentlyPlayingFile.Duration = TimeSpan.FromMilliseconds(_player.Duration);
-                        State = AudioSessionState.Stopped;
+                        State = AudioSessionState.AwaitingPlay;
                         _playTimer?.Stop();
                         _playTimer?.Dispose();
                         _playTimer = null;
@@ -252,7 +252,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
             _currentlyPlayingFile.Duration = TimeSpan.FromMilliseconds(_player.Duration);
             _currentlyPlayingFile.IsCurrentlyPlaying = false;
 
-            State = AudioSessionState.Stopped;
+            State = AudioSessionState.AwaitingPlay;
 
             var globalPlayerItem = GetCurrentGlobalPlayerItem();
             CurrentPlayingItemUpdated?.Invoke(this, globalPlayerItem);
@@ -307,7 +307,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
             _playTimer?.Dispose();
             _playTimer = null;
 
-            State = AudioSessionState.Stopped;
+            State = AudioSessionState.AwaitingPlay;
         }
 
         public void Destroy()

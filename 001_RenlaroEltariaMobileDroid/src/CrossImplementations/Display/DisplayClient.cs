@@ -16,10 +16,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Display
 	        { 1.0f, ScreenDensity.Ldpi },
             { 1.5f, ScreenDensity.mdpi },
             { 2.0f, ScreenDensity.hdpi },
-            { 2.6f, ScreenDensity.Xdpi },
-            { 3.0f, ScreenDensity.Xdpi },
-            { 3.5f, ScreenDensity.Xxdpi },
-            { 4.0f, ScreenDensity.Xxxxdpi }
+            { 2.6f, ScreenDensity.xhdpi },
+            { 3.0f, ScreenDensity.xhdpi },
+            { 3.5f, ScreenDensity.xxhdpi },
+            { 4.0f, ScreenDensity.xxxxhdpi }
         };
 
         public bool IsOsThemeIsDark => GetOsTheme() == OsTheme.Dark;

@@ -44,7 +44,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Security
 
                 if (!verifyAppsStatus.IsVerifyAppsEnabled)
                 {
-                    check.ErrorCode = SecurityErrorCode.HarmfulApps;
+                    check.ErrorCode = SecurityErrorCode.AndroidAppsVerificationDisabled;
                     check.Error = "The user didn't give consent to enable the Verify Apps feature.";
                     return check;
                 }
@@ -53,7 +53,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Security
 
                 if (harmfulAppsResponse == null)
                 {
-                    check.ErrorCode = SecurityErrorCode.CheckFailed;
+                    check.ErrorCode = SecurityErrorCode.CheckHarmfulFailed;
                     check.Error = "ListHarmfulAppsAsync failed";
                     return check;
                 }
@@ -70,7 +70,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Security
                         count++;
                     }
 
-                    check.ErrorCode = SecurityErrorCode.None;
+                    check.ErrorCode = SecurityErrorCode.AndroidHarmfulApp;
                     check.Error = "Harmful app detected";
                 }
                 else
@@ -81,7 +81,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Security
             }
             catch (System.Exception ex)
             {
-                check.ErrorCode = SecurityErrorCode.CheckFailed;
+                check.ErrorCode = SecurityErrorCode.CheckHarmfulFailed;
                 check.Error = ex.Message;
                 check.Exception = ex;
             }
@@ -101,7 +101,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Security
 
                 if (safetyResponse == null || string.IsNullOrEmpty(safetyResponse.JwsResult))
                 {
-                    check.ErrorCode = SecurityErrorCode.IntegrityServiceNotAvailable;
+                    check.ErrorCode = SecurityErrorCode.CheckIntegrityFailed;
                     check.Error = "Failed to Check Compatibility";
                     return check;
                 }
@@ -114,7 +114,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Security
             }
             catch (System.Exception ex)
             {
-                check.ErrorCode = SecurityErrorCode.IntegrityServiceNotAvailable;
+                check.ErrorCode = SecurityErrorCode.CheckIntegrityFailed;
                 check.Error = ex.Message;
                 check.Exception = ex;
                 return check;
@@ -134,7 +134,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Security
                 if (!string.IsNullOrEmpty(attestResponse.error))
                 {
                     result.Error = attestResponse.error;
-                    result.ErrorCode = SecurityErrorCode.IntegrityServiceNotAvailable;
+                    result.ErrorCode = SecurityErrorCode.CheckIntegrityFailed;
                     result.IsValid = false;
                     return result;
                 }
@@ -142,7 +142,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Security
                 if (!attestResponse.ctsProfileMatch)
                 {
                     result.Error = "CTS Profile was false, device is probably rooted";
-                    result.ErrorCode = SecurityErrorCode.CtsProfileMismatch;
+                    result.ErrorCode = SecurityErrorCode.AndroidRooted;
                     result.IsRooted = true;
                 }
 
@@ -151,7 +151,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Security
                 if (!attestResponse.nonce.Equals(responseNonce))
                 {
                     result.Error = "Nonce's do no match";
-                    result.ErrorCode = SecurityErrorCode.NonceMismatch;
+                    result.ErrorCode = SecurityErrorCode.AndroidNonceNotMatch;
                     result.IsValid = false;
                     return result;
                 }
@@ -159,7 +159,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Security
                 if (AndroidService.Instance.Context.PackageName != attestResponse.apkPackageName)
                 {
                     result.Error = "Package Names do not match: " + attestResponse.apkPackageName;
-                    result.ErrorCode = SecurityErrorCode.PackageNameMismatch;
+                    result.ErrorCode = SecurityErrorCode.AndroidPackageNotMatch;
                     result.IsValid = false;
                     return result;
                 }
@@ -168,7 +168,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Security
             }
             catch (System.Exception ex)
             {
-                result.ErrorCode = SecurityErrorCode.IntegrityServiceNotAvailable;
+                result.ErrorCode = SecurityErrorCode.CheckIntegrityFailed;
                 result.Error = ex.Message;
                 result.Exception = ex;
                 result.IsValid = false;

@@ -47,7 +47,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector.Carousel
 
             switch (item.Post.PostSocType)
             {
-                case PostSocTypeSdo.EventLive:
+                case PostSocTypeSdo.live:
                     // Prediction still editable comes first, then match in progress, then match
                     // ended; if none hold, the placeholder is shown.
                     if (item.MatchInfos.CanChangePrognosis)
@@ -78,7 +78,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector.Carousel
             if (item.Post.PostSocType == PostSocTypeSdo.ContentTvShow)
                 return Resource.Layout.item_carousel_forced_content_tv_show;
 
-            if(item.Post.PostSocType== PostSocTypeSdo.EventLive)
+            if(item.Post.PostSocType== PostSocTypeSdo.live)
             {
                 if (item.MatchInfos.MatchEnded)
                     return Resource.Layout.item_carousel_forced_match_prediction_end;

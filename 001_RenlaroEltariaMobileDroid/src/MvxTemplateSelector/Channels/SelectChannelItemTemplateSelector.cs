@@ -15,10 +15,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector.Channels
         {
             switch (choosableChannelViewModel.Channel.Type)
             {
-                case ChannelTypeSdo.Thematic:
+                case ChannelTypeSdo.Pictured:
                     return Resource.Layout.fragment_create_story_tag_thematic_item;
 
-                case ChannelTypeSdo.Sponso:
+                case ChannelTypeSdo.Colored:
                     return Resource.Layout.fragment_create_story_tag_sponso_item;
             }
 

@@ -15,10 +15,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector.Channels
         {
             switch (channel.Type)
             {
-                case ChannelTypeSdo.Thematic:
+                case ChannelTypeSdo.Pictured:
                     return Resource.Layout.create_story_channel_item;
 
-                case ChannelTypeSdo.Sponso:
+                case ChannelTypeSdo.Colored:
                     return Resource.Layout.create_story_channel_sponso_item;
             }
 

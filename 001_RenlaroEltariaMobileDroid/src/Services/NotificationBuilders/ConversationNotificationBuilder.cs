@@ -100,6 +100,6 @@ namespace Renlaro.Eltaria.Mobile.Droid.Services.NotificationBuilders
         /// Only chat campaign messages build threaded conversations; DefaultNotificationBuilder
         /// takes every other type.
         /// </summary>
-        public bool Supports(HubMessageType type) => type == HubMessageType.CHATCAMPAIGNNOTIF;
+        public bool Supports(HubMessageType type) => type == HubMessageType.Conversation;
     }
 }

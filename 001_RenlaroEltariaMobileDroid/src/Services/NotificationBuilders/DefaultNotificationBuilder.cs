@@ -56,6 +56,6 @@ namespace Renlaro.Eltaria.Mobile.Droid.Services.NotificationBuilders
 
         }
 
-        public bool Supports(HubMessageType type) => type != HubMessageType.CHATCAMPAIGNNOTIF;
+        public bool Supports(HubMessageType type) => type != HubMessageType.Conversation;
     }
 }

@@ -104,9 +104,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
         {
              // From any other form, Back returns to the access form, restores fixed default
              // colours and resets the code, and does not leave.
-             if (ViewModel.FormMode != AccessHomeFormMode.Access)
+             if (ViewModel.FormMode != AccessHomeFormMode.Principal)
             {
-                ViewModel.FormMode = AccessHomeFormMode.Access;
+                ViewModel.FormMode = AccessHomeFormMode.Principal;
                 ViewModel.OpenEltariaInfos = new global::Eltaria.DataObject.AuthAndRegister.AccessFormsCustomizationInfosSdo() { PrimaryColor = "#edba01", SecondaryColor = "#212121" };
                 OpenEltariaHelper.Instance.ResetEltariaCode();
                 return;

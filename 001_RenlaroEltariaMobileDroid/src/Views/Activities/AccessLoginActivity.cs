@@ -154,7 +154,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
         {
             // Auth requests raised by other screens are ignored, so only requests addressed to the
             // access view open a browser tab here.
-            if (message.RequestLocation != global::Eltaria.Mobile.Common.Models.ViewLocation.AccessView)
+            if (message.RequestLocation != global::Eltaria.Mobile.Common.Models.ViewLocation.AccessLogin)
             {
                 return;
             }

@@ -80,16 +80,16 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Adapters
                 case TemporalFilterTypeSdo.Yesterday:
                     _title.Text = MySocialActivity.TxtPeriodPopupYesterday;
                     break;
-                case TemporalFilterTypeSdo.Last7:
+                case TemporalFilterTypeSdo.Lastweek:
                     _title.Text = MySocialActivity.TxtPeriodPopupLastWeek;
                     break;
-                case TemporalFilterTypeSdo.Last30:
+                case TemporalFilterTypeSdo.Last30Days:
                     _title.Text = MySocialActivity.TxtPeriodPopupLast30;
                     break;
-                case TemporalFilterTypeSdo.Last6:
+                case TemporalFilterTypeSdo.Last6Months:
                     _title.Text = MySocialActivity.TxtPeriodPopupLast6;
                     break;
-                case TemporalFilterTypeSdo.Last12:
+                case TemporalFilterTypeSdo.Last12Months:
                     _title.Text = MySocialActivity.TxtPeriodPopupLast12;
                     break;
             }

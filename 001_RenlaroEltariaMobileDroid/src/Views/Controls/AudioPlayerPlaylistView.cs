@@ -184,7 +184,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls
                     _itemsList.Adapter.ItemsSource = ViewModel.Playlist[1].Items;
                     SetPlaylistVisibility();
 
-                    var message = new MvxMsgToast(this, ToastMessageType.Neutral, ToastDestination.AlwaysShow, MvxMsgToast.ToastLength.Long, global::Eltaria.Mobile.EmbeddedResources.GlobalPlayer.TxtDeleteFromPlaylist);
+                    var message = new MvxMsgToast(this, ToastMessageType.Info, ToastDestination.AlwaysShow, MvxMsgToast.ToastLength.Long, global::Eltaria.Mobile.EmbeddedResources.GlobalPlayer.TxtDeleteFromPlaylist);
                     // Tapping the snackbar action calls OnClick on this fragment, which undoes the
                     // deletion.
                     var snackBarAction = new SnackbarAction(global::Eltaria.Mobile.EmbeddedResources.GlobalPlayer.TxtCancelDeleteFromPlaylist, this);

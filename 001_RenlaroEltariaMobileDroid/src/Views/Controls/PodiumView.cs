@@ -217,7 +217,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls {
             // sq300, circle-cropped, with the same icon if loading fails.
             if (!string.IsNullOrWhiteSpace(player.PhotoUrl)) {
                 GlideHelper.WithCurrentFragmentOrDefaultContext(Context)
-                    .Load(ImageCdnService.Instance.GetUserProfileImage(player.Id, MediaSize.sq300))
+                    .Load(ImageCdnService.Instance.GetUserProfileImage(player.Id, MediaSize.Sq300))
                     .Apply(new Bumptech.Glide.Request.RequestOptions().CircleCrop().Error(Resource.Drawable.ic_user))
                     .Into(playerPicture);
             }

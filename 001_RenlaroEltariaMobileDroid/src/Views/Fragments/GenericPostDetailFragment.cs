@@ -384,7 +384,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 			{
 				// A public, shareable post opens the share action directly; any other state,
 				// including a null State, shows the share dialog.
-				if (ViewModel.ThePost.State.HasValue && ViewModel.ThePost.State.Value == PostSocStateSdo.PUBLIC && ViewModel.ThePost.IsShareable)
+				if (ViewModel.ThePost.State.HasValue && ViewModel.ThePost.State.Value == PostSocStateSdo.published && ViewModel.ThePost.IsShareable)
 				{
 					ViewModel.ShowShareCommand.Execute();
 				}

@@ -94,7 +94,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Shared.NotificationBuilders
 
         public bool Supports(HubMessageType type)
         {
-            return type == HubMessageType.Chat;
+            return type == HubMessageType.Conversation;
         }
     }
 }

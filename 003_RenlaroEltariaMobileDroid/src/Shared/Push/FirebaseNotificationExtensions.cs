@@ -72,11 +72,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Shared.Push
             try
             {
                 int enumType = int.Parse(type.ToString());
-                return Enum.IsDefined(typeof(NotificationChannelType), enumType) ? (NotificationChannelType)enumType : NotificationChannelType.Notifications;
+                return Enum.IsDefined(typeof(NotificationChannelType), enumType) ? (NotificationChannelType)enumType : NotificationChannelType.Classic;
             }
             catch (Exception ignore)
             {
-                return NotificationChannelType.Notifications;
+                return NotificationChannelType.Classic;
             }
         }
 

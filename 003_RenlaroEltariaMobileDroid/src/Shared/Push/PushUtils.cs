@@ -28,7 +28,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Shared.Push
         /// </summary>
         public static Task AknowledgeNotification(Guid companyId, Guid notificationId)
         {
-            EltariaApp.Instance.CurrentDevice = new DeviceDetails(DeviceName.Android);
+            EltariaApp.Instance.CurrentDevice = new DeviceDetails(DeviceName.Droid);
             EltariaApp.Instance.CurrentVersion = CurrentVersion.GetCurrentVersion(EltariaApp.Instance.CurrentDevice);
             EltariaApiSecurity.Instance.Initialize(EltariaApp.Instance.CurrentVersion.VersionId,
                 EltariaApp.Instance.CurrentDevice.Os);
@@ -58,7 +58,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Shared.Push
             {
                 HandleBadgeIncrement(badgeIconClient, notificationChannelType, externalParams);
 
-                if (notificationChannelType == NotificationChannelType.Notifications)
+                if (notificationChannelType == NotificationChannelType.Classic)
                 {
                     int badgeValue = badgeIconClient.GetNotificationBadgeValue(externalParams.CompanyId);
                     global::Eltaria.Mobile.Core.SignalRMessageBus.SignalRMessageBus.Instance.NotificationCounterMessageReceived(externalParams.CompanyId, badgeValue);
@@ -78,7 +78,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Shared.Push
         private static void HandleBadgeIncrement(BadgeIconClient badgeIconClient, NotificationChannelType notificationChannelType, ExternalActivationUtils.ToastInfo externalParams)
         {
             // No context to get Shortcut Badger count, update via shared preferences
-            if (notificationChannelType == NotificationChannelType.Notifications)
+            if (notificationChannelType == NotificationChannelType.Classic)
             {
                 badgeIconClient.IncrementNotificationBadge(externalParams.CompanyId);
             }

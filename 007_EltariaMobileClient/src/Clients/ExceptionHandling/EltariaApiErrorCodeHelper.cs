@@ -61,7 +61,7 @@ namespace Eltaria.Mobile.Client.Clients.ExceptionHandling
             // code; any other type, including subclasses, gives Unknown.
             if (exception.GetType() != typeof(System.Net.Http.HttpRequestException))
             {
-                return ApiErrorCode.Unknown;
+                return ApiErrorCode.UnknownError;
             }
 
             try
@@ -73,7 +73,7 @@ namespace Eltaria.Mobile.Client.Clients.ExceptionHandling
 
                 if (string.IsNullOrEmpty(errorContent))
                 {
-                    return ApiErrorCode.Unknown;
+                    return ApiErrorCode.UnknownError;
                 }
 
                 var apiError = errorContent.ToEnumSafe<ApiErrorCode>();
@@ -85,12 +85,12 @@ namespace Eltaria.Mobile.Client.Clients.ExceptionHandling
 
                 // unable to resolve host
                 return exception.Message.ToLowerInvariant().Contains("nameresolutionfailure")
-                    ? ApiErrorCode.NoConnection
-                    : ApiErrorCode.Unknown;
+                    ? ApiErrorCode.NameResolutionFailure
+                    : ApiErrorCode.UnknownError;
             }
             catch (Exception)
             {
-                return ApiErrorCode.Unknown;
+                return ApiErrorCode.UnknownError;
             }
         }
 
@@ -98,7 +98,7 @@ namespace Eltaria.Mobile.Client.Clients.ExceptionHandling
         {
             if (string.IsNullOrWhiteSpace(reasonPhrase))
             {
-                return ApiErrorCode.Unknown;
+                return ApiErrorCode.UnknownError;
             }
 
             try
@@ -107,12 +107,12 @@ namespace Eltaria.Mobile.Client.Clients.ExceptionHandling
                 // The NoConnection check here is case-sensitive, unlike the lowercased check
                 // above. A phrase that does not parse leaves parsedValue at the enum default.
                 return reasonPhrase.Contains("nameresolutionfailure")
-                    ? ApiErrorCode.NoConnection
+                    ? ApiErrorCode.NameResolutionFailure
                     : parsedValue;
             }
             catch (Exception)
             {
-                return ApiErrorCode.Unknown;
+                return ApiErrorCode.UnknownError;
             }
         }
 

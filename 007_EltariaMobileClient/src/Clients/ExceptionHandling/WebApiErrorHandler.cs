@@ -42,7 +42,7 @@ namespace Eltaria.Mobile.Client.Clients.ExceptionHandling
         {
             var eltariaException = new EltariaApiException(innerException);
 
-            eltariaException.ApiError = ApiErrorCode.Forbidden;
+            eltariaException.ApiError = ApiErrorCode.HttpStatusCodeForbidden;
             eltariaException.ApiErrorMessage = "Forbidden";
             eltariaException.ApiRequestMethod = requestMethod;
             eltariaException.ApiRequestPath = requestPath;

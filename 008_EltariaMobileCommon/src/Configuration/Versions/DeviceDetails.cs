@@ -12,7 +12,7 @@ namespace Eltaria.Mobile.Common.Configuration.Versions
         {
             Os = os;
             // Every non-iOS value, Android included, shares the second GUID.
-            OsGuid = os == DeviceName.iOS
+            OsGuid = os == DeviceName.Touch
                             ? new Guid("2f66447e-720a-4694-8dd7-59d8b704fd11")
                             : new Guid("9a06704a-34ab-48c6-bb38-4d3d6c54d0db");
             IsTablet = isTablet;
@@ -22,9 +22,9 @@ namespace Eltaria.Mobile.Common.Configuration.Versions
             if (osVersion != null) { OsVersion = new Version(osVersion); }
         }
 
-        public bool IsIos => Os == DeviceName.iOS;
+        public bool IsIos => Os == DeviceName.Touch;
 
-        public bool IsDroid => Os == DeviceName.Android;
+        public bool IsDroid => Os == DeviceName.Droid;
 
         public bool IsAlbumDisplayEnabled { get; private set; }
 
@@ -46,7 +46,7 @@ namespace Eltaria.Mobile.Common.Configuration.Versions
                 _osVersion = value;
                 // IsMinimumIOS14 is recalculated only for iOS, so on other platforms it keeps
                 // whatever value it had.
-                if(Os == DeviceName.iOS)
+                if(Os == DeviceName.Touch)
                 {
                     CheckMinimumVersion(value);
                 }

@@ -11,5 +11,7 @@ namespace Eltaria.Mobile.Common.Models.Authentication
         Unknow,
         Denied,
         Canceled,
+        NonceError,
+        UnptrustedSslCertificateError
     }
 }

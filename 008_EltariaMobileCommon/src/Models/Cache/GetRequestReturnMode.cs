@@ -7,6 +7,8 @@ namespace Eltaria.Mobile.Common.Models.Cache
     {
         CacheOnly,
         ApiOnly,
-        Both
+        Both,
+        CacheThenAPI,
+        LazyCache
     }
 }

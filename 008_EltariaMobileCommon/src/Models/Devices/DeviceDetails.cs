@@ -8,7 +8,7 @@ namespace Eltaria.Mobile.Common.Models.Devices
     /// </summary>
     public class DeviceDetails : Configuration.Versions.DeviceDetails
     {
-        public DeviceDetails(DeviceName os = DeviceName.Android, bool isTablet = false, bool isAlbumDisplayEnabled = true, string osVersion = null)
+        public DeviceDetails(DeviceName os = DeviceName.Droid, bool isTablet = false, bool isAlbumDisplayEnabled = true, string osVersion = null)
             : base(os, isTablet, isAlbumDisplayEnabled, osVersion)
         {
         }

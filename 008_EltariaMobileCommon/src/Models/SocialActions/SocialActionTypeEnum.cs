@@ -7,6 +7,9 @@ namespace Eltaria.Mobile.Common.Models.SocialActions
     {
         Like,
         Share,
-        Unlike
+        Unlike,
+        Comment,
+        Read,
+        Select
     }
 }

@@ -10,6 +10,17 @@ namespace Eltaria.Mobile.Common.Models.SocialNetworks
         Register,
         Add,
         Remove,
-        Scope
+        Scope,
+        Reconnection,
+        AccessToken,
+        AppRedirection,
+        Both,
+        CheckEmailConnection,
+        Edit,
+        Mobile,
+        Server,
+        Share,
+        SsoAccountCreation,
+        UserAndPages
     }
 }

@@ -6,6 +6,19 @@ namespace Eltaria.Mobile.Common.Models.ToastMessaging
     public enum ToastDestination
     {
         Root,
-        Ugc
+        Ugc,
+        Active,
+        AlwaysShow,
+        Both,
+        Bottom,
+        DedicatedTop,
+        Fragment,
+        FromInsideApp,
+        Home,
+        LoginRegistration,
+        Modal,
+        Screen,
+        Toast,
+        Top
     }
 }

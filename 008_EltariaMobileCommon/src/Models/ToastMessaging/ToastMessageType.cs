@@ -13,6 +13,9 @@ namespace Eltaria.Mobile.Common.Models.ToastMessaging
         ConnectionLost,
         ConnectionBack,
         StayingInfo,
-        DismissInfo
+        DismissInfo,
+        Success,
+        Alert,
+        Test
     }
 }

@@ -7,6 +7,7 @@ namespace Eltaria.Mobile.Common.Models.Upload
     {
         Ugc,
         Chat,
-        Other
+        Other,
+        Comment
     }
 }

@@ -41,7 +41,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
         AndroidChatMessageParserComponent _chatMessageParser;
 
         protected override CopyMessageActionType CopyMessageActionType
-            => CopyMessageActionType.Text;
+            => CopyMessageActionType.CopyMessage;
 
         #region Constructors
 

@@ -37,7 +37,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
         /// <summary>
         /// Copy from the long-press menu takes the message text.
         /// </summary>
-        protected override CopyMessageActionType CopyMessageActionType => CopyMessageActionType.Text;
+        protected override CopyMessageActionType CopyMessageActionType => CopyMessageActionType.CopyMessage;
 
         /// <summary>
         /// Runtime constructor for handles owned by Java; it finds no views, so the fields stay

@@ -291,7 +291,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Carousel
                             vd.Parent.ShowDowloadButton = false;
                             if (vd.Provider.HasValue)
                             {
-                                if (vd.Provider == global::Eltaria.DataObject.MediaPlayers.EmbedMediaPlayerProviderSdo.YouTube)
+                                if (vd.Provider == global::Eltaria.DataObject.MediaPlayers.EmbedMediaPlayerProviderSdo.Youtube)
                                 {
                                     vd.Parent.ResetShowOpenYoutubeButtonValue();
                                 }

@@ -69,10 +69,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Reactions
                 case PostAndCommentReactionTypeSdo.ThumbsUp:
                     current = GetThumbsUpReaction();
                     break;
-                case PostAndCommentReactionTypeSdo.Thinking:
+                case PostAndCommentReactionTypeSdo.ThinkingFace:
                     current = GetThinkingReaction();
                     break;
-                case PostAndCommentReactionTypeSdo.Clapping:
+                case PostAndCommentReactionTypeSdo.ClappingHands:
                     current = GetClappingReaction();
                     break;
             }
@@ -338,13 +338,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Reactions
 
         private void ThinkingFaceClicked(object sender, EventArgs e)
         {
-            ReactionSelected?.Invoke(this, new ReactionClickedArgs(_reactions, PostAndCommentReactionTypeSdo.Thinking));
+            ReactionSelected?.Invoke(this, new ReactionClickedArgs(_reactions, PostAndCommentReactionTypeSdo.ThinkingFace));
             Close();
         }
 
         private void ClappingHandsClicked(object sender, EventArgs e)
         {
-            ReactionSelected?.Invoke(this, new ReactionClickedArgs(_reactions, PostAndCommentReactionTypeSdo.Clapping));
+            ReactionSelected?.Invoke(this, new ReactionClickedArgs(_reactions, PostAndCommentReactionTypeSdo.ClappingHands));
             Close();
         }
 

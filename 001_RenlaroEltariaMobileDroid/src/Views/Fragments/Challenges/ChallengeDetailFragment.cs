@@ -162,8 +162,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Challenges
 
                 // Index 2 is the Top 10 tab, added third by CreateTabs only for ongoing or past
                 // challenges; this relies on the first two tabs staying visible.
-                if (ViewModel.ChallengeDetail.State == ChallengeStateSdo.Ongoing ||
-                    ViewModel.ChallengeDetail.State == ChallengeStateSdo.Past)
+                if (ViewModel.ChallengeDetail.State == ChallengeStateSdo.InProgress ||
+                    ViewModel.ChallengeDetail.State == ChallengeStateSdo.Completed)
                     tabLayout.GetTabAt(2).Select();
             }
         }
@@ -198,8 +198,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Challenges
                 }
             };
 
-            if (ViewModel.ChallengeDetail.State == ChallengeStateSdo.Ongoing ||
-                ViewModel.ChallengeDetail.State == ChallengeStateSdo.Past)
+            if (ViewModel.ChallengeDetail.State == ChallengeStateSdo.InProgress ||
+                ViewModel.ChallengeDetail.State == ChallengeStateSdo.Completed)
                 tabs.Add(new MvxViewPagerFragmentAdapter.FragmentInfo
                 {
                     FragmentType = typeof(ChallengeDetailTop10Fragment),
@@ -210,7 +210,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Challenges
                     Title = global::Eltaria.Mobile.EmbeddedResources.Challenges.TxtChallengeDetailTop10Title
                 });
 
-            if (ViewModel.ChallengeDetail.State == ChallengeStateSdo.NotStarted)
+            if (ViewModel.ChallengeDetail.State == ChallengeStateSdo.Created)
                 tabs.Add(new MvxViewPagerFragmentAdapter.FragmentInfo
                 {
                     FragmentType = typeof(ChallengeDetailParticipantsFragment),

@@ -142,7 +142,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             // participants, so it is detached under the same condition.
             if (ViewModel != null)
             {
-                if (ViewModel.RoomKey == PushGroupKeySdo.MiningSensor && ViewModel.Participants != null)
+                if (ViewModel.RoomKey == PushGroupKeySdo.ChatRoom && ViewModel.Participants != null)
                 {
                     ViewModel.Participants.CollectionChanged -= ParticipantsChanged;
                 }
@@ -216,7 +216,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             
             // MiningSensor rooms are event rooms. Leaving the screen leaves the room unless the
             // user already left, and it gives back the drawer that OnCreateView locked.
-            if (ViewModel != null && ViewModel.RoomKey == PushGroupKeySdo.MiningSensor)
+            if (ViewModel != null && ViewModel.RoomKey == PushGroupKeySdo.ChatRoom)
             {
                 if (Activity != null)
                 {
@@ -253,7 +253,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             {
                 var actionBar = new EltariaActionBarBuilder()
                     .ShowShareDeleteButton(ViewModel.IsSelecting && ViewModel.CanDeleteMessages)
-                    .ShowChatInfoButton(ViewModel.RoomKey == PushGroupKeySdo.MiningSensor && ViewModel.HasLoadedParticipants)
+                    .ShowChatInfoButton(ViewModel.RoomKey == PushGroupKeySdo.ChatRoom && ViewModel.HasLoadedParticipants)
                     .Build();
                 ((RootActivity)Activity).FormatEltariaMenu(actionBar);
             }
@@ -261,7 +261,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             {
                 var actionBar = new EltariaActionBarBuilder()
                     .ShowShareDeleteButton(ViewModel.IsSelecting && ViewModel.CanDeleteMessages)
-                    .ShowChatInfoButton(ViewModel.RoomKey == PushGroupKeySdo.MiningSensor && ViewModel.HasLoadedParticipants)
+                    .ShowChatInfoButton(ViewModel.RoomKey == PushGroupKeySdo.ChatRoom && ViewModel.HasLoadedParticipants)
                     .Build();
                 ((RootActivity)Activity).FormatEltariaMenu(actionBar);
             }
@@ -308,7 +308,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             {
                 InitMentionBox(View);
 
-                if (ViewModel.RoomKey == PushGroupKeySdo.MiningSensor && ViewModel.Participants != null)
+                if (ViewModel.RoomKey == PushGroupKeySdo.ChatRoom && ViewModel.Participants != null)
                 {
                     // Each later change to the participant list rebuilds the mention search
                     // service, so new members can be mentioned.
@@ -320,7 +320,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             {
                 var actionBar = new EltariaActionBarBuilder()
                     .ShowShareDeleteButton(ViewModel.IsSelecting && ViewModel.CanDeleteMessages)
-                    .ShowChatInfoButton(ViewModel.RoomKey == PushGroupKeySdo.MiningSensor && ViewModel.HasLoadedParticipants)
+                    .ShowChatInfoButton(ViewModel.RoomKey == PushGroupKeySdo.ChatRoom && ViewModel.HasLoadedParticipants)
                     .Build();
                 ((RootActivity)Activity).FormatEltariaMenu(actionBar);
             }
@@ -506,7 +506,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
 
                 // Voice notes are offered only outside competition rooms and only in unencrypted
                 // rooms.
-                if (!ViewModel.IsCompetitionRoom && ViewModel.RoomEncryptionType == RoomEncryptionTypeSdo.None)
+                if (!ViewModel.IsCompetitionRoom && ViewModel.RoomEncryptionType == RoomEncryptionTypeSdo.ClearText)
                 {
                     _messageInput.ShowAudioButton();
                 }
@@ -520,14 +520,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             {
                 var actionBar = new EltariaActionBarBuilder()
                     .ShowShareDeleteButton(ViewModel.IsSelecting && ViewModel.CanDeleteMessages)
-                    .ShowChatInfoButton(ViewModel.RoomKey == PushGroupKeySdo.MiningSensor && ViewModel.HasLoadedParticipants)
+                    .ShowChatInfoButton(ViewModel.RoomKey == PushGroupKeySdo.ChatRoom && ViewModel.HasLoadedParticipants)
                     .Build();
                 ((RootActivity)Activity).FormatEltariaMenu(actionBar);
 
                 ((RootActivity)Activity).SetSupportActionBarTitle(ViewModel.RoomName);
                 // MiningSensor rooms show a back arrow and lock the drawer. OnDestroyView unlocks
                 // it again.
-                if (ViewModel.RoomKey == PushGroupKeySdo.MiningSensor)
+                if (ViewModel.RoomKey == PushGroupKeySdo.ChatRoom)
                 {
                     ((RootActivity)Activity).SetBackArrow();
                     ((RootActivity)Activity).LockDrawerMenu();
@@ -585,7 +585,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
 
             // The join runs before the adapter and the mention box are set up, so they see the
             // participants it loads.
-            if (ViewModel != null && ViewModel.RoomKey == PushGroupKeySdo.MiningSensor && !ViewModel.HasUserLeft)
+            if (ViewModel != null && ViewModel.RoomKey == PushGroupKeySdo.ChatRoom && !ViewModel.HasUserLeft)
             {
                 // Runs on a thread pool thread to keep the UI thread free. Execution resumes here
                 // once the join is done.
@@ -625,8 +625,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             // Competition rooms or non-one-to-one MiningSensor rooms.
             if (ViewModel != null && ViewModel.Participants.Safe().Count > 1)
             {
-                if (ViewModel.RoomKey == PushGroupKeySdo.Competition
-                    || (ViewModel.RoomKey == PushGroupKeySdo.MiningSensor && ViewModel.ConversationType != RoomConversationTypeSdo.OneToOne))
+                if (ViewModel.RoomKey == PushGroupKeySdo.CompetitionRoom
+                    || (ViewModel.RoomKey == PushGroupKeySdo.ChatRoom && ViewModel.ConversationType != RoomConversationTypeSdo.OneToOne))
                 {
                     InitMentionBox(view);
                 }
@@ -697,7 +697,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             _roomName.SetTextColor(ThemeService.Instance.TopMenuForegroundColor.ToAndroidColor());
             _roomName.Text = ViewModel.RoomName;
 
-            if (ViewModel.RoomEncryptionType != RoomEncryptionTypeSdo.None)
+            if (ViewModel.RoomEncryptionType != RoomEncryptionTypeSdo.ClearText)
             {
                 _encryptedIcon.Visibility = ViewStates.Visible;
             }
@@ -712,13 +712,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             // Inflated with the binding context so the result rows can bind to the mention box.
             var mentionView = this.BindingInflate(Resource.Layout.mention_box_result_view, null);
 
-            if (ViewModel != null && ViewModel.RoomKey == PushGroupKeySdo.MiningSensor)
+            if (ViewModel != null && ViewModel.RoomKey == PushGroupKeySdo.ChatRoom)
             {
                 // MiningSensor rooms search only their own participants. Competition rooms use the
                 // global search service.
                 MentionBox.Instance.SetSearchService(new MentionBoxRoomSearchService(ViewModel.Participants));
             }
-            else if (ViewModel != null && ViewModel.RoomKey == PushGroupKeySdo.Competition)
+            else if (ViewModel != null && ViewModel.RoomKey == PushGroupKeySdo.CompetitionRoom)
             {
                 MentionBox.Instance.SetSearchService(SearchService.Instance);
             }
@@ -849,7 +849,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             {
                 var actionBar = new EltariaActionBarBuilder()
                     .ShowShareDeleteButton(ViewModel.IsSelecting && ViewModel.CanDeleteMessages)
-                    .ShowChatInfoButton(ViewModel.RoomKey == PushGroupKeySdo.MiningSensor && ViewModel.HasLoadedParticipants)
+                    .ShowChatInfoButton(ViewModel.RoomKey == PushGroupKeySdo.ChatRoom && ViewModel.HasLoadedParticipants)
                     .Build();
                 ((RootActivity)Activity).FormatEltariaMenu(actionBar);
                 if (ViewModel != null)
@@ -1065,7 +1065,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             if (Activity != null)
             {
                 ((RootActivity)Activity).FormatEltariaMenu(new EltariaActionBarBuilder()
-                    .ShowChatInfoButton(ViewModel.RoomKey == PushGroupKeySdo.MiningSensor && ViewModel.HasLoadedParticipants)
+                    .ShowChatInfoButton(ViewModel.RoomKey == PushGroupKeySdo.ChatRoom && ViewModel.HasLoadedParticipants)
                     .Build());
             }
 
@@ -1092,7 +1092,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
         {
             // Back is consumed only in MiningSensor rooms, and only when the mention box handled
             // it, for example by closing its results.
-            return ViewModel != null && ViewModel.RoomKey == PushGroupKeySdo.MiningSensor && MentionBox.Instance.OnBackPressed();
+            return ViewModel != null && ViewModel.RoomKey == PushGroupKeySdo.ChatRoom && MentionBox.Instance.OnBackPressed();
         }
 
         public async void OnUserImageClicked(Guid userId)

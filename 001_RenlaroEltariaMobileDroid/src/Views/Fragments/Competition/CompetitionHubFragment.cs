@@ -242,8 +242,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Competition
         {
             // Rugby competitions and rugby challenges share one title. Every other competition
             // type uses the generic competition title.
-            if (EltariaApp.Instance.CurrentCompanyParameters.CompetitionType == CompetitionTypeSdo.RugbyCompetition
-                || EltariaApp.Instance.CurrentCompanyParameters.CompetitionType == CompetitionTypeSdo.RugbyChallenge)
+            if (EltariaApp.Instance.CurrentCompanyParameters.CompetitionType == CompetitionTypeSdo.RugbyChampionship
+                || EltariaApp.Instance.CurrentCompanyParameters.CompetitionType == CompetitionTypeSdo.RugbyTournament)
             {
                 ((RootActivity)Activity).SetSupportActionBarTitle(MenuStrings.MenuEntryRugbyCompetition.ToFirstLetterUpperCase());
             }
@@ -346,8 +346,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Competition
                 LoadViewModel = () =>
                     AndroidService.Instance.ViewModelLoader.LoadViewModel(
                         new MvxViewModelRequest(typeof(ChatMessagesViewModel)),
-                        new ChatMessagesViewModel.Navigation(RoomConversationTypeSdo.GroupRoom,
-                            ViewModel.CompetitionName, PushGroupKeySdo.CompetitionChannel,
+                        new ChatMessagesViewModel.Navigation(RoomConversationTypeSdo.Group,
+                            ViewModel.CompetitionName, PushGroupKeySdo.CompetitionRoom,
                             ViewModel.ChannelId, String.Empty, false,
                             typeof(CompetitionLeaderboardViewModel)),
                         null),

@@ -78,13 +78,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Notifications
             // matching case there.
             switch (item.Type)
             {
-                case SettingItemType.BooleanToggle:
+                case SettingItemType.BooleanSetting:
                     return Resource.Layout.settings_fragment_item_boolean_cell;
-                case SettingItemType.Toast:
+                case SettingItemType.ToastSetting:
                     return Resource.Layout.settings_fragment_item_toast_cell;
-                case SettingItemType.Command:
+                case SettingItemType.CommandSetting:
                     return Resource.Layout.settings_fragment_item_command_cell;
-                case SettingItemType.SubGroup:
+                case SettingItemType.SubGroupSetting:
                     return Resource.Layout.settings_fragment_sub_group_cell;
                 default:
                     return Resource.Layout.settings_fragment_item_label_cell;

@@ -16,6 +16,7 @@ namespace Eltaria.DataObject.Abuse
         /// <summary>
         /// This value sits far outside the 1 to 4 range.
         /// </summary>
-        Dudule = 666
+        Dudule = 666,
+        PostReaction = 5
     }
 }

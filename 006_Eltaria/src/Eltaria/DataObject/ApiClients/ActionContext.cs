@@ -20,6 +20,7 @@ namespace Eltaria.DataObject.ApiClients
         Newsletter,
         Teams,
         Widget,
-        Rss
+        Rss,
+        Unknown
     }
 }

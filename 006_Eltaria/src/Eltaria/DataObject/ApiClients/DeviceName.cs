@@ -23,6 +23,8 @@ namespace Eltaria.DataObject.ApiClients
         Huawei,
         Teams,
         Newsletter,
-        PowerAutomate
+        PowerAutomate,
+        Mobile,
+        Browser
     }
 }

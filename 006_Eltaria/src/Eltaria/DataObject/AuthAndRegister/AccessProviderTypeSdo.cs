@@ -41,6 +41,17 @@ namespace Eltaria.DataObject.AuthAndRegister
         Tiktok = 1010,
 
         Custom = 2000,
-        GarvivioSso = 2001
+        GarvivioSso = 2001,
+        OpenEltariaForm = 8,
+        OpenEltariaKey = 9,
+        Token = 10,
+        AzureAd = 110,
+        ActiveDirectory = 111,
+        WorkGroup = 112,
+        InstagramBusiness = 1011,
+        WeChat = 1012,
+        Weibo = 1013,
+        Apple = 1014,
+        Qone18 = 2002
     }
 }

@@ -9,6 +9,7 @@ namespace Eltaria.DataObject.AuthAndRegister
         None = 0,
         Authentification = 1,
         Registration = 2,
-        Unauthorized = 3
+        Unauthorized = 3,
+        RegistrationNumber = 4
     }
 }

@@ -15,5 +15,11 @@ namespace Eltaria.DataObject.Campaign
         Triple = 1,
         [EnumMember]
         HighLight = 2,
+        Bird = 3,
+        Campaign = 4,
+        Cocorico = 5,
+        Profile = 6,
+        compare = 7,
+        figvideo = 8
     }
 } 

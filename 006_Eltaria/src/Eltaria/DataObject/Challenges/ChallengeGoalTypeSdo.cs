@@ -10,6 +10,9 @@ namespace Eltaria.DataObject.Challenges
         Invitation = 2,
         Ugc = 3,
         Like = 4,
-        LikedUgc = 5
+        LikedUgc = 5,
+        CountedActivity = 6,
+        CountedOfflineActivity = 7,
+        CountedOnlineActivity = 8
     }
 }

@@ -14,6 +14,11 @@ namespace Eltaria.DataObject.Challenges
         [Obsolete("Remplacer par AudienceRuleId")]
         Group,
         Mobile,
-        Channel
+        Channel,
+        Eliminator,
+        RestrictedAge,
+        RestrictedAgeUnknownMax,
+        RestrictedGender,
+        TopUserValidated
     }
 }

@@ -7,5 +7,6 @@ public enum ChatMessageDeletionTypeSdo
 {
   Creator,
   RoomAdmin,
-  PlatformAdmin
+  PlatformAdmin,
+  DeletedByContributor
 }

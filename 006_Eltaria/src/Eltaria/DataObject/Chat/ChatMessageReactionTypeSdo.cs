@@ -10,5 +10,8 @@ public enum ChatMessageReactionTypeSdo
   Sad,
   Angry,
   ThumbsUp,
-  ThumbsDown
+  ThumbsDown,
+  Confused,
+  Interested,
+  NeedMoreInfo
 }

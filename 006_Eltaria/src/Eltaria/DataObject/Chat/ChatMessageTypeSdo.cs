@@ -9,4 +9,5 @@ public enum ChatMessageTypeSdo
   CustomMessage,
   UserJoin,
   UserLeave,
+  System
 }

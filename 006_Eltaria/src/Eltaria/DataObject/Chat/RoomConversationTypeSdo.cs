@@ -7,4 +7,5 @@ public enum RoomConversationTypeSdo
   OneToOne,
   Group,
   Managed,
+  CompetitionRoom
 }

@@ -6,5 +6,6 @@ public enum RoomFilterSdo
 {
   All,
   ClearTextOnly,
-  EncryptedOnly
+  EncryptedOnly,
+  OnlyMine
 }

@@ -10,5 +10,7 @@ namespace Eltaria.DataObject.Competition
         FootballChampionship,
         RugbyTournament,
         RugbyChampionship,
+        Question3,
+        Question5
     }
 }

@@ -10,6 +10,7 @@ namespace Eltaria.DataObject.ExternalSearch
         People,
         Link,
         Calendar,
-        Message
+        Message,
+        Other
     }
 }

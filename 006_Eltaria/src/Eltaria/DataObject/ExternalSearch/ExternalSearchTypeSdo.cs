@@ -6,6 +6,7 @@ namespace Eltaria.DataObject.ExternalSearch
     public enum ExternalSearchTypeSdo
     {
         M365,
-        Custom
+        Custom,
+        Privatemessages
     }
 }

@@ -12,6 +12,7 @@ namespace Eltaria.DataObject.Filtering
         Last30Days,
         Last6Months,
         Last12Months,
-        None
+        None,
+        Quarter
     }
 }

@@ -9,6 +9,10 @@ namespace Eltaria.DataObject.Invitation
         WAITING_USER_VERIFICATION,
         ACCEPTED,
         EXPIRED,
-        CANCELED
+        CANCELED,
+        Sent,
+        InvitationDeclined,
+        Invited,
+        TargetedUserAlreadyMember
     }
 }

@@ -7,6 +7,7 @@ namespace Eltaria.DataObject.Legal
     {
         UsagePolicy,
         PrivacyPolicy,
-        PlatformPolicies
+        PlatformPolicies,
+        NotificationTerms
     }
 }

@@ -70,6 +70,17 @@ namespace Eltaria.DataObject.Media
         TempPreviewPdf,
         PdfPageImage,
         LinkedInPdfMedia,
-        ExternalCommentImage
+        ExternalCommentImage,
+        VideoThumbnail = 54,
+        Chat_Preview = 55,
+        Legacy = 56,
+        OpenGraph = 57,
+        Original = 58,
+        ShareOption = 59,
+        SharedLarge = 60,
+        ThumbnailMedium = 61,
+        Tn_Medium = 62,
+        Tn_Small = 63,
+        Web = 64
     }
 }

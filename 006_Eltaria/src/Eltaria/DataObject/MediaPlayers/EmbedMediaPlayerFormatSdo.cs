@@ -7,6 +7,7 @@ namespace Eltaria.DataObject.MediaPlayers
     {
         Landscape,
         Portrait,
-        LandscapeCustomRatio
+        LandscapeCustomRatio,
+        OpenWebView
     }
 }

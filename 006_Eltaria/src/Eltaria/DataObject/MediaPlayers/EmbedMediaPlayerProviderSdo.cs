@@ -51,6 +51,10 @@ namespace Eltaria.DataObject.MediaPlayers
         TikTok,
         Wedia,
         Sharepoint,
-        Brightcove
+        Brightcove,
+        GoogleDrive,
+        Native,
+        ResolutionLive,
+        Unknown
     }
 }

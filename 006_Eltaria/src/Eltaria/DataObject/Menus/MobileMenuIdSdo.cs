@@ -11,6 +11,11 @@ namespace Eltaria.DataObject.Menus
         MobileAdminInvitation = 3,
         MobileAdminAlerts = 4,
         MobileFrontWallOfFame = 5,
-        MobileFrontMediaLibrary = 6
+        MobileFrontMediaLibrary = 6,
+        MenuEntryCertificationLevel = 7,
+        MenuEntryCertifyMember = 8,
+        MenuEntryConfigureApp = 9,
+        MenuEntryCreateChallenge = 10,
+        MenuEntryCreateCompetition = 11
     }
 }

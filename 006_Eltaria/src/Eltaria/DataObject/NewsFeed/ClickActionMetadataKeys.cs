@@ -7,6 +7,7 @@ namespace Eltaria.DataObject.NewsFeed
         /// </summary>
         PostId,
         CommentId,
-        KudosAttributionId
+        KudosAttributionId,
+        RedirectId
     }
 }

@@ -8,6 +8,11 @@ namespace Eltaria.DataObject.NewsFeed
         Unknow = 0,
         PostCommented = 1,
         UscAccepted = 2,
-        KudosGiven = 3
+        KudosGiven = 3,
+        NewsFeedPostItem = 4,
+        ChatMessage = 5,
+        Community = 6,
+        Moblock = 7,
+        Share = 8
     }
 }

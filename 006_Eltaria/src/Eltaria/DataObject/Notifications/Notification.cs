@@ -77,7 +77,12 @@ public class Notification
         SupportMyCause = 21,
         Dynamic = 21,
         MediaLib = 22,
-        Global = 666
+        Global = 666,
+        CampaignMentionReceived = 23,
+        CampaignReminder = 24,
+        Moderation = 25,
+        PromptForVote = 26,
+        UploadCompleted = 27
     }
     /// <summary>
     /// This property cannot be called NotificationType, the nested enum's name, nor Type, which the

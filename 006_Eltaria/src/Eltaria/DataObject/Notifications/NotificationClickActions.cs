@@ -50,6 +50,15 @@ namespace Eltaria.DataObject.Notifications
         GoToTrustedUserAdmin = 36, // 36 <- go to trusted user page
         EditScheduledshare = 37, // 37 <- go to scheduled share page
         DisplayBonusly = 38, // 38 <go to bonusly admin page
-        ExportUserList = 39 // 39 <- go to export user list page
+        ExportUserList = 39, // 39 <- go to export user list page
+        ActivatePostNotifications = 40,
+        ClaimBadge = 41,
+        CompetitionChatMessage = 42,
+        Likes = 43,
+        Mentions = 44,
+        OpenCompetitionChat = 45,
+        OpenPost = 46,
+        Reactions = 47,
+        TryOpenLink = 48
     }
 }

@@ -12,6 +12,7 @@ namespace Eltaria.DataObject.Post
         NoCampaign = 4,
         SchedulInfoMapping = 8,
         NoUrlInTitle = 16,
-        ChainedMediaListMapping = 32
+        ChainedMediaListMapping = 32,
+        Detail = 64
     }
 }

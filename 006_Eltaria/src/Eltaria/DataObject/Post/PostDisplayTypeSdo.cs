@@ -34,6 +34,7 @@ namespace Eltaria.DataObject.Post
         UgcLinkedin = 108,
         [Display(Order = 3)] AdminPoll = 109,
         SupportMyCause = 110,
-        [Display(Order = 14)] UgcLinkedinImported = 111
+        [Display(Order = 14)] UgcLinkedinImported = 111,
+        UGC = 112
     }
 }

@@ -10,6 +10,8 @@ namespace Eltaria.DataObject.Post
         Click = 5,
         CompanyShare = 7,
         Comment = 9,
-        CopyInternalLink = 33
+        CopyInternalLink = 33,
+        Root = 34,
+        ShareOnCompanyNetworkLikEltariacopy = 35
     }
 }

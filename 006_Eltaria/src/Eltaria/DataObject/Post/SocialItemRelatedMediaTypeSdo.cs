@@ -17,6 +17,15 @@ namespace Eltaria.DataObject.Post
         Ppt,
         Folder,
         SharepointFolder,
-        GoogleDriveFolder
+        GoogleDriveFolder,
+        Infogram,
+        IssueMaker,
+        Link,
+        MediaDriveDoc,
+        Piktochart,
+        Source,
+        Vimeo,
+        Xml,
+        YouTube
     }
 }

@@ -49,6 +49,14 @@ namespace Eltaria.DataObject.PrivacySettings
         [SocAttributeTag("SettingDisplayed")]
         IsUserAnonymizeEnabled,
 
-        DaysBeforeUserAnonymize
+        DaysBeforeUserAnonymize,
+        AllowUgcContentModeration,
+        DefaultEditingAllowedDaysCount,
+        EditingPublicationAllowed,
+        NegativeContentsCanBeDeleted,
+        RuleEngineOnCreatePostEnabled,
+        ShouldDisplayMyContentsActionBar,
+        UserPostArchivingRetentionPeriod,
+        ValidatedContentsCanBeFrozen
     }
 }

@@ -6,6 +6,9 @@ namespace Eltaria.DataObject.Prognostic
         /// Winner = 0 is also the default value.
         /// </summary>
         Winner,
-        Score
+        Score,
+        ExactThreeWay,
+        Single,
+        TwoWay
     }
 }

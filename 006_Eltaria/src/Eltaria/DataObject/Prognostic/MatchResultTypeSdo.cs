@@ -8,6 +8,8 @@ namespace Eltaria.DataObject.Prognostic
         Unknown,
         Win,
         Loss,
-        Draw
+        Draw,
+        Participant,
+        Score
     }
 }

@@ -58,5 +58,10 @@ namespace Eltaria.DataObject.Push
         PostLive,
         [Description("userRequest-%s")]
         UserRequest,
+        PostPrivateOrPublic,
+        ReelPrivate,
+        Streaming,
+        System,
+        UserProfileOrPrivate
     }
 }

@@ -11,6 +11,7 @@ namespace Eltaria.DataObject.UserPublishing
         Shared = 1,
         ScheduleError = 2,
         ScheduleCancel = 3,
-        SchedulePlanned = 4
+        SchedulePlanned = 4,
+        Archived = 5
     }
 }

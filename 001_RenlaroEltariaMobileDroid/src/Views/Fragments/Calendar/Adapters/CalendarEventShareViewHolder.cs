@@ -102,7 +102,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Calendar.Adapters
 
                 // These two networks have no per-network drawable and keep the generic share icon.
                 if (shareViewModel.ShareTargetNetwork != global::Eltaria.DataObject.SocialNetwork.SocialNetworkNameSdo.MainSocial &&
-                    shareViewModel.ShareTargetNetwork != global::Eltaria.DataObject.SocialNetwork.SocialNetworkNameSdo.WechatPrivate)
+                    shareViewModel.ShareTargetNetwork != global::Eltaria.DataObject.SocialNetwork.SocialNetworkNameSdo.wechat)
                 {
                     // The resource name is built from the enum name in lower case; for example a
                     // value named Twitter gives "social_twitter_share_24dp". Every other network

@@ -129,7 +129,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat.ViewHolders
 
         private void BindEncryptedIcon(global::Eltaria.DataObject.Chat.RoomEncryptionTypeSdo encryptionType)
         {
-            EncryptedIcon.Visibility = encryptionType != global::Eltaria.DataObject.Chat.RoomEncryptionTypeSdo.None
+            EncryptedIcon.Visibility = encryptionType != global::Eltaria.DataObject.Chat.RoomEncryptionTypeSdo.ClearText
                 ? ViewStates.Visible
                 : ViewStates.Gone;
         }

@@ -93,7 +93,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat.ViewHolders
         {
             // A small-size profile image is asked for; a null or blank URL falls back to the
             // default user icon.
-            var imageUrl = ImageCdnService.Instance.GetUserProfileImage(userId, global::Eltaria.DataObject.Media.MediaSize.small);
+            var imageUrl = ImageCdnService.Instance.GetUserProfileImage(userId, global::Eltaria.DataObject.Media.MediaSize.Small);
 
             if (imageUrl.IsNotNullOrWhiteSpace())
             {

@@ -84,7 +84,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile.Adapter
                 {
                     // Item0 is treated as a UGC post; the cast below assumes every Item0 view
                     // model is a UgcUserFeedViewModel.
-                    if (userFeed.Type == global::Eltaria.DataObject.User.DetailPage.Sections.UserFeed.UserFeedItemTypeSdo.Item0)
+                    if (userFeed.Type == global::Eltaria.DataObject.User.DetailPage.Sections.UserFeed.UserFeedItemTypeSdo.Ugc)
                     {
                         var socialmediaPost = (userFeed as UgcUserFeedViewModel);
                         if (socialmediaPost.SubType == PostSocTypeSdo.Questionnaire)
@@ -125,7 +125,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile.Adapter
                         }
 
                     }
-                    else if (userFeed.Type == global::Eltaria.DataObject.User.DetailPage.Sections.UserFeed.UserFeedItemTypeSdo.Item1 || userFeed.Type == global::Eltaria.DataObject.User.DetailPage.Sections.UserFeed.UserFeedItemTypeSdo.Item4)
+                    else if (userFeed.Type == global::Eltaria.DataObject.User.DetailPage.Sections.UserFeed.UserFeedItemTypeSdo.Share || userFeed.Type == global::Eltaria.DataObject.User.DetailPage.Sections.UserFeed.UserFeedItemTypeSdo.CompanyShare)
                     {
                         var shareUserFeed = item as ShareUserFeedViewModel;
                         if (!string.IsNullOrEmpty(shareUserFeed.ImageUrl))
@@ -134,7 +134,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile.Adapter
                             viewHolder.Bind();
                         }
                     }
-                    else if (userFeed.Type == global::Eltaria.DataObject.User.DetailPage.Sections.UserFeed.UserFeedItemTypeSdo.Item2 || userFeed.Type == global::Eltaria.DataObject.User.DetailPage.Sections.UserFeed.UserFeedItemTypeSdo.Item3)
+                    else if (userFeed.Type == global::Eltaria.DataObject.User.DetailPage.Sections.UserFeed.UserFeedItemTypeSdo.Comment || userFeed.Type == global::Eltaria.DataObject.User.DetailPage.Sections.UserFeed.UserFeedItemTypeSdo.Mention)
                     {
                         var cardView = (CardView)holder.ItemView;
                         var commentUserFeed = item as CommentUserfeedViewModel;

@@ -131,7 +131,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.CreatedContent
 
 					if (ViewModel.SelectedDisplayMode != null)
 					{
-						if (ViewModel.SelectedDisplayMode.DisplayMode == MediasDisplayModeSdo.Album)
+						if (ViewModel.SelectedDisplayMode.DisplayMode == MediasDisplayModeSdo.CAROUSEL)
 						{
 							DisplaySelectedMediasAsAlbum();
 						}
@@ -162,7 +162,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.CreatedContent
 				{
 					_modeLabelLayout.Visibility = ViewStates.Visible;
 					_modeLabel.Text = ViewModel.SelectedDisplayMode.GetSwitchModeFullLabel();
-					if (ViewModel.SelectedDisplayMode.DisplayMode == MediasDisplayModeSdo.Album)
+					if (ViewModel.SelectedDisplayMode.DisplayMode == MediasDisplayModeSdo.CAROUSEL)
 					{
 						DisplaySelectedMediasAsAlbum();
 					}
@@ -219,7 +219,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.CreatedContent
 			
 			if (ViewModel != null && ViewModel.SelectedMedias.Safe().Any() && ViewModel.SelectedDisplayMode != null)
 			{
-				if (ViewModel.SelectedDisplayMode.DisplayMode == MediasDisplayModeSdo.Album)
+				if (ViewModel.SelectedDisplayMode.DisplayMode == MediasDisplayModeSdo.CAROUSEL)
 				{
 					DisplaySelectedMediasAsAlbum();
 				}

@@ -138,7 +138,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.GeneralCase
                     // adapter set there is replaced right away by the swap below.
                     if (ViewModel.SelectedDisplayMode != null)
                     {
-                        if (ViewModel.SelectedDisplayMode.DisplayMode == global::Eltaria.DataObject.Post.Share.ShareOption.MediasDisplayModeSdo.Album)
+                        if (ViewModel.SelectedDisplayMode.DisplayMode == global::Eltaria.DataObject.Post.Share.ShareOption.MediasDisplayModeSdo.CAROUSEL)
                         {
                             DisplaySelectedMediasAsAlbum();
                         }
@@ -167,7 +167,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.GeneralCase
                 {
                     _modeLabelLayout.Visibility = ViewStates.Visible;
                     _modeLabel.Text = ViewModel.SelectedDisplayMode.GetSwitchModeFullLabel();
-                    if (ViewModel.SelectedDisplayMode.DisplayMode == global::Eltaria.DataObject.Post.Share.ShareOption.MediasDisplayModeSdo.Album)
+                    if (ViewModel.SelectedDisplayMode.DisplayMode == global::Eltaria.DataObject.Post.Share.ShareOption.MediasDisplayModeSdo.CAROUSEL)
                     {
                         DisplaySelectedMediasAsAlbum();
                     }
@@ -229,7 +229,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.GeneralCase
             // the layout inflates them.
             if (ViewModel != null && ViewModel.SelectedMedias.Safe().Any() && ViewModel.SelectedDisplayMode != null)
             {
-                if (ViewModel.SelectedDisplayMode.DisplayMode == global::Eltaria.DataObject.Post.Share.ShareOption.MediasDisplayModeSdo.Album)
+                if (ViewModel.SelectedDisplayMode.DisplayMode == global::Eltaria.DataObject.Post.Share.ShareOption.MediasDisplayModeSdo.CAROUSEL)
                 {
                     DisplaySelectedMediasAsAlbum();
                 }

@@ -354,7 +354,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.Teams
             // This applies when posting as your own, or otherwise when the post's network maps to
             // a known network name. For example, 3 characters shows the label and 4 hides it.
             if ((ViewModel.IsPostAsYourOwn && commentLength < 4) ||
-                (!ViewModel.IsPostAsYourOwn && ViewModel.Post.SocialNetworkType.ToSocialNetworkNameSdo() != SocialNetworkNameSdo.Unknown && commentLength < 4))
+                (!ViewModel.IsPostAsYourOwn && ViewModel.Post.SocialNetworkType.ToSocialNetworkNameSdo() != SocialNetworkNameSdo.none && commentLength < 4))
             {
                 commentMandatoryLabel.Visibility = ViewStates.Visible;
             }

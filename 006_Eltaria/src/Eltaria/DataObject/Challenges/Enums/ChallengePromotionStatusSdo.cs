@@ -7,6 +7,7 @@ namespace Eltaria.DataObject.Challenges.Enums
         /// </summary>
         None = 0,
         SeeLater = 1,
-        NotInterested = 2
+        NotInterested = 2,
+        Viewed = 3
     }
 }

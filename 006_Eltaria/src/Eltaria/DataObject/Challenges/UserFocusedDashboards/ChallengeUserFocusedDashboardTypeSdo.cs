@@ -38,6 +38,13 @@ namespace Eltaria.DataObject.Challenges.UserFocusedDashboards
         /// <summary>
         ///  User doesn't registered to the challenge
         /// </summary>
-        UserNotRegistered
+        UserNotRegistered,
+        SimpleChart,
+        SocialActivitySummary,
+        SocialPostsSummary,
+        SocialReachSummary,
+        TopItems,
+        TopMembers,
+        UserFirstN
     }
 }

@@ -9,5 +9,7 @@ public enum OptInNotificationsTypeSdo
   OptOutPassif,
   OptInActif,
   OptInPassif,
-  OptOutForced
+  OptOutForced,
+  KnownMessage,
+  UnknownMessage
 }

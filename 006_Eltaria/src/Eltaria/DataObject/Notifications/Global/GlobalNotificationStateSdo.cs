@@ -9,6 +9,8 @@ namespace Eltaria.DataObject.Notifications.Global
         Active = 1,
         Draft = 2,
         Planned = 3,
-        Ended = 4
+        Ended = 4,
+        Demo = 5,
+        Suspended = 6
     }
 }

@@ -5,6 +5,7 @@ namespace Eltaria.DataObject.Post.Live
         /// <summary>
         /// Published is 0; the steps are listed in timeline order.
         /// </summary>
-        Published, PreLive, Live, Replay, Ended
+        Published, PreLive, Live, Replay, Ended,
+        Ready
     }
 }

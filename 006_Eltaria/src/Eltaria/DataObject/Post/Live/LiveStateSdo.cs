@@ -5,6 +5,7 @@ namespace Eltaria.DataObject.Post.Live
         /// <summary>
         /// Coming is 0 by position.
         /// </summary>
-        Coming, Live, Ended, Preview, EndedWithoutLive
+        Coming, Live, Ended, Preview, EndedWithoutLive,
+        Deactivated
     }
 }

@@ -23,6 +23,7 @@ namespace Eltaria.DataObject.SocialNetwork.Comment
         
         UnknowError,
 
-        UgcOwnerActionRequired
+        UgcOwnerActionRequired,
+        ProfanityAlbum
     }
 }

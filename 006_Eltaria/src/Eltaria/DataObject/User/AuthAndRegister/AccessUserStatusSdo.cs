@@ -14,6 +14,8 @@ namespace Eltaria.DataObject.User.AuthAndRegister
         NonVerified = 3,
         Desactivated = 4,
         DesactivatedOnAllCompanies = 5,
-        DesactivatedReactivable = 6
+        DesactivatedReactivable = 6,
+        CreatedNewAccount = 7,
+        TooManyAttemps = 8
     }
 }

@@ -20,5 +20,9 @@ public enum UserDetailPageSectionKeySdo
     Kudos = 12,
     AdditionalInformation = 13,
     Bonusly = 14,
-    Panopli = 15
+    Panopli = 15,
+    Communities = 16,
+    Contact = 17,
+    ProfileSettings = 18,
+    Skills = 19
 }

@@ -8,6 +8,7 @@ namespace Eltaria.DataObject.User.MembersDirectory
         User,
         Registration,
         Disabled,
-        LastActivity
+        LastActivity,
+        ParticipationScore
     }
 }

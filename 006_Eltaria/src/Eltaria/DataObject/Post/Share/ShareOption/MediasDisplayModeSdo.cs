@@ -19,5 +19,6 @@ namespace Eltaria.DataObject.Post.Share.ShareOption
         /// </summary>
         [Description("MediasDisplayModeSdo.CAROUSEL")]
         CAROUSEL = 1,
+        NoMedia = 2
     }
 }

@@ -5,6 +5,7 @@ namespace Eltaria.DataObject.WebAPI.ApiRequests.Moderation
     /// </summary>
     public enum ModerationResultTypeSdo
     {
-        ErrorMessage, HtmlText
+        ErrorMessage, HtmlText,
+        Blacklist
     }
 }

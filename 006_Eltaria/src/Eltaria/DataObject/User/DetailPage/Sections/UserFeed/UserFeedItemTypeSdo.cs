@@ -14,5 +14,12 @@ public enum UserFeedItemTypeSdo
     /// </summary>
     CompanyShare = 4, // Adhoc
     Kudos = 5,
-    ExternalComment = 6
+    ExternalComment = 6,
+    BonuslyReceived = 7,
+    BonuslySent = 8,
+    ImageGallery = 9,
+    Post = 10,
+    Reply = 11,
+    SimpleReaction = 12,
+    VideoGallery = 13
 }

@@ -11,6 +11,13 @@ namespace Eltaria.DataObject.WebAPI.ApiResponses.User.Content
         Idea,
         Poll,
         Audio,
-        LinkedinImported
+        LinkedinImported,
+        Article,
+        Competition,
+        Eltaria,
+        Normal,
+        NormalVideo,
+        PollForce,
+        Social
     }
 }

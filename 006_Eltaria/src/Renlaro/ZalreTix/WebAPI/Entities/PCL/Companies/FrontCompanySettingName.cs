@@ -289,5 +289,10 @@ namespace Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies
         EnableMS365Search = 419,
 
         EnabledAIGenerationForSharing = 433,
+        FacebookAutomatizationShowTextModification = 503,
+        LinkedinPostLinkSharingParameters = 504,
+        PostLinkAllowModification = 505,
+        PostUrlType = 506,
+        ShowPostLinkOptionOnShare = 507
     }
 }

@@ -510,8 +510,16 @@ namespace Renlaro.ZalreTix.WebAPI.Entities.PCL.Errors
         AuthenticationSigninMfaRequired = 405,
 
         /// <summary>
-        /// This is currently the highest value. The next new code should be 407.
+        /// The codes after this one continue from 407; the next new code should be 415.
         /// </summary>
         GetUserSynchronizationProcessImport = 406,
+        AccountUserActionForbidden = 407,
+        HttpStatusCodeForbidden = 408,
+        Unauthorized = 409,
+        UnhandledNetworkException = 410,
+        DailyReactionLimitReached = 411,
+        InstagramBusinessAccountNeeded = 412,
+        KindAlreadyUsed = 413,
+        UgcCannotBePublishedNow = 414
     }
 }

@@ -23,5 +23,8 @@ namespace Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts
         folder = 11,
         sharepointFolder = 12,
         googleDriveFolder = 13,
+        Link = 14,
+        Source = 15,
+        Xml = 16
     }
 }
