@@ -96,7 +96,7 @@ namespace Eltaria.Tests
             var forbidden = await Assert.ThrowsAsync<EltariaApiException>(() =>
                 ApiUtilities.GetMessageResultAsync<ControllerResponsePcl>(Response(HttpStatusCode.Forbidden, "ignored"), "GET", "x"));
             Assert.True(forbidden.Forbidden);
-            Assert.Equal(ApiErrorCode.Forbidden, forbidden.ApiError);
+            Assert.Equal(ApiErrorCode.HttpStatusCodeForbidden, forbidden.ApiError);
             Assert.Equal(HttpStatusCode.Forbidden, ((SimpleHttpException)forbidden.InnerException).StatusCode);
 
             var failed = await Assert.ThrowsAsync<EltariaApiException>(() =>
@@ -111,10 +111,10 @@ namespace Eltaria.Tests
         {
             Assert.Equal(ApiErrorCode.SocialExceptionTokenInvalid, EltariaApiErrorCodeHelper.GetApiErrorCode(
                 new HttpRequestException("Response status code does not indicate success: 400 (SocialExceptionTokenInvalid).")));
-            Assert.Equal(ApiErrorCode.NoConnection, EltariaApiErrorCodeHelper.GetApiErrorCode(
+            Assert.Equal(ApiErrorCode.NameResolutionFailure, EltariaApiErrorCodeHelper.GetApiErrorCode(
                 new HttpRequestException("Error: (host) NameResolutionFailure")));
-            Assert.Equal(ApiErrorCode.Unknown, EltariaApiErrorCodeHelper.GetApiErrorCode(new HttpRequestException("no parentheses")));
-            Assert.Equal(ApiErrorCode.Unknown, EltariaApiErrorCodeHelper.GetApiErrorCode(new IOException("(SocialExceptionTokenInvalid)")));
+            Assert.Equal(ApiErrorCode.UnknownError, EltariaApiErrorCodeHelper.GetApiErrorCode(new HttpRequestException("no parentheses")));
+            Assert.Equal(ApiErrorCode.UnknownError, EltariaApiErrorCodeHelper.GetApiErrorCode(new IOException("(SocialExceptionTokenInvalid)")));
 
             var unset = new EltariaApiException(new SimpleHttpException(HttpStatusCode.BadRequest, "")) { ApiErrorMessage = "SocialShareServiceNeedReconnection" };
             Assert.Equal(ApiErrorCode.SocialShareServiceNeedReconnection, EltariaApiErrorCodeHelper.GetApiErrorCode(unset));
