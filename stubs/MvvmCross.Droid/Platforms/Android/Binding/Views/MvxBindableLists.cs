@@ -1,6 +1,8 @@
 // Stands in for MvvmCross's Android side: the bindable list views. MvxListView shows its adapter's
-// ItemsSource and runs ItemClick / ItemLongClick with the clicked item; MvxLinearLayout keeps one
-// child view per item of its ItemsSource, following the source's changes.
+// ItemsSource and runs ItemClick / ItemLongClick with the clicked item; MvxSpinner shows its
+// ItemsSource and runs HandleItemSelected with the selected item (the Android stand-in has no
+// Spinner, so it is an adapter view of its own); MvxLinearLayout keeps one child view per item of
+// its ItemsSource, following the source's changes.
 using System;
 using System.Collections;
 using System.Collections.Specialized;
@@ -82,6 +84,52 @@ namespace MvvmCross.Platforms.Android.Binding.Views
                 return false;
             command.Execute(item);
             return true;
+        }
+    }
+
+    public class MvxSpinner : AdapterView<ISpinnerAdapter>
+    {
+        private ISpinnerAdapter _adapter;
+
+        public MvxSpinner(Context context, IAttributeSet attrs) : this(context, attrs, new MvxAdapter(context))
+        {
+        }
+
+        public MvxSpinner(Context context, IAttributeSet attrs, IMvxAdapter adapter) : base(context, attrs)
+        {
+            if (adapter != null)
+            {
+                adapter.ItemTemplateId = MvxAttributeHelpers.ReadListItemTemplateId(context, attrs);
+                Adapter = adapter;
+            }
+            ItemSelected += OnItemSelected;
+        }
+
+        protected MvxSpinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public override ISpinnerAdapter Adapter
+        {
+            get => _adapter;
+            set => _adapter = value;
+        }
+
+        [MvxSetToNullAfterBinding]
+        public IEnumerable ItemsSource
+        {
+            get => (Adapter as IMvxAdapter)?.ItemsSource;
+            set => ((IMvxAdapter)Adapter).ItemsSource = value;
+        }
+
+        public ICommand HandleItemSelected { get; set; }
+
+        private void OnItemSelected(object sender, ItemSelectedEventArgs e)
+        {
+            var item = (Adapter as MvxAdapter)?.GetRawItem(e.Position);
+            var command = HandleItemSelected;
+            if (command != null && command.CanExecute(item))
+                command.Execute(item);
         }
     }
 
