@@ -4,9 +4,9 @@ namespace Xamarin.Essentials
 {
     public static class ColorExtensions
     {
-        public static Android.Graphics.Color ToPlatformColor(this System.Drawing.Color color)
+        public static global::Android.Graphics.Color ToPlatformColor(this System.Drawing.Color color)
         {
-            return new Android.Graphics.Color(color.ToArgb());
+            return new global::Android.Graphics.Color(color.ToArgb());
         }
     }
 }
