@@ -1,0 +1,17 @@
+namespace Eltaria.Mobile.Common.Models.ApiExtended
+{
+    /// <summary>
+    /// A notification as the web API returns it.
+    /// </summary>
+    public class NotificationExtended : Eltaria.DataObject.Notifications.Notification
+    {
+        /// <summary>
+        /// The title and text shown for the notification, built anew on each read.
+        /// </summary>
+        public NotificationContentExtended ContentExtended => new NotificationContentExtended
+        {
+            Title = Title,
+            Content = Content
+        };
+    }
+}
