@@ -136,6 +136,7 @@ namespace Android.App
             public virtual Builder SetIcon(Android.Graphics.Drawables.Drawable icon) => this;
             public virtual Builder SetAdapter(Android.Widget.IListAdapter adapter, EventHandler<DialogClickEventArgs> handler) { buttons.Add((DialogButtonType.Neutral, null, handler)); return this; }
             public virtual Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { buttons.Add((DialogButtonType.Positive, text, handler)); return this; }
+            public virtual Builder SetPositiveButton(string text, IDialogInterfaceOnClickListener listener) => SetPositiveButton(text, (s, e) => listener?.OnClick(s as IDialogInterface, e.Which));
             public virtual Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(context?.GetString(textId), handler);
             public virtual Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { buttons.Add((DialogButtonType.Negative, text, handler)); return this; }
             public virtual Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNegativeButton(context?.GetString(textId), handler);
@@ -327,6 +328,47 @@ namespace Android.App
     public class SearchManager : Java.Lang.Object
     {
         public const string Query = "query";
+        /// <summary>No searchable configuration is read from resources: there is none.</summary>
+        public virtual SearchableInfo GetSearchableInfo(ComponentName componentName) => null;
+    }
+
+    [Register("android/app/SearchableInfo", DoNotGenerateAcw = true)]
+    public sealed class SearchableInfo : Java.Lang.Object
+    {
+    }
+
+    [Register("android/app/KeyguardManager", DoNotGenerateAcw = true)]
+    public class KeyguardManager : Java.Lang.Object
+    {
+        /// <summary>Whether the device has a lock screen; a host may set it.</summary>
+        public static bool DeviceSecure { get; set; }
+        public virtual bool IsKeyguardSecure => DeviceSecure;
+        public virtual Intent CreateConfirmDeviceCredentialIntent(Java.Lang.ICharSequence title, Java.Lang.ICharSequence description)
+            => DeviceSecure ? new Intent("android.app.action.CONFIRM_DEVICE_CREDENTIAL").PutExtra("android.app.extra.TITLE", title).PutExtra("android.app.extra.DESCRIPTION", description) : null;
+        public Intent CreateConfirmDeviceCredentialIntent(string title, string description)
+            => CreateConfirmDeviceCredentialIntent(title == null ? null : new Java.Lang.String(title), description == null ? null : new Java.Lang.String(description));
+    }
+
+    public enum Importance { Foreground = 100, ForegroundService = 125, Visible = 200, Service = 300, Cached = 400, Gone = 1000 }
+
+    [Register("android/app/ActivityManager", DoNotGenerateAcw = true)]
+    public class ActivityManager : Java.Lang.Object
+    {
+        readonly Context context;
+        public ActivityManager(Context context) { this.context = context; }
+        /// <summary>This process, the app's own, running in the foreground.</summary>
+        public virtual IList<RunningAppProcessInfo> RunningAppProcesses => new List<RunningAppProcessInfo>
+        {
+            new RunningAppProcessInfo { ProcessName = context?.PackageName ?? Application.Context?.PackageName, Pid = System.Environment.ProcessId, Importance = Importance.Foreground },
+        };
+
+        [Register("android/app/ActivityManager$RunningAppProcessInfo", DoNotGenerateAcw = true)]
+        public class RunningAppProcessInfo : Java.Lang.Object
+        {
+            public string ProcessName { get; set; }
+            public int Pid { get; set; }
+            public Importance Importance { get; set; }
+        }
     }
 
     [Register("android/app/DownloadManager", DoNotGenerateAcw = true)]

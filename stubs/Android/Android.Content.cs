@@ -14,6 +14,7 @@ namespace Android.Content
         public const string LayoutInflaterService = "layout_inflater";
         public const string NotificationService = "notification";
         public const string DownloadService = "download";
+        public const string SearchService = "search";
 
         protected Context() { }
         protected Context(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
@@ -31,6 +32,7 @@ namespace Android.Content
         public abstract Java.IO.File GetDir(string name, FileCreationMode mode);
         public abstract Res.AssetManager Assets { get; }
         public abstract Java.Lang.Object GetSystemService(string name);
+        public Java.Lang.Object GetSystemService(Java.Lang.Class serviceClass) => serviceClass?.Name == typeof(Android.App.NotificationManager).FullName ? GetSystemService(NotificationService) : null;
         public abstract void StartActivity(Intent intent);
         public abstract void StartActivity(Intent intent, Bundle options);
         public abstract ComponentName StartService(Intent service);
@@ -144,6 +146,12 @@ namespace Android.Content
             switch (name)
             {
                 case Context.LayoutInflaterService: return new Android.Views.LayoutInflater(context);
+                case Context.NotificationService: return Android.App.NotificationManager.FromContext(context);
+                case Context.SearchService: return new Android.App.SearchManager();
+                case Context.InputMethodService: return new Android.Views.InputMethods.InputMethodManager();
+                case Context.DownloadService: return new Android.App.DownloadManager();
+                case Context.KeyguardService: return new Android.App.KeyguardManager();
+                case Context.ActivityService: return new Android.App.ActivityManager(context);
                 default: return null;
             }
         }
@@ -335,6 +343,13 @@ namespace Android.Content
         public virtual Android.Net.Uri Insert(Android.Net.Uri url, ContentValues values) => null;
         public virtual int Delete(Android.Net.Uri url, string where, string[] selectionArgs) => 0;
         public virtual void NotifyChange(Android.Net.Uri uri, Android.Database.ContentObserver observer) { }
+    }
+
+    [Register("android/content/ActivityNotFoundException", DoNotGenerateAcw = true)]
+    public class ActivityNotFoundException : Java.Lang.RuntimeException
+    {
+        public ActivityNotFoundException() { }
+        public ActivityNotFoundException(string name) : base(name) { }
     }
 
     public static class ContentUris

@@ -14,7 +14,6 @@ namespace Android.Media
     public enum AudioEncoder { Default = 0, AmrNb = 1, AmrWb = 2, Aac = 3, HeAac = 4, AacEld = 5, Vorbis = 6, Opus = 7 }
     public enum MediaError { Unknown = 1, ServerDied = 100, Io = -1004, Malformed = -1007, Unsupported = -1010, TimedOut = -110 }
     public enum MediaRecorderInfo { Unknown = 1, MaxDurationReached = 800, MaxFilesizeReached = 801 }
-    public enum WakeLockFlags { Partial = 1, Full = 26, ScreenBright = 10, ScreenDim = 6 }
 
     [Register("android/media/AudioAttributes", DoNotGenerateAcw = true)]
     public sealed class AudioAttributes : Java.Lang.Object
@@ -56,7 +55,7 @@ namespace Android.Media
         public virtual void SetDataSource(Context context, Android.Net.Uri uri, IDictionary<string, string> headers) => DataSource = uri?.ToString();
         public virtual void SetDataSource(Java.IO.FileDescriptor fd) => DataSource = fd?.ToString();
         public virtual void SetAudioAttributes(AudioAttributes attributes) { }
-        public virtual void SetWakeMode(Context context, WakeLockFlags mode) { }
+        public virtual void SetWakeMode(Context context, Android.OS.WakeLockFlags mode) { }
         public virtual void SetVolume(float leftVolume, float rightVolume) { }
         public virtual void Prepare()
         {
@@ -130,12 +129,13 @@ namespace Android.Media
         public const string MetadataKeyMediaId = "android.media.metadata.MEDIA_ID";
         public const string MetadataKeyDisplayTitle = "android.media.metadata.DISPLAY_TITLE";
         public const string MetadataKeyDisplaySubtitle = "android.media.metadata.DISPLAY_SUBTITLE";
+        public const string MetadataKeyDisplayIcon = "android.media.metadata.DISPLAY_ICON";
         readonly Bundle values = new Bundle();
         public string GetString(string key) => values.GetString(key);
         public long GetLong(string key) => values.GetLong(key);
         public Android.Graphics.Bitmap GetBitmap(string key) => values.Read<Android.Graphics.Bitmap>(key, null);
         public bool ContainsKey(string key) => values.ContainsKey(key);
-        public MediaDescription Description => new MediaDescription(GetString(MetadataKeyMediaId), GetString(MetadataKeyDisplayTitle) ?? GetString(MetadataKeyTitle), GetString(MetadataKeyDisplaySubtitle) ?? GetString(MetadataKeyArtist));
+        public MediaDescription Description => new MediaDescription(GetString(MetadataKeyMediaId), GetString(MetadataKeyDisplayTitle) ?? GetString(MetadataKeyTitle), GetString(MetadataKeyDisplaySubtitle) ?? GetString(MetadataKeyArtist), GetBitmap(MetadataKeyDisplayIcon));
 
         [Register("android/media/MediaMetadata$Builder", DoNotGenerateAcw = true)]
         public sealed class Builder : Java.Lang.Object
@@ -151,7 +151,8 @@ namespace Android.Media
     [Register("android/media/MediaDescription", DoNotGenerateAcw = true)]
     public sealed class MediaDescription : Java.Lang.Object
     {
-        internal MediaDescription(string mediaId, string title, string subtitle) { MediaId = mediaId; Title = title; Subtitle = subtitle; }
+        internal MediaDescription(string mediaId, string title, string subtitle, Android.Graphics.Bitmap icon) { MediaId = mediaId; Title = title; Subtitle = subtitle; IconBitmap = icon; }
+        public Android.Graphics.Bitmap IconBitmap { get; }
         public string MediaId { get; }
         public string Title { get; }
         public string Subtitle { get; }

@@ -212,6 +212,8 @@ namespace Android.OS
         public static Message Obtain(Handler h, int what) => new Message { Target = h, What = what };
     }
 
+    [Flags] public enum WakeLockFlags { Partial = 1, ScreenDim = 6, ScreenBright = 10, Full = 26 }
+
     public enum BuildVersionCodes
     {
         Base = 1, Kitkat = 19, KitkatWatch = 20, Lollipop = 21, LollipopMr1 = 22, M = 23, N = 24, NMr1 = 25, O = 26, OMr1 = 27, P = 28, Q = 29, R = 30, S = 31, SV2 = 32, Tiramisu = 33, UpsideDownCake = 34,

@@ -97,6 +97,12 @@ namespace Android.Views.Animations
         public static Animation LoadAnimation(Context context, int id) => new AlphaAnimation(1f, 1f);
     }
 
+    [Register("android/view/animation/TranslateAnimation", DoNotGenerateAcw = true)]
+    public class TranslateAnimation : Animation
+    {
+        public TranslateAnimation(float fromXDelta, float toXDelta, float fromYDelta, float toYDelta) { }
+    }
+
     [Register("android/view/animation/AlphaAnimation", DoNotGenerateAcw = true)]
     public class AlphaAnimation : Animation
     {

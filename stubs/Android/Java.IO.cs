@@ -48,6 +48,16 @@ namespace Java.IO
         public int CompareTo(object obj) => string.CompareOrdinal(path, (obj as File)?.path);
     }
 
+    [Register("java/io/FileOutputStream", DoNotGenerateAcw = true)]
+    public class FileOutputStream : Java.Lang.Object
+    {
+        readonly System.IO.FileStream stream;
+        public FileOutputStream(File file) { stream = new System.IO.FileStream(file.AbsolutePath, System.IO.FileMode.Create); }
+        public virtual void Write(byte[] b, int off, int len) => stream.Write(b, off, len);
+        public virtual void Flush() => stream.Flush();
+        public virtual void Close() => stream.Dispose();
+    }
+
     [Register("java/io/IOException", DoNotGenerateAcw = true)]
     public class IOException : Java.Lang.Exception
     {

@@ -324,6 +324,13 @@ namespace Javax.Crypto
         }
     }
 
+    [Register("javax/crypto/IllegalBlockSizeException", DoNotGenerateAcw = true)]
+    public class IllegalBlockSizeException : Java.Security.GeneralSecurityException
+    {
+        public IllegalBlockSizeException() { }
+        public IllegalBlockSizeException(string message) : base(message) { }
+    }
+
     [Register("javax/crypto/BadPaddingException", DoNotGenerateAcw = true)]
     public class BadPaddingException : Java.Security.GeneralSecurityException
     {
@@ -416,6 +423,13 @@ namespace Android.Security.Keystore
         }
     }
 
+    [Register("android/security/keystore/UserNotAuthenticatedException", DoNotGenerateAcw = true)]
+    public class UserNotAuthenticatedException : Java.Security.InvalidKeyException
+    {
+        public UserNotAuthenticatedException() { }
+        public UserNotAuthenticatedException(string message) : base(message) { }
+    }
+
     [Register("android/security/keystore/KeyPermanentlyInvalidatedException", DoNotGenerateAcw = true)]
     public class KeyPermanentlyInvalidatedException : Java.Security.InvalidKeyException
     {
@@ -452,6 +466,21 @@ namespace Java.Lang.Reflect
 
 namespace Java.Lang
 {
+    [Register("java/lang/StringBuilder", DoNotGenerateAcw = true)]
+    public sealed class StringBuilder : Object, ICharSequence
+    {
+        readonly System.Text.StringBuilder b;
+        public StringBuilder() { b = new System.Text.StringBuilder(); }
+        public StringBuilder(string str) { b = new System.Text.StringBuilder(str); }
+        public StringBuilder Append(string str) { b.Append(str ?? "null"); return this; }
+        public char CharAt(int index) => b[index];
+        public int Length() => b.Length;
+        public ICharSequence SubSequenceFormatted(int start, int end) => new String(b.ToString(start, end - start));
+        public override string ToString() => b.ToString();
+        public IEnumerator<char> GetEnumerator() => b.ToString().GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
     [Register("java/lang/NoSuchMethodException", DoNotGenerateAcw = true)]
     public class NoSuchMethodException : Exception
     {
