@@ -59,6 +59,7 @@ namespace Android.Widget
         public virtual void SetTextSize(ComplexUnitType unit, float size) => TextSize = TypedValue.ApplyDimension(unit, size, Resources?.DisplayMetrics);
         public virtual ColorStateList TextColors { get; private set; } = ColorStateList.ValueOf(Color.Black);
         public virtual void SetTextColor(Color color) => TextColors = ColorStateList.ValueOf(color);
+        public void SetTextColor(int color) => SetTextColor(new Color(color));
         public virtual void SetTextColor(ColorStateList colors) => TextColors = colors;
         public virtual ColorStateList HintTextColors { get; private set; }
         public virtual void SetHintTextColor(Color color) => HintTextColors = ColorStateList.ValueOf(color);
