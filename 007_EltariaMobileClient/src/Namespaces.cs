@@ -26,3 +26,4 @@ namespace Eltaria.Mobile.Client.Signal.Impl { internal static class NamespaceMar
 namespace Eltaria.Mobile.Client.WebServices.Badge { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Client.WebServices.Kudos { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Client.WebServices.Post { internal static class NamespaceMarker { } }
+namespace Eltaria.Mobile.Client.Services.Content { internal static class NamespaceMarker { } }
