@@ -4,7 +4,6 @@ namespace Eltaria.Mobile.Common.Exceptions { internal static class NamespaceMark
 namespace Eltaria.Mobile.Common.Adapters { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Common.AppEvents { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Common.AppResult { internal static class NamespaceMarker { } }
-namespace Eltaria.Mobile.Common.Attributes { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Common.Caching { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Common.ClientExtensions { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Common.Constants.DataObject.Company { internal static class NamespaceMarker { } }
@@ -46,10 +45,7 @@ namespace Eltaria.Mobile.Common.Models.MessagePack.Users { internal static class
 namespace Eltaria.Mobile.Common.Models.Metadatas { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Common.Models.Posts { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Common.Models.Promotion { internal static class NamespaceMarker { } }
-namespace Eltaria.Mobile.Common.Models.Resilience { internal static class NamespaceMarker { } }
-namespace Eltaria.Mobile.Common.Models.Share { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Common.Models.Social.Facebook.Reactions { internal static class NamespaceMarker { } }
-namespace Eltaria.Mobile.Common.Models.SocialActivity { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Common.Models.Theming { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Common.Models.Ugc { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Common.Models.User.Location { internal static class NamespaceMarker { } }
@@ -91,3 +87,4 @@ namespace Eltaria.Mobile.Common.Utilities.TextParsers.Models.HashTag { internal 
 namespace Eltaria.Mobile.Common.Utilities.TextParsers.Models.Weblink { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Common.Utils { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Common.ViewModels { internal static class NamespaceMarker { } }
+namespace Eltaria.Mobile.Common.Extensions.Color { internal static class NamespaceMarker { } }
