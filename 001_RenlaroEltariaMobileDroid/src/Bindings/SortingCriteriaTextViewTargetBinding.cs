@@ -9,9 +9,9 @@ using Renlaro.Eltaria.Mobile.Droid.Helpers;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Bindings
 {
-    public class SortingCriteriaTextViewTargetBinding : MvxAndroidTargetBinding<TextView, bool?>
+    public class SortingCriteriaTextViewTargetBinding : MvxAndroidTargetBinding<Android.Widget.TextView, bool?>
     {
-        public SortingCriteriaTextViewTargetBinding(TextView target)
+        public SortingCriteriaTextViewTargetBinding(Android.Widget.TextView target)
             : base(target)
         {
         }
@@ -19,7 +19,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
         /// <summary>
         /// null is formatted the same as false.
         /// </summary>
-        protected override void SetValueImpl(TextView target, bool? value)
+        protected override void SetValueImpl(Android.Widget.TextView target, bool? value)
         {
             if (target != null)
             {

@@ -9,7 +9,7 @@ using AndroidX.RecyclerView.Widget;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters;
+using StaticBindableAdapter = Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using MvvmCross.Binding.Expression;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using Eltaria.Mobile.Theme;

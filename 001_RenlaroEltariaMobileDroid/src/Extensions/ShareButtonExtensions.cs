@@ -2,6 +2,7 @@ using Android.Content;
 using Android.Content.Res;
 using Android.Util;
 using Android.Widget;
+using Orientation = Android.Widget.Orientation;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Extensions

@@ -5,6 +5,7 @@ using AndroidX.Core.Content;
 using Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Enums;
 using Java.IO;
+using File = Java.IO.File;
 using Java.Util.Regex;
 using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Common.Services;

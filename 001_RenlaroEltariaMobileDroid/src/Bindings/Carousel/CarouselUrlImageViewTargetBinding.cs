@@ -12,13 +12,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Carousel
     /// Loads a carousel image from a URL, or the generic logo tinted with the primary theme colour
     /// on a white background.
     /// </summary>
-    public class CarouselUrlImageViewTargetBinding : MvxAndroidTargetBinding<ImageView, string>
+    public class CarouselUrlImageViewTargetBinding : MvxAndroidTargetBinding<Android.Widget.ImageView, string>
     {
-        public CarouselUrlImageViewTargetBinding(ImageView target) : base(target)
+        public CarouselUrlImageViewTargetBinding(Android.Widget.ImageView target) : base(target)
         {
         }
 
-        protected override void SetValueImpl(ImageView target, string value)
+        protected override void SetValueImpl(Android.Widget.ImageView target, string value)
         {
             if (target != null)
             {

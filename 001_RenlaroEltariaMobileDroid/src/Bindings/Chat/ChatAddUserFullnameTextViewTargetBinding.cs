@@ -9,13 +9,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Chat
     /// Renders the bound string as HTML into the label; a null value leaves whatever text the label
     /// already shows.
     /// </summary>
-    public class ChatAddUserFullnameTextViewTargetBinding : MvxAndroidTargetBinding<TextView, string>
+    public class ChatAddUserFullnameTextViewTargetBinding : MvxAndroidTargetBinding<Android.Widget.TextView, string>
     {
-        public ChatAddUserFullnameTextViewTargetBinding(TextView target) : base(target)
+        public ChatAddUserFullnameTextViewTargetBinding(Android.Widget.TextView target) : base(target)
         {
         }
 
-        protected override void SetValueImpl(TextView target, string value)
+        protected override void SetValueImpl(Android.Widget.TextView target, string value)
         {
             if (value == null)
                 return;

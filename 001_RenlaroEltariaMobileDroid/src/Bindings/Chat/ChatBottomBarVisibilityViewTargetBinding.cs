@@ -1,6 +1,7 @@
 using Android.Views;
 using Android.Views.Animations;
 using Java.Lang;
+using Object = Java.Lang.Object;
 using MvvmCross.Platforms.Android.Binding.Target;
 using Eltaria.Mobile.Core.ViewModels.Chat.Models;
 

@@ -12,13 +12,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Chat
     /// Shows the pressed mute icon when the room is muted and tints it with the theme button
     /// colour.
     /// </summary>
-    public class ChatRoomMuteImageImageViewTargetBinding : MvxAndroidTargetBinding<ImageView, bool>
+    public class ChatRoomMuteImageImageViewTargetBinding : MvxAndroidTargetBinding<Android.Widget.ImageView, bool>
     {
-        public ChatRoomMuteImageImageViewTargetBinding(ImageView target) : base(target)
+        public ChatRoomMuteImageImageViewTargetBinding(Android.Widget.ImageView target) : base(target)
         {
         }
 
-        protected override void SetValueImpl(ImageView target, bool value)
+        protected override void SetValueImpl(Android.Widget.ImageView target, bool value)
         {
             if (value)
             {

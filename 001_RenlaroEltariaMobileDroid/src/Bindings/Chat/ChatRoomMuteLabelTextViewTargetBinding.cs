@@ -10,13 +10,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Chat
     /// When muted, the label offers to unmute, otherwise it offers to mute; the text colour follows
     /// the theme.
     /// </summary>
-    public class ChatRoomMuteLabelTextViewTargetBinding : MvxAndroidTargetBinding<TextView, bool>
+    public class ChatRoomMuteLabelTextViewTargetBinding : MvxAndroidTargetBinding<Android.Widget.TextView, bool>
     {
-        public ChatRoomMuteLabelTextViewTargetBinding(TextView target) : base(target)
+        public ChatRoomMuteLabelTextViewTargetBinding(Android.Widget.TextView target) : base(target)
         {
         }
 
-        protected override void SetValueImpl(TextView target, bool value)
+        protected override void SetValueImpl(Android.Widget.TextView target, bool value)
         {
             if (value)
                 target.Text = ChatStrings.TxtUnMuteChatBtn;

@@ -11,13 +11,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Chat
     /// Unread dates are bold and also get date-time formatting; read dates only revert to normal
     /// weight.
     /// </summary>
-    public class UnreadDateTextViewTargetBinding : MvxAndroidTargetBinding<TextView, bool>
+    public class UnreadDateTextViewTargetBinding : MvxAndroidTargetBinding<Android.Widget.TextView, bool>
     {
-        public UnreadDateTextViewTargetBinding(TextView target) : base(target)
+        public UnreadDateTextViewTargetBinding(Android.Widget.TextView target) : base(target)
         {
         }
 
-        protected override void SetValueImpl(TextView target, bool value)
+        protected override void SetValueImpl(Android.Widget.TextView target, bool value)
         {
             if (value)
             {

@@ -11,13 +11,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Chat
     /// Bolds the last message preview for unread rooms at 13 sp; both states use the alternate
     /// foreground colour.
     /// </summary>
-    public class UnreadLastMessageTextViewTargetBinding : MvxAndroidTargetBinding<TextView, bool>
+    public class UnreadLastMessageTextViewTargetBinding : MvxAndroidTargetBinding<Android.Widget.TextView, bool>
     {
-        public UnreadLastMessageTextViewTargetBinding(TextView target) : base(target)
+        public UnreadLastMessageTextViewTargetBinding(Android.Widget.TextView target) : base(target)
         {
         }
 
-        protected override void SetValueImpl(TextView target, bool value)
+        protected override void SetValueImpl(Android.Widget.TextView target, bool value)
         {
             if (value)
             {

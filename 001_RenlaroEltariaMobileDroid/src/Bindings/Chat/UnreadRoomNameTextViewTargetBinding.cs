@@ -10,13 +10,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Chat
     /// <summary>
     /// Unread room names are bold and one size larger, 17 against 16.
     /// </summary>
-    public class UnreadRoomNameTextViewTargetBinding : MvxAndroidTargetBinding<TextView, bool>
+    public class UnreadRoomNameTextViewTargetBinding : MvxAndroidTargetBinding<Android.Widget.TextView, bool>
     {
-        public UnreadRoomNameTextViewTargetBinding(TextView target) : base(target)
+        public UnreadRoomNameTextViewTargetBinding(Android.Widget.TextView target) : base(target)
         {
         }
 
-        protected override void SetValueImpl(TextView target, bool value)
+        protected override void SetValueImpl(Android.Widget.TextView target, bool value)
         {
             if (value)
             {

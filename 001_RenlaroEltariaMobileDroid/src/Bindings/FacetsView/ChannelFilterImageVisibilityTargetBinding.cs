@@ -8,13 +8,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.FacetsView
     /// The inverse rule of the colour marker: the image shows when no channel type is set (null or
     /// None) and is gone for any real type.
     /// </summary>
-    public class ChannelFilterImageVisibilityTargetBinding : MvxAndroidTargetBinding<ImageView, ChannelTypeSdo?>
+    public class ChannelFilterImageVisibilityTargetBinding : MvxAndroidTargetBinding<Android.Widget.ImageView, ChannelTypeSdo?>
     {
-        public ChannelFilterImageVisibilityTargetBinding(ImageView target) : base(target)
+        public ChannelFilterImageVisibilityTargetBinding(Android.Widget.ImageView target) : base(target)
         {
         }
 
-        protected override void SetValueImpl(ImageView target, ChannelTypeSdo? value)
+        protected override void SetValueImpl(Android.Widget.ImageView target, ChannelTypeSdo? value)
         {
             if(target is not null)
             {

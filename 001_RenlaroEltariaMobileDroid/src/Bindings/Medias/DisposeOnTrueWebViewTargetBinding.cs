@@ -6,9 +6,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Medias
     /// <summary>
     /// https://www.mvvmcross.com/documentation/binding/customizing-android-target-binding
     /// </summary>
-    public class DisposeOnTrueWebViewTargetBinding : MvxAndroidTargetBinding<WebView, bool?>
+    public class DisposeOnTrueWebViewTargetBinding : MvxAndroidTargetBinding<Android.Webkit.WebView, bool?>
     {
-        public DisposeOnTrueWebViewTargetBinding(WebView target)
+        public DisposeOnTrueWebViewTargetBinding(Android.Webkit.WebView target)
             : base(target)
         {
         }
@@ -17,7 +17,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Medias
         /// Only true destroys the web view; false and null do nothing, so the same view cannot be
         /// brought back through this binding.
         /// </summary>
-        protected override void SetValueImpl(WebView target, bool? value)
+        protected override void SetValueImpl(Android.Webkit.WebView target, bool? value)
         {
             if (target != null && value.HasValue && value.Value)
             {

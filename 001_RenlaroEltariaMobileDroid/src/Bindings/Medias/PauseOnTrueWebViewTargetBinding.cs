@@ -6,9 +6,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Medias
     /// <summary>
     /// https://www.mvvmcross.com/documentation/binding/customizing-android-target-binding
     /// </summary>
-    public class PauseOnTrueWebViewTargetBinding : MvxAndroidTargetBinding<WebView, bool?>
+    public class PauseOnTrueWebViewTargetBinding : MvxAndroidTargetBinding<Android.Webkit.WebView, bool?>
     {
-        public PauseOnTrueWebViewTargetBinding(WebView target)
+        public PauseOnTrueWebViewTargetBinding(Android.Webkit.WebView target)
             : base(target)
         {
         }
@@ -16,7 +16,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Medias
         /// <summary>
         /// true resumes and false pauses the web view; null leaves it as it is.
         /// </summary>
-        protected override void SetValueImpl(WebView target, bool? value)
+        protected override void SetValueImpl(Android.Webkit.WebView target, bool? value)
         {
             if (target != null && value.HasValue)
             {

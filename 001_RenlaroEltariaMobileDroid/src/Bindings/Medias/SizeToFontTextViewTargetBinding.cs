@@ -7,9 +7,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Medias
     /// <summary>
     /// https://www.mvvmcross.com/documentation/binding/customizing-android-target-binding
     /// </summary>
-    public class SizeToFontTextViewTargetBinding: MvxAndroidTargetBinding<TextView, EltariaMediaListViewModel.SizeType?>
+    public class SizeToFontTextViewTargetBinding: MvxAndroidTargetBinding<Android.Widget.TextView, EltariaMediaListViewModel.SizeType?>
     {
-        public SizeToFontTextViewTargetBinding(TextView target)
+        public SizeToFontTextViewTargetBinding(Android.Widget.TextView target)
             : base(target)
         {
         }
@@ -18,7 +18,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Medias
         /// Sets the text size in sp from the media list size type. A null value leaves the current
         /// size untouched.
         /// </summary>
-        protected override void SetValueImpl(TextView target, EltariaMediaListViewModel.SizeType? value)
+        protected override void SetValueImpl(Android.Widget.TextView target, EltariaMediaListViewModel.SizeType? value)
         {
             if(target == null || !value.HasValue)
             {

@@ -13,9 +13,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.MvxRecyclerView
     /// <summary>
     /// https://www.mvvmcross.com/documentation/binding/customizing-android-target-binding
     /// </summary>
-    public class LayoutManagerMvxRecyclerViewTargetBinding : MvxAndroidTargetBinding<MvxRecyclerView, string>
+    public class LayoutManagerMvxRecyclerViewTargetBinding : MvxAndroidTargetBinding<MvvmCross.DroidX.RecyclerView.MvxRecyclerView, string>
     {
-        public LayoutManagerMvxRecyclerViewTargetBinding(MvxRecyclerView target)
+        public LayoutManagerMvxRecyclerViewTargetBinding(MvvmCross.DroidX.RecyclerView.MvxRecyclerView target)
             : base(target)
         {
         }
@@ -24,7 +24,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.MvxRecyclerView
         /// Expects "Type:Argument", for example "GridLayoutManager:3" for a three-column grid or
         /// "VerticalLinearLayoutManager:true" for a reversed vertical list.
         /// </summary>
-        protected override void SetValueImpl(MvxRecyclerView target, string value)
+        protected override void SetValueImpl(MvvmCross.DroidX.RecyclerView.MvxRecyclerView target, string value)
         {
             // Letters before the colon, letters or digits after it. The argument may be empty,
             // which then fails its own parse below.

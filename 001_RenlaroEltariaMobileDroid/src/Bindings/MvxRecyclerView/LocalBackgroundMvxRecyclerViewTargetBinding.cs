@@ -6,14 +6,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.MvxRecyclerView
     /// <summary>
     /// https://www.mvvmcross.com/documentation/binding/customizing-android-target-binding
     /// </summary>
-    public class LocalBackgroundMvxRecyclerViewTargetBinding : MvxAndroidTargetBinding<MvxRecyclerView, string>
+    public class LocalBackgroundMvxRecyclerViewTargetBinding : MvxAndroidTargetBinding<MvvmCross.DroidX.RecyclerView.MvxRecyclerView, string>
     {
-        public LocalBackgroundMvxRecyclerViewTargetBinding(MvxRecyclerView target)
+        public LocalBackgroundMvxRecyclerViewTargetBinding(MvvmCross.DroidX.RecyclerView.MvxRecyclerView target)
             : base(target)
         {
         }
 
-        protected override void SetValueImpl(MvxRecyclerView target, string value)
+        protected override void SetValueImpl(MvvmCross.DroidX.RecyclerView.MvxRecyclerView target, string value)
         {
         }
     }

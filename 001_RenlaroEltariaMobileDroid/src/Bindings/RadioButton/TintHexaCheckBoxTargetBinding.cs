@@ -11,9 +11,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.RadioButton
     /// <summary>
     /// https://www.mvvmcross.com/documentation/binding/customizing-android-target-binding
     /// </summary>
-    public class TintHexaCheckBoxTargetBinding : MvxAndroidTargetBinding<CheckBox, string>
+    public class TintHexaCheckBoxTargetBinding : MvxAndroidTargetBinding<Android.Widget.CheckBox, string>
     {
-        public TintHexaCheckBoxTargetBinding(CheckBox target)
+        public TintHexaCheckBoxTargetBinding(Android.Widget.CheckBox target)
             : base(target)
         {
         }
@@ -22,7 +22,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.RadioButton
         /// Applies a hex colour string as the check box button tint. Null, empty or whitespace
         /// values leave the current tint in place.
         /// </summary>
-        protected override void SetValueImpl(CheckBox target, string value)
+        protected override void SetValueImpl(Android.Widget.CheckBox target, string value)
         {
             if (target != null && value.IsNotNullOrWhiteSpace())
             {

@@ -14,13 +14,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
     /// Rebuilds the button's rounded background with a 30 px corner radius on each value: theme
     /// button colour when true, popup colour when false.
     /// </summary>
-    public class AlertButtonBackgroundColorBinding : MvxAndroidTargetBinding<Button, bool>
+    public class AlertButtonBackgroundColorBinding : MvxAndroidTargetBinding<Android.Widget.Button, bool>
     {
-        public AlertButtonBackgroundColorBinding(Button control) : base(control)
+        public AlertButtonBackgroundColorBinding(Android.Widget.Button control) : base(control)
         {
         }
 
-        protected override void SetValueImpl(Button control, bool value)
+        protected override void SetValueImpl(Android.Widget.Button control, bool value)
         {
             if (control != null)
             {

@@ -10,9 +10,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.VideoEnabledWebView
     /// <summary>
     /// https://www.mvvmcross.com/documentation/binding/customizing-android-target-binding
     /// </summary>
-    public class UrlVideoEnabledWebViewTargetBinding : MvxAndroidTargetBinding<Controls.VideoEnabledWebView.VideoEnabledWebView, string>
+    public class UrlVideoEnabledWebViewTargetBinding : MvxAndroidTargetBinding<Views.Controls.VideoEnabledWebView.VideoEnabledWebView, string>
     {
-        public UrlVideoEnabledWebViewTargetBinding(Controls.VideoEnabledWebView.VideoEnabledWebView target)
+        public UrlVideoEnabledWebViewTargetBinding(Views.Controls.VideoEnabledWebView.VideoEnabledWebView target)
             : base(target)
         {
         }
@@ -20,7 +20,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.VideoEnabledWebView
         /// <summary>
         /// Null, empty or whitespace URLs are ignored and the web view keeps its current page.
         /// </summary>
-        protected override void SetValueImpl(Controls.VideoEnabledWebView.VideoEnabledWebView target, string value)
+        protected override void SetValueImpl(Views.Controls.VideoEnabledWebView.VideoEnabledWebView target, string value)
         {
             if (target != null && value.IsNotNullOrWhiteSpace())
             {

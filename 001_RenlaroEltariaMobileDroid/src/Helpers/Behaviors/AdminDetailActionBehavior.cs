@@ -6,6 +6,7 @@ using Android.Views;
 using Android.Views.Animations;
 using AndroidX.CoordinatorLayout.Widget;
 using Java.Lang;
+using Object = Java.Lang.Object;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Behaviors
 {

@@ -7,6 +7,7 @@ using Android.Views.Animations;
 using AndroidX.CoordinatorLayout.Widget;
 using Google.Android.Material.FloatingActionButton;
 using Java.Lang;
+using Object = Java.Lang.Object;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Behaviors
 {

@@ -5,6 +5,7 @@ using AndroidX.Core.View;
 using Bumptech.Glide.Request.Target;
 using Bumptech.Glide.Request.Transition;
 using Java.Lang;
+using Object = Java.Lang.Object;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Helpers.GlideTargets
 {

@@ -3,6 +3,7 @@ using Android.Widget;
 using Bumptech.Glide.Request.Target;
 using Bumptech.Glide.Request.Transition;
 using Java.Lang;
+using Object = Java.Lang.Object;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Helpers.GlideTargets
 {
