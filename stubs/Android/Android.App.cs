@@ -229,6 +229,7 @@ namespace Android.App
         public string[] Actions { get; }
         public string[] Categories { get; set; }
         public string DataMimeType { get; set; }
+        public string DataScheme { get; set; }
         public string Label { get; set; }
     }
 

@@ -190,6 +190,7 @@ namespace Android.Content
         public const string CategoryDefault = "android.intent.category.DEFAULT";
         public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
         public const string ExtraText = "android.intent.extra.TEXT";
+        public const string ExtraStream = "android.intent.extra.STREAM";
         public const string ExtraTitle = "android.intent.extra.TITLE";
         public const string ExtraAllowMultiple = "android.intent.extra.ALLOW_MULTIPLE";
         public const string ExtraIntent = "android.intent.extra.INTENT";
@@ -253,6 +254,7 @@ namespace Android.Content
         public virtual int GetIntExtra(string name, int defaultValue) => Extras == null ? defaultValue : Extras.GetInt(name, defaultValue);
         public virtual long GetLongExtra(string name, long defaultValue) => Extras == null ? defaultValue : Extras.GetLong(name, defaultValue);
         public virtual IList<IParcelable> GetParcelableArrayListExtra(string name) => Extras?.GetParcelableArrayList(name);
+        public virtual Java.Lang.Object GetParcelableExtra(string name) => Extras?.GetParcelable(name);
         public virtual ComponentName ResolveActivity(PM.PackageManager pm) => Component;
 
         public static Intent CreateChooser(Intent target, string title) => new Intent(ActionChooser).PutExtra(ExtraIntent, target).PutExtra(ExtraTitle, title);

@@ -1,3 +1,4 @@
+using Android.Runtime;
 using Android.Graphics;
 using AndroidX.RecyclerView.Widget;
 using Eltaria.Mobile.Common.Extensions;

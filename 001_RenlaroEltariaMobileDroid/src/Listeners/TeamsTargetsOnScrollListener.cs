@@ -1,3 +1,4 @@
+using Android.Runtime;
 using System.Threading.Tasks;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;

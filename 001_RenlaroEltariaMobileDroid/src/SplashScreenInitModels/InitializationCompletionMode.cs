@@ -9,6 +9,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.SplashScreenInitModels
         Continue = 1,
         BringRootActivityToFront = 2,
         BreakOnSplashScreenForPermission = 3,
-        Nothing = 4
+        Nothing = 4,
+        /// <summary>
+        /// Another name of BreakOnSplashScreenForPermission: shared media wait for the storage
+        /// permission.
+        /// </summary>
+        Queue = BreakOnSplashScreenForPermission
     }
 }

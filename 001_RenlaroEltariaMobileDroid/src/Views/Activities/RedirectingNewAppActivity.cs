@@ -1,3 +1,5 @@
+using Android.App;
+using Android.OS;
 using Android.Content;
 using Android.Content.PM;
 using Android.Net;

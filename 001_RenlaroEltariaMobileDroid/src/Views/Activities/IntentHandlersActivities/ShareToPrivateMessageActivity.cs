@@ -1,3 +1,5 @@
+using Android.App;
+using Android.Runtime;
 using Android.Content.PM;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.SplashScreenInitModels;
