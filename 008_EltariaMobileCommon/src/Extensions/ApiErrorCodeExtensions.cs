@@ -40,5 +40,16 @@ namespace Eltaria.Mobile.Common.Extensions
         {
             return code == ApiErrorCode.SocialShareServiceCommentIsOffensive;
         }
+
+        /// <summary>
+        /// The post the action was about no longer exists.
+        /// </summary>
+        public static bool IsPostNotFound(this ApiErrorCode code)
+        {
+            return code == ApiErrorCode.SocialShareServiceSourcePostNotFound
+                   || code == ApiErrorCode.SocialLikeServiceSourcPostNotFound
+                   || code == ApiErrorCode.SocialExceptionSocialActionPostNotFound
+                   || code == ApiErrorCode.SocialExceptionPostNotFound;
+        }
     }
 }

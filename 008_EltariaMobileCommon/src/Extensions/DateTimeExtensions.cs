@@ -1,4 +1,5 @@
 using System;
+using Eltaria.Mobile.EmbeddedResources;
 
 namespace Eltaria.Mobile.Common.Extensions
 {
@@ -11,6 +12,54 @@ namespace Eltaria.Mobile.Common.Extensions
         public static string ToLiveDisplay(this DateTime date)
         {
             return date.ToLocalTime().ToString("g");
+        }
+
+        /// <summary>
+        /// How long ago a local date was, e.g. 3 hours earlier reads "3 hours ago" in the current
+        /// culture; a later date reads as "in ...".
+        /// </summary>
+        public static string TimeAgoLocal(this DateTime date)
+        {
+            return TimeAgo(DateTime.Now - date);
+        }
+
+        /// <summary>
+        /// As TimeAgoLocal, for a date in UTC.
+        /// </summary>
+        public static string TimeAgoUtc(this DateTime date)
+        {
+            return TimeAgo(DateTime.UtcNow - date);
+        }
+
+        /// <summary>
+        /// Under a minute counts seconds, under an hour minutes, under a day hours, under 30 days
+        /// days, under a year months (of 30 days), then years (of 365 days); a count of one uses
+        /// the singular text.
+        /// </summary>
+        private static string TimeAgo(TimeSpan elapsed)
+        {
+            var isPast = elapsed >= TimeSpan.Zero;
+            var span = elapsed.Duration();
+
+            if (span.TotalMinutes < 1)
+                return string.Format(isPast ? Ui.XSecondsAgo : Ui.XSecondsFromNow, (int)span.TotalSeconds);
+            if (span.TotalHours < 1)
+                return Count((int)span.TotalMinutes, isPast, Ui.OneMinuteAgo, Ui.XMinutesAgo, Ui.OneMinuteFromNow, Ui.XMinutesFromNow);
+            if (span.TotalDays < 1)
+                return Count((int)span.TotalHours, isPast, Ui.OneHourAgo, Ui.XHoursAgo, Ui.OneHourFromNow, Ui.XHoursFromNow);
+            if (span.TotalDays < 30)
+                return Count((int)span.TotalDays, isPast, Ui.OneDayAgo, Ui.XDaysAgo, Ui.OneDayFromNow, Ui.XDaysFromNow);
+            if (span.TotalDays < 365)
+                return Count((int)(span.TotalDays / 30), isPast, Ui.OneMonthAgo, Ui.XMonthsAgo, Ui.OneMonthFromNow, Ui.XMonthsFromNow);
+            return Count((int)(span.TotalDays / 365), isPast, Ui.OneYearAgo, Ui.XYearsAgo, Ui.OneYearFromNow, Ui.XYearsFromNow);
+        }
+
+        private static string Count(int count, bool isPast, string oneAgo, string manyAgo, string oneFromNow, string manyFromNow)
+        {
+            if (count == 1)
+                return isPast ? oneAgo : oneFromNow;
+
+            return string.Format(isPast ? manyAgo : manyFromNow, count);
         }
     }
 }

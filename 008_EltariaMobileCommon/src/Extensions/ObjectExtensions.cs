@@ -24,5 +24,10 @@ namespace Eltaria.Mobile.Common.Extensions
 
             return (webApiResponse as Result)?.Succeeded ?? true;
         }
+
+        public static bool IsNotSuccess(this object webApiResponse)
+        {
+            return !webApiResponse.IsSuccess();
+        }
     }
 }

@@ -1,4 +1,8 @@
 using System;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
 using Eltaria.Mobile.Common.Utilities;
 
 namespace Eltaria.Mobile.Common.Extensions
@@ -50,6 +54,64 @@ namespace Eltaria.Mobile.Common.Extensions
             }
 
             return value.Substring(0, Math.Max(0, maxLength - 3)) + "...";
+        }
+
+        public static bool IsNull(this string value)
+        {
+            return value == null;
+        }
+
+        public static bool IsNotNull(this string value)
+        {
+            return value != null;
+        }
+
+        /// <summary>
+        /// "hello world" gives "Hello world"; null and empty text come back as they are.
+        /// </summary>
+        public static string ToFirstLetterUpperCase(this string value)
+        {
+            if (string.IsNullOrEmpty(value))
+            {
+                return value;
+            }
+
+            return char.ToUpper(value[0], CultureInfo.CurrentCulture) + value.Substring(1);
+        }
+
+        /// <summary>
+        /// Case and accents are ignored on both sides, so "jose" is found in "José Ruiz". A null
+        /// text contains nothing; a null or empty term is found in any text.
+        /// </summary>
+        public static bool ContainsIgnoreCaseAndAccent(this string value, string term)
+        {
+            if (value == null)
+            {
+                return false;
+            }
+
+            return RemoveAccents(value).IndexOf(RemoveAccents(term ?? string.Empty), StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+
+        /// <summary>
+        /// The first http or https address in the text, or null when it has none.
+        /// </summary>
+        public static string ExtractFirstUrl(this string value)
+        {
+            if (string.IsNullOrEmpty(value))
+            {
+                return null;
+            }
+
+            var match = Regex.Match(value, @"https?://[^\s<>""]+", RegexOptions.IgnoreCase);
+            return match.Success ? match.Value : null;
+        }
+
+        private static string RemoveAccents(string value)
+        {
+            var decomposed = value.Normalize(NormalizationForm.FormD);
+            return new string(decomposed.Where(c => CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark).ToArray())
+                .Normalize(NormalizationForm.FormC);
         }
     }
 }

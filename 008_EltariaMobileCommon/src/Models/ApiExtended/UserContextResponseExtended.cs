@@ -3,9 +3,13 @@ using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses;
 namespace Eltaria.Mobile.Common.Models.ApiExtended
 {
     /// <summary>
-    /// The user context as the web API returns it: the user, the company, its settings.
+    /// The user context (the user, the company, its settings) and whether it was read from the
+    /// cache rather than from the web API.
     /// </summary>
-    public class UserContextResponseExtended : UserContextResponse
+    public class UserContextResponseExtended
     {
+        public UserContextResponse UserContextResponse { get; set; }
+
+        public bool FromCache { get; set; }
     }
 }

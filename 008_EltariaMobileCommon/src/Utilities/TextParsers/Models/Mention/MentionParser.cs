@@ -55,5 +55,49 @@ namespace Eltaria.Mobile.Common.Utilities.TextParsers.Models.Mention
 			parsingResult = null;
 			return false;
 		}
+
+		/// <summary>
+		/// As TryParseText, for a post's HTML detail: each mention becomes its name in bold, and
+		/// StartIndex points at the name itself, after the opening tag.
+		/// </summary>
+		public bool TryParseTextForHtmlDetail(string text, out MentionParsingResult parsingResult)
+		{
+			if (string.IsNullOrEmpty(text))
+			{
+				parsingResult = null;
+				return false;
+			}
+
+			var match = new Regex(@"\@\[(.*?)\]\(user:(.*?)\)").Match(text);
+			if (!match.Success)
+			{
+				parsingResult = null;
+				return false;
+			}
+
+			var mentions = new List<MentionInfos>();
+			var newString = new StringBuilder(text);
+			while (match.Success)
+			{
+				string name = match.Groups[1].Value;
+				int startIndex = newString.ToString().IndexOf(match.Value);
+				mentions.Add(new MentionInfos
+				{
+					StartIndex = startIndex + "<b>".Length,
+					UserFullname = name,
+					UserId = new Guid(match.Groups[2].Value)
+				});
+
+				newString.Replace(match.Value, $"<b>{name}</b>", startIndex, match.Length);
+				match = match.NextMatch();
+			}
+
+			parsingResult = new MentionParsingResult
+			{
+				Mentions = mentions,
+				ParsedString = newString.ToString()
+			};
+			return true;
+		}
 	}
 }
