@@ -889,6 +889,8 @@ namespace _Microsoft.Android.Resource.Designer
             public const int call_to_action_text = 0x7f0a017e;
             public const int call_to_action_title = 0x7f0a017f;
             public const int camera_btn = 0x7f0a0180;
+            public const int calendarDayEvent = 0x7f0a0e01;
+            public const int calendarDayText = 0x7f0a0e02;
             public const int campaignImageLayout = 0x7f0a0181;
             public const int campaignLayout = 0x7f0a0182;
             public const int campaignNameTv = 0x7f0a0183;

@@ -13,7 +13,7 @@ using AndroidX.CoordinatorLayout.Widget;
 using AndroidX.Core.Content;
 using AndroidX.Core.Widget;
 using AndroidX.RecyclerView.Widget;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Bindings.VideoEnabledWebView;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;

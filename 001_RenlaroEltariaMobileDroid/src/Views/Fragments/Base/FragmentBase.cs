@@ -1,6 +1,7 @@
 using Android.Graphics;
 using Android.OS;
 using Android.Views;
+using AndroidX.Core.View;
 using AndroidX.SwipeRefreshLayout.Widget;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
@@ -18,7 +19,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base
     /// theme background and drives the host RootActivity's menu, title and drawer lock on each
     /// start.
     /// </summary>
-    public abstract class FragmentBase : MvxFragment, IBackPressedAwareFragment
+    public abstract class FragmentBase : MvxFragment, IBackPressedAwareFragment, IMenuProvider
     {
         // Metrics
         protected abstract int FragmentId { get; }
@@ -54,6 +55,19 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base
 
             return samplingRoot;
         }
+
+        /// <summary>
+        /// The fragment is the host activity's menu provider while its view lives.
+        /// </summary>
+        public override void OnViewCreated(View view, Bundle savedInstanceState)
+        {
+            base.OnViewCreated(view, savedInstanceState);
+            Activity?.AddMenuProvider(this, ViewLifecycleOwner);
+        }
+
+        public virtual void OnCreateMenu(IMenu menu, MenuInflater menuInflater) { }
+
+        public virtual bool OnMenuItemSelected(IMenuItem menuItem) => false;
 
         public override void OnStart()
         {

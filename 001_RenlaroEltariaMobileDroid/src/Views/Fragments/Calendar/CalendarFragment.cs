@@ -235,7 +235,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Calendar
             _eventsList = View.FindViewById<MvxRecyclerView>(Resource.Id.listView);
             if (_eventsList != null)
             {
-                _eventsList.Adapter = new CalendarEventAdapter(BindingContext as IMvxAndroidBindingContext, GetStaticBindingSet(new System.Collections.Generic.Dictionary<int, Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter.StaticBindingSet>()))
+                _eventsList.Adapter = new CalendarEventAdapter(BindingContext as IMvxAndroidBindingContext, GetStaticBindingSet(new System.Collections.Generic.Dictionary<int, Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter.StaticBindingSet>()))
                 {
                     GoToEditPostCommand = ViewModel.GoToPostEditCommand,
                     GoToSharePostCommand = ViewModel.GoToPostShareCommand,
@@ -535,8 +535,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Calendar
         /// bound. Dictionary.Add throws on a duplicate key, so each layout may be registered only
         /// once.
         /// </summary>
-        System.Collections.Generic.IDictionary<int, Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter.StaticBindingSet>
-        GetStaticBindingSet(System.Collections.Generic.Dictionary<int, Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter.StaticBindingSet> bindingSetDictionnary)
+        System.Collections.Generic.IDictionary<int, Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter.StaticBindingSet>
+        GetStaticBindingSet(System.Collections.Generic.Dictionary<int, Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter.StaticBindingSet> bindingSetDictionnary)
         {
             GetEventShareBindingSet(bindingSetDictionnary);
             GetEventUgcBindingSet(bindingSetDictionnary);
@@ -545,10 +545,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Calendar
             return bindingSetDictionnary;
         }
 
-        private static void GetEventShareBindingSet(System.Collections.Generic.Dictionary<int, Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter.StaticBindingSet> staticBindingSetDictionary)
+        private static void GetEventShareBindingSet(System.Collections.Generic.Dictionary<int, Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter.StaticBindingSet> staticBindingSetDictionary)
         {
-            Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter.StaticBindingSet bindingSet =
-                new Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter.StaticBindingSet();
+            Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter.StaticBindingSet bindingSet =
+                new Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter.StaticBindingSet();
 
             bindingSet
                 .Bind<AndroidX.CardView.Widget.CardView>(Resource.Id.card_view)
@@ -610,10 +610,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Calendar
             staticBindingSetDictionary.Add(Resource.Layout.view_post_calendar_item_share, bindingSet);
         }
 
-        private static void GetEventUgcBindingSet(System.Collections.Generic.Dictionary<int, Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter.StaticBindingSet> staticBindingSetDictionary)
+        private static void GetEventUgcBindingSet(System.Collections.Generic.Dictionary<int, Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter.StaticBindingSet> staticBindingSetDictionary)
         {
-            Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter.StaticBindingSet bindingSet =
-                new Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter.StaticBindingSet();
+            Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter.StaticBindingSet bindingSet =
+                new Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter.StaticBindingSet();
             
             bindingSet
                 .Bind<AndroidX.CardView.Widget.CardView>(Resource.Id.card_view)
@@ -656,10 +656,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Calendar
             staticBindingSetDictionary.Add(Resource.Layout.view_post_calendar_item_ugc, bindingSet);
         }
 
-        private static void GetEventEmptyBindingSet(System.Collections.Generic.Dictionary<int, Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter.StaticBindingSet> staticBindingSetDictionary)
+        private static void GetEventEmptyBindingSet(System.Collections.Generic.Dictionary<int, Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter.StaticBindingSet> staticBindingSetDictionary)
         {
-            Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter.StaticBindingSet bindingSet =
-                new Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter.StaticBindingSet();
+            Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter.StaticBindingSet bindingSet =
+                new Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter.StaticBindingSet();
             
             bindingSet
                 .Bind<TextView>(Resource.Id.tvPostDate)

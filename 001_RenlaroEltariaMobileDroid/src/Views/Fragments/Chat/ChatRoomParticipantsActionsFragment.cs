@@ -4,7 +4,7 @@ using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.ChatComponent;
 using Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages;

@@ -9,7 +9,7 @@ using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.Helpers.RecyclerViewHelper;
 using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base;
 using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
 using MvvmCross.Platforms.Android.Binding.BindingContext;

@@ -7,7 +7,7 @@ using AndroidX.Activity;
 using AndroidX.Core.View;
 using AndroidX.RecyclerView.Widget;
 using Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters;
+using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Adapters;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.Helpers.BackCallbacks;

@@ -13,7 +13,7 @@ using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
 using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Adapters;
 using AndroidX.RecyclerView.Widget;
 using Android.Text;

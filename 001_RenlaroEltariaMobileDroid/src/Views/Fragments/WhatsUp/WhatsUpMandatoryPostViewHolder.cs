@@ -1,5 +1,5 @@
 using System;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Google.Android.Material.Button;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using Eltaria.Mobile.Core.ViewModels.WhatsUpPopup;

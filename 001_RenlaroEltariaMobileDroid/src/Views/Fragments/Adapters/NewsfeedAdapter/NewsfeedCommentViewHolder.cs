@@ -5,7 +5,7 @@ using Android.Widget;
 using AndroidX.CardView.Widget;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Bumptech.Glide;
 using Eltaria.DataObject.MediaDescription;
 using Eltaria.Mobile.Common;

@@ -7,7 +7,7 @@ using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.Listeners.Glide;
 using Renlaro.Eltaria.Mobile.Droid.Views.Animations;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Bumptech.Glide.Load.Engine;
 using Google.Android.Material.Button;
 using MvvmCross.DroidX.RecyclerView;

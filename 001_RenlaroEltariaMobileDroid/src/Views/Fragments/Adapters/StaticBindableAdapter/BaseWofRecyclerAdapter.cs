@@ -15,8 +15,9 @@ using Eltaria.Mobile.Core.Services.Theme;
 using Eltaria.Mobile.Core.ViewModels.Badges;
 using Eltaria.Mobile.Theme;
 using WallOfFameDetailUserViewModel = Eltaria.Mobile.Core.ViewModels.Badges.WallOfFameDetailUserViewModel;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 
-namespace Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter
+namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter
 {
     [Register("Renlaro.eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.BaseWofRecyclerAdapter")]
     public class BaseWofRecyclerAdapter : StaticBindableRecyclerAdapter

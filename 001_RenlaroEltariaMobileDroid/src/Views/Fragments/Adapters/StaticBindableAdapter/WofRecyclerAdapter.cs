@@ -6,8 +6,9 @@ using AndroidX.RecyclerView.Widget;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using Eltaria.DataObject.WallOfFame.Theme;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 
-namespace Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter
+namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter
 {
     [Register("Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.WofRecyclerAdapter")]
     public class WofRecyclerAdapter : BaseWofRecyclerAdapter

@@ -13,8 +13,9 @@ using MvvmCross.Platforms.Android.Binding.BindingContext;
 using Eltaria.DataObject.WallOfFame.Theme;
 using Eltaria.Mobile.Core.Services.Theme;
 using Eltaria.Mobile.Theme;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 
-namespace Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter
+namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter
 {
     [Register("Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.WofRecyclerBadgesAdapter")]
     public class WofRecyclerBadgesAdapter : BaseWofRecyclerAdapter

@@ -2,7 +2,7 @@ using System;
 using Android.Graphics;
 using Android.Views;
 using Android.Widget;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Bindings.Generic;
 using Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView;
 using Renlaro.Eltaria.Mobile.Droid.Converters;

@@ -4,7 +4,7 @@ using Android.Graphics;
 using Android.Views;
 using Android.Widget;
 using AndroidX.Core.Content;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView;
 using Renlaro.Eltaria.Mobile.Droid.Converters;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;

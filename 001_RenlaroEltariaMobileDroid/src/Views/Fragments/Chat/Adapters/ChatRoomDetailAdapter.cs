@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Android.Graphics.Drawables;
 using Android.Views;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat.ViewHolders;
 using MvvmCross.Commands;
 using MvvmCross.Platforms.Android.Binding.BindingContext;

@@ -5,7 +5,7 @@ using MvvmCross.Binding.Attributes;
 using MvvmCross.Binding.Bindings.Target.Construction;
 using MvvmCross.Commands;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Eltaria.Mobile.Core.ViewModels.Chat;
 using Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels;
 using Eltaria.DataObject.User;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Android.Views;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using AndroidX.RecyclerView.Widget;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using Eltaria.Mobile.Common;

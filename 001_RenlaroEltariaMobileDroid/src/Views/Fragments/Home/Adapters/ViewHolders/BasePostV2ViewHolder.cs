@@ -15,7 +15,7 @@ using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.Listeners.Glide;
 using Renlaro.Eltaria.Mobile.Droid.Views.Animations;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Helpers;
 using Bumptech.Glide.Load.Resource.Gif;
 using Google.Android.Material.Button;

@@ -14,7 +14,7 @@ using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Listeners.Glide;
 using Renlaro.Eltaria.Mobile.Droid.Views.Animations;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Helpers;
 using Google.Android.Material.Button;
 using Java.Lang;

@@ -11,7 +11,7 @@ using Renlaro.Eltaria.Mobile.Droid.Controls.Wall;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Views.Animations;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Helpers;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using Eltaria.Mobile.Common.Services;

@@ -1,7 +1,7 @@
 using System;
 using Android.Views;
 using Android.Widget;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Image;
 using MvvmCross.Platforms.Android.Binding.BindingContext;

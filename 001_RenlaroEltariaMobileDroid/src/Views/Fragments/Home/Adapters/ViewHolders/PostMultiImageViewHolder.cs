@@ -8,7 +8,7 @@ using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using AndroidX.CardView.Widget;
 using AndroidX.RecyclerView.Widget;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;

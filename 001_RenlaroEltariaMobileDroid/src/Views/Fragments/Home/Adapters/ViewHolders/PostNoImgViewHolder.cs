@@ -2,7 +2,7 @@ using System;
 using Android.Views;
 using Android.Widget;
 using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels;
 using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels.SubMoblockViewModels;

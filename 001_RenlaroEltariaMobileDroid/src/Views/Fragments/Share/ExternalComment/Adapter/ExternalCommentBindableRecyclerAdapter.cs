@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Android.Views;
 using AndroidX.RecyclerView.Widget;
-using Renlaro.eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.ExternalComment.Model;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.ExternalComment.ViewHolder;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
