@@ -505,6 +505,10 @@ namespace _Microsoft.Android.Resource.Designer
         }
         public static partial class Id
         {
+            public const int messageInput = 0x7f0a0f01;
+            public const int messageSendButton = 0x7f0a0f02;
+            public const int attachmentButton = 0x7f0a0f03;
+            public const int messageInputAudio = 0x7f0a0f04;
             public const int AdminAnnouncementCardView = 0x7f0a0001;
             public const int AdminWallRelativeLayout = 0x7f0a0002;
             public const int AnimationView = 0x7f0a0003;
@@ -885,12 +889,12 @@ namespace _Microsoft.Android.Resource.Designer
             public const int button_read = 0x7f0a017a;
             public const int button_reject = 0x7f0a017b;
             public const int button_unauthorized_network = 0x7f0a017c;
+            public const int calendarDayEvent = 0x7f0a0e01;
+            public const int calendarDayText = 0x7f0a0e02;
             public const int calendarView = 0x7f0a017d;
             public const int call_to_action_text = 0x7f0a017e;
             public const int call_to_action_title = 0x7f0a017f;
             public const int camera_btn = 0x7f0a0180;
-            public const int calendarDayEvent = 0x7f0a0e01;
-            public const int calendarDayText = 0x7f0a0e02;
             public const int campaignImageLayout = 0x7f0a0181;
             public const int campaignLayout = 0x7f0a0182;
             public const int campaignNameTv = 0x7f0a0183;
@@ -3011,6 +3015,7 @@ namespace _Microsoft.Android.Resource.Designer
         }
         public static partial class Layout
         {
+            public const int view_message_input = 0x7f0d0f01;
             public const int Adapter_Body_Pdf_Carousel_View_Model = 0x7f0d0001;
             public const int Adapter_Container_Empty_Post_Post = 0x7f0d0002;
             public const int Adapter_Container_Empty_Post_Share = 0x7f0d0003;
@@ -3757,6 +3762,27 @@ namespace _Microsoft.Android.Resource.Designer
             public static readonly int[] RoundedConstraintLayout = new int[] { 2130968834 };
             public const int RoundedConstraintLayout_cornerRadius = 0;
             public static readonly int[] StickyScrollView = new int[] { 2130968836 };
+            public static readonly int[] DialogMessagesRecyclerView = new int[] { 2130969088, 2130969089, 2130969090, 2130969091, 2130969092, 2130969093, 2130969094, 2130969095, 2130969096, 2130969097, 2130969098, 2130969099, 2130969100, 2130969101 };
+            public const int DialogMessagesRecyclerView_headerLayout = 0;
+            public const int DialogMessagesRecyclerView_incomingAvatarWidth = 1;
+            public const int DialogMessagesRecyclerView_incomingAvatarHeight = 2;
+            public const int DialogMessagesRecyclerView_incomingBubblePaddingTop = 3;
+            public const int DialogMessagesRecyclerView_incomingBubblePaddingBottom = 4;
+            public const int DialogMessagesRecyclerView_reactionsBubblePaddingLeft = 5;
+            public const int DialogMessagesRecyclerView_reactionsBubblePaddingTop = 6;
+            public const int DialogMessagesRecyclerView_reactionsBubblePaddingRight = 7;
+            public const int DialogMessagesRecyclerView_reactionsBubblePaddingBottom = 8;
+            public const int DialogMessagesRecyclerView_incomingReactionsBubbleDrawable = 9;
+            public const int DialogMessagesRecyclerView_outcomingReactionsBubbleDrawable = 10;
+            public const int DialogMessagesRecyclerView_textAutoLink = 11;
+            public const int DialogMessagesRecyclerView_incomingTextLinkColor = 12;
+            public const int DialogMessagesRecyclerView_outcomingTextLinkColor = 13;
+            public static readonly int[] MvxDialogsRecyclerView = new int[] { 2130969120, 2130969121, 2130969122, 2130969123, 2130969124 };
+            public const int MvxDialogsRecyclerView_dialogAvatarWidth = 0;
+            public const int MvxDialogsRecyclerView_dialogAvatarHeight = 1;
+            public const int MvxDialogsRecyclerView_dialogMessageAvatarEnabled = 2;
+            public const int MvxDialogsRecyclerView_dialogMessageAvatarWidth = 3;
+            public const int MvxDialogsRecyclerView_dialogMessageAvatarHeight = 4;
         }
     }
 }

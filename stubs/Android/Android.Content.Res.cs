@@ -167,6 +167,10 @@ namespace Android.Content.PM
         internal static readonly PackageManager Default = new PackageManager();
         /// <summary>Packages a host says are installed.</summary>
         public static readonly HashSet<string> InstalledPackages = new HashSet<string>();
+        public const string FeatureCameraAny = "android.hardware.camera.any";
+        /// <summary>Features a host says the device has.</summary>
+        public static readonly HashSet<string> SystemFeatures = new HashSet<string>();
+        public virtual bool HasSystemFeature(string name) => SystemFeatures.Contains(name);
         readonly Dictionary<string, ComponentEnabledState> componentStates = new Dictionary<string, ComponentEnabledState>();
         public virtual void SetComponentEnabledSetting(ComponentName componentName, ComponentEnabledState newState, ComponentEnableOption flags) { lock (componentStates) componentStates[componentName.FlattenToString()] = newState; }
 

@@ -91,6 +91,8 @@ namespace Android.Provider
 
     public static class MediaStore
     {
+        public const string ActionImageCapture = "android.media.action.IMAGE_CAPTURE";
+        public const string ExtraOutput = "output";
 
         public interface IMediaColumns
         {

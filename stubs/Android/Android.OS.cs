@@ -248,6 +248,8 @@ namespace Android.OS
         public const string MediaMounted = "mounted";
         public static string DirectoryDownloads = "Download";
         public static string DirectoryMovies = "Movies";
+        public static string DirectoryPictures = "Pictures";
+        public static Java.IO.File GetExternalStoragePublicDirectory(string type) => new Java.IO.File(ExternalStorageDirectory, type);
         public static Java.IO.File ExternalStorageDirectory => new Java.IO.File(Path.Combine(Android.Content.ContextWrapper.DataDirectory, "sdcard"));
         public static Java.IO.File DataDirectory => new Java.IO.File(Android.Content.ContextWrapper.DataDirectory);
     }

@@ -111,7 +111,7 @@ namespace Android.Views.Animations
         protected override void ApplyTransformation(float interpolatedTime, Transformation t) => t.Alpha = from + (to - from) * interpolatedTime;
     }
 
-    public class LinearInterpolator : Java.Lang.Object, IInterpolator { public float GetInterpolation(float input) => input; }
+    public class LinearInterpolator : Java.Lang.Object, IInterpolator { public virtual float GetInterpolation(float input) => input; }
     public class AccelerateInterpolator : Java.Lang.Object, IInterpolator { public float GetInterpolation(float input) => input * input; }
     public class DecelerateInterpolator : Java.Lang.Object, IInterpolator
     {

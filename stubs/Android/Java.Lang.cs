@@ -356,7 +356,7 @@ namespace Java.Interop
         public string Name { get; set; }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
+    [AttributeUsage(AttributeTargets.Method)]
     public sealed class ExportFieldAttribute : Attribute
     {
         public ExportFieldAttribute(string name) { Name = name; }

@@ -11,6 +11,12 @@ namespace AndroidX.Core.Content
         public static int GetColor(Context context, int id) => context.GetColor(id);
         public static Drawable GetDrawable(Context context, int id) => context.GetDrawable(id);
     }
+
+    /// <summary>Shares an app file under a content uri of the provider's authority.</summary>
+    public class FileProvider : Java.Lang.Object
+    {
+        public static Android.Net.Uri GetUriForFile(Context context, string authority, Java.IO.File file) => Android.Net.Uri.Parse("content://" + authority + "/" + file.Name);
+    }
 }
 
 namespace AndroidX.Core.Content.Resources

@@ -12,6 +12,7 @@ using Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Listener;
 using Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Ui;
 
 using Java.Lang.Ref;
+using WeakReference = Java.Lang.Ref.WeakReference;
 
 using Eltaria.Mobile.Common.Extensions;
 

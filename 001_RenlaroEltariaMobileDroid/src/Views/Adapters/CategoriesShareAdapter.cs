@@ -3,6 +3,7 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Java.Lang;
+using Object = Java.Lang.Object;
 using System.Collections.Generic;
 using Eltaria.Mobile.Common;
 using Eltaria.DataObject.ChannelCategory;

@@ -4,6 +4,7 @@ using Android.Views;
 using Android.Widget;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls;
 using Java.Lang;
+using Object = Java.Lang.Object;
 using Eltaria.DataObject.Channel;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Adapters

@@ -11,7 +11,7 @@ using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.Helpers.RecyclerViewHelper;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base;
-using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Commands;
 using MvvmCross.Platforms.Android.Binding.BindingContext;

@@ -23,8 +23,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Internal.Entity
 
         bool CheckType(MimeType type, ContentResolver contentResolver);
 
-        AndroidX.Uri GetUri();
+        Android.Net.Uri GetUri();
 
-        AndroidX.Uri GetHdUri();
+        Android.Net.Uri GetHdUri();
     }
 }

@@ -2,6 +2,7 @@ using System.Linq;
 using System.Collections.Generic;
 using Android.Content;
 using Android.Net;
+using Uri = Android.Net.Uri;
 using Android.OS;
 using Java.Lang;
 using Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Internal.Entity;

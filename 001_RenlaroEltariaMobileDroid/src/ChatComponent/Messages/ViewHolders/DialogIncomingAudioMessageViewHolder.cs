@@ -22,7 +22,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
     /// waveform driven by the message's player view model.
     /// </summary>
     [AndroidNative.Runtime.Register("renlaro.eltaria.mobile.droid.chatcomponent.messages.viewholders.DialogIncomingAudioMessageViewHolder")]
-    public class DialogIncomingAudioMessageViewHolder : BaseDialogIncomingViewHolder, Models.IOnViewHolderRecycled
+    public class DialogIncomingAudioMessageViewHolder : BaseDialogIncomingViewHolder, Droid.Models.IOnViewHolderRecycled
     {
         private TextView _audioDurationView;
         private RecyclerView _audioWaveView;

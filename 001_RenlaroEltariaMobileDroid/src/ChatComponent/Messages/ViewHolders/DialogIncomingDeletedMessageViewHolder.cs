@@ -12,7 +12,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
     #region IncomingDeletedViewHolder
 
     [AndroidNative.Runtime.Register("renlaro.eltaria.mobile.droid.chatcomponent.messages.viewholders.DialogIncomingDeletedMessageViewHolder")]
-    public class DialogIncomingDeletedMessageViewHolder : BaseDialogIncomingViewHolder, Models.IOnViewHolderRecycled
+    public class DialogIncomingDeletedMessageViewHolder : BaseDialogIncomingViewHolder, Droid.Models.IOnViewHolderRecycled
     {
         /// <summary>
         /// Label showing the deleted-message notice; its text comes from the message view model

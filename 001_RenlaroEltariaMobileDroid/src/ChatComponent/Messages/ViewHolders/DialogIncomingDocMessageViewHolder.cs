@@ -25,7 +25,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
     /// name, and a download on tap.
     /// </summary>
     [AndroidNative.Runtime.Register("renlaro.eltaria.mobile.droid.chatcomponent.messages.viewholders.DialogIncomingDocMessageViewHolder")]
-    public class DialogIncomingDocMessageViewHolder : BaseDialogIncomingViewHolder, Models.IOnViewHolderRecycled
+    public class DialogIncomingDocMessageViewHolder : BaseDialogIncomingViewHolder, Droid.Models.IOnViewHolderRecycled
     {
         private TextView _fileNameView;
         private ImageView _imageView;

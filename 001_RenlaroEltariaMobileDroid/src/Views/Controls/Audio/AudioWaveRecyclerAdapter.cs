@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Android.Content.Res;
 using Android.Graphics;
 using Android.Graphics.Drawables;
@@ -64,6 +65,26 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Audio
                     return 0;
                 }
             }
+        }
+
+        /// <summary>
+        /// Each bar is as high as its sample against the loudest one shown: the loudest fills the
+        /// wave's height, silence keeps a one-pixel bar.
+        /// </summary>
+        public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
+        {
+            var samples = _items ?? _sourceItems;
+            if (samples == null || position < 0 || position >= samples.Count)
+                return;
+
+            var loudest = System.Math.Max(1, samples.Max());
+            var fullHeight = (holder.ItemView.Parent as View)?.Height ?? 0;
+            if (fullHeight <= 0)
+                fullHeight = (int)(24 * holder.ItemView.Context.Resources.DisplayMetrics.Density);
+
+            var layoutParams = holder.ItemView.LayoutParameters ?? new ViewGroup.LayoutParams(ViewGroup.LayoutParams.WrapContent, 0);
+            layoutParams.Height = System.Math.Max(1, (int)((long)System.Math.Max(0, samples[position]) * fullHeight / loudest));
+            holder.ItemView.LayoutParameters = layoutParams;
         }
 
         public void UpdateData(List<int> data)

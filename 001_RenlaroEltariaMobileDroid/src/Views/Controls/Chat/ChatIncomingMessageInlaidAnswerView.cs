@@ -22,6 +22,7 @@ using Renlaro.Eltaria.Mobile.Droid.TextParsers.Mention;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Layout;
 using MvvmCross.Base;
 using MvvmCross.Binding;
+using MvvmCross.Binding.Attributes;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Exceptions;
 using MvvmCross.Platforms.Android.Binding.BindingContext;

@@ -1,5 +1,6 @@
 using Android.App;
 using Android.Net;
+using Uri = Android.Net.Uri;
 using Android.Webkit;
 using Renlaro.Eltaria.Mobile.Droid.Messenging.Messages;
 using Eltaria.Mobile.Common.Services;

@@ -1,5 +1,6 @@
 using Android.Content;
 using Android.Graphics;
+using Path = Android.Graphics.Path;
 using Android.Runtime;
 using Android.Util;
 using Android.Widget;
