@@ -173,3 +173,4 @@ namespace Renlaro.ZalreTix.WebAPI.Entities.PCL.WebApi { internal static class Na
 namespace Renlaro.ZalreTix.WebAPI.Entities.Portable.Library.Authentication { internal static class NamespaceMarker { } }
 namespace Renlaro.ZalreTix.WebAPI.Entities.Portable.Library.Chat { internal static class NamespaceMarker { } }
 namespace Renlaro.ZalreTix.WebAPI.Entities.Portable.Library.Search { internal static class NamespaceMarker { } }
+namespace Renlaro.ZalreTix.Resources { internal static class NamespaceMarker { } }
