@@ -86,21 +86,21 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 
         /// <summary>
         /// Builds the flat list in one pass. For two groups A (2 messages) and B (1 message) the
-        /// result is A1, A2, header A, B1, header B, which is 5 entries. A null messages sequence
+        /// result is A1, A2, header A, B1, header B, which is 5 entries. A null groups sequence
         /// gives an empty list.
         /// </summary>
-        public DialogMessagesRecyclerViewAdapter(IEnumerable<IMessageGroup> messages)
+        public DialogMessagesRecyclerViewAdapter(IEnumerable<IMessageGroup> groups)
         {
             var itemDataContextWithHeaders = new List<BaseMessageItem>();
 
-            foreach (var section in messages.Safe())
+            foreach (var section in groups.Safe())
             {
                 itemDataContextWithHeaders.AddRange(section.Items.Select(
                     m => new MessageItem(m)));
                 itemDataContextWithHeaders.Add(new HeaderMessageItem(section));
             }
 
-            _source = messages;
+            _source = groups;
             Messages = itemDataContextWithHeaders;
 
             // Live updates are only received when the source raises collection events. A plain

@@ -25,37 +25,37 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                     // the first match.
                     if (item.ContainsImage || item.GifViewModel != null)
                     {
-                        return Resource.Layout.item_chat_in_image;
+                        return Resource.Layout.chat_message_item_incoming_image;
                     }
                     else if (item.ContainsAudio)
                     {
-                        return Resource.Layout.item_chat_in_audio;
+                        return Resource.Layout.chat_message_item_incoming_audio;
                     }
                     else if (item.ContainsFile)
                     {
-                        return Resource.Layout.item_chat_in_file;
+                        return Resource.Layout.chat_message_item_incoming_doc;
                     }
 
-                    return Resource.Layout.item_chat_in_message;
+                    return Resource.Layout.chat_message_item_incoming;
 
                 case ChatDialogMessageType.Outcoming:
                     if (item.ContainsImage || item.GifViewModel != null)
                     {
-                        return Resource.Layout.item_chat_out_image;
+                        return Resource.Layout.chat_message_item_outcoming_image;
                     }
                     else if (item.ContainsAudio)
                     {
-                        return Resource.Layout.item_chat_out_audio;
+                        return Resource.Layout.chat_message_item_outcoming_audio;
                     }
                     else if (item.ContainsFile)
                     {
-                        return Resource.Layout.item_chat_out_file;
+                        return Resource.Layout.chat_message_item_outcoming_doc;
                     }
 
-                    return Resource.Layout.item_chat_out_message;
+                    return Resource.Layout.chat_message_item_outcoming;
 
                 case ChatDialogMessageType.System:
-                    return Resource.Layout.item_message_system_centered;
+                    return Resource.Layout.chat_message_item_system;
 
                 // Any other message type falls back to the generic bubble layout.
                 default:
