@@ -15,6 +15,7 @@ namespace Android.Content
         public const string NotificationService = "notification";
         public const string DownloadService = "download";
         public const string SearchService = "search";
+        public const string VibratorService = "vibrator";
 
         protected Context() { }
         protected Context(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
@@ -152,6 +153,7 @@ namespace Android.Content
                 case Context.DownloadService: return new Android.App.DownloadManager();
                 case Context.KeyguardService: return new Android.App.KeyguardManager();
                 case Context.ActivityService: return new Android.App.ActivityManager(context);
+                case Context.VibratorService: return new Android.OS.Vibrator();
                 default: return null;
             }
         }
@@ -191,6 +193,8 @@ namespace Android.Content
         public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
         public const string ExtraText = "android.intent.extra.TEXT";
         public const string ExtraStream = "android.intent.extra.STREAM";
+        public const string ExtraSubject = "android.intent.extra.SUBJECT";
+        public const string ExtraEmail = "android.intent.extra.EMAIL";
         public const string ExtraTitle = "android.intent.extra.TITLE";
         public const string ExtraAllowMultiple = "android.intent.extra.ALLOW_MULTIPLE";
         public const string ExtraIntent = "android.intent.extra.INTENT";
@@ -227,6 +231,7 @@ namespace Android.Content
         Bundle E => Extras ??= new Bundle();
 
         public virtual Intent SetAction(string action) { Action = action; return this; }
+        public virtual Intent SetType(string type) { Type = type; return this; }
         public virtual Intent SetData(Android.Net.Uri data) { Data = data; return this; }
         public virtual Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public virtual Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }

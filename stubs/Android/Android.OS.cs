@@ -304,4 +304,12 @@ namespace Android.OS
     public class Binder : Java.Lang.Object, IBinder
     {
     }
+
+    // The device's vibrator: it keeps how long it was last asked to vibrate.
+    [Register("android/os/Vibrator", DoNotGenerateAcw = true)]
+    public class Vibrator : Java.Lang.Object
+    {
+        public long LastVibration { get; private set; }
+        public virtual void Vibrate(long milliseconds) => LastVibration = milliseconds;
+    }
 }
