@@ -86,7 +86,7 @@ using AndroidX.CardView.Widget;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.ViewPager.Widget;
 using Renlaro.Eltaria.Mobile.Droid.Bindings.Categories;
-using Renlaro.Eltaria.Mobile.Droid.Badge;
+using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Badge;
 using Renlaro.Eltaria.Mobile.Droid.TextParsers.Strong;
 using Renlaro.Eltaria.Mobile.Droid.TextParsers.SpanDate;
 using Google.Android.Material.FloatingActionButton;

@@ -54,6 +54,21 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.CustomTabWebBrowserT
             }
         }
 
+        /// <summary>
+        /// With forceExternalBrowser the page opens in the device's browser, not in a custom tab.
+        /// </summary>
+        public void ShowWebPage(string url, bool forceExternalBrowser)
+        {
+            var activity = AndroidService.Instance.CurrentTopActivity?.Activity;
+            if (!forceExternalBrowser || activity == null)
+            {
+                ShowWebPage(url);
+                return;
+            }
+
+            activity.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(url)));
+        }
+
         public void OpenApp(string url, string fallbackUrl)
         {
             var isAppOpened = false;

@@ -6,6 +6,7 @@ using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Common.Models.Share;
 using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.CrossPlugins.ExternalShare;
+using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
 
 namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.ExternalShare
@@ -13,6 +14,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.ExternalShare
     public class WechatClient : IWechatClient
     {
         const int TimelineScene = 1;
+
+        public Task<bool> IsInstalled()
+        {
+            return Task.FromResult(AndroidService.Instance.Context.IsApplicationAvailable("com.tencent.mm"));
+        }
 
         public async Task<bool> ShareOnMoments(PostSharePreview preview, string socFmUrl)
         {

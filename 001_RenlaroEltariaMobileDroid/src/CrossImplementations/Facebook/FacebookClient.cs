@@ -18,6 +18,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Facebook
 	{
 		public Guid PostId {get; set;}
 
+		public bool IsInstalled()
+		{
+			return AndroidService.Instance.Context.IsApplicationAvailable("com.facebook.katana");
+		}
+
 		public void ShareLink(string url, Guid postId, string code, Type viewModelFromType)
 		{
 			if(string.IsNullOrEmpty(url))

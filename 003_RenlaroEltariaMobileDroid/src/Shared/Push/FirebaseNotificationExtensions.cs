@@ -14,7 +14,7 @@ using Eltaria.Notifications.ToastEngine.Core;
 using Eltaria.Mobile.Common.Services;
 using Android.Content;
 using Android.Media;
-using Renlaro.Eltaria.Mobile.Droid.Badge;
+using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Badge;
 using Renlaro.Eltaria.Mobile.Droid.Services;
 using Renlaro.Eltaria.Mobile.Droid.Shared.NotificationBuilders;
 using Eltaria.Mobile.Common;

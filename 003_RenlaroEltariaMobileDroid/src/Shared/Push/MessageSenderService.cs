@@ -9,7 +9,7 @@ using Android.Media;
 using Android.OS;
 using Android.Runtime;
 using Android.Service.Notification;
-using Renlaro.Eltaria.Mobile.Droid.Badge;
+using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Badge;
 using Renlaro.Eltaria.Mobile.Droid.Shared.NotificationBuilders;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Configuration;

@@ -4,7 +4,7 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
-using Renlaro.Eltaria.Mobile.Droid.Badge;
+using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Badge;
 using Renlaro.Eltaria.Mobile.Droid.Shared.Push;
 using Eltaria.Mobile.Client;
 using Eltaria.Mobile.Common;
