@@ -3044,6 +3044,12 @@ namespace _Microsoft.Android.Resource.Designer
             public const int CampaignHeaderView = 0x7f0d001a;
             public const int ChannelsAndCategoriesActionSheet = 0x7f0d001b;
             public const int ChatOutcomingMessageInlaidAnswerView = 0x7f0d001c;
+            public const int ChatShareDialogItemView = 0x7f0d0e01;
+            public const int ChatShareLinkEditTextItemView = 0x7f0d0e02;
+            public const int ChatShareLinkPreviewItemView = 0x7f0d0e03;
+            public const int ChatShareSeparatorItemView = 0x7f0d0e04;
+            public const int ChatShareSubHeaderItemView = 0x7f0d0e05;
+            public const int ChatShareUserItemView = 0x7f0d0e06;
             public const int CommentControl = 0x7f0d001d;
             public const int CompositeTagFacetsItemHeader = 0x7f0d001e;
             public const int ConsentItem = 0x7f0d001f;

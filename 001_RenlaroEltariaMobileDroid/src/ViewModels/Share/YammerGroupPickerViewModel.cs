@@ -9,7 +9,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ViewModels.Share
     /// <summary>
     /// Picker that hands the chosen group back to its parent and then asks for the modal to close.
     /// </summary>
-    public class YammerGroupPickerViewModel : OldBaseViewModel
+    public class YammerGroupPickerViewModel : BaseViewModel
     {
         /// <summary>
         /// Parameterless constructor leaves Parent null; selecting a group then throws until Parent

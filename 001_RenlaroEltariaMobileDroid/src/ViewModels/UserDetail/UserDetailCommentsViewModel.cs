@@ -17,7 +17,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ViewModels.UserDetail
     /// <summary>
     /// Latest-comments tab of a colleague's detail page.
     /// </summary>
-    public class UserDetailCommentsViewModel : OldBaseViewModel<UserDetailCommentsViewModel.Navigation>
+    public class UserDetailCommentsViewModel : BaseViewModel<UserDetailCommentsViewModel.Navigation>
     {
         #region Properties
         public Navigation Nav { get; set; }

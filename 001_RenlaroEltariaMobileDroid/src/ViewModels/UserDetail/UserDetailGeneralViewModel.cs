@@ -10,7 +10,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ViewModels.UserDetail
     /// <summary>
     /// General tab of a colleague's detail page, showing the bio and the social accounts.
     /// </summary>
-    public class UserDetailGeneralViewModel : OldBaseViewModel<UserDetailGeneralViewModel.Navigation>
+    public class UserDetailGeneralViewModel : BaseViewModel<UserDetailGeneralViewModel.Navigation>
     {
         #region Properties
         public Navigation Nav { get; set; }

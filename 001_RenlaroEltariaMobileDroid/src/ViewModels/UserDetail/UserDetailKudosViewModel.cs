@@ -10,7 +10,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ViewModels.UserDetail
     /// <summary>
     /// Recognitions tab of a colleague's detail page, showing the list handed over by the parent.
     /// </summary>
-    public class UserDetailKudosViewModel : OldBaseViewModel<UserDetailKudosViewModel.Navigation>
+    public class UserDetailKudosViewModel : BaseViewModel<UserDetailKudosViewModel.Navigation>
     {
         #region Properties
         public Navigation Nav { get; set; }

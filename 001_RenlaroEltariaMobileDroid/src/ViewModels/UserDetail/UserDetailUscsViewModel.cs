@@ -12,7 +12,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ViewModels.UserDetail
     /// <summary>
     /// Tab listing a colleague's latest published posts.
     /// </summary>
-    public class UserDetailUscsViewModel : OldBaseViewModel<UserDetailUscsViewModel.Navigation>
+    public class UserDetailUscsViewModel : BaseViewModel<UserDetailUscsViewModel.Navigation>
     {
         #region Properties
 

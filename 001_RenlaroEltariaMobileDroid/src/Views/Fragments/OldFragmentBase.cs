@@ -159,7 +159,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
     }
 
     public abstract class OldFragmentBase<TViewModel> : OldFragmentBase
-       where TViewModel : OldBaseViewModel
+       where TViewModel : BaseViewModel
     {
         /// <summary>
         /// Hides the untyped ViewModel. The "as" cast yields null if the bound view model is of

@@ -85,7 +85,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminContent
 
         protected override void SetSupportActionBarTitle()
         {            
-            (Activity as AppCompatActivity).SupportActionBar.Title = Ugc.TxtShareQuikPollTitle;
+            (Activity as AppCompatActivity).SupportActionBar.Title = global::Eltaria.Mobile.EmbeddedResources.Ugc.TxtShareQuikPollTitle;
         }
 
         public override void OnViewCreated(View view, Bundle savedInstanceState)

@@ -1,6 +1,7 @@
 using Android.Graphics;
 using Android.OS;
 using Android.Views;
+using AndroidX.Activity;
 using AndroidX.Core.View;
 using AndroidX.SwipeRefreshLayout.Widget;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
@@ -29,6 +30,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base
         protected virtual bool ShouldLockDrawerMenu => true;
 
         protected virtual int SwipeRefreshId { get; }
+
+        /// <summary>
+        /// The back-press handler a screen adds to its activity while its view lives.
+        /// </summary>
+        protected OnBackPressedCallback _onBackPressedCallback;
 
         public virtual bool OnBackPressed() => false;
 
@@ -100,6 +106,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base
         public override void OnDestroyView()
         {
             ((RootActivity)Activity).HideSoftKeyboard();
+            // The handler goes with the view it was added for.
+            _onBackPressedCallback?.Remove();
             base.OnDestroyView();
         }
 

@@ -49,7 +49,7 @@ public class NotificationsSettingsDndFragment : FragmentBase<NotificationsSettin
             if (!string.IsNullOrEmpty(ViewModel.DndLastDateInConfigLabel))
             {
                 _durationLabel.Visibility = ViewStates.Gone;
-                _durationValueLabel.Text = Settings.TxtUntilDnd + " " + ViewModel.DndLastDateInConfigLabel;
+                _durationValueLabel.Text = global::Eltaria.Mobile.EmbeddedResources.Settings.TxtUntilDnd + " " + ViewModel.DndLastDateInConfigLabel;
             }
         }
     }
@@ -61,7 +61,7 @@ public class NotificationsSettingsDndFragment : FragmentBase<NotificationsSettin
 
         _dndSwitch = view.FindViewById<Switch>(Resource.Id.switch_dnd);
         ThemeHelper.FormatSwitch(_dndSwitch);
-        _dndSwitch.Text = Settings.TxtActivateDnd;
+        _dndSwitch.Text = global::Eltaria.Mobile.EmbeddedResources.Settings.TxtActivateDnd;
         ThemeHelper.FormatViewTitle(_dndSwitch, 15f);
 
         _durationLabel = view.FindViewById<TextView>(Resource.Id.text_view_dnd_duration_legend);
@@ -79,7 +79,7 @@ public class NotificationsSettingsDndFragment : FragmentBase<NotificationsSettin
         // 14:10 shows 17:10. If it does not parse, the value stays 0 and the current time is
         // shown.
         int.TryParse(ViewModel.TmpListOfChoices[ViewModel.PositionOfSelectedDurationOption].Split(' ').FirstOrDefault(), out var value);
-        _durationValueLabel.Text = Settings.TxtUntilDnd + " " + DateTime.Now.AddHours(value).ToShortTimeString();
+        _durationValueLabel.Text = global::Eltaria.Mobile.EmbeddedResources.Settings.TxtUntilDnd + " " + DateTime.Now.AddHours(value).ToShortTimeString();
 
         UpdateDndLayoutAccessibility();
 
@@ -88,7 +88,7 @@ public class NotificationsSettingsDndFragment : FragmentBase<NotificationsSettin
         if (!string.IsNullOrEmpty(ViewModel.DndLastDateInConfigLabel))
         {
             _durationLabel.Visibility = ViewStates.Gone;
-            _durationValueLabel.Text = Settings.TxtUntilDnd + " " + ViewModel.DndLastDateInConfigLabel;
+            _durationValueLabel.Text = global::Eltaria.Mobile.EmbeddedResources.Settings.TxtUntilDnd + " " + ViewModel.DndLastDateInConfigLabel;
         }
     }
     
@@ -97,11 +97,11 @@ public class NotificationsSettingsDndFragment : FragmentBase<NotificationsSettin
         // Only the first choice uses the singular hour label.
         if (ViewModel.PositionOfSelectedDurationOption == 0)
         {
-            _durationLabel.Text = Settings.TxtDuringDnd + " " + ViewModel.TmpListOfChoices[ViewModel.PositionOfSelectedDurationOption] + " " + Ui.HourLabel;
+            _durationLabel.Text = global::Eltaria.Mobile.EmbeddedResources.Settings.TxtDuringDnd + " " + ViewModel.TmpListOfChoices[ViewModel.PositionOfSelectedDurationOption] + " " + Ui.HourLabel;
         }
         else
         {
-            _durationLabel.Text = Settings.TxtDuringDnd + " " + ViewModel.TmpListOfChoices[ViewModel.PositionOfSelectedDurationOption] + " " + Ui.HoursLabel;
+            _durationLabel.Text = global::Eltaria.Mobile.EmbeddedResources.Settings.TxtDuringDnd + " " + ViewModel.TmpListOfChoices[ViewModel.PositionOfSelectedDurationOption] + " " + Ui.HoursLabel;
         }
     }
 
@@ -142,7 +142,7 @@ public class NotificationsSettingsDndFragment : FragmentBase<NotificationsSettin
         SetDurationLabel();
 
         int.TryParse(ViewModel.TmpListOfChoices[positionInList].Split(' ').FirstOrDefault(), out var value);
-        _durationValueLabel.Text = Settings.TxtUntilDnd + " " + DateTime.Now.AddHours(value).ToShortTimeString();
+        _durationValueLabel.Text = global::Eltaria.Mobile.EmbeddedResources.Settings.TxtUntilDnd + " " + DateTime.Now.AddHours(value).ToShortTimeString();
 
         // A fresh pick shows the legend again, which a stored end date may have hidden.
         _durationLabel.Visibility = ViewStates.Visible;

@@ -229,21 +229,21 @@ public class ChatShareLinkRecyclerViewAdapter : RecyclerView.Adapter
         View view = LayoutInflater.From(parent.Context).Inflate(viewType, parent, false);
         switch (viewType)
         {
-            case R.Layout.ChatShareLinkPreviewItemView:
+            case Resource.Layout.ChatShareLinkPreviewItemView:
                 return new ChatShareLinkPreviewViewHolder(view);
-            case R.Layout.ChatShareLinkEditTextItemView:
+            case Resource.Layout.ChatShareLinkEditTextItemView:
                 // The message box binds to the whole view model rather than to a position, so it
                 // is bound once at creation and never rebound in OnBindViewHolder.
                 ChatShareLinkEditTextViewHolder holder = new(view);
                 holder.Bind(_viewModel);
                 return holder;
-            case R.Layout.ChatShareSeparatorItemView:
+            case Resource.Layout.ChatShareSeparatorItemView:
                 return new ChatShareSeparatorViewHolder(view);
-            case R.Layout.ChatShareSubHeaderItemView:
+            case Resource.Layout.ChatShareSubHeaderItemView:
                 return new ChatShareSubHeaderViewHolder(view);
-            case R.Layout.ChatShareDialogItemView:
+            case Resource.Layout.ChatShareDialogItemView:
                 return new ChatShareDialogViewHolder(view, _clickListener);
-            case R.Layout.ChatShareUserItemView:
+            case Resource.Layout.ChatShareUserItemView:
                 return new ChatShareUserViewHolder(view, _clickListener);
             // Any unknown view type yields null.
             default:
@@ -266,26 +266,26 @@ public class ChatShareLinkRecyclerViewAdapter : RecyclerView.Adapter
         switch (position)
         {
             case 0:
-                return R.Layout.ChatShareLinkPreviewItemView;
+                return Resource.Layout.ChatShareLinkPreviewItemView;
             case 1:
-                return R.Layout.ChatShareLinkEditTextItemView;
+                return Resource.Layout.ChatShareLinkEditTextItemView;
             case 2:
-                return R.Layout.ChatShareSeparatorItemView;
+                return Resource.Layout.ChatShareSeparatorItemView;
             default:
             {
                 if (position == 3 || IsPublicRoomsSubHeader(position) || IsUsersSubHeader(position))
                 {
-                    return R.Layout.ChatShareSubHeaderItemView;
+                    return Resource.Layout.ChatShareSubHeaderItemView;
                 }
 
                 if (IsPrivateDialogView(position) || IsPublicDialogView(position))
                 {
-                    return R.Layout.ChatShareDialogItemView;
+                    return Resource.Layout.ChatShareDialogItemView;
                 }
 
                 if (IsUserView(position))
                 {
-                    return R.Layout.ChatShareUserItemView;
+                    return Resource.Layout.ChatShareUserItemView;
                 }
                 
                 return 2131427491;
