@@ -78,19 +78,13 @@ namespace Eltaria.Mobile.Core.Services.Browser { }
 namespace Eltaria.Mobile.Core.Services.Cache.Chat { }
 namespace Eltaria.Mobile.Core.Services.Channels.Observers { }
 namespace Eltaria.Mobile.Core.Services.ChannelsCategories { }
-namespace Eltaria.Mobile.Core.Services.Chat { }
 namespace Eltaria.Mobile.Core.Services.Chat.Interfaces { }
 namespace Eltaria.Mobile.Core.Services.ClientServices.Authentication { }
 namespace Eltaria.Mobile.Core.Services.Clients { }
 namespace Eltaria.Mobile.Core.Services.Clients.Chat { }
 namespace Eltaria.Mobile.Core.Services.Cloudinary { }
 namespace Eltaria.Mobile.Core.Services.Cms { }
-namespace Eltaria.Mobile.Core.Services.Common { }
-namespace Eltaria.Mobile.Core.Services.Common.Permissions { }
 namespace Eltaria.Mobile.Core.Services.Community { }
-namespace Eltaria.Mobile.Core.Services.Companies { }
-namespace Eltaria.Mobile.Core.Services.CompanyPages { }
-namespace Eltaria.Mobile.Core.Services.Competitions { }
 namespace Eltaria.Mobile.Core.Services.ContentServices { }
 namespace Eltaria.Mobile.Core.Services.CoreApp { }
 namespace Eltaria.Mobile.Core.Services.CustomNotifier { }
@@ -105,7 +99,6 @@ namespace Eltaria.Mobile.Core.Services.ExperienceLayer { }
 namespace Eltaria.Mobile.Core.Services.ExternalSearch { }
 namespace Eltaria.Mobile.Core.Services.Favorites { }
 namespace Eltaria.Mobile.Core.Services.FeedAggregation.MessageListeningManager { }
-namespace Eltaria.Mobile.Core.Services.File { }
 namespace Eltaria.Mobile.Core.Services.Files { }
 namespace Eltaria.Mobile.Core.Services.Friends { }
 namespace Eltaria.Mobile.Core.Services.Google { }
@@ -130,13 +123,11 @@ namespace Eltaria.Mobile.Core.Services.Newsroom { }
 namespace Eltaria.Mobile.Core.Services.Notifications.Dialogs { }
 namespace Eltaria.Mobile.Core.Services.Notifications.Extensions { }
 namespace Eltaria.Mobile.Core.Services.Notifications.Messages { }
-namespace Eltaria.Mobile.Core.Services.Notifications.MvxMsgToast { }
 namespace Eltaria.Mobile.Core.Services.Operations.Http { }
 namespace Eltaria.Mobile.Core.Services.Participant { }
 namespace Eltaria.Mobile.Core.Services.Partners { }
 namespace Eltaria.Mobile.Core.Services.PermissionsService { }
 namespace Eltaria.Mobile.Core.Services.Persistence { }
-namespace Eltaria.Mobile.Core.Services.PhoneNumbers { }
 namespace Eltaria.Mobile.Core.Services.Platforms { }
 namespace Eltaria.Mobile.Core.Services.Platforms.XCommon { }
 namespace Eltaria.Mobile.Core.Services.Player { }
@@ -148,18 +139,14 @@ namespace Eltaria.Mobile.Core.Services.Posts.Fullscreen { }
 namespace Eltaria.Mobile.Core.Services.Posts.SignalREvents { }
 namespace Eltaria.Mobile.Core.Services.Profile { }
 namespace Eltaria.Mobile.Core.Services.Profiles { }
-namespace Eltaria.Mobile.Core.Services.Promotion { }
-namespace Eltaria.Mobile.Core.Services.QuietHours { }
 namespace Eltaria.Mobile.Core.Services.Reactions { }
 namespace Eltaria.Mobile.Core.Services.ReloadingPosts { }
-namespace Eltaria.Mobile.Core.Services.ReportContentService { }
 namespace Eltaria.Mobile.Core.Services.Requesting { }
 namespace Eltaria.Mobile.Core.Services.Requesting.Messages { }
 namespace Eltaria.Mobile.Core.Services.Requesting.Posts { }
 namespace Eltaria.Mobile.Core.Services.Resources { }
 namespace Eltaria.Mobile.Core.Services.Security.Certificates { }
 namespace Eltaria.Mobile.Core.Services.Settings { }
-namespace Eltaria.Mobile.Core.Services.SignalProtocol { }
 namespace Eltaria.Mobile.Core.Services.SignalR.Gateways { }
 namespace Eltaria.Mobile.Core.Services.SignalR.Messages { }
 namespace Eltaria.Mobile.Core.Services.SocialMedia { }
@@ -337,7 +324,6 @@ namespace Eltaria.Mobile.Core.Enums { internal static class NamespaceMarker { } 
 namespace Eltaria.Mobile.Core.Interfaces { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Core.Services.Account { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Core.Services.Configuration { internal static class NamespaceMarker { } }
-namespace Eltaria.Mobile.Core.Services.Connection { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Core.Services.Download { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Core.Services.Upload { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Core.Services.User { internal static class NamespaceMarker { } }
@@ -350,5 +336,4 @@ namespace Eltaria.Mobile.Core.ViewModels.SMC { internal static class NamespaceMa
 namespace Eltaria.Mobile.Core.ViewModels.Share.Wechat { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Core.ViewModels.Share.WhatsApp { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Core.ViewModels.Share.Xing { internal static class NamespaceMarker { } }
-namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Chat { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Utils { internal static class NamespaceMarker { } }

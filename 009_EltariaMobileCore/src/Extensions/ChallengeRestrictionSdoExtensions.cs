@@ -22,8 +22,8 @@ namespace Eltaria.Mobile.Core.Extensions
                 case ChallengeRestrictionTypeSdo.Campaign:
                     return new ChallengeCampaignRestrictionViewModel(restriction);
                 // Facebook and Twitter restrictions share one social network view model.
-                case ChallengeRestrictionTypeSdo.Facebook:
-                case ChallengeRestrictionTypeSdo.Twitter:
+                case ChallengeRestrictionTypeSdo.SocialNetwork:
+                case ChallengeRestrictionTypeSdo.TargetSocialNetwork:
                     return new ChallengeSocialNetworkRestrictionViewModel(restriction);
                 case ChallengeRestrictionTypeSdo.Group:
                     return new ChallengeGroupRestrictionViewModel(restriction);

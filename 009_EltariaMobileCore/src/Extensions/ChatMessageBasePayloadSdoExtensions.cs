@@ -189,8 +189,7 @@ namespace Eltaria.Mobile.Core.Extensions
                         Lastname = userMessage.CreatorLastName,
                         Fullname = $"{userMessage.CreatorFirstName} {userMessage.CreatorLastName}",
                         Id = userMessage.CreatorId,
-                        ImageUrl = ImageCdnService.Instance.GetUserProfileImage(userMessage.CreatorId, MediaSize.Small,
-                                                                                imageQuality: ImageCdnService.DefaultImageQualityForThumbnail),
+                        ImageUrl = ImageCdnService.Instance.GetUserProfileImage(userMessage.CreatorId, MediaSize.Small),
                     },
                     LinkPreview = GetLinkPreviewViewModel(userMessage),
                     Text = messageText,
@@ -279,7 +278,7 @@ namespace Eltaria.Mobile.Core.Extensions
                     original.Image = GetUploadImageViewModel(userMessage);
                     original.ContainsImage = original.Image != null;
                     original.FileInfos = GetFileInfos(userMessage);
-                    original.ContainsFile = original.FileInfos != null && original.FileInfos.MediaType == MediaCenterType.File;
+                    original.ContainsFile = original.FileInfos != null && original.FileInfos.MediaType == MediaCenterType.document;
                     original.ContainsAudio = original.FileInfos != null && original.FileInfos.MediaType == MediaCenterType.audio;
 
                     var link = original.LinkPreview?.Link ?? String.Empty;
@@ -402,11 +401,10 @@ namespace Eltaria.Mobile.Core.Extensions
                         Lastname = userMessage.CreatorLastName,
                         Fullname = $"{userMessage.CreatorFirstName} {userMessage.CreatorLastName}",
                         Id = userMessage.CreatorId,
-                        ImageUrl = ImageCdnService.Instance.GetUserProfileImage(userMessage.CreatorId, MediaSize.Small,
-                                                                                imageQuality: ImageCdnService.DefaultImageQualityForThumbnail),
+                        ImageUrl = ImageCdnService.Instance.GetUserProfileImage(userMessage.CreatorId, MediaSize.Small),
                     },
                     UserImageViewModel = new UserImageViewModel(userMessage.CreatorId, true),
-                    Type = userMessage.CreatorId == EltariaApp.Instance.CurrentUserProfile?.User?.Id ? ChatDialogMessageType.Mine : ChatDialogMessageType.Theirs,
+                    Type = userMessage.CreatorId == EltariaApp.Instance.CurrentUserProfile?.User?.Id ? ChatDialogMessageType.Outcoming : ChatDialogMessageType.Incoming,
                     Reactions = new ReactionsViewModel
                     {
                         GroupKey = key,
@@ -563,7 +561,7 @@ namespace Eltaria.Mobile.Core.Extensions
                     returnedViewModel.Image = GetUploadImageViewModel(userMessage);
                     returnedViewModel.ContainsImage = returnedViewModel.Image != null;
                     returnedViewModel.FileInfos = GetFileInfos(userMessage);
-                    returnedViewModel.ContainsFile = returnedViewModel.FileInfos != null && returnedViewModel.FileInfos.MediaType == MediaCenterType.File;
+                    returnedViewModel.ContainsFile = returnedViewModel.FileInfos != null && returnedViewModel.FileInfos.MediaType == MediaCenterType.document;
                     returnedViewModel.ContainsAudio = returnedViewModel.FileInfos != null && returnedViewModel.FileInfos.MediaType == MediaCenterType.audio;
 
                     // ContainsAudio requires FileInfos, so "extension", "size", "filename" and
@@ -635,7 +633,7 @@ namespace Eltaria.Mobile.Core.Extensions
 
             if (!(contentTypeValue is string contentTypeString
                   && Enum.TryParse<ChatMessageContentTypes>(contentTypeString, out var contentType)
-                  && contentType == ChatMessageContentTypes.Image))
+                  && contentType == ChatMessageContentTypes.Media))
             {
                 return null;
             }
@@ -665,7 +663,7 @@ namespace Eltaria.Mobile.Core.Extensions
 
             if (!(contentTypeValue is string contentTypeString
                   && Enum.TryParse<ChatMessageContentTypes>(contentTypeString, out var contentType)
-                  && (contentType == ChatMessageContentTypes.File || contentType == ChatMessageContentTypes.Audio)))
+                  && (contentType == ChatMessageContentTypes.Document || contentType == ChatMessageContentTypes.Audio)))
             {
                 return null;
             }
@@ -683,7 +681,7 @@ namespace Eltaria.Mobile.Core.Extensions
                 var size = long.Parse(userMessage.Metadata["size"]?.ToString());
                 var fileId = userMessage.Metadata["media"]?.ToString();
 
-                var mediaType = MediaCenterType.File;
+                var mediaType = MediaCenterType.document;
                 if (contentType == ChatMessageContentTypes.Audio)
                 {
                     mediaType = MediaCenterType.audio;
@@ -738,7 +736,7 @@ namespace Eltaria.Mobile.Core.Extensions
 
             if (!(contentTypeValue is string contentTypeString
                   && Enum.TryParse<ChatMessageContentTypes>(contentTypeString, out var contentType)
-                  && contentType == ChatMessageContentTypes.LinkPreview))
+                  && contentType == ChatMessageContentTypes.WebLink))
             {
                 return null;
             }

@@ -51,12 +51,12 @@ namespace Eltaria.Mobile.Core.Extensions
 
             var viewmodel = new ChatDialogViewModel
             {
-                GroupKey = PushGroupKeySdo.Chat,
+                GroupKey = PushGroupKeySdo.ChatRoom,
                 Id = room.Id,
                 Name = room.Name,
                 DialogPictureUrl = pictureUrl,
                 UnreadCount = unread,
-                LastMessage = room.LastMessage.ToViewModel(room.Id, PushGroupKeySdo.Chat, true),
+                LastMessage = room.LastMessage.ToViewModel(room.Id, PushGroupKeySdo.ChatRoom, true),
                 CreationDate = room.CreationDate.ToLocalTime(),
                 IsUpToDate = room.IsUpToDate,
                 ConversationType = room.ConversationType,

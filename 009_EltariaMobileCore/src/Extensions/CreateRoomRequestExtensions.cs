@@ -15,7 +15,7 @@ namespace Eltaria.Mobile.Core.Extensions
             return new ChatDialogViewModel
             {
                 AcknowledgmentId = request.AcknowledgmentId,
-                GroupKey = PushGroupKeySdo.Chat,
+                GroupKey = PushGroupKeySdo.ChatRoom,
                 Name = request.RoomName,
                 DialogPictureUrl = string.Empty,
                 IsCreating = true,

@@ -383,7 +383,7 @@ namespace Eltaria.Mobile.Core.Extensions
                 {
                     var description = post.CreatedContentDescriptions.FirstOrDefault();
 
-                    preview = new PostSharePreview(title: description.Title, description: description.Text, imageUrl: description.ImageUrlCrop, postSocContentId: description.PscId).ToViewModel();
+                    preview = new PostSharePreview(title: description.Title, description: description.Text, imageUrl: description.ImageUrlCrop, PostSocContentId: description.PscId).ToViewModel();
                 }
 
                 // This mutates the response object passed in, and that same object's TileData is
@@ -672,7 +672,7 @@ namespace Eltaria.Mobile.Core.Extensions
 
             switch (post.PostSocType)
             {
-                case PostSocTypeSdo.Unknown:
+                case PostSocTypeSdo.none:
                 case PostSocTypeSdo.Facebook:
                 case PostSocTypeSdo.Wp:
                 case PostSocTypeSdo.Twitter:

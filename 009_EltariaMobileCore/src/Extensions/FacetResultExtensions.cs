@@ -37,13 +37,13 @@ namespace Eltaria.Mobile.Core.Extensions
             return facetName switch
             {
                 "socialNetwork" => Enum.TryParse(filter.Filter.ToString(), true, out SocialNetworkNameSdo socialNetwork) ?
-                                        socialNetwork == SocialNetworkNameSdo.Internal ?
+                                        socialNetwork == SocialNetworkNameSdo.eltaria ?
                                             Search.InternalContent :
                                             socialNetwork.ToString().ToFirstLetterUpperCase() :
                                             throw new InvalidCastException($"Cannot convert social network FacetResult.Filter ({filter.Filter}) to SocialNetworkNameSdo enum"),
                 "targetNetwork" => Enum.TryParse(filter.Filter.ToString(), true, out SocialNetworkNameSdo targetNetwork) ?
                                         (int)targetNetwork > 2 ?
-                                            targetNetwork == SocialNetworkNameSdo.Internal ?
+                                            targetNetwork == SocialNetworkNameSdo.eltaria ?
                                             Search.InternalContent :
                                             targetNetwork.ToString().ToFirstLetterUpperCase() : Search.FilterSocialNetwork :
                                             throw new InvalidCastException($"Cannot convert social network FacetResult.Filter ({filter.Filter}) to SocialNetworkNameSdo enum"),
@@ -54,7 +54,7 @@ namespace Eltaria.Mobile.Core.Extensions
                             state switch
                             {
                                 PostSocStateSdo.draft => Search.FilterStateDraft,
-                                PostSocStateSdo.WaitingForValidation => Search.FilterStateWaitingValidation,
+                                PostSocStateSdo.waitingvalidation => Search.FilterStateWaitingValidation,
                                 PostSocStateSdo.refused => Search.FilterStateRefused,
                                 PostSocStateSdo.Scheduled => Search.FilterStateScheduled,
                                 PostSocStateSdo.published => Search.FilterStatePublished,
@@ -66,11 +66,11 @@ namespace Eltaria.Mobile.Core.Extensions
                 "displayType" => Enum.TryParse(filter.Filter.ToString(), true, out PostDisplayTypeSdo displayType) ?
                                     displayType switch
                                     {
-                                        PostDisplayTypeSdo.Post => Search.FilterUgcLink,
-                                        PostDisplayTypeSdo.Letter => Search.FilterUgcWrite,
-                                        PostDisplayTypeSdo.Idea => Search.FilterIdea,
-                                        PostDisplayTypeSdo.UGC => SocialNetworkNameSdo.Internal.ToString().ToFirstLetterUpperCase(),
-                                        PostDisplayTypeSdo.Polls => Search.FilterPolls,
+                                        PostDisplayTypeSdo.UgcLink => Search.FilterUgcLink,
+                                        PostDisplayTypeSdo.UgcWrite => Search.FilterUgcWrite,
+                                        PostDisplayTypeSdo.UgcIdea => Search.FilterIdea,
+                                        PostDisplayTypeSdo.UGC => SocialNetworkNameSdo.eltaria.ToString().ToFirstLetterUpperCase(),
+                                        PostDisplayTypeSdo.UgcPoll => Search.FilterPolls,
                                         _ => displayType.ToString().ToFirstLetterUpperCase(),
                                     } :
                             throw new InvalidCastException($"Cannot convert State FacetResult.Filter ({filter.Filter}) to PostSocStateSdo enum"),
@@ -93,7 +93,7 @@ namespace Eltaria.Mobile.Core.Extensions
                 "socialNetwork" or "targetNetwork" => Enum.TryParse(filter.Filter.ToString(), true, out SocialNetworkNameSdo socialNetwork) ?
                                         socialNetwork switch
                                         {
-                                            SocialNetworkNameSdo.Internal => 1,
+                                            SocialNetworkNameSdo.eltaria => 1,
                                             SocialNetworkNameSdo.facebook => 2,
                                             _ => int.MaxValue
                                         } :
@@ -102,7 +102,7 @@ namespace Eltaria.Mobile.Core.Extensions
                             state switch
                             {
                                 PostSocStateSdo.Scheduled => 4,
-                                PostSocStateSdo.WaitingForValidation => 2,
+                                PostSocStateSdo.waitingvalidation => 2,
                                 PostSocStateSdo.draft => 1,
                                 PostSocStateSdo.published => 5,
                                 PostSocStateSdo.refused => 3,
@@ -113,9 +113,9 @@ namespace Eltaria.Mobile.Core.Extensions
                                     displayType switch
                                     {
                                         PostDisplayTypeSdo.UGC => 2,
-                                        PostDisplayTypeSdo.Post => 4,
-                                        PostDisplayTypeSdo.Letter => 1,
-                                        PostDisplayTypeSdo.Idea => 3,
+                                        PostDisplayTypeSdo.UgcLink => 4,
+                                        PostDisplayTypeSdo.UgcWrite => 1,
+                                        PostDisplayTypeSdo.UgcIdea => 3,
                                         _ => int.MaxValue
                                     } :
                             throw new InvalidCastException($"Cannot convert State FacetResult.Filter ({filter.Filter}) to PostSocStateSdo enum"),

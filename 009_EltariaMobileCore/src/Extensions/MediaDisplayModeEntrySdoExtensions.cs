@@ -15,11 +15,11 @@ namespace Eltaria.Mobile.Core.Extensions
         {
             switch (mode.DisplayMode)
             {
-                case DataObject.Post.Share.ShareOption.MediasDisplayModeSdo.Embed:
-                    return otherModes.Safe().FirstOrDefault(m => m.DisplayMode == DataObject.Post.Share.ShareOption.MediasDisplayModeSdo.Native);
+                case DataObject.Post.Share.ShareOption.MediasDisplayModeSdo.IMAGE:
+                    return otherModes.Safe().FirstOrDefault(m => m.DisplayMode == DataObject.Post.Share.ShareOption.MediasDisplayModeSdo.CAROUSEL);
 
-                case DataObject.Post.Share.ShareOption.MediasDisplayModeSdo.Native:
-                    return otherModes.Safe().FirstOrDefault(m => m.DisplayMode == DataObject.Post.Share.ShareOption.MediasDisplayModeSdo.Embed);
+                case DataObject.Post.Share.ShareOption.MediasDisplayModeSdo.CAROUSEL:
+                    return otherModes.Safe().FirstOrDefault(m => m.DisplayMode == DataObject.Post.Share.ShareOption.MediasDisplayModeSdo.IMAGE);
 
                 default:
                     break;

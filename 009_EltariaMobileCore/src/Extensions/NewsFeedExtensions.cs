@@ -29,11 +29,11 @@ namespace Eltaria.Mobile.Core.Extensions
             // NewsfeedItemViewModel.
             switch (item.Type)
             {
-                case NewsFeedItemTypeSdo.Comment:
+                case NewsFeedItemTypeSdo.PostCommented:
                     return new NewsFeedCommentItemViewModel(item);
-                case NewsFeedItemTypeSdo.Post:
+                case NewsFeedItemTypeSdo.NewsFeedPostItem:
                     return new NewsFeedPostItemViewModel(item);
-                case NewsFeedItemTypeSdo.Kudos:
+                case NewsFeedItemTypeSdo.KudosGiven:
                     return new NewsFeedKudosItemViewModel(item);
                 case NewsFeedItemTypeSdo.Share:
                 default:

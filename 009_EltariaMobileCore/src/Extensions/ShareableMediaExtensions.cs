@@ -26,12 +26,12 @@ namespace Eltaria.Mobile.Core.Extensions
             }
             else if (medias.Safe().Count() > 1 && EltariaApp.Instance.CurrentDevice.IsAlbumDisplayEnabled)
             {
-                albumSize = MediaSize.XLarge;
+                albumSize = MediaSize.ExtraLarge;
 
             }
             else
             {
-                albumSize = MediaSize.Full;
+                albumSize = MediaSize.Original;
             }
 
             // All items share one size, chosen from the size of the whole set.

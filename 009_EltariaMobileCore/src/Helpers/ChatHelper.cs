@@ -16,17 +16,17 @@ namespace Eltaria.Mobile.Core.Helpers
         {
             // When no profile is loaded, comparing with null is false and both current-user cases
             // are skipped.
-            if (deleterId == EltariaApp.Instance.CurrentUserProfile?.User?.Id && deletionType == ChatMessageDeletionTypeSdo.DeletedBySender)
+            if (deleterId == EltariaApp.Instance.CurrentUserProfile?.User?.Id && deletionType == ChatMessageDeletionTypeSdo.Creator)
             {
                 return ChatStrings.TxtChatMessageRemovedByUserLabel;
             }
             // The current user removed the message through any deletion type other than by the
             // sender.
-            if (deleterId == EltariaApp.Instance.CurrentUserProfile?.User?.Id && deletionType != ChatMessageDeletionTypeSdo.DeletedBySender)
+            if (deleterId == EltariaApp.Instance.CurrentUserProfile?.User?.Id && deletionType != ChatMessageDeletionTypeSdo.Creator)
             {
                 return ChatStrings.TxtChatMessageRemovedByUserAsAdmin;
             }
-            if (deletionType == ChatMessageDeletionTypeSdo.DeletedBySender && !string.IsNullOrEmpty(deleterName))
+            if (deletionType == ChatMessageDeletionTypeSdo.Creator && !string.IsNullOrEmpty(deleterName))
             {
                 return string.Format(ChatStrings.TxtChatMessageRemovedHisMessageLabel, deleterName);
             }
@@ -34,7 +34,7 @@ namespace Eltaria.Mobile.Core.Helpers
             {
                 return string.Format(ChatStrings.TxtChatMessageRemovedByRoomAdminLabel, deleterName);
             }
-            if (deletionType == ChatMessageDeletionTypeSdo.DeletedByRejecter && !string.IsNullOrEmpty(deleterName))
+            if (deletionType == ChatMessageDeletionTypeSdo.RoomAdmin && !string.IsNullOrEmpty(deleterName))
             {
                 return string.Format(ChatStrings.TxtChatMessageRemovedByPlatformAdminLabel, deleterName);
             }

@@ -25,7 +25,7 @@ namespace Eltaria.Mobile.Core.Helpers
             {
                 // The navigation is awaited, so false is returned only after the navigation call
                 // completes.
-                await ((IMvxNavigationService)NavigationService.Instance).Navigate<ModerationAlertViewModel, ModerationAlertViewModel.Navigation>(new ModerationAlertViewModel.Navigation(result.Results, ModerationConfigCategorySdo.Post, "", "Content", ""));
+                await ((IMvxNavigationService)NavigationService.Instance).Navigate<ModerationAlertViewModel, ModerationAlertViewModel.Navigation>(new ModerationAlertViewModel.Navigation(result.Results, ModerationConfigCategorySdo.UGC, "", "Content", ""));
                 return false;
             }
             return true;
@@ -39,7 +39,7 @@ namespace Eltaria.Mobile.Core.Helpers
             var result = await ModerationService.Instance.IsUgcOffensive(title, content);
             if (result?.IsOffensive == true)
             {
-                await ((IMvxNavigationService)NavigationService.Instance).Navigate<ModerationAlertViewModel, ModerationAlertViewModel.Navigation>(new ModerationAlertViewModel.Navigation(result.Results, ModerationConfigCategorySdo.Post, "Title", "Content", ""));
+                await ((IMvxNavigationService)NavigationService.Instance).Navigate<ModerationAlertViewModel, ModerationAlertViewModel.Navigation>(new ModerationAlertViewModel.Navigation(result.Results, ModerationConfigCategorySdo.UGC, "Title", "Content", ""));
                 return false;
             }
             return true;
@@ -50,7 +50,7 @@ namespace Eltaria.Mobile.Core.Helpers
             var result = await ModerationService.Instance.IsUgcOffensive(post);
             if (result?.IsOffensive == true)
             {
-                await ((IMvxNavigationService)NavigationService.Instance).Navigate<ModerationAlertViewModel, ModerationAlertViewModel.Navigation>(new ModerationAlertViewModel.Navigation(result.Results, ModerationConfigCategorySdo.Post, "Title", "Content", ""));
+                await ((IMvxNavigationService)NavigationService.Instance).Navigate<ModerationAlertViewModel, ModerationAlertViewModel.Navigation>(new ModerationAlertViewModel.Navigation(result.Results, ModerationConfigCategorySdo.UGC, "Title", "Content", ""));
                 return false;
             }
             return true;
@@ -65,7 +65,7 @@ namespace Eltaria.Mobile.Core.Helpers
             var result = await ModerationService.Instance.IsShareCommentOffensive(comment);
             if (result?.IsOffensive == true)
             {
-                await ((IMvxNavigationService)NavigationService.Instance).Navigate<ModerationAlertViewModel, ModerationAlertViewModel.Navigation>(new ModerationAlertViewModel.Navigation(result.Results, ModerationConfigCategorySdo.ShareMessage, "", "", "Share"));
+                await ((IMvxNavigationService)NavigationService.Instance).Navigate<ModerationAlertViewModel, ModerationAlertViewModel.Navigation>(new ModerationAlertViewModel.Navigation(result.Results, ModerationConfigCategorySdo.Share, "", "", "Share"));
                 return false;
             }
             return true;

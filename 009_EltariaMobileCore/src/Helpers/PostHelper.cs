@@ -40,7 +40,7 @@ namespace Eltaria.Mobile.Core.Helpers
 			{
 				// The toast appears only on success. A failed archive returns false with no
 				// message.
-				ToastMessagingService.Instance.SendToast(typeof(PostHelper), ToastMessageType.Information, MyContent.TxtArchivedConfirmationLabel, MvxMsgToast.ToastLength.Long);
+				ToastMessagingService.Instance.SendToast(typeof(PostHelper), ToastMessageType.Info, MyContent.TxtArchivedConfirmationLabel, MvxMsgToast.ToastLength.Long);
 			}
 			return isArchived;
 		}
@@ -66,7 +66,7 @@ namespace Eltaria.Mobile.Core.Helpers
 			if (isDeleted)
 			{
 				// Success toast only. A failed delete returns false with no message.
-				ToastMessagingService.Instance.SendToast(typeof(PostHelper), ToastMessageType.Information, MyContent.TxtDeletedConfirmationLabel, MvxMsgToast.ToastLength.Long);
+				ToastMessagingService.Instance.SendToast(typeof(PostHelper), ToastMessageType.Info, MyContent.TxtDeletedConfirmationLabel, MvxMsgToast.ToastLength.Long);
 			}
 			return isDeleted;
 		}

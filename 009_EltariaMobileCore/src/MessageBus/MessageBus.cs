@@ -204,7 +204,7 @@ namespace Eltaria.Mobile.Core.MessageBus
 					{
 						// IsLiked is always false in this branch, so the state always becomes
 						// Pressed.
-						twitterAction.State = message.IsLiked ? SocialButtonStateSdo.None : SocialButtonStateSdo.Pressed;
+						twitterAction.State = message.IsLiked ? SocialButtonStateSdo.OFF : SocialButtonStateSdo.ON;
 					}
 
 					await SocialActionUpdaterService.Instance.UpdatePostAfterSocialActionAsync(message.Post);
@@ -248,16 +248,16 @@ namespace Eltaria.Mobile.Core.MessageBus
 						{
 							if (reaction.ReactionType != message.ReactionTypeString)
 							{
-								reaction.State = SocialButtonStateSdo.None;
+								reaction.State = SocialButtonStateSdo.OFF;
 							}
 						}
 
 						var action = message.Post.WallAvailableActions.ToList()
 							.FirstOrDefault(a => a.ReactionType == message.ReactionTypeString);
 
-						action.State = action.State == SocialButtonStateSdo.None
-							? SocialButtonStateSdo.Pressed
-							: SocialButtonStateSdo.None;
+						action.State = action.State == SocialButtonStateSdo.OFF
+							? SocialButtonStateSdo.ON
+							: SocialButtonStateSdo.OFF;
 
 						await SocialActionUpdaterService.Instance.UpdatePostAfterSocialActionAsync(message.Post);
 					}
@@ -283,7 +283,7 @@ namespace Eltaria.Mobile.Core.MessageBus
 				// priority over every toast.
 				if (result.ApiErrorCode == ApiErrorCode.DailyReactionLimitReached)
 				{
-					result.DailyReactionLimitsReached = true;
+					result.DailyLimitsReached = true;
 					result.Succeeded = false;
 				}
 
@@ -292,7 +292,7 @@ namespace Eltaria.Mobile.Core.MessageBus
 					var nav = await NavigationService.Instance.Navigate<SocialNetworkReconnectViewModel,
 						SocialNetworkReconnectViewModel.Navigation, NavigationResults.EnumResult>(
 						SocialNetworkReconnectViewModel.Navigation.Create(
-							message.TargetNetworkType.ToAccessProvider(), SocialAuthorizationMode.Reconnect),
+							message.TargetNetworkType.ToAccessProvider(), SocialAuthorizationMode.Reconnection),
 						default);
 					// The action is replayed only when the reconnect finishes. The replay runs the
 					// whole flow again, including the early cache update.
@@ -305,23 +305,23 @@ namespace Eltaria.Mobile.Core.MessageBus
 				{
 					// The reaction limit is checked first, so when both flags are set the
 					// reaction-limit toast is the one shown.
-					if (result.DailyReactionLimitsReached)
+					if (result.DailyLimitsReached)
 					{
-						ToastMessagingService.Instance.SendToast(this, ToastMessageType.Negative,
-							string.Format(Share.TxtDailyReactionLimitReachedLabel,
+						ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error,
+							string.Format(EmbeddedResources.Share.TxtDailyReactionLimitReachedLabel,
 								message.TargetNetworkType.ToString().ToFirstLetterUpperCase()),
 							MvxMsgToast.ToastLength.Long);
 					}
 					else if (result.DailyLimitsReached)
 					{
-						ToastMessagingService.Instance.SendToast(this, ToastMessageType.Negative,
-							string.Format(Share.TxtDailyLimitReachedLabel,
+						ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error,
+							string.Format(EmbeddedResources.Share.TxtDailyLimitReachedLabel,
 								message.TargetNetworkType.ToString().ToFirstLetterUpperCase()),
 							MvxMsgToast.ToastLength.Long);
 					}
 					else if (!result.Succeeded && message.Post != null && !string.IsNullOrEmpty(result.ResponseMessage))
 					{
-						ToastMessagingService.Instance.SendToast(this, ToastMessageType.Negative, result.ResponseMessage,
+						ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, result.ResponseMessage,
 							MvxMsgToast.ToastLength.Long);
 					}
 					else if (message.Post != null)
@@ -350,7 +350,7 @@ namespace Eltaria.Mobile.Core.MessageBus
 							if (soc != null)
 							{
 								soc.State =
-									message.IsLiked ? SocialButtonStateSdo.None : SocialButtonStateSdo.Pressed;
+									message.IsLiked ? SocialButtonStateSdo.OFF : SocialButtonStateSdo.ON;
 							}
 
 							await SocialActionUpdaterService.Instance.UpdatePostAfterSocialActionAsync(message.Post);

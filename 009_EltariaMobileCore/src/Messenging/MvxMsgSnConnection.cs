@@ -7,9 +7,9 @@ public class MvxMsgSnConnection : MvxMessage
 {
     /// <summary>
     /// Both defaults mean a message built from a sender alone names no provider, so handlers see
-    /// Unknown.
+    /// None.
     /// </summary>
-    public MvxMsgSnConnection(object sender, string providerName = "", AccessProviderTypeSdo provider = AccessProviderTypeSdo.Unknown)
+    public MvxMsgSnConnection(object sender, string providerName = "", AccessProviderTypeSdo provider = AccessProviderTypeSdo.None)
         : base(sender)
     {
         AccessProviderTypeName = providerName;

@@ -9,7 +9,7 @@ namespace Eltaria.Mobile.Core.Controls.Interfaces
     /// </summary>
     public interface IShareControl
     {
-        Common.Models.SocialActions.SocialAction ThePostToShare { get; set; }
+        Common.Models.SocialActions.ISocialAction ThePostToShare { get; set; }
 
         bool ControlIsVisible { get; set; }
 

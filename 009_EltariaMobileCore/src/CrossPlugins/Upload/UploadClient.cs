@@ -337,7 +337,7 @@ namespace Eltaria.Mobile.Core.CrossPlugins.Upload
                 {
                     EltariaMvxMessenger.Instance.Publish(new ChatUploadProgressMessage(this, block.Stream.Length, uploadRequest.ChatMessageAcknowledgmentId.Value));
                 }
-                else if (uploadRequest.UploadType == UploadType.Comments)
+                else if (uploadRequest.UploadType == UploadType.Comment)
                 {
                     EltariaMvxMessenger.Instance.Publish(new ReportCommentCreationProgressMessage(this, new CommentUploadProgressViewModel(block.Stream.Length)));
                 }

@@ -105,7 +105,7 @@ namespace Eltaria.Mobile.Core.Services.AdminContent
             var queryParameters = new List<KeyValuePair<string, string>>
             {
                 new KeyValuePair<string, string>("action", EntityActionSdo.Create.ToString()),
-                new KeyValuePair<string, string>("entityType", EntityTypeSdo.networkMessage.ToString())
+                new KeyValuePair<string, string>("entityType", EntityTypeSdo.GlobalNotification.ToString())
             };
             var response = await WebApiHttpClient.Instance.GetAsync<IList<FilterRuleSdo>>("/FilterRuleComponent/SelectableAudience", ct, queryParameters);
             //Insert into cache and return response

@@ -41,7 +41,7 @@ namespace Eltaria.Mobile.Core.Services.AdminContent
             // AdminV2DetailViewer instance.
             _detailViewers = new Dictionary<PostSocTypeSdo, AdminDetailViewer>
             {
-                { PostSocTypeSdo.QuickPoll, new AdminQuickPollDetailViewer() }
+                { PostSocTypeSdo.poll, new AdminQuickPollDetailViewer() }
             };
             
             var webPageDetailViewer = new AdminV2DetailViewer();

@@ -261,7 +261,7 @@ namespace Eltaria.Mobile.Core.Services.Authentication
 
 
 
-            SocialNetworkPermissionsRequestTypeSdo requestType = SocialNetworkPermissionsRequestTypeSdo.Default;
+            SocialNetworkPermissionsRequestTypeSdo requestType = SocialNetworkPermissionsRequestTypeSdo.AppAuthorization;
             // Only Facebook has a re-authorization request type. Other providers keep Default even
             // when new permissions are requested.
             if (newPermissionRequest)
@@ -269,7 +269,7 @@ namespace Eltaria.Mobile.Core.Services.Authentication
                 switch (provider)
                 {
                     case AccessProviderTypeSdo.Facebook:
-                        requestType = SocialNetworkPermissionsRequestTypeSdo.ReAuthorized;
+                        requestType = SocialNetworkPermissionsRequestTypeSdo.RefreshingToken;
                         break;
                 }
             }
@@ -283,7 +283,7 @@ namespace Eltaria.Mobile.Core.Services.Authentication
                 ProviderType = provider,
                 RequestType = requestType,
                 LoginCallbackScheme = "eltaria",
-                AuthScopeContext = authScopeContext ? AuthScopeContextSdo.MainCompanyPage : AuthScopeContextSdo.Default,
+                AuthScopeContext = authScopeContext ? AuthScopeContextSdo.CompanyPagesSharing : AuthScopeContextSdo.Default,
                 PageId = pageId
             };
 
@@ -444,7 +444,7 @@ namespace Eltaria.Mobile.Core.Services.Authentication
 			{
 				var request = new SigninRequest
 				{
-                    ProviderType = AccessProviderTypeSdo.Code,
+                    ProviderType = AccessProviderTypeSdo.EltariaByCode,
 					Email = email,
 					PinCode = pincode,
                     OpenEltariaKey = openEltariaKey
@@ -483,7 +483,7 @@ namespace Eltaria.Mobile.Core.Services.Authentication
             {
                 var request = new SignupRequest
                 {
-                    ProviderType = AccessProviderTypeSdo.Code,
+                    ProviderType = AccessProviderTypeSdo.EltariaByCode,
                     PinCode = pincode,
                     RegistrationKey = registrationKey,
                     DeviceCulture = deviceCulture,

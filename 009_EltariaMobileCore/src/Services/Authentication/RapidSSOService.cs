@@ -166,7 +166,7 @@ namespace Eltaria.Mobile.Core.Services.Authentication
                 // repeat authentication
                 await
                     AuthenticationHelper.Instance.ProcessSsoProvider(
-                        ViewLocation.AuthenticaionPage,
+                        ViewLocation.AccessLogin,
                         providerInfos.Provider,
                         SocialAuthorizationMode.CheckEmailConnection,
                         providerInfos.Email);

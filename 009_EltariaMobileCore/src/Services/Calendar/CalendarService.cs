@@ -61,7 +61,7 @@ internal class CalendarService
 
             var requestMonth = new ScheduledPostListInRangeRequest
             {
-                Mode = PostSchedulingRequestModeSdo.ForAWholeMonth,
+                Mode = PostSchedulingRequestModeSdo.Month,
                 SelectedDate = date.ToUniversalTime(),
                 TimeZoneOffsetInMinutes = (int)(TimeZoneInfo.Local.GetUtcOffset(date).TotalMinutes)
             };
@@ -103,7 +103,7 @@ internal class CalendarService
 
         var requestWeek = new ScheduledPostListInRangeRequest
         {
-            Mode = PostSchedulingRequestModeSdo.ForAWholeWeek,
+            Mode = PostSchedulingRequestModeSdo.Week,
             SelectedDate = date.ToUniversalTime(),
             TimeZoneOffsetInMinutes = (int)(TimeZoneInfo.Local.GetUtcOffset(date).TotalMinutes)
         };
@@ -139,7 +139,7 @@ internal class CalendarService
 
         var requestDay = new ScheduledPostListInRangeRequest
         {
-            Mode = PostSchedulingRequestModeSdo.ForADay,
+            Mode = PostSchedulingRequestModeSdo.Day,
             SelectedDate = date.ToUniversalTime(),
             TimeZoneOffsetInMinutes = (int)(TimeZoneInfo.Local.GetUtcOffset(date).TotalMinutes)
         };

@@ -84,13 +84,13 @@ public class ImageCdnService
     {
 
         var image = string.Empty;
-        if (conversationType == RoomConversationTypeSdo.OneOnOne)
+        if (conversationType == RoomConversationTypeSdo.OneToOne)
         {
             // One-on-one rooms show the other participant's micro profile image. Without a usable
             // participant id the result is empty.
             if (otherParticipantId.HasValue && otherParticipantId.Value != Guid.Empty)
             {
-                image = Instance.GetUserProfileImage(otherParticipantId.Value, MediaSize.Micro);
+                image = Instance.GetUserProfileImage(otherParticipantId.Value, MediaSize.Tiny);
             }
 
             else
@@ -188,19 +188,19 @@ public class ImageCdnService
     /// <summary>
     /// Carries no version query, so the address for a given shortId and size never changes.
     /// </summary>
-    public static string GetMediaUrlFromShortId(string shortId, MediaSize size = MediaSize.SmallRound)
+    public static string GetMediaUrlFromShortId(string shortId, MediaSize size = MediaSize.SmallRounded)
     {
         return ApplicationSettingsManager.CdnRootUrl + "media/display/" + shortId + "/" + size;
     }
 
 
-    public static string GetMyAppsMediaUrlFromId(Guid id, MediaSize size = MediaSize.SmallRound)
+    public static string GetMyAppsMediaUrlFromId(Guid id, MediaSize size = MediaSize.SmallRounded)
     {
         return ApplicationSettingsManager.CdnRootUrl + $"app/myapps/{id}/picture/{size}";
     }
 
 
-    public  string GetCmsMediaUrlFromId(Guid id, MediaSize size = MediaSize.SmallRound)
+    public  string GetCmsMediaUrlFromId(Guid id, MediaSize size = MediaSize.SmallRounded)
     {
         return ApplicationSettingsManager.CdnRootUrl + $"app/sharecms/{id}/picture/{size}";
     }

@@ -47,7 +47,7 @@ namespace Eltaria.Mobile.Core.Services.Context
             {
                 // Without forceRefresh, a cached response is used and the API is called only when
                 // none is cached.
-                var groups = await GetGroups(forceRefresh ? GetRequestReturnMode.ForceRefresh : GetRequestReturnMode.ReturnFromCacheElseFetchFromApi);
+                var groups = await GetGroups(forceRefresh ? GetRequestReturnMode.ApiOnly : GetRequestReturnMode.CacheThenAPI);
                 return groups?.UserGroups;
             }
             catch (Exception e)
@@ -77,7 +77,7 @@ namespace Eltaria.Mobile.Core.Services.Context
         /// null if nothing was emitted. GetCompanyGroups uses this default mode, which reads the
         /// cache and then calls the API.
         /// </summary>
-        private async Task<UserContextGroupsResponse> GetGroups(GetRequestReturnMode returnMode = GetRequestReturnMode.ReturnFromCacheThenFetchFromApi)
+        private async Task<UserContextGroupsResponse> GetGroups(GetRequestReturnMode returnMode = GetRequestReturnMode.Both)
         {
             // Both public methods use this one key, so user and company groups come from the same
             // cached response.

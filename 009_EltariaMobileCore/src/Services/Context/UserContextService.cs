@@ -93,11 +93,11 @@ namespace Eltaria.Mobile.Core.Services.Context
         public string UserDetailSectionsToLoad =>
             string.Join("-",
                 UserDetailPageSectionKeySdo.ProfileSettings.ToString("D"),
-                UserDetailPageSectionKeySdo.Header.ToString("D"),
-                UserDetailPageSectionKeySdo.About.ToString("D"),
+                UserDetailPageSectionKeySdo.General.ToString("D"),
+                UserDetailPageSectionKeySdo.Bio.ToString("D"),
                 UserDetailPageSectionKeySdo.Contact.ToString("D"),
                 UserDetailPageSectionKeySdo.Communities.ToString("D"),
-                UserDetailPageSectionKeySdo.Badges.ToString("D"),
+                UserDetailPageSectionKeySdo.Badge.ToString("D"),
                 UserDetailPageSectionKeySdo.Skills.ToString("D"));
 
         public async Task<bool> ChangeCompany(Company company) //silent re-login
@@ -216,7 +216,7 @@ namespace Eltaria.Mobile.Core.Services.Context
         /// An empty companyId falls back to the current company. With no current company,
         /// Guid.Empty is sent as RequestedCompanyId.
         /// </summary>
-        public async Task<bool> LoadUserContext(GetRequestReturnMode returnMode = GetRequestReturnMode.Automatic,
+        public async Task<bool> LoadUserContext(GetRequestReturnMode returnMode = GetRequestReturnMode.Both,
             Guid companyId = new Guid())
         {
             try
@@ -248,7 +248,7 @@ namespace Eltaria.Mobile.Core.Services.Context
         /// whenever the sequence ends without throwing. Success shows only through the EltariaApp
         /// state that the result callbacks set.
         /// </summary>
-        private async Task<bool> LoadCompanyContext(Guid companyId, GetRequestReturnMode returnMode = GetRequestReturnMode.Automatic)
+        private async Task<bool> LoadCompanyContext(Guid companyId, GetRequestReturnMode returnMode = GetRequestReturnMode.Both)
         {
             if (returnMode == GetRequestReturnMode.LazyCache)
                 await ObservableLoadUserContext(companyId, returnMode).LastOrDefaultAsync();
@@ -501,7 +501,7 @@ namespace Eltaria.Mobile.Core.Services.Context
                     DarkMode = EltariaApp.Instance.IsInDarkMode,
                     DaysBeforeEndDateUserContent = await
                         ApplicationContextService.Instance.GetCompanyPrivacyIntSetting(
-                            DataObject.PrivacySettings.PrivacySettingNameSdo.DaysUserContentLifespan),
+                            DataObject.PrivacySettings.PrivacySettingNameSdo.DaysBeforeEndDateUserContent),
                     IsUserPostArchivingEnabled = await
                         ApplicationContextService.Instance.GetCompanyPrivacyBoolSetting(
                             DataObject.PrivacySettings.PrivacySettingNameSdo.IsUserPostArchivingEnabled),
@@ -513,7 +513,7 @@ namespace Eltaria.Mobile.Core.Services.Context
 
 
         private IObservable<UserContextResponseExtended> ObservableLoadUserContext(Guid companyId,
-            GetRequestReturnMode returnMode = GetRequestReturnMode.Automatic)
+            GetRequestReturnMode returnMode = GetRequestReturnMode.Both)
         {
             var request = new UserContextRequest()
             {

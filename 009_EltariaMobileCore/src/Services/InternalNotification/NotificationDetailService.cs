@@ -45,58 +45,58 @@ namespace Eltaria.Mobile.Core.Services.InternalNotification {
             // built. ClaimBadge is mapped explicitly to the not-supported viewer.
             _detailViewers = new Dictionary<NotificationClickActions, NotificationDetailViewer> {
                 { NotificationClickActions.ClaimBadge , new NotSupportedNotificationDetailViewer()},
-                { NotificationClickActions.OpenComment, commentDetailViewer},
-                { NotificationClickActions.OpenNewsletter, newsletterDetailViewer},
+                { NotificationClickActions.CommentDetail, commentDetailViewer},
+                { NotificationClickActions.NewsletterDetail, newsletterDetailViewer},
                 //Fanzone
                 { NotificationClickActions.OpenCompetitionChat, newsletterDetailViewer},
 
                 //MyEltaria
-                { NotificationClickActions.OpenMyEltaria, new MyEltariaDetailViewer()},
+                { NotificationClickActions.MyEltaria, new MyEltariaDetailViewer()},
 
                 //Badge
-                { NotificationClickActions.OpenMyBadge, new BadgeDetailViewer()},
+                { NotificationClickActions.UserBadge, new BadgeDetailViewer()},
 
                 //Content
-                { NotificationClickActions.OpenContent, contentDetailViewer },
+                { NotificationClickActions.PostDetail, contentDetailViewer },
 
                 //Admin Content
-                { NotificationClickActions.AdminContentValidation, new AdminPostDetailViewer ()},
+                { NotificationClickActions.PostModeration, new AdminPostDetailViewer ()},
 
                 //Challenge
-                { NotificationClickActions.OpenChallenge, new ChallengeDetailViewer()},
+                { NotificationClickActions.Challenge, new ChallengeDetailViewer()},
 
                 //Likes on Post/Comment
                 { NotificationClickActions.Likes, contentDetailViewer},
 
-                { NotificationClickActions.ViewKudos, contentDetailViewer},
+                { NotificationClickActions.UserKudos, contentDetailViewer},
 
                 { NotificationClickActions.Mentions, contentDetailViewer},
 
                 { NotificationClickActions.Reactions, contentDetailViewer},
 
                 //Room Message
-                { NotificationClickActions.RoomMessage, chatViewer},
+                { NotificationClickActions.DisplayRoom, chatViewer},
 
                 { NotificationClickActions.CompetitionChatMessage, chatViewer},
 
                 //Mytree Notification
-                { NotificationClickActions.OpenMyTrees, new MyTreesNotificationViewer()},
+                { NotificationClickActions.DisplayMyTrees, new MyTreesNotificationViewer()},
 
                 //Default
                 { NotificationClickActions.TryOpenLink, new GeneralNotifDetailViewer()},
                 //SMC
-                { NotificationClickActions.OpenSmc, new SmcDetailViewer()},
+                { NotificationClickActions.DisplaySmcProject, new SmcDetailViewer()},
 
                 //MyData
-                { NotificationClickActions.OpenMyData, new MyDataDetailViewer()},
+                { NotificationClickActions.ExportReady, new MyDataDetailViewer()},
                 //External Url
-                { NotificationClickActions.OpenExternalUrl, new GoToExternalUrlViewer () },
+                { NotificationClickActions.GoToExternalUrl, new GoToExternalUrlViewer () },
                 //Post via message
                 { NotificationClickActions.OpenPost, kudosDetailViewer},
                 //User request
-                { NotificationClickActions.OpenUserRequest, new UserRequestDetailViewer()},
+                { NotificationClickActions.UserRequestFront, new UserRequestDetailViewer()},
                 //Opening bonusly tile into my myeltaria page 
-                { NotificationClickActions.OpenBonuslyTile, new BonuslyDetailViewer()},
+                { NotificationClickActions.DisplayBonusly, new BonuslyDetailViewer()},
             };
         }
 

@@ -102,14 +102,14 @@ namespace Eltaria.Mobile.Core.Services.MobileApp
         /// Modes other than ReturnCacheElseNetwork skip the cache read but still store fresh
         /// results.
         /// </summary>
-        public async Task<MobileAppConfigSdo> GetAppConfigAsync(GetRequestReturnMode returnMode = GetRequestReturnMode.ReturnCacheElseNetwork)
+        public async Task<MobileAppConfigSdo> GetAppConfigAsync(GetRequestReturnMode returnMode = GetRequestReturnMode.CacheThenAPI)
         {
             var key = CacheService.Instance.ComputeCacheKey(RootCacheKey, nameof(GetAppConfigAsync));
             // Kept in its own try so a failing cache read falls through to the network instead of
             // ending the call.
             try
             {
-                if (returnMode == GetRequestReturnMode.ReturnCacheElseNetwork)
+                if (returnMode == GetRequestReturnMode.CacheThenAPI)
                 {
                     // Brut: Return cached result from disk cache
                     var response = await CacheService.Instance.GetObjectAsync<MobileAppConfigSdo>(key, nameof(GetAppConfigAsync));

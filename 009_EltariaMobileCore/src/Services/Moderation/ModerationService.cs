@@ -75,7 +75,7 @@ public class ModerationService : ServiceBase
         });
 
         // Uses the Post category, as the single-text overload does.
-        return ModerateAsync(ModerationConfigCategorySdo.Post, request);
+        return ModerateAsync(ModerationConfigCategorySdo.UGC, request);
     }
     
     public Task<ModerateTextResponseSdo> IsUgcOffensive(string content)
@@ -91,7 +91,7 @@ public class ModerationService : ServiceBase
             Text = content
         });
 
-        return ModerateAsync(ModerationConfigCategorySdo.Post, request);
+        return ModerateAsync(ModerationConfigCategorySdo.UGC, request);
     }
     
     /// <summary>

@@ -76,7 +76,7 @@ internal class NewsFeedService : ServiceBase
         return result;
     }
 
-    public IObservable<IList<NewsFeedItemExtended>> GetNewsfeed(CancellationToken ct, DateTime? before, int count, GetRequestReturnMode returnMode = GetRequestReturnMode.CacheElseRequest)
+    public IObservable<IList<NewsFeedItemExtended>> GetNewsfeed(CancellationToken ct, DateTime? before, int count, GetRequestReturnMode returnMode = GetRequestReturnMode.CacheThenAPI)
     {
         // Uses the same key parts as GetNewsFeedAsync, so both methods read and write the same
         // cache entries. Keep the two in step.

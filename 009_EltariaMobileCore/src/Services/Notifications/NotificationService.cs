@@ -135,7 +135,7 @@ namespace Eltaria.Mobile.Core.Services.Notifications
             return notification;
         }
     
-        public IObservable<IList<NotificationExtended>> GetAll(CancellationToken ct, bool markAsViewed = false, GetRequestReturnMode returnMode = GetRequestReturnMode.CacheAndUpdate)
+        public IObservable<IList<NotificationExtended>> GetAll(CancellationToken ct, bool markAsViewed = false, GetRequestReturnMode returnMode = GetRequestReturnMode.Both)
         {
             if (EltariaApp.Instance.CurrentCompany == null || EltariaApp.Instance.CurrentDevice == null)
             {
@@ -155,7 +155,7 @@ namespace Eltaria.Mobile.Core.Services.Notifications
             // mode.
             if (XService.Instance.BadgeIconClient.GetShouldInvalidateNotificationCache(EltariaApp.Instance.CurrentCompany.Id))
             {
-                returnMode = GetRequestReturnMode.UpdateFirst;
+                returnMode = GetRequestReturnMode.ApiOnly;
                 XService.Instance.BadgeIconClient.StoreShouldInvalidateNotificationCache(EltariaApp.Instance.CurrentCompany.Id, false);
             }
             

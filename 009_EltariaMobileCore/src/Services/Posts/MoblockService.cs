@@ -98,7 +98,7 @@ internal class MoblockService : ServiceBase
         Func<GetMoblocksResult, Task> onCachedResultReceived,
         Func<GetMoblocksResult, Task> onApiResultReceived,
         Func<GetMoblocksResult, bool> shouldRaiseApiCallback,
-        GetRequestReturnMode returnMode = GetRequestReturnMode.StopWhenValuesArePresentInCache)
+        GetRequestReturnMode returnMode = GetRequestReturnMode.CacheThenAPI)
     {
         // The key must stay equal to the home-page key in GetMoblockListDescriptorCacheKey, or
         // LoadNextPosts cannot find the descriptor stored here.
@@ -328,7 +328,7 @@ internal class MoblockService : ServiceBase
         Func<GetMoblocksResult, Task> onCachedResultReceived,
         Func<GetMoblocksResult, Task> onApiResultReceived,
         Func<GetMoblocksResult, bool> shouldRaiseApiCallback,
-        GetRequestReturnMode returnMode = GetRequestReturnMode.StopWhenValuesArePresentInCache)
+        GetRequestReturnMode returnMode = GetRequestReturnMode.CacheThenAPI)
     {
         var cacheKey = GetChannelMoblocksCacheKey(type, channelId);
 

@@ -79,7 +79,7 @@ namespace Eltaria.Mobile.Core.Services.Posts
                     PostSocTypeSdo.Retweet, genericPostDetailViewer
                 },
                 {
-                    PostSocTypeSdo.Quizz, new QuizzDetailViewer()
+                    PostSocTypeSdo.quiz, new QuizzDetailViewer()
                 },
                 {
                     PostSocTypeSdo.poll, new PollDetailViewer()

@@ -220,7 +220,7 @@ namespace Eltaria.Mobile.Core.Services.Posts
                 {
                     // A cached entry is still checked for reconnect errors and raises the toast
                     // whatever manageReconnectError is.
-                    if(local.ShareDetailErrorType ==  ShareDetailErrorTypeSdo.FacebookTokenExpired || local.ShareDetailErrorType == ShareDetailErrorTypeSdo.FacebookReconnectRequired)
+                    if(local.ShareDetailErrorType ==  ShareDetailErrorTypeSdo.ShouldShowReConnect || local.ShareDetailErrorType == ShareDetailErrorTypeSdo.ShouldShowReConnect)
                     {
                         ToastMessagingService.Instance.SendToast(this, Common.Models.ToastMessaging.ToastMessageType.Error, CoreErrorCode.ErrorReconnectFacebook, MvxMsgToast.ToastLength.Long);
                     }
@@ -243,7 +243,7 @@ namespace Eltaria.Mobile.Core.Services.Posts
                 return null;
             }
 
-            if(shareDetails.ShareDetailErrorType == ShareDetailErrorTypeSdo.FacebookTokenExpired || shareDetails.ShareDetailErrorType == ShareDetailErrorTypeSdo.FacebookReconnectRequired)
+            if(shareDetails.ShareDetailErrorType == ShareDetailErrorTypeSdo.ShouldShowReConnect || shareDetails.ShareDetailErrorType == ShareDetailErrorTypeSdo.ShouldShowReConnect)
             {
                 if (manageReconnectError)
                 {

@@ -62,8 +62,8 @@ public class PreferencesService
 	/// </summary>
 	public void ClearCgu(Guid copID)
 	{
-		SetBool($"CompanyPolicyAccepted{copID}{CguTypeSdo.Privacy}", false);
-		SetBool($"CompanyPolicyAccepted{copID}{CguTypeSdo.TermOfUse}", false);
+		SetBool($"CompanyPolicyAccepted{copID}{CguTypeSdo.PrivacyPolicy}", false);
+		SetBool($"CompanyPolicyAccepted{copID}{CguTypeSdo.UsagePolicy}", false);
 		SetBool($"CompanyPolicyAccepted{copID}{CguTypeSdo.NotificationTerms}", false);
 	}
 

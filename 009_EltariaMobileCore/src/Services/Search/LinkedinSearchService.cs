@@ -15,6 +15,7 @@ namespace Eltaria.Mobile.Core.Services.Search
     using System.Text;
     using System.Threading;
     using System.Threading.Tasks;
+    using Eltaria.Mobile.Common.Services;
 
     /// <summary>
     /// Mention search against the professional network. The account set through SetPageId is sent

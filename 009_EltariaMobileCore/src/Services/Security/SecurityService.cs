@@ -182,8 +182,8 @@ namespace Eltaria.Mobile.Core.Services.Security
                     switch (CurrentIntegrityPolicy.IntegrityPolicy)
                     {
                         //Policy is not managing integrity
-                        case AppIntegrityPolicyMode.Ignore: break;
-                        case AppIntegrityPolicyMode.Info:
+                        case AppIntegrityPolicyMode.Silent: break;
+                        case AppIntegrityPolicyMode.Warning:
                             {
                                 _isFirstTimeAccessCheckedAndCanContinue = !_isUserIsConnected;
                                 return new CheckIntegrityResult()
@@ -195,7 +195,7 @@ namespace Eltaria.Mobile.Core.Services.Security
                             }
 
                         //If policy is set to BLOCK, result should be provided to ManageSecurityDialog
-                        case AppIntegrityPolicyMode.Block:
+                        case AppIntegrityPolicyMode.Lock:
                             {
                                 _isFirstTimeAccessCheckedAndCanContinue = false;
 
@@ -224,8 +224,8 @@ namespace Eltaria.Mobile.Core.Services.Security
                     switch (CurrentIntegrityPolicy.RootPolicy)
                     {
                         //Policy is not managing integrity
-                        case AppIntegrityPolicyMode.Ignore: break;
-                        case AppIntegrityPolicyMode.Info:
+                        case AppIntegrityPolicyMode.Silent: break;
+                        case AppIntegrityPolicyMode.Warning:
                             {
                                 _isFirstTimeAccessCheckedAndCanContinue = !_isUserIsConnected;
 
@@ -239,7 +239,7 @@ namespace Eltaria.Mobile.Core.Services.Security
                             }
 
                         //If policy is set to BLOCK, result should be provided to ManageSecurityDialog
-                        case AppIntegrityPolicyMode.Block:
+                        case AppIntegrityPolicyMode.Lock:
                             {
                                 _isFirstTimeAccessCheckedAndCanContinue = false;
 
@@ -316,7 +316,7 @@ namespace Eltaria.Mobile.Core.Services.Security
 
                 switch (CurrentIntegrityPolicy.HarmfulAppsPolicy)
                 {
-                    case AppIntegrityPolicyMode.Info:
+                    case AppIntegrityPolicyMode.Warning:
                         {
                             _isFirstTimeAccessCheckedAndCanContinue = true;
 
@@ -330,7 +330,7 @@ namespace Eltaria.Mobile.Core.Services.Security
                         }
 
                     //If policy is set to BLOCK, result should be provided to ManageSecurityDialog
-                    case AppIntegrityPolicyMode.Block:
+                    case AppIntegrityPolicyMode.Lock:
                         {
                             _isFirstTimeAccessCheckedAndCanContinue = false;
 
@@ -342,7 +342,7 @@ namespace Eltaria.Mobile.Core.Services.Security
                                 SecurityCheckResult = result
                             };
                         }
-                    case AppIntegrityPolicyMode.Ignore:
+                    case AppIntegrityPolicyMode.Silent:
                     default:
                     {
                         return new CheckIntegrityResult()
@@ -380,7 +380,7 @@ namespace Eltaria.Mobile.Core.Services.Security
 
             switch (policyMode)
             {
-                case AppIntegrityPolicyMode.Info:
+                case AppIntegrityPolicyMode.Warning:
                     var shouldIgnorePopup = await ShouldIgnoreSecurityPopup();
 
                         if (!shouldIgnorePopup)
@@ -390,7 +390,7 @@ namespace Eltaria.Mobile.Core.Services.Security
                             ResilienceService.Instance.InitializeAndFlushResilienceService();
                         }
                         break;
-                case AppIntegrityPolicyMode.Block:
+                case AppIntegrityPolicyMode.Lock:
                     await NavigationService.Instance.Navigate<AppIntegrityAlertViewModel, AppIntegrityAlertViewModel.Navigation>(nav);
                     break;
 

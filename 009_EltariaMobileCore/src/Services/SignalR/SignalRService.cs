@@ -724,9 +724,9 @@ namespace Eltaria.Mobile.Core.Services.SignalR
                     { PushReceivingKeySdo.ChatRoomNameChanged, new SignalRChatRoomNameChangedHandler() },
                     { PushReceivingKeySdo.ChatSystemMessageReceived, new SignalRChatSystemMessageReceivedHandler() },
                     { PushReceivingKeySdo.ChatRoomPictureChanged, new SignalRChatRoomPictureChangedHandler() },
-                    { PushReceivingKeySdo.NotificationCounterUpdated, new SignalRNotificationCounterUpdatedHandler() },
-                    { PushReceivingKeySdo.ChatUserJoinedRoom, new SignalRChatUserJoinedRoomHandler() },
-                    { PushReceivingKeySdo.ChatUserLeftRoom, new SignalRChatUserLeftRoomHandler() },
+                    { PushReceivingKeySdo.NotificationCounterUpdate, new SignalRNotificationCounterUpdatedHandler() },
+                    { PushReceivingKeySdo.ChatRoomConnectedUser, new SignalRChatUserJoinedRoomHandler() },
+                    { PushReceivingKeySdo.ChatRoomDisconnectedUser, new SignalRChatUserLeftRoomHandler() },
                     { PushReceivingKeySdo.ChatRoomUsers, new SignalRChatRoomUsersHandler() },
                     { PushReceivingKeySdo.IsTyping, new SignalRIsTypingHandler() },
                     { PushReceivingKeySdo.HasStoppedTyping, new SignalRHasStoppedTypingHandler() },
@@ -735,8 +735,8 @@ namespace Eltaria.Mobile.Core.Services.SignalR
                     { PushReceivingKeySdo.ChallengeBegun, new SignalRChallengeBegunHandler() },
                     { PushReceivingKeySdo.ChallengeEnded, new SignalRChallengeEndedHandler() },
                     { PushReceivingKeySdo.NewChallengeAvailable, new SignalRNewChallengeAvailableHandler() },
-                    { PushReceivingKeySdo.ClearEncryptedSessionMessage, new SignalRClearEncryptedSessionMessageHandler() },
-                    { PushReceivingKeySdo.UserCheckReputationChanged, new SignalRUserIdentityChangedMessageHandler() },
+                    { PushReceivingKeySdo.ClearEncryptedSession, new SignalRClearEncryptedSessionMessageHandler() },
+                    { PushReceivingKeySdo.UserIdentityChanged, new SignalRUserIdentityChangedMessageHandler() },
                     { PushReceivingKeySdo.WorkerVideoShareChanged, new SignalRWorkerVideoShareChangedHandler() }
                 };
             }

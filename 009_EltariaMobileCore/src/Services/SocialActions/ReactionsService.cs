@@ -108,7 +108,7 @@ public class ReactionsService : ServiceBase, IResilientService
                 // Only daily-limit and already-used errors return true; every other error returns
                 // false.
                 if (apiErrorCode.IsDailyLimitReached() ||
-                    apiErrorCode == ApiErrorCode.KIND_ALREADY_USED)
+                    apiErrorCode == ApiErrorCode.KindAlreadyUsed)
                 {
                     return true;
                 }

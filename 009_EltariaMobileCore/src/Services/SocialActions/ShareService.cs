@@ -126,10 +126,10 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
             if (!isSilentShare 
                 && request?.ObjectToPost?.PostShareMode != Renlaro.ZalreTix.WebAPI.Entities.PCL.SocialActions.PostShareModePCL.UpdateSchedule)
             {
-                string progressText = request?.ObjectToPost?.PostShareMode == Renlaro.ZalreTix.WebAPI.Entities.PCL.SocialActions.PostShareModePCL.Schedule ?
+                string progressText = request?.ObjectToPost?.PostShareMode == Renlaro.ZalreTix.WebAPI.Entities.PCL.SocialActions.PostShareModePCL.SCHEDULED ?
                     EmbeddedResources.Share.TxtScheduleInProgressToastLabel : EmbeddedResources.Share.TxtShareInProgressToastLabel;
 
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Loading, progressText, ToastLength.Indefinite);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.StayingInfo, progressText, ToastLength.Indefinite);
             }
 
             // TryCount is folded into the path. Backoff is 3 seconds and the pause on error is 5
@@ -168,7 +168,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                     // UpdateSchedule, which sent no loading toast.
                     if (!isSilentShare)
                     {
-                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Close, "Dismiss", ToastLength.Short);
+                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.DismissInfo, "Dismiss", ToastLength.Short);
                     }
 
                     if (shareResult?.Response is not null)
@@ -188,7 +188,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                             && Enum.IsDefined(typeof(ApiErrorCode), shareResult.Response.ResultCode))
                         {
                             // A name that fails to convert falls back to Unknown.
-                            apiResult.ApiErrorCode = shareResult.Response.ResultCode.ToEnumSafe<ApiErrorCode>() ?? ApiErrorCode.Unknown;
+                            apiResult.ApiErrorCode = shareResult.Response.ResultCode.ToEnumSafe<ApiErrorCode>() ?? ApiErrorCode.UnknownError;
                         }
 
                         // The daily limit is also detected from the message text, and then
@@ -226,7 +226,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
 
             ShareAction message = shareResult.Request.ObjectToPost;
 
-            bool postIsScheduled = message.ScheduledInfo is not null && message.ScheduledInfo.State == ScheduledStateSdo.Scheduled;
+            bool postIsScheduled = message.ScheduledInfo is not null && message.ScheduledInfo.State == ScheduledStateSdo.PLANNED;
             if (postIsScheduled)
             {
                 // Mutates the request in place, so the date published below is UTC. With
@@ -257,7 +257,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                         {
                             // WallIsScheduledOn is keyed by the network enum's name.
                             scheduleInfo = fullPost.WallIsScheduledOn.FirstOrDefault(s => s.Key == message.TargetNetworkType.ToString()).Value;
-                            shareMode = scheduleInfo is not null ? PostShareModePCL.Schedule : PostShareModePCL.UpdateSchedule;
+                            shareMode = scheduleInfo is not null ? PostShareModePCL.SCHEDULED : PostShareModePCL.UpdateSchedule;
 
                             post.SetPostShareMode(message.TargetNetworkType, scheduleInfo, shareMode);
                             await SocialActionUpdaterService.Instance.UpdatePostAfterSocialActionAsync(fullPost);
@@ -273,7 +273,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                     }
                     else
                     {
-                        if (message.PostShareMode == PostShareModePCL.AddToQueue)
+                        if (message.PostShareMode == PostShareModePCL.ADD_TO_QUEUE)
                         {
                             shareMode = message.PostShareMode;
 
@@ -340,7 +340,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
 
                 // Scheduled and queued shares record the server's schedule id and force a refresh
                 // of the post's share details and assets.
-                if (postIsScheduled || message.PostShareMode == PostShareModePCL.AddToQueue)
+                if (postIsScheduled || message.PostShareMode == PostShareModePCL.ADD_TO_QUEUE)
                 {
                     message.ScheduledInfo.Id = apiResult.ScheduleId;
 
@@ -371,12 +371,12 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                     {
                         switch (message.PostShareMode)
                         {
-                            case PostShareModePCL.ShareNow:
-                            case PostShareModePCL.Schedule:
+                            case PostShareModePCL.NOW:
+                            case PostShareModePCL.SCHEDULED:
                             case PostShareModePCL.UpdateSchedule:
                                 toastResponseMessage = shareResult.Response.Message;
                                 break;
-                            case PostShareModePCL.AddToQueue:
+                            case PostShareModePCL.ADD_TO_QUEUE:
                                 // The queued date chosen by the server is shown lower-cased inside
                                 // the localized label. Other modes show the server's message as
                                 // is.
@@ -384,7 +384,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                                 break;
                         }
 
-                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Footer, toastResponseMessage, ToastLength.Short);
+                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, toastResponseMessage, ToastLength.Short);
                     }
                 }
             }
@@ -430,12 +430,12 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                     // original request. On Cancel, every cached share for this network is
                     // discarded and a notice is shown unless silent.
                     var shouldRetryResult = await NavigationService.Instance.Navigate<SocialNetworkReconnectViewModel, SocialNetworkReconnectViewModel.Navigation, EnumResult>(
-                                                        SocialNetworkReconnectViewModel.Navigation.Create(targetNetwork.ToAccessProvider(), SocialAuthorizationMode.RefreshToken, false, shareResult.Request));
+                                                        SocialNetworkReconnectViewModel.Navigation.Create(targetNetwork.ToAccessProvider(), SocialAuthorizationMode.Reconnection, false, shareResult.Request));
                     if (shouldRetryResult.Value == Core.Services.Navigation.NavigationResults.SimpleResultType.Cancel)
                     {
                         if (!isSilentShare)
                         {
-                            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Information, EmbeddedResources.Share.TxtSocialReconnectCancelledLabel, duration: ToastLength.Long); 
+                            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, EmbeddedResources.Share.TxtSocialReconnectCancelledLabel, duration: ToastLength.Long); 
                         }
 
                         await ClearConcurrentBagByNetwork(targetNetwork);
@@ -450,12 +450,12 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                                                             targetNetwork.ToAccessProvider();
 
                     var shouldRetryResult = await NavigationService.Instance.Navigate<SocialNetworkReconnectViewModel, SocialNetworkReconnectViewModel.Navigation, EnumResult>(
-                                                        SocialNetworkReconnectViewModel.Navigation.Create(provider, SocialAuthorizationMode.ConnectScope, (int)provider == (int)AccessProviderTypeSdo.InstagramBusiness, shareResult.Request));
+                                                        SocialNetworkReconnectViewModel.Navigation.Create(provider, SocialAuthorizationMode.Scope, (int)provider == (int)AccessProviderTypeSdo.InstagramBusiness, shareResult.Request));
                     if (shouldRetryResult.Value == Core.Services.Navigation.NavigationResults.SimpleResultType.Cancel)
                     {
                         if (!isSilentShare)
                         {
-                            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Information, EmbeddedResources.Share.TxtSocialReconnectCancelledLabel, duration: ToastLength.Long); 
+                            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, EmbeddedResources.Share.TxtSocialReconnectCancelledLabel, duration: ToastLength.Long); 
                         }
 
                         await ClearConcurrentBagByNetwork(targetNetwork);

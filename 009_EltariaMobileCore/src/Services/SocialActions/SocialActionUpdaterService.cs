@@ -121,7 +121,7 @@ public class SocialActionUpdaterService : ServiceBase
                 // already current and the method returns null.
                 if (payload.IsSacCreator && !payload.HasRemoved && payload.Points > 0)
                 {
-                    var msg = String.Format(payload.Points == 1 ? Share.TxtEarnedPointLabel : Share.TxtEarnedPointsLabel, payload.Points);
+                    var msg = String.Format(payload.Points == 1 ? EmbeddedResources.Share.TxtEarnedPointLabel : EmbeddedResources.Share.TxtEarnedPointsLabel, payload.Points);
                     ToastMessagingService.Instance.SendToast(this, ToastMessageType.Success, msg);
                 }
             }

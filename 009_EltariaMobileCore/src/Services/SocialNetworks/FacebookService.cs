@@ -5,7 +5,7 @@ using Eltaria.Mobile.Core.CrossPlugins;
 using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.Messenging.ShareUgc;
 using Eltaria.Mobile.Core.Services.Notifications;
-using Eltaria.Mobile.Core.Services.Notifications.MvxMsgToast;
+using static Eltaria.Mobile.Core.Services.Notifications.MvxMsgToast;
 using Eltaria.Mobile.Core.Services.SocialActions;
 using Eltaria.Mobile.EmbeddedResources;
 using System;
@@ -45,7 +45,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             // Stops before any network call when the Facebook app is missing, with an info toast.
             if (XService.Instance.FacebookClient.IsInstalled() == false)
             {
-                ToastMessagingService.Instance.SendToast(this, Common.Models.ToastMessaging.ToastMessageType.Info, Share.TxtNeedsInstallAppLabel, ToastLength.Long);
+                ToastMessagingService.Instance.SendToast(this, Common.Models.ToastMessaging.ToastMessageType.Info, EmbeddedResources.Share.TxtNeedsInstallAppLabel, ToastLength.Long);
                 return;
             }
 
@@ -68,7 +68,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             {
                 // The server's message is preferred, and the generic text is used when there is no
                 // response or no message.
-                var errorMessage = response?.Message ?? Share.TxtShareUnknownErrorLabel;
+                var errorMessage = response?.Message ?? EmbeddedResources.Share.TxtShareUnknownErrorLabel;
                 ToastMessagingService.Instance.SendToast(this, Common.Models.ToastMessaging.ToastMessageType.Error, errorMessage, ToastLength.Long);
                 return;
             }

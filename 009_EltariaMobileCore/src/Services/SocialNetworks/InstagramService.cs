@@ -64,7 +64,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
         {
             if (!await XService.Instance.InstagramClient.IsInstalled())
             {
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Default, Share.TxtNeedsInstallAppLabel);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, EmbeddedResources.Share.TxtNeedsInstallAppLabel);
                 // Every exit path publishes this message, so listeners waiting on the share link
                 // are released even when nothing is shared.
                 EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this));
@@ -192,7 +192,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             {
                 // Uses the server message when it is not empty, otherwise the generic
                 // unknown-error label.
-                var msg = response != null ? response.Message.IsNotNullOrEmpty()? response.Message : Share.TxtShareUnknownErrorLabel : Share.TxtShareUnknownErrorLabel;
+                var msg = response != null ? response.Message.IsNotNullOrEmpty()? response.Message : EmbeddedResources.Share.TxtShareUnknownErrorLabel : EmbeddedResources.Share.TxtShareUnknownErrorLabel;
                 ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, msg);
                 return false;
             }

@@ -47,7 +47,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
         public EndorsementSetting GetEndorsementSetting(SocialNetworkNameSdo targetNetwork, Dictionary<string, NetworkEndorsementSettingSdo> companyEndorsementSettings)
         {
             // Every early exit returns this default: NoEndorsement with no tag.
-            var endorsementSetting = new EndorsementSetting() { Type = Eltaria.DataObject.Company.Enumerations.EndorsementTypeSdo.NoEndorsement };
+            var endorsementSetting = new EndorsementSetting() { Type = Eltaria.DataObject.Company.Enumerations.EndorsementTypeSdo.Disable };
             if (companyEndorsementSettings == null)
             {
                 return endorsementSetting;
@@ -106,7 +106,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             // Twitter share button
             shareStates.TwitterShareState = postsocialOptions.Find(
                 s =>
-                    s.Network == SocialNetworkNameSdo.twitter && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+                    s.Network == SocialNetworkNameSdo.twitter && s.Type == SocialButtonTypeSdo.Share);
             var twitterReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.twitter && s.Type == SocialButtonTypeSdo.Like).ToList();
             // With two or more Like entries the whole list goes to TwitterReactions and
             // TwitterLikeState stays unset. With exactly one, that entry becomes the like state;
@@ -120,7 +120,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             // facebook share button
             shareStates.FacebookShareState = postsocialOptions.Find(
                 s =>
-                    s.Network == SocialNetworkNameSdo.facebook && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+                    s.Network == SocialNetworkNameSdo.facebook && s.Type == SocialButtonTypeSdo.Share);
             var fbReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.facebook && s.Type == SocialButtonTypeSdo.Like).ToList();
             if (fbReactions != null && fbReactions.Count() > 1)
                 shareStates.FacebookReactions = fbReactions;
@@ -130,7 +130,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             // LinkedIn button
             shareStates.LinkedInShareState = postsocialOptions.Find(
                 s =>
-                    s.Network == SocialNetworkNameSdo.linkedin && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+                    s.Network == SocialNetworkNameSdo.linkedin && s.Type == SocialButtonTypeSdo.Share);
 
             var linkedinReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.linkedin && s.Type == SocialButtonTypeSdo.Like).ToList();
             if (linkedinReactions != null && linkedinReactions.Count() > 1)
@@ -144,17 +144,17 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             // Google share button
             shareStates.GoogleShareState = postsocialOptions.Find(
                 s =>
-                    s.Network == SocialNetworkNameSdo.google && s.Type == SocialButtonTypeSdo.ShareOnCompanyNetwork);
+                    s.Network == SocialNetworkNameSdo.google && s.Type == SocialButtonTypeSdo.CompanyShare);
 
             // Instagram share button
             shareStates.InstagramShareState = postsocialOptions.Find(
                 s =>
                     s.Network == SocialNetworkNameSdo.instagram &&
-                    s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+                    s.Type == SocialButtonTypeSdo.Share);
 
             shareStates.VkontakteShareState = postsocialOptions.Find(
                 s =>
-                    s.Network == SocialNetworkNameSdo.vkontakte && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+                    s.Network == SocialNetworkNameSdo.vkontakte && s.Type == SocialButtonTypeSdo.Share);
 
             var vkReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.vkontakte && s.Type == SocialButtonTypeSdo.Like).ToList();
             if (vkReactions != null && vkReactions.Count() > 1)
@@ -165,7 +165,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             // viadeo share button
             shareStates.ViadeoShareState = postsocialOptions.Find(
                 s =>
-                    s.Network == SocialNetworkNameSdo.viadeo && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+                    s.Network == SocialNetworkNameSdo.viadeo && s.Type == SocialButtonTypeSdo.Share);
 
             var viadeoReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.viadeo && s.Type == SocialButtonTypeSdo.Like).ToList();
             if (viadeoReactions != null && viadeoReactions.Count() > 1)
@@ -180,7 +180,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                 // enabled flags further down are forced to false.
                 shareStates.XingShareState = postsocialOptions.Find(
                     s =>
-                        s.Network == SocialNetworkNameSdo.xing && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+                        s.Network == SocialNetworkNameSdo.xing && s.Type == SocialButtonTypeSdo.Share);
                 var xingReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.xing && s.Type == SocialButtonTypeSdo.Like).ToList();
                 if (xingReactions != null && xingReactions.Count() > 1)
                     shareStates.XingReactions = xingReactions;
@@ -191,7 +191,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             // yammer share button
             shareStates.YammerShareState = postsocialOptions.Find(
                 s =>
-                    s.Network == SocialNetworkNameSdo.yammer && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+                    s.Network == SocialNetworkNameSdo.yammer && s.Type == SocialButtonTypeSdo.Share);
 
             var yammerReactions = postsocialOptions.Where(s => s.Network == SocialNetworkNameSdo.yammer && s.Type == SocialButtonTypeSdo.Like).ToList();
             if (yammerReactions != null && yammerReactions.Count() > 1)
@@ -202,7 +202,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             // eltaria share button
             shareStates.EltariaShareState = postsocialOptions.Find(
                 s =>
-                    s.Network == SocialNetworkNameSdo.EltariaBlog && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+                    s.Network == SocialNetworkNameSdo.EltariaBlog && s.Type == SocialButtonTypeSdo.Share);
 
             // Like button
             shareStates.EltariaLikeState =
@@ -217,7 +217,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                 shareStates.IsMailEnabled = true;
                 shareStates.MailShareState = postsocialOptions.Find(
                     s =>
-                        s.Network == SocialNetworkNameSdo.EltariaSearch && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+                        s.Network == SocialNetworkNameSdo.EltariaSearch && s.Type == SocialButtonTypeSdo.Share);
             }
             else
             {
@@ -229,7 +229,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                 shareStates.IsWhatsAppShareEnabled = true;
                 shareStates.WhatsAppShareState = postsocialOptions.Find(
                     s =>
-                        s.Network == SocialNetworkNameSdo.whatsapp && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+                        s.Network == SocialNetworkNameSdo.whatsapp && s.Type == SocialButtonTypeSdo.Share);
             }
             else
             {
@@ -237,12 +237,12 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             }
 
             // cms
-            if ((postsocialOptions.Any(s => s.Network == SocialNetworkNameSdo.MyCms)))
+            if ((postsocialOptions.Any(s => s.Network == SocialNetworkNameSdo.cms)))
             {
                 shareStates.IsCmsShareEnabled = true;
                 shareStates.CmsShareState = postsocialOptions.Find(
                     s =>
-                        s.Network == SocialNetworkNameSdo.MyCms && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+                        s.Network == SocialNetworkNameSdo.cms && s.Type == SocialButtonTypeSdo.Share);
 
             }
             else
@@ -252,7 +252,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
 
 
             // mobile native
-            if ((postsocialOptions.Any(s => s.Network == SocialNetworkNameSdo.MobileNativeShare)))
+            if ((postsocialOptions.Any(s => s.Network == SocialNetworkNameSdo.nativemobile)))
             {
                 // Any MobileNativeShare entry turns this on. No state object is kept for it.
                 shareStates.IsNativeMobileEnabled = true;
@@ -310,7 +310,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             shareStates.IsFacebookWorkplaceShareEnabled = ApplicationSettingsManager.SocialNetworksSettings.UseFacebookWorkplaceShare;
 
 
-            shareStates.TeamsShareState = postsocialOptions.Find(s => s.Network == SocialNetworkNameSdo.MicrosoftTeams && s.Type == SocialButtonTypeSdo.ShareOnSocialNetwork);
+            shareStates.TeamsShareState = postsocialOptions.Find(s => s.Network == SocialNetworkNameSdo.teams && s.Type == SocialButtonTypeSdo.Share);
             // Teams enabled depends only on the connection, even when TeamsShareState is null.
             shareStates.IsTeamsShareEnabled = EltariaApp.Instance.UserSocialConnectionsStatus.IsTeamsConnected;
 
@@ -324,9 +324,9 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             var isXingScheduled = IsScheduled(post, SocialNetworkNameSdo.xing);
             var isYammerScheduled = IsScheduled(post, SocialNetworkNameSdo.yammer);
             var isEltariaScheduled = IsScheduled(post, SocialNetworkNameSdo.EltariaBlog);
-            var isCmsScheduled = IsScheduled(post, SocialNetworkNameSdo.MyCms);
+            var isCmsScheduled = IsScheduled(post, SocialNetworkNameSdo.cms);
             var isGoogleScheduled = IsScheduled(post, SocialNetworkNameSdo.google);
-            var isTeamsScheduled = IsScheduled(post, SocialNetworkNameSdo.MicrosoftTeams);
+            var isTeamsScheduled = IsScheduled(post, SocialNetworkNameSdo.teams);
 
             var isFacebookDone = IsShareIsDone(post, SocialNetworkNameSdo.facebook);
             var isTweetDone = IsShareIsDone(post, SocialNetworkNameSdo.twitter);
@@ -338,9 +338,9 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             var isEltariaDone = IsShareIsDone(post, SocialNetworkNameSdo.EltariaBlog);
             var isMailDone = IsShareIsDone(post, SocialNetworkNameSdo.EltariaSearch);
             var isWhatsAppDone = IsShareIsDone(post, SocialNetworkNameSdo.whatsapp);
-            var isCmsDone = IsShareIsDone(post, SocialNetworkNameSdo.MyCms);
+            var isCmsDone = IsShareIsDone(post, SocialNetworkNameSdo.cms);
             var isGoogleDone = IsShareIsDone(post, SocialNetworkNameSdo.google);
-            var isTeamsDone = IsShareIsDone(post, SocialNetworkNameSdo.MicrosoftTeams);
+            var isTeamsDone = IsShareIsDone(post, SocialNetworkNameSdo.teams);
 
 
             var isFacebookLikeDone = IsLikeIsDone(post, SocialNetworkNameSdo.facebook);
@@ -423,15 +423,15 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                 if (isFacebookScheduled)
                     shareStates.FacebookShareState.State = SocialButtonStateSdo.SCHEDULED;
                 else if (isFacebookDone)
-                    shareStates.FacebookShareState.State = SocialButtonStateSdo.Done;
+                    shareStates.FacebookShareState.State = SocialButtonStateSdo.ON;
                 else if (!isFacebookDone)
-                    shareStates.FacebookShareState.State = SocialButtonStateSdo.NotDone;
+                    shareStates.FacebookShareState.State = SocialButtonStateSdo.OFF;
             }
 
             // A like state is only ever raised to Done. When the like is not done, its State is
             // left as it came from the post.
             if (shareStates.FacebookLikeState != null && isFacebookLikeDone)
-                shareStates.FacebookLikeState.State = SocialButtonStateSdo.Done;
+                shareStates.FacebookLikeState.State = SocialButtonStateSdo.ON;
 
             if (shareStates.TwitterShareState != null)
             {
@@ -439,22 +439,22 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                     shareStates.TwitterShareState.State = SocialButtonStateSdo.SCHEDULED;
 
                 else if (isTweetDone)
-                    shareStates.TwitterShareState.State = SocialButtonStateSdo.Done;
+                    shareStates.TwitterShareState.State = SocialButtonStateSdo.ON;
                 else if (!isTweetScheduled && !isTweetDone)
-                    shareStates.TwitterShareState.State = SocialButtonStateSdo.NotDone;
+                    shareStates.TwitterShareState.State = SocialButtonStateSdo.OFF;
             }
 
             if (shareStates.TwitterLikeState != null && isTweetLikeDone)
-                shareStates.TwitterLikeState.State = SocialButtonStateSdo.Done;
+                shareStates.TwitterLikeState.State = SocialButtonStateSdo.ON;
 
             if (shareStates.LinkedInShareState != null)
             {
                 if (isLinkedInScheduled)
                     shareStates.LinkedInShareState.State = SocialButtonStateSdo.SCHEDULED;
                 else if (isLinkedInDone)
-                    shareStates.LinkedInShareState.State = SocialButtonStateSdo.Done;
+                    shareStates.LinkedInShareState.State = SocialButtonStateSdo.ON;
                 else if (!isLinkedInScheduled && !isLinkedInDone)
-                    shareStates.LinkedInShareState.State = SocialButtonStateSdo.NotDone;
+                    shareStates.LinkedInShareState.State = SocialButtonStateSdo.OFF;
             }
 
             if (shareStates.VkontakteShareState != null)
@@ -462,56 +462,56 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                 if (isVkontkteScheduled)
                     shareStates.VkontakteShareState.State = SocialButtonStateSdo.SCHEDULED;
                 else if (isVkontkteDone)
-                    shareStates.VkontakteShareState.State = SocialButtonStateSdo.Done;
+                    shareStates.VkontakteShareState.State = SocialButtonStateSdo.ON;
                 else if (!isVkontkteScheduled && !isVkontkteDone)
-                    shareStates.VkontakteShareState.State = SocialButtonStateSdo.NotDone;
+                    shareStates.VkontakteShareState.State = SocialButtonStateSdo.OFF;
             }
 
             if (shareStates.VkontakteLikeState != null && isVkontkteLikeDone)
-                shareStates.VkontakteLikeState.State = SocialButtonStateSdo.Done;
+                shareStates.VkontakteLikeState.State = SocialButtonStateSdo.ON;
 
             // Instagram share has no scheduled state, only Done or NotDone. Mail and WhatsApp
             // below are the same.
             if (shareStates.InstagramShareState != null)
-                shareStates.InstagramShareState.State = isInstagramDone ? SocialButtonStateSdo.Done : SocialButtonStateSdo.NotDone;
+                shareStates.InstagramShareState.State = isInstagramDone ? SocialButtonStateSdo.ON : SocialButtonStateSdo.OFF;
 
             if (shareStates.InstagramLikeState != null && isInstagramLikeDone)
-                shareStates.InstagramLikeState.State = SocialButtonStateSdo.Done;
+                shareStates.InstagramLikeState.State = SocialButtonStateSdo.ON;
 
             if (shareStates.XingShareState != null)
             {
                 if (isXingScheduled)
                     shareStates.XingShareState.State = SocialButtonStateSdo.SCHEDULED;
                 else if (isXingDone)
-                    shareStates.XingShareState.State = SocialButtonStateSdo.Done;
+                    shareStates.XingShareState.State = SocialButtonStateSdo.ON;
                 else if (!isXingScheduled && !isXingDone)
-                    shareStates.XingShareState.State = SocialButtonStateSdo.NotDone;
+                    shareStates.XingShareState.State = SocialButtonStateSdo.OFF;
             }
 
             if (shareStates.XingLikeState != null && isXingLikeDone)
-                shareStates.XingLikeState.State = SocialButtonStateSdo.Done;
+                shareStates.XingLikeState.State = SocialButtonStateSdo.ON;
 
             if (shareStates.YammerShareState != null)
             {
                 if (isYammerScheduled)
                     shareStates.YammerShareState.State = SocialButtonStateSdo.SCHEDULED;
                 else if (isYammerDone)
-                    shareStates.YammerShareState.State = SocialButtonStateSdo.Done;
+                    shareStates.YammerShareState.State = SocialButtonStateSdo.ON;
                 else if (!isYammerScheduled && !isYammerDone)
-                    shareStates.YammerShareState.State = SocialButtonStateSdo.NotDone;
+                    shareStates.YammerShareState.State = SocialButtonStateSdo.OFF;
             }
 
             if (shareStates.YammerLikeState != null && isYammerLikeDone)
-                shareStates.YammerLikeState.State = SocialButtonStateSdo.Done;
+                shareStates.YammerLikeState.State = SocialButtonStateSdo.ON;
 
             if (shareStates.GoogleShareState != null)
             {
                 if (isGoogleScheduled)
                     shareStates.GoogleShareState.State = SocialButtonStateSdo.SCHEDULED;
                 else if (isGoogleDone)
-                    shareStates.GoogleShareState.State = SocialButtonStateSdo.Done;
+                    shareStates.GoogleShareState.State = SocialButtonStateSdo.ON;
                 else if (!isGoogleScheduled && !isGoogleDone)
-                    shareStates.GoogleShareState.State = SocialButtonStateSdo.NotDone;
+                    shareStates.GoogleShareState.State = SocialButtonStateSdo.OFF;
             }
 
             if (shareStates.EltariaShareState != null)
@@ -519,27 +519,27 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                 if (isEltariaScheduled)
                     shareStates.EltariaShareState.State = SocialButtonStateSdo.SCHEDULED;
                 else if (isEltariaDone)
-                    shareStates.EltariaShareState.State = SocialButtonStateSdo.Done;
+                    shareStates.EltariaShareState.State = SocialButtonStateSdo.ON;
                 else if (!isEltariaScheduled && !isEltariaDone)
-                    shareStates.EltariaShareState.State = SocialButtonStateSdo.NotDone;
+                    shareStates.EltariaShareState.State = SocialButtonStateSdo.OFF;
             }
 
             if (shareStates.EltariaLikeState != null && isEltariaLikeDone)
-                shareStates.EltariaLikeState.State = SocialButtonStateSdo.Done;
+                shareStates.EltariaLikeState.State = SocialButtonStateSdo.ON;
 
             if (shareStates.MailShareState != null)
-                shareStates.MailShareState.State = isMailDone ? SocialButtonStateSdo.Done : SocialButtonStateSdo.NotDone;
+                shareStates.MailShareState.State = isMailDone ? SocialButtonStateSdo.ON : SocialButtonStateSdo.OFF;
             if (shareStates.WhatsAppShareState != null)
-                shareStates.WhatsAppShareState.State = isWhatsAppDone ? SocialButtonStateSdo.Done : SocialButtonStateSdo.NotDone;
+                shareStates.WhatsAppShareState.State = isWhatsAppDone ? SocialButtonStateSdo.ON : SocialButtonStateSdo.OFF;
 
             if (shareStates.CmsShareState != null)
             {
                 if (isCmsScheduled)
                     shareStates.CmsShareState.State = SocialButtonStateSdo.SCHEDULED;
                 else if (isCmsDone)
-                    shareStates.CmsShareState.State = SocialButtonStateSdo.Done;
+                    shareStates.CmsShareState.State = SocialButtonStateSdo.ON;
                 else if (!isCmsScheduled && !isCmsDone)
-                    shareStates.CmsShareState.State = SocialButtonStateSdo.NotDone;
+                    shareStates.CmsShareState.State = SocialButtonStateSdo.OFF;
             }
 
             if (shareStates.TeamsShareState != null)
@@ -547,9 +547,9 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                 if (isTeamsScheduled)
                     shareStates.TeamsShareState.State = SocialButtonStateSdo.SCHEDULED;
                 else if (isTeamsDone)
-                    shareStates.TeamsShareState.State = SocialButtonStateSdo.Done;
+                    shareStates.TeamsShareState.State = SocialButtonStateSdo.ON;
                 else if (!isTeamsScheduled && !isTeamsDone)
-                    shareStates.TeamsShareState.State = SocialButtonStateSdo.NotDone;
+                    shareStates.TeamsShareState.State = SocialButtonStateSdo.OFF;
             }
 
             #endregion

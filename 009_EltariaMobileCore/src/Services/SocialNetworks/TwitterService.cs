@@ -72,7 +72,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                                   PostShareModePCL.ShareOnTwitter);
 
             post.WallAvailableActions.ToList().FirstOrDefault(a => a.Network == SocialNetworkNameSdo.twitter && a.Type == SocialButtonTypeSdo.Share)!.State =
-                SocialButtonStateSdo.Active;
+                SocialButtonStateSdo.ON;
 
 
             await SocialActionUpdaterService.Instance.UpdatePostAfterSocialActionAsync(post);
@@ -115,7 +115,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             {
                 ToastMessagingService.Instance.SendToast(this,
                                                          ToastMessageType.Error,
-                                                         (link?.Message.IsNotNullOrEmpty() == true) ? link.Message : Share.TxtShareUnknownErrorLabel);
+                                                         (link?.Message.IsNotNullOrEmpty() == true) ? link.Message : EmbeddedResources.Share.TxtShareUnknownErrorLabel);
                 return null;
             }
 
@@ -151,7 +151,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                                       PostShareModePCL.ShareOnTwitter);
 
                 post.WallAvailableActions.ToList().FirstOrDefault(a => a.Network == SocialNetworkNameSdo.twitter && a.Type == SocialButtonTypeSdo.Share)!.State =
-                    SocialButtonStateSdo.Active;
+                    SocialButtonStateSdo.ON;
 
                 await SocialActionUpdaterService.Instance.UpdatePostAfterSocialActionAsync(post);
             }

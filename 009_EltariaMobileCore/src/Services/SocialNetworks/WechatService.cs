@@ -69,7 +69,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             {
                 // Only a null Message falls back to the localized text. An empty message is shown
                 // as it is.
-                string message = link?.Message ?? Share.TxtShareUnknownErrorLabel;
+                string message = link?.Message ?? EmbeddedResources.Share.TxtShareUnknownErrorLabel;
                 ToastMessagingService.Instance.SendToast(this,
                                                          ToastMessageType.Error,
                                                          message);
@@ -84,7 +84,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             {
                 ToastMessagingService.Instance.SendToast(this,
                                                          ToastMessageType.Error,
-                                                         Share.TxtShareUnknownErrorLabel);
+                                                         EmbeddedResources.Share.TxtShareUnknownErrorLabel);
             }
 
             return result;
@@ -101,7 +101,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             {
                 ToastMessagingService.Instance.SendToast(this,
                                                          ToastMessageType.Warning,
-                                                         Share.TxtNeedsInstallAppLabel);
+                                                         EmbeddedResources.Share.TxtNeedsInstallAppLabel);
             }
 
             return result;

@@ -257,7 +257,7 @@ namespace Eltaria.Mobile.Core.Services.Tracking
         private bool FilterPostNotFoundException(Exception ex)
         {
             // Careful, here true means that Polly will retry, not the opposite !
-            if (ex.GetApiErrorCode().IsPostNotFound())
+            if (EltariaApiErrorCodeHelper.GetApiErrorCode(ex).IsPostNotFound())
             {
                 return false;
             }
@@ -599,7 +599,7 @@ namespace Eltaria.Mobile.Core.Services.Tracking
             _ = Task.Run(() => {
                 // Downloads are always recorded with no folder, the Download stat type and the
                 // AssetList context.
-                TrackDownloadedMedia(new TrackMediaStatRequest { ObjectToPost = new TrackMediaItemStatsRequest { MedId = mediaId, FolderId = null, StatType = AssetStatTypeSdo.Download, StatContext = MediaStatContextSdo.AssetList } });
+                TrackDownloadedMedia(new TrackMediaStatRequest { ObjectToPost = new TrackMediaItemStatsRequest { MedId = mediaId, FolderId = null, StatType = AssetStatTypeSdo.Download, StatContext = MediaStatContextSdo.MediaDrive } });
             }).ConfigureAwait(false);
         }
 

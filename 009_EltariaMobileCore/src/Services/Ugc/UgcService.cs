@@ -360,7 +360,7 @@ namespace Eltaria.Mobile.Core.Services.Ugc
                     }
                     else
                     {
-                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.None, "Dismiss", MvxMsgToast.ToastLength.Short);
+                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.DismissInfo, "Dismiss", MvxMsgToast.ToastLength.Short);
                     }
 
                     break;
@@ -422,7 +422,7 @@ namespace Eltaria.Mobile.Core.Services.Ugc
                 }
                 else
                 {
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.None, "Dismiss", MvxMsgToast.ToastLength.Short);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.DismissInfo, "Dismiss", MvxMsgToast.ToastLength.Short);
                 }
             }
             else
@@ -466,7 +466,7 @@ namespace Eltaria.Mobile.Core.Services.Ugc
         {
             if (!ResilienceService.Instance.IsConnected)
             {
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.None, string.Empty, MvxMsgToast.ToastLength.Indefinite, toastMessageType: ToastMessageType.Error);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.DismissInfo, string.Empty, MvxMsgToast.ToastLength.Indefinite, toastMessageType: ToastMessageType.Error);
                 
                 await SaveFailedUgcPublication(msg);
                 ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, EmbeddedResources.Ugc.TxtSubmitContentWithoutConnectionToast, MvxMsgToast.ToastLength.Long);
@@ -607,7 +607,7 @@ namespace Eltaria.Mobile.Core.Services.Ugc
                         {
                             // Offline: the post goes to the failed list unless that list is full.
                             // The other queued messages are not started here.
-                            ToastMessagingService.Instance.SendToast(this, ToastMessageType.None, string.Empty, MvxMsgToast.ToastLength.Indefinite, toastMessageType: ToastMessageType.Error);
+                            ToastMessagingService.Instance.SendToast(this, ToastMessageType.DismissInfo, string.Empty, MvxMsgToast.ToastLength.Indefinite, toastMessageType: ToastMessageType.Error);
                             if (await HasReachedMaxFailedLimit(message)) { IsProcessingQueue = false; return; }
                             await SaveFailedUgcPublication(message);
                             ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, EmbeddedResources.Ugc.TxtSubmitContentWithoutConnectionToast, MvxMsgToast.ToastLength.Long);
@@ -923,7 +923,7 @@ namespace Eltaria.Mobile.Core.Services.Ugc
             {
                 SetExceptionState(message);
 
-                _errorMessage = CoreErrorCode.UploadFileFailed;
+                _errorMessage = CoreErrorCode.CoreUgcUploadError;
 
                 failAction.Invoke();
             }
@@ -950,7 +950,7 @@ namespace Eltaria.Mobile.Core.Services.Ugc
 
                 AppLogger.Instance.TrackException(ex);
 
-                _errorMessage = CoreErrorCode.UploadFileFailed;
+                _errorMessage = CoreErrorCode.CoreUgcUploadError;
 
                 failAction.Invoke();
             }
@@ -1067,7 +1067,7 @@ namespace Eltaria.Mobile.Core.Services.Ugc
                     message.UploadDidFail = true;
                     IsCreatingUGC = false;
 
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.None, string.Empty, MvxMsgToast.ToastLength.Indefinite, toastMessageType: ToastMessageType.Error);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.DismissInfo, string.Empty, MvxMsgToast.ToastLength.Indefinite, toastMessageType: ToastMessageType.Error);
 
                     CurrentUgcPublicationId = Guid.Empty;
 
@@ -1134,7 +1134,7 @@ namespace Eltaria.Mobile.Core.Services.Ugc
 
                     await CacheService.Instance.ClearCacheThatContainsKeys(new List<string> { "Calendar" });
 
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.None, "Dismiss", MvxMsgToast.ToastLength.Short);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.DismissInfo, "Dismiss", MvxMsgToast.ToastLength.Short);
                 }
 
                 IsProcessingQueue = false;
@@ -1434,7 +1434,7 @@ namespace Eltaria.Mobile.Core.Services.Ugc
             return results;
         }
 
-        public async Task<UgcSettingsResponsePcl> GetSettingsAsync(CancellationToken ct, GetRequestReturnMode returnMode = GetRequestReturnMode.CacheElseCall)
+        public async Task<UgcSettingsResponsePcl> GetSettingsAsync(CancellationToken ct, GetRequestReturnMode returnMode = GetRequestReturnMode.CacheThenAPI)
         {
             var cacheKey = CacheService.Instance.ComputeCacheKey(RootCacheKey, "UgcSettings");
 

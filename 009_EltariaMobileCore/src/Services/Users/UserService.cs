@@ -395,7 +395,7 @@ namespace Eltaria.Mobile.Core.Services.Users
         // is then reloaded from the API. A null response throws here, and the catch below turns
         // that into false.
         return consumerResult.Success
-            && await UserContextService.Instance.LoadUserContext(GetRequestReturnMode.RetrieveFromApi);
+            && await UserContextService.Instance.LoadUserContext(GetRequestReturnMode.ApiOnly);
       }
       catch (Exception e)
       {
@@ -414,7 +414,7 @@ namespace Eltaria.Mobile.Core.Services.Users
       // There is no try block here, so failures of the post or the context reload reach the caller
       // as exceptions.
       return consumerResult.Success
-          && await UserContextService.Instance.LoadUserContext(GetRequestReturnMode.RetrieveFromApi);
+          && await UserContextService.Instance.LoadUserContext(GetRequestReturnMode.ApiOnly);
     }
 
     public async Task<ResetPasswordResponse> RequestResetPasswordAsync(string email)
@@ -486,14 +486,14 @@ namespace Eltaria.Mobile.Core.Services.Users
       return WebApiHttpClient.Instance.PostAsync<GdprRequestResult>("/GdprRequest/RequestAccountDeletion", null);
     }
 
-    public async Task<CreateContentInfosSdo> GetCreateContentInfos(CancellationToken ct, GetRequestReturnMode returnMode = GetRequestReturnMode.RetrieveFromCacheFirst)
+    public async Task<CreateContentInfosSdo> GetCreateContentInfos(CancellationToken ct, GetRequestReturnMode returnMode = GetRequestReturnMode.CacheThenAPI)
     {
       try
       {
         var cacheKey = CacheService.Instance.ComputeCacheKey(RootCacheKey, CreationContextCacheKey);
 
         // Any other return mode skips the cache read but still refreshes the cached value below.
-        if (returnMode == GetRequestReturnMode.RetrieveFromCacheFirst)
+        if (returnMode == GetRequestReturnMode.CacheThenAPI)
         {
           var obj = await CacheService.Instance.GetObjectAsync<CreateContentInfosSdo>(cacheKey);
           if (obj != null)

@@ -2,22 +2,6 @@ using System;
 
 namespace Eltaria.Mobile.Core.Services.WhatsUp
 {
-  public enum WhatsUpLogType
-  {
-    Info,
-
-    Warning,
-
-    Error,
-  }
-
-  public enum WhatsUpLogMessageType
-  {
-    None,
-
-    ChatConversationPush,
-  }
-
   /// <summary>
   /// Mutable properties: the type, kind and Id can change after construction.
   /// </summary>

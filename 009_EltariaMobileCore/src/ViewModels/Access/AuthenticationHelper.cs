@@ -33,30 +33,6 @@ using System.Threading.Tasks;
 
 namespace Eltaria.Mobile.Core.ViewModels.Access
 {
-    #region AuthenticationEvents
-
-    /// <summary>
-    /// Holds the event type used to report when authentication starts or stops being busy.
-    /// </summary>
-    public class AuthenticationEvents
-    {
-        /// <summary>
-        /// Raised with true when a provider flow starts and with false when it ends or fails.
-        /// </summary>
-        public delegate void AuthenticationBusyEventEventHandler(AuthenticationHelper obj, AuthenticationBusyEvent args);
-
-        public class AuthenticationBusyEvent : EventArgs
-        {
-            public bool IsBusy { get; private set; }
-
-            public AuthenticationBusyEvent(bool isBusy)
-            {
-                IsBusy = isBusy;
-            }
-        }
-    }
-    #endregion
-
     #region AuthenticationHelper
 
     /// <summary>
@@ -144,12 +120,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
         {
             try
             {
-                if (response.OAuthAccessToken != null && response.SignupValidationStatus == RegistrationValidationResult.Validated)
+                if (response.OAuthAccessToken != null && response.SignupValidationStatus == RegistrationValidationResult.Ok)
                 {
                     bool result = await UserTokenService.Instance.SaveUserToken(response.OAuthAccessToken);
 
                     if (result)
-                        result = await UserContextService.Instance.LoadUserContext(GetRequestReturnMode.LoadLocal);
+                        result = await UserContextService.Instance.LoadUserContext(GetRequestReturnMode.CacheOnly);
 
                     if (result)
                     {
@@ -193,7 +169,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
 
                 // Only EmailOk continues to the registration form. Any other status that is not a
                 // completed validation stops here with an error.
-                if (response.SignupValidationStatus != RegistrationValidationResult.EmailOk)
+                if (response.SignupValidationStatus != RegistrationValidationResult.Ok)
                 {
                     ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.WrongOrUnauthorizedRegistrationParameters);
                     LogException(new Exception(response.SignupValidationStatus.ToString()), new Dictionary<string, string> { { "Login", login } });
@@ -284,12 +260,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
 
                 switch (message.Error)
                 {
-                    case OAuthAuthorizationRequestErrorType.Success:
+                    case OAuthAuthorizationRequestErrorType.None:
                         await VerifyOAuthResponseAsync(viewLocation, message, ct);
                         break;
                     // Failed authorizations are logged with the provider's raw response string and
                     // shown to the user as a generic internal error.
-                    case OAuthAuthorizationRequestErrorType.AccessDeniedError:
+                    case OAuthAuthorizationRequestErrorType.Denied:
                         LogException(new Exception("OnProviderAuthorizationMessageReceived"), new Dictionary<string, string> { { "ViewLocation", viewLocation.ToString() }, { "Provider", message.Provider.ToString() }, { "Error", message.ResponseString } });
                         ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.InternalError);
                         OnAuthenticationBusyEvent(this, new AuthenticationEvents.AuthenticationBusyEvent(false));
@@ -305,7 +281,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                         OnAuthenticationBusyEvent(this, new AuthenticationEvents.AuthenticationBusyEvent(false));
                         break;
                     // A user cancel only clears the busy state, with no toast and no log.
-                    case OAuthAuthorizationRequestErrorType.CancelledError:
+                    case OAuthAuthorizationRequestErrorType.Canceled:
                         OnAuthenticationBusyEvent(this, new AuthenticationEvents.AuthenticationBusyEvent(false));
                         break;
                     default:
@@ -501,7 +477,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
 
                 EltariaMvxMessenger.Instance.Publish(new MvxMsgRefreshData(this, viewLocation));
                 EltariaMvxMessenger.Instance.Publish(new MvxSocialNetworksUpdateMessage(this));
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Success, CoreMessageCode.SocialConnectionAdded);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Success, CoreMessageCode.CoreUserProfileViewModelConnectionLinked);
             }
             else if (message.AuthorizationMode == SocialAuthorizationMode.Share)
             {
@@ -538,7 +514,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 {
                     EltariaMvxMessenger.Instance.Publish(new MvxMsgRefreshData(this, viewLocation));
                     EltariaMvxMessenger.Instance.Publish(new MvxSocialNetworksUpdateMessage(this));
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Success, CoreMessageCode.SocialConnectionRemoved);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Success, CoreMessageCode.CoreUserProfileViewModelConnectionRemoved);
                     OnAuthenticationBusyEvent(this, new AuthenticationEvents.AuthenticationBusyEvent(false));
                 }
                 else

@@ -73,7 +73,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Base
             if(_isSharing)
                 return;
 
-            if (EltariaApp.Instance.CurrentDevice.Os != DeviceName.Android)
+            if (EltariaApp.Instance.CurrentDevice.Os != DeviceName.Droid)
             {
                 UnsubscribeAuthenticationToken();
             }
@@ -150,7 +150,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Base
             return AuthenticationHelper.Instance.ProcessSocialProviderAsync(
                 _viewLocation, 
                 provider,
-                SocialAuthorizationMode.Association,
+                SocialAuthorizationMode.Add,
                 CancellationToken);
         }
 

@@ -246,7 +246,7 @@ public class BaseViewModel : MvxViewModel, IIsLoadingViewModel
             // The creation context is read from the cache, not fetched fresh.
             ContentCreationContext =
                 await UserService.Instance.GetCreateContentInfos(CancellationToken,
-                    GetRequestReturnMode.DataFromCache);
+                    GetRequestReturnMode.CacheOnly);
 
             // This is cleared before the chooser is awaited, so the tap guard covers only the
             // fetch.
@@ -271,7 +271,7 @@ public class BaseViewModel : MvxViewModel, IIsLoadingViewModel
     private Task DoAddProvider(AccessProviderTypeSdo provider)
     {
         return AuthenticationHelper.Instance.ProcessSocialProviderAsync(ViewLocation.UgcPopupSettings, provider,
-            SocialAuthorizationMode.AddProvider, CancellationToken);
+            SocialAuthorizationMode.Add, CancellationToken);
     }
 
     private async Task DoGoToFailedUgcs()

@@ -92,7 +92,7 @@ namespace Eltaria.Mobile.Core.Services.ExternalActivation.Handlers
                     // actually happened.
                     if (isCompanyChanged)
                     {
-                        var mvxMsgRefreshMainTimeline = new MvxMsgRefreshData(this, ViewLocation.CompanyChange);
+                        var mvxMsgRefreshMainTimeline = new MvxMsgRefreshData(this, ViewLocation.ChangeCompany);
                         EltariaMvxMessenger.Instance.Publish(mvxMsgRefreshMainTimeline);
                         var msg = new CompanyChangedMessage(this);
                         EltariaMvxMessenger.Instance.Publish(msg);
@@ -103,7 +103,7 @@ namespace Eltaria.Mobile.Core.Services.ExternalActivation.Handlers
                 // Loads the notification list from the database first, or by request if needed. It
                 // waits for the last emission so the lookup below can find the tapped
                 // notification.
-                await NotificationService.Instance.GetAll(ct, false, Common.Models.Cache.GetRequestReturnMode.DatabaseFirstOrRequest)?.LastOrDefaultAsync()?.GetAwaiter();
+                await NotificationService.Instance.GetAll(ct, false, Common.Models.Cache.GetRequestReturnMode.CacheThenAPI)?.LastOrDefaultAsync()?.GetAwaiter();
                 var notification = await NotificationService.Instance.GetNotificationAsync(toastInfo.NotifId, ct, true);
 
                 if(notification != null)
@@ -220,7 +220,7 @@ namespace Eltaria.Mobile.Core.Services.ExternalActivation.Handlers
                         }
                     }
 
-                    await NotificationService.Instance.GetAll(_cancellationTokenSource.Token, false, Common.Models.Cache.GetRequestReturnMode.DatabaseFirstOrRequest)?.LastOrDefaultAsync()?.GetAwaiter();
+                    await NotificationService.Instance.GetAll(_cancellationTokenSource.Token, false, Common.Models.Cache.GetRequestReturnMode.CacheThenAPI)?.LastOrDefaultAsync()?.GetAwaiter();
                 }
             }
             catch (Exception ex)

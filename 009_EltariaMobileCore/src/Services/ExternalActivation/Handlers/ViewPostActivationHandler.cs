@@ -18,6 +18,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
+using Eltaria.Mobile.Common;
 
 namespace Eltaria.Mobile.Core.Services.ExternalActivation.Handlers
 {
@@ -96,7 +97,7 @@ namespace Eltaria.Mobile.Core.Services.ExternalActivation.Handlers
                 var isCompanyChanged = await UserContextService.Instance.ChangeCompany(postInfos.Company);
                 if (isCompanyChanged)
                 {
-                    var mvxMsgRefreshMainTimeline = new MvxMsgRefreshData(this, Common.Models.ViewLocation.CompanyChange);
+                    var mvxMsgRefreshMainTimeline = new MvxMsgRefreshData(this, Common.Models.ViewLocation.ChangeCompany);
                     EltariaMvxMessenger.Instance.Publish(mvxMsgRefreshMainTimeline);
                     var msg = new CompanyChangedMessage(this);
                     EltariaMvxMessenger.Instance.Publish(msg);

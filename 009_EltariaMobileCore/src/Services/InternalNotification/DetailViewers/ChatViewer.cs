@@ -17,7 +17,7 @@ namespace Eltaria.Mobile.Core.Services.InternalNotification.DetailViewers {
         /// entry.
         /// </summary>
         public override async Task ShowDetail(NotificationExtended notification, CancellationToken ct) {
-            if (notification.NotificationClickAction.ClickAction == Eltaria.DataObject.Notifications.NotificationClickActions.RoomMessage) {
+            if (notification.NotificationClickAction.ClickAction == Eltaria.DataObject.Notifications.NotificationClickActions.DisplayRoom) {
                 // All seven keys must be present. room_conversation_type and room_group must be
                 // integers, the two ids must be Guids, and room_isencrypted must be "true" or
                 // "false". Any failure throws before a message is published.
@@ -40,7 +40,7 @@ namespace Eltaria.Mobile.Core.Services.InternalNotification.DetailViewers {
                 // values are not used.
                 if (roomGroup != PushGroupKeySdo.Streaming) {
                     var msg = new ShowChatRoomMessage(this, roomGroupId, roomGroup, roomName, conversationType,
-                            roomMediaShortId, false, roomEncryptionType ? RoomEncryptionTypeSdo.Encrypted : RoomEncryptionTypeSdo.None, recipientNotifId);
+                            roomMediaShortId, false, roomEncryptionType ? RoomEncryptionTypeSdo.EndToEndEncrypted : RoomEncryptionTypeSdo.ClearText, recipientNotifId);
                     EltariaMvxMessenger.Instance.Publish(msg);
                 }
                 else {

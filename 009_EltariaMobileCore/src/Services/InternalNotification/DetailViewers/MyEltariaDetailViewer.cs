@@ -1,5 +1,5 @@
 using Eltaria.Mobile.Common.Models.ApiExtended;
-using Eltaria.Mobile.Common.EltariaApp;
+using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.Messenging.Ui;
 using Eltaria.Mobile.Core.Messenging.UserNotifications;

@@ -2,7 +2,7 @@ using Eltaria.DataObject.Notifications;
 using Eltaria.Mobile.Common.Configuration;
 using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Common.Models.ApiExtended;
-using Eltaria.Mobile.Common.EltariaApp;
+using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.Messenging.Ui;
 using Eltaria.Mobile.Core.Services.Navigation;
@@ -48,7 +48,7 @@ internal class NewsletterDetailViewer : NotificationDetailViewer
         // non-null.
         action.Metadatas.TryGetValue("mail_id", out string? mailId);
         
-        if (action.ClickAction == NotificationClickActions.OpenCommunicationMail)
+        if (action.ClickAction == NotificationClickActions.NewsletterReadMail)
         {
             if(!string.IsNullOrWhiteSpace(mailId))
             {

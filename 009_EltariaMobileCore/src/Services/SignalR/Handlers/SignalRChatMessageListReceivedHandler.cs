@@ -108,13 +108,13 @@ namespace Eltaria.Mobile.Core.Services.SignalR.Handlers
         /// </summary>
         async Task DecryptAllMessage(ChatMessagePayloadSdo message)
         {
-            if (message.OriginalMessage is ChatMessagePayloadSdo originalMessage && originalMessage.EncryptionType != ChatMessageEncryptionTypeSdo.Normal)
+            if (message.OriginalMessage is ChatMessagePayloadSdo originalMessage && originalMessage.EncryptionType != ChatMessageEncryptionTypeSdo.ClearText)
             {
                 originalMessage.Message = await _signalRService.Decrypt(originalMessage);
                 originalMessage.Metadata = await _signalRService.DecryptMetadata(originalMessage);
             }
 
-            if (message.EncryptionType != ChatMessageEncryptionTypeSdo.Normal)
+            if (message.EncryptionType != ChatMessageEncryptionTypeSdo.ClearText)
             {
                 message.Message = await _signalRService.Decrypt(message);
                 message.Metadata = await _signalRService.DecryptMetadata(message);

@@ -27,7 +27,7 @@ namespace Eltaria.Mobile.Core.Services.SignalR.Handlers
             {
                 Console.WriteLine("SignalR Chat - MessageReceived");
 
-                if (message.OriginalMessage is ChatMessagePayloadSdo originalMessage && originalMessage.EncryptionType != ChatMessageEncryptionTypeSdo.Normal)
+                if (message.OriginalMessage is ChatMessagePayloadSdo originalMessage && originalMessage.EncryptionType != ChatMessageEncryptionTypeSdo.ClearText)
                 {
                     originalMessage.Message = await _signalRService.Decrypt(originalMessage);
                     originalMessage.Metadata = await _signalRService.DecryptMetadata(originalMessage);
@@ -35,7 +35,7 @@ namespace Eltaria.Mobile.Core.Services.SignalR.Handlers
 
                 // If either decryption throws, the message is never published; the exception is
                 // only logged and the task still completes.
-                if (message.EncryptionType != ChatMessageEncryptionTypeSdo.Normal)
+                if (message.EncryptionType != ChatMessageEncryptionTypeSdo.ClearText)
                 {
                     message.Message = await _signalRService.Decrypt(message);
                     message.Metadata = await _signalRService.DecryptMetadata(message);

@@ -46,13 +46,13 @@ namespace Eltaria.Mobile.Core.Services.SignalR.Handlers
             // Set writes nothing and republishes that stored value.
             var count = XService.Instance.BadgeIconClient.GetNotificationBadgeValue(message.CompanyId);
 
-            if (message.PayloadType == PayloadType.AddNotificationBadgeValue)
+            if (message.PayloadType == PayloadType.Update)
             {
                 // Value is a delta here: a stored 3 plus a Value of 2 gives 5.
                 count += message.Value;
                 XService.Instance.BadgeIconClient.SetNotificationBadgeValue(message.CompanyId, count);
             }
-            else if (message.PayloadType == PayloadType.SetNotificationBadgeValue)
+            else if (message.PayloadType == PayloadType.Count)
             {
                 count = message.Value;
 
@@ -81,12 +81,12 @@ namespace Eltaria.Mobile.Core.Services.SignalR.Handlers
         {
             var count = XService.Instance.BadgeIconClient.GetRoomBadgeValue(message.CompanyId, message.RoomId);
 
-            if (message.PayloadType == PayloadType.AddNotificationBadgeValue)
+            if (message.PayloadType == PayloadType.Update)
             {
                 count += message.Value;
                 XService.Instance.BadgeIconClient.SetRoomBadgeValue(message.CompanyId, message.RoomId, count);
             }
-            else if (message.PayloadType == PayloadType.SetNotificationBadgeValue)
+            else if (message.PayloadType == PayloadType.Count)
             {
                 count = message.Value;
 

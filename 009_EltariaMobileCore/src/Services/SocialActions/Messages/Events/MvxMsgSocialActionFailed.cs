@@ -12,8 +12,8 @@ namespace Eltaria.Mobile.Core.Services.SocialActions.Messages.Events;
 internal class MvxMsgSocialActionFailed : MvxMessage
 {
 	public MvxMsgSocialActionFailed(object sender, ISocialAction socialAction,
-		CoreErrorCode coreErrorCode = CoreErrorCode.Unknown,
-		ApiErrorCode apiErrorCode = ApiErrorCode.Unknown) : base(sender)
+		CoreErrorCode coreErrorCode = CoreErrorCode.CoreUnknow,
+		ApiErrorCode apiErrorCode = ApiErrorCode.UnknownError) : base(sender)
 	{
 		SocialAction = socialAction;
 		CoreErrorCode = coreErrorCode;

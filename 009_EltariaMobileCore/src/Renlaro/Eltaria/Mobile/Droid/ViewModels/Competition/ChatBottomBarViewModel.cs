@@ -247,7 +247,7 @@ public class ChatBottomBarViewModel : MvxViewModel
 
         // In public conversations only the creator may delete, even an admin. Elsewhere an admin
         // may delete any message.
-        if (Parent.ConversationType == RoomConversationTypeSdo.Public)
+        if (Parent.ConversationType == RoomConversationTypeSdo.Managed)
         {
             if (SelectedCopyAction.SelectedMessage.CreatorId != EltariaApp.Instance.CurrentUserProfile.User.Id)
             {
