@@ -187,6 +187,7 @@ namespace Android.App
         public virtual void OnDestroy() { }
         public abstract IBinder OnBind(Intent intent);
         
+        public virtual void StartForeground(int id, Notification notification) { }
         public virtual void StopForeground(bool removeNotification) { }
         public override Context ApplicationContext => Application.Context ?? this;
     }

@@ -213,6 +213,7 @@ namespace Android.Media.Session
             public Builder() { }
             public Builder(PlaybackState from) { if (from != null) { s.State = from.State; s.Position = from.Position; s.Actions = from.Actions; s.PlaybackSpeed = from.PlaybackSpeed; } }
             public Builder SetActions(long actions) { s.Actions = actions; return this; }
+            public Builder SetState(PlaybackStateCode state, long position, float playbackSpeed) { s.State = state; s.Position = position; s.PlaybackSpeed = playbackSpeed; return this; }
             public PlaybackState Build() => new Builder(s).s;
         }
     }
@@ -230,6 +231,10 @@ namespace Android.Media.Session
         internal MediaMetadata Metadata { get; private set; }
         internal Android.App.PendingIntent Activity { get; private set; }
         public void SetFlags(MediaSessionFlags flags) { }
+        public void SetCallback(Callback callback) => SessionCallback = callback;
+        public void SetPlaybackState(PlaybackState state) => State = state;
+        public void SetMetadata(MediaMetadata metadata) => Metadata = metadata;
+        public void SetSessionActivity(Android.App.PendingIntent pendingIntent) => Activity = pendingIntent;
         public void Release() => Active = false;
 
         [Register("android/media/session/MediaSession$Token", DoNotGenerateAcw = true)]

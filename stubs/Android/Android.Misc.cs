@@ -422,3 +422,36 @@ namespace Android.Service.Voice
         public override Android.OS.IBinder OnBind(Intent intent) => null;
     }
 }
+
+namespace Android.Service.Media
+{
+    /// <summary>A service that media browsers connect to: the session token it sets is the one MediaBrowser.Connect hands to browsers.</summary>
+    [Register("android/service/media/MediaBrowserService", DoNotGenerateAcw = true)]
+    public abstract class MediaBrowserService : Android.App.Service
+    {
+        Android.Media.Session.MediaSession.Token sessionToken;
+        public Android.Media.Session.MediaSession.Token SessionToken
+        {
+            get => sessionToken;
+            set { sessionToken = value; Android.Media.Browse.MediaBrowser.ServiceSessionToken = value; }
+        }
+        public override Android.OS.IBinder OnBind(Intent intent) => null;
+        public abstract BrowserRoot OnGetRoot(string clientPackageName, int clientUid, Android.OS.Bundle rootHints);
+        public abstract void OnLoadChildren(string parentId, Result result);
+
+        [Register("android/service/media/MediaBrowserService$BrowserRoot", DoNotGenerateAcw = true)]
+        public class BrowserRoot : Java.Lang.Object
+        {
+            public BrowserRoot(string rootId, Android.OS.Bundle extras) { RootId = rootId; Extras = extras; }
+            public string RootId { get; }
+            public Android.OS.Bundle Extras { get; }
+        }
+
+        [Register("android/service/media/MediaBrowserService$Result", DoNotGenerateAcw = true)]
+        public class Result : Java.Lang.Object
+        {
+            public Java.Lang.Object Value { get; private set; }
+            public void SendResult(Java.Lang.Object result) => Value = result;
+        }
+    }
+}

@@ -9,7 +9,7 @@ using System.Linq;
 using Android.Content.PM;
 
 using Renlaro.Eltaria.Mobile.Droid.Services;
-using Renlaro.Eltaria.Mobile.Droid.MediaPlayer;
+using BackgroundAudioService = Renlaro.Eltaria.Mobile.Droid.Services.BackgroundAudioService;
 using Android.Graphics;
 
 namespace Renlaro.Eltaria.Mobile.Droid.BroadcastReceivers {

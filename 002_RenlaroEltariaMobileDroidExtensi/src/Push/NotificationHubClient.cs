@@ -10,6 +10,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extension.Push
     using global::Eltaria.Mobile.Core.Services.Notifications;
     using global::Eltaria.Mobile.Core.Services.Resilience;
     using WindowsAzure.Messaging.NotificationHubs;
+    using Microsoft.Azure.NotificationHubs;
+    using System.Collections.Generic;
 
     /// <summary>
     /// Registration work runs on background threads; the returned tasks finish before that work
@@ -21,6 +23,16 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extension.Push
         {
 
         }
+
+        // The server-side registration steps of INotificationHubClient: the device's notification
+        // hub SDK registers the device and keeps its token itself, so this client has none of them.
+        Task<string> INotificationHubClient.GetDeviceToken() => throw new NotSupportedException();
+        Task<RegistrationDescription> INotificationHubClient.CheckExistingRegistration(Microsoft.Azure.NotificationHubs.NotificationHubClient notifHub, string deviceToken, RegistrationDescription registrationDescription, List<RegistrationDescription> registrations) => throw new NotSupportedException();
+        Task<bool> INotificationHubClient.CheckDeviceTokenChange(Microsoft.Azure.NotificationHubs.NotificationHubClient notifHub, string deviceToken, RegistrationDescription registrationDescription) => throw new NotSupportedException();
+        Task INotificationHubClient.CleanupRegistrations(Microsoft.Azure.NotificationHubs.NotificationHubClient notifHub, List<RegistrationDescription> registrations) => throw new NotSupportedException();
+        Task<RegistrationDescription> INotificationHubClient.Register(Microsoft.Azure.NotificationHubs.NotificationHubClient notifHub, RegistrationDescription registrationDescription, string deviceToken, List<RegistrationDescription> registrations) => throw new NotSupportedException();
+        Task<bool> INotificationHubClient.UnregisterHub(Microsoft.Azure.NotificationHubs.NotificationHubClient notifHub, RegistrationDescription registrationDescription, List<RegistrationDescription> registrations) => throw new NotSupportedException();
+        Task<bool> INotificationHubClient.UnregisterWithNewHub(RegistrationDescription registrationDescription, List<RegistrationDescription> registrations) => throw new NotSupportedException();
 
         /// <summary>
         /// REgister to notification hub 

@@ -48,6 +48,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
             _player.SetAudioAttributes(AudioAttributes.Build());
         }
 
+        public bool IsPlayerDisplayed { get; set; }
+
         public Type ViewModelSourceType { get; set; }
 
         public AudioSessionState State { get; set; }
@@ -67,13 +69,32 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
             {
                 CurrentDuration = TimeSpan.FromMilliseconds(_player.CurrentPosition),
                 Duration = TimeSpan.FromMilliseconds(_player.Duration),
-                IsPlaying = State == AudioSessionState.Playing,
+                State = State,
                 Name = _currentlyPlayingFile?.TrackName,
                 SocialAccountName = _currentlyPlayingFile?.SocialAccountName,
                 Image = _currentlyPlayingFile?.ImageUrl
             };
         }
         
+        /// <summary>
+        /// The loaded track and its state, without reading the player; null when no track is
+        /// loaded.
+        /// </summary>
+        public GlobalPlayerItem GetCurrentGlobalPlayerLightItem()
+        {
+            if (_currentlyPlayingFile == null)
+                return null;
+
+            return new GlobalPlayerItem
+            {
+                State = State,
+                PostId = _currentlyPlayingFile.PostId,
+                Name = _currentlyPlayingFile.TrackName,
+                SocialAccountName = _currentlyPlayingFile.SocialAccountName,
+                Image = _currentlyPlayingFile.ImageUrl
+            };
+        }
+
         public void PausePlayer()
         {
             if (_mediaController != null)
