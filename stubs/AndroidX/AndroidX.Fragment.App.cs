@@ -61,6 +61,7 @@ namespace AndroidX.Fragment.App
         public virtual Resources Resources => RequireContext().Resources;
         public virtual global::AndroidX.Lifecycle.Lifecycle Lifecycle { get; } = new global::AndroidX.Lifecycle.Lifecycle();
         public virtual global::AndroidX.Lifecycle.ILifecycleOwner ViewLifecycleOwner => this;
+        public LayoutInflater LayoutInflater => LayoutInflater.From(RequireContext());
 
         public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.IllegalStateException($"Fragment {this} not attached to an activity.");
         public Context RequireContext() => Context ?? throw new Java.Lang.IllegalStateException($"Fragment {this} not attached to a context.");

@@ -259,6 +259,19 @@ namespace Google.Android.Material.TextView
     }
 }
 
+namespace Google.Android.Material.Card
+{
+    public class MaterialCardView : AndroidX.CardView.Widget.CardView
+    {
+        public MaterialCardView(Context context) : base(context) { }
+        public MaterialCardView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        protected MaterialCardView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        public virtual int StrokeWidth { get; set; }
+        public virtual int StrokeColor { get; set; }
+    }
+}
+
 namespace Google.Android.Material.Snackbar
 {
     using View = global::Android.Views.View;

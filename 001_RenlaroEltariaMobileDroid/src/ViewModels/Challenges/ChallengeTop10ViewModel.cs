@@ -7,6 +7,7 @@ using Eltaria.Mobile.Core.ViewModels.Challenges;
 using Eltaria.Mobile.Core.ViewModels.NewUserProfile;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Eltaria.Mobile.Core.ViewModels.NewUserProfile.View;
 
 namespace Renlaro.Eltaria.Mobile.Droid.ViewModels.Challenges
 {

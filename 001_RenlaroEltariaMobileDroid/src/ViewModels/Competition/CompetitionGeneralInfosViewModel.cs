@@ -9,6 +9,8 @@ using Eltaria.Mobile.Core.ViewModels;
 using Eltaria.Mobile.Core.ViewModels.Competition;
 using Eltaria.Mobile.Core.ViewModels.NewUserProfile;
 using Eltaria.Mobile.EmbeddedResources;
+using Eltaria.Mobile.Core.ViewModels.NewUserProfile.View;
+using Eltaria.Mobile.Core.ViewModels.Dialogs;
 
 namespace Renlaro.Eltaria.Mobile.Droid.ViewModels.Competition
 {

@@ -9,6 +9,7 @@ using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.ViewModels;
 using Eltaria.Mobile.Core.ViewModels.Competition;
 using Eltaria.Mobile.Core.ViewModels.Competition.SubViewModels;
+using Eltaria.Mobile.Core.ViewModels.Dialogs;
 
 namespace Renlaro.Eltaria.Mobile.Droid.ViewModels.Competition
 {

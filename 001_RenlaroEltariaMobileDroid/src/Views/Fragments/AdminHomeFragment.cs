@@ -65,11 +65,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 		private void InitLayout()
 		{
 			// Sizes give title 24, account name 20, and moderation lines 15.
-			ThemeHelper.FormatViewText(View.FindViewById<TextView>(Resource.Id.admin_fragment_title), weight: TypefaceStyle.Bold, size: 24);
-			ThemeHelper.FormatViewText(View.FindViewById<TextView>(Resource.Id.admin_fragment_account_name), weight: TypefaceStyle.Normal, size: 20);
-			ThemeHelper.FormatViewText(View.FindViewById<TextView>(Resource.Id.admin_fragment_moderation_action_title), size: 15, weight: TypefaceStyle.Bold);
-			ThemeHelper.FormatViewText(View.FindViewById<TextView>(Resource.Id.admin_fragment_ugc_count), weight: TypefaceStyle.Normal, size: 15);
-			ThemeHelper.FormatViewText(View.FindViewById<TextView>(Resource.Id.admin_fragment_alert_count), weight: TypefaceStyle.Normal, size: 15);
+			ThemeHelper.FormatViewText(View.FindViewById<TextView>(Resource.Id.admin_fragment_title), style: TypefaceStyle.Bold, size: 24);
+			ThemeHelper.FormatViewText(View.FindViewById<TextView>(Resource.Id.admin_fragment_account_name), style: TypefaceStyle.Normal, size: 20);
+			ThemeHelper.FormatViewText(View.FindViewById<TextView>(Resource.Id.admin_fragment_moderation_action_title), size: 15, style: TypefaceStyle.Bold);
+			ThemeHelper.FormatViewText(View.FindViewById<TextView>(Resource.Id.admin_fragment_ugc_count), style: TypefaceStyle.Normal, size: 15);
+			ThemeHelper.FormatViewText(View.FindViewById<TextView>(Resource.Id.admin_fragment_alert_count), style: TypefaceStyle.Normal, size: 15);
 			// Arrow tint follows the theme foreground so it matches the text colors.
 			View.FindViewById<ImageView>(Resource.Id.admin_fragment_ugc_arrow).SetColorFilter(ThemeService.Instance.ViewsForegroundColor.ToAndroidColor());
 		}

@@ -141,7 +141,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 
 			// Left swipe on a row deletes that alert.
 			new ItemTouchHelper(new AlertItemTouchHelper(Context)).AttachToRecyclerView(recyclerView);
-			ThemeHelper.FormatViewText(View.FindViewById<TextView>(Resource.Id.alerts_empty), weight: TypefaceStyle.Italic);
+			ThemeHelper.FormatViewText(View.FindViewById<TextView>(Resource.Id.alerts_empty), style: TypefaceStyle.Italic);
 		}
 
 		private IDictionary<int, StaticBindingSet> GetStaticBindingSet()
@@ -149,7 +149,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 			var setList = new Dictionary<int, StaticBindingSet>();
 
 			var set1 = new StaticBindingSet();
-			set1.Bind<TextView>(Resource.Id.alert_message).Do(textView =>	ThemeHelper.FormatViewText(textView, weight: TypefaceStyle.Bold));
+			set1.Bind<TextView>(Resource.Id.alert_message).Do(textView =>	ThemeHelper.FormatViewText(textView, style: TypefaceStyle.Bold));
 			set1.Bind<TextView>(Resource.Id.alert_date).Do(textView => ThemeHelper.FormatViewTextDateTime(textView));
 			// Empty action still registers the source view in the binding set without changing its
 			// style.

@@ -31,7 +31,7 @@ using Renlaro.Eltaria.Mobile.Droid.Views.Controls.VideoEnabledWebView;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Helpers;
-using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
 using Google.Android.Material.AppBar;
 using MvvmCross.Commands;
 using MvvmCross.Platforms.Android.Presenters.Attributes;

@@ -32,7 +32,7 @@ using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.Models;
-using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
 using Bumptech.Glide;
 using Bumptech.Glide.Request;
 using Google.Android.Material.AppBar;

@@ -34,7 +34,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
         private MvxRecyclerView _newsfeed;
 
         protected override int FragmentId => Resource.Layout.newsfeed;
-        protected override int SelectedMenuEntryId => nameof(MenuEntry.MenuEntryNewsfeed).GetMenuEntryViewId();
+        protected override int SelectedMenuEntryId => nameof(Resource.Id.MenuEntryNewsfeed).GetMenuEntryViewId();
         protected override bool ShouldLockDrawerMenu => false;
         protected override int SwipeRefreshId => Resource.Id.swipe_refresh_layout;
 
@@ -144,17 +144,17 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
             // Fonts and colours are read from ThemeService while binding rather than from the
             // layout, so cards follow the current theme.
             StaticBindingSet uscNoImageStaticBindingSet =
-                new StaticBindingSet()
-                    .Bind<CardView>(Resource.Id.postCardView)
-                    .Do(view => view.SetCardBackgroundColor(ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor()))
+                new StaticBindingSet();
+                    uscNoImageStaticBindingSet.Bind<CardView>(Resource.Id.postCardView)
+                    .Do(view => view.SetCardBackgroundColor(ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor()));
 
-                    .Bind<TextView>(Resource.Id.txtDisplayName)
-                    .Do(textView => textView.FormatViewText(TypefaceStyle.Normal, 13))
+                    uscNoImageStaticBindingSet.Bind<TextView>(Resource.Id.txtDisplayName)
+                    .Do(textView => textView.FormatViewText(TypefaceStyle.Normal, 13));
 
-                    .Bind<TextView>(Resource.Id.txtPostText)
-                    .Do(textView => textView.FormatViewText(TypefaceStyle.Bold, 18))
+                    uscNoImageStaticBindingSet.Bind<TextView>(Resource.Id.txtPostText)
+                    .Do(textView => textView.FormatViewText(TypefaceStyle.Bold, 18));
 
-                    .Bind<TextView>(Resource.Id.txterPostText)
+                    uscNoImageStaticBindingSet.Bind<TextView>(Resource.Id.txterPostText)
                     .Do(textView => { textView.FormatViewText(TypefaceStyle.Normal, 15);
                         textView.SetTextColor(ThemeService.Instance.ViewsForegroundColorLight.ToAndroidColor());});
 
@@ -164,12 +164,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
         private void AddIdeaStaticBindingSet(Dictionary<int, StaticBindingSet> staticBindingSetDictionary)
         {
             StaticBindingSet ideaStaticBindingSet =
-                new StaticBindingSet()
-                    .Bind<CardView>(Resource.Id.ideaCardView)
-                    .Do(view => view.SetCardBackgroundColor(ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor()))
-                    .Bind<TextView>(Resource.Id.txtDisplayNameIdea)
-                    .Do(textView => textView.FormatViewText(TypefaceStyle.Normal, 13))
-                    .Bind<TextView>(Resource.Id.txtIdeaSummary)
+                new StaticBindingSet();
+                    ideaStaticBindingSet.Bind<CardView>(Resource.Id.ideaCardView)
+                    .Do(view => view.SetCardBackgroundColor(ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor()));
+                    ideaStaticBindingSet.Bind<TextView>(Resource.Id.txtDisplayNameIdea)
+                    .Do(textView => textView.FormatViewText(TypefaceStyle.Normal, 13));
+                    ideaStaticBindingSet.Bind<TextView>(Resource.Id.txtIdeaSummary)
                     .Do(textView => textView.FormatViewText(TypefaceStyle.Bold, 16));
 
             staticBindingSetDictionary.Add(Resource.Layout.item_newsfeed_idea_post, ideaStaticBindingSet);
@@ -178,12 +178,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
         private void AddPollStaticBindingSet(Dictionary<int, StaticBindingSet> staticBindingSetDictionary)
         {
             StaticBindingSet webViewStaticBindingSet =
-                new StaticBindingSet()
-                    .Bind<CardView>(Resource.Id.pollCardView)
-                    .Do(view => view.SetCardBackgroundColor(ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor()))
-                    .Bind<TextView>(Resource.Id.txtDisplayNamePoll)
-                    .Do(textView => textView.FormatViewText(TypefaceStyle.Normal, 13))
-                    .Bind<TextView>(Resource.Id.txtPollText)
+                new StaticBindingSet();
+                    webViewStaticBindingSet.Bind<CardView>(Resource.Id.pollCardView)
+                    .Do(view => view.SetCardBackgroundColor(ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor()));
+                    webViewStaticBindingSet.Bind<TextView>(Resource.Id.txtDisplayNamePoll)
+                    .Do(textView => textView.FormatViewText(TypefaceStyle.Normal, 13));
+                    webViewStaticBindingSet.Bind<TextView>(Resource.Id.txtPollText)
                     .Do(textView => textView.FormatViewText(TypefaceStyle.Bold, 18));
 
             staticBindingSetDictionary.Add(Resource.Layout.item_newsfeed_poll_post, webViewStaticBindingSet);
@@ -194,14 +194,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
             // Comment cards use NewsfeedCommentColor for their body text instead of the lighter
             // foreground colour used by plain posts.
             StaticBindingSet uscNoImageStaticBindingSet =
-                new StaticBindingSet()
-                    .Bind<CardView>(Resource.Id.commentCardView)
-                    .Do(view => view.SetCardBackgroundColor(ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor()))
-                    .Bind<TextView>(Resource.Id.txtDisplayNameComment)
-                    .Do(textView => textView.FormatViewText(TypefaceStyle.Normal, 13))
-                    .Bind<TextView>(Resource.Id.txtDateTimecomment)
-                    .Do(textView => textView.FormatViewTextDateTime())
-                    .Bind<TextView>(Resource.Id.txtcommentText)
+                new StaticBindingSet();
+                    uscNoImageStaticBindingSet.Bind<CardView>(Resource.Id.commentCardView)
+                    .Do(view => view.SetCardBackgroundColor(ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor()));
+                    uscNoImageStaticBindingSet.Bind<TextView>(Resource.Id.txtDisplayNameComment)
+                    .Do(textView => textView.FormatViewText(TypefaceStyle.Normal, 13));
+                    uscNoImageStaticBindingSet.Bind<TextView>(Resource.Id.txtDateTimecomment)
+                    .Do(textView => textView.FormatViewTextDateTime());
+                    uscNoImageStaticBindingSet.Bind<TextView>(Resource.Id.txtcommentText)
                     .Do(textView => { textView.FormatViewText(TypefaceStyle.Normal, 15);
                         textView.SetTextColor(ThemeService.Instance.NewsfeedCommentColor.ToAndroidColor());})
                     .Bind<TextView>(Resource.Id.lblCommentPost)
@@ -213,14 +213,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
         private void AddKudosStaticBindingSet(Dictionary<int, StaticBindingSet> staticBindingSetDictionary)
         {
             StaticBindingSet kudosStaticBindingSet =
-                new StaticBindingSet()
-                    .Bind<CardView>(Resource.Id.kudosCardView)
-                    .Do(view => view.SetCardBackgroundColor(ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor()))
-                    .Bind<TextView>(Resource.Id.txtDisplayNameKudos)
-                    .Do(textView => textView.FormatViewText(TypefaceStyle.Normal, 13))
-                    .Bind<TextView>(Resource.Id.txtKudosRecipient)
-                    .Do(textView => textView.FormatViewText(TypefaceStyle.Bold, 15))
-                    .Bind<TextView>(Resource.Id.lblKudosForm)
+                new StaticBindingSet();
+                    kudosStaticBindingSet.Bind<CardView>(Resource.Id.kudosCardView)
+                    .Do(view => view.SetCardBackgroundColor(ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor()));
+                    kudosStaticBindingSet.Bind<TextView>(Resource.Id.txtDisplayNameKudos)
+                    .Do(textView => textView.FormatViewText(TypefaceStyle.Normal, 13));
+                    kudosStaticBindingSet.Bind<TextView>(Resource.Id.txtKudosRecipient)
+                    .Do(textView => textView.FormatViewText(TypefaceStyle.Bold, 15));
+                    kudosStaticBindingSet.Bind<TextView>(Resource.Id.lblKudosForm)
                     .Do(textView => textView.FormatViewText(TypefaceStyle.Italic, 13));
 
             staticBindingSetDictionary.Add(Resource.Layout.item_newsfeed_kudos_post, kudosStaticBindingSet);

@@ -189,7 +189,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
             listViewDetail.Adapter = adapter;
             // Sets the list's height to fit all rows, presumably so it can sit inside an outer
             // scrolling layout under the header.
-            Helpers.ListViewHelper.JustifyListViewHeight(listViewDetail, Activity.WindowManager.DefaultDisplay,
+            Droid.Helpers.ListViewHelper.JustifyListViewHeight(listViewDetail, Activity.WindowManager.DefaultDisplay,
                 Resources.DisplayMetrics);
             listViewDetail.ItemClick += PostListOnItemClick;
         }

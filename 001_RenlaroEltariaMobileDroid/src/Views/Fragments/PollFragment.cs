@@ -26,7 +26,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
         private View _view;
 
         protected override int FragmentId => Resource.Layout.quizz;
-        protected override int SelectedMenuEntryId => nameof(MenuEntry.MenuEntryHome).GetMenuEntryViewId();
+        protected override int SelectedMenuEntryId => nameof(Resource.Id.MenuEntryHome).GetMenuEntryViewId();
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
@@ -76,7 +76,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
             // through androidPollInterface.
             webView.Settings.JavaScriptEnabled = true;
 
-            webView.SetWebViewClient(new QuizzWebViewClient(ViewModel.PollParams, mWebViewProgress));
+            webView.SetWebViewClient(new QuizzWebViewClient(ViewModel.PollParams?.Select(p => p.Item2).ToList(), mWebViewProgress));
             // Pages loaded in this web view can call the exported methods under the name
             // androidPollInterface.
             webView.AddJavascriptInterface(new PollJavascriptInterface(Activity, ViewModel, mWebViewProgress), "androidPollInterface");

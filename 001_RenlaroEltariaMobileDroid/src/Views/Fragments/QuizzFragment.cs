@@ -57,7 +57,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
             var progress = view.FindViewById<ProgressBar>(Resource.Id.progress);
             webView.ScrollBarStyle = ScrollbarStyles.InsideOverlay;
             webView.Settings.JavaScriptEnabled = true;
-            webView.SetWebViewClient(new QuizzWebViewClient(ViewModel.QuizzParams, progress));
+            webView.SetWebViewClient(new QuizzWebViewClient(ViewModel.QuizzParams?.Select(p => p.Item2).ToList(), progress));
             webView.AddJavascriptInterface(new QuizzJavascriptInterface(Activity, ViewModel, progress), "androidQuizzInterface");
             webView.SetWebChromeClient(new QuizzWebChromeClient(progress));
             webView.LoadUrl(ViewModel.QuizzUrl);

@@ -90,7 +90,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
             webView.Settings.JavaScriptEnabled = true;
             webView.SetWebViewClient(
                 new SMCWebViewClient(
-                        this.ViewModel.SmcParams,
+                        this.ViewModel.SmcParams?.Select(p => p.Item2).ToList(),
                         progress
                 ));
 
@@ -192,7 +192,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 
                 // Runs after every finished page load, handing the view-model parameters to the
                 // page.
-                view.EvaluateJavascript("loadSmc", _viewModelSMCParams.ToArray());
+                view.EvaluateJavascript("loadSmc", _viewModelSMCParams.ToArray(), null);
                 view.EvaluateJavascript("document.body.style.margin = \"0px\";", null);
             }
 

@@ -100,19 +100,19 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminContent
             // The cast assumes the layout gives these text views a shape background; any other
             // drawable throws an InvalidCastException.
             var startDateBackground = (GradientDrawable)startDate.Background;
-            startDateBackground.SetColor(Extensions.ColorConverterExtension.ToAndroidColor(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ViewsBackgroundColor));
+            startDateBackground.SetColor(Extensions.ColorConverterExtension.ToAndroidColor(global::Eltaria.Mobile.Theme.ThemeService.Instance.ViewsBackgroundColor));
 
             var endDate = View.FindViewById<TextView>(Resource.Id.endDate_textView);
             ThemeHelper.FormatViewText(endDate, TypefaceStyle.Normal, 15);
             var endDateBackground = (GradientDrawable)endDate.Background;
-            endDateBackground.SetColor(Extensions.ColorConverterExtension.ToAndroidColor(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ViewsBackgroundColor));
+            endDateBackground.SetColor(Extensions.ColorConverterExtension.ToAndroidColor(global::Eltaria.Mobile.Theme.ThemeService.Instance.ViewsBackgroundColor));
 
             ThemeHelper.FormatViewText(View.FindViewById<TextView>(Resource.Id.startTime_textView), TypefaceStyle.Normal, 15);
             ThemeHelper.FormatViewText(View.FindViewById<TextView>(Resource.Id.startTxt), TypefaceStyle.Normal, 15);
 
             var startBtn = View.FindViewById<ImageButton>(Resource.Id.startDateBtn);
-            startBtn.SetBackgroundColor(Extensions.ColorConverterExtension.ToAndroidColor(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ButtonsColor));
-            startBtn.SetColorFilter(Extensions.ColorConverterExtension.ToAndroidColor(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ButtonsTextColor));
+            startBtn.SetBackgroundColor(Extensions.ColorConverterExtension.ToAndroidColor(global::Eltaria.Mobile.Theme.ThemeService.Instance.ButtonsColor));
+            startBtn.SetColorFilter(Extensions.ColorConverterExtension.ToAndroidColor(global::Eltaria.Mobile.Theme.ThemeService.Instance.ButtonsTextColor));
         }
     }
 }

@@ -95,7 +95,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminContent
             ThemeHelper.FormatButtonCancel(textViewCancel);
             var drawableCandel = new GradientDrawable();
             drawableCandel.SetCornerRadius(30);
-            drawableCandel.SetColor(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.EditBackgroundColor.ToAndroidColor());
+            drawableCandel.SetColor(global::Eltaria.Mobile.Theme.ThemeService.Instance.EditBackgroundColor.ToAndroidColor());
             textViewCancel.Background = drawableCandel;
 
             ThemeHelper.FormatButtonOk(View.FindViewById<TextView>(Resource.Id.textview_refuse_ok));

@@ -9,7 +9,7 @@ using Renlaro.Eltaria.Mobile.Droid.Helpers.RecyclerViewHelper;
 using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
 using Renlaro.Eltaria.Mobile.Droid.Views.Adapters;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base;
-using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
 using MvvmCross;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using Eltaria.Mobile.Core.Services.Theme;

@@ -11,7 +11,7 @@ using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.Views.Adapters;
 using Renlaro.Eltaria.Mobile.Droid.Views.BottomSheet;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base;
-using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
 using MvvmCross;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using Eltaria.Mobile.Common.Extensions;

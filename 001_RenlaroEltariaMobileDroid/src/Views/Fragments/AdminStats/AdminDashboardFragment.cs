@@ -79,7 +79,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminStats
 				base.OnPageFinished(view, url);
 				// Called after every finished page load, including redirects. A null Params list
 				// throws here.
-				view.EvaluateJavascript("loadWebviewAnalytics", _viewModelQuizzParams.ToArray());
+				view.EvaluateJavascript("loadWebviewAnalytics", _viewModelQuizzParams.ToArray(), null);
 				// Removes the body's default margin so the stats fill the WebView edge to edge.
 				view.EvaluateJavascript("document.body.style.margin = \"0px\";", null);
 			}

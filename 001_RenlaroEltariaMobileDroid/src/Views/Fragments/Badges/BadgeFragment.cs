@@ -21,6 +21,7 @@ using Eltaria.Mobile.Core.ViewModels.Root;
 using Eltaria.Mobile.EmbeddedResources;
 using System.Collections.Generic;
 using System.Linq;
+using Eltaria.Mobile.Core.ViewModels.Badges;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Badges
 {

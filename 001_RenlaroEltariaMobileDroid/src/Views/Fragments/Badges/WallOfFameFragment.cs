@@ -21,7 +21,7 @@ using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls;
 using Renlaro.Eltaria.Mobile.Droid.Helpers.BackCallbacks;
-using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.ViewModels;
 using System.ComponentModel;
 
@@ -163,7 +163,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Badges
 
             binding.Bind<HorizontalMvxRecyclerView>(Resource.Id.cell_wof_recyclerview).Do(v =>
             {
-                v.AddItemDecoration(new Helpers.RecyclerViewHelper.RightSpaceItemDecoration(8));
+                v.AddItemDecoration(new Droid.Helpers.RecyclerViewHelper.RightSpaceItemDecoration(8));
             });
 
             result.Add(Resource.Layout.cell_wall_of_fame, binding);

@@ -21,7 +21,7 @@ using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls;
-using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base;
 using Renlaro.Eltaria.Mobile.Droid.Helpers.RecyclerViewHelper;

@@ -18,7 +18,7 @@ using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
 using Renlaro.Eltaria.Mobile.Droid.Views.BottomSheet;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base;
-using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using Eltaria.DataObject.WallOfFame.Filters;

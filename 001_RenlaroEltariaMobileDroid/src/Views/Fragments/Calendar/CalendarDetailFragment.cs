@@ -11,7 +11,7 @@ using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Events;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc;
-using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using Eltaria.Mobile.Core.ViewModels.Root;
@@ -128,7 +128,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Calendar
             });
             evennShareBindingSet.Bind<TextView>(Resource.Id.StatusText).Do(textView =>
             {
-                textView.FormatViewText(fontSize: 15);
+                textView.FormatViewText(size: 15);
                 // Status is drawn as a pill: edit background with 16 as the corner radius, and
                 // edit foreground text.
                 textView.Background = ThemeHelper.GetRadiusCornerDrawable(ThemeService.Instance.EditBackgroundColor.ToAndroidColor(), 16);

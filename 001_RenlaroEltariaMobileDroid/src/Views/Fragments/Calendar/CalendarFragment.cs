@@ -12,7 +12,7 @@ using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Calendar;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Calendar;
-using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
 using Com.Jakewharton.Threetenabp;
 using Com.Solvovia.Calendar.Core;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
@@ -80,7 +80,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Calendar
 
             if (e.PropertyName == nameof(ViewModel.DisplayMode))
             {
-                if (ViewModel.DisplayMode == CalendarViewModel.DisplayModeEnum.Month)
+                if (ViewModel.DisplayMode == CalendarViewModel.DisplayModeEnum.Calendar)
                 {
                     _eventsList?.RemoveOnScrollListener(null);
                 }
@@ -123,7 +123,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Calendar
             // With no events, neither calendar is touched, so existing day marks stay as they are.
             if (ViewModel?.Events?.Safe()?.Any() == true)
             {
-                if (_calendarView != null && ViewModel.DisplayMode == CalendarViewModel.DisplayModeEnum.Month)
+                if (_calendarView != null && ViewModel.DisplayMode == CalendarViewModel.DisplayModeEnum.Calendar)
                 {
                     if (_calendarView.DayBinder is MonthDayBinder binder)
                     {
@@ -140,7 +140,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Calendar
         {
             if (ViewModel?.Events?.Safe()?.Any() == true)
             {
-                if (_weekCalendarView != null && ViewModel.DisplayMode == CalendarViewModel.DisplayModeEnum.Week)
+                if (_weekCalendarView != null && ViewModel.DisplayMode == CalendarViewModel.DisplayModeEnum.Timeline)
                 {
                     // The binder state is reset, then every day of the first visible week is
                     // marked or unmarked. This means only that week reflects the current event
@@ -219,7 +219,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Calendar
             // use.
             ViewModel.FirstDayOfWeek = firstDayOfWeek;
 
-            SetCalendarVisibility(ViewModel.DisplayMode == CalendarViewModel.DisplayModeEnum.Month);
+            SetCalendarVisibility(ViewModel.DisplayMode == CalendarViewModel.DisplayModeEnum.Calendar);
 
             _title = View.FindViewById<TextView>(Resource.Id.txtTitle);
             if (_title != null)
@@ -460,7 +460,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Calendar
                 IMenuItem item = ((RootActivity)Activity)?.OptionsMenu?.FindItem(Resource.Id.optionsMenuTimelineType);
                 // The icon is only set here in week mode, which leaves the menu's default icon in
                 // month mode.
-                if(item != null && ViewModel.DisplayMode == CalendarViewModel.DisplayModeEnum.Week)
+                if(item != null && ViewModel.DisplayMode == CalendarViewModel.DisplayModeEnum.Timeline)
                     InitIcon(item);
             }
             
@@ -475,7 +475,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Calendar
                 ViewModel.SelectedDateEvents.Clear();
                 ViewModel.ChangeDisplayModeCommand.Execute();
                 InitIcon(item);
-                SetCalendarVisibility(ViewModel.DisplayMode == CalendarViewModel.DisplayModeEnum.Month);
+                SetCalendarVisibility(ViewModel.DisplayMode == CalendarViewModel.DisplayModeEnum.Calendar);
             }
             // Returning true marks every menu item as handled by this fragment.
             return true;
@@ -483,11 +483,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Calendar
 
         void InitIcon(IMenuItem item)
         {
-            if(ViewModel.DisplayMode == CalendarViewModel.DisplayModeEnum.Month)
+            if(ViewModel.DisplayMode == CalendarViewModel.DisplayModeEnum.Calendar)
             {
                 item.SetIcon(Resource.Drawable.ic_view_month_24);
             }
-            else if(ViewModel.DisplayMode == CalendarViewModel.DisplayModeEnum.Week)
+            else if(ViewModel.DisplayMode == CalendarViewModel.DisplayModeEnum.Timeline)
             {
                 item.SetIcon(Resource.Drawable.ic_view_stream_24);
             }

@@ -123,7 +123,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Carousel
 
                 webView.SetWebChromeClient(webClient);
 
-                webView.SetWebViewClient(new VideoPlayerWebViewClient(viewModel.Provider, viewModel.VideoInfos.VideoPlayerParams));
+                webView.SetWebViewClient(new VideoPlayerWebViewClient(viewModel.Provider, viewModel.VideoInfos.VideoPlayerParams?.Select(p => p.Item2).ToList()));
 
                 // The bridge name is the identifier scripts in the loaded page use to reach this
                 // object.

@@ -11,6 +11,7 @@ using Renlaro.Eltaria.Mobile.Droid.ViewModels.Challenges;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Views.Fragments;
 using Eltaria.Mobile.Common.Services;
+using StaticBindableAdapter = Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Challenges
 {

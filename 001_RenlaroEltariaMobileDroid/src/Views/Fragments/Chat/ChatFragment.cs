@@ -79,7 +79,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
 
             // The token is kept so OnDestroyView can unsubscribe; without that, a destroyed view
             // would keep receiving scroll requests.
-            EltariaMvxMessenger.Instance.SubscribeOnMainThread<ScrollToTopMessage>(out _scrollToTopToken, ScrollToTopMessageReceived);
+            EltariaMvxMessenger.Instance.SubscribeOnMainThread<ScrollToTopMessage>(ref _scrollToTopToken, ScrollToTopMessageReceived);
 
             _recyclerView = View.FindViewById<MvxRecyclerView>(Resource.Id.roomsRV);
             _recyclerView.Adapter = new StaticBindableRecyclerAdapter(BindingContext as IMvxAndroidBindingContext, GetStaticBindingSet());

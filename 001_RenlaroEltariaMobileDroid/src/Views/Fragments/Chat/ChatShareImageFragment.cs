@@ -76,7 +76,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             if (view == null)
                 return;
 
-            EltariaMvxMessenger.Instance.SubscribeOnMainThread<ScrollToTopMessage>(out _scrollToTopToken, ScrollToTopMessageReceived);
+            EltariaMvxMessenger.Instance.SubscribeOnMainThread<ScrollToTopMessage>(ref _scrollToTopToken, ScrollToTopMessageReceived);
 
             AppLogger.Instance.TrackView(this);
 

@@ -100,17 +100,17 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Competition
         {
             // A reselected tab gets the selected colour again, so its icon tint matches
             // OnTabSelected.
-            tab.Icon?.SetTint(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ButtonsColor.ToAndroidColor());
+            tab.Icon?.SetTint(global::Eltaria.Mobile.Theme.ThemeService.Instance.ButtonsColor.ToAndroidColor());
         }
 
         public void OnTabSelected(TabLayout.Tab tab)
         {
-            tab.Icon?.SetTint(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ButtonsColor.ToAndroidColor());
+            tab.Icon?.SetTint(global::Eltaria.Mobile.Theme.ThemeService.Instance.ButtonsColor.ToAndroidColor());
         }
 
         public void OnTabUnselected(TabLayout.Tab tab)
         {
-            tab.Icon?.SetTint(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
+            tab.Icon?.SetTint(global::Eltaria.Mobile.Theme.ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
         }
 
         #endregion
@@ -282,12 +282,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Competition
             _tabLayout.RemoveOnTabSelectedListener(this);
             _tabLayout.AddOnTabSelectedListener(this);
 
-            _tabLayout.SetSelectedTabIndicatorColor(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ButtonsColor.ToAndroidColor());
+            _tabLayout.SetSelectedTabIndicatorColor(global::Eltaria.Mobile.Theme.ThemeService.Instance.ButtonsColor.ToAndroidColor());
             // The same colour is given for normal and selected text, so only the indicator and
             // icon tint mark the current tab.
-            _tabLayout.SetTabTextColors(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ViewsForegroundColor.ToAndroidColor(),
-                global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ViewsForegroundColor.ToAndroidColor());
-            _tabLayout.SetBackgroundColor(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
+            _tabLayout.SetTabTextColors(global::Eltaria.Mobile.Theme.ThemeService.Instance.ViewsForegroundColor.ToAndroidColor(),
+                global::Eltaria.Mobile.Theme.ThemeService.Instance.ViewsForegroundColor.ToAndroidColor());
+            _tabLayout.SetBackgroundColor(global::Eltaria.Mobile.Theme.ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
 
             // The hub opens on the fan chat only when both the navigation asks for it and the chat
             // tab exists. Otherwise it opens on the first tab.

@@ -103,7 +103,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Competition
 			// click handler later use _matchGroups without a null check, so the layout must
 			// contain this id.
 			if (_matchGroups != null)
-				_matchGroups.Adapter = new MvxSectionedRecyclerAdapter(BindingContext, GetStaticBindingSet());
+				_matchGroups.Adapter = new MvxSectionedRecyclerAdapter((IMvxAndroidBindingContext)BindingContext, GetStaticBindingSet());
 			_currentMatchButton.Click += CurrentMatchButtonOnClick;
 			SetCustomColors();
 			return _view;

@@ -386,7 +386,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.DocumentRepository
 
             public DocumentRepositoryWebViewClient(DocumentRepositoryViewModel viewModel, ProgressBar progress)
             {
-                _webViewParams = viewModel?.WebViewParams;
+                _webViewParams = viewModel?.WebViewParams?.Select(p => p.Item2).ToList();
                 _url = viewModel?.Url;
                 _progress = progress;
             }

@@ -78,7 +78,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Kudos
             // Set in OnViewCreated, when Dialog is available, so the dialog window gets rounded,
             // themed corners.
             var background = AndroidX.Core.Content.ContextCompat.GetDrawable(Context, Resource.Drawable.shape_radius_10dp) as Android.Graphics.Drawables.GradientDrawable;
-            background.SetColor(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
+            background.SetColor(global::Eltaria.Mobile.Theme.ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
             Dialog.Window.SetBackgroundDrawable(background);
 
             InitLayout();
@@ -99,7 +99,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Kudos
 
             View.FindViewById<EditText>(Resource.Id.kudosCommentEdit).Hint = global::Eltaria.Mobile.EmbeddedResources.Kudos.TxtAddCommentLabel;
 
-            ThemeHelper.FormatTextViewAsButton(View.FindViewById<TextView>(Resource.Id.kudosCommentHideUserNameButton), global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor(), global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ButtonsColor.ToAndroidColor());
+            ThemeHelper.FormatTextViewAsButton(View.FindViewById<TextView>(Resource.Id.kudosCommentHideUserNameButton), global::Eltaria.Mobile.Theme.ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor(), global::Eltaria.Mobile.Theme.ThemeService.Instance.ButtonsColor.ToAndroidColor());
             ThemeHelper.FormatViewCheckBox(View.FindViewById<CheckBox>(Resource.Id.kudosCommentHideUserNameCheck));
 
             var recyclerView = View.FindViewById<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>(Resource.Id.kudosRecipientsList);
@@ -162,13 +162,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Kudos
             firstLayoutBinding.Bind<CardView>(Resource.Id.kudosRecipientCardView)
                             .Do(cardView =>
                             {
-                cardView.SetCardBackgroundColor(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
+                cardView.SetCardBackgroundColor(global::Eltaria.Mobile.Theme.ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
                             });
 
             firstLayoutBinding.Bind<Android.Widget.TextView>(Resource.Id.kudosUserName)
                             .Do(textView =>
                             {
-                                Helpers.ThemeHelper.FormatViewText(textView, Android.Graphics.TypefaceStyle.Normal, 15);
+                                Droid.Helpers.ThemeHelper.FormatViewText(textView, Android.Graphics.TypefaceStyle.Normal, 15);
                             });
 
             firstLayoutBinding.Bind<Android.Widget.ImageView>(Resource.Id.kudosRecipientRemoveAction).Do(imageView =>
@@ -177,7 +177,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Kudos
                 // wherever else the shared resource is used.
                 var drawable = DrawableCompat.Wrap(Context.GetDrawable(Resource.Drawable.ic_close));
                 var unwrappedDrawable = drawable.Mutate();
-                DrawableCompat.SetTint(unwrappedDrawable, global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ButtonsColor.ToAndroidColor());
+                DrawableCompat.SetTint(unwrappedDrawable, global::Eltaria.Mobile.Theme.ThemeService.Instance.ButtonsColor.ToAndroidColor());
                 imageView.SetImageDrawable(unwrappedDrawable);
             });
 

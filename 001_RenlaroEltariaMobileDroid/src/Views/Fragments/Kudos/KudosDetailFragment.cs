@@ -96,13 +96,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Kudos
             // The drawable is cast to GradientDrawable so SetColor can tint it; the cast yields
             // null and SetColor throws if the shape resource stops being a gradient shape.
             var background = AndroidX.Core.Content.ContextCompat.GetDrawable(Context, Resource.Drawable.shape_radius_10dp) as Android.Graphics.Drawables.GradientDrawable;
-            background.SetColor(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
+            background.SetColor(global::Eltaria.Mobile.Theme.ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
             Dialog.Window.SetBackgroundDrawable(background);
 
             var usersList = View.FindViewById<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>(Resource.Id.kudosDetailUsersList);
             // Two-column centered grid; the binding set keys each row layout to the theming
             // applied when a row is bound.
-            usersList.Adapter = new StaticBindableRecyclerCenterGridLayoutAdapter(BindingContext as MvvmCross.Platforms.Android.Binding.BindingContext.IMvxAndroidBindingContext, numberOfColumns: 2, GetStaticBindingSet());
+            usersList.Adapter = new StaticBindableRecyclerCenterGridLayoutAdapter(BindingContext as MvvmCross.Platforms.Android.Binding.BindingContext.IMvxAndroidBindingContext, spanCount: 2, GetStaticBindingSet());
             usersList.Adapter.ItemClick = OnItemClick;
 
             // Item animations are turned off so rows do not flash when they rebind.
@@ -130,18 +130,18 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Kudos
             firstLayoutBinding.Bind<Google.Android.Material.Card.MaterialCardView>(Resource.Id.kudosReceivedUserCard)
                             .Do(cardView =>
                             {
-                                cardView.SetCardBackgroundColor(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
+                                cardView.SetCardBackgroundColor(global::Eltaria.Mobile.Theme.ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
                                
                                 // A one-unit outline in the lighter theme shade keeps cards
                                 // visible against the same background color as the dialog.
                                 cardView.StrokeWidth = 1;
-                                cardView.StrokeColor = global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ViewBackgroundColorLight.ToAndroidColor();
+                                cardView.StrokeColor = global::Eltaria.Mobile.Theme.ThemeService.Instance.ViewBackgroundColorLight.ToAndroidColor();
                             });
 
             firstLayoutBinding.Bind<Android.Widget.TextView>(Resource.Id.kudosReceivedUserName)
                             .Do(textView =>
                             {
-                                Helpers.ThemeHelper.FormatViewText(textView, Android.Graphics.TypefaceStyle.Normal, 13);
+                                Droid.Helpers.ThemeHelper.FormatViewText(textView, Android.Graphics.TypefaceStyle.Normal, 13);
                             });
 
             result.Add(Resource.Layout.row_kudos_received_user, firstLayoutBinding);

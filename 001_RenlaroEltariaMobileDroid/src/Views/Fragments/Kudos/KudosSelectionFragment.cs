@@ -135,7 +135,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Kudos
             ThemeHelper.FormatViewTitle(dialogTitle, 17);
             var dialogMessage = View.FindViewById<TextView>(Resource.Id.dialog_message);
 
-            ThemeHelper.FormatViewText(dialogMessage, fontSize: 15);
+            ThemeHelper.FormatViewText(dialogMessage, size: 15);
             var kudosTypeTextView = View.FindViewById<TextView>(Resource.Id.kudos_type_title);
             ThemeHelper.FormatDialogSubTitle(kudosTypeTextView);
 

@@ -74,7 +74,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Kudos
             layoutUserSelection.LayoutParameters.Height = screenSize.Y - 50;
 
             Android.Graphics.Drawables.GradientDrawable background = ContextCompat.GetDrawable(Context, Resource.Drawable.shape_radius_10dp) as Android.Graphics.Drawables.GradientDrawable;
-            background.SetColor(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
+            background.SetColor(global::Eltaria.Mobile.Theme.ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
             layoutUserSelection.SetBackgroundDrawable(background);
 
             _usersList = View.FindViewById<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>(Resource.Id.kudosUsersList);
@@ -95,7 +95,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Kudos
             // the list separator color.
             var divider = new DividerItemDecoration(_usersList.Context, DividerItemDecoration.Vertical);
             var dividerBackground = ContextCompat.GetDrawable(Context, Resource.Drawable.shape_divider) as Android.Graphics.Drawables.GradientDrawable;
-            dividerBackground.SetColor(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ListSeparatorColor.ToAndroidColor());
+            dividerBackground.SetColor(global::Eltaria.Mobile.Theme.ThemeService.Instance.ListSeparatorColor.ToAndroidColor());
             divider.Drawable = dividerBackground;
             _usersList.AddItemDecoration(divider);
 
@@ -115,20 +115,20 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Kudos
 
         private void ColorizeSearchView()
         {
-            _searchView.FindViewById<Android.Widget.ImageView>(AndroidX.AppCompat.Resource.Id.search_voice_btn).SetColorFilter(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ViewsForegroundColor.ToAndroidColor(), Android.Graphics.PorterDuff.Mode.SrcIn);
-            _searchView.FindViewById<Android.Widget.ImageView>(AndroidX.AppCompat.Resource.Id.search_close_btn).SetColorFilter(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ButtonsColor.ToAndroidColor(), Android.Graphics.PorterDuff.Mode.SrcIn);
-            _searchView.FindViewById<Android.Widget.ImageView>(AndroidX.AppCompat.Resource.Id.search_mag_icon).SetColorFilter(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ViewsForegroundColor.ToAndroidColor(), Android.Graphics.PorterDuff.Mode.SrcIn);
+            _searchView.FindViewById<Android.Widget.ImageView>(AndroidX.AppCompat.Resource.Id.search_voice_btn).SetColorFilter(global::Eltaria.Mobile.Theme.ThemeService.Instance.ViewsForegroundColor.ToAndroidColor(), Android.Graphics.PorterDuff.Mode.SrcIn);
+            _searchView.FindViewById<Android.Widget.ImageView>(AndroidX.AppCompat.Resource.Id.search_close_btn).SetColorFilter(global::Eltaria.Mobile.Theme.ThemeService.Instance.ButtonsColor.ToAndroidColor(), Android.Graphics.PorterDuff.Mode.SrcIn);
+            _searchView.FindViewById<Android.Widget.ImageView>(AndroidX.AppCompat.Resource.Id.search_mag_icon).SetColorFilter(global::Eltaria.Mobile.Theme.ThemeService.Instance.ViewsForegroundColor.ToAndroidColor(), Android.Graphics.PorterDuff.Mode.SrcIn);
 
             var searchTextView = _searchView.FindViewById<Android.Widget.TextView>(AndroidX.AppCompat.Resource.Id.search_src_text);
             // Null-conditional because the inner text view is looked up by id and may be absent;
             // the icon lookups above have no such guard.
-            searchTextView?.SetHintTextColor(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.EditPlaceholderColor.ToAndroidColor());
-            searchTextView?.SetTextColor(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ChatInputElementForegroundColor.ToAndroidColor());
+            searchTextView?.SetHintTextColor(global::Eltaria.Mobile.Theme.ThemeService.Instance.EditPlaceholderColor.ToAndroidColor());
+            searchTextView?.SetTextColor(global::Eltaria.Mobile.Theme.ThemeService.Instance.ChatInputElementForegroundColor.ToAndroidColor());
 
             var searchTextViewBackground = new Android.Graphics.Drawables.GradientDrawable();
             // 40 is in pixels and gives the query field a pill shape at typical heights.
             searchTextViewBackground.SetCornerRadius(40f);
-            searchTextViewBackground.SetColor(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ChatInputElementBackgroundColor.ToAndroidColor());
+            searchTextViewBackground.SetColor(global::Eltaria.Mobile.Theme.ThemeService.Instance.ChatInputElementBackgroundColor.ToAndroidColor());
             searchTextView?.SetBackgroundDrawable(searchTextViewBackground);
             }
 

@@ -24,6 +24,7 @@ using Eltaria.Mobile.Core.Services.Theme;
 using Eltaria.Mobile.Core.ViewModels.Members;
 using Eltaria.Mobile.Core.ViewModels.Root;
 using Eltaria.Mobile.EmbeddedResources;
+using StaticBindableAdapter = Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Members
 {
@@ -51,6 +52,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Members
 
         private View _view;
         private LoadMoreMembersOnScrollListener _scrollListener;
+
+        /// <summary>The host activity, which holds the search bar and menu this screen drives.</summary>
+        private RootActivity RootActivity => Activity as RootActivity;
 
         /// <summary>
         /// Layout setup runs only when a view was actually created.

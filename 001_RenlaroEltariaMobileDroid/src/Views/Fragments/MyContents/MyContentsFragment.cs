@@ -17,8 +17,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.MyContents
 	using MvvmCross.Platforms.Android.Presenters.Attributes;
 	using Google.Android.Material.FloatingActionButton;
 	using MvvmCross.DroidX.RecyclerView;
-	using Helpers;
-	using Helpers.Adapters;
+	using Renlaro.Eltaria.Mobile.Droid.Helpers;
+	using StaticBindableAdapter = Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 	using global::Eltaria.DataObject.Post;
 	using global::Eltaria.Mobile.Common;
 	using global::Eltaria.Mobile.Common.Services;

@@ -6,7 +6,7 @@ using AndroidX.RecyclerView.Widget;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.Adapters;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.Models;
-using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post
 {

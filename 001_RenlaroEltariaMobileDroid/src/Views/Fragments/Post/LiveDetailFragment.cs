@@ -107,7 +107,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post
                 if (url.Contains(GlobalConfiguration.WebRootUrl))
                 {
                     view.EvaluateJavascript("document.body.style.margin = \"0px\";", null);
-                    view.EvaluateJavascript("loadSocApp", _videoPlayerParams.ToArray());
+                    view.EvaluateJavascript("loadSocApp", _videoPlayerParams.ToArray(), null);
                 }
             } 
         }
@@ -576,7 +576,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post
             var webViewClient = new VideoEnabledWebChromeClient(nonVideoLayout, _videoLayout, null, _player, drag);
             webViewClient.SetOnToggledFullscreen(this);
             _player.SetWebChromeClient(webViewClient);
-            _player.SetWebViewClient(new LiveDetailWebViewClient(ViewModel.VideoPlayerParams, this.ViewModel.LiveInfos.LiveUrl));
+            _player.SetWebViewClient(new LiveDetailWebViewClient(ViewModel.VideoPlayerParams?.Select(p => p.Item2).ToList(), this.ViewModel.LiveInfos.LiveUrl));
             // The page calls these methods through the name androidPublicInterface, so the name
             // must match the page's script.
             _player.AddJavascriptInterface(new LivePlayerJavascriptInterface(_player, nonVideoLayout), "androidPublicInterface");

@@ -66,9 +66,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Settings
             fromText.SetTextColor(ThemeService.Instance.ButtonsColor.ToAndroidColor());
 
             var toLabel = view.FindViewById<TextView>(Resource.Id.quiet_hours_to);
-            ThemeHelper.FormatViewText(toLabel, fontSize: 15);
+            ThemeHelper.FormatViewText(toLabel, size: 15);
             var toText = view.FindViewById<TextView>(Resource.Id.quiet_hours_title_to);
-            ThemeHelper.FormatViewText(toText, fontSize: 15);
+            ThemeHelper.FormatViewText(toText, size: 15);
 
             var except = view.FindViewById<TextView>(Resource.Id.quiet_hours_title_except);
             ThemeHelper.FormatViewTitle(except);
@@ -116,7 +116,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Settings
             var weekdayBindingSet = new StaticBindingSet();
             weekdayBindingSet.Bind<TextView>(Resource.Id.weekday).Do(textView =>
             {
-                ThemeHelper.FormatViewText(textView, fontSize: 22);
+                ThemeHelper.FormatViewText(textView, size: 22);
                 // The ripple uses a translucent white for the press state over a transparent
                 // background.
                 ThemeHelper.SetRippleEffect(textView, new Color(ContextCompat.GetColor(Context, Resource.Color.transparentWhite)), new Color(ContextCompat.GetColor(Context, Android.Resource.Color.Transparent)));

@@ -141,7 +141,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
 
             var okButton = View.FindViewById<TextView>(Resource.Id.ok_button);
             ThemeHelper.FormatButtonOk(okButton);
-            okButton.Text = Strings.Miscellaneous.TxtOkLabel;
+            okButton.Text = global::Eltaria.Mobile.EmbeddedResources.Strings.Miscellaneous.TxtOkLabel;
                         
             var alertErrorMarkdown = _view.FindViewById<BindableMarkdownView>(Resource.Id.alert_error_label);
             var titleMarkdown = _view.FindViewById<BindableMarkdownView>(Resource.Id.description_label);

@@ -87,10 +87,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
         private void InitLayout()
         {
             this.View.FindViewById<TextView>(Resource.Id.send_copy)
-                .FormatViewText(formatting: Android.Graphics.TypefaceStyle.Normal);
+                .FormatViewText(style: Android.Graphics.TypefaceStyle.Normal);
 
             this.View.FindViewById<TextView>(Resource.Id.send_label)
-                .FormatViewText(formatting: Android.Graphics.TypefaceStyle.Normal);
+                .FormatViewText(style: Android.Graphics.TypefaceStyle.Normal);
 
             // The send button takes the theme's view background colour instead of the layout's.
             this.View.FindViewById<LinearLayout>(Resource.Id.send_button)

@@ -30,6 +30,7 @@ using Eltaria.Mobile.Core.ViewModels.Ugc.Article;
 using Eltaria.Mobile.EmbeddedResources;
 using UgcTexts = Eltaria.Mobile.EmbeddedResources.Ugc;
 using View = Android.Views.View;
+using StaticBindableAdapter = Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
 {

@@ -101,7 +101,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.UserProfile
             // Unlike the consent lists, the button container is assumed present; a layout without
             // it makes this throw.
             var buttonCardView = View.FindViewById<RelativeLayout>(Resource.Id.UserProfileMyNetworksButtonContainer);
-            buttonCardView.SetBackgroundColor(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
+            buttonCardView.SetBackgroundColor(global::Eltaria.Mobile.Theme.ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
         }
 
         /// <summary>

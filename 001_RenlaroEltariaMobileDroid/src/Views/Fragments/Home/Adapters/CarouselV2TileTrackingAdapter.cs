@@ -5,7 +5,7 @@ using AndroidX.RecyclerView.Widget;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Image;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.ViewHolders;
-using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters;
+using StaticBindableAdapter = Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using Newtonsoft.Json.Linq;

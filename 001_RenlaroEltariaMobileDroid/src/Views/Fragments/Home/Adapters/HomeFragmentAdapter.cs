@@ -13,7 +13,7 @@ using Android.Widget;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Carousel;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Image;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.ViewHolders;
-using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
 using CardView = AndroidX.CardView.Widget.CardView;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using Eltaria.Mobile.Common;

@@ -116,7 +116,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile.Adapter
                             cardView.FindViewById<ImageView>(Resource.Id.imgNudgeListen).SetColorFilter(ThemeService.Instance.ViewsForegroundColor.ToAndroidColor(), PorterDuff.Mode.SrcIn);
                             var btnVote = cardView.FindViewById<TextView>(Resource.Id.btnNudge);
                             ThemeHelper.FormatTextViewAsButton(btnVote, ThemeService.Instance.ButtonsColor.ToAndroidColor(), ThemeService.Instance.ButtonsTextColor.ToAndroidColor());
-                            btnVote.Text = TxtNewsfeedIcebreakerResources.TxtNewsfeedIdeaBtn;
+                            btnVote.Text = NewsFeed.TxtNewsfeedIdeaBtn;
                         }
                         else if (socialmediaPost.SubType == PostSocTypeSdo.NotificationStatus && !string.IsNullOrEmpty(socialmediaPost.ImageUrl))
                         {

@@ -152,7 +152,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.CreatedContent
         {
             View.FindViewById<TextView>(Resource.Id.noLanguageTitle).FormatViewText(TypefaceStyle.Bold, 15f);
             View.FindViewById<TextView>(Resource.Id.noLanguageNumber).FormatViewText(TypefaceStyle.Bold, 15f);
-            View.FindViewById<ImageView>(Resource.Id.noLanguageListButton).SetColorFilter(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ButtonsColor.ToAndroidColor());
+            View.FindViewById<ImageView>(Resource.Id.noLanguageListButton).SetColorFilter(global::Eltaria.Mobile.Theme.ThemeService.Instance.ButtonsColor.ToAndroidColor());
             View.FindViewById<TextView>(Resource.Id.createdContentDescriptionTitle).FormatViewTitle(17f);
 
             var recyclerView = View.FindViewById<MvxRecyclerView>(Resource.Id.mRecyclerViewLanguagesWithPostsCount);
@@ -174,7 +174,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.CreatedContent
             languageItemsBindingSet.Bind<AndroidX.CardView.Widget.CardView>(Resource.Id.languageWithPostsCountCardView)
               .Do(v =>
               {
-                  v.SetCardBackgroundColor(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.WallBackgroundColor.ToAndroidColor());
+                  v.SetCardBackgroundColor(global::Eltaria.Mobile.Theme.ThemeService.Instance.WallBackgroundColor.ToAndroidColor());
               });
 
             languageItemsBindingSet.Bind<TextView>(Resource.Id.languageWithPostsCountNumberPostText)
@@ -198,10 +198,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.CreatedContent
                     AndroidX.Core.Graphics.Drawable.DrawableCompat.SetTint(drawable, Android.Graphics.Color.White);
 
                     imageView.SetImageDrawable(drawable);
-                    imageView.SetColorFilter(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ViewsForegroundColor.ToAndroidColor());
+                    imageView.SetColorFilter(global::Eltaria.Mobile.Theme.ThemeService.Instance.ViewsForegroundColor.ToAndroidColor());
                     imageView.SetBackgroundResource(Resource.Drawable.bg_bot_btn);
                     AndroidX.Core.View.ViewCompat.SetBackgroundTintList(imageView, new Android.Content.Res.ColorStateList(new int[][] { new int[] { } },
-                        new int[] { global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ActionShareSharedColor.ToAndroidColor() }));
+                        new int[] { global::Eltaria.Mobile.Theme.ThemeService.Instance.ActionShareSharedColor.ToAndroidColor() }));
                     imageView.SetBackgroundResource(Resource.Drawable.minus_custom);
                 });
 

@@ -15,7 +15,7 @@ using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.Adapters;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.ExternalComment.Adapter;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.ExternalComment.Model;
-using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
 using Google.Android.Material.Behavior;
 using Google.Android.Material.TextField;
 using System;

@@ -18,7 +18,7 @@ using Renlaro.Eltaria.Mobile.Droid.Listeners;
 using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Share;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base;
-using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
 using Google.Android.Material.FloatingActionButton;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Binding.Views;

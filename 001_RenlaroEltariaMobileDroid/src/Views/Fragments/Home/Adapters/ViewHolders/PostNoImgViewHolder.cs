@@ -8,7 +8,7 @@ using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels;
 using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels.SubMoblockViewModels;
 using Eltaria.Mobile.Core.ViewModels.Home.V2;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.V2;
-using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall;
 using Renlaro.Eltaria.Mobile.Droid.Device.Sound;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
