@@ -25,3 +25,5 @@ namespace Eltaria.Mobile.Core.ViewModels.Social { }
 namespace Eltaria.Mobile.Core.ViewModels.Wall { }
 namespace Eltaria.Mobile.Droid.Services { }
 namespace Eltaria.Mobile.ViewModels.Messenger { }
+namespace Renlaro.Eltaria.Mobile.Droid.Adapters { }
+namespace Renlaro.Eltaria.Mobile.Droid.DataAccess.Mappers { }
