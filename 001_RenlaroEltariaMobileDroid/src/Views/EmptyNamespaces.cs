@@ -23,3 +23,15 @@ namespace Eltaria.Theme { }
 namespace Eltaria.Domain.Models.Medias { }
 namespace Eltaria.Mobile.Theme.Extensions { }
 namespace Eltaria.Mobile.Theme.Enums { }
+namespace Eltaria.Mobile.Core.Messenging.Clock { }
+namespace Eltaria.Mobile.Core.Helpers.Configuration { }
+namespace Eltaria.Mobile.Core.Services.Embedded { }
+namespace Eltaria.Mobile.Core.Helpers.Images { }
+namespace Eltaria.Mobile.Core.Lib { }
+namespace Eltaria.Mobile.Core.ModelView { }
+namespace Eltaria.Mobile.Core.Services.Theme.Models { }
+namespace Eltaria.Mobile.Core.Resources { }
+namespace Eltaria.Mobile.Core.Models.Config { }
+namespace Eltaria.Mobile.Core.ViewModels.Post.Detail.Blocks { }
+namespace Eltaria.Mobile.Core.UseCases.Implementations.Reaction.Mappers { }
+namespace Eltaria.Mobile.Core.Utilities { }

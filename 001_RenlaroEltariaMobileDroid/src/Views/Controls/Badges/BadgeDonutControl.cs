@@ -11,7 +11,7 @@ using Microcharts.Droid;
 using System;
 using System.Collections.Generic;
 using System.Runtime;
-using static Eltaria.Mobile.Core.Services.Theme.ThemeService;
+using static Eltaria.Mobile.Theme.ThemeService;
 using SkiaSharp;
 using Eltaria.Mobile.Core.Services.Theme;
 using Eltaria.Mobile.Core.ViewModels;
