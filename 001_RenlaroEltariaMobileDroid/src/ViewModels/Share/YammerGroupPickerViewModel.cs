@@ -3,6 +3,7 @@ using MvvmCross.Commands;
 using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.ViewModels.Base;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
 
 namespace Renlaro.Eltaria.Mobile.Droid.ViewModels.Share
 {

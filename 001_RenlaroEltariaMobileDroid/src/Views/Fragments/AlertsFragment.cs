@@ -23,6 +23,7 @@ using Eltaria.Mobile.Core.Services.Theme;
 using Eltaria.Mobile.Core.ViewModels.Alert;
 using Eltaria.Mobile.Core.ViewModels.Root;
 using Eltaria.Mobile.EmbeddedResources;
+using Eltaria.Mobile.Core.ViewModels.Admin.AdminAlerts;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 {

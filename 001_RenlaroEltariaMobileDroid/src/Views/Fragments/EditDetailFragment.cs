@@ -55,6 +55,7 @@ using Eltaria.Mobile.Droid.Shared.Extensions;
 using Eltaria.Mobile.EmbeddedResources;
 using Eltaria.Mobile.Theme;
 using Color = Android.Graphics.Color;
+using RecyclerViewHelper = Renlaro.Eltaria.Mobile.Droid.Helpers.RecyclerViewHelper;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments;
 

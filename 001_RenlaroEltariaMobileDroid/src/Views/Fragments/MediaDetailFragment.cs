@@ -19,6 +19,7 @@ using Eltaria.Mobile.Core.Services;
 using Eltaria.Mobile.Core.ViewModels;
 using Eltaria.Mobile.Core.ViewModels.Root;
 using Eltaria.Mobile.EmbeddedResources;
+using Eltaria.Mobile.Core.ViewModels.Medias;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 {

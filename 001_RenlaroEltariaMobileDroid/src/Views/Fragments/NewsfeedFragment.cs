@@ -25,6 +25,7 @@ using Eltaria.Mobile.EmbeddedResources;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Eltaria.Mobile.Core.Services.Theme;
+using RecyclerViewHelper = Renlaro.Eltaria.Mobile.Droid.Helpers.RecyclerViewHelper;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 {

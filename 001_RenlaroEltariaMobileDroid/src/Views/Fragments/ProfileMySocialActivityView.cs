@@ -40,6 +40,7 @@ using SkiaSharp;
 
 using Color = Android.Graphics.Color;
 using Orientation = Android.Widget.Orientation;
+using Eltaria.Mobile.Core.ViewModels.NewUserProfile.SocialActivity;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 {

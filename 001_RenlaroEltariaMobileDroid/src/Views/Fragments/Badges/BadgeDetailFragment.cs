@@ -14,6 +14,7 @@ using Eltaria.Mobile.Core.Services.Theme;
 using Eltaria.Mobile.Core.ViewModels;
 using Eltaria.Mobile.Core.ViewModels.Root;
 using Android.Widget;
+using Eltaria.Mobile.Core.ViewModels.Badges;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Badges
 {

@@ -26,6 +26,7 @@ using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base;
 using Renlaro.Eltaria.Mobile.Droid.Helpers.RecyclerViewHelper;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall;
+using Renlaro.Eltaria.Mobile.Droid.Views.Dialogs;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Badges
 {

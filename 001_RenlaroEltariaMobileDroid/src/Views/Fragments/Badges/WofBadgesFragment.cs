@@ -29,6 +29,7 @@ using Eltaria.Mobile.Core.ViewModels.Root;
 using Eltaria.Mobile.EmbeddedResources;
 using Eltaria.Mobile.Theme;
 using TypefaceStyle = Android.Graphics.TypefaceStyle;
+using Renlaro.Eltaria.Mobile.Droid.Views.Dialogs;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Badges
 {

@@ -30,7 +30,7 @@ using Eltaria.DataObject.Push.Payload.Chat;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Common.Services;
-using Eltaria.Mobile.Core.ChatMessageBus;
+using Eltaria.Mobile.Core.Services.Chat;
 using Eltaria.Mobile.Core.Controls.MentionBox;
 using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.Messenging.Chat;
@@ -47,6 +47,7 @@ using Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels;
 using Eltaria.Mobile.Core.ViewModels.NewUserProfile;
 using Eltaria.Mobile.Core.ViewModels.Root;
 using Eltaria.Mobile.EmbeddedResources;
+using Eltaria.Mobile.Core.ViewModels.NewUserProfile.View;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
 {

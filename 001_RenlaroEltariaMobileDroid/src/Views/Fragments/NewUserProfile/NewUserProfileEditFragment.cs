@@ -30,6 +30,7 @@ using Eltaria.Mobile.Core.Services;
 using Eltaria.Mobile.Core.Services.Theme;
 using Eltaria.Mobile.Core.ViewModels.NewUserProfile;
 using Eltaria.Mobile.Core.ViewModels.Root;
+using Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile
 {

@@ -28,6 +28,8 @@ using Eltaria.Mobile.EmbeddedResources;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using RecyclerViewHelper = Renlaro.Eltaria.Mobile.Droid.Helpers.RecyclerViewHelper;
+using Eltaria.Mobile.Core.ViewModels.NewUserProfile.View;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile
 {

@@ -15,6 +15,7 @@ using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.Views.BottomSheet;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base;
+using Renlaro.Eltaria.Mobile.Droid.Views.Dialogs;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Notifications;
 

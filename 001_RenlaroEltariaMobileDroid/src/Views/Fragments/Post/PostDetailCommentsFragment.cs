@@ -39,6 +39,7 @@ using Eltaria.Mobile.Core.ViewModels.PostDetailViewModels;
 using Eltaria.Mobile.Core.ViewModels.Root;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels.Comments;
 using Eltaria.Mobile.EmbeddedResources;
+using Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post
 {

@@ -31,6 +31,7 @@ using Eltaria.Mobile.EmbeddedResources;
 using UgcTexts = Eltaria.Mobile.EmbeddedResources.Ugc;
 using View = Android.Views.View;
 using StaticBindableAdapter = Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
+using Eltaria.Mobile.Core.ViewModels.Dialogs;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
 {

@@ -24,6 +24,7 @@ using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.Services.Theme;
 using Eltaria.Mobile.Core.ViewModels;
 using Eltaria.Mobile.Core.ViewModels.Root;
+using Eltaria.Mobile.Core.ViewModels.Search;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Wall
 {

@@ -11,6 +11,7 @@ using Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels;
 using Eltaria.Mobile.EmbeddedResources;
 using AndroidX.RecyclerView.Widget;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat.Adapters;
 

@@ -5,6 +5,7 @@ using AndroidX.RecyclerView.Widget;
 using Renlaro.Eltaria.Mobile.Droid.Models;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat.ViewHolders
 {

@@ -23,6 +23,7 @@ using AndroidX.Core.Content;
 using AndroidX.RecyclerView.Widget;
 using System.Threading.Tasks;
 using AndroidX.CoordinatorLayout.Widget;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.ViewHolders
 {
