@@ -6,6 +6,14 @@ namespace Eltaria.Mobile.Common.Extensions
     public static class DateTimeExtensions
     {
         /// <summary>
+        /// A date never set: DateTime.MinValue, the default.
+        /// </summary>
+        public static bool IsMinOrDefault(this DateTime date)
+        {
+            return date == DateTime.MinValue;
+        }
+
+        /// <summary>
         /// A live's date as the user reads it: local time, short date and time in the current
         /// culture.
         /// </summary>

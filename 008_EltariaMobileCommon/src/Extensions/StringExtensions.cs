@@ -107,6 +107,33 @@ namespace Eltaria.Mobile.Common.Extensions
             return match.Success ? match.Value : null;
         }
 
+        /// <summary>
+        /// The value without any white space, so an address typed with spaces still reads as one.
+        /// </summary>
+        public static string RemoveSpaces(this string value)
+        {
+            return value == null ? null : new string(value.Where(c => !char.IsWhiteSpace(c)).ToArray());
+        }
+
+        /// <summary>
+        /// An email address: a local part, one @, and a domain holding a dot, with no white space.
+        /// </summary>
+        public static bool IsEmail(this string value)
+        {
+            return !string.IsNullOrWhiteSpace(value)
+                   && Regex.IsMatch(value, @"^[^@\s]+@[^@\s]+\.[^@\s.]+$", RegexOptions.IgnoreCase);
+        }
+
+        /// <summary>
+        /// An absolute http or https address with a host.
+        /// </summary>
+        public static bool IsWebsite(this string value)
+        {
+            return Uri.TryCreate(value, UriKind.Absolute, out var uri)
+                   && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps)
+                   && !string.IsNullOrEmpty(uri.Host);
+        }
+
         private static string RemoveAccents(string value)
         {
             var decomposed = value.Normalize(NormalizationForm.FormD);

@@ -64,6 +64,21 @@ public class EltariaMvxMessenger : MvxMessengerHub
     }
 
     /// <summary>
+    /// Publishes the message to its subscribers; when trackMessage is true, its type is also written
+    /// to the debug log.
+    /// </summary>
+    public void Publish<TMessage>(TMessage message, bool trackMessage)
+        where TMessage : MvxMessage
+    {
+        if (trackMessage)
+        {
+            Eltaria.Mobile.Common.Services.AppLogger.Instance.DebugLog(typeof(TMessage).Name);
+        }
+
+        Publish(message);
+    }
+
+    /// <summary>
     /// A null token makes this a no-op. Clearing the field lets it be passed to a Subscribe method
     /// again.
     /// </summary>

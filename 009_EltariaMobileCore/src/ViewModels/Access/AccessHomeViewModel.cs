@@ -72,9 +72,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
         private readonly IDictionary<ApiErrorCode, RequestAccessErrorMessageHandler> _requestAccessErrorMessageHandlers =
             new Dictionary<ApiErrorCode, RequestAccessErrorMessageHandler>
             {
-                {ApiErrorCode.InvAlreadyValidated, new InvitationAlreadyValidatedErrorMessageHandler()},
-                {ApiErrorCode.InvExpired, new InvitationExpiredErrorMessageHandler()},
-                {ApiErrorCode.InvCancelled, new InvitationCancelledErrorMessageHandler()}
+                {ApiErrorCode.InvitationValidityAlreadyValidated, new InvitationAlreadyValidatedErrorMessageHandler()},
+                {ApiErrorCode.InvitationValidityExpired, new InvitationExpiredErrorMessageHandler()},
+                {ApiErrorCode.InvitationValidityCanceled, new InvitationCancelledErrorMessageHandler()}
             };
 
         private bool _isShowingFingerprintAuthentication;
@@ -456,9 +456,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             {
                 // Only SAccessUserDisabled gets its own toast. Other API errors are logged without
                 // a toast, unlike the generic exceptions below.
-                if (apiE.ApiError == ApiErrorCode.SAccessUserDisabled)
+                if (apiE.ApiError == ApiErrorCode.AuthenticationSignInInactiveUser)
                 {
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.ReqAccessUserDisabled);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.CoreAccessUserDesactivated);
                 }
 
                 ManageViewModelException(apiE, new Dictionary<string, string> { { "UserName", UserName } });
@@ -495,7 +495,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 if (reqResult == null)
                 {
                     IsBusy = false;
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, CoreErrorCode.AuthUserNotRecognized);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, CoreErrorCode.CoreAccessUserUnknow);
                     IsBusy = false;
                     return;
                 }
@@ -509,7 +509,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 // An unsafe device stops here only when the policy mode is not Enforce_Mitigate.
                 // Under Enforce_Mitigate the flow continues to the branded form even when
                 // IsDeviceSafe is false.
-                if (!checkIntegrityResult.IsDeviceSafe && checkIntegrityResult.IntegrityPolicyMode != AppIntegrityPolicyMode.Enforce_Mitigate)
+                if (!checkIntegrityResult.IsDeviceSafe && checkIntegrityResult.IntegrityPolicyMode != AppIntegrityPolicyMode.Silent)
                 {
                     // Display a dialog
                     await SecurityService.Instance.ManageSecurityDialog(checkIntegrityResult.IntegrityPolicyMode, checkIntegrityResult.SecurityCheckResult);
@@ -532,7 +532,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             }
             catch (Exception e)
             {
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.AuthUserNotRecognized);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.CoreAccessUserUnknow);
                 ManageViewModelException(e, new Dictionary<string, string> { { "Code", UserName } });
                 IsBusy = false;
             }
@@ -548,7 +548,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             // This is the same integrity rule as the company-code path. Under Enforce_Mitigate the
             // response is processed despite an unsafe device, and any other mode on an unsafe
             // device ends with the dialog.
-            if (!checkIntegrityResult.IsDeviceSafe && checkIntegrityResult.IntegrityPolicyMode != AppIntegrityPolicyMode.Enforce_Mitigate)
+            if (!checkIntegrityResult.IsDeviceSafe && checkIntegrityResult.IntegrityPolicyMode != AppIntegrityPolicyMode.Silent)
             {
                 // Display a dialog
                 // No dialogs for Warn_DoNotMitigate
@@ -562,7 +562,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             {
                 // TooManyAttemps and AccountCreatedButNotValidated below show the same "not
                 // recognized" toast.
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, CoreErrorCode.AuthUserNotRecognized);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, CoreErrorCode.CoreAccessUserUnknow);
                 IsBusy = false;
                 return;
             }
@@ -572,8 +572,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 // The guarded Unknown label must stay above the plain Unknown label further down.
                 // Unknown with RegistrationProcess joins the logged branch, and every other
                 // Unknown workflow falls to the plain label.
-                case AccessUserStatusSdo.Unknown when response.Workflow == AccessWorkflowSdo.RegistrationProcess:
-                case AccessUserStatusSdo.Logged:
+                case AccessUserStatusSdo.Unknown when response.Workflow == AccessWorkflowSdo.Registration:
+                case AccessUserStatusSdo.Valid:
                 case AccessUserStatusSdo.CreatedNewAccount:
                     // This is set for every status in this branch before any process starts, so
                     // later navigation sees the value.
@@ -581,7 +581,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
 
                     switch (response.Workflow)
                     {
-                        case AccessWorkflowSdo.AuthenticationProcess:
+                        case AccessWorkflowSdo.Authentification:
                         {
                             // Reset the secure stored player id only if it was about another user!
                             var lastUsedEmail = await Services.SecureStorage.SecureStorageService.Instance.LoadLastUsedUserIdentifier();
@@ -599,7 +599,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                             await StartAuthenticationProcess(response, invitationKey);
                             break;
                         }
-                        case AccessWorkflowSdo.RegistrationProcess:
+                        case AccessWorkflowSdo.Registration:
                         {
                             // Store last used email address
                             await Services.SecureStorage.SecureStorageService.Instance.SaveLastUsedUserIdentifier(UserName);
@@ -608,7 +608,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                             break;
                         }
                         // WrongEmail and unknown workflows leave IsBusy to the caller.
-                        case AccessWorkflowSdo.WrongEmail:
+                        case AccessWorkflowSdo.Error:
                             ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.AuthEmailNotCoherentWithInv);
                             break;
                         default:
@@ -640,18 +640,18 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     IsBusy = false;
                     break;
 
-                case AccessUserStatusSdo.AccountDisabled:
+                case AccessUserStatusSdo.Desactivated:
                     ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.AuthAccessDisabledLegacy);
                     IsBusy = false;
                     break;
 
                 case AccessUserStatusSdo.TooManyAttemps:
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.AuthUserNotRecognized);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.CoreAccessUserUnknow);
                     IsBusy = false;
                     break;
 
-                case AccessUserStatusSdo.AccountCreatedButNotValidated:
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.AuthUserNotRecognized);
+                case AccessUserStatusSdo.NonVerified:
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.CoreAccessUserUnknow);
                     IsBusy = false;
                     break;
 
@@ -670,7 +670,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
         private bool HandleLoginByFormOrMultipleProviders(EltariaAccessProcessResponse response, Guid? invitationKey)
         {
             // If the form of multiple logins contains the form or more than 1 providers we navigate to our AccessLoginFormOrProvider page
-            if (response.Providers.Count <= 1 && !response.Providers.ContainsKey(AccessProviderTypeSdo.Form) && !response.Providers.ContainsKey(AccessProviderTypeSdo.WorkGroup))
+            if (response.Providers.Count <= 1 && !response.Providers.ContainsKey(AccessProviderTypeSdo.EltariaByForm) && !response.Providers.ContainsKey(AccessProviderTypeSdo.WorkGroup))
             {
                 return false;
             }
@@ -715,7 +715,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
         private async Task<bool> HandleAuthenticationByCode(KeyValuePair<AccessProviderTypeSdo, AuthorizationRequestUrlResponse> provider)
         {
             // Only the first provider of the dictionary is tested for Code.
-            if (provider.Key != AccessProviderTypeSdo.Code)
+            if (provider.Key != AccessProviderTypeSdo.EltariaByCode)
             {
                 IsBusy = false;
                 return false;
@@ -741,7 +741,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             // disabled-account toast.
             if (response.Providers.Count == 0 && response.UserStatus == AccessUserStatusSdo.CreatedNewAccount)
             {
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.ReqAccessUserDisabled);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.CoreAccessUserDesactivated);
                 IsBusy = false;
                 return;
             }
@@ -778,12 +778,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             if (pro.Value != null)
             {
                 // Pro authenticating
-                await AuthenticationHelper.Instance.ProcessSsoProvider(ViewLocation.Root, pro, SocialAuthorizationMode.InvitationWithRegistration, UserName, invitationKey);
+                await AuthenticationHelper.Instance.ProcessSsoProvider(ViewLocation.Root, pro, SocialAuthorizationMode.Register, UserName, invitationKey);
             }
             else if (response.UserStatus == AccessUserStatusSdo.CreatedNewAccount)
             {
                 // Unable to login, probably this account is still not ready to let you login
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.ReqAccessUserDisabled);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.CoreAccessUserDesactivated);
             }
 
             IsBusy = false;
@@ -800,7 +800,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             // If we do not have provider with matched type id, we are unable to authenticate
             if (allowedProviders.ContainsKey(AccessProviderTypeSdo.None))
             {
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, CoreErrorCode.ActUserNotFoundLegacy);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, CoreErrorCode.CoreAccessUserUnknow);
                 IsBusy = false;
                 return;
             }
@@ -811,7 +811,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             await AuthenticationService.Instance.StoreRegistrationKey(registrationKey);
             RegistrationKey = registrationKey;
 
-            if (allowedProviders.ContainsKey(AccessProviderTypeSdo.Code) || OpenEltariaHelper.Instance.IsOpenEltaria)
+            if (allowedProviders.ContainsKey(AccessProviderTypeSdo.EltariaByCode) || OpenEltariaHelper.Instance.IsOpenEltaria)
             {
                 // If user it can register through code, we store the email registered to use it while registering
 
@@ -819,7 +819,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
 
                 // An open form without a Code provider still stores the code request but falls
                 // through to the signup and SSO checks below.
-                if (allowedProviders.ContainsKey(AccessProviderTypeSdo.Code))
+                if (allowedProviders.ContainsKey(AccessProviderTypeSdo.EltariaByCode))
                 {
                     FormMode = AccessHomeFormMode.Code;
                     IsLoginByCode = true;
@@ -873,7 +873,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                             // This flag keeps a second prompt from opening while the first dialog
                             // is still awaited, for example when the view appears again.
                             _isShowingFingerprintAuthentication = true;
-                            var fingerprintAuthenticationResult = await BiometricsService.Instance.AuthenticateWithFingerprint(sender: typeof(AccessHomeViewModel));
+                            var fingerprintAuthenticationResult = await BiometricsService.Instance.AuthenticateWithFingerprint(null, typeof(AccessHomeViewModel));
                             _isShowingFingerprintAuthentication = false;
 
                             // The timestamp is updated after the dialog closes, whatever the
@@ -975,7 +975,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             {
                 // The toast shows the API error code taken from the exception, and the stored
                 // biometrics are then cleared.
-                var apiError = exc.GetApiErrorCode();
+                var apiError = EltariaApiErrorCodeHelper.GetApiErrorCode(exc);
                 ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, apiError);
                 ManageViewModelException(exc);
 
@@ -1069,13 +1069,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                         UserName,
                         RegistrationKey,
                         OpenEltariaHelper.Instance.OpenEltariaCode,
-                        countryCode: CultureInfo.CurrentUICulture.TwoLetterISOLanguageName);
+                        deviceCulture: CultureInfo.CurrentUICulture.TwoLetterISOLanguageName);
                     // Successful paths return with IsBusy still set. Only a failed sign-in, a null
                     // registration result or an exception reaches the reset and the invalid-code
                     // toast below.
                     if (result != null)
                     {
-                        await AuthenticationHelper.Instance.ManageRegisterResponseAsync(result, AccessProviderTypeSdo.Code, UserName, CancellationToken, RegistrationKey, OpenEltariaHelper.Instance.OpenEltariaCode, OpenEltariaInfos);
+                        await AuthenticationHelper.Instance.ManageRegisterResponseAsync(result, AccessProviderTypeSdo.EltariaByCode, UserName, CancellationToken, RegistrationKey, OpenEltariaHelper.Instance.OpenEltariaCode, OpenEltariaInfos);
                         return;
                     }
                 }
@@ -1086,7 +1086,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             }
 
             IsBusy = false;
-            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.AuthCodeInvalidLegacy);
+            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.CoreAccessWrongCode);
         }
 
         private void DoHaveCodeCommand()

@@ -26,6 +26,7 @@ using Eltaria.Mobile.Core.ViewModels.Base;
 using Eltaria.Mobile.Core.ViewModels.Root;
 using Eltaria.Mobile.EmbeddedResources;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Authentication;
+using Renlaro.ZalreTix.WebAPI.Entities.PCL.Errors;
 using Eltaria.Mobile.Common.Configuration;
 
 namespace Eltaria.Mobile.Core.ViewModels.Access;
@@ -68,15 +69,15 @@ public class AccessLoginViewModel : BaseOAuthViewModel<AccessLoginViewModel.Navi
 
     public string AppVersionInfo => GlobalConfiguration.AppVersionInfo;
 
-    public string TxtPasswordPlaceholder => Access.TxtPasswordPlaceholder;
+    public string TxtPasswordPlaceholder => EmbeddedResources.Access.TxtPasswordPlaceholder;
 
-    public string TxtLoginButton => Access.TxtLoginButton;
+    public string TxtLoginButton => EmbeddedResources.Access.TxtLoginButton;
 
-    public string TxtRetrievePasswordButton => Access.TxtRetrievePasswordButton;
+    public string TxtRetrievePasswordButton => EmbeddedResources.Access.TxtRetrievePasswordButton;
 
-    public string TxtConnectWithLabel => Access.TxtConnectWithLabel;
+    public string TxtConnectWithLabel => EmbeddedResources.Access.TxtConnectWithLabel;
 
-    public string TxtHelpMessage => Access.TxtAccessHelpMessage;
+    public string TxtHelpMessage => EmbeddedResources.Access.TxtAccessHelpMessage;
 
     public bool ShouldDisplayHelpBtn
     {
@@ -178,9 +179,9 @@ public class AccessLoginViewModel : BaseOAuthViewModel<AccessLoginViewModel.Navi
 
     private void ManageLoginModes(Dictionary<AccessProviderTypeSdo, AuthorizationRequestUrlResponse> allowedProviders)
     {
-        if (allowedProviders.ContainsKey(AccessProviderTypeSdo.Form))
+        if (allowedProviders.ContainsKey(AccessProviderTypeSdo.EltariaByForm))
         {
-            _formAccessProviderTypeSdo = AccessProviderTypeSdo.Form;
+            _formAccessProviderTypeSdo = AccessProviderTypeSdo.EltariaByForm;
 
             IsLoginByForm = true;
         }
@@ -211,7 +212,7 @@ public class AccessLoginViewModel : BaseOAuthViewModel<AccessLoginViewModel.Navi
     private async Task DoAuthenticateByProvider(AccessProviderTypeSdo provider)
     {
         await AuthenticationHelper.Instance.ProcessSocialProviderAsync(ViewLocation.AccessLogin, provider,
-            SocialAuthorizationMode.SignInUp, CancellationToken);
+            SocialAuthorizationMode.Login, CancellationToken);
     }
 
     /// <summary>
@@ -282,7 +283,7 @@ public class AccessLoginViewModel : BaseOAuthViewModel<AccessLoginViewModel.Navi
             {
                 IsBusy = false;
                 ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning,
-                    CoreErrorCode.AccessFormLoginError);
+                    CoreErrorCode.CoreAccessWrongPassword);
             }
         }
         catch (Exception e)
@@ -294,16 +295,16 @@ public class AccessLoginViewModel : BaseOAuthViewModel<AccessLoginViewModel.Navi
             if (e is EltariaApiException ex)
             {
                 // Lockout after too many attempts gets its own error, not the generic warning.
-                if (ex.ApiError == ApiErrorCode.SecurityAccessCheckUsageExceededMaxElapsedTime)
+                if (ex.ApiError == ApiErrorCode.TooManyLoginAttempts)
                 {
                     ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error,
-                        Access.TxtTooManyLoginAttemptsLabel);
+                        EmbeddedResources.Access.TxtTooManyLoginAttemptsLabel);
                     return;
                 }
 
                 // The server wants a two-factor code. Ask for it, then rerun the whole login with
                 // that code. Another code error on the retry prompts again.
-                if (ex.ApiError == ApiErrorCode.AccessFormLoginCodeError)
+                if (ex.ApiError == ApiErrorCode.AuthenticationSigninMfaRequired)
                 {
                     var authenticatorResult =
                         await NavigationService.Instance
@@ -318,14 +319,14 @@ public class AccessLoginViewModel : BaseOAuthViewModel<AccessLoginViewModel.Navi
                     }
 
                     ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning,
-                        Access.TxtCodeAuthError);
+                        EmbeddedResources.Access.TxtCodeAuthError);
                     return;
                 }
             }
 
             // Any other failure falls through to the generic login warning.
             ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning,
-                CoreErrorCode.AccessFormLoginError);
+                CoreErrorCode.CoreAccessWrongPassword);
         }
     }
 

@@ -271,7 +271,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
         {
             get
             {
-                return this.UserContentLanguages.Safe<OrderedLanguageSdo>().Any<OrderedLanguageSdo>() ? OrderedLanguageSdoExtensions.GetSelectedUserContentLanguagesLabel(((IEnumerable<OrderedLanguageSdo>)this.UserContentLanguages).Safe<OrderedLanguageSdo>()) : string.Empty;
+                return this.UserContentLanguages.Safe<OrderedLanguageSdo>().Any<OrderedLanguageSdo>() ? Eltaria.Mobile.Common.Extensions.OrderedLanguageSdoExtensions.GetSelectedUserContentLanguagesLabel(((IEnumerable<OrderedLanguageSdo>)this.UserContentLanguages).Safe<OrderedLanguageSdo>()) : string.Empty;
             }
         }
 
@@ -397,10 +397,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     // With the code provider, the company decides whether a password is asked;
                     // with other providers, the navigation flag decides. Joining a company never
                     // asks for one.
-                    this.IsShowPassword = (this._nav.Provider == AccessProviderTypeSdo.Code ? value.IsPasswordNeededOnRegistrationByCode : this._nav.NeedToSetPassword) && !this._nav.IsJoinCompany;
+                    this.IsShowPassword = (this._nav.Provider == AccessProviderTypeSdo.EltariaByCode ? value.IsPasswordNeededOnRegistrationByCode : this._nav.NeedToSetPassword) && !this._nav.IsJoinCompany;
                     // Each group info gets a callback that reloads the sign-up policies, because
                     // the policies requested depend on the groups chosen.
-                    this.CompanyUserRegistrationInfos = ((IEnumerable<CompanyUserRegistrationInfoSdo>)value.CompanyUserRegistrationInfos.Safe<CompanyUserRegistrationInfoSdo>()).Select<CompanyUserRegistrationInfoSdo, CompanyUserRegistrationInfoViewModel>((Func<CompanyUserRegistrationInfoSdo, CompanyUserRegistrationInfoViewModel>)(c => c.ToViewModel((IRegistrationGroupPicker)this, (Action)(() => Task.Run((Func<Task>)(async () => await this.DoUpdateCGUCommand())))))).ToList<CompanyUserRegistrationInfoViewModel>();
+                    this.CompanyUserRegistrationInfos = ((IEnumerable<CompanyUserRegistrationInfoSdo>)value.CompanyUserRegistrationInfos.Safe<CompanyUserRegistrationInfoSdo>()).Select<CompanyUserRegistrationInfoSdo, CompanyUserRegistrationInfoViewModel>((Func<CompanyUserRegistrationInfoSdo, CompanyUserRegistrationInfoViewModel>)(c => c.ToViewModel(this, (Action)(() => Task.Run((Func<Task>)(async () => await this.DoUpdateCGUCommand())))))).ToList<CompanyUserRegistrationInfoViewModel>();
                     // Policies are shown in SignUpOrder. A later DoUpdateCGUCommand replaces them
                     // with the server's list, sorted the same way.
                     this.Policies = ((IEnumerable<PolicyViewModel>)value.Policies.ToViewModels().OrderBy<PolicyViewModel, int>((Func<PolicyViewModel, int>)(p => p.SignUpOrder))).ToList<PolicyViewModel>();
@@ -1406,7 +1406,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
         {
             try
             {
-                UserProfileFieldSettingsSdo fieldSettingsSdo1 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.FirstAndLastName));
+                UserProfileFieldSettingsSdo fieldSettingsSdo1 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Name));
                 // A field is shown only when it is enabled, asked at subscription, and editable
                 // either always or while empty. Otherwise its setting is null, which hides it,
                 // leaves its label untouched and skips its validation. Name, pronouns and both
@@ -1476,7 +1476,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 else
                     this.JobFieldSetting = (UserProfileFieldSettingsSdo)null;
 
-                UserProfileFieldSettingsSdo fieldSettingsSdo6 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.MobilePhone));
+                UserProfileFieldSettingsSdo fieldSettingsSdo6 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Mobile));
                 if (fieldSettingsSdo6 != null && fieldSettingsSdo6.IsEnabled && fieldSettingsSdo6.IsSubscriptionField && (fieldSettingsSdo6.IsEditable || fieldSettingsSdo6.IsEditableWhenEmpty))
                 {
                     this.MobileFieldSetting = fieldSettingsSdo6;
@@ -1572,7 +1572,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 // segmentation setting keeps its previous value.
                 if (this.CompanyUserRegistrationInfos.Any<CompanyUserRegistrationInfoViewModel>())
                 {
-                    UserProfileFieldSettingsSdo fieldSettingsSdo8 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.SegmentationGroup1));
+                    UserProfileFieldSettingsSdo fieldSettingsSdo8 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.SegmentationGroups));
                     // Inside this block the infos are non-empty, so the editable flags do not
                     // decide; enabled and subscription still do.
                     if (fieldSettingsSdo8 != null && fieldSettingsSdo8.IsEnabled && fieldSettingsSdo8.IsSubscriptionField && (fieldSettingsSdo8.IsEditable || fieldSettingsSdo8.IsEditableWhenEmpty || this.CompanyUserRegistrationInfos.Any<CompanyUserRegistrationInfoViewModel>()))
@@ -1581,7 +1581,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                         this.SegmentationGroupsFieldSetting = (UserProfileFieldSettingsSdo)null;
                 }
 
-                UserProfileFieldSettingsSdo fieldSettingsSdo9 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.About));
+                UserProfileFieldSettingsSdo fieldSettingsSdo9 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Biography));
                 if (fieldSettingsSdo9 != null && fieldSettingsSdo9.IsEnabled && fieldSettingsSdo9.IsSubscriptionField && (fieldSettingsSdo9.IsEditable || fieldSettingsSdo9.IsEditableWhenEmpty))
                 {
                     this.BiographyFieldSetting = fieldSettingsSdo9;
@@ -1593,7 +1593,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 else
                     this.BiographyFieldSetting = (UserProfileFieldSettingsSdo)null;
 
-                UserProfileFieldSettingsSdo fieldSettingsSdo10 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Website));
+                UserProfileFieldSettingsSdo fieldSettingsSdo10 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.WebsiteUrl));
                 if (fieldSettingsSdo10 != null && fieldSettingsSdo10.IsEnabled && fieldSettingsSdo10.IsSubscriptionField && (fieldSettingsSdo10.IsEditable || fieldSettingsSdo10.IsEditableWhenEmpty))
                 {
                     this.WebsiteUrlFieldSetting = fieldSettingsSdo10;
@@ -1605,7 +1605,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 else
                     this.WebsiteUrlFieldSetting = (UserProfileFieldSettingsSdo)null;
 
-                UserProfileFieldSettingsSdo fieldSettingsSdo11 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.RecoveryEmail));
+                UserProfileFieldSettingsSdo fieldSettingsSdo11 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.RecoveryMail));
                 // The recovery email also needs the company to allow it. It is prefilled only when
                 // joining.
                 if (fieldSettingsSdo11 != null && fieldSettingsSdo11.IsEnabled && fieldSettingsSdo11.IsSubscriptionField && (fieldSettingsSdo11.IsEditable || fieldSettingsSdo11.IsEditableWhenEmpty) && this.SelectedCompany.CanDisplayRecoveryEmail)
@@ -1914,8 +1914,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                             registrationInfos.Password = this.Password1;
                             // When a password is entered in the code flow, the request is sent
                             // with the password provider type.
-                            if (this._nav.Provider == AccessProviderTypeSdo.Code)
-                                request.ProviderType = AccessProviderTypeSdo.Password;
+                            if (this._nav.Provider == AccessProviderTypeSdo.EltariaByCode)
+                                request.ProviderType = AccessProviderTypeSdo.EltariaByForm;
                         }
                         if (await AuthenticationService.Instance.FinalizeRegistrationAsync(request, this.CancellationToken))
                         {
@@ -2080,7 +2080,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 return false;
             if (this.SelectedCompany == null)
             {
-                ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.MissingCompany, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.CoreAccessNoCompany, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                 return flag = false;
             }
             if (this.IsShowPassword && (string.IsNullOrWhiteSpace(this.Password1) || string.IsNullOrWhiteSpace(this.Password2)))
@@ -2110,12 +2110,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             // Compares through PasswordsAreSame, which the Password2 setter maintains.
             if (this.IsShowPassword && !this.PasswordsAreSame)
             {
-                ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.PasswordsDoesNotMatch, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.CoreAccessPasswordNoMatch, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                 return flag = false;
             }
             if (this.NeedsPoliciesApproval)
             {
-                ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.NeedsPoliciesApproval, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.CoreAccessCguNeeded, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                 return flag = false;
             }
             // Content languages are required only when registering; joining hides them

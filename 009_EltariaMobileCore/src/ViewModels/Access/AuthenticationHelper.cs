@@ -15,6 +15,8 @@ using Eltaria.Mobile.Common.Models.SocialNetworks;
 using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.Helpers;
 using Eltaria.Mobile.Core.Messaging.UserProfile;
+using Eltaria.Mobile.Common.Models.ToastMessaging;
+using Eltaria.Mobile.Core.Messenging.UserProfile;
 using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.Services.Authentication;
 using Eltaria.Mobile.Core.Services.CompanyPages;
