@@ -72,6 +72,7 @@ namespace Eltaria.DataObject.Base { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.BiometricAuth { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.Channel.Common { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.ChannelContent { internal static class NamespaceMarker { } }
+namespace Eltaria.DataObject.ChannelField.Apply { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.Chat.Enums { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.Chat.ResWebAPI { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.Chat.ResponseSdo { internal static class NamespaceMarker { } }
@@ -122,6 +123,7 @@ namespace Eltaria.DataObject.Signup.Signup { internal static class NamespaceMark
 namespace Eltaria.DataObject.Statistics { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.Subscriptions { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.Ugc { internal static class NamespaceMarker { } }
+namespace Eltaria.DataObject.Ugc.Entries { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.User.Account.Profile.Resources { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.User.Account.ResponseSdo { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.User.Common { internal static class NamespaceMarker { } }
@@ -135,13 +137,18 @@ namespace Eltaria.DataObject.WebAPI.ApiRequests.GenericFeatureRequest { internal
 namespace Eltaria.DataObject.WebAPI.ApiRequests.HistoryLog { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.WebAPI.ApiRequests.Notification { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.WebAPI.ApiRequests.Signal { internal static class NamespaceMarker { } }
+namespace Eltaria.DataObject.WebAPI.ApiRequests.Ugc { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.WebAPI.ApiRequests.Video { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.WebAPI.ApiRequests.VideoNotification { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.WebAPI.ApiResponses.Content.Api { internal static class NamespaceMarker { } }
+namespace Eltaria.DataObject.WebAPI.ApiResponses.Jobs { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.WebAPI.ApiResponses.Livestreams { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.WebAPI.ApiResponses.Moblocks { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.WebAPI.ApiResponses.SystemParameter { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.WebAPI.Enums.Admin { internal static class NamespaceMarker { } }
+namespace Eltaria.Extensions.Business.Models.Posts { internal static class NamespaceMarker { } }
+namespace Renlaro.ZalreTix.WebAPI.Client.Api.Api10 { internal static class NamespaceMarker { } }
+namespace Renlaro.ZalreTix.WebAPI.Client.Api.Api20 { internal static class NamespaceMarker { } }
 namespace Renlaro.ZalreTix.WebAPI.Entities.Common.Controls.Search { internal static class NamespaceMarker { } }
 namespace Renlaro.ZalreTix.WebAPI.Entities.Elnorel { internal static class NamespaceMarker { } }
 namespace Renlaro.ZalreTix.WebAPI.Entities.PCL.AccountResources { internal static class NamespaceMarker { } }

@@ -1,3 +1,5 @@
 // Namespaces that other parts import and whose types none of them use. An empty namespace does not
 // reach the assemblies that reference this one, so each holds an internal marker.
 namespace Eltaria.Mobile.Theme.Resources.Languages { internal static class NamespaceMarker { } }
+namespace Eltaria.Mobile.Theme.Assets.Statics { internal static class NamespaceMarker { } }
+namespace Eltaria.Mobile.Theme.Converters { internal static class NamespaceMarker { } }

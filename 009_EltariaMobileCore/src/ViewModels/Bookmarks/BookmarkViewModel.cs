@@ -136,7 +136,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Bookmarks
 							ObjectToPost = bookPost
 						};
 						BookmarkService.Instance.Add(add, _post);
-						ToastMessagingService.Instance.SendToast(this, ToastMessageType.Informational, BookmarksStrings.TxtBookmarkAddedLabel);
+						ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, BookmarksStrings.TxtBookmarkAddedLabel);
                     }
 				}
 			}

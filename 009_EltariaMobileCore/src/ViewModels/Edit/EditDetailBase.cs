@@ -367,7 +367,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
             try
             {
                 var info = await UserService.Instance.GetCreateContentInfos(CancellationToken,
-                    GetRequestReturnMode.CacheThenSendRequest);
+                    GetRequestReturnMode.Both);
 
                 // Moderation checks run only when the content info was obtained and has moderation
                 // enabled. A null info goes straight to the publish screen.

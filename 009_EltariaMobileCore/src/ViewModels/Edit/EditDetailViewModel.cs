@@ -23,7 +23,7 @@ using Eltaria.Mobile.Core.Helpers;
 using Eltaria.Mobile.Core.Services.Channels;
 using Eltaria.Mobile.Core.Services.Context;
 using Eltaria.Mobile.Core.Services.Navigation;
-using Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
+using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 using Eltaria.Mobile.Core.Services.Notifications;
 using Eltaria.Mobile.Core.Services.Posts;
 using Eltaria.Mobile.Core.Services.Search;
@@ -484,7 +484,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
 
                     // Only UGCValidated posts are fetched again by id. If that fetch returns null,
                     // the navigation copy is kept.
-                    if (Post.State == PostSocStateSdo.UGCValidated)
+                    if (Post.State == PostSocStateSdo.validated)
                     {
                         var fullPost = await PostService.Instance.GetByIdAsync(Post.Id, CancellationToken);
 
@@ -674,7 +674,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
                         // Profile admins, or callers flagged as admin, can always archive. Other
                         // users can archive only when the company setting
                         // ValidatedContentsCanBeFrozen allows it.
-                        if (Post.State == PostSocStateSdo.ValidatedUGC)
+                        if (Post.State == PostSocStateSdo.validated)
                         {
                             if (isAdmin || _navigation.IsAdmin)
                             {
@@ -694,7 +694,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
                             ShouldDisplayPublishBtn = false;
                             ShouldDisplayDraftBtn = false;
                         }
-                        else if (Post.State == PostSocStateSdo.archived || Post.State == PostSocStateSdo.Rejected)
+                        else if (Post.State == PostSocStateSdo.archived || Post.State == PostSocStateSdo.refused)
                         {
                             ShouldDisplayArchiveBtn = false;
                             ShouldDisplaySaveBtn = false;
@@ -741,7 +741,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
                             CanSelectCategories = Categories.Any();
                             HasCategories = Categories.Any();
                         }
-                        else if (Post.State == PostSocStateSdo.UGCValidated)
+                        else if (Post.State == PostSocStateSdo.validated)
                         {
                             ShouldDisplayArchiveBtn = false;
                             ShouldDisplaySaveBtn = false;
@@ -1181,7 +1181,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
                             Language = Post.OriginalCulture,
                         }
                     },
-                    Discriminator = ContentCreationDiscriminatorSdo.Content,
+                    Discriminator = ContentCreationDiscriminatorSdo.UserContent,
                     ChannelIds = SelectedChannels.Safe().Select(c => c.Channel.Id).ToArray(),
                     CategoryIds = SelectedCategories.Safe().Select(c => c.Category.Id).ToArray(),
                     PublicationStartDate = BeginDate.ToUniversalTime(),
@@ -1214,7 +1214,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
                             localizedUserExternalContent
 
                         },
-                        Discriminator = ContentCreationDiscriminatorSdo.Content,
+                        Discriminator = ContentCreationDiscriminatorSdo.UserContent,
                         ChannelIds = SelectedChannels.Safe().Select(c => c.Channel.Id).ToArray(),
                         CategoryIds = SelectedCategories.Safe().Select(c => c.Category.Id).ToArray(),
                         PublicationStartDate = BeginDate.ToUniversalTime(),
@@ -1252,7 +1252,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
                         {
                             localizedUserExternalContent
                         },
-                        Discriminator = ContentCreationDiscriminatorSdo.Content,
+                        Discriminator = ContentCreationDiscriminatorSdo.UserContent,
                         ChannelIds = SelectedChannels.Safe().Select(c => c.Channel.Id).ToArray(),
                         CategoryIds = SelectedCategories.Safe().Select(c => c.Category.Id).ToArray(),
                         PublicationStartDate = BeginDate.ToUniversalTime(),
@@ -1275,7 +1275,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
                 // state. That is a draft save of a post that is not UGCValidated, or a non-draft
                 // save of a UGCValidated post. For example, an unchanged UGCValidated post saved
                 // through DoSavePost passes asADraft true and sends nothing.
-                if (DidUpdateDatas() || (asADraft && Post.State != PostSocStateSdo.UGCValidated) || (!asADraft && Post.State == PostSocStateSdo.UGCValidated))
+                if (DidUpdateDatas() || (asADraft && Post.State != PostSocStateSdo.validated) || (!asADraft && Post.State == PostSocStateSdo.validated))
                 {
                     var ugcCreation = GetContentCreationSdo(asADraft);
 
@@ -1377,7 +1377,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
         {
             // A plain save keeps a UGCValidated post as a draft and saves any other post as a
             // non-draft.
-            await DoSave(Post.State == PostSocStateSdo.UGCValidated);
+            await DoSave(Post.State == PostSocStateSdo.validated);
         }
 
         private async Task DoSaveDraft()
@@ -1438,7 +1438,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
         {
             // Non-moderators reach a save only for UGCValidated posts; in any other state nothing
             // happens. Moderators always go through ValidateUgc, whatever the state.
-            if (Post.State == PostSocStateSdo.UGCValidated && !EltariaApp.Instance.CurrentUserProfile.CanModerateContent)
+            if (Post.State == PostSocStateSdo.validated && !EltariaApp.Instance.CurrentUserProfile.CanModerateContent)
             {
                 await DoSave(false);
             }

@@ -67,9 +67,9 @@ public class NewsFeedKudosItemViewModel : NewsfeedItemViewModel
         {
             // With no metadata or no attribution key, KudosInfos, UsernameLabel and IsPrivate keep
             // their default values.
-            if (item.Metadatas != null && item.Metadatas.ContainsKey(NewsFeedItemMetadataKeySdo.KudosAttributionJson))
+            if (item.Metadatas != null && item.Metadatas.ContainsKey(NewsFeedItemMetadataKeySdo.KudosAttribution))
             {
-                item.Metadatas.TryGetValue(NewsFeedItemMetadataKeySdo.KudosAttributionJson, out object kudosattribution);
+                item.Metadatas.TryGetValue(NewsFeedItemMetadataKeySdo.KudosAttribution, out object kudosattribution);
                 if (kudosattribution == null)
                 {
                     return;

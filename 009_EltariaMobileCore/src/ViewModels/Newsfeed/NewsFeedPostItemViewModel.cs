@@ -131,7 +131,7 @@ public class NewsFeedPostItemViewModel : NewsfeedItemViewModel
         {
             // When the key is absent, FirstOrDefault yields a default pair whose Value is null, so
             // PostType falls back to Text.
-            var value = item.Metadatas.Safe().FirstOrDefault(meta => meta.Key == NewsFeedItemMetadataKeySdo.PostType).Value?.ToString();
+            var value = item.Metadatas.Safe().FirstOrDefault(meta => meta.Key == NewsFeedItemMetadataKeySdo.PostSocType).Value?.ToString();
             // The metadata holds the enum's integer as text, so "3" becomes the member with value
             // 3. Enum.ToObject does not reject integers that have no named member.
             PostType = value != null ? (PostSocTypeSdo)Enum.ToObject(typeof(PostSocTypeSdo), int.Parse(value)) : PostSocTypeSdo.Text;
@@ -139,9 +139,9 @@ public class NewsFeedPostItemViewModel : NewsfeedItemViewModel
             {
                 // Poll styling is read only for polls. For any other post type these three stay
                 // null.
-                PollColor = item.Metadatas.FirstOrDefault(meta => meta.Key == NewsFeedItemMetadataKeySdo.PollColor).Value?.ToString();
-                PollTextColor = item.Metadatas.FirstOrDefault(meta => meta.Key == NewsFeedItemMetadataKeySdo.PollTextColor).Value?.ToString();
-                PollButtonText = item.Metadatas.FirstOrDefault(meta => meta.Key == NewsFeedItemMetadataKeySdo.PollButtonText).Value?.ToString();
+                PollColor = item.Metadatas.FirstOrDefault(meta => meta.Key == NewsFeedItemMetadataKeySdo.HeaderColor).Value?.ToString();
+                PollTextColor = item.Metadatas.FirstOrDefault(meta => meta.Key == NewsFeedItemMetadataKeySdo.TextColor).Value?.ToString();
+                PollButtonText = item.Metadatas.FirstOrDefault(meta => meta.Key == NewsFeedItemMetadataKeySdo.ButtonText).Value?.ToString();
             }
 
             IsVideo = (bool)item.Metadatas.FirstOrDefault(meta => meta.Key == NewsFeedItemMetadataKeySdo.IsVideo).Value;

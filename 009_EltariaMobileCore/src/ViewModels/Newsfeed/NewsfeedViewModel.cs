@@ -271,7 +271,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Newsfeed
                     return;
                 }
 
-                var mode = forceRefresh ? GetRequestReturnMode.ForceRefresh : GetRequestReturnMode.CacheThenRefresh;
+                var mode = forceRefresh ? GetRequestReturnMode.ApiOnly : GetRequestReturnMode.CacheThenAPI;
 
                 IsNewsFeedEnabled = true;
                 IsBusy = true;
@@ -370,7 +370,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Newsfeed
                     }
                 }
                 break;
-                case NewsFeedItemTypeSdo.NewsFeedKudosItem:
+                case NewsFeedItemTypeSdo.KudosGiven:
 
                     IsBusy = true;
                     var kudosItem = news as NewsFeedKudosItemViewModel;

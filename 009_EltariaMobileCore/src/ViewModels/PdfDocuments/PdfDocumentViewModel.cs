@@ -146,7 +146,7 @@ public class PdfDocumentViewModel : BaseViewModel<PdfDocumentViewModel.Navigatio
         {
             // Offline: a toast is shown, the screen closes and null is returned, so DoDownloadPdf
             // does nothing.
-            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Failed, CoreErrorCode.FailedToFollowPost, ToastLength.Long);
+            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.FailedToFollowPost, ToastLength.Long);
             await BackCommand.ExecuteAsync();
         }
 

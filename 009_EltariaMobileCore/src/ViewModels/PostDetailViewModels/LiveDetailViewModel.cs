@@ -122,8 +122,8 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
                 _liveStep = value;
                 switch (value)
                 {
-                    case LiveEventStep.Unknown:
-                    case LiveEventStep.Scheduled:
+                    case LiveEventStep.Published:
+                    case LiveEventStep.PreLive:
                         LiveStepColor = ThemeService.Instance.PreLiveStateColor;
                         break;
 
@@ -372,7 +372,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
                 // A replay counts as playable only when the post reports one. Scheduled and Ended
                 // lives still show the player.
                 IsPlayerVisible = LiveStep == LiveEventStep.Live
-                    || LiveStep == LiveEventStep.Scheduled
+                    || LiveStep == LiveEventStep.PreLive
                     || (LiveStep == LiveEventStep.Replay && ThePost?.LiveInfos?.HasReplay == true)
                     || LiveStep == LiveEventStep.Ended;
 
@@ -381,7 +381,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
                 // because tapping it opens the stream in the browser (see DoShowMediaDetail).
                 IsImageVisible = !IsPlayerVisible || IsMsStream;
 
-                ImageUrl = ThePost?.GetImageUrl(MediaSize.L);
+                ImageUrl = ThePost?.GetImageUrl(MediaSize.Large);
 
                 // CanComment comes from the first, possibly cached, infos, so that read decides
                 // whether comments are loaded on first display.
@@ -530,7 +530,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
                 LiveStep = message.LivePayload.NewState;
 
                 IsPlayerVisible = LiveStep == LiveEventStep.Live
-                    || LiveStep == LiveEventStep.Scheduled
+                    || LiveStep == LiveEventStep.PreLive
                     || (LiveStep == LiveEventStep.Replay && ThePost?.LiveInfos?.HasReplay == true)
                     || LiveStep == LiveEventStep.Ended;
 
@@ -693,7 +693,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
             }
             else if (ThePost != null)
             {
-                return NavigationService.Instance.Navigate<MediaDetailViewModel, MediaDetailViewModel.MediaNavigation>(MediaDetailViewModel.MediaNavigation.Create(ThePost.GetImageUrl(MediaSize.L)));
+                return NavigationService.Instance.Navigate<MediaDetailViewModel, MediaDetailViewModel.MediaNavigation>(MediaDetailViewModel.MediaNavigation.Create(ThePost.GetImageUrl(MediaSize.Large)));
             }
 
             return Task.CompletedTask;
@@ -709,7 +709,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
                 if (!ResilienceService.Instance.IsConnected)
                 {
                     IsBusy = false;
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.NoConnection, Ui.TxtNotConnectedLabel, MvxMsgToast.ToastLength.Long);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.ConnectionLost, Ui.TxtNotConnectedLabel, MvxMsgToast.ToastLength.Long);
                     return;
                 }
 
@@ -807,7 +807,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
             if (!ResilienceService.Instance.IsConnected)
             {
                 IsBusy = false;
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.NoConnection, Ui.TxtNotConnectedLabel, MvxMsgToast.ToastLength.Long);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.ConnectionLost, Ui.TxtNotConnectedLabel, MvxMsgToast.ToastLength.Long);
                 return;
             }
             #endregion
@@ -959,7 +959,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
         {
             if (commentVm?.CommentPost == null) return;
 
-            await NavigationService.Instance.Navigate<ReportActionSheetViewModel, ReportActionSheetViewModel.Navigation>(new ReportActionSheetViewModel.Navigation(DataObject.Abuse.AbusiveContentType.AthuzPostComment)
+            await NavigationService.Instance.Navigate<ReportActionSheetViewModel, ReportActionSheetViewModel.Navigation>(new ReportActionSheetViewModel.Navigation(DataObject.Abuse.AbusiveContentType.Comment)
             {
                 UserId = commentVm.CommentPost.AuthorId,
                 CommentId = commentVm.CommentPost.Id,
@@ -1027,7 +1027,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
             var mustOpenImageChooser = false;
             // The chooser opens only while no image is selected. Otherwise the type stays Cancel
             // and nothing runs below.
-            if (SelectedMedias == null || !SelectedMedias.Any(m => m.ContentType == MediaContentTypeSdo.img))
+            if (SelectedMedias == null || !SelectedMedias.Any(m => m.ContentType == MediaContentTypeSdo.Image))
             {
                 mustOpenImageChooser = true;
             }
@@ -1124,7 +1124,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
                     ShouldDisplayLiveLabel = true;
                     break;
                 // Replay falls to default and hides the label. TxtLive keeps its previous text.
-                case LiveEventStep.Unknown or LiveEventStep.Scheduled:
+                case LiveEventStep.Published or LiveEventStep.PreLive:
                     TxtLive = LiveStrings.TxtLiveStepIncomingLabel;
                     ShouldDisplayLiveLabel = true;
                     break;

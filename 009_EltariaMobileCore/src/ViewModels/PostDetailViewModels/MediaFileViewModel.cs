@@ -88,24 +88,24 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
                     return SocialItemRelatedMediaTypeSdo.Image;
                 case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.video:
                     return SocialItemRelatedMediaTypeSdo.Video;
-                case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.Audio:
-                    return SocialItemRelatedMediaTypeSdo.Audio;
-                case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.Word:
-                    return SocialItemRelatedMediaTypeSdo.Word;
-                case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.Excel:
-                    return SocialItemRelatedMediaTypeSdo.Excel;
-                case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.Powerpoint:
-                    return SocialItemRelatedMediaTypeSdo.Powerpoint;
+                case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.music:
+                    return SocialItemRelatedMediaTypeSdo.Music;
+                case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.doc:
+                    return SocialItemRelatedMediaTypeSdo.Doc;
+                case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.xls:
+                    return SocialItemRelatedMediaTypeSdo.Xls;
+                case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.ppt:
+                    return SocialItemRelatedMediaTypeSdo.Ppt;
                 case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.Link:
                     return SocialItemRelatedMediaTypeSdo.Link;
-                case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.Tex:
-                    return SocialItemRelatedMediaTypeSdo.Tex;
+                case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.text:
+                    return SocialItemRelatedMediaTypeSdo.Text;
                 case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.Source:
                     return SocialItemRelatedMediaTypeSdo.Source;
                 case Renlaro.ZalreTix.WebAPI.Entities.PCL.Posts.MediaTypePCL.Xml:
                     return SocialItemRelatedMediaTypeSdo.Xml;
                 default:
-                    return SocialItemRelatedMediaTypeSdo.Unknown;
+                    return SocialItemRelatedMediaTypeSdo.None;
             }
         }
     }

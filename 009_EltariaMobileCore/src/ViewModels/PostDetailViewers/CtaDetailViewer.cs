@@ -57,7 +57,7 @@ class CtaDetailViewer : PostDetailViewer
                 // must be non-null here.
                 switch (post.CtaInfos.LinkInfos.LinkType)
                 {
-                    case DataObject.Post.PostLinkTypeSdo.Url:
+                    case DataObject.Post.PostLinkTypeSdo.External:
                         // Failures in the URL case are swallowed so the result below is still
                         // returned.
                         try

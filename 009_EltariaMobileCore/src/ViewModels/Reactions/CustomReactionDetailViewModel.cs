@@ -12,7 +12,6 @@ using Eltaria.DataObject.Push;
 using Eltaria.DataObject.User;
 using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Core.MvvmCrossElements;
-using Eltaria.Mobile.Core.Navigation.Enums;
 using Eltaria.Mobile.Core.Services.Chat;
 using Eltaria.Mobile.Core.Services.Cdn;
 using Eltaria.Mobile.Core.Services.Navigation;
@@ -298,7 +297,7 @@ public class CustomReactionDetailViewModel
                 SenderFullname = u.FullName,
                 UserId = u.Id,
                 Parent = this,
-                SenderImageUrl = ImageCdnService.Instance.GetUserProfileImage(u.Id, MediaSize.Big),
+                SenderImageUrl = ImageCdnService.Instance.GetUserProfileImage(u.Id, MediaSize.Large),
                 SenderImageViewModel = new UserImageViewModel(u.Id, true, CloseReactionsDialog)
             };
 

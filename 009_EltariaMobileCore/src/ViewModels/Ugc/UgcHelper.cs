@@ -8,7 +8,7 @@ using Eltaria.Mobile.Common.Models.ToastMessaging;
 using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.Services.Notifications;
 using Eltaria.Mobile.Core.CrossPlugins;
-using Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
+using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 using Eltaria.Mobile.Core.ViewModels.Home;
 using Eltaria.Mobile.Core.ViewModels.Kudos;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
@@ -141,7 +141,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc
         {
             // On iOS the toast goes to the dedicated top slot. Other platforms use the default
             // destination.
-            ToastMessagingService.Instance.SendToast(sender, ToastMessageType.Error, EmbeddedResources.Ugc.TxtUgcLimitReachedMessage, Services.Notifications.MvxMsgToast.ToastLength.Long, EltariaApp.Instance.CurrentDevice.IsIos ? ToastDestination.DedicatedTop : ToastDestination.Default);
+            ToastMessagingService.Instance.SendToast(sender, ToastMessageType.Error, EmbeddedResources.Ugc.TxtUgcLimitReachedMessage, Services.Notifications.MvxMsgToast.ToastLength.Long, EltariaApp.Instance.CurrentDevice.IsIos ? ToastDestination.DedicatedTop : ToastDestination.Root);
         }
         
         /// <summary>

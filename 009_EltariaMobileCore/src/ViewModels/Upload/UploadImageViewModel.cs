@@ -283,7 +283,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Upload
             {
                 resizedImage = await Task.Run(() => XService.Instance.UploadClient.OpenVideoThumbmail(MediaInfos)).ConfigureAwait(false);
             }
-            else if(MediaInfos?.MediaType is MediaCenterType.Image)
+            else if(MediaInfos?.MediaType is MediaCenterType.picture)
             {
                 resizedImage = await Task.Run(() => XService.Instance.UploadClient.GetResizedImage(MediaInfos));
             }

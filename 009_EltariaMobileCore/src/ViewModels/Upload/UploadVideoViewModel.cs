@@ -129,7 +129,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Upload
                 Thumbnail.Image = Thumbnail.MediaInfos.Path;
             }
 
-            Thumbnail.UploadFromBackgroundAsync(UploadType.Directory, isShareable, thumbnailSuccessAction, failAction);
+            Thumbnail.UploadFromBackgroundAsync(UploadType.Other, isShareable, thumbnailSuccessAction, failAction);
 
             UploadVideoAsync(vm, isShareable, successAction, failAction);
 
@@ -149,7 +149,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Upload
             }
 
             XService.Instance.UploadClient.UploadMediaFromBackgroundAsync(vm,
-                MediaInfos, UploadType.Directory, successAction, failAction, isShareable);
+                MediaInfos, UploadType.Other, successAction, failAction, isShareable);
 
             return Task.CompletedTask;
         }

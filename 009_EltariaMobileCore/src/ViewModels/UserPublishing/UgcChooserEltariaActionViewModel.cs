@@ -4,7 +4,6 @@ using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Core.Services;
-using Eltaria.Mobile.Core.Services.File;
 using Eltaria.Mobile.Core.Services.UserPublishing;
 using Eltaria.Mobile.Core.ViewModels.Ugc;
 

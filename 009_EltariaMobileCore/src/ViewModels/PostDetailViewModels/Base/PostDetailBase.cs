@@ -326,7 +326,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base
         {
             get
             {
-                if (ThePostMoblock.Post.SocialNetwork() == SocialNetworkNameSdo.InternalContent)
+                if (ThePostMoblock.Post.SocialNetwork() == SocialNetworkNameSdo.eltaria)
                 {
                     if(ThePostMoblock.Post.PostSocType == PostSocTypeSdo.Sponsored)
                     {
@@ -617,7 +617,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base
                 // null text and are skipped, so their ParsedMentionString is left unchanged.
                 switch (block.Type)
                 {
-                    case EltariaPostDetailBlockTypeSdo.Text:
+                    case EltariaPostDetailBlockTypeSdo.RichText:
                         text = (block?.Block as EltariaPostDetailRichTextBlockSdo).Text;
                         break;
 
@@ -625,7 +625,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base
                         text = (block?.Block as EltariaPostDetailIdeaBlockSdo).Idea;
                         break;
 
-                    case EltariaPostDetailBlockTypeSdo.Quotation:
+                    case EltariaPostDetailBlockTypeSdo.Quote:
                         text = (block?.Block as EltariaPostDetailQuoteBlockSdo).Quote;
                         break;
                 }

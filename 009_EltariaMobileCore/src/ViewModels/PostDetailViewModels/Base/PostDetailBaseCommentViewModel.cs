@@ -521,7 +521,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base;
                 if (!ResilienceService.Instance.IsConnected)
                 {
                     IsBusy = false;
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.FailedMessage, Ui.TxtNotConnectedLabel);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, Ui.TxtNotConnectedLabel);
                     return;
                 }
 
@@ -678,7 +678,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base;
             if (!ResilienceService.Instance.IsConnected)
             {
                 IsBusy = false;
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.FailedMessage,
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error,
                     Ui.TxtNotConnectedLabel);
                 return null;
             }
@@ -697,7 +697,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base;
             catch (Exception)
             {
                 MentionBox.Instance.Reset();
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.InformationMessage,
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info,
                     PostStrings.FailedToAddMentions);
                 IsBusy = false;
                 IsSendingComment = false;
@@ -736,7 +736,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base;
         private async Task DoShowMediaChooser()
         {
             bool hasSelectedPictures = false;
-            if (SelectedMedias == null || !SelectedMedias.Where(m => m.ContentType == MediaContentTypeSdo.Picture).Any())
+            if (SelectedMedias == null || !SelectedMedias.Where(m => m.ContentType == MediaContentTypeSdo.Image).Any())
             {
                 hasSelectedPictures = true;
             }

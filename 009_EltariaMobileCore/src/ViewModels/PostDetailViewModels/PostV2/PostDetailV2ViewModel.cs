@@ -98,7 +98,6 @@ using Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base;
 using Eltaria.Mobile.Core.ViewModels.PostServices;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels.Mandatory;
-using Eltaria.Mobile.Core.ViewModels.Ugc.Common;
 using Eltaria.Mobile.Common.Models.ToastMessaging;
 using Eltaria.Mobile.Core.Services.Platforms;
 using Eltaria.DataObject.Share;
@@ -613,7 +612,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.PostV2
                     return;
                 }
                 
-                var titleBlock = translatedBlocksViewModel.FirstOrDefault(b => b.Type == EltariaPostDetailBlockTypeSdo.Header );
+                var titleBlock = translatedBlocksViewModel.FirstOrDefault(b => b.Type == EltariaPostDetailBlockTypeSdo.Title );
                 var indexInsert = titleBlock == null ? 0 : translatedBlocksViewModel.IndexOf(titleBlock) + 1;
 
                 // CultureInfo throws for an unknown or null culture name. That exception reaches
@@ -697,7 +696,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.PostV2
             return
                 NavigationService.Instance.Navigate<ReportContentViewModel,
                     ReportContentViewModel.Navigation>(
-                    new ReportContentViewModel.Navigation(AbusiveContentType.Post)
+                    new ReportContentViewModel.Navigation(AbusiveContentType.Content)
                         {PostId = ThePostMoblock.Post.Id, UserId = ThePostMoblock.Post.PostSocCreatorId ?? Guid.Empty}
                 );
         }
@@ -1574,9 +1573,9 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.PostV2
                     // load failed or returned early. Navigation cannot be null here because the
                     // null check is outside the try.
                     var socialPostButtonSdo = Navigation.PostMoblock.Post.WallAvailableActions.FirstOrDefault(w => w.Network == SocialNetworkNameSdo.HardCoded6Shopping);
-                    if (socialPostButtonSdo != null && socialPostButtonSdo.State != SocialButtonStateSdo.Done)
+                    if (socialPostButtonSdo != null && socialPostButtonSdo.State != SocialButtonStateSdo.ON)
                     {
-                        socialPostButtonSdo.State = SocialButtonStateSdo.Done;
+                        socialPostButtonSdo.State = SocialButtonStateSdo.ON;
                         await PostService.Instance.UpdatePostInCacheAsync(Navigation.PostMoblock.Post);
 
                         EltariaMvxMessenger.Instance.Publish(new UpdatePostInListMessage(this, Navigation.PostMoblock.Post));
@@ -1605,7 +1604,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.PostV2
             ReadingTime = string.Format(readingTimeLabel, detailInfos.ReadingTime);
             IsRead = detailInfos.IsRead;
             var detailBlocksViewModel = detailInfos.Blocks?.ToViewModels()?.ToList();
-            var titleBlock = detailBlocksViewModel?.FirstOrDefault(b => b.Type == EltariaPostDetailBlockTypeSdo.Header );
+            var titleBlock = detailBlocksViewModel?.FirstOrDefault(b => b.Type == EltariaPostDetailBlockTypeSdo.Title );
             
             // The header always ends up at index 0. If it was further down, it is moved to the
             // front; if it was already first, nothing moves. Either way the banner then goes at

@@ -145,8 +145,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
         /// value makes int.Parse throw.
         /// </summary>
         public bool ShouldShowCommentEdit => !ShouldShowFacebookDefault
-            && EltariaApp.Instance.CurrentCompany.CompanySettings.FirstOrDefault(s => s.Name == FrontCompanySettingName.ShareMode2018) != null
-            && Convert.ToBoolean(int.Parse(EltariaApp.Instance.CurrentCompany.CompanySettings.FirstOrDefault(s => s.Name == FrontCompanySettingName.ShareMode2018)?.Value ?? "0"));
+            && EltariaApp.Instance.CurrentCompany.CompanySettings.FirstOrDefault(s => s.Name == FrontCompanySettingName.IsFacebookShareMode2018) != null
+            && Convert.ToBoolean(int.Parse(EltariaApp.Instance.CurrentCompany.CompanySettings.FirstOrDefault(s => s.Name == FrontCompanySettingName.IsFacebookShareMode2018)?.Value ?? "0"));
 
         List<YammerGroup> _yammerGroups;
         public List<YammerGroup> YammerGroups
@@ -627,7 +627,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
 
             // The mode list is written back into the multiple-medias option because
             // DoSelectMediasCommand reads the selected mode from that option.
-            if (ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.MultipleMedias) is ShareMultipleMediasShareOptionSdo shareMultipleMedias)
+            if (ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias) is ShareMultipleMediasShareOptionSdo shareMultipleMedias)
             {
                 shareMultipleMedias.MediasDisplayModes = MediaDisplayModes;
             }
@@ -664,7 +664,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
                     // A personal Facebook account in 2018 share mode, or without company page
                     // permission, falls back to the default Facebook link share. That share
                     // carries no selected medias and no schedule.
-                    if (result.Type == CompanyPageTypeViewModel.MyAccount &&
+                    if (result.Type == CompanyPageEntryType.Sdk &&
                         TargetNetwork == SocialNetworkNameSdo.facebook &&
                         (EltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 ||
                          !EltariaApp.Instance.CurrentCompanyParameters.IsFacebookCompanyPagePermissionGranted))
@@ -776,7 +776,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
 
                     // Tagline visibility is left untouched when endorsement is disabled. In the
                     // default Facebook share it is always hidden.
-                    if (EndorsementSettings.Type != EndorsementTypeSdo.Disabled)
+                    if (EndorsementSettings.Type != EndorsementTypeSdo.Disable)
                     {
                         IsCompanyTaglineVisible = !ShouldShowFacebookDefault;
                     }
@@ -801,7 +801,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
 
             SelectedDisplayMode = SelectedDisplayMode.GetOtherMode(MediaDisplayModes);
 
-            if (ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.MultipleMedias) is ShareMultipleMediasShareOptionSdo shareMultipleMedias)
+            if (ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias) is ShareMultipleMediasShareOptionSdo shareMultipleMedias)
             {
                 shareMultipleMedias.MediasDisplayModes = MediaDisplayModes;
             }
@@ -840,7 +840,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
                 return;
             }
 
-            if (shareOptions.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.MultipleMedias) is ShareMultipleMediasShareOptionSdo shareMultipleMedias)
+            if (shareOptions.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias) is ShareMultipleMediasShareOptionSdo shareMultipleMedias)
             {
                 var mediaDisplayModeSelected = shareMultipleMedias.MediasDisplayModes.FirstOrDefault(mode => mode.Selected);
 
@@ -911,7 +911,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
                 ShouldShowFacebookDefault = true;
             }
 
-            if (EndorsementSettings.Type != EndorsementTypeSdo.Disabled)
+            if (EndorsementSettings.Type != EndorsementTypeSdo.Disable)
             {
                 IsCompanyTaglineVisible = !ShouldShowFacebookDefault;
             }
@@ -1026,7 +1026,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
             }
 
             EltariaMvxMessenger.Instance.Publish(new ShareMessage(this, Post, TargetNetwork, Comment, PostShareModePCL.Unshare, false, false, null, string.Empty, null,
-                new ScheduleInfoSdo { Id = DisplayedScheduleInfo.ScheduledId }, ChannelId, CompanyPageId, null, MediasDisplayModeSdo.Single, teamId: null,
+                new ScheduleInfoSdo { Id = DisplayedScheduleInfo.ScheduledId }, ChannelId, CompanyPageId, null, MediasDisplayModeSdo.IMAGE, teamId: null,
                 shareAISessionId: ShareAISessionId), false);
 
             return GoBackTo(ViewModelFromType);

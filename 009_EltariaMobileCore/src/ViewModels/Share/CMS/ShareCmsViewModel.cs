@@ -156,7 +156,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.CMS
             IsConsentRequired = cms.IsConsentRequired;
             Id = cms.ScsId;
             // Built from Id, so Id must be assigned before this line.
-            ImageUrl = ImageCdnService.Instance.GetCmsMediaUrlFromId(Id, MediaSize.Middle);
+            ImageUrl = ImageCdnService.Instance.GetCmsMediaUrlFromId(Id, MediaSize.Medium);
             CanEditTexts = cms.CanEditTexts;
             WebSiteLink = cms.WebsiteLink;
         }

@@ -161,7 +161,7 @@ public class ShareToCmsViewModel : CustomizeShareOldBaseViewModel<ShareToCmsView
 		Nav = parameter;
 		Post = parameter.Post;
 
-		TargetNetwork = SocialNetworkNameSdo.MicrosoftTeams;
+		TargetNetwork = SocialNetworkNameSdo.teams;
 		Title = parameter.PrevisuDataSdo.Title;
 		Description = parameter.PrevisuDataSdo.Description;
 		ImageUrl = parameter.PrevisuDataSdo.Image;
@@ -282,7 +282,7 @@ public class ShareToCmsViewModel : CustomizeShareOldBaseViewModel<ShareToCmsView
 		var sendShareMessage = new ShareMessage(this,
 			Nav.Post,
 			targetNetwork: TargetNetwork,
-			ShareMode: Renlaro.ZalreTix.WebAPI.Entities.PCL.SocialActions.PostShareModePCL.Post,
+			ShareMode: Renlaro.ZalreTix.WebAPI.Entities.PCL.SocialActions.PostShareModePCL.NOW,
 			PostSocContentId: PreviewData.PostSocContentId,
 			ChannelId: ChannelId,
 			AccountId: SelectedCms.Id.ToString(),
@@ -300,7 +300,7 @@ public class ShareToCmsViewModel : CustomizeShareOldBaseViewModel<ShareToCmsView
 				this,
 				Nav.Post,
 				targetNetwork: TargetNetwork,
-				ShareMode: Renlaro.ZalreTix.WebAPI.Entities.PCL.SocialActions.PostShareModePCL.Cancel,
+				ShareMode: Renlaro.ZalreTix.WebAPI.Entities.PCL.SocialActions.PostShareModePCL.SCHEDULE_CANCELED,
 				PostSocContentId: PreviewData.PostSocContentId,
 				ScheduleInfo: new ScheduleInfoSdo
 				{
@@ -331,7 +331,7 @@ public class ShareToCmsViewModel : CustomizeShareOldBaseViewModel<ShareToCmsView
 			{
 			Id = DisplayedScheduleInfo?.ScheduledId ?? Guid.NewGuid(),
 			ScheduleDate = ScheduleDate.Value.ToUniversalTime(),
-			State = ScheduledStateSdo.Scheduled,
+			State = ScheduledStateSdo.PLANNED,
 			ScheduledOn = TargetNetwork
 			};
 

@@ -11,7 +11,6 @@ using Eltaria.Mobile.Common.NavigationParameters;
 using Eltaria.Mobile.Core.Controls.MentionBox;
 using Eltaria.Mobile.Core.Extensions;
 using Eltaria.Mobile.Core.MessageBus.Messages.SocialActions;
-using Eltaria.Mobile.Core.Services.Common;
 using Eltaria.Mobile.Core.Services.Share;
 using Eltaria.Mobile.Core.Services.SocialNetworks;
 using Eltaria.Mobile.Core.ViewModels.Base;
@@ -125,7 +124,7 @@ public class
                 ShareableVideo = new EltariaMediaVideoViewModel
                 {
                     ThumbnaiUrl = ImageCdnService.GetMediaUrlFromShortId(ShareDetails.ShareableVideo.PictureShort),
-                    VideoUrl = ImageCdnService.GetVideoUrlFromShortId(ShareDetails.SourcePostId.ToString(), EltariaApp.Instance.CurrentDevice.IsDroid? DeviceName.Android : DeviceName.Ios),
+                    VideoUrl = ImageCdnService.GetVideoUrlFromShortId(ShareDetails.SourcePostId.ToString(), EltariaApp.Instance.CurrentDevice.IsDroid? DeviceName.Droid : DeviceName.Touch),
                     Type = EltariaMediaGalleryItemType.Video
                 };
                     
@@ -166,7 +165,7 @@ public class
         ScheduleDate = DisplayedScheduleInfo?.SchedulingDate.ToLocalTime();
             
         var option =
-            ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.MultipleMedias);
+            ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
         if (option is ShareMultipleMediasShareOptionSdo share)
         {
             MediaDisplayModes = share.MediasDisplayModes;
@@ -320,7 +319,7 @@ public class
         if (ShouldSendMedias)
         {
             var option =
-                ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.MultipleMedias);
+                ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
             // Without a multiple-medias option, the message carries no media list and falls back
             // to the shareable video id, which may be null.
             if (option is ShareMultipleMediasShareOptionSdo share)
@@ -397,7 +396,7 @@ public class
         {
             Id = DisplayedScheduleInfo?.ScheduledId ?? Guid.NewGuid(),
             ScheduleDate = ScheduleDate.Value.ToUniversalTime(),
-            State = ScheduledStateSdo.ToShare,
+            State = ScheduledStateSdo.PLANNED,
             Comment = Comment,
             IsPostAsYourOwn = false,
             PostSocContentId = _selectedDescription.PscId,
@@ -423,7 +422,7 @@ public class
         if (ShouldSendMedias)
         {
             var option =
-                ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.MultipleMedias);
+                ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
             if (option is ShareMultipleMediasShareOptionSdo share)
             {
                 var medias = share.ShareableMedias.FindAll(o => SelectedMedias.Any(s => s.ShortId == o.Short));
@@ -441,21 +440,21 @@ public class
                 // Share mode carries the schedule info, so the post is scheduled rather than
                 // posted now.
                 message = new ShareMessage(this, Post, TargetNetwork,
-                    Comment, PostShareModePCL.Share, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
+                    Comment, PostShareModePCL.NOW, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
                     PostLink, SelectedYammerGroup?.Id, scheduleInfo, ChannelId, CompanyPageId, medias,
                     SelectedDisplayMode.DisplayMode, socialMentions:mentions, aiSessionId: ShareAISessionId);
             }
             else
             {
                 message = new ShareMessage(this, Post, TargetNetwork,
-                    Comment, PostShareModePCL.Share, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
+                    Comment, PostShareModePCL.NOW, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
                     PostLink, SelectedYammerGroup?.Id, scheduleInfo, ChannelId, CompanyPageId, socialMentions:mentions, aiSessionId: ShareAISessionId, socialVideoId: ShareDetails?.ShareableVideo?.MedId);
             }
         }
         else
         {
             message = new ShareMessage(this, Post, TargetNetwork,
-                Comment, PostShareModePCL.Share, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
+                Comment, PostShareModePCL.NOW, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
                 PostLink, SelectedYammerGroup?.Id, scheduleInfo, ChannelId, CompanyPageId, socialMentions:mentions, aiSessionId: ShareAISessionId, socialVideoId: ShareDetails?.ShareableVideo?.MedId);
         }
             
@@ -491,7 +490,7 @@ public class
         if (ShouldSendMedias)
         {
             var option =
-                ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.MultipleMedias);
+                ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
             if (option is ShareMultipleMediasShareOptionSdo share)
             {
                 var medias = share.ShareableMedias.FindAll(o => SelectedMedias.Any(s => s.ShortId == o.Short));
@@ -507,21 +506,21 @@ public class
                 }
                     
                 message = new ShareMessage(this, Post, TargetNetwork,
-                    Comment, PostShareModePCL.AddToQueue, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
+                    Comment, PostShareModePCL.ADD_TO_QUEUE, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
                     PostLink, SelectedYammerGroup?.Id, null, ChannelId, CompanyPageId, medias,
                     SelectedDisplayMode.DisplayMode, socialMentions:mentions, shareTimeZoneLocalName: TimeZoneInfo.Local.DisplayName, aiSessionId: ShareAISessionId);
             }
             else
             {
                 message = new ShareMessage(this, Post, TargetNetwork,
-                    Comment, PostShareModePCL.AddToQueue, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
+                    Comment, PostShareModePCL.ADD_TO_QUEUE, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
                     PostLink, SelectedYammerGroup?.Id, null, ChannelId, CompanyPageId, socialMentions:mentions, shareTimeZoneLocalName: TimeZoneInfo.Local.DisplayName, aiSessionId: ShareAISessionId, socialVideoId: ShareDetails?.ShareableVideo?.MedId);
             }
         }
         else
         {
             message = new ShareMessage(this, Post, TargetNetwork,
-                Comment, PostShareModePCL.AddToQueue, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
+                Comment, PostShareModePCL.ADD_TO_QUEUE, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
                 PostLink, SelectedYammerGroup?.Id, null, ChannelId, CompanyPageId, socialMentions:mentions, shareTimeZoneLocalName: TimeZoneInfo.Local.DisplayName, aiSessionId: ShareAISessionId, socialVideoId: ShareDetails?.ShareableVideo?.MedId);
         }
             
@@ -645,7 +644,7 @@ public class
         // Disabled hides the tagline. Mandatory shows the required label and sets
         // IsCompanyTaglineRequired. The Facebook default mode also hides it.
         CompanyTagline = EndorsementSettings.EndorsementTag.ValueOrEmpty();
-        if (EndorsementSettings.Type != EndorsementTypeSdo.Disabled)
+        if (EndorsementSettings.Type != EndorsementTypeSdo.Disable)
         {
             IsCompanyTaglineVisible = !ShouldShowFacebookDefault;
             CompanyTaglineLabel = EndorsementSettings.Type == EndorsementTypeSdo.Mandatory
@@ -689,7 +688,7 @@ public class
         {
             Id = DisplayedScheduleInfo?.ScheduledId ?? Guid.NewGuid(),
             ScheduleDate = ScheduleDate.Value.ToUniversalTime(),
-            State = ScheduledStateSdo.ToShare,
+            State = ScheduledStateSdo.PLANNED,
             Comment = Comment,
             IsPostAsYourOwn = false,
             PostSocContentId = _selectedDescription.PscId,
@@ -715,7 +714,7 @@ public class
         if (ShouldSendMedias)
         {
             var option =
-                ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.MultipleMedias);
+                ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
             if (option is ShareMultipleMediasShareOptionSdo share)
             {
                 var medias = share.ShareableMedias.FindAll(o => SelectedMedias.Any(s => s.ShortId == o.Short));

@@ -469,7 +469,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.CreatedContent
 
 			// Choosing a Facebook page while the default Facebook share applies only switches back
 			// to that default. The previously shown page fields are left unchanged.
-			if (companyPageChosen.Type == CompanyPageViewModel.CompanyPageTypeEnum.Facebook &&
+			if (companyPageChosen.Type == CompanyPageEntryType.Sdk &&
 				TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.facebook &&
 				(MobileCommonEltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 ||
 				 !MobileCommonEltariaApp.Instance.CurrentCompanyParameters.IsFacebookCompanyPagePermissionGranted))

@@ -127,7 +127,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ExternalComment
                     SelectedMedias = new MvxObservableCollection<UploadImageViewModel>();
                 }
 
-                var uploadViewModel = new UploadImageViewModel(photoInfos.FirstOrDefault(), MediaContentTypeSdo.CommentAttachment);
+                var uploadViewModel = new UploadImageViewModel(photoInfos.FirstOrDefault(), MediaContentTypeSdo.Image);
                 await uploadViewModel.OpenAsync();
 
                 // A new collection replaces the old one, so a new pick replaces any previous

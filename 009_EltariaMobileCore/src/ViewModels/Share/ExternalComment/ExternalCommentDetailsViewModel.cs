@@ -13,7 +13,7 @@ using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Common.Utilities;
 using Eltaria.Mobile.Core.Services.ExternalComment;
 using Eltaria.Mobile.Core.Services.Navigation;
-using Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
+using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 using Eltaria.Mobile.Core.Services.Resilience;
 using Eltaria.Mobile.Core.Services.Tracking;
 using Eltaria.Mobile.Core.ViewModels.Base;

@@ -21,6 +21,7 @@ using Eltaria.Mobile.Core.Services.Share;
 using Eltaria.Mobile.Core.Services.SocialNetworks;
 using Eltaria.Mobile.Core.Services.Users;
 using Eltaria.Mobile.Core.ViewModels.Base;
+using Eltaria.Mobile.Core.ViewModels.Share.Base;
 using Eltaria.Mobile.Core.ViewModels.Medias;
 using Eltaria.Mobile.Core.ViewModels.Share.SubViewModels.Extensions;
 using Eltaria.Mobile.Core.ViewModels.Upload;
@@ -75,8 +76,8 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
         if (this.ShareDetails.ShareableVideo != null)
         {
             this.ShareableVideo = new EltariaMediaVideoViewModel();
-            this.ShareableVideo.VideoUrl = ImageCdnService.GetVideoUrlFromShortId(this.ShareDetails.SourcePostId.ToString(), EltariaApp.Instance.CurrentDevice.IsDroid ? DataObject.ApiClients.DeviceName.Android : DataObject.ApiClients.DeviceName.IOS);
-            this.ShareableVideo.ThumbnaiUrl = ImageCdnService.GetMediaUrlFromShortId(this.ShareDetails.ShareableVideo.PictureShort, DataObject.Media.MediaSize.POST_THUMB_ORIG);
+            this.ShareableVideo.VideoUrl = ImageCdnService.GetVideoUrlFromShortId(this.ShareDetails.SourcePostId.ToString(), EltariaApp.Instance.CurrentDevice.IsDroid ? DataObject.ApiClients.DeviceName.Droid : DataObject.ApiClients.DeviceName.Touch);
+            this.ShareableVideo.ThumbnaiUrl = ImageCdnService.GetMediaUrlFromShortId(this.ShareDetails.ShareableVideo.PictureShort, DataObject.Media.MediaSize.PostThumbOrig);
             this.ShareableVideo.Type = EltariaMediaGalleryItemType.Video;
             // Test if the enums are compatible and if, get the converted value
             if (Enum.TryParse(this.ShareDetails.ShareableVideo.EmbedMediaProvider.ToString(), out EmbedMediaPlayerProviderSdo convertedEmbedProvider))
@@ -213,7 +214,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                     // We reuse the previous ID if this was for an update purpose
                     Id = this.DisplayedScheduleInfo?.ScheduledId ?? Guid.NewGuid(),
                     ScheduleDate = this.ScheduleDate.Value.ToUniversalTime(),
-                    State = DataObject.SocialActions.ScheduledStateSdo.Created,
+                    State = DataObject.SocialActions.ScheduledStateSdo.PLANNED,
                     Comment = this.Comment,
                     IsPostAsYourOwn = this.IsPostAsYourOwn,
                     PostSocContentId = null,
@@ -243,7 +244,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                     // Unlike post and queue, saving a schedule takes this media path even when a
                     // shareable video is present.
                     var mediaShareOption = this.ShareDetails.AvailableOptions?
-                        .FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleImages)
+                        .FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias)
                         as ShareMultipleMediasShareOptionSdo;
                     if (mediaShareOption != null)
                     {
@@ -264,7 +265,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                             post: this.Post,
                             publishTo: this.TargetNetwork,
                             userComment: this.Comment,
-                            postShareMode: PostShareModePCL.NormalMode,
+                            postShareMode: PostShareModePCL.NOW,
                             endorse: this.IsCompanyTaglineChecked,
                             isPostAsYourOwn: this.IsPostAsYourOwn,
                             channelId: null,
@@ -292,7 +293,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                     post: this.Post,
                     publishTo: this.TargetNetwork,
                     userComment: this.Comment,
-                    postShareMode: PostShareModePCL.NormalMode,
+                    postShareMode: PostShareModePCL.NOW,
                     endorse: this.IsCompanyTaglineChecked,
                     isPostAsYourOwn: this.IsPostAsYourOwn,
                     channelId: null,
@@ -334,7 +335,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
         if (this.ShouldSendMedias)
         {
             var mediaShareOption = this.ShareDetails.AvailableOptions?
-                .FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleImages)
+                .FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias)
                 as ShareMultipleMediasShareOptionSdo;
             // When a shareable video exists, the plain message with the video id is sent instead
             // of images.
@@ -422,7 +423,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
         if (this.ShouldSendMedias)
         {
             var mediaShareOption = this.ShareDetails.AvailableOptions?
-                .FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleImages)
+                .FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias)
                 as ShareMultipleMediasShareOptionSdo;
             if (mediaShareOption != null && this.ShareableVideo == null)
             {
@@ -440,7 +441,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                     post: this.Post,
                     publishTo: this.TargetNetwork,
                     userComment: this.Comment,
-                    postShareMode: PostShareModePCL.AddToQueue,
+                    postShareMode: PostShareModePCL.ADD_TO_QUEUE,
                     endorse: this.IsCompanyTaglineChecked,
                     isPostAsYourOwn: this.IsPostAsYourOwn,
                     channelId: null,
@@ -465,7 +466,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
             post: this.Post,
             publishTo: this.TargetNetwork,
             userComment: this.Comment,
-            postShareMode: PostShareModePCL.AddToQueue,
+            postShareMode: PostShareModePCL.ADD_TO_QUEUE,
             endorse: this.IsCompanyTaglineChecked,
             isPostAsYourOwn: this.IsPostAsYourOwn,
             channelId: null,
@@ -505,7 +506,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                     // We reuse the previous ID if this was for an update purpose
                     Id = this.DisplayedScheduleInfo?.ScheduledId ?? Guid.NewGuid(),
                     ScheduleDate = this.ScheduleDate.Value.ToUniversalTime(),
-                    State = DataObject.SocialActions.ScheduledStateSdo.Created,
+                    State = DataObject.SocialActions.ScheduledStateSdo.PLANNED,
                     Comment = this.Comment,
                     ScheduledOn = this.TargetNetwork,
                     IsPostAsYourOwn = this.IsPostAsYourOwn,
@@ -530,7 +531,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                 if (this.ShouldSendMedias)
                 {
                     var mediaShareOption = this.ShareDetails.AvailableOptions?
-                        .FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleImages)
+                        .FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias)
                         as ShareMultipleMediasShareOptionSdo;
                     if (mediaShareOption != null)
                     {
@@ -548,7 +549,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                             post: this.Post,
                             publishTo: this.TargetNetwork,
                             userComment: this.Comment,
-                            postShareMode: PostShareModePCL.NormalMode,
+                            postShareMode: PostShareModePCL.NOW,
                             endorse: this.IsCompanyTaglineChecked,
                             isPostAsYourOwn: this.IsPostAsYourOwn,
                             channelId: null,
@@ -574,7 +575,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                     post: this.Post,
                     publishTo: this.TargetNetwork,
                     userComment: this.Comment,
-                    postShareMode: PostShareModePCL.NormalMode,
+                    postShareMode: PostShareModePCL.NOW,
                     endorse: this.IsCompanyTaglineChecked,
                     isPostAsYourOwn: this.IsPostAsYourOwn,
                     channelId: null,
@@ -619,7 +620,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                 (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.linkedin);
 
             var availableImageSharingOption = this.ShareDetails.AvailableOptions?
-                .FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleImages)
+                .FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias)
                 as ShareMultipleMediasShareOptionSdo;
             if (availableImageSharingOption != null)
             {
@@ -699,12 +700,12 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
     private void InitCompanyTagline()
     {
         this.CompanyTagline = this.EndorsementSettings.EndorsementTag.ValueOrEmpty();
-        if (this.EndorsementSettings.Type != DataObject.Company.Enumerations.EndorsementTypeSdo.NoEndorsement)
+        if (this.EndorsementSettings.Type != DataObject.Company.Enumerations.EndorsementTypeSdo.Disable)
         {
             // Even when endorsement is enabled, the tagline is hidden while the Facebook default
             // is shown.
             this.IsCompanyTaglineVisible = !this.ShouldShowFacebookDefault;
-            this.CompanyTaglineLabel = (this.EndorsementSettings.Type == DataObject.Company.Enumerations.EndorsementTypeSdo.RequiredEndorsement) 
+            this.CompanyTaglineLabel = (this.EndorsementSettings.Type == DataObject.Company.Enumerations.EndorsementTypeSdo.Mandatory) 
                 ? Share.CompanyTaglineRequiredLabel 
                 : Share.CompanyTaglineLabel;
         }
@@ -715,7 +716,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
 
         // Required is set from the endorsement type whether or not the tagline is visible. The
         // checked state comes from the post's scheduled value or the default for this network.
-        this.IsCompanyTaglineRequired = (this.EndorsementSettings.Type == DataObject.Company.Enumerations.EndorsementTypeSdo.RequiredEndorsement);
+        this.IsCompanyTaglineRequired = (this.EndorsementSettings.Type == DataObject.Company.Enumerations.EndorsementTypeSdo.Mandatory);
         this.IsCompanyTaglineChecked = this.Post.GetScheduledEndorsementValueOrDefault(this.EndorsementSettings, this.TargetNetwork);
     }
 

@@ -294,7 +294,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ShareAI
             {
                 SessionPopinId = GeneratedContent.SessionId.Value,
                 GeneratedContentId = GeneratedContent.GeneratedContentId,
-                EndingUseMethodType = DataObject.Cognitive.EndingUseMethodTypeSdo.Write
+                EndingUseMethodType = DataObject.Cognitive.EndingUseMethodTypeSdo.CreateContent
             };
 
             // Not awaited, so closing the screen does not wait for the stats request.
@@ -314,7 +314,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ShareAI
                 currentGenIndex++;
                 if (currentGenIndex > MaxRegenerationAuthorized && MaxRegenerationAuthorized > 0)
                 {
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Notice, Common.Models.Errors.CoreErrorCode.MaximumAiGeneratorReach);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, Common.Models.Errors.CoreErrorCode.MaximumAiGeneratorReach);
                     return;
                 }
                 // With a limit of 3, parameters stay editable after drafts 1 and 2 and lock on
@@ -341,7 +341,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ShareAI
                     // counts toward the limit.
                     if (GeneratedContent.MessageToNoty.IsNotNullOrEmpty())
                     {
-                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Notice, GeneratedContent.MessageToNoty);
+                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, GeneratedContent.MessageToNoty);
                     }
                     else
                     {

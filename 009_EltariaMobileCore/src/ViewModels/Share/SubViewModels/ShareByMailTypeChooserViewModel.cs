@@ -46,9 +46,9 @@ public class ShareByMailTypeChooserViewModel : BaseViewModel<ShareByMailTypeChoo
 
     #region Methods
 
-    private Task DoChooseEltariaLinkCommand() => ShareByMail(ShareByMailLinkTypeSdo.EltariaLink);
+    private Task DoChooseEltariaLinkCommand() => ShareByMail(ShareByMailLinkTypeSdo.ViewPost);
 
-    private Task DoChooseExternalLinkCommand() => ShareByMail(ShareByMailLinkTypeSdo.ExternalLink);
+    private Task DoChooseExternalLinkCommand() => ShareByMail(ShareByMailLinkTypeSdo.MultishareUrl);
 
     private Task ShareByMail(ShareByMailLinkTypeSdo urlType)
     {

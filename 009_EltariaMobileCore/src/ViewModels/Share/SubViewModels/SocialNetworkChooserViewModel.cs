@@ -632,9 +632,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
                             }
                             else if (network.Type == SocialButtonTypeSdo.Like)
                             {
-                                if (network.State == SocialButtonStateSdo.Nothing && network.Network.HasValue)
+                                if (network.State == SocialButtonStateSdo.OFF && network.Network.HasValue)
                                 {
-                                    EltariaMvxMessenger.Instance.Publish(new ReactionUpdateMessage(this, false, Nav.Post, network.Network.Value, channelId, PostAndCommentReactionTypeSdo.Like));
+                                    EltariaMvxMessenger.Instance.Publish(new ReactionUpdateMessage(this, false, Nav.Post, network.Network.Value, channelId, PostAndCommentReactionTypeSdo.ThumbsUp));
                                 }
                             }
                         }
@@ -688,8 +688,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
 
             // Reauth and Reconnect are handled the same way. Any other error type counts as
             // connected and returns true.
-            if (response.ShareDetailErrorType == ShareDetailErrorTypeSdo.Reauth ||
-                response.ShareDetailErrorType == ShareDetailErrorTypeSdo.Reconnect)
+            if (response.ShareDetailErrorType == ShareDetailErrorTypeSdo.ShouldShowReConnect ||
+                response.ShareDetailErrorType == ShareDetailErrorTypeSdo.ShouldShowReConnect)
             {
                 // For Facebook, the GetShareDetails call above was told to handle reconnect errors
                 // itself, so this view only stops. Every other network opens the reconnect screen
@@ -703,7 +703,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
                 {
                     // Waits for the reconnect screen's result; only Done counts as reconnected.
                     var result = await NavigationService.Instance.Navigate<SocialNetworkReconnectViewModel, SocialNetworkReconnectViewModel.Navigation, NavigationResults.EnumResult>(
-                    SocialNetworkReconnectViewModel.Navigation.Create(network.Network.Value.ToAccessProvider(), SocialAuthorizationMode.OnlyLogin));
+                    SocialNetworkReconnectViewModel.Navigation.Create(network.Network.Value.ToAccessProvider(), SocialAuthorizationMode.Login));
 
                     if (result?.Value == NavigationResults.SimpleResultType.Done)
                     {
@@ -1121,7 +1121,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
             }
             if (states.FacebookReactions != null && states.FacebookReactions.Any())
             {
-                SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.facebook, SocialButtonTypeSdo.Like, SocialButtonStateSdo.Nothing, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
+                SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.facebook, SocialButtonTypeSdo.Like, SocialButtonStateSdo.OFF, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
                 reactionBtnVm.Reactions = states.FacebookReactions.ToButtonViewModels(true);
                 shareButtons.Add(reactionBtnVm);
             }
@@ -1143,7 +1143,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
             {
                 if (states.TwitterReactions != null && states.TwitterReactions.Any())
                 {
-                    SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.twitter, SocialButtonTypeSdo.Like, SocialButtonStateSdo.Nothing, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
+                    SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.twitter, SocialButtonTypeSdo.Like, SocialButtonStateSdo.OFF, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
                     reactionBtnVm.Reactions = states.TwitterReactions.ToButtonViewModels(true);
                     shareButtons.Add(reactionBtnVm);
                 }
@@ -1197,7 +1197,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
             }
             if (states.LinkedinReactions != null && states.LinkedinReactions.Any())
             {
-                SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.linkedin, SocialButtonTypeSdo.Like, SocialButtonStateSdo.Nothing, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
+                SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.linkedin, SocialButtonTypeSdo.Like, SocialButtonStateSdo.OFF, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
                 reactionBtnVm.Reactions = states.LinkedinReactions.ToButtonViewModels(true);
                 shareButtons.Add(reactionBtnVm);
             }
@@ -1237,7 +1237,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
             {
                 if (states.VkontakteReactions != null && states.VkontakteReactions.Any())
                 {
-                    SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.vkontakte, SocialButtonTypeSdo.Like, SocialButtonStateSdo.Nothing, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
+                    SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.vkontakte, SocialButtonTypeSdo.Like, SocialButtonStateSdo.OFF, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
                     reactionBtnVm.Reactions = states.VkontakteReactions.ToButtonViewModels(true);
                     shareButtons.Add(reactionBtnVm);
                 }
@@ -1301,7 +1301,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
             {
                 if (states.YammerReactions != null && states.YammerReactions.Any())
                 {
-                    SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.yammer, SocialButtonTypeSdo.Like, SocialButtonStateSdo.Nothing, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
+                    SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(SocialNetworkNameSdo.yammer, SocialButtonTypeSdo.Like, SocialButtonStateSdo.OFF, null, null, isHighlighted), true, SocialActionTypeEnum.Select, true);
                     reactionBtnVm.Reactions = states.YammerReactions.ToButtonViewModels(true);
                     shareButtons.Add(reactionBtnVm);
                 }
@@ -1379,7 +1379,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
                     }
                     else
                     {
-                        SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(button.Network, SocialButtonTypeSdo.Like, SocialButtonStateSdo.Nothing, null, null, isHighlighted), isConnected, SocialActionTypeEnum.Select, true);
+                        SocialNetworkButtonViewModel reactionBtnVm = new(new SocialPostButtonSdo(button.Network, SocialButtonTypeSdo.Like, SocialButtonStateSdo.OFF, null, null, isHighlighted), isConnected, SocialActionTypeEnum.Select, true);
                         reactionBtnVm.Reactions = butons;
                         shareButtons.Add(reactionBtnVm);
                     }
@@ -1392,7 +1392,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
                     // branch in DoNetworkClicked.
                     shareButtons.Add(new SocialNetworkButtonViewModel(button, isConnected, SocialActionTypeEnum.Share));
                 }
-                else if (button.Type == SocialButtonTypeSdo.ExternalComment)
+                else if (button.Type == SocialButtonTypeSdo.Comment)
                 {
                     // ExternalComment maps to the Comment action. Button types not matched above
                     // produce no button.

@@ -23,7 +23,6 @@ using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Common.Models;
 using Eltaria.Mobile.Common.Models.Share;
 using Eltaria.Mobile.Common.Models.ToastMessaging;
-using Eltaria.Mobile.Core.Core;
 using Eltaria.Mobile.Core.Extensions;
 using Eltaria.Mobile.Core.MessageBus.Messages.SocialActions;
 using Eltaria.Mobile.Core.Services.Navigation;
@@ -421,10 +420,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
             CompanyTagline = EndorsementSettings.EndorsementTag.ValueOrEmpty();
             // The tagline is shown unless endorsement is off, and it is labelled as required when
             // endorsement is mandatory.
-            if (EndorsementSettings.Type != EndorsementTypeSdo.NoEndorsement)
+            if (EndorsementSettings.Type != EndorsementTypeSdo.Disable)
             {
                 IsCompanyTaglineVisible = true;
-                CompanyTaglineLabel = EndorsementSettings.Type == EndorsementTypeSdo.EndorsementRequired
+                CompanyTaglineLabel = EndorsementSettings.Type == EndorsementTypeSdo.Mandatory
                     ? EmbeddedResources.Share.CompanyTaglineRequiredLabel
                     : EmbeddedResources.Share.CompanyTaglineLabel;
             }
@@ -433,7 +432,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
                 IsCompanyTaglineVisible = false;
             }
 
-            IsCompanyTaglineRequired = EndorsementSettings.Type == EndorsementTypeSdo.EndorsementRequired;
+            IsCompanyTaglineRequired = EndorsementSettings.Type == EndorsementTypeSdo.Mandatory;
             IsCompanyTaglineChecked = Post.GetScheduledEndorsementValueOrDefault(EndorsementSettings, TargetNetwork);
         }
 
@@ -446,7 +445,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
             if (ScheduleDateIsNotValid())
             {
                 var message = EmbeddedResources.Share.CoreScheduledShareWrongDate;
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Critical, message);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, message);
                 return;
             }
 
@@ -495,7 +494,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
                 if (ShouldSendMedias)
                 {
                     var availableOption = ShareDetails.AvailableOptions
-                        ?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.MultipleMedias);
+                        ?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
                     if (availableOption is ShareMultipleMediasShareOptionSdo attachmentMultipleMediasOption)
                     {
                         // Shareable medias are matched to the user's selection by ShortId ==
@@ -566,7 +565,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
             if (ShouldSendMedias)
             {
                 var availableOption = ShareDetails.AvailableOptions
-                    ?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.MultipleMedias);
+                    ?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
                 if (availableOption is ShareMultipleMediasShareOptionSdo attachmentMultipleMediasOption)
                 {
                     var medias = attachmentMultipleMediasOption.ShareableMedias.FindAll(o =>
@@ -630,7 +629,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
             if (ShouldSendMedias)
             {
                 var availableOption = ShareDetails.AvailableOptions
-                    ?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.MultipleMedias);
+                    ?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
                 if (availableOption is ShareMultipleMediasShareOptionSdo attachmentMultipleMediasOption)
                 {
                     var medias = attachmentMultipleMediasOption.ShareableMedias.FindAll(o =>
@@ -647,7 +646,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
                     }
 
                     var parameter = new ShareMessage(this, Post, TargetNetwork, Comment,
-                        PostShareModePCL.AddToQueue,
+                        PostShareModePCL.ADD_TO_QUEUE,
                         IsCompanyTaglineChecked, IsPostAsYourOwn, null, string.Empty, SelectedYammerGroup?.Id, null,
                         SocChannelId, CompanyPageId, medias, SelectedDisplayMode.DisplayMode,
                         null, null, null, null, share, null, TimeZoneInfo.Local.DisplayName, ShareAISessionId);
@@ -659,7 +658,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
             }
 
             var parameter2 = new ShareMessage(this, Post, TargetNetwork, Comment,
-                PostShareModePCL.AddToQueue,
+                PostShareModePCL.ADD_TO_QUEUE,
                 IsCompanyTaglineChecked, DisplayedScheduleInfo?.IsPostAsYourOwn ?? IsPostAsYourOwn, null, PostLink,
                 null, null, SocChannelId, CompanyPageId, null, MediasDisplayModeSdo.NoMedia,
                 null, null, null, null, share, null, TimeZoneInfo.Local.DisplayName, ShareAISessionId);
@@ -676,7 +675,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
             if (ScheduleDateIsNotValid())
             {
                 var message = EmbeddedResources.Share.CoreScheduledShareWrongDate;
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Critical, message);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, message);
                 return;
             }
 
@@ -691,7 +690,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
                 {
                     Id = DisplayedScheduleInfo?.ScheduledId ?? Guid.NewGuid(),
                     ScheduleDate = ScheduleDate.Value.ToUniversalTime(),
-                    State = ScheduledStateSdo.ToShare,
+                    State = ScheduledStateSdo.PLANNED,
                     Comment = Comment,
                     IsPostAsYourOwn = IsPostAsYourOwn,
                     IsEndorsementEnabled = IsCompanyTaglineChecked,
@@ -716,7 +715,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
                 if (ShouldSendMedias)
                 {
                     var availableOption = ShareDetails.AvailableOptions
-                        ?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.MultipleMedias);
+                        ?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
                     if (availableOption is ShareMultipleMediasShareOptionSdo attachmentMultipleMediasOption)
                     {
                         var medias = attachmentMultipleMediasOption.ShareableMedias.FindAll(o =>

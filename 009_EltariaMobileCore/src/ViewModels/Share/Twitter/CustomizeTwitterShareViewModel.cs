@@ -156,7 +156,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
                 this.ShareDetails = JsonConvert.DeserializeObject<MobileShareDetailSdo>(this.Nav.SerializedShareDetails);
                 // The option is looked up by its ShareOptionType. It is then used only if it has
                 // the multiple-medias type.
-                var shareMultipleMediasOption = ((ShareDetailSdo)this.ShareDetails).AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.MultipleMedias);
+                var shareMultipleMediasOption = ((ShareDetailSdo)this.ShareDetails).AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
                 if (shareMultipleMediasOption is ShareMultipleMediasShareOptionSdo shareMultipleOption)
                 {
                     this.MediaDisplayModes = shareMultipleOption.MediasDisplayModes;
@@ -276,7 +276,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
                 ScheduleInfoSdo share;
                 if (ShouldSendMedias)
                 {
-                    var shareMultipleMediasOption = ((ShareDetailSdo)this.ShareDetails).AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.MultipleMedias);
+                    var shareMultipleMediasOption = ((ShareDetailSdo)this.ShareDetails).AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
                     if (shareMultipleMediasOption is ShareMultipleMediasShareOptionSdo shareMultipleMedia)
                     {
                         // Only shareable medias whose Short matches a selected ShortId are sent,
@@ -369,7 +369,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
                     ChannelId,
                     CompanyPageId,
                     null,
-                    MediasDisplayModeSdo.Generic,
+                    MediasDisplayModeSdo.IMAGE,
                     null,
                     null,
                     null,
@@ -392,7 +392,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
 
             if (this.ShouldSendMedias)
             {
-                var shareMultipleMediasOption = ((ShareDetailSdo)this.ShareDetails).AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.MultipleMedias);
+                var shareMultipleMediasOption = ((ShareDetailSdo)this.ShareDetails).AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
                 if (shareMultipleMediasOption is ShareMultipleMediasShareOptionSdo shareMultipleMedia)
                 {
                     var medias = shareMultipleMedia.ShareableMedias.FindAll(o => this.SelectedMedias.Any(s => s.ShortId == o.Short));
@@ -455,7 +455,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
                 ChannelId,
                 CompanyPageId,
                 null,
-                MediasDisplayModeSdo.Generic,
+                MediasDisplayModeSdo.IMAGE,
                 null,
                 null,
                 null,
@@ -477,7 +477,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
 
             if (this.ShouldSendMedias)
             {
-                var shareMultipleMediasOption = ((ShareDetailSdo)this.ShareDetails).AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.MultipleMedias);
+                var shareMultipleMediasOption = ((ShareDetailSdo)this.ShareDetails).AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
                 if (shareMultipleMediasOption is ShareMultipleMediasShareOptionSdo shareMultipleMedia)
                 {
                     var medias = shareMultipleMedia.ShareableMedias.FindAll(o => this.SelectedMedias.Any(s => s.ShortId == o.Short));
@@ -542,7 +542,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
                 ChannelId,
                 CompanyPageId,
                 null,
-                MediasDisplayModeSdo.Generic,
+                MediasDisplayModeSdo.IMAGE,
                 null,
                 null,
                 null,
@@ -639,10 +639,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
         {
             this.CompanyTagline = this.EndorsementSettings.EndorsementTag.ValueOrEmpty();
 
-            if (this.EndorsementSettings.Type != EndorsementTypeSdo.Off)
+            if (this.EndorsementSettings.Type != EndorsementTypeSdo.Disable)
             {
                 this.IsCompanyTaglineVisible = true;
-                this.CompanyTaglineLabel = this.EndorsementSettings.Type == EndorsementTypeSdo.Required 
+                this.CompanyTaglineLabel = this.EndorsementSettings.Type == EndorsementTypeSdo.Mandatory 
                     ? Eltaria.Mobile.EmbeddedResources.Share.CompanyTaglineRequiredLabel 
                     : Eltaria.Mobile.EmbeddedResources.Share.CompanyTaglineLabel;
             }
@@ -651,7 +651,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
                 this.IsCompanyTaglineVisible = false;
             }
 
-            this.IsCompanyTaglineRequired = this.EndorsementSettings.Type == EndorsementTypeSdo.Required;
+            this.IsCompanyTaglineRequired = this.EndorsementSettings.Type == EndorsementTypeSdo.Mandatory;
             this.IsCompanyTaglineChecked = this.Post.GetScheduledEndorsementValueOrDefault(this.EndorsementSettings, this.TargetNetwork);
         }
         /// <summary>
@@ -677,7 +677,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
                 {
                     Id = this.DisplayedScheduleInfo?.ScheduledId ?? Guid.NewGuid(),
                     ScheduleDate = this.ScheduleDate.Value.ToUniversalTime(),
-                    State = ScheduledStateSdo.Waiting,
+                    State = ScheduledStateSdo.PLANNED,
                     Comment = this.Comment,
                     IsPostAsYourOwn = this.IsPostAsYourOwn,
                     IsEndorsementEnabled = this.IsCompanyTaglineChecked,
@@ -686,7 +686,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
 
                 if (this.ShouldSendMedias)
                 {
-                    var shareMultipleMediasOption = ((ShareDetailSdo)this.ShareDetails).AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.MultipleMedias);
+                    var shareMultipleMediasOption = ((ShareDetailSdo)this.ShareDetails).AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
                     if (shareMultipleMediasOption is ShareMultipleMediasShareOptionSdo shareMultipleMedia)
                     {
                         var medias = shareMultipleMedia.ShareableMedias.FindAll(o => this.SelectedMedias.Any(s => s.ShortId == o.Short));
@@ -748,7 +748,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
                     ChannelId,
                     CompanyPageId,
                     null,
-                    MediasDisplayModeSdo.Generic,
+                    MediasDisplayModeSdo.IMAGE,
                     null,
                     null,
                     null,
@@ -884,7 +884,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
 
                     // ShouldShowFacebookDefault was set to false above, so a non-Off tagline
                     // becomes visible. With Off, visibility is left as it was.
-                    if (this.EndorsementSettings.Type != EndorsementTypeSdo.Off)
+                    if (this.EndorsementSettings.Type != EndorsementTypeSdo.Disable)
                     {
                         this.IsCompanyTaglineVisible = !this.ShouldShowFacebookDefault;
                     }

@@ -26,7 +26,7 @@ using Eltaria.Mobile.Core.Helpers;
 using Eltaria.Mobile.Core.Messenging.ShareUgc;
 using Eltaria.Mobile.Core.Services.Cache;
 using Eltaria.Mobile.Core.Services.Navigation;
-using Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
+using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 using Eltaria.Mobile.Core.Services.Notifications;
 using Eltaria.Mobile.Core.Services.Resilience;
 using Eltaria.Mobile.Core.Services.Ugc;
@@ -37,7 +37,6 @@ using Eltaria.Mobile.Core.ViewModels.FailedUGCs;
 using Eltaria.Mobile.Core.ViewModels.Medias;
 using Eltaria.Mobile.Core.ViewModels.Ugc.MyContents;
 using Eltaria.Mobile.Core.ViewModels.Upload;
-using Renlaro.ZalreTix.Eltaria.Common.Storage;
 
 namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
 {
@@ -211,7 +210,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
                             var messageTest = PostStrings.FailedToAddMentions;
                             ToastMessagingService.Instance.SendToast(
                                                                      this,
-                                                                     ToastMessageType.Failed,
+                                                                     ToastMessageType.Error,
                                                                      messageTest);
                             this.IsBusy = false;
                             MentionsCleaned?.Invoke(this, new EventArgs());
@@ -823,25 +822,25 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
                 // DisplayOnly hides it with sharing on. DoNotDisplay hides it with sharing off.
                 switch (EltariaApp.Instance.CurrentCompany.UgcShareMode)
                 {
-                    case UgcShareMode.Optional:
+                    case UgcShareMode.ShareIsEditableDefaultIsOn:
                         {
                             this.IsShareSwitchVisible = true;
                             this.ShareAllowed = true;
                             break;
                         }
-                    case UgcShareMode.Forced:
+                    case UgcShareMode.ShareIsEditableDefaultIsOff:
                         {
                             this.IsShareSwitchVisible = true;
                             this.ShareAllowed = false;
                             break;
                         }
-                    case UgcShareMode.DisplayOnly:
+                    case UgcShareMode.ShareIsAlwaysOn:
                         {
                             this.IsShareSwitchVisible = false;
                             this.ShareAllowed = true;
                             break;
                         }
-                    case UgcShareMode.DoNotDisplay:
+                    case UgcShareMode.ShareIsAlwaysOff:
                         {
                             this.IsShareSwitchVisible = false;
                             this.ShareAllowed = false;

@@ -357,7 +357,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
 
                 var creation = new UserPhotoVideoContentCreationSdo
                 {
-                    Discriminator = ContentCreationDiscriminatorSdo.UserPhotoVideoContentCreation,
+                    Discriminator = ContentCreationDiscriminatorSdo.UserContent,
                     ChannelIds = SuggestChannelsViewModel.SelectedChannels
                         .Safe()
                         .Select(c => c.Id)

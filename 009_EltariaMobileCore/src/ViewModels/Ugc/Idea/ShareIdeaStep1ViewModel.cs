@@ -491,19 +491,19 @@ public class ShareIdeaStep1ViewModel : BaseViewModel<ShareIdeaStep1ViewModel.Nav
 
             switch (EltariaApp.Instance.CurrentCompany.UgcShareMode)
             {
-                case DataObject.Company.CopSettings.Enums.UgcShareMode.AllowSingleContentSelection:
+                case DataObject.Company.CopSettings.Enums.UgcShareMode.ShareIsEditableDefaultIsOn:
                     IsShareSwitchVisible = true;
                     ShareAllowed = true;
                     break;
-                case DataObject.Company.CopSettings.Enums.UgcShareMode.AllowSingleContentShareUnshareSelection:
+                case DataObject.Company.CopSettings.Enums.UgcShareMode.ShareIsEditableDefaultIsOff:
                     IsShareSwitchVisible = true;
                     ShareAllowed = false;
                     break;
-                case DataObject.Company.CopSettings.Enums.UgcShareMode.AlwaysShareContent:
+                case DataObject.Company.CopSettings.Enums.UgcShareMode.ShareIsAlwaysOn:
                     IsShareSwitchVisible = false;
                     ShareAllowed = true;
                     break;
-                case DataObject.Company.CopSettings.Enums.UgcShareMode.NeverShareContent:
+                case DataObject.Company.CopSettings.Enums.UgcShareMode.ShareIsAlwaysOff:
                     IsShareSwitchVisible = false;
                     ShareAllowed = false;
                     break;
@@ -641,7 +641,7 @@ public class ShareIdeaStep1ViewModel : BaseViewModel<ShareIdeaStep1ViewModel.Nav
         // and a MinValue end becomes null.
         var userIdeaModel = new UserIdeaCreationSdo
         {
-            Discriminator = Eltaria.DataObject.Content.ContentCreationDiscriminatorSdo.Idea,
+            Discriminator = Eltaria.DataObject.Content.ContentCreationDiscriminatorSdo.UserContent,
             ChannelIds = SuggestChannelsViewModel.SelectedChannels.Safe().Select(c => c.Id).ToArray(),
             CategoryIds = SuggestCategoriesViewModel.SelectedCategories.Safe().Select(c => c.Id).ToArray(),
             PublicationStartDate = BeginDate.ToUniversalTime(),

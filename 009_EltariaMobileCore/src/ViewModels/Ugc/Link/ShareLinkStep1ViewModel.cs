@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Ugc;
-using DataObject.ChannelField.Apply;
-using DataObject.Content.UserContent;
+using Eltaria.DataObject.ChannelField.Apply;
+using Eltaria.DataObject.Content.UserContent;
 using MvvmCross;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
@@ -40,7 +40,7 @@ using Eltaria.Mobile.Core.MvvmCrossElements.Navigation;
 using Eltaria.Mobile.Core.Services.FeedAggregation.MessageListeningManager;
 using Eltaria.Mobile.Core.Services.Media;
 using Eltaria.Mobile.Core.Services.Navigation;
-using Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
+using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 using Eltaria.Mobile.Core.Services.Notifications;
 using Eltaria.Mobile.Core.Services.Resilience;
 using Eltaria.Mobile.Core.Services.Ugc;
@@ -375,7 +375,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Link
                 // pair whose Value is null, so ugcSettings is null and the channel check is
                 // skipped.
                 var ugcSettings = content?.UgcSettings
-                    ?.FirstOrDefault(s => s.Key == CreateContentUgcTypeSdo.ExternalContent)
+                    ?.FirstOrDefault(s => s.Key == CreateContentUgcTypeSdo.Link)
                     .Value;
 
                 // If even one saved channel is no longer available, the whole selection is
@@ -503,7 +503,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Link
                 var content = await UserService.Instance.GetCreateContentInfos(CancellationToken);
 
                 var ugcSettings = content?.UgcSettings
-                    ?.FirstOrDefault(s => s.Key == CreateContentUgcTypeSdo.ExternalContent).Value;
+                    ?.FirstOrDefault(s => s.Key == CreateContentUgcTypeSdo.Link).Value;
 
                 // Nothing changes, moderation flag included, unless ExternalContent settings
                 // exist.
@@ -518,19 +518,19 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Link
                         // value throws and is caught below, leaving the previous flags.
                         switch (EltariaApp.Instance.CurrentCompany.UgcShareMode)
                         {
-                            case UgcShareMode.UserCanChoose:
+                            case UgcShareMode.ShareIsEditableDefaultIsOn:
                                 IsShareSwitchVisible = true;
                                 ShareAllowed = true;
                                 break;
-                            case UgcShareMode.ForceNonShared:
+                            case UgcShareMode.ShareIsEditableDefaultIsOff:
                                 IsShareSwitchVisible = true;
                                 ShareAllowed = false;
                                 break;
-                            case UgcShareMode.ForcedShared:
+                            case UgcShareMode.ShareIsAlwaysOn:
                                 IsShareSwitchVisible = false;
                                 ShareAllowed = true;
                                 break;
-                            case UgcShareMode.ForcedPrivate:
+                            case UgcShareMode.ShareIsAlwaysOff:
                                 IsShareSwitchVisible = false;
                                 ShareAllowed = false;
                                 break;
@@ -695,13 +695,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Link
 
                 if (EltariaApp.Instance.CurrentDevice.IsIos)
                 {
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.ApiError,
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error,
                         EltariaApiErrorCodeHelper.GetApiErrorCode(e), MvxMsgToast.ToastLength.Short,
                         ToastDestination.Top);
                 }
                 else
                 {
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.ApiError,
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error,
                         EltariaApiErrorCodeHelper.GetApiErrorCode(e));
                 }
             }

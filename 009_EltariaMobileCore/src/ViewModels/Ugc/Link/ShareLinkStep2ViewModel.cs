@@ -4,7 +4,7 @@ using Client.Services.Content;
 using Common;
 using Base;
 using Channel;
-using Context;
+using Services.Context;
 using DataObject.PrivacySettings;
 using EmbeddedResources;
 using Messenging.ShareUgc;
@@ -14,7 +14,7 @@ using Utils;
 using Upload;
 using System.Reactive.Linq;
 using Bookmarks;
-using ChannelCategory;
+using DataObject.ChannelCategory;
 using FailedUGCs;
 using Users;
 using Common.Extensions;
@@ -239,7 +239,7 @@ public class ShareLinkStep2ViewModel : BaseViewModel<ShareLinkStep2ViewModel.Nav
         await RaisePropertyChanged(() => CanSend);
         // The browser never subscribes. iOS detaches on disappearing and reattaches on appearing,
         // and every other platform detaches only on destroy.
-        if (EltariaApp.Instance.CurrentDevice.Os != DeviceName.browser)
+        if (EltariaApp.Instance.CurrentDevice.Os != DeviceName.Browser)
         {
             SuggestChannelsViewModel.PropertyChanged += SuggestChannelsViewModelOnPropertyChanged;
         }
@@ -278,7 +278,7 @@ public class ShareLinkStep2ViewModel : BaseViewModel<ShareLinkStep2ViewModel.Nav
     
     private void DoViewDestroy()
     {
-        if (EltariaApp.Instance.CurrentDevice.Os != DeviceName.browser && SuggestChannelsViewModel is not null)
+        if (EltariaApp.Instance.CurrentDevice.Os != DeviceName.Browser && SuggestChannelsViewModel is not null)
         {
             SuggestChannelsViewModel.PropertyChanged -= SuggestChannelsViewModelOnPropertyChanged;
         }
@@ -420,7 +420,7 @@ public class ShareLinkStep2ViewModel : BaseViewModel<ShareLinkStep2ViewModel.Nav
             if (EltariaApp.Instance.CurrentDevice.IsIos)
             {
                 ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error,
-                    EltariaApiErrorCodeHelper.GetApiErrorCode(e), MvxMsgToast.ToastLength.Short, ToastDestination.Global);
+                    EltariaApiErrorCodeHelper.GetApiErrorCode(e), MvxMsgToast.ToastLength.Short, ToastDestination.Root);
             }
             else
             {
@@ -446,7 +446,7 @@ public class ShareLinkStep2ViewModel : BaseViewModel<ShareLinkStep2ViewModel.Nav
 
         var content1 = new UserExternalContentCreationSdo
         {
-            Discriminator = ContentCreationDiscriminatorSdo.ExternalVideo,
+            Discriminator = ContentCreationDiscriminatorSdo.UserContent,
             ChannelIds = SuggestChannelsViewModel?.SelectedChannels.Safe().Select(c => c.Id).ToArray(),
             CategoryIds = SuggestCategoriesViewModel?.SelectedCategories.Safe().Select(c => c.Id).ToArray(),
             PublicationStartDate = BeginDate.ToUniversalTime(),

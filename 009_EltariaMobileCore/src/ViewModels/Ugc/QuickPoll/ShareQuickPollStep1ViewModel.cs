@@ -32,7 +32,7 @@ using Eltaria.Mobile.Core.Services.Users;
 using Eltaria.Mobile.Core.ViewModels.Base;
 using Eltaria.Mobile.Core.ViewModels.FailedUGCs;
 using Eltaria.Mobile.EmbeddedResources;
-using Eltaria.Mobile.EmbeddedResources.Ugc;
+using static Eltaria.Mobile.EmbeddedResources.Ugc;
 using Eltaria.Search.Models.Mobile.Ugc;
 
 namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
@@ -210,7 +210,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
 				});
 
 				IsBetweenRangeVisible =
-					RuleChoosed.ChoiceType == PollAnswerChoiceTypeSdo.BetweenXAndYAnswers;
+					RuleChoosed.ChoiceType == PollAnswerChoiceTypeSdo.Between;
 			}
 		}
 
@@ -406,13 +406,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
 				var rules = new List<QuickPollRuleViewModel>()
 				{
 					new QuickPollRuleViewModel(WriteContentStrings.TxtUgcQuickPollPreciselyTitle,
-						PollAnswerChoiceTypeSdo.NAnswersOnly),
+						PollAnswerChoiceTypeSdo.Exactly),
 					new QuickPollRuleViewModel(WriteContentStrings.TxtUgcQuickPollAtLeastyTitle,
-						PollAnswerChoiceTypeSdo.AtLeastXAnswers),
+						PollAnswerChoiceTypeSdo.AtLeast),
 					new QuickPollRuleViewModel(WriteContentStrings.TxtUgcQuickPollAtMostTitle,
-						PollAnswerChoiceTypeSdo.AtMostXAnswers),
+						PollAnswerChoiceTypeSdo.AtMost),
 					new QuickPollRuleViewModel(WriteContentStrings.TxtUgcQuickPollBetweenTitle,
-						PollAnswerChoiceTypeSdo.BetweenXAndYAnswers)
+						PollAnswerChoiceTypeSdo.Between)
 				};
 				Rules = rules;
 
@@ -444,7 +444,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
 
 					// The stored upper bound is restored only when it is above 1. Otherwise it
 					// defaults to the answer count.
-					if (RuleChoosed.ChoiceType == PollAnswerChoiceTypeSdo.BetweenXAndYAnswers &&
+					if (RuleChoosed.ChoiceType == PollAnswerChoiceTypeSdo.Between &&
 						_currentUgcDraftModel.AuthorizedAnswersNumberSecondary > 1)
 					{
 						AuthorizedAnswersSecondary = _currentUgcDraftModel.AuthorizedAnswersNumberSecondary.ToString();
@@ -501,16 +501,16 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
 				}
 
 				var infos = await UserService.Instance.GetCreateContentInfos(CancellationToken,
-					GetRequestReturnMode.PreferRemote);
+					GetRequestReturnMode.ApiOnly);
 				if (infos != null)
 				{
 					UgcModerationEnabled = infos.UgcModerationEnabled;
 				}
 
 				SuggestChannelsViewModel =
-					new SuggestChannelsViewModel(CreateContentUgcTypeSdo.Quickpoll, _currentUgcDraftModel);
+					new SuggestChannelsViewModel(CreateContentUgcTypeSdo.Poll, _currentUgcDraftModel);
 				SuggestCategoriesViewModel =
-					new SuggestCategoriesViewModel(CreateContentUgcTypeSdo.Quickpoll, _currentUgcDraftModel);
+					new SuggestCategoriesViewModel(CreateContentUgcTypeSdo.Poll, _currentUgcDraftModel);
 
 				// Subscribing and then raising SelectedChannels runs the handler once, so
 				// categories are filtered to the initial channels.
@@ -548,7 +548,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
 						RuleChoosed = rules.FirstOrDefault(r => r.ChoiceType == quickPoll.ChoiceType);
 						_currentUgcDraftModel.RuleChoice = RuleChoosed;
 
-						if (RuleChoosed.ChoiceType == PollAnswerChoiceTypeSdo.BetweenXAndYAnswers &&
+						if (RuleChoosed.ChoiceType == PollAnswerChoiceTypeSdo.Between &&
 							quickPoll.AuthorizedAnswersNumberSecondary > 1)
 						{
 							AuthorizedAnswersSecondary = quickPoll.AuthorizedAnswersNumberSecondary.ToString();
@@ -573,18 +573,18 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
 						}
 
 						var createContentInfos = await UserService.Instance.GetCreateContentInfos(CancellationToken,
-				GetRequestReturnMode.PreferRemote);
+				GetRequestReturnMode.ApiOnly);
 						if (createContentInfos != null)
 						{
 							var ugcSettings = createContentInfos.UgcSettings?
-									.FirstOrDefault(s => s.Key == CreateContentUgcTypeSdo.Quickpoll)
+									.FirstOrDefault(s => s.Key == CreateContentUgcTypeSdo.Poll)
 									.Value;
 
 							SuggestChannelsViewModel = new SuggestChannelsViewModel(ugcSettings.AvailableChannels,
 								Nav.FailedUgc.Channels);
 						}
 
-						SuggestCategoriesViewModel = new SuggestCategoriesViewModel(CreateContentUgcTypeSdo.Quickpoll, Nav.FailedUgc.Categories);
+						SuggestCategoriesViewModel = new SuggestCategoriesViewModel(CreateContentUgcTypeSdo.Poll, Nav.FailedUgc.Categories);
 					}
 					// CanSend is raised again because the answers, rule and suggestion view models
 					// were replaced above.
@@ -718,12 +718,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
 				// The error toast is short on iOS and long elsewhere.
 				if (EltariaApp.Instance.CurrentDevice.IsIos)
 				{
-					ToastMessagingService.Instance.SendToast(this, ToastMessageType.AnErrorOccurred,
+					ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error,
 						EltariaApiErrorCodeHelper.GetApiErrorCode(ex), MvxMsgToast.ToastLength.Short);
 				}
 				else
 				{
-					ToastMessagingService.Instance.SendToast(this, ToastMessageType.AnErrorOccurred,
+					ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error,
 						EltariaApiErrorCodeHelper.GetApiErrorCode(ex), MvxMsgToast.ToastLength.Long);
 				}
 				this.IsBusy(false);
@@ -745,7 +745,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
 
 			if (!UgcHelper.StartAndEndDateValid(BeginDate, EndDate))
 			{
-				ToastMessagingService.Instance.SendToast(this, ToastMessageType.AnErrorOccurred,
+				ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error,
 					EltariaCommonCoreResource.CoreUgcWrongCreationDate, MvxMsgToast.ToastLength.Long);
 				return;
 			}
@@ -765,7 +765,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
 				return;
 			}
 
-			if (_currentUgcDraftModel.RuleChoice.ChoiceType == PollAnswerChoiceTypeSdo.BetweenXAndYAnswers)
+			if (_currentUgcDraftModel.RuleChoice.ChoiceType == PollAnswerChoiceTypeSdo.Between)
 			{
 				if (string.IsNullOrEmpty(AuthorizedAnswersSecondary))
 				{
@@ -804,7 +804,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
 			{
 				var quickPoll = new UserPollCreationSdo
 				{
-					Discriminator = ContentCreationDiscriminatorSdo.UserPollCreationSdo,
+					Discriminator = ContentCreationDiscriminatorSdo.UserContent,
 					Contents = new[] { localizedQuickPoll },
 					ChoiceType = _currentUgcDraftModel.RuleChoice.ChoiceType,
 					AuthorizedAnswersNumber = _currentUgcDraftModel.AuthorizedAnswersNumber,
@@ -815,7 +815,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
 				};
 
 				// The upper bound is sent only for the between-X-and-Y rule.
-				if (_currentUgcDraftModel.RuleChoice.ChoiceType == PollAnswerChoiceTypeSdo.BetweenXAndYAnswers)
+				if (_currentUgcDraftModel.RuleChoice.ChoiceType == PollAnswerChoiceTypeSdo.Between)
 				{
 					quickPoll.AuthorizedAnswersNumberSecondary = _currentUgcDraftModel.AuthorizedAnswersNumberSecondary;
 				}
@@ -849,7 +849,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
 					IsLoading = false;
 
 					ManageViewModelException(ex, null);
-					ToastMessagingService.Instance.SendToast(this, ToastMessageType.AnErrorOccurred,
+					ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error,
 						EltariaApiErrorCodeHelper.GetApiErrorCode(ex), MvxMsgToast.ToastLength.Long);
 				}
 			}

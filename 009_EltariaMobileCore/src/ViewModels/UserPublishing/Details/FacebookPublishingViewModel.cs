@@ -35,7 +35,7 @@ using Eltaria.Mobile.Core.MvvmCrossElements.Navigation;
 using Eltaria.Mobile.Core.Services.Medias;
 using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.Services.Navigation.Events.Publisher;
-using Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
+using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 using Eltaria.Mobile.Core.Services.Notifications;
 using Eltaria.Mobile.Core.Services.ReloadingPosts;
 using Eltaria.Mobile.Core.Services.Resilience;
@@ -377,7 +377,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                 {
                     case NextStepType.Cancel:
                         return;
-                    case NextStepType.SendNow:
+                    case NextStepType.ShareNow:
                         IsSubmitting = true;
                         await Submit();
                         break;
@@ -563,7 +563,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
             {
                 ToastMessagingService.Instance.SendToast(
                     this,
-                    ToastMessageType.Permanent,
+                    ToastMessageType.StayingInfo,
                     string.Format(WriteContentStrings.TxtImagesWereCutLabel, 15),
                     MvxMsgToast.ToastLength.Indefinite);
             }
@@ -597,13 +597,13 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                 var sequence = 0;
                 foreach (MediaInfos mediaInfo in imageChosenFromGalleryEventArgs.MediasInfos)
                 {
-                    var imageViewModel = new UploadImageViewModel(this, mediaInfo, MediaStyleSdo.PostPicture, sequence);
+                    var imageViewModel = new UploadImageViewModel(this, mediaInfo, MediaStyleSdo.PostContent, sequence);
                     // The upload starts for every chosen media before the duplicate check below,
                     // so a file already in the list is uploaded again even though no second list
                     // entry is added.
                     _uploadTasks.Add(imageViewModel.OpenAndUploadAsync(
                         CancellationToken,
-                        UploadType.ImageUgc,
+                        UploadType.Ugc,
                         maxWidth: 3840,
                         maxHeight: 2160));
 
@@ -702,7 +702,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                     await Close();
                     ToastMessagingService.Instance.SendToast(
                         this,
-                        ToastMessageType.Toast,
+                        ToastMessageType.Info,
                         message: EmbeddedResources.UserPublishing.TxtNoCompanyPage);
                 }
             }
@@ -731,7 +731,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                         {
                             MediaId = mediaDescription.MediaId
                         };
-                        ImageFiles.Add(new UploadImageViewModel(this, mediaDescription.MediaUrl, subMedia, MediaStyleSdo.PostPicture, sequence));
+                        ImageFiles.Add(new UploadImageViewModel(this, mediaDescription.MediaUrl, subMedia, MediaStyleSdo.PostContent, sequence));
                         sequence++;
                     }
                 }
@@ -784,7 +784,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                     await Close();
                     ToastMessagingService.Instance.SendToast(
                         this,
-                        ToastMessageType.Toast,
+                        ToastMessageType.Info,
                         message: EmbeddedResources.UserPublishing.TxtNoCompanyPage);
                 }
             }
@@ -846,7 +846,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                     {
                         Comment = Comment,
                         Medias = ImageFiles.Select(i => new UserPublishingPostMediaSdo { Id = i.MediaDescription.MediaId }).ToList(),
-                        PostShareMode = PostShareModeSdo.Immediate,
+                        PostShareMode = PostShareModeSdo.NOW,
                         TargetNetwork = SocialNetworkNameSdo.facebook,
                         SubmittedUrl = SubmittedUrl,
                         PotId = Nav?.IsEditMode ?? false ? PostId : Guid.NewGuid(),
@@ -864,7 +864,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                 {
                     ToastMessagingService.Instance.SendToast(
                         this,
-                        ToastMessageType.Toast,
+                        ToastMessageType.Info,
                         string.Format(EmbeddedResources.UserPublishing.TxtUserPublishingFailedLabel, SocialNetworkNameSdo.facebook.ToString().ToFirstLetterUpperCase()));
                     return;
                 }
@@ -873,7 +873,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                 {
                     ToastMessagingService.Instance.SendToast(
                         this,
-                        ToastMessageType.Toast,
+                        ToastMessageType.Info,
                         string.Format(EmbeddedResources.UserPublishing.TxtUserPublishingSuccessLabel, SocialNetworkNameSdo.facebook.ToString().ToFirstLetterUpperCase()));
 
                     DidSubmit = true;
@@ -936,7 +936,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                     {
                         ToastMessagingService.Instance.SendToast(
                             this,
-                            ToastMessageType.Toast,
+                            ToastMessageType.Info,
                             string.Format(EmbeddedResources.UserPublishing.TxtScheduledShareSuccessLabel, SocialNetworkNameSdo.facebook.ToString().ToFirstLetterUpperCase()));
 
                         DidSubmit = true;
@@ -948,7 +948,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                     {
                         ToastMessagingService.Instance.SendToast(
                             this,
-                            ToastMessageType.Toast,
+                            ToastMessageType.Info,
                             string.Format(EmbeddedResources.UserPublishing.TxtScheduledShareFailedLabel, SocialNetworkNameSdo.facebook.ToString().ToFirstLetterUpperCase()));
                     }
                 }
