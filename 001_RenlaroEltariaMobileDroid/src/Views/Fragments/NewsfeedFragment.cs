@@ -204,8 +204,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
                     .Do(textView => textView.FormatViewTextDateTime());
                     uscNoImageStaticBindingSet.Bind<TextView>(Resource.Id.txtcommentText)
                     .Do(textView => { textView.FormatViewText(TypefaceStyle.Normal, 15);
-                        textView.SetTextColor(ThemeService.Instance.NewsfeedCommentColor.ToAndroidColor());})
-                    .Bind<TextView>(Resource.Id.lblCommentPost)
+                        textView.SetTextColor(ThemeService.Instance.NewsfeedCommentColor.ToAndroidColor());});
+                    uscNoImageStaticBindingSet.Bind<TextView>(Resource.Id.lblCommentPost)
                     .Do(textView => textView.FormatViewText(TypefaceStyle.Italic, 13));
 
             staticBindingSetDictionary.Add(Resource.Layout.item_newsfeed_comment_post, uscNoImageStaticBindingSet);

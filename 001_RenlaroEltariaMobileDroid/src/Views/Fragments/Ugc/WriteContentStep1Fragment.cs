@@ -171,7 +171,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
             {
                 view.Background = new ColorDrawable(ThemeService.Instance.ButtonsColor.ToAndroidColor());
             });
-            staticBindingSet.BindImageView(Resource.Id.media_selected_state).Load(name:"ic_check_white_24dp");
+            staticBindingSet.BindImageView(Resource.Id.media_selected_state).Load(iconName:"ic_check_white_24dp");
             staticBindingSetDictionary.Add(Resource.Layout.media_photo_0, staticBindingSet);
         }
 

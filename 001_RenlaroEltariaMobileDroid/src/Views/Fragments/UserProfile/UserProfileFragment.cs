@@ -165,7 +165,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.UserProfile
             if (Activity == null) return false;
             ((RootActivity)Activity).FirstLevelNavigationBackPressed();
             // Going back from the profile also toggles the side menu with latchTab set.
-            EltariaMvxMessenger.Instance.Publish(new ToggleSideNavigationMenu(sender: this, latchTab: true));
+            EltariaMvxMessenger.Instance.Publish(new ToggleSideNavigationMenu(sender: this, menuShouldBeVisible: true));
             return true;
         }
 

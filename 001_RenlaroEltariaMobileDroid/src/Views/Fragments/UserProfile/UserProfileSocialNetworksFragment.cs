@@ -167,7 +167,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.UserProfile
 
             // This tab never shows the profile save button; the same bar is rebuilt in OnStart.
             EltariaActionBar eltariaActionBar = new EltariaActionBarBuilder()
-                .ShowUserProfileSaveButton(visibility: false)
+                .ShowUserProfileSaveButton(value: false)
                 .Build();
 
             ((RootActivity)Activity).CurrentFragment = this;
@@ -181,7 +181,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.UserProfile
             if (Activity == null || !IsSelected) return;
 
             EltariaActionBar eltariaActionBar = new EltariaActionBarBuilder()
-                .ShowUserProfileSaveButton(visibility: false)
+                .ShowUserProfileSaveButton(value: false)
                 .Build();
 
             ((RootActivity)Activity).CurrentFragment = this;

@@ -377,7 +377,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.CMS
         {
             if (item.ItemId == Resource.Id.menu_cms_share_delete)
             {
-                ViewModel.DeleteScheduleCommand.Execute();
+                ViewModel.DeleteScheduleCommand.Execute(null);
             }
 
             return true;
