@@ -3761,6 +3761,10 @@ namespace _Microsoft.Android.Resource.Designer
             public const int NoToolbarDialog = 0x7f130003;
             public const int new_posts_toast_animation = 0x7f130004;
         }
+        public static partial class Xml
+        {
+            public const int live_icon_red_circle = 0x7f160001;
+        }
         public static partial class Styleable
         {
             public static readonly int[] ReactionsView = new int[] { 2130968832 };

@@ -39,6 +39,11 @@ namespace AndroidX.Core.Widget
 {
     using View = Android.Views.View;
 
+    public static class CompoundButtonCompat
+    {
+        public static void SetButtonTintList(Android.Widget.CompoundButton button, Android.Content.Res.ColorStateList tint) => button.ButtonTintList = tint;
+    }
+
     public class NestedScrollView : FrameLayout
     {
         IOnScrollChangeListener _listener;

@@ -19,14 +19,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
             switch (value)
             {
                 case ChallengeStateSdo.Created:
-                    return ColorConverters.FromHex(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ChallengeCreated);
+                    return ColorConverters.FromHex(global::Eltaria.Mobile.Theme.ThemeService.Instance.ChallengeCreated);
 
                 case ChallengeStateSdo.InProgress:
-                    return ColorConverters.FromHex(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ChallengeInprogress);
+                    return ColorConverters.FromHex(global::Eltaria.Mobile.Theme.ThemeService.Instance.ChallengeInprogress);
 
                 // Every state other than created and in progress uses the default colour.
                 default:
-                    return ColorConverters.FromHex(global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ChallengeDefault);
+                    return ColorConverters.FromHex(global::Eltaria.Mobile.Theme.ThemeService.Instance.ChallengeDefault);
             }
         }
     }

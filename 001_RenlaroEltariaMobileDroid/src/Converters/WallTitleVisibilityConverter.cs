@@ -25,7 +25,6 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
                 case SocialNetworkNameSdo.Eltaria_Test:
                 case SocialNetworkNameSdo.twitter:
                 case SocialNetworkNameSdo.instagram:
-                case SocialNetworkNameSdo.eltaria:
                 case SocialNetworkNameSdo.facebook:
                     return MvxVisibility.Collapsed;
 

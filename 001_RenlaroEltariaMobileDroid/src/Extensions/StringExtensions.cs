@@ -69,6 +69,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
             }
         }
 
+        public static Android.Text.ISpanned FromHtml(this string html)
+        {
+            return Android.Text.Html.FromHtml(html ?? string.Empty, Android.Text.FromHtmlOptions.ModeLegacy);
+        }
+
         public static int ToXmlResourceId(this string id)
         {
             try

@@ -22,7 +22,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
         /// Shows the view and animates its height from 0 up to its measured content height over
         /// duration milliseconds.
         /// </summary>
-        public static void Expand(this View view, int duration)
+        public static void Expand(this View view, int duration = 300)
         {
             view.Visibility = ViewStates.Visible;
             // Both specs are Unspecified, so the view measures to its full content size and is not
@@ -55,7 +55,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
         /// With shouldWrapContent the height goes to the measured content height and the view stays
         /// visible.
         /// </summary>
-        public static void Collapse(this View view, int duration, bool shouldWrapContent = false)
+        public static void Collapse(this View view, int duration = 300, bool shouldWrapContent = false)
         {
             // The start value is read before Measure, so it is the laid-out height and not the
             // measured one.
@@ -149,7 +149,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
 			public void OnAnimationStart(Animator animation) { }
 		}
 
-        public static void FadeIn(this View view, int duration)
+        public static void FadeIn(this View view, int duration = 300)
         {
             var animation = AnimationUtils.LoadAnimation(view.Context, Android.Resource.Animation.FadeIn);
             animation.Duration = duration;
@@ -199,7 +199,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
             view.StartAnimation(animation);
         }
 
-        public static void FadeOut(this View view, int duration)
+        public static void FadeOut(this View view, int duration = 300)
         {
             var animation = AnimationUtils.LoadAnimation(view.Context, Android.Resource.Animation.FadeOut);
             animation.Duration = duration;

@@ -13,7 +13,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
         /// Prefers the current MvxFragment of a RootActivity so image loads follow that fragment's
         /// lifecycle; otherwise binds to the context.
         /// </summary>
-        public static RequestManager WithCurrentFragmentOrDefaultContext(Context context)
+        public static RequestManager WithCurrentFragmentOrDefaultContext(this Context context)
         {
             if (context != null)
             {

@@ -34,5 +34,21 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             // 16:9 height, for example 1920 gives 1080.
             return (targetedWidth * 9) / 16;
         }
+
+        /// <summary>
+        /// Each of red, green and blue lowered by the factor (0.15 gives 85% of each); alpha kept.
+        /// </summary>
+        public static Android.Graphics.Color GetDarkerColor(Android.Graphics.Color color, float factor = 0.15f)
+        {
+            return Android.Graphics.Color.Argb(color.A, (int)(color.R * (1 - factor)), (int)(color.G * (1 - factor)), (int)(color.B * (1 - factor)));
+        }
+
+        /// <summary>
+        /// The colour with its alpha multiplied by the factor (0.7 keeps 70% of it).
+        /// </summary>
+        public static Android.Graphics.Color AdjustAlpha(Android.Graphics.Color color, float factor)
+        {
+            return Android.Graphics.Color.Argb((int)Math.Round(color.A * factor), color.R, color.G, color.B);
+        }
     }
 }

@@ -9,6 +9,9 @@ using Android.Widget;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Google.Android.Material.FloatingActionButton;
 using Google.Android.Material.TextField;
+using Bumptech.Glide.Request;
+using Eltaria.DataObject.Channel;
+using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Core.Services.Theme;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Helpers
@@ -18,7 +21,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
     /// views take the theme current when they are formatted and do not update by themselves if it
     /// changes later.
     /// </summary>
-    class ThemeHelper
+    static class ThemeHelper
     {
         #region Text Sizes
 
@@ -34,7 +37,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
 
         #region View style
 
-        public static void FormatViewTitle(TextView control, float size = TextSizeSection)
+        public static void FormatViewTitle(this TextView control, float size = TextSizeSection)
         {
             if (control == null)
                 return;
@@ -45,7 +48,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             ColorViewText(control);
         }
 
-        public static void FormatViewTitleChallenge(TextView control, float size = TextSizeSection)
+        public static void FormatViewTitleChallenge(this TextView control, float size = TextSizeSection)
         {
             if (control == null)
                 return;
@@ -55,7 +58,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             control.SetTextColor(Android.Graphics.Color.White);
         }
 
-        public static void FormatViewTitleWhatsup(TextView control, float size = TextSizeSection)
+        public static void FormatViewTitleWhatsup(this TextView control, float size = TextSizeSection)
         {
             if (control == null)
                 return;
@@ -65,7 +68,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             control.SetTextColor(ThemeService.Instance.PopupTitleColor.ToAndroidColor());
         }
 
-        public static void FormatViewWhatsupDescText(TextView control, TypefaceStyle style = TypefaceStyle.Normal, float size = TextSizeStandard)
+        public static void FormatViewWhatsupDescText(this TextView control, TypefaceStyle style = TypefaceStyle.Normal, float size = TextSizeStandard)
         {
             if (control == null)
                 return;
@@ -75,7 +78,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             control.SetTextColor(ThemeService.Instance.PopupTextColor.ToAndroidColor());
         }
 
-        public static void FormatViewText(TextView control, TypefaceStyle style = TypefaceStyle.Normal, float size = TextSizeStandard)
+        public static void FormatViewText(this TextView control, TypefaceStyle style = TypefaceStyle.Normal, float size = TextSizeStandard)
         {
             if (control == null)
                 return;
@@ -86,7 +89,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             ColorViewText(control);
         }
 
-        public static void FormatViewTextProgressBar(TextView control, TypefaceStyle style = TypefaceStyle.Normal, float size = TextSizeStandard)
+        public static void FormatViewTextProgressBar(this TextView control, TypefaceStyle style = TypefaceStyle.Normal, float size = TextSizeStandard)
         {
             if (control == null)
                 return;
@@ -97,7 +100,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
         }
 
 
-        public static void FormatViewButtonAsTextView(Button control, TypefaceStyle style = TypefaceStyle.Normal, float size = TextSizeStandard)
+        public static void FormatViewButtonAsTextView(this Button control, TypefaceStyle style = TypefaceStyle.Normal, float size = TextSizeStandard)
         {
             if (control == null)
                 return;
@@ -108,7 +111,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             ColorButtonAsViewText(control);
         }
 
-        public static void FormatViewLink(TextView control)
+        public static void FormatViewLink(this TextView control)
         {
             if (control == null)
                 return;
@@ -120,7 +123,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             control.PaintFlags = PaintFlags.UnderlineText;
         }
 
-        public static void FormatViewButton(TextView control, string backgroundColor = "", string textColor = "")
+        public static void FormatViewButton(this TextView control, string backgroundColor = "", string textColor = "")
         {
             if (control == null)
                 return;
@@ -157,7 +160,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             control.SetBackgroundDrawable(backgroundShape);
         }
 
-        public static void FormatViewButtonReadWhatsup(TextView control, string backgroundColor = "", string textColor = "")
+        public static void FormatViewButtonReadWhatsup(this TextView control, string backgroundColor = "", string textColor = "")
         {
             if (control == null)
                 return;
@@ -189,7 +192,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             control.SetBackgroundDrawable(backgroundShape);
         }
 
-        public static void FormatViewCancelButtonRounded(TextView control, string backgroundColor = "", string textColor = "")
+        public static void FormatViewCancelButtonRounded(this TextView control, string backgroundColor = "", string textColor = "")
         {
             if (control == null)
                 return;
@@ -222,11 +225,103 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
         }
         
 
+        public static void FormatViewButtonRounded(this TextView control, string backgroundColor = "", string textColor = "")
+        {
+            control.FormatViewButton(backgroundColor, textColor);
+        }
+
+        public static void FormatViewButtonRounded(this TextView control, Color backgroundColor, Color textColor)
+        {
+            if (control == null)
+                return;
+
+            control.SetTextSize(Android.Util.ComplexUnitType.Dip, TextSizeStandard);
+            control.SetTypeface(control.Typeface, TypefaceStyle.Normal);
+            control.SetTextColor(textColor);
+            control.SetBackgroundDrawable(backgroundColor.GetRadiusCornerDrawable(30f));
+        }
+
+        /// <summary>
+        /// Same as FormatViewButton; the compound drawables (icons) take the text colour.
+        /// </summary>
+        public static void FormatViewButtonRoundedWithDrawable(this TextView control, string backgroundColor = "", string textColor = "")
+        {
+            if (control == null)
+                return;
+
+            control.FormatViewButton(backgroundColor, textColor);
+            var tint = string.IsNullOrEmpty(textColor) ? ThemeService.Instance.ButtonsTextColor.ToAndroidColor() : textColor.ToAndroidColor();
+            foreach (var drawable in control.GetCompoundDrawables())
+            {
+                drawable?.SetTint(tint);
+            }
+        }
+
+        public static void FormatViewButtonCircle(this TextView control, TypefaceStyle style = TypefaceStyle.Normal, float size = TextSizeStandard, string backgroundColor = "", string textColor = "")
+        {
+            if (control == null)
+                return;
+
+            control.SetTextSize(Android.Util.ComplexUnitType.Dip, size);
+            control.SetTypeface(control.Typeface, style);
+            control.SetTextColor(string.IsNullOrEmpty(textColor) ? ThemeService.Instance.ButtonsTextColor.ToAndroidColor() : textColor.ToAndroidColor());
+            var background = string.IsNullOrEmpty(backgroundColor) ? ThemeService.Instance.ButtonsColor.ToAndroidColor() : backgroundColor.ToAndroidColor();
+            control.SetBackgroundDrawable(background.GetCircleDrawable());
+        }
+
+        /// <summary>
+        /// A category or tag chip: with a colour, a 2 px outline of it filled with the colour, or
+        /// with white for a light display; without one, the theme's light gray.
+        /// </summary>
+        public static void FormatViewTagElement(this View control, string backgroundColor = null, bool isLightDisplay = false)
+        {
+            if (control == null)
+                return;
+
+            var backgroundShape = new GradientDrawable();
+            backgroundShape.SetCornerRadius(30f);
+            if (string.IsNullOrEmpty(backgroundColor))
+            {
+                backgroundShape.SetColor(ThemeService.Instance.ViewLightGrayColor.ToAndroidColor());
+            }
+            else
+            {
+                var color = Color.ParseColor(backgroundColor);
+                backgroundShape.SetStroke(2, color);
+                backgroundShape.SetColor(isLightDisplay ? Color.White : color);
+            }
+
+            control.Background = backgroundShape;
+        }
+
+        /// <summary>
+        /// A channel picture in a list: the picture cropped to a circle over the channel's
+        /// thumbnail colour, when it has them.
+        /// </summary>
+        public static void FormatAdapterUserOrChannelProfilePicture(this ImageView control, ChannelSdo channel)
+        {
+            if (control == null || channel == null)
+                return;
+
+            if (channel.ThumbnailBackgroundColor.IsNotNullOrWhiteSpace())
+            {
+                control.Background = channel.ThumbnailBackgroundColor.ToAndroidColor().GetCircleDrawable();
+            }
+
+            Bumptech.Glide.Glide.With(control.Context).Clear(control);
+            if (channel.ChannelPictureUrl.IsNotNullOrWhiteSpace())
+            {
+                Bumptech.Glide.Glide.With(control.Context).Load(channel.ChannelPictureUrl)
+                    .Apply(RequestOptions.CircleCropTransform())
+                    .Into(control);
+            }
+        }
+
         /// <summary>
         /// Caps are turned off only for real Buttons; a plain TextView is never upper-cased in the
         /// first place.
         /// </summary>
-        public static void FormatButtonOk(TextView control)
+        public static void FormatButtonOk(this TextView control)
         {
             if (control == null)
                 return;
@@ -273,7 +368,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             control.SetTextColor(textColor);
         }
 
-        public static void FormatImageButton(ImageButton control, string backgroundTintColor = null, string imageColorFilter = null)
+        public static void FormatImageButton(this ImageButton control, string backgroundTintColor = null, string imageColorFilter = null)
         {
             var drawable = control.Context.GetDrawable(Resource.Drawable.ImageButton);
             // Only null selects the theme colour here; an empty string is passed on to
@@ -297,7 +392,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             }
         }
 
-        public static void FormatTextViewAsButton(TextView control, Android.Graphics.Color tintColor, Android.Graphics.Color textColor)
+        public static void FormatTextViewAsButton(this TextView control, Android.Graphics.Color tintColor, Android.Graphics.Color textColor)
         {
             var drawable = control.Context.GetDrawable(Resource.Drawable.ImageButton);
             drawable.SetTint(tintColor);
@@ -305,7 +400,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             control.SetTextColor(textColor);
         }
 
-        public static void FormatFab(FloatingActionButton control)
+        public static void FormatFab(this FloatingActionButton control)
         {
             if (control == null)
                 return;
@@ -332,7 +427,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             control.Drawable.Mutate().SetTint(ThemeService.Instance.ButtonsTextColor.ToAndroidColor());
         }
 
-        public static void FormatSwitch(Android.Widget.Switch control)
+        public static void FormatSwitch(this Android.Widget.Switch control)
         {
             if (control == null)
                 return;
@@ -356,7 +451,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             control.ThumbTintList = stateColors;
         }
 
-        public static void FormatViewCheckBox(AndroidX.AppCompat.Widget.AppCompatCheckBox control)
+        public static void FormatViewCheckBox(this AndroidX.AppCompat.Widget.AppCompatCheckBox control)
         {
             if (control == null)
                 return;
@@ -367,7 +462,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             ColorCheckBox(control);
         }
 
-        public static void FormatViewCheckBox(CheckBox control)
+        public static void FormatViewCheckBox(this CheckBox control)
         {
             if (control == null)
                 return;
@@ -391,7 +486,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             control.SetTextColor(ThemeService.Instance.ButtonsColor.ToAndroidColor());
         }
 
-        public static void FormatViewTextDateTime(TextView control)
+        public static void FormatViewTextDateTime(this TextView control)
         {
             if (control == null)
                 return;
@@ -411,7 +506,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             control.SetTextColor(ThemeService.Instance.PostDateColor.ToAndroidColor());
         }
 
-        public static void FormatFilterText(TextView control, bool isSelected)
+        public static void FormatFilterText(this TextView control, bool isSelected)
         {
             if (control == null)
                 return;
@@ -478,7 +573,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             );
         
 
-        public static void FormatProgressBar(ProgressBar control)
+        public static void FormatProgressBar(this ProgressBar control)
         {
             if (control == null)
                 return;
@@ -498,7 +593,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             control.SetBackgroundColor(ThemeService.Instance.PrimaryBackgroundColor.ToAndroidColor());
         }
 
-        public static void FormatListSectionTitle(TextView control)
+        public static void FormatListSectionTitle(this TextView control)
         {
             if (control == null)
                 return;
@@ -512,7 +607,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
 
         #region Dialogs
 
-        public static void FormatDialog(View control)
+        public static void FormatDialog(this View control)
         {
             if (control == null)
                 return;
@@ -526,7 +621,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             control.SetBackgroundDrawable(backgroundShape);
         }
 
-        public static void FormatDialogText(TextView control, TypefaceStyle style = TypefaceStyle.Normal, float size = TextSizeStandard)
+        public static void FormatDialogText(this TextView control, TypefaceStyle style = TypefaceStyle.Normal, float size = TextSizeStandard)
         {
             if (control == null)
                 return;
@@ -536,7 +631,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             control.SetTextColor(ThemeService.Instance.PopupTextColor.ToAndroidColor());
         }
 
-        public static void FormatDialogTitle(TextView control)
+        public static void FormatDialogTitle(this TextView control)
         {
             if (control == null)
                 return;
@@ -556,7 +651,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             control.SetTextColor(ThemeService.Instance.PopupTextColor.ToAndroidColor());
         }
 
-        public static void FormatDialogButtonOk(TextView control)
+        public static void FormatDialogButtonOk(this TextView control)
         {
             if (control == null)
                 return;
@@ -574,7 +669,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             control.SetBackgroundDrawable(backgroundShape);
         }
 
-        public static void FormatDialogButtonCancel(TextView control)
+        public static void FormatDialogButtonCancel(this TextView control)
         {
             if (control == null)
                 return;
@@ -607,7 +702,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             control.SetTextColor(ThemeService.Instance.PopupTextColor.ToAndroidColor());
         }
 
-        public static void FormatDialogEditText(EditText control)
+        public static void FormatDialogEditText(this EditText control)
         {
             if (control == null)
                 return;
@@ -660,7 +755,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
 
         #region View de edittext style
 
-        public static void FormatViewEdit(EditText control)
+        public static void FormatViewEdit(this EditText control)
         {
             if (control == null)
                 return;
@@ -731,7 +826,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
         /// Assumes the layout already holds an EditText; if it does not, the cast result is null
         /// and the text calls below throw.
         /// </summary>
-        public static void FormatTextInputAndLayout(TextInputLayout control)
+        public static void FormatTextInputAndLayout(this TextInputLayout control)
         {
             TextView editText = (TextView)control.EditText;
 
@@ -752,7 +847,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
 
         #region Graphicals
 
-        public static GradientDrawable GetCircleDrawable(Color backgroundColor)
+        public static GradientDrawable GetCircleDrawable(this Color backgroundColor)
         {
             var drawable = new GradientDrawable();
             drawable.SetShape(ShapeType.Oval);
@@ -760,6 +855,31 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             // effect.
             drawable.SetCornerRadii(new float[8]);
             drawable.SetColor(backgroundColor);
+
+            return drawable;
+        }
+
+        public static GradientDrawable GetRadiusCornerDrawable(this Color backgroundColor, float radius)
+        {
+            var drawable = new GradientDrawable();
+            drawable.SetCornerRadius(radius);
+            drawable.SetColor(backgroundColor);
+
+            return drawable;
+        }
+
+        public static GradientDrawable GetRadiusCornerDrawableWithBorder(Color backgroundColor, Color borderColor, float radius)
+        {
+            var drawable = backgroundColor.GetRadiusCornerDrawable(radius);
+            drawable.SetStroke(2, borderColor);
+
+            return drawable;
+        }
+
+        public static GradientDrawable GetCircleDrawableWithStroke(Color backgroundColor, Color strokeColor)
+        {
+            var drawable = backgroundColor.GetCircleDrawable();
+            drawable.SetStroke(4, strokeColor);
 
             return drawable;
         }

@@ -38,7 +38,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.CardView
 
                 // This one card uses the call-to-action background as its fallback instead of the
                 // view background.
-                if (targetControl.Id == Resources.Resource.Id.profile_more_timeline_type)
+                if (targetControl.Id == Resource.Id.profile_more_timeline_type)
                 {
                     colourCode = ThemeService.Instance.CtaUscBackground;
                 }

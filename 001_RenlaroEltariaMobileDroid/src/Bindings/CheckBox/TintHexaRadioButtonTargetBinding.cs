@@ -24,13 +24,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.CheckBox
         {
             get
             {
-                return typeof(RadioButton);
+                return typeof(Android.Widget.RadioButton);
             }
         }
                 
         protected override void SetValueImpl(object target, object value)
         {
-            var actualTarget = target as RadioButton;
+            var actualTarget = target as Android.Widget.RadioButton;
             var actualValue = value as string;
 
             if (actualTarget is not null && actualValue.IsNotNullOrWhiteSpace())

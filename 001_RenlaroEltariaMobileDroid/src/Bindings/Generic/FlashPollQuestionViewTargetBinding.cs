@@ -17,7 +17,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Generic
         {
         }
 
-        public override Type TargetValueType => typeof(TextView);
+        public override Type TargetValueType => typeof(Android.Widget.TextView);
 
         /// <summary>
         /// Reads the whole poll view model, not just a string, so question and color come from one
@@ -25,7 +25,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Generic
         /// </summary>
         protected override void SetValueImpl(object target, object value)
         {
-            var targetView = target as TextView;
+            var targetView = target as Android.Widget.TextView;
             var viewModel = value as FlashPollPostViewModel;
 
             if (viewModel != null && targetView != null)

@@ -3,6 +3,7 @@ using Bumptech.Glide;
 using MvvmCross.Platforms.Android.Binding.Target;
 using Eltaria.DataObject.Media;
 using Eltaria.Mobile.Common.Configuration;
+using ConfigurationSettings = Eltaria.Mobile.Common.Configuration.ConfigurationSettings;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
 {

@@ -37,10 +37,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                             GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context)
                                 .Load(value.MainImagePath)
                                 .CircleCrop()
-                                .Listener(new GlideRequestListener(onFinishTask: () =>
+                                .Listener(new GlideRequestListener(onFailedAction: () =>
                                 {
 
-                                }, onSuccessTask: () =>
+                                }, onSuccessAction: () =>
                                 {
                                     // The success callback reads the captured value, so if a
                                     // recycled view gets a newer bind before this load finishes,

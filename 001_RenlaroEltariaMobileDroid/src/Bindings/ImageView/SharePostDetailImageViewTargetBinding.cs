@@ -24,11 +24,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
 
             if (value.Value)
             {
-                target.SetImageResource(Resources.Resource.Drawable.message_detail_black_icon);
+                target.SetImageResource(Resource.Drawable.message_detail_black_icon);
             }
             else
             {
-                target.SetImageResource(Resources.Resource.Drawable.message_detail_white_icon);
+                target.SetImageResource(Resource.Drawable.message_detail_white_icon);
             }
         }
     }

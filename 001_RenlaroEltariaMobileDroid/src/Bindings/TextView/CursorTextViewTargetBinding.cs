@@ -23,7 +23,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
                 {
                     target.SetCursorDrawableId(value.ToXmlResourceId());
 
-                    if (target is EditText editText)
+                    if (target is Android.Widget.EditText editText)
                     {
                         // After the drawable changes, the caret moves to the end of the text; a
                         // plain TextView has no selection to set.

@@ -38,7 +38,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
                 int start = mutable.GetSpanStart(urlSpan);
                 int end = mutable.GetSpanEnd(urlSpan);
                 var flags = mutable.GetSpanFlags(urlSpan);
-                var browserClickableSpan = new BrowserClickableSpan(urlSpan);
+                var browserClickableSpan = new ExternalBrowserClickableSpan(urlSpan.URL);
                 // The new span reuses the original range and flags, so link extent and behaviour
                 // are kept.
                 mutable.SetSpan(browserClickableSpan, start, end, flags);

@@ -78,7 +78,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
             public override void UpdateDrawState(TextPaint ds)
             {
                 ds.Flags = PaintFlags.UnderlineText;
-                ds.Color = global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.ButtonsColor.ToAndroidColor();
+                ds.Color = global::Eltaria.Mobile.Theme.ThemeService.Instance.ButtonsColor.ToAndroidColor();
             }
 
             /// <summary>

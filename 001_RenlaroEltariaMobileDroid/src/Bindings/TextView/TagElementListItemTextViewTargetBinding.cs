@@ -24,7 +24,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
             if (value != null && target != null)
             {
                 target.Visibility = ViewStates.Visible;
-                target.FormatViewText(textSize: 12);
+                target.FormatViewText(size: 12);
 
                 if (value.IsCategory)
                 {

@@ -78,7 +78,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
                 {
                     // V2 leaves the background untouched. It only sets text size 12 and, for
                     // categories, the text colour.
-                    target.FormatViewText(textSize: 12);
+                    target.FormatViewText(size: 12);
 
                     if (value.IsCategory)
                     {

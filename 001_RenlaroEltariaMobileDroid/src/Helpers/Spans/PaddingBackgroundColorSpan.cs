@@ -1,6 +1,7 @@
 using Android.Graphics;
 using Android.Text.Style;
 using Java.Lang;
+using Math = Java.Lang.Math;
 using Object = Java.Lang.Object;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Spans

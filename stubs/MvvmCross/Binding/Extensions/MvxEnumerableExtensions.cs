@@ -18,6 +18,17 @@ namespace MvvmCross.Binding.Extensions
             return -1;
         }
 
+        public static int Count(this IEnumerable items)
+        {
+            if (items is ICollection collection)
+                return collection.Count;
+            var count = 0;
+            var enumerator = items.GetEnumerator();
+            while (enumerator.MoveNext())
+                count++;
+            return count;
+        }
+
         public static object ElementAt(this IEnumerable items, int position)
         {
             if (items is IList list)
