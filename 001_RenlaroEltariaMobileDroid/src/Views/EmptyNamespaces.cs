@@ -11,7 +11,6 @@ namespace Renlaro.Eltaria.Mobile.Droid.ViewHolders.ListItems.Text { }
 namespace Renlaro.Eltaria.Mobile.Droid.Utils { }
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat.Messages { }
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Video { }
-namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Calendar { }
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Bindings { }
 namespace Renlaro.Eltaria.Mobile.Droid.Controls.Dialog { }
 namespace Renlaro.Eltaria.Mobile.Droid.Controls.Audio { }
