@@ -12,7 +12,8 @@ namespace Eltaria.Mobile.Core.Services.Notifications
         public enum ToastLength
         {
             Short,
-            Long
+            Long,
+            Indefinite
         }
 
         public MvxMsgToast(

@@ -174,7 +174,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Preloading
 					// If we can load thr user info, we can directly go to swiping screen !!!
 					bool cachedDataFound = await Task
 						.Run(() => UserContextService.Instance.LoadUserContext(
-							GetRequestReturnMode.CacheThenCloudIfMissing,
+							GetRequestReturnMode.CacheThenAPI,
 							PreferencesService.Instance.LastCompanyId));
 
 					// LoadUserContext runs off the calling thread for the last company used. It
@@ -226,7 +226,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Preloading
 
 					FingerprintAuthenticationResult
 						fingerprintAuthenticationResult =
-							await BiometricsService.Instance.AuthenticateWithFingerprint(callerViewModel: typeof(PreLoadingViewModel));
+							await BiometricsService.Instance.AuthenticateWithFingerprint(null, typeof(PreLoadingViewModel));
 
 					_isShowingFingerprintAuthentication = false;
 					// Stamped after every completed prompt, failed or not, so a failure also
@@ -274,7 +274,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Preloading
 			{
 				// Cancelling opening app because it is disabled
 				ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning,
-					CoreErrorCode.AppIsDisabled,
+					CoreErrorCode.CoreAppInactive,
 					MvxMsgToast.ToastLength.Indefinite);
 
 				AppLogger.Instance.TrackEvent("APP IS INACTIVE", new Dictionary<string, string>()
@@ -299,7 +299,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Preloading
 		{
 			if (null == EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken)
 			{
-				await CoreCleaner.Cleanup();
+				await CoreCleaner.Cleanup(true);
 
 				AppLogger.Instance.TrackEvent("No Token Found", new Dictionary<string, string>
 				{
@@ -326,7 +326,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Preloading
 						{ "AuthenticationId", EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken.AuthenticationId.ToString() },
 					});
 
-					await CoreCleaner.Cleanup();
+					await CoreCleaner.Cleanup(true);
 
 					// Redirect to the login page
 					await NavigationService.Instance.Navigate<AccessHomeViewModel, AccessHomeViewModel.Navigation>(new AccessHomeViewModel.Navigation(navigationParams?.InvitationKey));

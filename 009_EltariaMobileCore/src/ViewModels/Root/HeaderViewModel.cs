@@ -57,7 +57,7 @@ public class HeaderViewModel : MvxViewModel
 
     private Task ShowChangeCompany() => NavigationService.Instance.Navigate<ChangeCompanyViewModel>();
 
-    private Task DoShowUserProfile() => UserProfileService.Instance.ShowUserProfile();
+    private Task DoShowUserProfile() => UserProfileService.Instance.ShowUserProfile(EltariaApp.Instance.CurrentUserProfile?.User?.Id);
 
     private Task DoShowSettings() => NavigationService.Instance.Navigate<SettingsViewModel>();
 

@@ -572,7 +572,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Root
                         // Blocks a second prompt while one is open, since this method is reached
                         // from both ViewAppeared and DoShowMenu.
                         _isShowingFingerprintAuthentication = true;
-                        await BiometricsService.Instance.AskForFingerprintPermission(requestedBy: typeof(RootViewModel));
+                        await BiometricsService.Instance.AskForFingerprintPermission(null, typeof(RootViewModel));
                         _isShowingFingerprintAuthentication = false;
                     }
                 }
@@ -591,7 +591,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Root
 #pragma warning restore AvoidAwaitInAsyncExceptionBlock
                             {
                                 _isShowingFingerprintAuthentication = true;
-                                await BiometricsService.Instance.AuthenticateWithFingerprint(requestedBy: typeof(RootViewModel));
+                                await BiometricsService.Instance.AuthenticateWithFingerprint(null, typeof(RootViewModel));
                                 // The time is recorded after the prompt closes, so the five-minute
                                 // window counts from then. A prompt closed at 10:00 UTC allows the
                                 // next one from 10:05.
@@ -761,7 +761,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Root
                     var post = await PostService.Instance.GetByIdAsync(message.ViewPostInfos.PostId, CancellationToken);
                     if (post != null)
                     {
-                        await PostDetailService.Instance.ShowDetail(PostDetailNavigation.Create(post.ToPostMoblockViewModel(null, typeof(RootViewModel)), new BookmarkViewModel(post)), cancellationToken: CancellationToken);
+                        await PostDetailService.Instance.ShowDetail(PostDetailNavigation.Create(post.ToPostMoblockViewModel(null, typeof(RootViewModel)), new BookmarkViewModel(post)), isBusy => IsBusy = isBusy, false, CancellationToken);
                     }
                 }
             }

@@ -109,8 +109,8 @@ namespace Eltaria.Mobile.Core.ViewModels.User
 						// the method returns before the final Close.
 						EltariaMvxMessenger.Instance.Publish(new MvxSocialNetworksUpdateMessage(this));
 
-						ToastMessagingService.Instance.SendToast(this, ToastMessageType.InformationFromHttpTier,
-							CoreMessageCode.ProviderDisconnected);
+						ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info,
+							CoreMessageCode.CoreUserProfileViewModelConnectionRemoved);
 
 						_navigation.RefreshView();
 						return;
@@ -119,7 +119,7 @@ namespace Eltaria.Mobile.Core.ViewModels.User
 					{
 						// A false result shows an error toast and logs a fixed
 						// ManageRemoveProvider error code.
-						ToastMessagingService.Instance.SendToast(this, ToastMessageType.CoreErrorFromHttpTier,
+						ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error,
                             CoreErrorCode.ManageRemoveProvider);
 						ManageViewModelException(
 							new Exception("ManageRemoveProvider"), 
@@ -136,14 +136,14 @@ namespace Eltaria.Mobile.Core.ViewModels.User
 				{
 					// Exceptions are shown as a toast and logged with the provider and the API
 					// error code.
-					ToastMessagingService.Instance.SendToast(this, ToastMessageType.CoreErrorFromHttpTier,
-						exception.GetApiErrorCode());
+					ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error,
+						EltariaApiErrorCodeHelper.GetApiErrorCode(exception));
 					ManageViewModelException(
 						exception, 
 						new Dictionary<string, string>
 						{
 							{ "Provider", provider.ToString() },
-							{ "Error", exception.GetApiErrorCode().ToString()}
+							{ "Error", EltariaApiErrorCodeHelper.GetApiErrorCode(exception).ToString()}
 						});
 					_navigation.RefreshView();
 				}

@@ -465,7 +465,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Root.Menus
                         GC.Collect();
                     }
 
-                    EltariaMvxMessenger.Instance.Publish(new MvxMsgRefreshData(this, ViewLocation.Home));
+                    EltariaMvxMessenger.Instance.Publish(new MvxMsgRefreshData(this, ViewLocation.Wall));
                     EltariaMvxMessenger.Instance.Publish(new CompanyChangedMessage(this));
 
                     // Sets the flag both here and on the app-wide EltariaApp instance in one
@@ -537,7 +537,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Root.Menus
         {
             if (_wofSummary == null)
             {
-                await UserContextService.Instance.LoadUserContext(GetRequestReturnMode.ReturnOldValueAndGetRefreshOnBackground);    
+                await UserContextService.Instance.LoadUserContext(GetRequestReturnMode.CacheThenAPI);    
             }
             
             if (_wofSummary != null)
@@ -926,12 +926,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Root.Menus
             // A missing competition type falls back to the enum default. Only Rugby and RugbyTeam
             // get the rugby label.
             var competitionType = companyParameters.CompetitionType.GetValueOrDefault();
-            var competitionLabel = competitionType != CompetitionTypeSdo.Rugby && competitionType != CompetitionTypeSdo.RugbyTeam
+            var competitionLabel = competitionType != CompetitionTypeSdo.RugbyChampionship && competitionType != CompetitionTypeSdo.RugbyTournament
                 ? MenuStrings.MenuEntryCompetition
                 : MenuStrings.MenuEntryRugbyCompetition;
 
             engagementGroup.Entries.Add("MenuEntryCompetition", builder.Order(1).Label(competitionLabel).ShouldBeVisible(companyParameters.CompetitionsEnabled).Command(ShowCompetitionCommand).Type(MenuEntryTypeEnum.Competition).Build());
-            engagementGroup.Entries.Add("MenuEntryWallOfFame", builder.Order(2).Label(_wofMenuTitle).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.WallOfFame)).Command(ShowWofBadgesCommand).Type(MenuEntryTypeEnum.WallOfFame).Build());
+            engagementGroup.Entries.Add("MenuEntryWallOfFame", builder.Order(2).Label(_wofMenuTitle).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.MobileFrontWallOfFame)).Command(ShowWofBadgesCommand).Type(MenuEntryTypeEnum.WallOfFame).Build());
             // The leaderboard entry exists only in this grouped iOS menu. The flat Android menu
             // has none.
             engagementGroup.Entries.Add("MenuEntryLeaderboard", builder.Order(3).Label(MenuStrings.MenuEntryLeaderboard).ShouldBeVisible(EltariaApp.Instance.ShowLeaderboard && companyParameters.IsChatEnabled).Command(ShowLeaderboardCommand).Type(MenuEntryTypeEnum.Leaderboard).Build());
@@ -987,12 +987,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Root.Menus
             menuEntries.Add("MenuEntryAdmin", builder.Order(1).Label(MenuStrings.MenuEntryAdmin).ShouldBeVisible(ContextExtensions.ShouldDisplayAdmin(_managedMenuEntries)).Command(ShowAdminDisplayCommand).Type(MenuEntryTypeEnum.Admin).Build());
 
             var competitionType = companyParameters.CompetitionType.GetValueOrDefault();
-            var competitionLabel = competitionType != CompetitionTypeSdo.Rugby && competitionType != CompetitionTypeSdo.RugbyTeam
+            var competitionLabel = competitionType != CompetitionTypeSdo.RugbyChampionship && competitionType != CompetitionTypeSdo.RugbyTournament
                 ? MenuStrings.MenuEntryCompetition
                 : MenuStrings.MenuEntryRugbyCompetition;
 
             menuEntries.Add("MenuEntryCompetition", builder.Order(2).Label(competitionLabel).ShouldBeVisible(companyParameters.CompetitionsEnabled).Command(ShowCompetitionCommand).Type(MenuEntryTypeEnum.Competition).Build());
-            menuEntries.Add("MenuEntryWallOfFame", builder.Order(3).Label(_wofMenuTitle).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.WallOfFame)).Command(ShowWofBadgesCommand).Type(MenuEntryTypeEnum.WallOfFame).Build());
+            menuEntries.Add("MenuEntryWallOfFame", builder.Order(3).Label(_wofMenuTitle).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.MobileFrontWallOfFame)).Command(ShowWofBadgesCommand).Type(MenuEntryTypeEnum.WallOfFame).Build());
             menuEntries.Add("MenuEntryChallenges", builder.Order(4).Label(MenuStrings.MenuEntryChallenges).ShouldBeVisible(companyParameters.AreChallengeEnabled).Command(ShowChallengesCommand).Type(MenuEntryTypeEnum.Challenges).Build());
             menuEntries.Add("MenuEntryMembers", builder.Order(5).Label(MenuStrings.MenuEntryMembers).ShouldBeVisible(companyParameters.IsUserDetailPageEnabled).Command(ShowMembersCommand).Type(MenuEntryTypeEnum.Members).Build());
             menuEntries.Add("MenuEntryMyApps", builder.Order(6).Label(MenuStrings.MenuEntryMyApps).ShouldBeVisible(companyParameters.IsMyAppsEnabled).Command(ShowMyAppsCommand).Type(MenuEntryTypeEnum.MyApps).Build());
@@ -1028,15 +1028,15 @@ namespace Eltaria.Mobile.Core.ViewModels.Root.Menus
             var builder = new MenuEntryViewModelBuilder();
 
             var dashboardGroup = new MenuGroupViewModel();
-            dashboardGroup.Entries.Add("MenuEntryDashboard", builder.Order(0).Label(MenuStrings.MenuEntryDashboard).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.Dashboard)).Command(ShowAdminDashboardCommand).Type(MenuEntryTypeEnum.Dashboard).Build());
+            dashboardGroup.Entries.Add("MenuEntryDashboard", builder.Order(0).Label(MenuStrings.MenuEntryDashboard).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.MobileAdminAnalytics)).Command(ShowAdminDashboardCommand).Type(MenuEntryTypeEnum.Dashboard).Build());
 
             var contentGroup = new MenuGroupViewModel();
-            contentGroup.Entries.Add("MenuEntryContentModeration", builder.Order(1).Label(MenuStrings.MenuEntryContentModeration).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.ContentModeration)).Command(ShowAdminContentCommand).Type(MenuEntryTypeEnum.ContentModeration).Build());
-            contentGroup.Entries.Add("MenuEntryAlerts", builder.Order(2).Label(MenuStrings.MenuEntryAlerts).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.Alerts)).Command(ShowAlertsCommand).Type(MenuEntryTypeEnum.Alerts).Build());
+            contentGroup.Entries.Add("MenuEntryContentModeration", builder.Order(1).Label(MenuStrings.MenuEntryContentModeration).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.MobileAdminContent)).Command(ShowAdminContentCommand).Type(MenuEntryTypeEnum.ContentModeration).Build());
+            contentGroup.Entries.Add("MenuEntryAlerts", builder.Order(2).Label(MenuStrings.MenuEntryAlerts).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.MobileAdminAlerts)).Command(ShowAlertsCommand).Type(MenuEntryTypeEnum.Alerts).Build());
 
             var membersGroup = new MenuGroupViewModel();
-            membersGroup.Entries.Add("MenuEntryAdminMembers", builder.Order(3).Label(MenuStrings.MenuEntryAdminMembers).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.Members)).Command(ShowAdminMembersCommand).Type(MenuEntryTypeEnum.AdminMembers).Build());
-            membersGroup.Entries.Add("MenuEntryAdminInvitations", builder.Order(4).Label(MenuStrings.MenuEntryAdminInvitations).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.Invitations)).Command(ShowAdminInvitationsCommand).Type(MenuEntryTypeEnum.AdminInvitations).Build());
+            membersGroup.Entries.Add("MenuEntryAdminMembers", builder.Order(3).Label(MenuStrings.MenuEntryAdminMembers).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.MobileAdminUsers)).Command(ShowAdminMembersCommand).Type(MenuEntryTypeEnum.AdminMembers).Build());
+            membersGroup.Entries.Add("MenuEntryAdminInvitations", builder.Order(4).Label(MenuStrings.MenuEntryAdminInvitations).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.MobileAdminInvitation)).Command(ShowAdminInvitationsCommand).Type(MenuEntryTypeEnum.AdminInvitations).Build());
 
             var hideAdminGroup = new MenuGroupViewModel();
             hideAdminGroup.Entries.Add("MenuEntryHideAdmin", builder.Order(5).Label(MenuStrings.MenuEntryHideAdmin).ShouldBeVisible(true).Command(HideAdminDisplayCommand).Type(MenuEntryTypeEnum.HideAdmin).Build());
@@ -1064,11 +1064,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Root.Menus
             IDictionary<string, MenuEntryViewModel> adminMenuEntries = new Dictionary<string, MenuEntryViewModel>();
             var builder = new MenuEntryViewModelBuilder();
 
-            adminMenuEntries.Add("MenuEntryDashboard", builder.Order(1).Label(MenuStrings.MenuEntryDashboard).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.Dashboard)).Command(ShowAdminDashboardCommand).Type(MenuEntryTypeEnum.Dashboard).Build());
-            adminMenuEntries.Add("MenuEntryContentModeration", builder.Order(2).Label(MenuStrings.MenuEntryContentModeration).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.ContentModeration)).Command(ShowAdminContentCommand).Type(MenuEntryTypeEnum.ContentModeration).Build());
-            adminMenuEntries.Add("MenuEntryAdminMembers", builder.Order(3).Label(MenuStrings.MenuEntryAdminMembers).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.Members)).Command(ShowAdminMembersCommand).Type(MenuEntryTypeEnum.AdminMembers).Build());
-            adminMenuEntries.Add("MenuEntryAdminInvitations", builder.Order(4).Label(MenuStrings.MenuEntryAdminInvitations).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.Invitations)).Command(ShowAdminInvitationsCommand).Type(MenuEntryTypeEnum.AdminInvitations).Build());
-            adminMenuEntries.Add("MenuEntryAlerts", builder.Order(5).Label(MenuStrings.MenuEntryAlerts).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.Alerts)).Command(ShowAlertsCommand).Type(MenuEntryTypeEnum.Alerts).Build());
+            adminMenuEntries.Add("MenuEntryDashboard", builder.Order(1).Label(MenuStrings.MenuEntryDashboard).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.MobileAdminAnalytics)).Command(ShowAdminDashboardCommand).Type(MenuEntryTypeEnum.Dashboard).Build());
+            adminMenuEntries.Add("MenuEntryContentModeration", builder.Order(2).Label(MenuStrings.MenuEntryContentModeration).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.MobileAdminContent)).Command(ShowAdminContentCommand).Type(MenuEntryTypeEnum.ContentModeration).Build());
+            adminMenuEntries.Add("MenuEntryAdminMembers", builder.Order(3).Label(MenuStrings.MenuEntryAdminMembers).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.MobileAdminUsers)).Command(ShowAdminMembersCommand).Type(MenuEntryTypeEnum.AdminMembers).Build());
+            adminMenuEntries.Add("MenuEntryAdminInvitations", builder.Order(4).Label(MenuStrings.MenuEntryAdminInvitations).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.MobileAdminInvitation)).Command(ShowAdminInvitationsCommand).Type(MenuEntryTypeEnum.AdminInvitations).Build());
+            adminMenuEntries.Add("MenuEntryAlerts", builder.Order(5).Label(MenuStrings.MenuEntryAlerts).ShouldBeVisible(ContextExtensions.IsEnabled(_managedMenuEntries, MobileMenuIdSdo.MobileAdminAlerts)).Command(ShowAlertsCommand).Type(MenuEntryTypeEnum.Alerts).Build());
             adminMenuEntries.Add("MenuEntryHideAdmin", builder.Order(6).Label(MenuStrings.MenuEntryHideAdmin).ShouldBeVisible(true).Command(HideAdminDisplayCommand).Type(MenuEntryTypeEnum.HideAdmin).Build());
 
             AdminMenuEntries = adminMenuEntries;
@@ -1329,7 +1329,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Root.Menus
                     if (challenge.EndDateUtc <= DateTime.UtcNow)
                     {
                         await ChallengesHelper.RemoveChallenge(challenge, _upcomingChallengesResponse, _currentChallengesResponse);
-                        challenge.State = DataObject.Challenges.ChallengeStateSdo.Ended;
+                        challenge.State = DataObject.Challenges.ChallengeStateSdo.Completed;
                     }
                     else
                     {
@@ -1345,7 +1345,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Root.Menus
                     if (challenge.StartDateUtc <= DateTime.UtcNow)
                     {
                         await ChallengesHelper.RemoveChallenge(challenge, _upcomingChallengesResponse, _currentChallengesResponse);
-                        challenge.State = DataObject.Challenges.ChallengeStateSdo.Current;
+                        challenge.State = DataObject.Challenges.ChallengeStateSdo.InProgress;
                         await ChallengesHelper.AddNewChallenge(challenge, _upcomingChallengesResponse, _currentChallengesResponse);
                     }
                     
