@@ -23,6 +23,21 @@ namespace Eltaria.Mobile.Common.Extensions
         }
 
         /// <summary>
+        /// A date as a chat list shows it, in local time: the time for today, the yesterday label
+        /// for the day before, else the short date.
+        /// </summary>
+        public static string ChatTimeAgo(this DateTime date)
+        {
+            var local = date.Kind == DateTimeKind.Utc ? date.ToLocalTime() : date;
+            if (local.Date == DateTime.Today)
+            {
+                return local.ToString("t");
+            }
+
+            return local.Date == DateTime.Today.AddDays(-1) ? ChatStrings.TxtYesterdayLabel : local.ToString("d");
+        }
+
+        /// <summary>
         /// How long ago a local date was, e.g. 3 hours earlier reads "3 hours ago" in the current
         /// culture; a later date reads as "in ...".
         /// </summary>

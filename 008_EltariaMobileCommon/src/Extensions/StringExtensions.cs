@@ -108,6 +108,14 @@ namespace Eltaria.Mobile.Common.Extensions
         }
 
         /// <summary>
+        /// Null or empty, as a token that marks the end of a list.
+        /// </summary>
+        public static bool IsEmpty(this string value)
+        {
+            return string.IsNullOrEmpty(value);
+        }
+
+        /// <summary>
         /// The value without any white space, so an address typed with spaces still reads as one.
         /// </summary>
         public static string RemoveSpaces(this string value)

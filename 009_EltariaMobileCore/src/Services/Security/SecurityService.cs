@@ -89,7 +89,7 @@ namespace Eltaria.Mobile.Core.Services.Security
        
        
 
-        public Task<CheckIntegrityResult> RequestIntegrityCheck(bool forceRecheck)
+        public Task<CheckIntegrityResult> RequestIntegrityCheck(bool forceRecheck = false)
         {
             return Task.Run(() => CanContinueOnCheckIntegrityAsync(forceRecheck));
         }

@@ -11,7 +11,7 @@ public static class MvxViewModelExtensions
     /// For view models, this overload is chosen over the MvxNotifyPropertyChanged one because its
     /// receiver type is more derived.
     /// </summary>
-    public static void IsBottomNavigationVisible(this MvxViewModel vmBase, bool isBottomNavigationVisible,
+    public static void IsBottomNavigationVisible(this MvxViewModel vmBase, bool isBottomNavigationVisible = true,
         [CallerMemberName] string caller = "")
     {
         EltariaMvxMessenger.Instance.Publish(

@@ -365,11 +365,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
                 {
                     // Refresh always uses API mode. This passes the guard in GetHomePage and
                     // delivers every non-null API result.
-                    getChannelTask = GetHomePage(GetRequestReturnMode.Api);
+                    getChannelTask = GetHomePage(GetRequestReturnMode.ApiOnly);
                 }
                 else
                 {
-                    getChannelTask = GetChannel(channelId, channelType, GetRequestReturnMode.Api);
+                    getChannelTask = GetChannel(channelId, channelType, GetRequestReturnMode.ApiOnly);
                 }
                 
                 // GetHomePage and GetChannel return once they have subscribed, not when data
@@ -553,7 +553,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
                     Moblocks.Safe().Clear();
                     SetCurrentChannel(channel);
                     IsChangingChannel = true;
-                    await GetChannel(channel.Id, channel.GetPostListType(), GetRequestReturnMode.CacheAndApi);
+                    await GetChannel(channel.Id, channel.GetPostListType(), GetRequestReturnMode.Both);
                     IsChangingChannel = false;
                 }
             }
@@ -572,7 +572,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
                 MoBlocksLoaded = false;
                 
                 SetCurrentChannel(myBookmarksChannel);
-                await GetChannel(myBookmarksChannel.Id, myBookmarksChannel.GetPostListType(), GetRequestReturnMode.CacheAndApi);
+                await GetChannel(myBookmarksChannel.Id, myBookmarksChannel.GetPostListType(), GetRequestReturnMode.Both);
 
                 // GetChannel returns once subscribed, so this may be set before the posts arrive.
                 MoBlocksLoaded = true;
@@ -967,13 +967,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
             SecurityService.Instance.ResetSecurityCheck();
 
             var integrityCheckResult = await SecurityService.Instance.RequestIntegrityCheck();
-            if (!integrityCheckResult.IsDeviceSafe && integrityCheckResult.IntegrityPolicyMode != AppIntegrityPolicyMode.MonitorOnly)
+            if (!integrityCheckResult.IsDeviceSafe && integrityCheckResult.IntegrityPolicyMode != AppIntegrityPolicyMode.Silent)
             {
                 await SecurityService.Instance.ManageSecurityDialog(integrityCheckResult.IntegrityPolicyMode, integrityCheckResult.SecurityCheckResult);
             }
 
             // Fetched from the API. A null result keeps the previous context.
-            CreateContentInfosSdo createContent = await UserService.Instance.GetCreateContentInfos(CancellationToken, GetRequestReturnMode.Api);
+            CreateContentInfosSdo createContent = await UserService.Instance.GetCreateContentInfos(CancellationToken, GetRequestReturnMode.ApiOnly);
             if (createContent != null)
             {
                 ContentCreationContext = createContent;
@@ -1084,11 +1084,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
                 {
                     var haveAction =
                         post.Post.WallAvailableActions.FirstOrDefault(a =>
-                            a.State == SocialButtonStateSdo.Selected);
+                            a.State == SocialButtonStateSdo.ON);
 
                     foreach (var socialPostButton in post.Post.WallAvailableActions)
                     {
-                        socialPostButton.State = SocialButtonStateSdo.Normal;
+                        socialPostButton.State = SocialButtonStateSdo.OFF;
                     }
 
                     if (haveAction != null)
@@ -1098,7 +1098,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
                         // Requires a button whose ReactionType equals ReactionString. A missing
                         // one throws, and LikeDone reports the exception.
                         post.Post.WallAvailableActions.FirstOrDefault(a => a.ReactionType == message.ReactionString).State =
-                            SocialButtonStateSdo.Selected;
+                            SocialButtonStateSdo.ON;
                     }
                     else
                     {
@@ -1121,18 +1121,18 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
                 {
                     var haveAction =
                         post.Post.WallAvailableActions.FirstOrDefault(a =>
-                            a.State == SocialButtonStateSdo.Selected);
+                            a.State == SocialButtonStateSdo.ON);
 
                     // We have an action and it's not the same button as the one clicked
                     if (haveAction != null && haveAction.ReactionType != message.ReactionString)
                     {
                         foreach (var socialPostButton in post.Post.WallAvailableActions)
                         {
-                            socialPostButton.State = SocialButtonStateSdo.Normal;
+                            socialPostButton.State = SocialButtonStateSdo.OFF;
                         }
 
                         post.Post.WallAvailableActions.FirstOrDefault(a => a.ReactionType == message.ReactionString).State =
-                            SocialButtonStateSdo.Selected;
+                            SocialButtonStateSdo.ON;
                     }
                 }
             }
@@ -1254,7 +1254,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
                     MoBlocksLoaded = false;
                     Moblocks.Safe().Clear();
                     SetCurrentChannel(channel);
-                    await GetChannel(channel.Id, channel.GetPostListType(), GetRequestReturnMode.CacheAndApi);
+                    await GetChannel(channel.Id, channel.GetPostListType(), GetRequestReturnMode.Both);
 
                 }
             }
@@ -1320,9 +1320,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
             if (item != null)
             {
                 // NOTE : ne géré qu'un seul state par job
-                if (message.State == WorkerVideoShareStateSdo.Cancel ||
-                    message.State == WorkerVideoShareStateSdo.Completed ||
-                    message.State == WorkerVideoShareStateSdo.Failure)
+                if (message.State == WorkerVideoShareStateSdo.Canceled ||
+                    message.State == WorkerVideoShareStateSdo.Shared ||
+                    message.State == WorkerVideoShareStateSdo.Error)
                 {
                     // Cancel, Completed and Failure end a job, so its item is removed.
                     ShareWorkerItems.Remove(item);
@@ -1338,7 +1338,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
                     item.State = message.State;
                 }
             }
-            else if (message.State != WorkerVideoShareStateSdo.Failure && message.State != WorkerVideoShareStateSdo.Completed && message.State != WorkerVideoShareStateSdo.Cancel)
+            else if (message.State != WorkerVideoShareStateSdo.Error && message.State != WorkerVideoShareStateSdo.Shared && message.State != WorkerVideoShareStateSdo.Canceled)
             {
                 // Permet de ne pas afficher deux fois les jobs pour le coup du refresh et au restart du worker
                 var newItem = new ShareWorkerItemViewModel
@@ -1494,12 +1494,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
                 IsBusy = true;
                 MoBlocksLoaded = false;
                 // The home page loads from cache and API before the integrity check runs.
-                await GetHomePage(GetRequestReturnMode.CacheAndApi);
+                await GetHomePage(GetRequestReturnMode.Both);
                 var integrityCheckResult = await SecurityService.Instance.RequestIntegrityCheck();
 
                 // The resilience queue is initialized and flushed only when the device passes or
                 // the policy is monitor-only.
-                if (!integrityCheckResult.IsDeviceSafe && integrityCheckResult.IntegrityPolicyMode != AppIntegrityPolicyMode.MonitorOnly)
+                if (!integrityCheckResult.IsDeviceSafe && integrityCheckResult.IntegrityPolicyMode != AppIntegrityPolicyMode.Silent)
                 {
                     await SecurityService.Instance.ManageSecurityDialog(integrityCheckResult.IntegrityPolicyMode, integrityCheckResult.SecurityCheckResult);
                 }
@@ -1586,12 +1586,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
         /// </summary>
         /// <returns>The home page.</returns>
         /// <param name="returnMode">Return mode.</param>
-        private async Task GetHomePage(GetRequestReturnMode returnMode = GetRequestReturnMode.CacheAndApi)
+        private async Task GetHomePage(GetRequestReturnMode returnMode = GetRequestReturnMode.Both)
         {
             var newRequest = new LoadPostRequest(1, true);
             // Once a request exists, only an API-mode call reloads the home page. Cache calls
             // after the first load return without fetching.
-            if (CurrentRequest != null && returnMode != GetRequestReturnMode.Api)
+            if (CurrentRequest != null && returnMode != GetRequestReturnMode.ApiOnly)
             {
                 return;
             }
@@ -1631,7 +1631,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
                     return false;
                 
                 // Outside cache-and-API mode, every non-null API result is delivered.
-                if (returnMode != GetRequestReturnMode.CacheAndApi)
+                if (returnMode != GetRequestReturnMode.Both)
                 {
                     return true;
                 }
@@ -1744,7 +1744,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
                 // An explicit API request or the bookmarks channel replaces the list at once. Any
                 // other cache-and-API result is only announced through NewPostAvailableMessage,
                 // and the list is left unchanged here.
-                if (returnMode == GetRequestReturnMode.Api || channel.IsMyBookmarksChannel)
+                if (returnMode == GetRequestReturnMode.ApiOnly || channel.IsMyBookmarksChannel)
                 {
                     await HandleMoblockResultFromCache(resultFromApi, sourceRequest);
                     
@@ -1873,7 +1873,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
         /// <param name="channelId">Channel identifier.</param>
         /// <param name="channelType">Channel type.</param>
         /// <param name="returnMode">The data sources the request is allowed to fetch datas from (Cache / API)</param>
-        private async Task GetChannel(Guid channelId, ChannelType channelType, GetRequestReturnMode returnMode = GetRequestReturnMode.CacheAndApi)
+        private async Task GetChannel(Guid channelId, ChannelType channelType, GetRequestReturnMode returnMode = GetRequestReturnMode.Both)
         {
             try
             {

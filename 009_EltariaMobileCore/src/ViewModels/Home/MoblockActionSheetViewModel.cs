@@ -233,7 +233,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
                 // being the creator or an admin.
                 if (_nav.Post?.State?.IsUgcListArchive() == true)
                 {
-                    var bottomOffeature = await ApplicationContextService.Instance.GetCompanyPrivacyBoolSetting(PrivacySettingNameSdo.ShowArchive);
+                    var bottomOffeature = await ApplicationContextService.Instance.GetCompanyPrivacyBoolSetting(PrivacySettingNameSdo.IsUserPostArchivingEnabled);
 
                     if (bottomOffeature && _nav.ParentVm is PostDetailV2ViewModel)
                     {
@@ -307,12 +307,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
             // away.
             var navigation = PostDetailNavigation.Create(_nav.Post.ToPostMoblockViewModel(_nav.CurrentChannelId, typeof(MoblockActionSheetViewModel)),
                 new BookmarkViewModel(_nav.Post), null,TrackingService.Instance.ChannelNavigationTracker,
-                autoOpenKeyboard:true);
+                showCommentsOnStart: true);
 
             // Busy state is mirrored through the callback, and the service's own loader is turned
             // off.
-            var task = PostDetailService.Instance.ShowDetail(navigation, isBusy => IsBusy = isBusy, displayLoader: false,
-                cancellationToken:CancellationToken);
+            var task = PostDetailService.Instance.ShowDetail(navigation, isBusy => IsBusy = isBusy, false,
+                CancellationToken);
 
             return task;
         }
@@ -347,7 +347,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
                 if (_nav.Post is null || !_nav.Post.PostSocCreatorId.HasValue) return;
                 
                 // A false result leaves the sheet open.
-                bool result = await ReportContentService.Instance.TryBlockUser(CancellationToken, _nav.Post.PostSocCreatorId.Value, UserName);
+                bool result = await ReportContentService.Instance.TryBlockUser(CancellationToken, _nav.Post.PostSocCreatorId.Value, UserName, false);
 
                 
                 // Android doesnt close properly the bottom sheet

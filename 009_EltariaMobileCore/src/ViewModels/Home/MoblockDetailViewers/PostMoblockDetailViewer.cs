@@ -40,7 +40,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Home.MoblockDetailViewers
                 var hideFeedbackAction = await MandatoryService.Instance.IsPostMandatory(postMoblockViewModel.Post.Id, ct);
                 
                 var myContentNavigationResult = await PostDetailService.Instance.ShowDetail(
-                    PostDetailNavigation.Create(postMoblockViewModel, postMoblockViewModel.BookmarkInfos, null, null, null, hideFeedbackAction: hideFeedbackAction), _ => { }, false, ct);
+                    PostDetailNavigation.Create(postMoblockViewModel, postMoblockViewModel.BookmarkInfos, null, null, null, isMandatory: hideFeedbackAction), _ => { }, false, ct);
 
                 // True only when the post was archived from the detail. A null navigation result
                 // counts as false.

@@ -10,6 +10,7 @@ using Eltaria.DataObject.Post;
 using Eltaria.DataObject.Post.Detail;
 using Eltaria.DataObject.Post.ParentPost;
 using Eltaria.DataObject.Post.PostSoc;
+using Eltaria.DataObject.Post.Questionnaire;
 using Eltaria.DataObject.SocialNetwork;
 using Eltaria.DataObject.WebAPI.ApiResponses.Post;
 using Eltaria.Mobile.Common;
@@ -632,6 +633,108 @@ namespace Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels
             // This is reached only on the successful pinned path, so a pinned block built from the
             // wrong moblock type never reports itself as the home page.
             IsHomePage = true;
+        }
+
+
+        /// <summary>
+        /// Fills every post-dependent property from the post, so a block can be refreshed in place
+        /// with a newer copy of its post. The channel and the origin screen are kept for its
+        /// commands.
+        /// </summary>
+        public void Init(EltariaPostSdo post, Guid? channelId, Type viewModelFromType)
+        {
+            ChannelId = channelId;
+            ViewModelFromType = viewModelFromType;
+            Post = post;
+            if (post == null)
+            {
+                return;
+            }
+
+            Header = post.Header;
+            Text = post.Text;
+            Description = post.Description;
+            ShouldDisplayDescription = !string.IsNullOrWhiteSpace(post.Description);
+            Date = post.PublicationDate.TimeAgoUtc();
+            IsPinned = post.IsPinned || post.IsPocPinned;
+            ShouldDisplayOfficialIcon = post.IsOfficial;
+            ShouldDisplayAuthor = !string.IsNullOrWhiteSpace(post.SocialAccountDisplayName ?? post.PostSocAuthor);
+            HasCampaign = post.Campaign != null;
+
+            // An unknown or missing network name counts as an Eltaria post.
+            SocialNetwork = Enum.TryParse(post.SocialNetworkType, true, out SocialNetworkNameSdo network) ? network : SocialNetworkNameSdo.none;
+            PostNetworkName = post.Header?.HeaderNetwork ?? post.SiteName;
+            LinkDomain = Uri.TryCreate(post.SubmittedUrl ?? post.PostUrl, UriKind.Absolute, out var link) ? link.Host : null;
+
+            ResharePostInfos = post.ParentPost;
+            IsReshare = post.ParentPost != null;
+
+            ImageUrl = post.ContentImageUrl;
+            IsImageVisible = !string.IsNullOrEmpty(post.ContentImageUrl);
+            IsImageZoomable = IsImageVisible && !post.IsVideo;
+            Medias = post.MediaList.Safe().ToMediaListViewModel(post.EmbedMediaPlayers, post.ContentImageUrl, MediaSize.Wall);
+            ShouldDisplayMediaCount = Medias.RemainingCount > 0;
+            ShouldDisplayMediaIcon = post.IsVideo || post.IsMedia;
+            IsPdfNativeIncluded = post.CanPreviewPdf;
+
+            HasCommentsOrLikes = post.CommentNumber > 0 || post.LikeNumber > 0;
+            HasBeenRead = post.WallAvailableActions.Safe().Any(it => it.IsRead()) && Services.Preferences.PreferencesService.Instance.WallReadStateEnabled;
+            ShowActions = post.HasSocialAction || post.IsLikeable || post.CanHaveComments;
+
+            // Categories come first; the count tells how many more categories and channels the
+            // post is in beyond the one shown.
+            var categories = post.CategoryList.Safe().ToList();
+            var channelsCount = post.Channels?.Count ?? 0;
+            FirstCategoryOrChannel = categories.Any() ? new TagElementViewModel(categories.First()) : null;
+            var othersCount = categories.Count + channelsCount - (FirstCategoryOrChannel != null ? 1 : 0);
+            HasCategoriesOrMultipleChannels = categories.Any() || channelsCount > 1;
+            ShouldShowMoreCategoriesOrChannels = othersCount > 0;
+            ChannelsAndCategoriesNumberLabel = othersCount > 0 ? $"+{othersCount}" : string.Empty;
+
+            IsLive = post.LiveInfos != null;
+            LiveInfos = IsLive ? new LivePostViewModel(post) : null;
+            LiveLabel = LiveInfos?.Label;
+            MatchInfos = post.MatchInfos != null ? new MatchPostViewModel(post) : null;
+            QuickPoll = post.FlashPollInfos != null ? new FlashPollPostViewModel(post) : null;
+
+            InitQuestionnaire(post);
+
+            IsNativePodcast = post.AudioFiles.Safe().Any();
+            ShouldDisplayPodcastBtn = IsNativePodcast;
+            AudioState = PodcastStateEnum.AwaitingPlay;
+            AudioStateBtnText = PostStrings.TxtPlayPodcastBtnLabel;
+
+            BookmarkInfos = new BookmarkViewModel(post);
+            BookmarkedPostActionsViewModel = new BookmarkedPostActionsViewModel(post);
+            SocialActionButtonsViewModel = new SocialActionButtonsViewModel(this, viewModelFromType, channelId, this);
+        }
+
+        /// <summary>
+        /// Poll and quiz labels: the title, the points to win (shown only when the company shows
+        /// points and there are some), the participants and the countdown to the end.
+        /// </summary>
+        private void InitQuestionnaire(EltariaPostSdo post)
+        {
+            EltariaPostQuestionnaireSdo questionnaire = (EltariaPostQuestionnaireSdo)post.PollInfos ?? post.QuizzInfos;
+            var points = post.PollInfos?.NbPointsPoll ?? post.QuizzInfos?.NbPointsQuizz ?? 0;
+            var bonuslyPoints = post.PollInfos?.BonuslyPointsPoll ?? post.QuizzInfos?.BonuslyPointsQuizz ?? 0;
+            var participants = post.PollInfos?.NbParticipants ?? post.QuizzInfos?.NbParticipants ?? 0;
+            var pointsLabel = $"{points} {EmbeddedResources.Polls.TxtPoints}";
+
+            PollLabel = post.PollInfos != null ? EmbeddedResources.Polls.TxtPollTitle : null;
+            PollPointsLabel = post.PollInfos != null ? pointsLabel : null;
+            PollLabelWithPoints = post.PollInfos != null ? $"{PollLabel} - {pointsLabel}" : null;
+            QuizzLabel = post.QuizzInfos != null ? QuizzStrings.TxtQuizzTitle : null;
+            QuizzPointsLabel = post.QuizzInfos != null ? pointsLabel : null;
+            QuizzLabelWithPoints = post.QuizzInfos != null ? $"{QuizzLabel} - {pointsLabel}" : null;
+
+            ShouldDisplayPoints = points > 0 && EltariaApp.Instance.ShowPoints;
+            ShouldDisplayBonuslyPoints = bonuslyPoints > 0;
+            BonuslyPointsLabel = bonuslyPoints > 0 ? bonuslyPoints.ToString() : null;
+            ShouldDisplayParticipants = participants > 0;
+            ParticipantsLabel = participants > 0 ? participants.ToString() : null;
+            ShouldDisplayButton = questionnaire != null && !questionnaire.IsUserFinished;
+            CountdownViewModel = questionnaire != null ? new CountdownViewModel(questionnaire) : null;
         }
 
         #endregion Constructors
