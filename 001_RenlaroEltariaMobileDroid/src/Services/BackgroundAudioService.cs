@@ -98,7 +98,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Services
         {
             SetState(state);
             // The track's image is loaded off the calling thread (GetMediaMetadata blocks).
-            var metadata = await Task.Run(GlobalPlayer.GetMediaMetadata);
+            var metadata = await Task.Run(() => GlobalPlayer.GetMediaMetadata());
             _mediaSession.SetMetadata(metadata);
             _notificationReceiver.UpdateNotification(metadata, _mediaSession.Controller.PlaybackState, _mediaSession.SessionToken);
         }
