@@ -108,6 +108,20 @@ namespace Eltaria.Mobile.Common.Extensions
         }
 
         /// <summary>
+        /// Text longer than maxLength is cut to maxLength characters, followed by "..." when
+        /// withEllipsis is true.
+        /// </summary>
+        public static string Truncate(this string value, int maxLength, bool withEllipsis)
+        {
+            if (value == null || value.Length <= maxLength)
+            {
+                return value;
+            }
+
+            return value.Substring(0, maxLength) + (withEllipsis ? "..." : string.Empty);
+        }
+
+        /// <summary>
         /// Null or empty, as a token that marks the end of a list.
         /// </summary>
         public static bool IsEmpty(this string value)

@@ -13,5 +13,13 @@ namespace Eltaria.Mobile.Common.Models.ApiExtended
             Title = Title,
             Content = Content
         };
+
+        /// <summary>
+        /// The colours a campaign notification is shown in, taken from its metadata when it is
+        /// read, else the theme's.
+        /// </summary>
+        public string CampaignBackgroundColor { get; set; }
+
+        public string CampaignTextColor { get; set; }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using Eltaria.Mobile.Core.Messenging;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
 using Eltaria.Mobile.EmbeddedResources;
 
 namespace Eltaria.Mobile.Core.ViewModels.SubViewModels
@@ -25,8 +26,8 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels
 
         #region Public Property
 
-        public string CancelButtonLabel => $"{Share.DatePickerCancelButtonLabel}";
-        public string ConfirmButtonLabel => $"{Share.DatePickerConfirmButtonLabel}";
+        public string CancelButtonLabel => $"{EmbeddedResources.Share.DatePickerCancelButtonLabel}";
+        public string ConfirmButtonLabel => $"{EmbeddedResources.Share.DatePickerConfirmButtonLabel}";
 
         public DateTime Date
         {

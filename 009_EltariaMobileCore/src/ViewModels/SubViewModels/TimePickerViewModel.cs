@@ -2,6 +2,7 @@ using System;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using Eltaria.Mobile.Core.Messenging;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
 using Eltaria.Mobile.EmbeddedResources;
 
 namespace Eltaria.Mobile.Core.ViewModels.SubViewModels
@@ -26,8 +27,8 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels
         /// <summary>
         /// Reuses the date picker's button texts, so both dialogs show the same labels.
         /// </summary>
-        public string CancelButtonLabel => $"{Share.DatePickerCancelButtonLabel}";
-        public string ConfirmButtonLabel => $"{Share.DatePickerConfirmButtonLabel}";
+        public string CancelButtonLabel => $"{EmbeddedResources.Share.DatePickerCancelButtonLabel}";
+        public string ConfirmButtonLabel => $"{EmbeddedResources.Share.DatePickerConfirmButtonLabel}";
 
         public TimeSpan Time
         {

@@ -10,6 +10,7 @@ namespace Eltaria.DataObject.SocialNetwork
         public string SocialNetworkName { get; set; }
         public bool IsConnected { get; set; }
         public string UserLogin { get; set; }
+        public string PictureUrl { get; set; }
 
         /// <summary>
         /// The network parsed from its name, case ignored; an unknown name gives none.

@@ -7,6 +7,7 @@ using Eltaria.DataObject.Chat;
 using Eltaria.DataObject.Push;
 using Eltaria.DataObject.WebAPI.ApiRequests.Chat;
 using Eltaria.Mobile.Common;
+using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.Extensions;
 using Eltaria.Mobile.Core.Services.Chat;

@@ -1,6 +1,6 @@
 using MvvmCross.Commands;
 using Eltaria.Mobile.Core.Services.Navigation;
-using Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
+using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 using Eltaria.Mobile.Core.ViewModels.Base;
 using Eltaria.Mobile.EmbeddedResources;
 using System;
@@ -37,8 +37,8 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers
 
         public IMvxAsyncCommand CancelCommand => new MvxAsyncCommand(DoCancel);
 
-        public string CancelButtonLabel => Share.DatePickerCancelButtonLabel;
-        public string ConfirmButtonLabel => Share.DatePickerConfirmButtonLabel;
+        public string CancelButtonLabel => EmbeddedResources.Share.DatePickerCancelButtonLabel;
+        public string ConfirmButtonLabel => EmbeddedResources.Share.DatePickerConfirmButtonLabel;
         public DateTime Date
         {
             get => _date;

@@ -1,6 +1,6 @@
 using MvvmCross.Commands;
 using Eltaria.Mobile.Core.Services.Navigation;
-using Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
+using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 using Eltaria.Mobile.Core.ViewModels.Base;
 using Eltaria.Mobile.EmbeddedResources;
 using System;
@@ -38,8 +38,8 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers
         /// <summary>
         /// Reuses the date picker's button labels.
         /// </summary>
-        public string CancelButtonLabel => Share.DatePickerCancelButtonLabel;
-        public string ConfirmButtonLabel => Share.DatePickerConfirmButtonLabel;
+        public string CancelButtonLabel => EmbeddedResources.Share.DatePickerCancelButtonLabel;
+        public string ConfirmButtonLabel => EmbeddedResources.Share.DatePickerConfirmButtonLabel;
         public TimeSpan Time
         {
             get => _time;

@@ -27,9 +27,9 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers
 
         public IMvxCommand ConfirmCommand => new MvxCommand(DoConfirm);
 
-        public string CancelButtonLabel => Share.DatePickerCancelButtonLabel;
+        public string CancelButtonLabel => EmbeddedResources.Share.DatePickerCancelButtonLabel;
 
-        public string ConfirmButtonLabel => Share.DatePickerConfirmButtonLabel;
+        public string ConfirmButtonLabel => EmbeddedResources.Share.DatePickerConfirmButtonLabel;
 
         public YammerGroup Group
         {

@@ -126,7 +126,7 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Settings
         public SettingFingerprintItemViewModel()
             : base(SettingItemType.FingerprintSetting)
         {
-            Label = Biometrics.TxtFingerprintSettingLabel;
+            Label = EmbeddedResources.Biometrics.TxtFingerprintSettingLabel;
             // The initial state comes from the stored biometrics preference.
             IsAllowed = PreferencesService.Instance.EnableBiometrics;
         }

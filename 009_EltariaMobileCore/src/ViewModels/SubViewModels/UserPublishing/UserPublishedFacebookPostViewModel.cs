@@ -35,6 +35,7 @@ using Eltaria.Mobile.Core.Services.SocialNetworks;
 using Eltaria.Mobile.Core.Services.User;
 using Eltaria.Mobile.Core.Services.Users;
 using Eltaria.Mobile.Utils.Extensions;
+using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Search.Models.Requests.ExternalSearch;
 using Eltaria.Search.Models.Requests.TagSearchEngine;
 

@@ -70,7 +70,7 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Wall
         {
             // Only posts whose state is Bookmarked or unset go on. Any other state makes the
             // command do nothing.
-            if (_post.State.HasValue && _post.State.Value != PostSocStateSdo.Bookmarked)
+            if (_post.State.HasValue && _post.State.Value != PostSocStateSdo.bookmark)
             {
                 return;
             }
@@ -103,7 +103,7 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Wall
             {
                 // Its result is not used. Only an exception from it, or from navigation, stops the
                 // flow, and that exception is logged without telling the user.
-                await UgcService.Instance.IsUgcLimitReachedAsync();
+                await UgcService.Instance.IsUgcLimitReachedAsync(CancellationToken.None);
 
                 // The draft is prefilled from the post, with the small image and the resolved
                 // categories and channels.

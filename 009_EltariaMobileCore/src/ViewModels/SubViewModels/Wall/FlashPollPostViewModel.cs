@@ -284,14 +284,14 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Wall
                 {
                     // Exactly one authorised answer uses the singular text. The count fills the
                     // format placeholder, so 3 gives the plural text formatted with 3.
-                    var content = question.NbAuthorizedAnswers != 1 ? Polls.TxtCannotVoteLabelPlural : Polls.TxtCannotVoteLabel;
+                    var content = question.NbAuthorizedAnswers != 1 ? EmbeddedResources.Polls.TxtCannotVoteLabelPlural : EmbeddedResources.Polls.TxtCannotVoteLabel;
                     // When the secondary limit is above the main one, the generic error text is
                     // used instead.
                     if (question.NbAuthorizedAnswersSecondary > question.NbAuthorizedAnswers)
                     {
-                        content = Polls.AnswerQuickPollError;
+                        content = EmbeddedResources.Polls.AnswerQuickPollError;
                     }
-                    ToastMessagingService.Instance.SendToast(this, Common.Models.ToastMessaging.ToastMessageType.FAILED, string.Format(content, question.NbAuthorizedAnswers));
+                    ToastMessagingService.Instance.SendToast(this, Common.Models.ToastMessaging.ToastMessageType.Error, string.Format(content, question.NbAuthorizedAnswers));
                     return;
                 }
 
@@ -328,7 +328,7 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Wall
                 var flashPoll = await WebApiHttpClient.Instance.PostAsync<FlashPollPCL>($"/FlashPoll/{_post.Id}", results);
                 if (flashPoll?.FlashPoll?.FlashPollInfos == null)
                 {
-                    ToastMessagingService.Instance.SendToast(this, Common.Models.ToastMessaging.ToastMessageType.FAILED, Polls.AnswerQuickPollError);
+                    ToastMessagingService.Instance.SendToast(this, Common.Models.ToastMessaging.ToastMessageType.Error, EmbeddedResources.Polls.AnswerQuickPollError);
                 }
                 else
                 {

@@ -219,10 +219,10 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Wall
 		{
 			// IsBusy follows the detail service's busy state, and navigation is cancelled with
 			// this view model's token.
-			return PostDetailService.Instance.ShowDetail(PostDetailNavigation.Create(PostMoblock, new BookmarkViewModel(PostMoblock.Post), null, TrackingService.Instance.ChannelNavigationTracker), businessTracker: false, showComments: true, isBusyChanged: (isBusy) =>
+			return PostDetailService.Instance.ShowDetail(PostDetailNavigation.Create(PostMoblock, new BookmarkViewModel(PostMoblock.Post), null, TrackingService.Instance.ChannelNavigationTracker, showCommentsOnStart: true), trackChannel: false, editable: false, isBusyNotifier: (isBusy) =>
 			{
 				IsBusy = isBusy;
-			}, cancellationToken: CancellationToken);
+			}, ct: CancellationToken);
 		}
 
 		async Task DoLikeUnlike()
@@ -237,7 +237,7 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Wall
 				}
 				else
 				{
-					await Reactions.UpdateReactionCommand.ExecuteAsync(PostAndCommentReactionTypeSdo.ILike);
+					await Reactions.UpdateReactionCommand.ExecuteAsync(PostAndCommentReactionTypeSdo.ThumbsUp);
 				}
 			}
 		}
