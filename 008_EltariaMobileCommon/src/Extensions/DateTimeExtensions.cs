@@ -23,6 +23,14 @@ namespace Eltaria.Mobile.Common.Extensions
         }
 
         /// <summary>
+        /// A date that is set: neither null nor DateTime.MinValue.
+        /// </summary>
+        public static bool IsNotNullOrDefault(this DateTime? date)
+        {
+            return date.HasValue && date.Value != DateTime.MinValue;
+        }
+
+        /// <summary>
         /// A date as a chat list shows it, in local time: the time for today, the yesterday label
         /// for the day before, else the short date.
         /// </summary>

@@ -14,6 +14,10 @@ namespace Eltaria.Mobile.Common.Extensions
         {
             return items ?? Enumerable.Empty<T>().ToList();
         }
+        public static IDictionary<TKey, TValue> Safe<TKey, TValue>(this IDictionary<TKey, TValue> items)
+        {
+            return items ?? new Dictionary<TKey, TValue>();
+        }
         /// <summary>
         /// For plain sequences no list is allocated. An empty enumerable is returned instead.
         /// </summary>

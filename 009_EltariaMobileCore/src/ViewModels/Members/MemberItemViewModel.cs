@@ -408,42 +408,42 @@ namespace Eltaria.Mobile.Core.ViewModels.Members
             // value; a field with no entry in the list is hidden.
             if (fieldSettings != null)
             {
-                ShouldDisplayMail = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.UpfMail)
+                ShouldDisplayMail = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.MailAddress)
                                     && !string.IsNullOrWhiteSpace(Member.Email);
 
                 // A ranking of 0 counts as no ranking and stays hidden even when the field is
                 // enabled.
-                ShouldDisplayRanking = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.UpfRanking)
+                ShouldDisplayRanking = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.Ranking)
                                        && Member.Ranking > 0;
 
                 // Language and registration date need only the settings entry, with no check on
                 // the value.
-                ShouldDisplayLanguage = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.UpfLanguage);
+                ShouldDisplayLanguage = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.Languages);
 
-                ShouldDisplayCountry = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.UpfCountry)
+                ShouldDisplayCountry = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.Country)
                                        && !string.IsNullOrWhiteSpace(Member.Country);
 
-                ShouldDisplayMobile = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.UpfMobile)
+                ShouldDisplayMobile = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.Mobile)
                                       && !string.IsNullOrWhiteSpace(Member.PhoneNumber);
 
-                ShouldDisplayRegistrationDate = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.UpfRegistrationDate);
+                ShouldDisplayRegistrationDate = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.RegistrationDate);
 
-                ShouldDisplayPoints = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.UpfPoint)
+                ShouldDisplayPoints = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.Points)
                                       && Member.Points > 0;
 
-                ShouldDisplayTrees = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.UpfPointContribution)
+                ShouldDisplayTrees = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.Tree)
                                      && Member.Trees > 0;
 
-                ShouldDisplayJob = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.UpfJobTitle)
+                ShouldDisplayJob = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.JobTitle)
                                    && !string.IsNullOrWhiteSpace(Member.JobTitle);
 
-                ShouldDisplayWebsite = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.upfWebsite)
+                ShouldDisplayWebsite = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.WebsiteUrl)
                                        && !string.IsNullOrWhiteSpace(Member.WebsiteUrl);
 
-                ShouldDisplayBirthDate = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.UpfBirthday)
+                ShouldDisplayBirthDate = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.Birthday)
                                          && !string.IsNullOrWhiteSpace(BirthDate);
 
-                ShouldDisplayHiringDate = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.UpfHiringDate)
+                ShouldDisplayHiringDate = fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.HiringDate)
                                           && !string.IsNullOrWhiteSpace(HiringDate);
 
                 // Pronouns ignore the settings and show whenever a value exists, yet this flag is
@@ -453,11 +453,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Members
                 // A setting entry for user groups carries a GrpId matched against each group's
                 // TopId, so only groups named by a setting are listed, in the order of the
                 // settings, not the member's own order.
-                if (fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.UpfUserGroup) && Member.Groups.Safe().Any())
+                if (fieldSettings.Any(f => f.Field == UserProfileFieldsSdo.SegmentationGroups) && Member.Groups.Safe().Any())
                 {
                     var groupTmp = new List<UserGroupForSelectorSdo>();
 
-                    foreach (var groupField in fieldSettings.Where(f => f.Field == UserProfileFieldsSdo.UpfUserGroup))
+                    foreach (var groupField in fieldSettings.Where(f => f.Field == UserProfileFieldsSdo.SegmentationGroups))
                     {
                         // Only the first member group with a matching TopId is taken for each
                         // setting entry.
@@ -512,7 +512,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Members
                 if (result != null)
                 {
                     await NavigationService.Instance.Navigate<ChatMessagesViewModel, ChatMessagesViewModel.Navigation, ChatRoomDetailViewModel.Result>(
-                        new ChatMessagesViewModel.Navigation(result.Room.ConversationType, result.Room.Name, PushGroupKeySdo.Chat,
+                        new ChatMessagesViewModel.Navigation(result.Room.ConversationType, result.Room.Name, PushGroupKeySdo.ChatRoom,
                                                              result.Room.Id, result.Room.MediaShortId,
                                                              result.Room.IsRoomMuted, typeof(MembersHubViewModel), encryptionType: result.Room.EncryptionType,
                                                              otherParticipantId: result.Room.OtherParticipantId));

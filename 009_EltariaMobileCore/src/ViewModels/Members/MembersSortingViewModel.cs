@@ -48,10 +48,10 @@ public class MembersSortingViewModel : BaseViewModel
             case MembersSortValueFieldSdo.LastActivity:
                 SortName = descending ? MembersStrings.TxtSortByLastActivityDescLabel : MembersStrings.TxtSortByLastActivityAscLabel;
                 break;
-            case MembersSortValueFieldSdo.RegisteredSince:
+            case MembersSortValueFieldSdo.Registration:
                 SortName = descending ? MembersStrings.TxtSortByRegistrationDescLabel : MembersStrings.TxtSortByRegistrationAscLabel;
                 break;
-            case MembersSortValueFieldSdo.Name:
+            case MembersSortValueFieldSdo.User:
                 SortName = descending?  MembersStrings.TxtSortByNameDescLabel : MembersStrings.TxtSortByNameAscLabel;
                 break;
         }

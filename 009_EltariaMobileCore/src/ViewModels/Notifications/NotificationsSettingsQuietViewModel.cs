@@ -344,7 +344,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Notifications
 
                 // A failed save is logged and reported; the screen keeps the user's values even
                 // though the server did not store them.
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, Settings.TxtQuietHoursSaveError);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, EmbeddedResources.Settings.TxtQuietHoursSaveError);
             }
 
             // Reached on success and failure alike, because every exception is caught above.

@@ -120,28 +120,28 @@ namespace Eltaria.Mobile.Core.ViewModels.Notifications
 
             SettingsGroups = new SocObservableCollection<SettingGroupViewModel>();
 
-            List<SettingBaseItemViewModel> settings = new List<SettingBaseItemViewModel>() { new SettingBooleanItemViewModel(PreferencesService.Instance.VibrationEnabled, Settings.TxtVibrationSwitchLabel, ManageVibration) };
+            List<SettingBaseItemViewModel> settings = new List<SettingBaseItemViewModel>() { new SettingBooleanItemViewModel(PreferencesService.Instance.VibrationEnabled, EmbeddedResources.Settings.TxtVibrationSwitchLabel, ManageVibration) };
 
-            string valueDnd = Settings.TxtDeactivated;
+            string valueDnd = EmbeddedResources.Settings.TxtDeactivated;
             // Shown as activated only while DoNotDisturbUntil is still in the future. A missing or
             // past value reads as deactivated.
             if (configuration != null && configuration.DoNotDisturbUntil.HasValue && configuration.DoNotDisturbUntil.Value > DateTime.UtcNow)
             {
-                valueDnd = Settings.TxtActivated;
+                valueDnd = EmbeddedResources.Settings.TxtActivated;
             }
 
             // DoNotDisturb ignores its argument, so -5 only keeps this entry apart from the
             // notification indexes.
-            settings.Add(new SettingSubGroupItemViewModel(Settings.TxtDoNotDisturb, -5, DoNotDisturb, valueDnd));
+            settings.Add(new SettingSubGroupItemViewModel(EmbeddedResources.Settings.TxtDoNotDisturb, -5, DoNotDisturb, valueDnd));
 
-            var group = new SettingGroupViewModel(Settings.TxtGeneralSettingsLabel, settings);
+            var group = new SettingGroupViewModel(EmbeddedResources.Settings.TxtGeneralSettingsLabel, settings);
             SettingsGroups.Add(group);
 
             if (EltariaApp.Instance.CurrentCompanyParameters?.AreQuietHoursEnabled == true && 
                 quietHoursConfig != null && quietHoursConfig.ShouldDisplayMenuEntry())
             {
-                var valueEnabled = Settings.TxtDeactivated;
-                var valueQuietDays = Settings.TxtDeactivated;
+                var valueEnabled = EmbeddedResources.Settings.TxtDeactivated;
+                var valueQuietDays = EmbeddedResources.Settings.TxtDeactivated;
                 if (configuration != null)
                 {
                     // With no configuration, both flags keep their values from the previous load.
@@ -160,23 +160,23 @@ namespace Eltaria.Mobile.Core.ViewModels.Notifications
 
                 if (AreQuietHoursEnabled)
                 {
-                    valueEnabled = Settings.TxtActivated;
+                    valueEnabled = EmbeddedResources.Settings.TxtActivated;
                 }
 
                 if (AreQuietDaysEnabled)
                 {
-                    valueQuietDays = Settings.TxtActivated;
+                    valueQuietDays = EmbeddedResources.Settings.TxtActivated;
                 }
 
                 // Both entries open the same quiet-hours page, and their index arguments are
                 // ignored.
                 var quietness = new List<SettingBaseItemViewModel>
                 {
-                    new SettingSubGroupItemViewModel(Settings.TxtDailyQuietHoursLabel, -10, ShowQuietDaysOrHoursParameter, valueEnabled),
-                    new SettingSubGroupItemViewModel(Settings.TxtQuietDaysLabel, -20, ShowQuietDaysOrHoursParameter, valueQuietDays)
+                    new SettingSubGroupItemViewModel(EmbeddedResources.Settings.TxtDailyQuietHoursLabel, -10, ShowQuietDaysOrHoursParameter, valueEnabled),
+                    new SettingSubGroupItemViewModel(EmbeddedResources.Settings.TxtQuietDaysLabel, -20, ShowQuietDaysOrHoursParameter, valueQuietDays)
                 };
 
-                var quietnessGroup = new SettingGroupViewModel(Settings.TxtQuietness, quietness);
+                var quietnessGroup = new SettingGroupViewModel(EmbeddedResources.Settings.TxtQuietness, quietness);
                 SettingsGroups.Add(quietnessGroup);
             }
 

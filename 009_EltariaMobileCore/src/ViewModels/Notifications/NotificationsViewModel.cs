@@ -108,7 +108,7 @@ public class NotificationsViewModel : BaseViewModel
         IsSelecting = false;
     }
     
-    public async Task LoadNotifications(bool markAsViewed = false, GetRequestReturnMode returnMode = GetRequestReturnMode.FirstCacheThenNetwork)
+    public async Task LoadNotifications(bool markAsViewed = false, GetRequestReturnMode returnMode = GetRequestReturnMode.Both)
     {
         try
         {
@@ -197,7 +197,7 @@ public class NotificationsViewModel : BaseViewModel
                     Guid notificationPostId = new Guid(notif.NotificationClickAction.Metadatas["post_id"]);
                     var post = await PostService.Instance.GetByIdAsync(notificationPostId, CancellationToken);
                     // A missing, deleted or banned post shows a toast instead of the detail.
-                    if (post == null || (post != null && (post.State == Eltaria.DataObject.Post.PostSocStateSdo.Deleted || post.State == Eltaria.DataObject.Post.PostSocStateSdo.Banned))) 
+                    if (post == null || (post != null && (post.State == Eltaria.DataObject.Post.PostSocStateSdo.deleted || post.State == Eltaria.DataObject.Post.PostSocStateSdo.Banned))) 
                     {
                         Services.Notifications.ToastMessagingService.Instance.SendToast(this, Common.Models.ToastMessaging.ToastMessageType.Error, EmbeddedResources.Notifications.TxtPostOfNotificationUnavailableLabel, Services.Notifications.MvxMsgToast.ToastLength.Long);
                     }

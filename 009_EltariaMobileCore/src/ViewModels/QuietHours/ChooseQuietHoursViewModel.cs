@@ -17,6 +17,7 @@ using Eltaria.Mobile.Core.Services.Notifications;
 using Eltaria.Mobile.Core.Services.QuietHours;
 using Eltaria.Mobile.Core.ViewModels.Base;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
 using Eltaria.Mobile.EmbeddedResources;
 
 namespace Eltaria.Mobile.Core.ViewModels.QuietHours
@@ -267,7 +268,7 @@ namespace Eltaria.Mobile.Core.ViewModels.QuietHours
                     EltariaApp.Instance.UserQuietHoursConfiguration.Configuration = config;
 
                     await RaisePropertyChanged(() => HasConfigurationChanged);
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Success, $"{Settings.TxtQuietHoursSaveSuccess}");
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Success, $"{EmbeddedResources.Settings.TxtQuietHoursSaveSuccess}");
                 }
                 else
                 {
@@ -278,7 +279,7 @@ namespace Eltaria.Mobile.Core.ViewModels.QuietHours
             catch (Exception exception)
             {
                 AppLogger.Instance.TrackException(exception);
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, $"{Settings.TxtQuietHoursSaveError}");
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, $"{EmbeddedResources.Settings.TxtQuietHoursSaveError}");
             }
 
             // Runs after both success and a caught exception, so the loading state is always
@@ -296,10 +297,10 @@ namespace Eltaria.Mobile.Core.ViewModels.QuietHours
                 return;
             }
 
-            var time = await NavigationService.Instance.Navigate<NewTimePickerViewModel, NewTimePickerViewModel.Navigation, TimeSpan>(new NewTimePickerViewModel.Navigation
+            var time = (await NavigationService.Instance.Navigate<NewTimePickerViewModel, NewTimePickerViewModel.Navigation, NavigationResults.TimeSpanResult>(new NewTimePickerViewModel.Navigation
             {
                 InitialTime = BeginTime
-            });
+            }))?.Value ?? default;
 
             // A zero TimeSpan is taken to mean the picker was dismissed. This also means 00:00 can
             // never be chosen as a time.
@@ -320,10 +321,10 @@ namespace Eltaria.Mobile.Core.ViewModels.QuietHours
                 return;
             }
 
-            var time = await NavigationService.Instance.Navigate<NewTimePickerViewModel, NewTimePickerViewModel.Navigation, TimeSpan>(new NewTimePickerViewModel.Navigation
+            var time = (await NavigationService.Instance.Navigate<NewTimePickerViewModel, NewTimePickerViewModel.Navigation, NavigationResults.TimeSpanResult>(new NewTimePickerViewModel.Navigation
             {
                 InitialTime = EndTime
-            });
+            }))?.Value ?? default;
 
             if (time == default(TimeSpan))
             {

@@ -19,6 +19,7 @@ using Eltaria.DataObject.WebAPI.ApiResponses.ExternalSearch;
 using Eltaria.DataObject.WebAPI.ApiResponses.MS365;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Extensions;
+using Eltaria.Mobile.Common.Models;
 using Eltaria.Mobile.Common.Models.Resilience;
 using Eltaria.Mobile.Common.Models.SocialNetworks;
 using Eltaria.Mobile.Core.CrossPlugins;
@@ -175,9 +176,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Search
 
         public bool CommentsRequested { get; set; }
 
-        public string TxtPreviousSearches => Search.TxtPreviousSearches;
+        public string TxtPreviousSearches => EmbeddedResources.Search.TxtPreviousSearches;
         
-        public string TxtLastViewed => Search.TxtLastViewedLabel;
+        public string TxtLastViewed => EmbeddedResources.Search.TxtLastViewedLabel;
 
         public Navigation Nav
         {
@@ -937,7 +938,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Search
                     // it. The method returns without loading results. After a successful sign-in,
                     // OnProvider reloads only the facet list.
                     ExternalFacetsReauthCallback = true;
-                    EltariaMvxMessenger.Instance.Publish(new MvxMsgProviderAuthRequest(this, ViewLocation.Profile, facetViewModel.AuthorizationRequest.ProviderType,
+                    EltariaMvxMessenger.Instance.Publish(new MvxMsgProviderAuthRequest(this, ViewLocation.UserProfile, facetViewModel.AuthorizationRequest.ProviderType,
                         new Uri(authUrl), new Uri(callbackUrl), authMode, facetViewModel.AuthorizationRequest.UseViewController, showLoaderDuringAuthProcess: shouldShowLoader));
                     return;
                 }

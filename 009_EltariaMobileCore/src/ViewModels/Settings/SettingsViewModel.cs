@@ -14,7 +14,7 @@ using Eltaria.Mobile.Core.CrossPlugins.Display;
 using Eltaria.Mobile.Core.Services.Biometrics;
 using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.Services.Cache;
-using Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
+using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 using Eltaria.Mobile.Core.Services.Preferences;
 using Eltaria.Mobile.Core.Services.SignalR;
 using Eltaria.Mobile.Core.Services.Users;
@@ -234,7 +234,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Settings
         private async Task DoClearCache()
         {
             IsLoading = true;
-            IsBusy();
+            MvxViewModelExtensions.IsBusy(this, true);
 
             // This will fix issues when countries code change from a module to another
             XService.Instance.GlobalPlayerClient.ClearPlayer();
@@ -245,7 +245,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Settings
             CompanyChangeDone = true;
 
             IsLoading = false;
-            IsBusy(false);
+            MvxViewModelExtensions.IsBusy(this, false);
         }
 
         // Doc clear encrypted chat
@@ -263,7 +263,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Settings
             if (clearUserPostsPopupResult != null)
             {
                 IsLoading = true;
-                IsBusy();
+                MvxViewModelExtensions.IsBusy(this, true);
 
                 // Only a Yes answer clears the chat; a No still briefly shows the busy state and
                 // is tracked.
@@ -283,7 +283,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Settings
                 AppLogger.Instance.TrackEvent("ClearEncryptedChat");
 
                 IsLoading = false;
-                IsBusy(false);
+                MvxViewModelExtensions.IsBusy(this, false);
             }
         }
 
@@ -314,7 +314,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Settings
         {
             // The bottom navigation is hidden every time this view appears, not only the first
             // time.
-            IsBottomNavigationVisible(false);
+            this.IsBottomNavigationVisible(false);
         }
 
         // General settings

@@ -1,4 +1,5 @@
 using System;
+using Eltaria.DataObject.User.Profile;
 
 namespace Eltaria.DataObject.User
 {
@@ -7,6 +8,8 @@ namespace Eltaria.DataObject.User
     /// </summary>
     public class UserDirectoryFieldSettingsSdo
     {
+        public UserProfileFieldsSdo Field { get; set; }
+
         public Guid? GrpId { get; set; }
     }
 }

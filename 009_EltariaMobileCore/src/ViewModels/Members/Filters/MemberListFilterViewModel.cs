@@ -35,7 +35,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Members.Filters
             IEnumerable<ListItemAvailableMembersFilterSdo> availableFilters,
             IEnumerable<MembersFilterValueSdo> defaultSelectedFilters
             )
-            : base(AvailableMembersFilterTypeSdo.ListItem)
+            : base(AvailableMembersFilterTypeSdo.List)
         {
             Parent = parent;
             Label = label;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using Eltaria.DataObject.User;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses;
 
 namespace Eltaria.DataObject.WebAPI.ApiResponses.AdminMember
@@ -7,5 +9,6 @@ namespace Eltaria.DataObject.WebAPI.ApiResponses.AdminMember
     /// </summary>
     public class GetAdminMemberDirectoryFieldSettingsResponse : ControllerResponsePcl
     {
+        public List<UserDirectoryFieldSettingsSdo> FieldSettings { get; set; }
     }
 }
