@@ -178,9 +178,6 @@ namespace Eltaria.Mobile.Core.Util { }
 namespace Eltaria.Mobile.Core.Utilities { }
 namespace Eltaria.Mobile.Core.Utils { }
 namespace Eltaria.Mobile.Core.Utils.Constants { }
-namespace Eltaria.Mobile.Core.ViewModels.Access.Authenticator { }
-namespace Eltaria.Mobile.Core.ViewModels.Access.InvitationErrorMessageHandlers { }
-namespace Eltaria.Mobile.Core.ViewModels.Access.RequestAccessErrorMessageHandlers { }
 namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminContent.Comments { }
 namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminDetail { }
 namespace Eltaria.Mobile.Core.ViewModels.Authentication.Models { }
@@ -221,10 +218,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Home.FirstTime { }
 namespace Eltaria.Mobile.Core.ViewModels.Home.Tabs.Profile { }
 namespace Eltaria.Mobile.Core.ViewModels.Interfaces.PostDetails { }
 namespace Eltaria.Mobile.Core.ViewModels.Interfaces.UGC { }
-namespace Eltaria.Mobile.Core.ViewModels.Leaderboard { }
 namespace Eltaria.Mobile.Core.ViewModels.Legal { }
 namespace Eltaria.Mobile.Core.ViewModels.Link { }
-namespace Eltaria.Mobile.Core.ViewModels.Live { }
 namespace Eltaria.Mobile.Core.ViewModels.Login { }
 namespace Eltaria.Mobile.Core.ViewModels.Main { }
 namespace Eltaria.Mobile.Core.ViewModels.Main.Connections.Pages { }
@@ -296,7 +291,6 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Camera { }
 namespace Eltaria.Mobile.Core.ViewModels.Ugc.MyContents.Results.MyActivity { }
 namespace Eltaria.Mobile.Core.ViewModels.Ugc.RightsCards { }
 namespace Eltaria.Mobile.Core.ViewModels.UgcPublication { }
-namespace Eltaria.Mobile.Core.ViewModels.Update { }
 namespace Eltaria.Mobile.Core.ViewModels.Upload.Loaders { }
 namespace Eltaria.Mobile.Core.ViewModels.User.Base { }
 namespace Eltaria.Mobile.Core.ViewModels.User.Connection { }
@@ -327,9 +321,7 @@ namespace Eltaria.Mobile.Core.Services.Configuration { internal static class Nam
 namespace Eltaria.Mobile.Core.Services.Download { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Core.Services.Upload { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Core.Services.User { internal static class NamespaceMarker { } }
-namespace Eltaria.Mobile.Core.ViewModels.About { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Core.ViewModels.Access.Base { internal static class NamespaceMarker { } }
-namespace Eltaria.Mobile.Core.ViewModels.Access.Password { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Core.ViewModels.Channel { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Core.ViewModels.Post { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Core.ViewModels.SMC { internal static class NamespaceMarker { } }
@@ -337,3 +329,5 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Wechat { internal static class Na
 namespace Eltaria.Mobile.Core.ViewModels.Share.WhatsApp { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Core.ViewModels.Share.Xing { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Utils { internal static class NamespaceMarker { } }
+namespace Org.Renlaro.EchoBoost.InformationContracts.Sdo { }
+namespace Eltaria.DataObject.Notification { }
