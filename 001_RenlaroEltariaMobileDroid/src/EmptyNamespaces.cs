@@ -1,4 +1,8 @@
 // Namespaces of this part that files import but whose types none of them use, declared here once.
+namespace Renlaro.Eltaria.Mobile.Droid.Extensions.Resources { }
+namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.BindablePager { }
+namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Cache { }
+namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Extensions { }
 namespace Renlaro.Eltaria.Mobile.Droid.R { }
 namespace Renlaro.Eltaria.Mobile.Droid.Resources.layout.Admin.Content { }
 namespace Renlaro.Eltaria.Mobile.Droid.Resources.layout.Post.Moblock.Moblock.Pronostic { }

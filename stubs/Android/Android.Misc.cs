@@ -180,6 +180,7 @@ namespace Android.Graphics.Drawables
         public override int IntrinsicWidth => IntrinsicWidthValue;
         public override int IntrinsicHeight => IntrinsicHeightValue;
         public virtual void SetIntrinsicWidth(int width) => IntrinsicWidthValue = width;
+        public virtual void SetIntrinsicHeight(int height) => IntrinsicHeightValue = height;
         public override void Draw(Canvas canvas)
         {
             Shape?.Resize(Bounds.Width(), Bounds.Height());

@@ -348,7 +348,9 @@ namespace AndroidX.RecyclerView.Widget
         public const int Right = 8;
         public const int Start = 16;
         public const int End = 32;
+        public const int ActionStateIdle = 0;
         public const int ActionStateSwipe = 1;
+        public const int ActionStateDrag = 2;
 
         readonly Callback _callback;
         RecyclerView _attached;
@@ -376,6 +378,11 @@ namespace AndroidX.RecyclerView.Widget
             public virtual float GetSwipeEscapeVelocity(float defaultValue) => defaultValue;
             public virtual float GetSwipeVelocityThreshold(float defaultValue) => defaultValue;
             public virtual void OnChildDraw(Canvas c, RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder, float dX, float dY, int actionState, bool isCurrentlyActive) { }
+            public virtual int GetMovementFlags(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) => 0;
+            public virtual void OnSelectedChanged(RecyclerView.ViewHolder viewHolder, int actionState) { }
+            public virtual void ClearView(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) { }
+            /// <summary>One byte of directions per action state (idle, swipe, drag), as Android packs them.</summary>
+            public static int MakeMovementFlags(int dragFlags, int swipeFlags) => (swipeFlags | dragFlags) | (swipeFlags << 8) | (dragFlags << 16);
         }
 
         public abstract class SimpleCallback : Callback

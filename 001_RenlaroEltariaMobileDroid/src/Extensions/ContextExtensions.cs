@@ -53,6 +53,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
         #region Implemented methods
 
         /// <summary>
+        /// How many pixels make one density-independent pixel on this screen.
+        /// </summary>
+        public static float GetDensity(this Context context)
+        {
+            return context.Resources.DisplayMetrics.Density;
+        }
+
+        /// <summary>
         ///     Check if app have storage permissions
         /// </summary>
         /// <param name="context">Application context</param>

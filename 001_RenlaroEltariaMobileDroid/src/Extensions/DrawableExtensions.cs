@@ -25,5 +25,19 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
                 drawable.SetTint(color);
             }
         }
+
+        /// <summary>
+        /// The bitmap of an image loaded for a wall cell, whether it came as a bitmap or as a
+        /// bitmap drawable; null for anything else.
+        /// </summary>
+        public static Bitmap GetBitmapForCell(this Java.Lang.Object resource)
+        {
+            return resource switch
+            {
+                Bitmap bitmap => bitmap,
+                BitmapDrawable bitmapDrawable => bitmapDrawable.Bitmap,
+                _ => null
+            };
+        }
     }
 }

@@ -69,6 +69,27 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
             }
         }
 
+        /// <summary>
+        /// The icon of a file from its extension, leading dot included and case as sent (".pdf");
+        /// an unknown extension gets the generic file icon.
+        /// </summary>
+        public static int ExtensionToResourceId(this string extension)
+        {
+            switch (extension)
+            {
+                case ".txt": return Resource.Mipmap.txtImage;
+                case ".doc": return Resource.Mipmap.docImage;
+                case ".html": return Resource.Mipmap.htmlImage;
+                case ".jpg": return Resource.Mipmap.jpgImage;
+                case ".pdf": return Resource.Mipmap.pdfImage;
+                case ".png": return Resource.Mipmap.pngImage;
+                case ".ppt": return Resource.Mipmap.pptImage;
+                case ".xls": return Resource.Mipmap.xlsImage;
+                case ".zip": return Resource.Mipmap.zipImage;
+                default: return Resource.Mipmap.fileImage;
+            }
+        }
+
         public static Android.Text.ISpanned FromHtml(this string html)
         {
             return Android.Text.Html.FromHtml(html ?? string.Empty, Android.Text.FromHtmlOptions.ModeLegacy);

@@ -10,6 +10,9 @@ using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Google.Android.Material.FloatingActionButton;
 using Google.Android.Material.TextField;
 using Bumptech.Glide.Request;
+using AndroidX.RecyclerView.Widget;
+using Google.Android.Material.Button;
+using Eltaria.DataObject.WallOfFame.Theme;
 using Eltaria.DataObject.Channel;
 using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Core.Services.Theme;
@@ -316,6 +319,294 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
                     .Into(control);
             }
         }
+
+        /// <summary>
+        /// A material button in the given colours; its icon takes the text colour.
+        /// </summary>
+        public static void FormatMaterialButtonWithDrawable(MaterialButton control, Color backgroundColor, Color textColor)
+        {
+            if (control == null)
+                return;
+
+            control.BackgroundTintList = ColorStateList.ValueOf(backgroundColor);
+            control.SetTextColor(textColor);
+            control.Icon?.SetTint(textColor);
+        }
+
+        /// <summary>
+        /// A social action button in a circle: filled with the background colour, or, with stroke,
+        /// only outlined in the text colour.
+        /// </summary>
+        public static void FormatSocialActionButtonCircleBackground(this View control, Color backgroundColor, Color textColor, bool stroke = false)
+        {
+            if (control == null)
+                return;
+
+            var drawable = (stroke ? Color.Transparent : backgroundColor).GetCircleDrawable();
+            if (stroke)
+            {
+                drawable.SetStroke(2, textColor);
+            }
+            control.Background = drawable;
+            (control as ImageView)?.SetColorFilter(textColor);
+        }
+
+        /// <summary>
+        /// As FormatSocialActionButtonCircleBackground, with rounded corners.
+        /// </summary>
+        public static void FormatSocialActionButtonRoundedBackground(this View control, Color backgroundColor, Color textColor, bool stroke = false)
+        {
+            if (control == null)
+                return;
+
+            var drawable = (stroke ? Color.Transparent : backgroundColor).GetRadiusCornerDrawable(30f);
+            if (stroke)
+            {
+                drawable.SetStroke(2, textColor);
+            }
+            control.Background = drawable;
+        }
+
+        /// <summary>
+        /// The "PDF" mark on a post: rounded, in the button colours.
+        /// </summary>
+        public static void FormatPdfIndicator(View control)
+        {
+            if (control == null)
+                return;
+
+            control.Background = ThemeService.Instance.ButtonsColor.ToAndroidColor().GetRadiusCornerDrawable(8f);
+            if (control is TextView textView)
+            {
+                textView.SetTextColor(ThemeService.Instance.ButtonsTextColor.ToAndroidColor());
+            }
+            else if (control is ImageView imageView)
+            {
+                imageView.SetColorFilter(ThemeService.Instance.ButtonsTextColor.ToAndroidColor());
+            }
+        }
+
+        /// <summary>
+        /// A block of a form: rounded, in the given colour or else the edit background colour.
+        /// </summary>
+        public static void FormatViewLayoutBackground(View control, string backgroundColor = null)
+        {
+            if (control == null)
+                return;
+
+            var color = string.IsNullOrEmpty(backgroundColor) ? ThemeService.Instance.EditBackgroundColor : backgroundColor;
+            control.Background = color.ToAndroidColor().GetRadiusCornerDrawable(16f);
+        }
+
+        /// <summary>
+        /// An image view with a rounded background in the given colour, its image tinted with the
+        /// other one.
+        /// </summary>
+        public static void FormatImageView(this ImageView control, string backgroundColor, string tintColor, float radius)
+        {
+            if (control == null)
+                return;
+
+            control.Background = backgroundColor.ToAndroidColor().GetRadiusCornerDrawable(radius);
+            control.SetColorFilter(tintColor.ToAndroidColor());
+        }
+
+        /// <summary>
+        /// The image is clipped to rounded corners of the given radius.
+        /// </summary>
+        public static void FormatViewImageRounded(this ImageView control, float radius)
+        {
+            if (control == null)
+                return;
+
+            control.Background = Color.Transparent.GetRadiusCornerDrawable(radius);
+            control.ClipToOutline = true;
+        }
+
+        public static void FormatSpinner(View control)
+        {
+            if (control == null)
+                return;
+
+            control.BackgroundTintList = ColorStateList.ValueOf(ThemeService.Instance.ViewsForegroundColor.ToAndroidColor());
+        }
+
+        /// <summary>
+        /// A line of an action sheet: its label and icon in the view foreground colour.
+        /// </summary>
+        public static void FormatActionSheetViews(TextView label, ImageView icon)
+        {
+            label.FormatViewText();
+            label?.SetTextColor(ThemeService.Instance.ViewsForegroundColor.ToAndroidColor());
+            icon?.SetColorFilter(ThemeService.Instance.ViewsForegroundColor.ToAndroidColor());
+        }
+
+        public static void FormatReactionsLayout(View control)
+        {
+            if (control == null)
+                return;
+
+            control.Background = ThemeService.Instance.PopupBackgroundColor.ToAndroidColor().GetRadiusCornerDrawable(30f);
+        }
+
+        /// <summary>
+        /// Marks a reaction: a rounded background in the reactions colour.
+        /// </summary>
+        public static void FormatReactionBackground(View control, float radius)
+        {
+            if (control == null)
+                return;
+
+            control.Background = ThemeService.Instance.ChatReactionsBackground.ToAndroidColor().GetRadiusCornerDrawable(radius);
+        }
+
+        public static void FormatExternalCommentBackground(this View control)
+        {
+            if (control == null)
+                return;
+
+            control.Background = ThemeService.Instance.ViewBackgroundColorLight.ToAndroidColor().GetRadiusCornerDrawable(16f);
+        }
+
+        /// <summary>
+        /// A separator line of the given height and colour between the list's items.
+        /// </summary>
+        public static void FormatRecyclerViewDefaultItemDecoration(this RecyclerView control, int height, string color)
+        {
+            if (control == null)
+                return;
+
+            var separator = new ShapeDrawable();
+            separator.Paint.Color = color.ToAndroidColor();
+            separator.SetIntrinsicHeight(height);
+            control.AddItemDecoration(new DividerItemDecoration(control.Context, DividerItemDecoration.Vertical) { Drawable = separator });
+        }
+
+        #region Chat
+
+        public static void FormatChatIncomingMessageBubble(this View control)
+        {
+            if (control == null)
+                return;
+
+            control.Background = ThemeService.Instance.ChatIncomingMessageBackgroundColor.ToAndroidColor().GetRadiusCornerDrawable(30f);
+        }
+
+        public static void FormatChatOutcomingMessageBubble(this View control)
+        {
+            if (control == null)
+                return;
+
+            control.Background = ThemeService.Instance.ChatOutcomingMessageBackgroundColor.ToAndroidColor().GetRadiusCornerDrawable(30f);
+        }
+
+        public static void FormatChatIncomingMessageAudioBubble(this View control) => control.FormatChatIncomingMessageBubble();
+
+        public static void FormatChatOutcomingMessageAudioBubble(this View control) => control.FormatChatOutcomingMessageBubble();
+
+        public static void FormatChatIncomingMessageText(this TextView control)
+        {
+            control.FormatViewText();
+            control?.SetTextColor(ThemeService.Instance.ChatIncomingMessageForegroundColor.ToAndroidColor());
+        }
+
+        public static void FormatChatOutcomingMessageText(this TextView control)
+        {
+            control.FormatViewText();
+            control?.SetTextColor(ThemeService.Instance.ChatOutcomingMessageForegroundColor.ToAndroidColor());
+        }
+
+        public static void FormatChatIncomingMessageTime(this TextView control)
+        {
+            control.FormatViewText(TypefaceStyle.Normal, TextSizeDate);
+            control?.SetTextColor(ThemeService.Instance.ChatIncomingDateForegroundColor.ToAndroidColor());
+        }
+
+        public static void FormatChatOutcomingMessageTime(this TextView control)
+        {
+            control.FormatViewText(TypefaceStyle.Normal, TextSizeDate);
+            control?.SetTextColor(ThemeService.Instance.ChatOutcomingDateForegroundColor.ToAndroidColor());
+        }
+
+        public static void FormatChatMessageIncomingAudioDuration(this TextView control) => control.FormatChatIncomingMessageTime();
+
+        public static void FormatChatMessageOutcomingAudioDuration(this TextView control) => control.FormatChatOutcomingMessageTime();
+
+        public static void FormatChatMessageUserName(this TextView control)
+        {
+            control.FormatViewText(TypefaceStyle.Bold, TextSizeDate);
+            control?.SetTextColor(ThemeService.Instance.ChatIncomingUserNameForegroundColor.ToAndroidColor());
+        }
+
+        /// <summary>
+        /// A deleted message shows its label in italics, in the system message colour.
+        /// </summary>
+        public static void FormatChatDeletedMessage(this TextView control)
+        {
+            control.FormatViewText(TypefaceStyle.Italic);
+            control?.SetTextColor(ThemeService.Instance.ChatSystemMessageForegroundColor.ToAndroidColor());
+        }
+
+        public static void FormatChatIncomingMessageAudioButton(this ImageView control)
+        {
+            control?.SetColorFilter(ThemeService.Instance.ChatIncomingMessageForegroundColor.ToAndroidColor());
+        }
+
+        public static void FormatChatOutcomingMessageAudioButton(this ImageView control)
+        {
+            control?.SetColorFilter(ThemeService.Instance.ChatOutcomingMessageForegroundColor.ToAndroidColor());
+        }
+
+        public static void FormatChatFailedMessageIcon(this ImageView control)
+        {
+            control?.SetColorFilter(Color.Red);
+        }
+
+        #endregion
+
+        #region Wall of fame
+
+        /// <summary>
+        /// The wall of fame's own colours; one left unset, or dark mode, falls back to the theme's.
+        /// The current user's row takes the podium row colours, the others the card colours.
+        /// </summary>
+        public static Color GetWofPodiumBorderColor(WofThemeVarsSdo theme, bool isCurrentUser)
+        {
+            return (isCurrentUser
+                ? WofColor(theme?.PodiumRowBackColor, ThemeService.Instance.ButtonsColor)
+                : WofColor(theme?.CardBackColor, ThemeService.Instance.ViewsBackgroundColor)).ToAndroidColor();
+        }
+
+        public static Color GetWofPodiumNameColor(WofThemeVarsSdo theme, bool isCurrentUser)
+        {
+            return (isCurrentUser
+                ? WofColor(theme?.PodiumRowTextColor, ThemeService.Instance.ButtonsTextColor)
+                : WofColor(theme?.CardTextColor, ThemeService.Instance.ViewsForegroundColor)).ToAndroidColor();
+        }
+
+        public static Color GetWofPodiumRankColor(WofThemeVarsSdo theme, bool isCurrentUser) => GetWofPodiumNameColor(theme, isCurrentUser);
+
+        public static Color GetWofPodiumLabelColor(WofThemeVarsSdo theme, bool isCurrentUser) => GetWofPodiumNameColor(theme, isCurrentUser);
+
+        private static string WofColor(System.Drawing.Color? color, string themeColor)
+        {
+            return color == null || color.Value.A == 0 ? themeColor : color.Value.GetWofThemeColor(themeColor);
+        }
+
+        /// <summary>
+        /// A podium place: rounded and outlined in its border colour.
+        /// </summary>
+        public static void FormatWofPodiumBackground(View control, Color borderColor)
+        {
+            if (control == null)
+                return;
+
+            var drawable = Color.Transparent.GetRadiusCornerDrawable(16f);
+            drawable.SetStroke(4, borderColor);
+            control.Background = drawable;
+        }
+
+        #endregion
 
         /// <summary>
         /// Caps are turned off only for real Buttons; a plain TextView is never upper-cased in the
@@ -874,6 +1165,32 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             drawable.SetStroke(2, borderColor);
 
             return drawable;
+        }
+
+        /// <summary>
+        /// A vertical gradient of the colour, from the bottom: alpha 0 up to the given alpha.
+        /// </summary>
+        public static GradientDrawable GetGradientFromColor(int color, double alpha)
+        {
+            var c = new Color(color);
+            return new GradientDrawable(GradientDrawable.Orientation.BottomTop,
+                new int[] { WithAlpha(c, alpha), WithAlpha(c, 0) });
+        }
+
+        /// <summary>
+        /// A vertical gradient of the colour from top to bottom, through the three alphas given
+        /// (0 is transparent, 1 opaque).
+        /// </summary>
+        public static GradientDrawable GetDetailledGradientFromColor(int color, double topAlpha, double middleAlpha, double bottomAlpha)
+        {
+            var c = new Color(color);
+            return new GradientDrawable(GradientDrawable.Orientation.TopBottom,
+                new int[] { WithAlpha(c, topAlpha), WithAlpha(c, middleAlpha), WithAlpha(c, bottomAlpha) });
+        }
+
+        private static int WithAlpha(Color color, double alpha)
+        {
+            return Color.Argb((int)Math.Round(255 * alpha), color.R, color.G, color.B);
         }
 
         public static GradientDrawable GetCircleDrawableWithStroke(Color backgroundColor, Color strokeColor)
