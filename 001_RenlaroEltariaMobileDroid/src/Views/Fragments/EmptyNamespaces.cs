@@ -14,6 +14,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Comment { }
 namespace Eltaria.Mobile.Core.ViewModels.Common { }
 namespace Eltaria.Mobile.Core.ViewModels.Configuration { }
 namespace Eltaria.Mobile.Core.ViewModels.Details { }
+namespace Eltaria.Mobile.Core.ViewModels.ForumDetails { }
+namespace Eltaria.Mobile.Core.ViewModels.ForumDetails.Tabs { }
 namespace Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels.SubMoblockViewModels { }
 namespace Eltaria.Mobile.Core.ViewModels.Home.V2 { }
 namespace Eltaria.Mobile.Core.ViewModels.Poll.V3 { }

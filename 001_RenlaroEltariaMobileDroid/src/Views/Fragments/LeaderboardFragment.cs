@@ -34,6 +34,7 @@ using Eltaria.Mobile.Core.Services.Theme;
 using Eltaria.Mobile.Core.ViewModels.ForumDetails;
 using Eltaria.Mobile.Core.ViewModels.ForumDetails.Tabs;
 using Eltaria.Mobile.EmbeddedResources;
+using Eltaria.Mobile.Core.ViewModels.Leaderboard;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 {

@@ -131,7 +131,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
             // nothing, and the command receives a one-based index: the second row sends 2.
             if (ViewModel.PeriodsList.ToArray()[dialogClickEventArgs.Which]?.IsCurrent == false)
             {
-                ViewModel.ChangeActivityPeriodCommand.Execute(dialogClickEventArgs.Which + 1);
+                ViewModel.ChangeActivityPeriodCommand.Execute((global::Eltaria.DataObject.Filtering.TemporalFilterTypeSdo)(dialogClickEventArgs.Which + 1));
             }
         }
 
@@ -288,7 +288,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
             foreach (var item in data)
             {
                 entries.Add(
-                    new ChartEntry(item.Value)
+                    new ChartEntry((float)item.Value)
                     {
                         Color = SKColor.Parse(item.Color),
                         Label = item.LegendTitle
@@ -329,7 +329,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
             foreach (var item in data)
             {
                 entries.Add(
-                    new ChartEntry(item.Value)
+                    new ChartEntry((float)item.Value)
                     {
                         Color = SKColor.Parse(item.Color),
                         Label = item.LegendTitle

@@ -211,3 +211,15 @@ namespace MvvmCross.Platforms.Android.Binding.Views
         }
     }
 }
+
+namespace MvvmCross.Platforms.Android.Binding.Views
+{
+    /// <summary>
+    /// MvvmCross's spinner hands out its adapter as an IMvxAdapter; here it is typed as the
+    /// ISpinnerAdapter it is set as, so the position lookup is reached through this.
+    /// </summary>
+    public static class MvxSpinnerAdapterExtensions
+    {
+        public static int GetPosition(this ISpinnerAdapter adapter, object value) => (adapter as MvxAdapter)?.GetPosition(value) ?? -1;
+    }
+}
