@@ -1117,6 +1117,18 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
         /// Assumes the layout already holds an EditText; if it does not, the cast result is null
         /// and the text calls below throw.
         /// </summary>
+        /// <summary>
+        /// A field of the post editor: formatted as the other fields, on the edit background.
+        /// </summary>
+        public static void FormatTextInputAndLayoutEdit(TextInputLayout control)
+        {
+            if (control == null)
+                return;
+
+            control.FormatTextInputAndLayout();
+            control.EditText?.SetBackgroundColor(ThemeService.Instance.EditBackgroundColor.ToAndroidColor());
+        }
+
         public static void FormatTextInputAndLayout(this TextInputLayout control)
         {
             TextView editText = (TextView)control.EditText;
