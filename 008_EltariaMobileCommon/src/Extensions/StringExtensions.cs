@@ -122,6 +122,15 @@ namespace Eltaria.Mobile.Common.Extensions
         }
 
         /// <summary>
+        /// The date a text holds, read in the invariant culture (an ISO date such as
+        /// "2021-03-04T00:00:00" reads as 4 March 2021); default when it holds none.
+        /// </summary>
+        public static DateTime ToDateTime(this string value)
+        {
+            return DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out var date) ? date : default;
+        }
+
+        /// <summary>
         /// Null or empty, as a token that marks the end of a list.
         /// </summary>
         public static bool IsEmpty(this string value)

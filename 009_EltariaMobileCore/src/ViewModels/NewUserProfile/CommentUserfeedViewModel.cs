@@ -92,14 +92,14 @@ public class CommentUserfeedViewModel : UserFeedViewModel
     : base(item)
   {
     EltariaPostSdo post = item.PostCommentDetail?.Post;
-    ImageUrl = post?.GetImageUrl(MediaSize.Big);
+    ImageUrl = post?.GetImageUrl(MediaSize.Large);
     // A null or empty wall title falls back to the wall text.
     PostTitle = string.IsNullOrEmpty(post?.WallTitle()) ? post?.WallText() : post?.WallTitle();
     // Must run before the labels below, which embed UserName; the username argument is used only
     // when the creator's display name is empty.
     UserName = !string.IsNullOrEmpty(item.CommentCreatorDisplayName) ? item.CommentCreatorDisplayName : username;
     // Item types other than these two leave UserImage and CommentedLabel null.
-    if (item.Type == UserFeedItemTypeSdo.ActionComment)
+    if (item.Type == UserFeedItemTypeSdo.Comment)
     {
       // A comment shows the profile owner's picture; a mention shows the comment creator's
       // picture.
@@ -108,7 +108,7 @@ public class CommentUserfeedViewModel : UserFeedViewModel
       // plural format gets the name and count, e.g. TotalActions 3 passes (UserName, 3).
       CommentedLabel = item.TotalActions <= 1 ? Eltaria.Mobile.EmbeddedResources.User.TxtCommentedLabel + " " + UserName : string.Format(Eltaria.Mobile.EmbeddedResources.User.TxtCommentedPluralLabel, UserName, item.TotalActions);
     }
-    else if (item.Type == UserFeedItemTypeSdo.MentionedOnComment)
+    else if (item.Type == UserFeedItemTypeSdo.Mention)
     {
       CommentedLabel = item.TotalActions <= 1 ? Eltaria.Mobile.EmbeddedResources.User.TxtMentionedLabel + " " + UserName : string.Format(Eltaria.Mobile.EmbeddedResources.User.TxtMentionedPluralLabel, UserName, item.TotalActions);
       UserImage = ImageCdnService.Instance.GetUserProfileImage(new Guid?(item.CommentCreatorId));

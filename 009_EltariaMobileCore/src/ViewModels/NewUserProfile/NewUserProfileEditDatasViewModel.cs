@@ -15,7 +15,7 @@ using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.Services.Cdn;
 using Eltaria.Mobile.Core.Services.Context;
 using Eltaria.Mobile.Core.Services.Navigation;
-using Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
+using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 using Eltaria.Mobile.Core.Services.Notifications;
 using Eltaria.Mobile.Core.Services.Share;
 using Eltaria.Mobile.Core.Services.Users;
@@ -216,32 +216,32 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile
 
         #region Captions
         public string TxtNotificationTitle => MenuStrings.MenuEntryNotifications;
-        public string TxtDatasTitle => User.TxtMyDataTitle;
-        public string TitleVie => User.TxtManageConfidentialityTitle;
+        public string TxtDatasTitle => EmbeddedResources.User.TxtMyDataTitle;
+        public string TitleVie => EmbeddedResources.User.TxtManageConfidentialityTitle;
 
         //Download section
-        public string TxtDownloadTitle => User.TxtMyDataDownloadTitle;
-        public string TxtDownloadHelpLabel => User.TxtMyDataDownloadHelpLabel;
-        public string TxtDownloadInProgressLabel => User.TxtMyDataDownloadAlreadyRequestedLabel;
-        public string TxtDownloadButton => User.TxtMyDataDownloadButton;
-        public string TxtDownloadRequestButton => User.TxtMyDataDownloadRequestButton;
+        public string TxtDownloadTitle => EmbeddedResources.User.TxtMyDataDownloadTitle;
+        public string TxtDownloadHelpLabel => EmbeddedResources.User.TxtMyDataDownloadHelpLabel;
+        public string TxtDownloadInProgressLabel => EmbeddedResources.User.TxtMyDataDownloadAlreadyRequestedLabel;
+        public string TxtDownloadButton => EmbeddedResources.User.TxtMyDataDownloadButton;
+        public string TxtDownloadRequestButton => EmbeddedResources.User.TxtMyDataDownloadRequestButton;
 
         //Deletion section
-        public string TxtDeletionTitle => User.TxtMyDataDeletionTitle;
-        public string TxtPendingRequestLabel => User.TxtMyDataDeletionAlreadySentLabel;
-        public string TxtDeletionRequestButton => User.TxtMyDataDeletionDeleteButton;
-        public string TitleView => User.TxtManageConfidentialityTitle;
+        public string TxtDeletionTitle => EmbeddedResources.User.TxtMyDataDeletionTitle;
+        public string TxtPendingRequestLabel => EmbeddedResources.User.TxtMyDataDeletionAlreadySentLabel;
+        public string TxtDeletionRequestButton => EmbeddedResources.User.TxtMyDataDeletionDeleteButton;
+        public string TitleView => EmbeddedResources.User.TxtManageConfidentialityTitle;
 
         /// <summary>
         /// Empty when the summary or its last download request is missing. Otherwise the request
         /// date is shown with the "D" long date pattern of the current culture.
         /// </summary>
-        public string TxtDownloadResultAvailableLabel => UserSummary?.LastDownloadDataRequest?.CreationDate == default ? string.Empty : string.Format(User.TxtMyDataDownloadResultLabel, UserSummary.LastDownloadDataRequest.CreationDate.ToString("D"));
+        public string TxtDownloadResultAvailableLabel => UserSummary?.LastDownloadDataRequest?.CreationDate == default ? string.Empty : string.Format(EmbeddedResources.User.TxtMyDataDownloadResultLabel, UserSummary.LastDownloadDataRequest.CreationDate.ToString("D"));
 
         /// <summary>
         /// Help text depends on whether deletion waits for admin validation or runs at once.
         /// </summary>
-        public string TxtDeletionHelpLabel => UserSummary == null ? string.Empty : UserSummary.DeletionModeHasAdminValidation ? User.TxtMyDataDeletionHelpRequestLabel : User.TxtMyDataDeletionHelpInstantLabel;
+        public string TxtDeletionHelpLabel => UserSummary == null ? string.Empty : UserSummary.DeletionModeHasAdminValidation ? EmbeddedResources.User.TxtMyDataDeletionHelpRequestLabel : EmbeddedResources.User.TxtMyDataDeletionHelpInstantLabel;
         public string TxtDeletionRefusedLabel
         {
             get
@@ -254,9 +254,9 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile
                     // The reason is shown only when a last request exists and its reason is not
                     // blank. Otherwise the refusal text has no reason.
                     if (UserSummary.LastDeletionRequest != null && UserSummary.LastDeletionRequest.RefusalReason.IsNotNullOrWhiteSpace())
-                        return string.Format(User.TxtMyDataDeletionRefusedWithReasonLabel, UserSummary.LastDeletionRequest.RefusalReason);
+                        return string.Format(EmbeddedResources.User.TxtMyDataDeletionRefusedWithReasonLabel, UserSummary.LastDeletionRequest.RefusalReason);
                     
-                    return User.TxtMyDataDeletionRefusedNoReasonLabel;
+                    return EmbeddedResources.User.TxtMyDataDeletionRefusedNoReasonLabel;
                 }
 
                 return string.Empty;
@@ -356,7 +356,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile
 
                 await UserContextService.Instance.UpdateUserContext();
 
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, User.TxtUserProfilSavedLabel);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, EmbeddedResources.User.TxtUserProfilSavedLabel);
 
                 // Tells other subscribers that the profile context was updated.
                 EltariaMvxMessenger.Instance.Publish(new UserProfileChangedMessage(this));
@@ -421,7 +421,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile
             {
                 //Display confirmatino dialog
                 bool res = (await NavigationService.Instance.Navigate<GenericConfirmRemoveViewModel, GenericConfirmRemoveViewModel.Navigation, BoolResult>(
-                                                               new GenericConfirmRemoveViewModel.Navigation(User.TxtMyDataDeletionDeleteConfirm,
+                                                               new GenericConfirmRemoveViewModel.Navigation(EmbeddedResources.User.TxtMyDataDeletionDeleteConfirm,
                                                                                                             Ui.TxtConfirmLabel,
                                                                                                             Ui.TxtCancelLabel,
                                                                                                             false,

@@ -9,6 +9,7 @@ using Eltaria.DataObject.SocialNetwork;
 using Eltaria.DataObject.User.DetailPage;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Configuration;
+using ConfigurationSettings = Eltaria.Mobile.Common.Configuration.ConfigurationSettings;
 using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Common.Models.Cache;
 using Eltaria.Mobile.Core.Extensions;
@@ -264,12 +265,12 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile
                 // we need to reload the social networks because the message does not contain which network has been changed
                 if ((SocialNetworkConnections.Count == EltariaApp.Instance.CurrentUserProfile.SocialNetworkConnections.Where(c => c.IsConnected && c.SocialNetworkName != "OpenIdConnect").Count())) 
                 {
-                    await UserContextService.Instance.LoadUserContext(GetRequestReturnMode.CacheElseLoad);
+                    await UserContextService.Instance.LoadUserContext(GetRequestReturnMode.CacheThenAPI);
                 }
                 else
                 {
                     await UserService.Instance.GetUserDetailAsync(EltariaApp.Instance.CurrentUserProfile.User.Id,
-                                                                        UserDetailPageSectionKeySdo.UserOverviewSocialNetworks.ToString("D"),
+                                                                        UserDetailPageSectionKeySdo.SocialAccount.ToString("D"),
                                                                         CancellationToken, true);
                 }
 

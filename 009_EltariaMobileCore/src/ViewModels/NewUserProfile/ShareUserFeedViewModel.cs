@@ -115,7 +115,7 @@ public class ShareUserFeedViewModel : UserFeedViewModel
 
             if (network == null || string.IsNullOrEmpty(network.Name))
             {
-                _sharedLabel = string.Format(User.TxtPostShareLabelNoNetwork, UserName);
+                _sharedLabel = string.Format(EmbeddedResources.User.TxtPostShareLabelNoNetwork, UserName);
             }
             else
             {
@@ -123,17 +123,17 @@ public class ShareUserFeedViewModel : UserFeedViewModel
                 // count, 0 included, takes the plural text with count minus one, e.g. 5 gives 4.
                 if (totalActions == 1)
                 {
-                    _sharedLabel = string.Format(User.TxtPostShareLabel,
+                    _sharedLabel = string.Format(EmbeddedResources.User.TxtPostShareLabel,
                         UserName, network.Name);
                 }
                 else if (totalActions == 2)
                 {
-                    _sharedLabel = string.Format(User.TxtPostsShareLabel,
+                    _sharedLabel = string.Format(EmbeddedResources.User.TxtPostsShareLabel,
                         UserName, network.Name, totalActions - 1);
                 }
                 else
                 {
-                    _sharedLabel = string.Format(User.TxtPostsShareLabelPlural,
+                    _sharedLabel = string.Format(EmbeddedResources.User.TxtPostsShareLabelPlural,
                         UserName, network.Name, totalActions - 1);
                 }
             }

@@ -105,13 +105,13 @@ public class UgcUserFeedViewModel : UserFeedViewModel
         {
             UserImageUrl = ImageCdnService.Instance.GetUserProfileImage(item.Post.PostSocCreatorId, MediaSize.Medium);
             UserName = !string.IsNullOrEmpty(item.DelegateUsrFullName) ? item.DelegateUsrFullName : item.Post.PostSocAuthor;
-            PublishedLabel = $"{string.Format(User.TxtUgcMentionLabel, UserName)} • {DateLabel}";
+            PublishedLabel = $"{string.Format(EmbeddedResources.User.TxtUgcMentionLabel, UserName)} • {DateLabel}";
         }
         else
         {
             // On a publish, the delegate full name still wins over the profile user name.
             UserName = !string.IsNullOrEmpty(item.DelegateUsrFullName) ? item.DelegateUsrFullName : username;
-            PublishedLabel = $"{User.TxtUgcPublishLabel} {UserName} • {DateLabel}";
+            PublishedLabel = $"{EmbeddedResources.User.TxtUgcPublishLabel} {UserName} • {DateLabel}";
             UserImageUrl = ImageCdnService.Instance
                 .GetUserProfileImage(userId, MediaSize.Medium);
         }

@@ -103,9 +103,9 @@ public class UserFeedViewModel : BaseViewModel
                     
                 await PostDetailService.Instance.ShowDetail(
                     PostDetailNavigation.Create(
-                        vm: Post.ToPostMoblockViewModel(null, typeof(UserFeedViewModel)),
-                        bvm: new BookmarkViewModel(Post),
-                        showComments: shouldShowComments),
+                        postMoblock: Post.ToPostMoblockViewModel(null, typeof(UserFeedViewModel)),
+                        bookmarkInfos: new BookmarkViewModel(Post),
+                        showCommentsOnStart: shouldShowComments),
                     a => IsBusy = a,
                     false,
                     CancellationToken

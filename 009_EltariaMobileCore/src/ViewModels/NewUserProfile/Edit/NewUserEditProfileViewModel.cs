@@ -36,7 +36,7 @@ using Eltaria.Mobile.Core.Services.Channels;
 using Eltaria.Mobile.Core.Services.Context;
 using Eltaria.Mobile.Core.Services.Medias;
 using Eltaria.Mobile.Core.Services.Navigation;
-using Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
+using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 using Eltaria.Mobile.Core.Services.Notifications;
 using Eltaria.Mobile.Core.Services.PhoneNumbers;
 using Eltaria.Mobile.Core.Services.Preferences;
@@ -805,10 +805,10 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                     if (CurrentProfilePicture != null)
                         CurrentProfilePicture.Image = string.Empty;
 
-                    var uploadViewModel = new UploadImageViewModel(this, mediaInfosInPlace, MediaStyleSdo.UserProfile);
+                    var uploadViewModel = new UploadImageViewModel(this, mediaInfosInPlace, MediaStyleSdo.ProfileAvatar);
                     // The upload starts before IsUploadInProgress is raised. Images are scaled to
                     // at most 3840 by 2160, the same bounds GetResizedImage uses.
-                    var openAndUploadTask = uploadViewModel.OpenAndUploadAsync(CancellationToken, UploadType.Ugc, null, targetMaxWidth: 3840, targetMaxHeight: 2160);
+                    var openAndUploadTask = uploadViewModel.OpenAndUploadAsync(CancellationToken, UploadType.Ugc, null, maxUploadWidth: 3840, maxUploadHeight: 2160);
 
                     IsUploadInProgress = true;
                     try
@@ -952,8 +952,8 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
 
         private async void DoShowMediaChooser()
         {
-            var result = await NavigationService.Instance.Navigate<MediaChooserViewModel, MediaChooserViewModel.Navigation, MediaTypeNavigationResult>(new MediaChooserViewModel.Navigation(shouldReturnImmediately: false,
-                shouldPickVideo: true, shouldPickAudio: false, shouldUseOSImagePicker: false, shouldPickMultipleImages: false));
+            var result = await NavigationService.Instance.Navigate<MediaChooserViewModel, MediaChooserViewModel.Navigation, MediaTypeNavigationResult>(new MediaChooserViewModel.Navigation(isPost: false,
+                hasPictures: true));
 
             switch (result.Value)
             {
@@ -1251,7 +1251,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                 }
                 #endregion
                 #region Pronoun Field
-                var pronounFieldSettings = ProfileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Pronoun);
+                var pronounFieldSettings = ProfileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Pronouns);
                 if (pronounFieldSettings != null && pronounFieldSettings.IsEnabled)
                 {
                     if (pronounFieldSettings.IsEditable || pronounFieldSettings.IsEditableWhenEmpty || !string.IsNullOrWhiteSpace(Pronoun))
@@ -1274,7 +1274,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                 }
                 #endregion
                 #region BirthDate Field
-                var birthDateFieldSettings = ProfileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.BirthDate);
+                var birthDateFieldSettings = ProfileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Birthday);
                 if (birthDateFieldSettings != null && birthDateFieldSettings.IsEnabled)
                 {
                     if (birthDateFieldSettings.IsEditable || birthDateFieldSettings.IsEditableWhenEmpty || BirthDate != default)
@@ -1285,7 +1285,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                 }
                 #endregion
                 #region Job Field
-                var jobFieldSettings = ProfileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Job);
+                var jobFieldSettings = ProfileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.JobTitle);
                 if (jobFieldSettings != null && jobFieldSettings.IsEnabled)
                 {
                     if (jobFieldSettings.IsEditable || jobFieldSettings.IsEditableWhenEmpty ||
@@ -1312,7 +1312,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                 }
                 #endregion
                 #region Address Field
-                var addressFieldSettings = ProfileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Address);
+                var addressFieldSettings = ProfileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.PostalAddress);
                 if (addressFieldSettings != null && addressFieldSettings.IsEnabled)
                 {
                     if (addressFieldSettings.IsEditable || addressFieldSettings.IsEditableWhenEmpty ||
@@ -1343,7 +1343,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                 #region Segmentation Field
                 if (CompanyUserRegistrationInfos.Any())
                 {
-                    var segmentationFieldSetting = ProfileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Segmentation);
+                    var segmentationFieldSetting = ProfileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.SegmentationGroups);
                     if (segmentationFieldSetting != null && segmentationFieldSetting.IsEnabled)
                     {
                         if (segmentationFieldSetting.IsEditable || segmentationFieldSetting.IsEditableWhenEmpty || CompanyUserRegistrationInfos.Any())
@@ -1354,7 +1354,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                             // compares against. Dictionary.Add throws on a repeated top-level
                             // group id. The catch below logs that, and later fields stay hidden.
                             OldSelectedGroups.Clear();
-                            var groups = await ProfileGroupsService.Instance.GetUserGroups(orderedByCompany: false);
+                            var groups = await ProfileGroupsService.Instance.GetUserGroups(false);
                             foreach (var companyUserRegistrationInfoViewModel in CompanyUserRegistrationInfos)
                             {
                                 // The user's current groups are split per company, keeping those
@@ -1602,7 +1602,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
 
                 // Created before InitUserProfileFields, which reads its Image. It starts with the
                 // user's CDN URL, the baseline CheckForChanges compares against.
-                CurrentProfilePicture = new UploadImageViewModel(this, ImageCdnService.Instance.GetUserProfileImage(EltariaApp.Instance.CurrentUserProfile?.User?.Id), MediaStyleSdo.UserProfile);
+                CurrentProfilePicture = new UploadImageViewModel(this, ImageCdnService.Instance.GetUserProfileImage(EltariaApp.Instance.CurrentUserProfile?.User?.Id), MediaStyleSdo.ProfileAvatar);
 
                 var userCompaniesRegistrationInfoSdos = await ProfileGroupsService.Instance.GetCompanyGroups();
                 // Each entry receives CheckForChanges as its change callback, so group edits
@@ -1928,7 +1928,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
 
         public async Task<ResizedImage> GetResizedImage(MediaInfos infos)
         {
-            return await XService.Instance.UploadClient.GetResizedImage(infos, false, targetMaxWidth: 3840, targetMaxHeight: 2160);
+            return await XService.Instance.UploadClient.GetResizedImage(infos, false, maxUploadWidth: 3840, maxUploadHeight: 2160);
         }
 
         /// <summary>
@@ -1947,7 +1947,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                 _profilePictureUrl = null;
                 ProfilePictureId = null;
 
-                CurrentProfilePicture = new UploadImageViewModel(this, ImageCdnService.Instance.GetUserProfileImage(EltariaApp.Instance.CurrentUserProfile?.User?.Id), MediaStyleSdo.UserProfile);
+                CurrentProfilePicture = new UploadImageViewModel(this, ImageCdnService.Instance.GetUserProfileImage(EltariaApp.Instance.CurrentUserProfile?.User?.Id), MediaStyleSdo.ProfileAvatar);
                 HasProfilePicture = false;
             }
 
@@ -2103,7 +2103,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                 // profile. The toast lists the groups still unselected.
                 if (!CompanyUserRegistrationInfos.AreValid(out var unselectedGroupNames))
                 {
-                    var errorLabel = EnumCodes.GetCoreError(CoreErrorCode.MandatoryGroupNotSelected);
+                    var errorLabel = EnumCodes.GetCoreError(CoreErrorCode.CoreRegistrationGroupNotSelected);
                     var finalLabel = string.Join(", ", unselectedGroupNames);
                     ToastMessagingService.Instance.SendToast(
                         this,

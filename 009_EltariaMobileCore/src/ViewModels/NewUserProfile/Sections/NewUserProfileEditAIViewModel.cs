@@ -298,7 +298,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Sections
                     // it stays true and Save can be run again.
                     SaveNeeded = IsBusy = IsLoading = false;
 
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Message, EmbeddedResources.User.TxtUserProfilSavedLabel, Services.Notifications.MvxMsgToast.ToastLength.Long, ToastDestination.Toast);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, EmbeddedResources.User.TxtUserProfilSavedLabel, Services.Notifications.MvxMsgToast.ToastLength.Long, ToastDestination.Toast);
                 }
             }
             catch (Exception ex)

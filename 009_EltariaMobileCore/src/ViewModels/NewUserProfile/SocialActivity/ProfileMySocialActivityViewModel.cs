@@ -123,7 +123,7 @@ public class ProfileMySocialActivityViewModel : BaseViewModel
     {
         // Semester is the default period. Building the list here means PeriodsList is never null
         // when LoadData runs.
-        GeneratePeriodList(TemporalFilterTypeSdo.Semester);
+        GeneratePeriodList(TemporalFilterTypeSdo.Last6Months);
     }
 
     #endregion
@@ -327,11 +327,11 @@ public class ProfileMySocialActivityViewModel : BaseViewModel
         List<PeriodListItem> items = new List<PeriodListItem>
         {
             new PeriodListItem { Period = TemporalFilterTypeSdo.Today, IsCurrent = TemporalFilterTypeSdo.Today == current},
-            new PeriodListItem { Period = TemporalFilterTypeSdo.Week, IsCurrent = TemporalFilterTypeSdo.Week == current},
-            new PeriodListItem { Period = TemporalFilterTypeSdo.Month, IsCurrent = TemporalFilterTypeSdo.Month == current},
+            new PeriodListItem { Period = TemporalFilterTypeSdo.Lastweek, IsCurrent = TemporalFilterTypeSdo.Lastweek == current},
+            new PeriodListItem { Period = TemporalFilterTypeSdo.Last30Days, IsCurrent = TemporalFilterTypeSdo.Last30Days == current},
             new PeriodListItem { Period = TemporalFilterTypeSdo.Quarter, IsCurrent = TemporalFilterTypeSdo.Quarter == current},
-            new PeriodListItem { Period = TemporalFilterTypeSdo.Semester, IsCurrent = TemporalFilterTypeSdo.Semester == current},
-            new PeriodListItem { Period = TemporalFilterTypeSdo.Year, IsCurrent = TemporalFilterTypeSdo.Year == current}
+            new PeriodListItem { Period = TemporalFilterTypeSdo.Last6Months, IsCurrent = TemporalFilterTypeSdo.Last6Months == current},
+            new PeriodListItem { Period = TemporalFilterTypeSdo.Last12Months, IsCurrent = TemporalFilterTypeSdo.Last12Months == current}
         };
 
         PeriodsList = items;

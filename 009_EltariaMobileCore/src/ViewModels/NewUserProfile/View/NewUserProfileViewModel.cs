@@ -242,7 +242,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
         /// its integer value and the values are joined with "-". For illustration, keys valued 1
         /// and 4 would give "1-4".
         /// </summary>
-        public string SectionsToLoad => $"{(int)UserDetailPageSectionKeySdo.DetailGeneral}-{(int)UserDetailPageSectionKeySdo.Trees}-{(int)UserDetailPageSectionKeySdo.DetailAdditionalInformation}-{(int)UserDetailPageSectionKeySdo.ListSocialAccounts}-{(int)UserDetailPageSectionKeySdo.Bio}-{(int)UserDetailPageSectionKeySdo.ListKudos}-{(int)UserDetailPageSectionKeySdo.ListBadge}";
+        public string SectionsToLoad => $"{(int)UserDetailPageSectionKeySdo.General}-{(int)UserDetailPageSectionKeySdo.Trees}-{(int)UserDetailPageSectionKeySdo.AdditionalInformation}-{(int)UserDetailPageSectionKeySdo.SocialAccount}-{(int)UserDetailPageSectionKeySdo.Bio}-{(int)UserDetailPageSectionKeySdo.Kudos}-{(int)UserDetailPageSectionKeySdo.Badge}";
 
         #endregion
 
@@ -365,10 +365,10 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
                 // false, and int.Parse throws on a non-numeric value.
                 if (EltariaApp.Instance.CurrentUserProfile.HasPermissionToUseAIForSharing && EltariaApp.Instance.CurrentCompanyParameters.IsGenerateContentWithOpenAIEnabled)
                 {
-                    var settingOpenAI = EltariaApp.Instance.CurrentCompany.CompanySettings.FirstOrDefault(s => s.Name == FrontCompanySettingName.EnableOpenAIGenerateContent);
+                    var settingOpenAI = EltariaApp.Instance.CurrentCompany.CompanySettings.FirstOrDefault(s => s.Name == FrontCompanySettingName.EnabledAIGenerationForSharing);
 
                     if(settingOpenAI != null) {
-                        return Convert.ToBoolean(int.Parse(EltariaApp.Instance.CurrentCompany.CompanySettings.FirstOrDefault(s => s.Name == FrontCompanySettingName.EnableOpenAIGenerateContent)?.Value ?? "0"));
+                        return Convert.ToBoolean(int.Parse(EltariaApp.Instance.CurrentCompany.CompanySettings.FirstOrDefault(s => s.Name == FrontCompanySettingName.EnabledAIGenerationForSharing)?.Value ?? "0"));
                     }
                     
                 }
@@ -1176,7 +1176,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
                 {
                     AcknowledgmentId = Guid.NewGuid(),
                     InvitedUserIds = new List<Guid>() { UserDetail.SectionDetailGeneral.UsrId },
-                    RoomEncryptionType = isEncrypted ? RoomEncryptionTypeSdo.E2EE : RoomEncryptionTypeSdo.Default
+                    RoomEncryptionType = isEncrypted ? RoomEncryptionTypeSdo.EndToEndEncrypted : RoomEncryptionTypeSdo.ClearText
                 };
 
                 // Runs CreateRoom on the thread pool, off the calling thread.
@@ -1185,7 +1185,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
                 {
                     // Passes typeof(NewUserProfileViewModel) as the origin, together with the
                     // room's own settings.
-                    await NavigationService.Instance.Navigate<ChatMessagesViewModel, ChatMessagesViewModel.Navigation, ChatRoomDetailViewModel.Result>(new ChatMessagesViewModel.Navigation(item.Room.ConversationType, item.Room.Name, PushGroupKeySdo.ChatRooms, item.Room.Id, item.Room.MediaShortId, item.Room.IsRoomMuted, typeof(NewUserProfileViewModel), item.Room.EncryptionType, item.Room.OtherParticipantId));
+                    await NavigationService.Instance.Navigate<ChatMessagesViewModel, ChatMessagesViewModel.Navigation, ChatRoomDetailViewModel.Result>(new ChatMessagesViewModel.Navigation(item.Room.ConversationType, item.Room.Name, PushGroupKeySdo.ChatRoom, item.Room.Id, item.Room.MediaShortId, item.Room.IsRoomMuted, typeof(NewUserProfileViewModel), item.Room.EncryptionType, item.Room.OtherParticipantId));
                     IsLoading = false;    
                 }
 
@@ -1218,7 +1218,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
                     return;
                 }
                 
-                if(item.Type == UserFeedItemTypeSdo.KudosSent)
+                if(item.Type == UserFeedItemTypeSdo.Kudos)
                 {
                     // The "as" cast gives null for any other subclass, and the resulting exception
                     // is passed to ManageViewModelException.
@@ -1762,7 +1762,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
                     NameFieldSetting = nameFieldSetting;
                 }
 
-                var pronounFieldSetting = _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Pronoun);
+                var pronounFieldSetting = _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Pronouns);
                 if (pronounFieldSetting != null && pronounFieldSetting.IsEnabled)
                 {
                     pronounFieldSetting.IsVisible = true;
@@ -1776,7 +1776,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
                     HiringDateFieldSetting = hiringDateFieldSetting;
                 }
 
-                var birthdateFieldSetting = _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.BirthDate);
+                var birthdateFieldSetting = _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Birthday);
                 if (birthdateFieldSetting != null && birthdateFieldSetting.IsEnabled)
                 {
                     birthdateFieldSetting.IsVisible = true;
@@ -1795,7 +1795,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
                     JobTitle = string.Empty;
                 }
 
-                var phoneFieldSetting = _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Phone);
+                var phoneFieldSetting = _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Mobile);
                 if (phoneFieldSetting != null && phoneFieldSetting.IsEnabled)
                 {
                     Mobile = EltariaApp.Instance.CurrentUserProfile?.PhoneNumber;
@@ -1866,14 +1866,14 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
                 }
 
 
-                var praiseFieldSetting = _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Kudos);
+                var praiseFieldSetting = _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Praise);
                 if (praiseFieldSetting != null)
                 {
                     praiseFieldSetting.IsVisible = true;
                     PraiseFieldSetting = praiseFieldSetting;
                 }
 
-                var treesFieldSettings = _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Trees);
+                var treesFieldSettings = _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Tree);
                 if (treesFieldSettings != null)
                 {
                     treesFieldSettings.IsVisible = true;
@@ -1891,7 +1891,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
                     }
                 }
 
-                var addressFieldSetting = _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Address);
+                var addressFieldSetting = _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.PostalAddress);
                 if (addressFieldSetting != null && addressFieldSetting.IsEnabled)
                 {
                     addressFieldSetting.IsVisible = true;
@@ -1968,7 +1968,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
                     }
                 }
 
-                var groupsFieldSetting = _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Groups);
+                var groupsFieldSetting = _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.SegmentationGroups);
                 if (groupsFieldSetting != null && groupsFieldSetting.IsEnabled)
                 {
                     groupsFieldSetting.IsVisible = true;
@@ -2028,7 +2028,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
                 }
 
                 UserProfileFieldSettingsSdo pronounFieldSetting =
-                    _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Pronoun);
+                    _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Pronouns);
                 if (pronounFieldSetting != null && pronounFieldSetting.IsEnabled)
                 {
                     // On another user's profile, pronoun, hiring date and birthdate are forced
@@ -2060,17 +2060,17 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
                 }
 
                 UserProfileFieldSettingsSdo birthdateFieldSetting =
-                    _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.BirthDate);
+                    _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Birthday);
                 if (birthdateFieldSetting != null && birthdateFieldSetting.IsEnabled)
                 {
                     birthdateFieldSetting.IsVisible = true;
                     BirthdateFieldSetting = birthdateFieldSetting;
                     
                     if (UserDetail?.SectionAdditionalInformation?.Informations != null &&
-                        UserDetail.SectionAdditionalInformation.Informations.ContainsKey(UserProfileFieldsSdo.BirthDate))
+                        UserDetail.SectionAdditionalInformation.Informations.ContainsKey(UserProfileFieldsSdo.Birthday))
                     {
                         DateTime birthdateValue = new DateTime();
-                        if (UserDetail.SectionAdditionalInformation.Informations.TryGetValue(UserProfileFieldsSdo.BirthDate, out var birthday))
+                        if (UserDetail.SectionAdditionalInformation.Informations.TryGetValue(UserProfileFieldsSdo.Birthday, out var birthday))
                         {
                             birthdateValue = birthday.ToDateTime();
                         }
@@ -2091,7 +2091,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
                         UserDetail.SectionAdditionalInformation.Informations.ContainsKey(
                             UserProfileFieldsSdo.JobTitle))
                     {
-                        UserDetail?.SectionAdditionalInformation.Informations.TryGetValue(
+                        UserDetail.SectionAdditionalInformation.Informations.TryGetValue(
                             UserProfileFieldsSdo.JobTitle, out string jobTitle);
                         JobTitle = jobTitle;
                     }
@@ -2103,7 +2103,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
 
 
                 UserProfileFieldSettingsSdo phoneFieldSetting =
-                    _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Phone);
+                    _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Mobile);
                 // Same rule as the job title: the phone needs IsVisible from the server, and
                 // Mobile is cleared otherwise, which hides the mobile layout.
                 if (phoneFieldSetting != null && phoneFieldSetting.IsEnabled && phoneFieldSetting.IsVisible)
@@ -2111,10 +2111,10 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
                     PhoneFieldSetting = phoneFieldSetting;
                     if (UserDetail?.SectionAdditionalInformation?.Informations != null &&
                         UserDetail.SectionAdditionalInformation.Informations.ContainsKey(
-                            UserProfileFieldsSdo.Phone))
+                            UserProfileFieldsSdo.Mobile))
                     {
-                        UserDetail?.SectionAdditionalInformation.Informations.TryGetValue(
-                            UserProfileFieldsSdo.Phone, out string numberPhone);
+                        UserDetail.SectionAdditionalInformation.Informations.TryGetValue(
+                            UserProfileFieldsSdo.Mobile, out string numberPhone);
                         Mobile = numberPhone;
                     }
                 }
@@ -2196,7 +2196,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
                 }
 
                 UserProfileFieldSettingsSdo treesFieldSettings =
-                    _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Trees);
+                    _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Tree);
                 if (treesFieldSettings != null && treesFieldSettings.IsEnabled)
                 {
                     TreeFieldSetting = treesFieldSettings;
@@ -2205,25 +2205,25 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
                 
 
                 UserProfileFieldSettingsSdo praiseFieldSetting =
-                    _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Kudos);
+                    _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Praise);
                 if (praiseFieldSetting != null && praiseFieldSetting.IsEnabled)
                 {
                     PraiseFieldSetting = praiseFieldSetting;
                 }
 
                 UserProfileFieldSettingsSdo addressFieldSetting =
-                    _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Address);
+                    _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.PostalAddress);
                 if (addressFieldSetting != null && addressFieldSetting.IsEnabled)
                 {
                     AddressFieldSetting = addressFieldSetting;
                     if (UserDetail?.SectionAdditionalInformation?.Informations != null &&
                         UserDetail.SectionAdditionalInformation.Informations.ContainsKey(
-                            UserProfileFieldsSdo.Address) && AddressFieldSetting != null &&
+                            UserProfileFieldsSdo.PostalAddress) && AddressFieldSetting != null &&
                         AddressFieldSetting.IsVisible)
                     {
                         string address = string.Empty;
                         UserDetail?.SectionAdditionalInformation?.Informations.TryGetValue(
-                            UserProfileFieldsSdo.Address, out address);
+                            UserProfileFieldsSdo.PostalAddress, out address);
 
                         if (!string.IsNullOrEmpty(address))
                         {
@@ -2254,17 +2254,17 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
 
 
                 UserProfileFieldSettingsSdo groupsFieldSetting =
-                    _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.Groups);
+                    _profileFieldSettings.FirstOrDefault(stgs => stgs.Field == UserProfileFieldsSdo.SegmentationGroups);
                 if (groupsFieldSetting != null && groupsFieldSetting.IsEnabled)
                 {
                     GroupsFieldSetting = groupsFieldSetting;
                     if (UserDetail?.SectionAdditionalInformation?.Informations != null &&
                         UserDetail.SectionAdditionalInformation.Informations.ContainsKey(
-                            UserProfileFieldsSdo.Groups) && GroupsFieldSetting != null && GroupsFieldSetting.IsVisible)
+                            UserProfileFieldsSdo.SegmentationGroups) && GroupsFieldSetting != null && GroupsFieldSetting.IsVisible)
                     {
                         string groupsSummary = string.Empty;
                         UserDetail?.SectionAdditionalInformation?.Informations.TryGetValue(
-                            UserProfileFieldsSdo.Groups, out groupsSummary);
+                            UserProfileFieldsSdo.SegmentationGroups, out groupsSummary);
 
                         if (!string.IsNullOrEmpty(groupsSummary))
                         {

@@ -7,5 +7,8 @@ namespace Eltaria.DataObject.WebAPI.ApiResponses.Bonusly
     /// </summary>
     public class BonuslyPointsResponsePcl : ControllerResponsePcl
     {
+        public int PointsFromBonusly { get; set; }
+
+        public int PointsFromEltaria { get; set; }
     }
 }
