@@ -25,6 +25,7 @@ using Eltaria.Mobile.Core;
 using Eltaria.Mobile.Core.MessageBus;
 using Eltaria.Mobile.Core.Services;
 using Eltaria.Mobile.Core.Services.Cache;
+using Eltaria.Mobile.Core.Services.Context;
 using Eltaria.Mobile.Core.Services.ExternalActivation;
 using Eltaria.Mobile.Core.Services.MobileApp;
 using Eltaria.Mobile.Core.Services.Preferences;
@@ -87,7 +88,7 @@ namespace Renlaro.Eltaria.Mobile.Droid {
             // Task.Run keeps the await off the calling thread, which later blocks on .Result, so
             // continuations do not deadlock on it. If the load throws, SetResult is never reached.
             Task.Run(async () => {
-                var user = await ContextService.Instance.LoadUserContext(GetRequestReturnMode.Both,
+                var user = await UserContextService.Instance.LoadUserContext(GetRequestReturnMode.Both,
                     PreferencesService.Instance.LastCompanyId);
                 result.SetResult(user);
             });

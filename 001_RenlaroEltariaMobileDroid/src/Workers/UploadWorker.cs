@@ -34,6 +34,8 @@ using Eltaria.Mobile.Core.Services.Ugc;
 using Eltaria.Mobile.Core.Services.Upload;
 using Eltaria.Mobile.EmbeddedResources;
 using Eltaria.Mobile.Theme;
+using Context = Android.Content.Context;
+using Stream = System.IO.Stream;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Workers
 {
@@ -161,7 +163,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Workers
                         id,
                         "Eltaria", global::Eltaria.Mobile.EmbeddedResources.Ugc.TxtUploadStarted,
                         ThemeService.Instance.PrimaryBackgroundColor.ToAndroidColor(), pendingIntent,
-                        new ExternalActivationUtils.ToastInfo());
+                        new ExternalActivationUtils.ToastInfo(), null);
                     return new ForegroundInfo(id, notification);
                 }
             }

@@ -13,6 +13,14 @@ using Android.Webkit;
 using Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Internal.Entity;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Services;
+using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Background;
+using Renlaro.Eltaria.Mobile.Droid.Workers;
+using AndroidX.Work;
+using Newtonsoft.Json;
+using Eltaria.DataObject.Media;
+using Renlaro.ZalreTix.WebAPI.Entities.PCL.Media;
+using Eltaria.Mobile.Core.ViewModels.Base;
+using Eltaria.Mobile.Core.ViewModels.Upload;
 using Eltaria.Mobile.Common.Models.Upload;
 using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.CrossPlugins.Image;
@@ -149,6 +157,56 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Upload
             {
                 return new ResizedImage(tempUri, 2160, 3840);
             });
+        }
+
+        /// <summary>
+        /// The media is uploaded by the upload worker, off the calling thread: it sends the file to
+        /// the blob the prepared upload names, then submits the media; the result, with the
+        /// server's media id, goes to successAction, and any failure to failedAction.
+        /// </summary>
+        protected override void UploadBackgroundImplementation(BaseViewModel vm, UploadRequest request, Action<UploadTaskResult> successAction, Action failedAction, bool isShareable)
+        {
+            var type = vm switch
+            {
+                UploadImageViewModel image => image.Type,
+                UploadVideoViewModel video => video.Type,
+                UploadFileViewModel file => file.Type,
+                _ => MediaStyleSdo.Ugc
+            };
+            var description = new SubmittedMediaDescription
+            {
+                MediaId = request.MediaId,
+                OriginalFileName = request.OriginalFilename,
+                TechnicalFileName = request.TechnicalFilename,
+                UploadInfos = request.MediaUploadInfos,
+                IsShareable = isShareable
+            };
+            var inputData = new Data.Builder()
+                .PutString(WorkerConstants.FilePath, request.FilePath)
+                .PutString(WorkerConstants.Type, type.ToString())
+                .PutString(WorkerConstants.SasKey, request.MediaUploadInfos?.SasKey)
+                .PutString(WorkerConstants.Result, JsonConvert.SerializeObject(new UploadTaskResult(true, description)))
+                .Build();
+
+            Task.Run(() =>
+            {
+                var result = new UploadWorker(AndroidService.Instance.Context, new WorkerParameters(inputData)).DoWork();
+                var resultJson = result.OutputData.GetString(WorkerConstants.Result);
+                if (result is ListenableWorker.Result.Success && resultJson != null)
+                    successAction?.Invoke(JsonConvert.DeserializeObject<UploadTaskResult>(resultJson));
+                else
+                    failedAction?.Invoke();
+            });
+        }
+
+        /// <summary>
+        /// A content address is read through the content resolver, anything else as a file path.
+        /// </summary>
+        public static Stream GetStreamFromMedia(string path)
+        {
+            if (path != null && path.StartsWith("content://", StringComparison.OrdinalIgnoreCase))
+                return AndroidService.Instance.Context.ContentResolver.OpenInputStream(Uri.Parse(path));
+            return File.OpenRead(path);
         }
 
         protected override Task<string> GetExtension(MediaInfos mediaInfos)
@@ -296,7 +354,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Upload
         /// Deletes only files that this client created. Unknown names are ignored, so a second call
         /// for the same name does nothing.
         /// </summary>
-        protected override async Task CleanTemporaryFiles(string filename)
+        public override async Task CleanTemporaryFiles(string filename)
         {
             await
             Task.Run(() =>
