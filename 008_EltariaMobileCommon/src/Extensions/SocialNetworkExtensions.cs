@@ -16,6 +16,14 @@ namespace Eltaria.Mobile.Common.Extensions
             return result;
         }
 
+        /// <summary>
+        /// A network's name, case ignored, as its enum value; an unknown or missing name gives none.
+        /// </summary>
+        public static SocialNetworkNameSdo ToSocialNetworkNameSdo(this string value)
+        {
+            return Enum.TryParse(value, true, out SocialNetworkNameSdo result) ? result : SocialNetworkNameSdo.none;
+        }
+
         public static AccessProviderTypeSdo ToAccessProvider(this SocialNetworkNameSdo value)
         {
             // Same name-based, case-insensitive match in reverse; a network with no same-named

@@ -37,14 +37,14 @@ namespace Eltaria.Mobile.Core.ViewModels.User
 
         public async Task ClearText()
         {
-            await NavigationService.Instance.Close(this, new Result() { RoomEncryptionType = RoomEncryptionTypeSdo.Clear });
+            await NavigationService.Instance.Close(this, new Result() { RoomEncryptionType = RoomEncryptionTypeSdo.ClearText });
         }
 
         public IMvxAsyncCommand EncryptedCommand => new MvxAsyncCommand(Encrypted);
 
         public async Task Encrypted()
         {
-            await NavigationService.Instance.Close(this, new Result() { RoomEncryptionType = RoomEncryptionTypeSdo.Encrypted });
+            await NavigationService.Instance.Close(this, new Result() { RoomEncryptionType = RoomEncryptionTypeSdo.EndToEndEncrypted });
         }
 
         /// <summary>

@@ -76,7 +76,7 @@ namespace Eltaria.Mobile.Core.ViewModels.User
 
         #region Constructor
 
-        public UserDetailViewModel() : base(ViewLocation.Community)
+        public UserDetailViewModel() : base(ViewLocation.UserDetail)
         {
         }
 
@@ -360,7 +360,7 @@ namespace Eltaria.Mobile.Core.ViewModels.User
                 {
                     AcknowledgmentId = Guid.NewGuid(),
                     InvitedUserIds = new List<Guid>() {_userId},
-                    RoomEncryptionType = isEncrypted ? RoomEncryptionTypeSdo.Encrypted : RoomEncryptionTypeSdo.Clear
+                    RoomEncryptionType = isEncrypted ? RoomEncryptionTypeSdo.EndToEndEncrypted : RoomEncryptionTypeSdo.ClearText
                 };
 
                 // Runs the service call off the UI thread. Any result that is not a RoomResponse,
@@ -415,11 +415,11 @@ namespace Eltaria.Mobile.Core.ViewModels.User
                     result)
                 {
                     // Any encryption type other than Clear or Encrypted is ignored.
-                    if (result.RoomEncryptionType == RoomEncryptionTypeSdo.Clear)
+                    if (result.RoomEncryptionType == RoomEncryptionTypeSdo.ClearText)
                     {
                         await SendChatMessage(false);
                     }
-                    else if (result.RoomEncryptionType == RoomEncryptionTypeSdo.Encrypted)
+                    else if (result.RoomEncryptionType == RoomEncryptionTypeSdo.EndToEndEncrypted)
                     {
                         await SendChatMessage(true);
                     }

@@ -6,6 +6,7 @@ using Eltaria.Mobile.Core.CrossPlugins;
 using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.Services.Users;
 using Eltaria.Mobile.Core.ViewModels.Base;
+using Eltaria.Mobile.Core.ViewModels.Dialogs;
 using Eltaria.Mobile.EmbeddedResources;
 
 namespace Eltaria.Mobile.Core.ViewModels.User

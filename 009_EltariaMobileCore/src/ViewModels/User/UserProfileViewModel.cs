@@ -360,7 +360,7 @@ namespace Eltaria.Mobile.Core.ViewModels.User
                     var uploadViewModel = new UploadImageViewModel(this, media);
                     // The image is limited to 3840 by 2160, the same bounds used by
                     // GetResizedImage.
-                    var uploadTask = uploadViewModel.OpenAndUploadAsync(CancellationToken, UploadType.Image, maxHeight: 2160, maxWidth: 3840);
+                    var uploadTask = uploadViewModel.OpenAndUploadAsync(CancellationToken, UploadType.Other, maxHeight: 2160, maxWidth: 3840);
                     // This flag is set before CheckForChanges, so SaveNeeded is forced to false
                     // for the length of the upload.
                     IsUploadInProgress = true;
@@ -515,7 +515,7 @@ namespace Eltaria.Mobile.Core.ViewModels.User
                 ProfilePictureId = _userProfileSettings.ProfilePictureId;
                 _profilePictureUrl = _userProfileSettings.ProfilePictureUrl;
 
-                ShouldDisplayMobileField = EltariaApp.Instance.GetCompanyPrivacyBoolSetting(PrivacySettingNameSdo.Mobile);
+                ShouldDisplayMobileField = EltariaApp.Instance.GetCompanyPrivacyBoolSetting(PrivacySettingNameSdo.MobileField);
                 if (ShouldDisplayMobileField)
                 {
                     // A stored number in "+" form decides the region by itself. Otherwise the
@@ -588,13 +588,13 @@ namespace Eltaria.Mobile.Core.ViewModels.User
                     }
                 }
 
-                ShouldDisplayJobField = EltariaApp.Instance.GetCompanyPrivacyBoolSetting(PrivacySettingNameSdo.JobTitle);
+                ShouldDisplayJobField = EltariaApp.Instance.GetCompanyPrivacyBoolSetting(PrivacySettingNameSdo.JobTitleField);
                 if (ShouldDisplayJobField)
                 {
                     _userProfileSettings.JobTitle = JobTitle = CurrentUserProfile.JobTitle ?? string.Empty;
                 }
 
-                ShouldDisplayAddressFields = EltariaApp.Instance.GetCompanyPrivacyBoolSetting(PrivacySettingNameSdo.Address);
+                ShouldDisplayAddressFields = EltariaApp.Instance.GetCompanyPrivacyBoolSetting(PrivacySettingNameSdo.AddressField);
                 // The settings address starts empty when the profile has none, so later field
                 // writes never hit a null address.
                 _userProfileSettings.Address = new UserAddressSdo();
@@ -610,7 +610,7 @@ namespace Eltaria.Mobile.Core.ViewModels.User
 
                 // The country field is shown whenever address fields are shown, even if the
                 // country setting alone is off.
-                ShouldDisplayCountryField = ShouldDisplayAddressFields || EltariaApp.Instance.GetCompanyPrivacyBoolSetting(PrivacySettingNameSdo.Country);
+                ShouldDisplayCountryField = ShouldDisplayAddressFields || EltariaApp.Instance.GetCompanyPrivacyBoolSetting(PrivacySettingNameSdo.CountryField);
                 if (ShouldDisplayCountryField)
                 {
                     var countries = await UserService.Instance.GetActiveCountries(CancellationToken);
@@ -921,7 +921,7 @@ namespace Eltaria.Mobile.Core.ViewModels.User
                 // Final validation of the company groups: check that all top-groups registration infos are not empty
                 if (!CompanyUserRegistrationInfos.AreValid(out var emptyGroupsRegistrationInfosNames))
                 {
-                    var errorMessage = EnumCodes.GetCoreError(Common.Models.Errors.CoreErrorCode.MandatoryUserGroups);
+                    var errorMessage = EnumCodes.GetCoreError(Common.Models.Errors.CoreErrorCode.CoreRegistrationGroupNotSelected);
                     var missingRequiredGroupsError = string.Join(", ", emptyGroupsRegistrationInfosNames);
                     ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, errorMessage + missingRequiredGroupsError, MvxMsgToast.ToastLength.Long);
                     return;
