@@ -125,7 +125,7 @@ namespace Eltaria.Mobile.Core.ViewModels.AdminDetailViewModels
       catch (Exception ex)
       {
         // Failures are reported here and the returned task still completes normally.
-        this.ManageViewModelException(ex, (string) null);
+        this.ManageViewModelException(ex, null);
       }
       return Task.CompletedTask;
     }
@@ -147,7 +147,7 @@ namespace Eltaria.Mobile.Core.ViewModels.AdminDetailViewModels
       }
       catch (Exception ex)
       {
-        this.ManageViewModelException(ex, (string) null);
+        this.ManageViewModelException(ex, null);
         // iOS gets a short error toast. Every other device gets a long one.
         if (EltariaApp.Instance.CurrentDevice.IsIos)
           ToastMessagingService.Instance.SendToast((MvxViewModel) this, ToastMessageType.Error, (object) EltariaApiErrorCodeHelper.GetApiErrorCode(ex), MvxMsgToast.ToastLength.Short);
@@ -168,7 +168,7 @@ namespace Eltaria.Mobile.Core.ViewModels.AdminDetailViewModels
       }
       catch (Exception ex)
       {
-        this.ManageViewModelException(ex, (string) null);
+        this.ManageViewModelException(ex, null);
         if (EltariaApp.Instance.CurrentDevice.IsIos)
           ToastMessagingService.Instance.SendToast((MvxViewModel) this, ToastMessageType.Error, (object) EltariaApiErrorCodeHelper.GetApiErrorCode(ex), MvxMsgToast.ToastLength.Short);
         else

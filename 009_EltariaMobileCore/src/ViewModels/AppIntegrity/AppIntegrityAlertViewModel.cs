@@ -78,11 +78,11 @@ public class AppIntegrityAlertViewModel : BaseViewModel<AppIntegrityAlertViewMod
 
     #region Public properties
 
-    public string AlertTitle => AppIntegrity.TxtAlertTitle;
+    public string AlertTitle => EmbeddedResources.AppIntegrity.TxtAlertTitle;
 
-    public string TxtNotDisplayAnymore => AppIntegrity.TxtNotDisplayAnymore;
+    public string TxtNotDisplayAnymore => EmbeddedResources.AppIntegrity.TxtNotDisplayAnymore;
       
-    public string BtnContinueLabel => AppIntegrity.BtnContinueLabel;
+    public string BtnContinueLabel => EmbeddedResources.AppIntegrity.BtnContinueLabel;
 
     public string Subtitle
     {
@@ -153,7 +153,7 @@ public class AppIntegrityAlertViewModel : BaseViewModel<AppIntegrityAlertViewMod
         // With no check result, ClientErrorMessage stays unset.
         if (_navigation.SecurityCheckResult != null)
         {
-            ClientErrorMessage = AppIntegrity.GetSecurityCode(
+            ClientErrorMessage = EmbeddedResources.AppIntegrity.GetSecurityCode(
                 _navigation.SecurityCheckResult.ErrorCode.ToString());
         }
 
@@ -165,15 +165,15 @@ public class AppIntegrityAlertViewModel : BaseViewModel<AppIntegrityAlertViewMod
             ShowContinueButton = false;
             ShowExitButton = false;
 
-            if (_navigation.PolicyMode == AppIntegrityPolicyMode.Strong)
+            if (_navigation.PolicyMode == AppIntegrityPolicyMode.Lock)
             {
-                Subtitle = AppIntegrity.TxtLock;
-                BtnNotConnectedLabel = AppIntegrity.BtnNotConnectedLock;
+                Subtitle = EmbeddedResources.AppIntegrity.TxtLock;
+                BtnNotConnectedLabel = EmbeddedResources.AppIntegrity.BtnNotConnectedLock;
             }
             else
             {
-                Subtitle = AppIntegrity.TxtWarning;
-                BtnNotConnectedLabel = AppIntegrity.BtnNotConnectedContinue;
+                Subtitle = EmbeddedResources.AppIntegrity.TxtWarning;
+                BtnNotConnectedLabel = EmbeddedResources.AppIntegrity.BtnNotConnectedContinue;
             }
         }
         else
@@ -183,16 +183,16 @@ public class AppIntegrityAlertViewModel : BaseViewModel<AppIntegrityAlertViewMod
 
             // Strong mode hides Continue, so exiting (and logging off) is the only way past the
             // alert.
-            if (_navigation.PolicyMode == AppIntegrityPolicyMode.Strong)
+            if (_navigation.PolicyMode == AppIntegrityPolicyMode.Lock)
             {
-                Subtitle = AppIntegrity.TxtLock;
-                BtnExitLabel = AppIntegrity.BtnForceExitLabel;
+                Subtitle = EmbeddedResources.AppIntegrity.TxtLock;
+                BtnExitLabel = EmbeddedResources.AppIntegrity.BtnForceExitLabel;
                 ShowContinueButton = false;
             }
             else
             {
-                Subtitle = AppIntegrity.TxtWarning;
-                BtnExitLabel = AppIntegrity.BtnExitLabel;
+                Subtitle = EmbeddedResources.AppIntegrity.TxtWarning;
+                BtnExitLabel = EmbeddedResources.AppIntegrity.BtnExitLabel;
                 ShowContinueButton = true;
                 // The opt-out checkbox is offered only to signed-in users in non-Strong mode.
                 ShowDoNotDisplayAnymore = true;
@@ -204,7 +204,7 @@ public class AppIntegrityAlertViewModel : BaseViewModel<AppIntegrityAlertViewMod
 
     private void DoViewAppeared()
     {
-        IsBottomNavigationVisible(true);
+        this.IsBottomNavigationVisible(true);
     }
     
     private Task DoNotConnectedCommand()

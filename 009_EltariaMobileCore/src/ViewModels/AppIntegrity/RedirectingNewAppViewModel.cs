@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Microsoft.Maui.ApplicationModel;
 using Eltaria.Mobile.Common.Configuration;
+using ConfigurationSettings = Eltaria.Mobile.Common.Configuration.ConfigurationSettings;
 using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.Services.MobileApp;
 using Eltaria.Mobile.Core.ViewModels.Base;
@@ -104,21 +105,21 @@ public class RedirectingNewAppViewModel : BaseViewModel<RedirectingNewAppViewMod
         if (redirectInfos is not null)
         {
             IsBrandedRedirection = true;
-            ContentTitle = string.Format(AppIntegrity.TxtRedirectionAppBranded, redirectInfos.BrandedAppName);
+            ContentTitle = string.Format(EmbeddedResources.AppIntegrity.TxtRedirectionAppBranded, redirectInfos.BrandedAppName);
             AppIconUrl = ConfigurationSettings.ApplicationSettingsManager.CdnRootUrl + "blob/images/mobileapps/" + redirectInfos.BrandedMobileAppId + ".png";
         }
         else
         {
-            ContentTitle = AppIntegrity.TxtRedirectionApp;
+            ContentTitle = EmbeddedResources.AppIntegrity.TxtRedirectionApp;
         }
         
-        BtnRedirectLabel = AppIntegrity.TxtRedirectionAppBtn;
+        BtnRedirectLabel = EmbeddedResources.AppIntegrity.TxtRedirectionAppBtn;
 
     }
 
     private void DoViewAppeared()
     {
-        IsBottomNavigationVisible(false);
+        this.IsBottomNavigationVisible(false);
     }
 
     private void DoRedirectCommand()

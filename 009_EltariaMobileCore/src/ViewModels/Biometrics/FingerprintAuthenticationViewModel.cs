@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using MvvmCross.Commands;
-using Eltaria.Mobile.Core.MvvmCrossElements.ViewModels.CustomMvxViewModel;
+using static Eltaria.Mobile.Core.MvvmCrossElements.ViewModels.CustomMvxViewModel;
 using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.EmbeddedResources;
 
@@ -127,16 +127,16 @@ namespace Eltaria.Mobile.Core.ViewModels.Biometrics
             {
                 if(IsAuthentication)
                 {
-                    Label = Biometrics.TxtFingerprintAuthenticationLabel;
+                    Label = EmbeddedResources.Biometrics.TxtFingerprintAuthenticationLabel;
                 }
                 else
                 {
-                    Label = Biometrics.TxtFingerprintUnlockLabel;
+                    Label = EmbeddedResources.Biometrics.TxtFingerprintUnlockLabel;
 				}
 			}
 			else
 			{
-				Label = Biometrics.TxtFingerprintValidationLabel;
+				Label = EmbeddedResources.Biometrics.TxtFingerprintValidationLabel;
 			}
 
             return Task.CompletedTask;
@@ -183,7 +183,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Biometrics
             }
             else if(errorCode == FingerprintAuthenticationResult.ErrorCode.Lockout)
 			{
-				Label = Biometrics.TxtFingerprintLockedLabel;
+				Label = EmbeddedResources.Biometrics.TxtFingerprintLockedLabel;
 
 				if (ShouldAllowPassword)
 				{
@@ -196,7 +196,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Biometrics
 			}
             else if(errorCode == FingerprintAuthenticationResult.ErrorCode.LockoutPermanent)
             {
-				Label = Biometrics.TxtFingerprintLockedPermanentlyLabel;
+				Label = EmbeddedResources.Biometrics.TxtFingerprintLockedPermanentlyLabel;
 
 				if (ShouldAllowPassword)
 				{

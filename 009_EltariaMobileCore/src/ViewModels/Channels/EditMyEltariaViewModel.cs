@@ -14,7 +14,6 @@ using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.Extensions;
 using Eltaria.Mobile.Core.Helpers;
 using Eltaria.Mobile.Core.MvvmCrossElements;
-using Eltaria.Mobile.Core.Services.Common.Permissions;
 using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.Services.Notifications;
 using Eltaria.Mobile.Core.ViewModels.Authentication.Models;
@@ -210,11 +209,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Channels
                     // show-more item is added only after this check, so it is never counted.
                     if (CompanyChannelsVisibleCollection.Where(c => c.IsForced).Safe().Count() == CompanyChannelsVisibleCollection.Safe().Count())
                     {
-                        Description = Channels.TxtChannelsAllMandatory;
+                        Description = EmbeddedResources.Channels.TxtChannelsAllMandatory;
                     }
                     else
                     {
-                        Description = Channels.TxtEditChannelsLabel;
+                        Description = EmbeddedResources.Channels.TxtEditChannelsLabel;
                     }
 
                     // Add the more button
@@ -259,7 +258,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Channels
             
             if (channel.Channel.IsForcedInMyNews)
             {
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Information, Channels.TxtChannelManagedByCompanyToast);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, EmbeddedResources.Channels.TxtChannelManagedByCompanyToast);
                 return;
             }
 
@@ -288,7 +287,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Channels
                     // refused and the deselection stays local.
                     if (NavigateFromMyEltaria)
                     {
-                        SelectionToastMessage = model.Channel.IsInMyEltaria ? Channels.TxtChannelSubscribedToast : Channels.TxtChannelUnsubscribedToast;
+                        SelectionToastMessage = model.Channel.IsInMyEltaria ? EmbeddedResources.Channels.TxtChannelSubscribedToast : EmbeddedResources.Channels.TxtChannelUnsubscribedToast;
                         await DoSaveCommand();
                     }
                 }
@@ -357,7 +356,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Channels
                 // show-more item.
                 if (CompanyChannelsVisibleCollection.Safe().Where(ch => ch is not null && ch.Channel is not null && ch.Channel.IsInMyEltaria.Equals(true)).Count() <= 0)
                 {
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, CoreErrorCode.SelectAtLeastOneChannel);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, CoreErrorCode.CoreNoChannelSelected);
                     NoChannelSelected = true;
                     return;
                 }
@@ -375,7 +374,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Channels
 
                         if (NavigateFromMyEltaria)
                         {
-                            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Information, SelectionToastMessage);
+                            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, SelectionToastMessage);
                         }
                         else
                         {
@@ -391,7 +390,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Channels
                     catch (Exception ex)
                     {
                         IsSaving = false;
-                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Danger, EltariaApiErrorCodeHelper.GetApiErrorCode(ex));
+                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, EltariaApiErrorCodeHelper.GetApiErrorCode(ex));
                         ManageViewModelException(ex);
                     }
                 }

@@ -203,7 +203,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Companies
             {
                 // A failure shows a technical-error toast and is logged with the API error code
                 // attached under "Error".
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.TechnicalError, EltariaApiErrorCodeHelper.GetApiErrorCode(ex));
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, EltariaApiErrorCodeHelper.GetApiErrorCode(ex));
                 ManageViewModelException(ex, new Dictionary<string, string>
                 {
                     { "Error", EltariaApiErrorCodeHelper.GetApiErrorCode(ex).ToString() }

@@ -1,6 +1,7 @@
 using PhoneNumbers;
 using Eltaria.DataObject.CompanyPage;
 using Eltaria.DataObject.SocialNetwork;
+using Eltaria.DataObject.Extensions;
 using Eltaria.Mobile.Client.Clients;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Extensions;

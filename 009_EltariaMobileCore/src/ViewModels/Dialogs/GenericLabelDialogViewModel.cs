@@ -3,7 +3,7 @@ using Eltaria.Mobile.Core.ViewModels.Base;
 using System.Threading.Tasks;
 using MvvmCross.Commands;
 using Eltaria.Mobile.Core.Services.Navigation;
-using Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
+using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 
 
 namespace Eltaria.Mobile.Core.ViewModels.Dialogs;

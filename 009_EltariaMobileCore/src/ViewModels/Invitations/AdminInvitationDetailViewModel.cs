@@ -119,7 +119,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Invitations
             StatusLabel = _nav.Invitation.GetStatusLabel();
             // Security labels are shown only for Claimed or Sent invitations. Every other status
             // hides them.
-            ShouldDisplaySecurityLabels = _nav.Invitation.Status == InvitationStatusSdo.Claimed || _nav.Invitation.Status == InvitationStatusSdo.Sent;
+            ShouldDisplaySecurityLabels = _nav.Invitation.Status == InvitationStatusSdo.WAITING_USER_VERIFICATION || _nav.Invitation.Status == InvitationStatusSdo.Sent;
 
             return Task.CompletedTask;
         }

@@ -13,7 +13,7 @@ using Eltaria.Mobile.Common.Models.ToastMessaging;
 using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.Services.Invitations;
 using Eltaria.Mobile.Core.Services.Navigation;
-using Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
+using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 using Eltaria.Mobile.Core.Services.Notifications;
 using Eltaria.Mobile.Core.ViewModels.Dialogs;
 using Eltaria.Mobile.EmbeddedResources;
@@ -223,7 +223,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Invitations
             {
                 ShouldDisplayNextReminderLabel = true;
                 ReminderDateLabel = Invitations.TxtNextReminderLabel + " " +
-                                           reminder.Date.ToLocalTime().TimeFromNowLocal();
+                                           reminder.Date.ToLocalTime().TimeAgoLocal();
             }
             else
             {
@@ -298,14 +298,14 @@ namespace Eltaria.Mobile.Core.ViewModels.Invitations
                 }
                 else if (response != null)
                 {
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Failure, response.Message,
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, response.Message,
                         MvxMsgToast.ToastLength.Long);
                 }
                 else
                 {
                     // A null response gets a generic error code, because there is no server
                     // message to show.
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Failure, CoreErrorCode.InvalidServerResponse,
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.InvalidServerResponse,
                         MvxMsgToast.ToastLength.Long);
                 }
             }
@@ -331,7 +331,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Invitations
             if (response != null)
             {
                 ToastMessagingService.Instance.SendToast(this,
-                    response.Success ? ToastMessageType.Success : ToastMessageType.Failure,
+                    response.Success ? ToastMessageType.Success : ToastMessageType.Error,
                     response.Message,
                     MvxMsgToast.ToastLength.Long
                 );

@@ -76,7 +76,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Invitations
             new MvxCommand(DoToggleInvitationsFiltersMenu);
 
         public IMvxAsyncCommand<string> SendInviteCommand =>
-            new MvxAsyncCommand<string>(DoSendInvite);
+            new MvxAsyncCommand<string>(email => DoSendInvite(email));
 
         #endregion
 
@@ -356,11 +356,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Invitations
 
             if (!request.Success)
             {
-                _ = ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, request.Message, MvxMsgToast.ToastLength.Long);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, request.Message, MvxMsgToast.ToastLength.Long);
             }
             else if (request.Message.IsNotNullOrWhiteSpace())
             {
-                _ = ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, request.Message, MvxMsgToast.ToastLength.Long);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, request.Message, MvxMsgToast.ToastLength.Long);
             }
 
             IsLoading = false;

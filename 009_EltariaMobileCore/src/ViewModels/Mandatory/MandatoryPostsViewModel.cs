@@ -260,7 +260,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Mandatory
             {
                 await NavigationService.Instance
                     .Navigate<CustomReactionDetailViewModel, CustomReactionDetailViewModel.Navigation>(
-                        new CustomReactionDetailViewModel.Navigation(postId: CurrentlyFocusedPost.Id));
+                        new CustomReactionDetailViewModel.Navigation(commentId: null, postId: CurrentlyFocusedPost.Id));
             }
             catch (Exception e)
             {
@@ -429,18 +429,18 @@ namespace Eltaria.Mobile.Core.ViewModels.Mandatory
             // reaction clears them all and then selects only the matching one.
             if (!string.IsNullOrEmpty(message.ReactionString))
             {
-                string currentReactionType = postMoblock.Post.WallAvailableActions.FirstOrDefault(a => a.State == SocialButtonStateSdo.Selected)?.ReactionType;
+                string currentReactionType = postMoblock.Post.WallAvailableActions.FirstOrDefault(a => a.State == SocialButtonStateSdo.ON)?.ReactionType;
 
                 bool isSameReactionTypeClicked = currentReactionType == message.ReactionString;
 
                 foreach (var button in postMoblock.Post.WallAvailableActions)
                 {
-                    button.State = SocialButtonStateSdo.Normal;
+                    button.State = SocialButtonStateSdo.OFF;
                 }
 
                 if (!isSameReactionTypeClicked)
                 {
-                    postMoblock.Post.WallAvailableActions.FirstOrDefault(a => a.ReactionType == message.ReactionString).State = SocialButtonStateSdo.Selected;
+                    postMoblock.Post.WallAvailableActions.FirstOrDefault(a => a.ReactionType == message.ReactionString).State = SocialButtonStateSdo.ON;
                 }
 
             }

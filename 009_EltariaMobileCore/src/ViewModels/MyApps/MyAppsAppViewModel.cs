@@ -141,7 +141,7 @@ namespace Eltaria.Mobile.Core.ViewModels.MyApps
             }
             else
             {
-                XService.Instance.WebBrowser.OpenApp(Link);
+                XService.Instance.WebBrowser.OpenApp(Link, null);
                 TrackingService.Instance.TrackMyAppsClick(Id);
             }
             await MyAppsService.Instance.UpdateAppLaunched(Id);

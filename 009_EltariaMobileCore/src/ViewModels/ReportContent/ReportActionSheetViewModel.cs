@@ -76,7 +76,7 @@ namespace Eltaria.Mobile.Core.ViewModels.ReportContent
             // comes from a different resource set than the other two.
             switch (ReportType)
             {
-                case AbusiveContentType.Post:
+                case AbusiveContentType.Content:
                     ReportString = Moblocks.TxtReportActionTitle;
                     break;
                 case AbusiveContentType.Comment:

@@ -139,7 +139,7 @@ namespace Eltaria.Mobile.Core.ViewModels.ReportContent
             ReasonPlaceholder = ReportContentStrings.TxtReportContentReasonPlaceholder;
             switch (Nav.ReportType)
             {
-                case AbusiveContentType.Post:
+                case AbusiveContentType.Content:
                     Title = ReportContentStrings.TxtReportContentButtonLabel;
                     break;
                 case AbusiveContentType.Comment:
@@ -160,7 +160,7 @@ namespace Eltaria.Mobile.Core.ViewModels.ReportContent
 
                 switch (Nav.ReportType)
                 {
-                    case AbusiveContentType.Post:
+                    case AbusiveContentType.Content:
                         success = await ReportContentService.Instance.ReportContent(CancellationToken, PostId, Reason);
                         successString = ReportContentStrings.TxtReportContentSuccessLabel;
                         failureString = ReportContentStrings.TxtReportContentFailedLabel;
@@ -179,7 +179,7 @@ namespace Eltaria.Mobile.Core.ViewModels.ReportContent
 
                 if (!success)
                 {
-                    ToastMessagingService.Instance.SendToast(this, Common.Models.ToastMessaging.ToastMessageType.Failure, failureString, MvxMsgToast.ToastLength.Long);
+                    ToastMessagingService.Instance.SendToast(this, Common.Models.ToastMessaging.ToastMessageType.Error, failureString, MvxMsgToast.ToastLength.Long);
                 }
 
                 // Assigned in both outcomes. True switches to thanks; false keeps the form open
@@ -194,7 +194,7 @@ namespace Eltaria.Mobile.Core.ViewModels.ReportContent
                 var failureString = string.Empty;
                 switch (Nav.ReportType)
                 {
-                    case AbusiveContentType.Post:
+                    case AbusiveContentType.Content:
                         failureString = ReportContentStrings.TxtReportContentFailedLabel;
                         break;
                     case AbusiveContentType.Comment:
@@ -206,7 +206,7 @@ namespace Eltaria.Mobile.Core.ViewModels.ReportContent
                 }
                 // The toast is sent before ManageViewModelException so the type-specific message
                 // is shown.
-                ToastMessagingService.Instance.SendToast(this, Common.Models.ToastMessaging.ToastMessageType.Failure, failureString, MvxMsgToast.ToastLength.Long);
+                ToastMessagingService.Instance.SendToast(this, Common.Models.ToastMessaging.ToastMessageType.Error, failureString, MvxMsgToast.ToastLength.Long);
 
                 ManageViewModelException(ex);
             }

@@ -119,7 +119,7 @@ public class WhatsUpChallengeItemViewModel : WhatsUpItemViewModel
             // The label is chosen from Status before the fetch. An unviewed item offers "do not
             // show", matching the NotInterested branch in DoSetChallengeToLaterDisplay, while a
             // viewed item offers "see later".
-            LaterButtonTitle = Status == ChallengePromotionStatusSdo.Unviewed
+            LaterButtonTitle = Status == ChallengePromotionStatusSdo.None
                 ? EmbeddedResources.Challenges.TxtWhatsUpDoNotShowButtonLabel
                 : EmbeddedResources.Challenges.TxtWhatsUpSeeLaterButtonLabel;
 
@@ -177,11 +177,11 @@ public class WhatsUpChallengeItemViewModel : WhatsUpItemViewModel
         #region ChallengeStateLabel
 
         // Only Available and Started have a state label; every other state clears it to null.
-        if (ChallengeDetail.State == ChallengeStateSdo.Available)
+        if (ChallengeDetail.State == ChallengeStateSdo.InProgress)
         {
             ChallengeStateLabel = EmbeddedResources.Challenges.TxtWhatsUpStateAvailableLabel;
         }
-        else if (ChallengeDetail.State == ChallengeStateSdo.Started)
+        else if (ChallengeDetail.State == ChallengeStateSdo.InProgress)
         {
             ChallengeStateLabel = EmbeddedResources.Challenges.TxtWhatsUpStateBegunLabel;
         }
@@ -240,7 +240,7 @@ public class WhatsUpChallengeItemViewModel : WhatsUpItemViewModel
 
         if (Status == ChallengePromotionStatusSdo.Viewed)
         {
-            await WhatsUpService.Instance.UpdateChallengePromotionStatus(Id, ChallengePromotionStatusSdo.Unviewed,
+            await WhatsUpService.Instance.UpdateChallengePromotionStatus(Id, ChallengePromotionStatusSdo.None,
                 CancellationToken);
 
             WhatsUpLogService.Instance.ProcessMessage(new WhatsUpLogMessage(WhatsUpLogType.Challenge,

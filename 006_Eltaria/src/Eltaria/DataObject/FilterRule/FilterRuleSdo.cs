@@ -11,6 +11,7 @@ namespace Eltaria.DataObject.FilterRule
         public Guid Id { get; set; }
         public string Name { get; set; }
         public bool IsCalculated { get; set; }
+        public bool IsScoped { get; set; }
         public IEnumerable<FilterRuleCriteriaSdo> CriteriaList { get; set; }
     }
 }

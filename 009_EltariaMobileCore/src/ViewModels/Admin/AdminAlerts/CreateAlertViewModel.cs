@@ -14,7 +14,7 @@ using Eltaria.Mobile.Core.MvvmCrossElements;
 using Eltaria.Mobile.Core.Services.AdminContent;
 using Eltaria.Mobile.Core.Services.Companies;
 using Eltaria.Mobile.Core.Services.Navigation;
-using Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
+using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 using Eltaria.Mobile.Core.Services.Notifications;
 using Eltaria.Mobile.Core.ViewModels.Base;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels.Audience;

@@ -39,8 +39,8 @@ public class AdminContentPostViewModel : BaseViewModel, IUgcAdminViewModel, IUgc
     public IEnumerable<Guid> PostChannelIds => Post.Channels.Select(c => c.Key).ToList();
     public IEnumerable<Guid> PostCategoryIds => Post.CategoryList.Select(c => c.Id).ToList();
     public IEnumerable<string> ChannelsNames => Post.Channels.Select(c => c.Value).ToList();
-    public string ChannelsLabel => Admin.AdminContentChannelsLabel;
-    public string CategoriesLabel => Admin.AdminContentCategoriesLabel;
+    public string ChannelsLabel => EmbeddedResources.Admin.AdminContentChannelsLabel;
+    public string CategoriesLabel => EmbeddedResources.Admin.AdminContentCategoriesLabel;
 
     public EltariaPostSdo Post
     {
@@ -266,7 +266,7 @@ public class AdminContentPostViewModel : BaseViewModel, IUgcAdminViewModel, IUgc
             return Task.CompletedTask;
         }
         return NavigationService.Instance.Navigate<MediaGalleryViewModel, MediaGalleryViewModel.Navigation>(
-            new(
+            new MediaGalleryViewModel.Navigation(
                 Medias.Medias, 
                 new MediaGalleryParametersBuilder()
                     .FullScreenOnly(true)

@@ -154,7 +154,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminContent
         {
             get
             {
-                return Admin.ConfirmQuickValidationTitle;
+                return EmbeddedResources.Admin.ConfirmQuickValidationTitle;
             }
         }
 
@@ -166,7 +166,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminContent
         {
             get
             {
-                return Admin.TxtAdminContentPublishButton;
+                return EmbeddedResources.Admin.TxtAdminContentPublishButton;
             }
         }
 
@@ -178,7 +178,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminContent
         {
             get
             {
-                return Admin.CancelButtonLabel;
+                return EmbeddedResources.Admin.CancelButtonLabel;
             }
         }
 
@@ -189,7 +189,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminContent
         {
             get
             {
-                return Admin.AdminContentChooseCategoriesLabel;
+                return EmbeddedResources.Admin.AdminContentChooseCategoriesLabel;
             }
         }
 
@@ -200,7 +200,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminContent
         {
             get
             {
-                return Admin.AdminContentChooseChannelsLabel;
+                return EmbeddedResources.Admin.AdminContentChooseChannelsLabel;
             }
         }
 
@@ -753,7 +753,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminContent
             {
                 if ((EltariaApp.Instance.CurrentDevice.IsDroid && SuggestChannelsViewModel.SelectedChannels.Count <= 0) || (SelectedChannels.Safe().Count <= 0 && EltariaApp.Instance.CurrentDevice.IsIos))
                 {
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.MissingPublicationChannel);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.CoreShareContentChannelMandatory);
                     return false;
                 }
             }

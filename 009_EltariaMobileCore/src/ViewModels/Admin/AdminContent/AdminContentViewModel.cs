@@ -29,7 +29,6 @@ using Eltaria.Mobile.Core.Services.Search;
 using Eltaria.Mobile.Core.Services.Ugc;
 using Eltaria.Mobile.Core.Extensions;
 using Eltaria.Mobile.EmbeddedResources;
-using SearchResult = Eltaria.Search.Models.Search.SearchResult;
 
 namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminContent
 {
@@ -103,15 +102,15 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminContent
 
         public IMvxAsyncCommand<ValidateUgcRequest> ValidateRequestCommand => new MvxAsyncCommand<ValidateUgcRequest>(QuickValidate);
 
-        public string ContentWaitingForValidationLabel => Admin.TxtAdminContentWaitingForValidationLabel;
+        public string ContentWaitingForValidationLabel => EmbeddedResources.Admin.TxtAdminContentWaitingForValidationLabel;
 
-        public string ContentCreatedByLabel => Admin.TxtAdminContentCreatedByLabel;
+        public string ContentCreatedByLabel => EmbeddedResources.Admin.TxtAdminContentCreatedByLabel;
 
-        public string NoPostsLabelText => Admin.TxtAdminContentNoPostsLabel;
+        public string NoPostsLabelText => EmbeddedResources.Admin.TxtAdminContentNoPostsLabel;
 
-        public string RefuseContentButtonText => Admin.TxtAdminContentRefuseButton;
+        public string RefuseContentButtonText => EmbeddedResources.Admin.TxtAdminContentRefuseButton;
 
-        public string PublishContentButtonText => Admin.TxtAdminContentPublishButton;
+        public string PublishContentButtonText => EmbeddedResources.Admin.TxtAdminContentPublishButton;
 
         public IEnumerable<Guid> PostChannelIds { get; }
 
@@ -438,7 +437,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminContent
                 var wasRefused = await UgcService.Instance.RefuseUgcAsync(request);
                 if (wasRefused)
                 {
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Success, Admin.TxtRefusedConfirmationLabel, messageDuration:MvxMsgToast.ToastLength.Long);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Success, EmbeddedResources.Admin.TxtRefusedConfirmationLabel, length:MvxMsgToast.ToastLength.Long);
                 }
             }
             catch (Exception ex)
@@ -460,7 +459,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminContent
                 var wasValidated = await UgcService.Instance.ValidateUgcAsync(request);
                 if (wasValidated)
                 {
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Success, Admin.TxtPublishConfirmationLabel, messageDuration: MvxMsgToast.ToastLength.Long);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Success, EmbeddedResources.Admin.TxtPublishConfirmationLabel, length: MvxMsgToast.ToastLength.Long);
                 }
             }
             catch (Exception ex)

@@ -207,7 +207,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminInvitations
                 ShouldDisplayNextReminderLabel = true;
                 // This reads as the reminder text followed by a relative time from now. It is
                 // computed once here and not refreshed.
-                ReminderDateLabel = EmbeddedResources.Invitations.TxtNextReminderLabel + " " + nextReminderDateSdo.Date.ToLocalTime().TimeFromNowLocal();
+                ReminderDateLabel = EmbeddedResources.Invitations.TxtNextReminderLabel + " " + nextReminderDateSdo.Date.ToLocalTime().TimeAgoLocal();
             }    
             else
             {
@@ -258,7 +258,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminInvitations
 
             // The info button is hidden only for expired and cancelled invitations.
             ShouldShowInfoButton = invitation.Status != InvitationStatusSdo.EXPIRED
-                && invitation.Status != InvitationStatusSdo.Cancelled;
+                && invitation.Status != InvitationStatusSdo.CANCELED;
         }
 
         private async Task DoResendInvitationCommand()
@@ -271,7 +271,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminInvitations
 
             ControllerResponsePcl resendResult = await AdminInvitationsService.Instance.ResendInvitation(Id);
             // The server message is shown for both outcomes; only the toast type differs.
-            ToastMessagingService.Instance.SendToast(this, resendResult.Success ? ToastMessageType.Success : ToastMessageType.InternalError, resendResult.Message);
+            ToastMessagingService.Instance.SendToast(this, resendResult.Success ? ToastMessageType.Success : ToastMessageType.Error, resendResult.Message);
 
             if (resendResult.Success)
             {
@@ -300,7 +300,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminInvitations
             ToastMessagingService.Instance.SendToast(this,
                             cancelReminderResult.Success
                                 ? ToastMessageType.Success
-                                : ToastMessageType.InternalError, cancelReminderResult.Message);
+                                : ToastMessageType.Error, cancelReminderResult.Message);
 
             if (cancelReminderResult.Success)
             {

@@ -65,16 +65,16 @@ public class AdminMemberItemViewModel : MvxNotifyPropertyChanged, IExpandableIte
     /// Admin buttons need the server-granted MAKE_USER_ADMIN action, never appear on the current
     /// user's own row, and are hidden while the account is disabled.
     /// </summary>
-    public bool IsPromoteAdminButtonVisible => !IsDisabled && !IsAdmin && Actions.Contains(EntityActionSdo.MAKE_USER_ADMIN) && Member.Id != EltariaApp.Instance.CurrentUserProfile.User.Id;
-    public bool IsRevokeAdminButtonVisible => !IsDisabled && IsAdmin && Actions.Contains(EntityActionSdo.MAKE_USER_ADMIN) && Member.Id != EltariaApp.Instance.CurrentUserProfile.User.Id;
+    public bool IsPromoteAdminButtonVisible => !IsDisabled && !IsAdmin && Actions.Contains(EntityActionSdo.GrantAdmin) && Member.Id != EltariaApp.Instance.CurrentUserProfile.User.Id;
+    public bool IsRevokeAdminButtonVisible => !IsDisabled && IsAdmin && Actions.Contains(EntityActionSdo.GrantAdmin) && Member.Id != EltariaApp.Instance.CurrentUserProfile.User.Id;
     public bool IsPromoteOrRevokeVisible => IsPromoteAdminButtonVisible || IsRevokeAdminButtonVisible;
 
     /// <summary>
     /// Enable and disable are offered only with ENABLE_DISABLE_USER and never on the current user's
     /// own row.
     /// </summary>
-    public bool IsActivateButtonVisible => IsDisabled && Member.Id != EltariaApp.Instance.CurrentUserProfile.User.Id && Actions.Contains(EntityActionSdo.ENABLE_DISABLE_USER);
-    public bool IsDisableButtonVisible => !IsDisabled && Member.Id != EltariaApp.Instance.CurrentUserProfile.User.Id && Actions.Contains(EntityActionSdo.ENABLE_DISABLE_USER);
+    public bool IsActivateButtonVisible => IsDisabled && Member.Id != EltariaApp.Instance.CurrentUserProfile.User.Id && Actions.Contains(EntityActionSdo.Deactivate);
+    public bool IsDisableButtonVisible => !IsDisabled && Member.Id != EltariaApp.Instance.CurrentUserProfile.User.Id && Actions.Contains(EntityActionSdo.Deactivate);
     public bool IsEnableOrDisableVisible => IsActivateButtonVisible || IsDisableButtonVisible;
 
 
@@ -192,9 +192,9 @@ public class AdminMemberItemViewModel : MvxNotifyPropertyChanged, IExpandableIte
     private async Task ToggleAdminRights()
     {
         var confirmResult = await NavigationService.Instance.Navigate<GenericConfirmRemoveViewModel, GenericConfirmRemoveViewModel.Navigation, NavigationResults.BoolResult>(new GenericConfirmRemoveViewModel.Navigation(
-            labelTitle: MembersStrings.TxtConfirmAdminRightsLabel,
-            labelYes: MembersStrings.TxtConfirmYesLabel,
-            labelNo: MembersStrings.TxtConfirmNoLabel));
+            label: MembersStrings.TxtConfirmAdminRightsLabel,
+            confirmLabel: MembersStrings.TxtConfirmYesLabel,
+            cancelLabel: MembersStrings.TxtConfirmNoLabel));
 
         // Any answer other than yes sends no request and leaves the state untouched.
         if (!confirmResult.Value)
@@ -218,7 +218,7 @@ public class AdminMemberItemViewModel : MvxNotifyPropertyChanged, IExpandableIte
                 return;
             }
 
-            ToastMessagingService.Instance.SendToast(this, ToastMessageType.SUCCESS, MembersStrings.TxtToggleUserAdminSuccessLabel);
+            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Success, MembersStrings.TxtToggleUserAdminSuccessLabel);
 
             // The SDO is synced only once the server has confirmed the change.
             Member.IsAdmin = IsAdmin;
@@ -235,9 +235,9 @@ public class AdminMemberItemViewModel : MvxNotifyPropertyChanged, IExpandableIte
     private async Task ToggleUserActivation()
     {
         var confirmResult = await NavigationService.Instance.Navigate<GenericConfirmRemoveViewModel, GenericConfirmRemoveViewModel.Navigation, NavigationResults.BoolResult>(new GenericConfirmRemoveViewModel.Navigation(
-            labelTitle: MembersStrings.TxtConfirmUserDeactivationLabel,
-            labelYes: MembersStrings.TxtConfirmYesLabel,
-            labelNo: MembersStrings.TxtConfirmNoLabel));
+            label: MembersStrings.TxtConfirmUserDeactivationLabel,
+            confirmLabel: MembersStrings.TxtConfirmYesLabel,
+            cancelLabel: MembersStrings.TxtConfirmNoLabel));
 
         if (!confirmResult.Value)
             return;
@@ -258,7 +258,7 @@ public class AdminMemberItemViewModel : MvxNotifyPropertyChanged, IExpandableIte
                 return;
             }
 
-            ToastMessagingService.Instance.SendToast(this, ToastMessageType.SUCCESS, MembersStrings.TxtToggleUserActivationSuccessLabel);
+            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Success, MembersStrings.TxtToggleUserActivationSuccessLabel);
 
             Member.IsDisabled = IsDisabled;
 
@@ -282,7 +282,7 @@ public class AdminMemberItemViewModel : MvxNotifyPropertyChanged, IExpandableIte
         try
         {
             // Sender fields are left empty; the only recipient is the member's address.
-            await XService.Instance.UtilitiesClient.SendEmail(emailFrom: string.Empty, emailFromHumanName: string.Empty, to: new List<string> { Member.Email });
+            await XService.Instance.UtilitiesClient.SendEmail(subject: string.Empty, body: string.Empty, recipients: new List<string> { Member.Email });
         }
         catch (Exception ex)
         {

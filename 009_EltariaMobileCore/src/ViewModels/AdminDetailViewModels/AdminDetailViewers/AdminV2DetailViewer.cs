@@ -24,7 +24,7 @@ namespace Eltaria.Mobile.Core.ViewModels.AdminDetailViewModels.AdminDetailViewer
     {
       // No post view model is passed. The final true flag is the only difference from a regular
       // edit navigation.
-      EditPostResult editPostResult = await NavigationService.Instance.Navigate<EditDetailViewModel, EditDetailViewModel.PostNavigation, EditPostResult>(EditDetailViewModel.PostNavigation.Create(navigationParameters.Post, (PostViewModelBase) null, commentsRequested, true), (IMvxBundle) null, new CancellationToken());
+      EditPostResult editPostResult = await NavigationService.Instance.Navigate<EditDetailViewModel, EditDetailViewModel.PostNavigation, EditPostResult>(EditDetailViewModel.PostNavigation.Create(navigationParameters.Post, (PostDetailViewers.PublicationInfos) null, commentsRequested, true), (IMvxBundle) null, new CancellationToken());
       // A null edit result maps to a null action result.
       return editPostResult != null ? new AdminContentActionResult(editPostResult.AdminState, editPostResult.PostId) : (AdminContentActionResult) null;
     }

@@ -12,6 +12,6 @@ namespace Eltaria.DataObject.Invitation.MailDates
     public abstract class InvitationMailSendingDateSdo
     {
         public InvitationMailSendingDateTypeSdo Type { get; set; }
-        public DateTime Date { get; set; }
+        public DateTime SendingDate { get; set; }
     }
 }

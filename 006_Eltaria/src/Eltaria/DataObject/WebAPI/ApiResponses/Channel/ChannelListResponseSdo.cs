@@ -10,5 +10,6 @@ namespace Eltaria.DataObject.WebAPI.ApiResponses.Channel
     public class ChannelListResponseSdo : ControllerResponsePcl
     {
         public IList<ChannelSdo> Channels { get; set; }
+        public int TotalCount { get; set; }
     }
 }
