@@ -4,3 +4,4 @@ namespace Eltaria.Search.Models.Enums { internal static class NamespaceMarker { 
 namespace Eltaria.Search.Models.Mobile.Ugc { internal static class NamespaceMarker { } }
 namespace Eltaria.Search.Models.Requests.ExternalSearch { internal static class NamespaceMarker { } }
 namespace Eltaria.Search.Models.Requests.TagSearchEngine { internal static class NamespaceMarker { } }
+namespace Eltaria.Search.DataObject.Results { internal static class NamespaceMarker { } }

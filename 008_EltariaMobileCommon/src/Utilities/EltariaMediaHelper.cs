@@ -1,6 +1,8 @@
 using System;
 using System.Text.RegularExpressions;
 using Eltaria.DataObject.Media;
+using Eltaria.DataObject.SocialNetwork;
+using Eltaria.Mobile.Common.Configuration.ConfigurationSettings;
 
 
 
@@ -13,7 +15,7 @@ namespace Eltaria.Mobile.Common.Utilities
 		/// URL is rebuilt from its lowercased form with the last path segment replaced by the size
 		/// name. Group 2 is greedy, so it takes everything up to the final slash.
 		/// </summary>
-		public static string GetMediaUrl(string originalUrl, MediaSize size)
+		public static string GetMediaUrl(this string originalUrl, MediaSize size = MediaSize.Original)
 		{
 			if (string.IsNullOrWhiteSpace(originalUrl))
 			{
@@ -29,6 +31,20 @@ namespace Eltaria.Mobile.Common.Utilities
 			}
 
 			return originalUrl;
+		}
+
+		/// <summary>
+		/// The CDN picture of a network's reaction, e.g. LinkedIn's "praise"; null without a
+		/// network or a reaction.
+		/// </summary>
+		public static string GetReactionIcon(SocialNetworkNameSdo? network, string reactionType)
+		{
+			if (network == null || string.IsNullOrWhiteSpace(reactionType))
+			{
+				return null;
+			}
+
+			return $"{ApplicationSettingsManager.CdnRootUrl}blob/images/reactions/{network.Value.ToString().ToLowerInvariant()}/{reactionType.ToLowerInvariant()}.png";
 		}
 	}
 }

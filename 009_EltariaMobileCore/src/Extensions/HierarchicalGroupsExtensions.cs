@@ -40,11 +40,19 @@ namespace Eltaria.Mobile.Core.Extensions
         }
 
         /// <summary>
+        /// True when the group is one of the given groups or of their subgroups, at any depth.
+        /// </summary>
+        public static bool IsInsideTopLevelGroups(this HierarchicalGroupSdo group, List<HierarchicalGroupExtendedSdo> groups)
+        {
+            return group != null && group.Id.GetInsidedGroup(groups ?? new List<HierarchicalGroupExtendedSdo>()) != null;
+        }
+
+        /// <summary>
         /// Get the group from a list of <see cref="HierarchicalGroupExtendedSdo">groups and subgroups</see>
         /// </summary>
         /// <param name="groupId">Id of the group searched</param>
         /// <param name="groups">List of group where the group will be searched</param>
-        public static HierarchicalGroupExtendedSdo? GetInsidedGroup(Guid groupId, List<HierarchicalGroupExtendedSdo> groups)
+        public static HierarchicalGroupExtendedSdo? GetInsidedGroup(this Guid groupId, List<HierarchicalGroupExtendedSdo> groups)
         {
             // The whole current level is checked before any subtree, so a match among siblings
             // wins over a deeper one. FindGroup works differently: it descends into the first

@@ -283,7 +283,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Badges
 
 				// The cast truncates: 99.9 counts as 99, so stats stay visible until progress
 				// reaches a whole 100.
-				AreStatsVisibles = userLevel.DisplayMode == BadgeDisplayMode.Statistics && !IsObtainedByUser && (int)userLevel.UserProgressPercent != 100;
+				AreStatsVisibles = userLevel.DisplayMode == BadgeDisplayMode.ProgressDetail && !IsObtainedByUser && (int)userLevel.UserProgressPercent != 100;
 				IsCurrentUserLevel = userLevel.IsCurrentUserLevel;
 				BadgeImageUrl = userLevel.ImageLarge;
 				BadgeDescription = userLevel.Description;
@@ -341,7 +341,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Badges
         {
             IsObtainedByUser = level.IsObtainedByUser;
 
-            AreStatsVisibles = level.DisplayMode == BadgeDisplayMode.Statistics && !IsObtainedByUser && (int) level.UserProgressPercent != 100;
+            AreStatsVisibles = level.DisplayMode == BadgeDisplayMode.ProgressDetail && !IsObtainedByUser && (int) level.UserProgressPercent != 100;
             
             BadgeDescription = level.Description;
             BadgeImageUrl = level.ImageLarge;

@@ -299,7 +299,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Badges
         {
             // The bottom navigation is hidden every time the screen appears, not just on the first
             // appearance.
-            IsBottomNavigationVisible(false, nameof(DoViewAppeared));
+            this.IsBottomNavigationVisible(false, nameof(DoViewAppeared));
         }
 
         private async Task LoadPodium(bool isInitialCall, bool forceRefresh = false)
@@ -347,10 +347,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Badges
                         // Zero participants uses the no-participant text, one uses the singular
                         // format, and any other count uses the plural format with the number.
                         ParticipantsLabel = WofBadgeDetail.WofItem.NbParticipants == 0
-                            ? Badges.TxtWofNoParticipantLabel
+                            ? global::Eltaria.Mobile.EmbeddedResources.Badges.TxtWofNoParticipantLabel
                             : WofBadgeDetail.WofItem.NbParticipants == 1
-                                ? string.Format(Badges.TxtWofParticipantLabel, WofBadgeDetail.WofItem.NbParticipants)
-                                : string.Format(Badges.TxtWofParticipantsLabel, WofBadgeDetail.WofItem.NbParticipants);
+                                ? string.Format(global::Eltaria.Mobile.EmbeddedResources.Badges.TxtWofParticipantLabel, WofBadgeDetail.WofItem.NbParticipants)
+                                : string.Format(global::Eltaria.Mobile.EmbeddedResources.Badges.TxtWofParticipantsLabel, WofBadgeDetail.WofItem.NbParticipants);
 
                         Wof = WofBadgeDetail.WofItem;
                         BadgeTitle = Wof.Name;

@@ -460,10 +460,10 @@ public class CalendarViewModel : CalendarSubViewModel
                 // Removal is requested through the messenger with the schedule id, and the item
                 // leaves Events locally without waiting for a reply.
                 EltariaMvxMessenger.Instance.Publish(new Core.MessageBus.Messages.SocialActions.ShareMessage(this, post, elementToRemove.Event.ShareVm.ShareTargetNetwork
-                   , elementToRemove.Event.ShareVm.Comment, PostShareModePCL.ScheduledPostRemove, false, false, null, string.Empty, null, new ScheduleInfoSdo()
+                   , elementToRemove.Event.ShareVm.Comment, PostShareModePCL.SCHEDULE_CANCELED, false, false, null, string.Empty, null, new ScheduleInfoSdo()
                    {
                        Id = elementToRemove.Event.ShareVm.EventId
-                   }), false);
+                   }, null), false);
 
                 Events.Remove(elementToRemove);
             }

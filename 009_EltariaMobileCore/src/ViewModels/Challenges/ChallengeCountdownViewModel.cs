@@ -55,14 +55,14 @@ namespace Eltaria.Mobile.Core.ViewModels.Challenges
         
         public ChallengeCountdownViewModel(ChallengeDetailSdo challenge)
         {
-            if (challenge.State == ChallengeStateSdo.Active)
+            if (challenge.State == ChallengeStateSdo.InProgress)
             {
                 _date = challenge.EndDateUtc;
             }
             
             // In any other state _date stays default(DateTime), which is long past, so every field
             // shows "00".
-            if (challenge.State == ChallengeStateSdo.Pending)
+            if (challenge.State == ChallengeStateSdo.Created)
             {
                 _date = challenge.StartDateUtc;
             }

@@ -17,7 +17,7 @@ using Eltaria.Mobile.Core.Extensions;
 using Eltaria.Mobile.Core.Services.Challenges;
 using Eltaria.Mobile.Core.Services.Dialogs;
 using Eltaria.Mobile.Core.Services.Navigation;
-using Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
+using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 using Eltaria.Mobile.Core.Services.Notifications;
 using Eltaria.Mobile.Core.Services.Users;
 using Eltaria.Mobile.Core.ViewModels.Base;
@@ -90,7 +90,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Challenges
         /// Needs a loaded challenge in the Available state that the user is allowed to join.
         /// </summary>
         public bool ShouldShowRegisterButton => ChallengeDetail != null
-                                                && ChallengeDetail.State == ChallengeStateSdo.Available
+                                                && ChallengeDetail.State == ChallengeStateSdo.InProgress
                                                 && ChallengeDetail.CanUserJoin;
 
         public bool ChallengeIsUnavailable { get; set; }

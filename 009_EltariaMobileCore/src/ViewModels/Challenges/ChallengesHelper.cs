@@ -33,7 +33,7 @@ public static class ChallengesHelper
                 // Ended challenge would match neither list.
                 await RemoveChallenge(currentChallenge, upComingChallengesResponse, currentChallengesResponse);
 
-                currentChallenge.State = ChallengeStateSdo.Ended;
+                currentChallenge.State = ChallengeStateSdo.Completed;
 
                 return true;
             }
@@ -61,7 +61,7 @@ public static class ChallengesHelper
                 // That lands it in the running list only.
                 await RemoveChallenge(upcomingChallenge, upcomingChallengesResponse, currentChallengesResponse);
 
-                upcomingChallenge.State = ChallengeStateSdo.Begun;
+                upcomingChallenge.State = ChallengeStateSdo.InProgress;
 
                 await AddNewChallenge(upcomingChallenge, upcomingChallengesResponse, currentChallengesResponse);
 
@@ -88,7 +88,7 @@ public static class ChallengesHelper
             {
                 Id = obj.ChallengeId,
                 Name = obj.ChallengeName,
-                State = obj.StartDate > DateTime.UtcNow ? ChallengeStateSdo.New : ChallengeStateSdo.Begun
+                State = obj.StartDate > DateTime.UtcNow ? ChallengeStateSdo.Created : ChallengeStateSdo.InProgress
             };
 
             if (obj.HasAccessRestriction)
@@ -122,7 +122,7 @@ public static class ChallengesHelper
     {
         try
         {
-            if (challenge.State == ChallengeStateSdo.New && upcomingChallengesResponse != null && upcomingChallengesResponse.PaginatedList.Safe().Any(c => c.Id == challenge.Id))
+            if (challenge.State == ChallengeStateSdo.Created && upcomingChallengesResponse != null && upcomingChallengesResponse.PaginatedList.Safe().Any(c => c.Id == challenge.Id))
             {
                 var upcomingChallenges = upcomingChallengesResponse.PaginatedList.Safe().ToList();
                 upcomingChallenges?.Remove(challenge);
@@ -131,7 +131,7 @@ public static class ChallengesHelper
 
                 await ChallengeService.Instance.UpdateUpcomingChallengesCache(upcomingChallengesResponse);
             }
-            else if (challenge.State == ChallengeStateSdo.Begun && currentChallengesResponse != null && currentChallengesResponse.PaginatedList.Safe().Any(c => c.Id == challenge.Id))
+            else if (challenge.State == ChallengeStateSdo.InProgress && currentChallengesResponse != null && currentChallengesResponse.PaginatedList.Safe().Any(c => c.Id == challenge.Id))
             {
                 var currentChallenges = currentChallengesResponse.PaginatedList.Safe().ToList();
                 currentChallenges?.Remove(challenge);
@@ -155,7 +155,7 @@ public static class ChallengesHelper
     {
         try
         {
-            if (newChallenge.State == ChallengeStateSdo.New && upcomingChallengesResponse != null && !upcomingChallengesResponse.PaginatedList.Safe().Any(c => c.Id == newChallenge.Id))
+            if (newChallenge.State == ChallengeStateSdo.Created && upcomingChallengesResponse != null && !upcomingChallengesResponse.PaginatedList.Safe().Any(c => c.Id == newChallenge.Id))
             {
                 var upcomingChallenges = upcomingChallengesResponse.PaginatedList.Safe().ToList();
                 upcomingChallenges.Add(newChallenge);
@@ -164,7 +164,7 @@ public static class ChallengesHelper
 
                 await ChallengeService.Instance.UpdateUpcomingChallengesCache(upcomingChallengesResponse);
             }
-            else if (newChallenge.State == ChallengeStateSdo.Begun && currentChallengesResponse != null && !currentChallengesResponse.PaginatedList.Safe().Any(c => c.Id == newChallenge.Id))
+            else if (newChallenge.State == ChallengeStateSdo.InProgress && currentChallengesResponse != null && !currentChallengesResponse.PaginatedList.Safe().Any(c => c.Id == newChallenge.Id))
             {
                 var currentChallenges = currentChallengesResponse.PaginatedList.Safe().ToList();
                 currentChallenges.Add(newChallenge);

@@ -59,9 +59,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Challenges
         public IMvxAsyncCommand<ChallengeSdo> ShowChallengeDetailCommand => 
             new MvxAsyncCommand<ChallengeSdo>(DoShowChallengeDetail);
 
-        public string TxtCurrentChallengeTitle => Challenges.TxtCurrentChallengeTitle;
-        public string TxtIncomingChallengesTitle => Challenges.TxtIncomingChallengesTitle;
-        public string TxtEndedChallengesTitle => Challenges.TxtEndedChallengesTitle;
+        public string TxtCurrentChallengeTitle => global::Eltaria.Mobile.EmbeddedResources.Challenges.TxtCurrentChallengeTitle;
+        public string TxtIncomingChallengesTitle => global::Eltaria.Mobile.EmbeddedResources.Challenges.TxtIncomingChallengesTitle;
+        public string TxtEndedChallengesTitle => global::Eltaria.Mobile.EmbeddedResources.Challenges.TxtEndedChallengesTitle;
         public ObservableCollection<KeyValuePair<string, List<ChallengeSdo>>> ChallengesOrderedBySectionList
         {
             get => _challengesOrderedBySectionList;

@@ -57,7 +57,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Challenges
 
             // Requires parent and its ChallengeDetail to be non-null. The points label shows only
             // for engagement challenges.
-            ShouldShowPointsLabel = parent.ChallengeDetail.TemplateType == ChallengeTemplateSdo.EngagementChallenge;
+            ShouldShowPointsLabel = parent.ChallengeDetail.TemplateType == ChallengeTemplateSdo.Points;
 
             // The cast relies on Type matching the concrete dashboard class; otherwise it throws
             // InvalidCastException. For any other type, Users stays null.

@@ -142,7 +142,7 @@ public class ChatAddUsersViewModel : BaseViewModel<ChatAddUsersViewModel.Navigat
             ParticipantsCountLabel = Participants.Count + Nav.Participants.Count() + "/" +
                                      EltariaApp.Instance.CurrentCompanyParameters.FeaturesConfigurations
                                          .ChatMaxParticipantsPerRoom + " " +
-                                     Challenges.TxtNumberOfParticipantsLabelPlural;
+                                     global::Eltaria.Mobile.EmbeddedResources.Challenges.TxtNumberOfParticipantsLabelPlural;
 
             RaisePropertyChanged(() => ShouldDisplayParticipants);
             RaisePropertyChanged(() => Participants);
@@ -334,7 +334,7 @@ public class ChatAddUsersViewModel : BaseViewModel<ChatAddUsersViewModel.Navigat
 
     private async Task LoadSortingCriterias()
     {
-        var defaultSorting = new MembersSortValueSdo(MembersSortValueFieldSdo.LASTNAME, false);
+        var defaultSorting = new MembersSortValueSdo(MembersSortValueFieldSdo.User, false);
 
         var availableSortingCriterias = await Task.Run(() => 
             MembersDirectoryService.Instance.SortingCriteriasList(CancellationToken));
@@ -391,7 +391,7 @@ public class ChatAddUsersViewModel : BaseViewModel<ChatAddUsersViewModel.Navigat
             ParticipantsCountLabel = Participants.Count + Nav.Participants.Count() + "/" +
                                      EltariaApp.Instance.CurrentCompanyParameters.FeaturesConfigurations
                                          .ChatMaxParticipantsPerRoom + " " +
-                                     Challenges.TxtNumberOfParticipantsLabelPlural;
+                                     global::Eltaria.Mobile.EmbeddedResources.Challenges.TxtNumberOfParticipantsLabelPlural;
             
             // Clears the flag on the passed item, which may be a different instance from
             // matchItem.
@@ -458,7 +458,7 @@ public class ChatAddUsersViewModel : BaseViewModel<ChatAddUsersViewModel.Navigat
             ParticipantsCountLabel = Participants.Count + Nav.Participants.Count() + "/" +
                                      EltariaApp.Instance.CurrentCompanyParameters.FeaturesConfigurations
                                          .ChatMaxParticipantsPerRoom + " " +
-                                     Challenges.TxtNumberOfParticipantsLabelPlural;
+                                     global::Eltaria.Mobile.EmbeddedResources.Challenges.TxtNumberOfParticipantsLabelPlural;
 
             // With encryption on, the first pick closes the screen at once as an encrypted
             // one-to-one room. The return skips the search reset and the button update below.

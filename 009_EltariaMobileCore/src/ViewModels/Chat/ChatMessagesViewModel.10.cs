@@ -1,4 +1,18 @@
 using System.Reactive.Disposables;
+using Eltaria.DataObject.Chat;
+using Eltaria.DataObject.Push;
+using Eltaria.DataObject.Push.Payload.Chat;
+using Eltaria.Mobile.Common.Extensions;
+using Eltaria.Mobile.Common.Services;
+using Eltaria.Mobile.Core.Extensions;
+using Eltaria.Mobile.Core.Messenging.Chat;
+using Eltaria.Mobile.Core.MvvmCrossElements;
+using Eltaria.Mobile.Core.Services.Cdn;
+using Eltaria.Mobile.Core.Services.Chat;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions;
+using Eltaria.Mobile.Core.ViewModels.Base;
+using Eltaria.Mobile.Core.ViewModels.Chat.Interfaces;
+using Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels;
 
 namespace Eltaria.Mobile.Core.ViewModels.Chat;
 
@@ -125,7 +139,7 @@ public partial class ChatMessagesViewModel : BaseViewModel<ChatMessagesViewModel
         // The list may not exist yet if no messages have loaded, so it is created before the
         // notice is added.
         GroupedMessages ??= new();
-        await AddMessageToListImpl(dialogMessageViewModel, true);
+        await AddMessage(dialogMessageViewModel, true);
 
         // The notice is added first, then membership is refreshed.
         if (ShouldReloadParticipants(message))
@@ -222,7 +236,7 @@ public partial class ChatMessagesViewModel : BaseViewModel<ChatMessagesViewModel
             string mediaShortId,
             bool isMuted,
             Type viewModelFromType,
-            RoomEncryptionTypeSdo encryptionType,
+            RoomEncryptionTypeSdo encryptionType = RoomEncryptionTypeSdo.ClearText,
             Guid? otherParticipantId = null)
         {
             ConversationType = conversationType;
@@ -243,7 +257,7 @@ public partial class ChatMessagesViewModel : BaseViewModel<ChatMessagesViewModel
         public Navigation(string title, Guid acknowledgmentId)
         {
             Title = title;
-            GroupKey = PushGroupKeySdo.Main;
+            GroupKey = PushGroupKeySdo.ChatRoom;
             AcknowledgmentId = acknowledgmentId;
         }
     }

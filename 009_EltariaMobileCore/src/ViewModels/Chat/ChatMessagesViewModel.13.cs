@@ -98,7 +98,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     // Only the first URL in the text is sent as link metadata.
                     sendChatMessageRequestSdo.Metadata = new Dictionary<string, object>
                         {
-                            { "content_type", ChatMessageContentTypes.MessageLink.ToString() },
+                            { "content_type", ChatMessageContentTypes.WebLink.ToString() },
                             { "message_link", urlLink }
                         };
 
@@ -108,7 +108,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     // waits for it. LinkPreviewHasLoaded reports when it is ready.
                     _ = Task.Run(async () =>
                     {
-                        await linkPreview.Initialize();
+                        await linkPreview.Initialize(CancellationToken);
                     });
                 }
                 //show message in chat screen
@@ -126,7 +126,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     {
                         Id = EltariaApp.Instance.CurrentUserProfile.User.Id,
                         Fullname = EltariaApp.Instance.CurrentUserProfile.User.DisplayName,
-                        ImageUrl = Mobile.Core.Services.Cdn.ImageCdnService.Instance.GetUserProfileImage(EltariaApp.Instance.CurrentUserProfile.User.Id, MediaSize.Thumb),
+                        ImageUrl = Mobile.Core.Services.Cdn.ImageCdnService.Instance.GetUserProfileImage(EltariaApp.Instance.CurrentUserProfile.User.Id, MediaSize.Thumbnail),
                         Firstname = EltariaApp.Instance.CurrentUserProfile.User.FirstName,
                         Lastname = EltariaApp.Instance.CurrentUserProfile.User.LastName
                     },
@@ -179,7 +179,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 chatMessageBase.Reactions.ParentChat = chatMessageBase.ToOriginalReactions();
                 // The message is added to the list before the network call, so it appears
                 // immediately in the IsSending state.
-                await AddMessageToListImpl(chatMessageBase, true);
+                await AddMessage(chatMessageBase, true);
 
                 // This is cleared only after OriginalMessage has been copied into both the request
                 // and the bubble.

@@ -17,7 +17,6 @@ using Eltaria.Mobile.Core.CrossPlugins;
 using Eltaria.Mobile.Core.Extensions;
 using Eltaria.Mobile.Core.Helpers;
 using Eltaria.Mobile.Core.MvvmCrossElements;
-using Eltaria.Mobile.Core.Navigation.Navigation;
 using Eltaria.Mobile.Core.SectionedList;
 using Eltaria.Mobile.Core.Services.Cache.Chat;
 using Eltaria.Mobile.Core.Services.Clients;
@@ -60,7 +59,6 @@ using Eltaria.Mobile.Core.CrossPlugins;
 using Eltaria.Mobile.Core.Extensions;
 using Eltaria.Mobile.Core.Helpers;
 using Eltaria.Mobile.Core.MvvmCrossElements;
-using Eltaria.Mobile.Core.Navigation.Navigation;
 using Eltaria.Mobile.Core.Services.Cache.Chat;
 using Eltaria.Mobile.Core.Services.Cdn;
 using Eltaria.Mobile.Core.Services.Chat;
@@ -141,7 +139,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 // Result holds the last message of the room. It is created on first use.
                 Result.LastMessage = messageViewModel;
                 messageViewModel.Reactions.ParentChat = messageViewModel.ToOriginalReactions();
-                await AddMessageToListImpl(messageViewModel, true);
+                await AddMessage(messageViewModel, true);
 
                 var message = new SendChatMessageRequestSdo
                 {
@@ -205,7 +203,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 
             // The sender's timer is stopped when it has already succeeded, or when no message in
             // the list is sending or failed.
-            if (messageViewModel == null || messageViewModel.MessageState == BaseMessageViewModel.State.Succeed || !hasMessagesToRetry)
+            if (messageViewModel == null || messageViewModel.MessageState == BaseMessageViewModel.State.Sent || !hasMessagesToRetry)
             {
                 IsRetrying = false;
                 messageViewModel?.StopTimer();
@@ -229,7 +227,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
             }
 
             // Everything is not finish, but at least it's sending. We need now to reorder to set the message to the end of the list.
-            await CheckAndReorderRetries();
+            await CheckAndReorderRetries(true);
 
             IsRetrying = false;
         }
@@ -281,7 +279,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 
                     request.Metadata = new()
                     {
-                        { "content_type", ChatMessageContentTypes.Link.ToString() },
+                        { "content_type", ChatMessageContentTypes.WebLink.ToString() },
                         { "message_link", messageViewModel.LinkPreview.Link },
                     };
                 }
@@ -336,7 +334,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
             {
                 // Messages without media info, and messages that are already sending or already
                 // delivered, are left alone.
-                if (messageViewModel.Image?.MediaInfos == null || messageViewModel.MessageState == BaseMessageViewModel.State.IsSending || messageViewModel.MessageState == BaseMessageViewModel.State.Succeed)
+                if (messageViewModel.Image?.MediaInfos == null || messageViewModel.MessageState == BaseMessageViewModel.State.IsSending || messageViewModel.MessageState == BaseMessageViewModel.State.Sent)
                 {
                     return;
                 }
@@ -476,7 +474,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     Message = string.Empty,
                     Metadata = new()
                     {
-                        { "content_type", ChatMessageContentTypes.Image.ToString() },
+                        { "content_type", ChatMessageContentTypes.Media.ToString() },
                         { "media", mediaShortLink },
                         { "media_height", uploadViewModel.MediaDescription.Attributes.Height },
                         { "media_width", uploadViewModel.MediaDescription.Attributes.Width },

@@ -70,7 +70,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 				var uploadViewModel = new UploadFileViewModel(messageViewModel.FileInfos, GetMediaStyle(true));
 				// The upload starts before the replacement view model is built and is awaited
 				// later, so the two overlap. The AcknowledgmentId ties the upload to this message.
-				var uploadTask = uploadViewModel.UploadAsync(CancellationToken, UploadType.ChatFile, messageViewModel.AcknowledgmentId);
+				var uploadTask = uploadViewModel.UploadAsync(CancellationToken, UploadType.Chat, messageViewModel.AcknowledgmentId);
 
 				// Create a new ChatDialogMessageViewModel based on the original message
 				messageViewModel = new ChatDialogMessageViewModel
@@ -142,7 +142,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 				messageViewModel.FileInfos = uploadViewModel.FileInfos;
 				var type = messageViewModel.ContainsAudio
 					? ChatMessageContentTypes.Audio.ToString()
-					: ChatMessageContentTypes.File.ToString();
+					: ChatMessageContentTypes.Document.ToString();
 				// The reply target comes from CurrentAnswer, which is cleared right after. A
 				// pending reply therefore attaches to this message only once.
 				var request = new SendChatMessageRequestSdo
@@ -497,7 +497,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                         RoomId = Result.RoomId;
                         NotificationId = GetNotificationId();
                         RoomName = Result.RoomName;
-                        RoomKey = PushGroupKeySdo.Chat;
+                        RoomKey = PushGroupKeySdo.ChatRoom;
                         // Participant paging restarts at page 1 with 50 per page for the new room.
                         CurrentParticipantsRequest = new GetParticipantsListRequest
                         {

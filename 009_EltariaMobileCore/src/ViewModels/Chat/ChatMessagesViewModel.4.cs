@@ -95,7 +95,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                             Task.Run(() => message.LinkPreview.Initialize(CancellationToken));
                         }
 
-                        await AddMessageToListImpl(message, false);
+                        await AddMessage(message, false);
                     }
 
                     ProcessUsersWithoutMessage();
@@ -373,12 +373,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     mediaInfos = await XService.Instance.ImageGalleryClient.SaveImageToAppFolder(mediaInfos);
                 }
 
-                var uploadViewModel = new UploadImageViewModel(mediaInfos, GetMediaStyle(isAnswer: false));
+                var uploadViewModel = new UploadImageViewModel(mediaInfos, GetMediaStyle(isDocument: false));
                 // The upload starts before the placeholder is added and is awaited only after it
                 // is shown. The picture appears in the list while its bytes are still being sent.
                 var uploadTask = uploadViewModel.OpenAndUploadAsync(
                                                                     CancellationToken,
-                                                                    UploadType.Simple,
+                                                                    UploadType.Chat,
                                                                     acknowledgmentId,
                                                                     1920,
                                                                     1080);
@@ -429,7 +429,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 CurrentAnswer = null;
                 Result.LastMessage = messageViewModel;
                 messageViewModel.Reactions.ParentChat = messageViewModel.ToOriginalReactions();
-                await AddMessageToListImpl(messageViewModel);
+                await AddMessage(messageViewModel, true);
                 // Removing before adding keeps a single ShouldRetry subscription per message.
                 messageViewModel.ShouldRetry -= messageViewModel_ShouldRetry;
                 messageViewModel.ShouldRetry += messageViewModel_ShouldRetry;
@@ -472,7 +472,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     Message = string.Empty,
                     Metadata = new Dictionary<string, object>
                         {
-                            { "content_type", ChatMessageContentTypes.image.ToString() },
+                            { "content_type", ChatMessageContentTypes.Media.ToString() },
                             { "media", response.Media.Short },
                             { "media_height", uploadViewModel.MediaDescription.Attributes.Height },
                             { "media_width", uploadViewModel.MediaDescription.Attributes.Width }

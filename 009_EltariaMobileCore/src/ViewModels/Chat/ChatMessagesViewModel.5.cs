@@ -13,8 +13,6 @@ using Eltaria.DataObject.Chat;
 using Eltaria.DataObject.Chat.ResponseSdo;
 using Eltaria.DataObject.Chat.Results;
 using Eltaria.DataObject.Chat.ResWebAPI;
-using Eltaria.DataObject.Environment.WebAPI.ApiRequests;
-using Eltaria.DataObject.Environment.WebAPI.ApiResponses;
 using Eltaria.DataObject.File;
 using Eltaria.DataObject.Media;
 using Eltaria.DataObject.Place.ResponseSdo;
@@ -104,7 +102,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 
            foreach (var message in messages)
            {
-                await AddMessageToListImpl(message, false);
+                await AddMessage(message, false);
            }
            
            if (messages != null && messages.Any() && shouldSave)
@@ -118,7 +116,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
         /// wrapped in try/catch so that any failure marks the bubble as failed and still saves the
         /// cache.
         /// </summary>
-        private async void SendMessageFromFile(FileInfos fileInfos, bool isAudio)
+        private async void SendMessageFromFile(FileInfos fileInfos, bool isAudio = false)
         {
             ChatDialogMessageViewModel messageViewModel = null;
             try
@@ -145,7 +143,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 // user sees the sending message and its progress while the bytes go out.
                 Task<FinalizeMediaSubmissionResponse> uploadTask = uploadViewModel.UploadAsync(
                     this.CancellationToken,
-                    UploadType.Message,
+                    UploadType.Chat,
                     acknowledgmentId);
 
                 messageViewModel = new ChatDialogMessageViewModel
@@ -214,7 +212,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 this.Result.LastMessage = messageViewModel;
 
                 messageViewModel.Reactions.ParentChat = messageViewModel.ToOriginalReactions();
-                await AddMessageToListImpl(messageViewModel, true);
+                await AddMessage(messageViewModel, true);
 
                 // Removing the handler before adding it keeps a single subscription, so one retry
                 // signal never runs the handler twice.
@@ -234,8 +232,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 }
 
                 string contentType = isAudio 
-                                        ? ChatMessageContentTypes.AudioFile.ToString() 
-                                        : ChatMessageContentTypes.MediaFile.ToString();
+                                        ? ChatMessageContentTypes.Audio.ToString() 
+                                        : ChatMessageContentTypes.Media.ToString();
 
                 var request = new SendChatMessageRequestSdo
                 {
@@ -297,20 +295,20 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
         {
             if (isDocument)
             {
-                if (this.ConversationType == RoomConversationTypeSdo.Public)
+                if (this.ConversationType == RoomConversationTypeSdo.Managed)
                 {
-                    return MediaStyleSdo.Document; 
+                    return MediaStyleSdo.ChatMessageManagedDocument; 
                 }
 
-                return MediaStyleSdo.ChatRoomDocument;
+                return MediaStyleSdo.ChatMessageDocument;
             }
             else
             {
-                if (this.ConversationType == RoomConversationTypeSdo.Public)
+                if (this.ConversationType == RoomConversationTypeSdo.Managed)
                 {
-                    return MediaStyleSdo.ChatRoomContent;
+                    return MediaStyleSdo.ChatMessageManagedMedia;
                 }
-                return MediaStyleSdo.ChatRoomPhoto;
+                return MediaStyleSdo.ChatMessageMedia;
             }
         }
 
@@ -436,8 +434,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     // In an encrypted private chat, sending is allowed only once the other
                     // participant has joined. If no other participant is found, CanSendMessages
                     // keeps its previous value.
-                    if (ConversationType == RoomConversationTypeSdo.Private
-                        && this.RoomEncryptionType != RoomEncryptionTypeSdo.None)
+                    if (ConversationType == RoomConversationTypeSdo.OneToOne
+                        && this.RoomEncryptionType != RoomEncryptionTypeSdo.ClearText)
                     {
                         var receiver = request
                             .PaginatedList

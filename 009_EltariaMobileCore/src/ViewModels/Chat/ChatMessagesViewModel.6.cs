@@ -17,7 +17,6 @@ using Eltaria.Mobile.Core.Extensions;
 using Eltaria.Mobile.Core.Helpers;
 using Eltaria.Mobile.Core.Managers;
 using Eltaria.Mobile.Core.MvvmCrossElements;
-using Eltaria.Mobile.Core.Navigation;
 using Eltaria.Mobile.Core.Resx;
 using Eltaria.Mobile.Core.SectionedList;
 using Eltaria.Mobile.Core.Services;
@@ -33,7 +32,7 @@ public partial class ChatMessagesViewModel : Base.BaseViewModel<ChatMessagesView
 {
     private async Task DoUserDeletion(SubViewModels.ChatDialogMessageViewModel message)
     {
-        var deletionType = ChatMessageDeletionTypeSdo.Self;
+        var deletionType = ChatMessageDeletionTypeSdo.Creator;
 
         var participant = Participants?.FirstOrDefault(p => p.Id == EltariaApp.Instance.CurrentUserProfile.User.Id);
 
@@ -48,17 +47,17 @@ public partial class ChatMessagesViewModel : Base.BaseViewModel<ChatMessagesView
         if (participant.Id == message.CreatorId)
         {
             // OWNER
-            deletionType = ChatMessageDeletionTypeSdo.Self;
+            deletionType = ChatMessageDeletionTypeSdo.Creator;
         }
         else if (participant.IsAdmin)
         {
             // ADMIN
-            deletionType = ChatMessageDeletionTypeSdo.Admin;
+            deletionType = ChatMessageDeletionTypeSdo.RoomAdmin;
         }
         else if (EltariaApp.Instance.CurrentUserProfile.IsAdmin)
         {
             // GLOBAL ADMIN
-            deletionType = ChatMessageDeletionTypeSdo.GlobalAdmin;
+            deletionType = ChatMessageDeletionTypeSdo.PlatformAdmin;
         }
 
         // Id, creation time, creator, type and viewer list are copied so the notice keeps the
@@ -222,6 +221,8 @@ public partial class ChatMessagesViewModel : Base.BaseViewModel<ChatMessagesView
         }
     }
 
+#if EARLIER_VIEWERSHIP_MODEL // An earlier form of InitViewership (ChatMessagesViewModel.12.cs), on participant fields
+    // (LastConnectedAt, FullName, PicUrl) and viewer types the app no longer has; its callers use InitViewership.
     private async Task DoMessageViewerShipSetup(bool forceRefresh = false)
     {
         // Runs once per view model unless forceRefresh is set.
@@ -309,6 +310,7 @@ public partial class ChatMessagesViewModel : Base.BaseViewModel<ChatMessagesView
             _didInitViewership = false;
         }
     }
+#endif
 
     private void ProcessUsersWithoutMessage()
     {

@@ -247,7 +247,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
             NotificationId = GetNotificationId();
             RoomName = message.RoomName;
             RoomKey = message.GroupKey;
-            IsCompetitionRoom = RoomKey == PushGroupKeySdo.Competitions;
+            IsCompetitionRoom = RoomKey == PushGroupKeySdo.CompetitionRoom;
             IsMuted = message.IsMuted;
             ConversationType = message.ConversationType;
             _nav.OtherParticipantId = message.OtherParticipantId;

@@ -122,7 +122,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 {
                     this.UsersViewStates = new SocObservableCollection<ChatRoomParticipantSdo>(sdo.Users);
                 }
-                await this.DoMessageViewerShipSetup(false);
+                await this.InitViewership(false);
             }
         }
 
@@ -247,7 +247,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 
             // The flag says whether new Ids arrived, so viewership setup knows whether the list
             // grew.
-            await this.DoMessageViewerShipSetup(needsToAddMessages);
+            await this.InitViewership(needsToAddMessages);
             await this.LoadParticipants(true);
         }
 
@@ -305,7 +305,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                         {
                             // It has not the acknowledgment id instantiated
                             // It is simple message so we add it to the list
-                            await this.AddMessageToListImpl(messageToAdd);
+                            await this.AddMessage(messageToAdd, false);
                         }
                     }
 

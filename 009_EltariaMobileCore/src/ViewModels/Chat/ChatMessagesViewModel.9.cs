@@ -229,7 +229,7 @@ public partial class ChatMessagesViewModel
         if (GroupedMessages == null)
             GroupedMessages = new SectionedObservableCollection<ChatDialogGroupedMessagesViewModel>();
 
-        await AddMessageToListImpl(viewModel, true);
+        await AddMessage(viewModel, true);
         await CheckAndReorderRetries(true);
         UpdateConnectedUsersViewership();
     }

@@ -43,7 +43,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 	public partial class ChatMessagesViewModel : BaseViewModel<ChatMessagesViewModel.Navigation, ChatRoomDetailViewModel.Result>, IChatMessagesViewModel
 
 	{
-		private Timer _messageCacheTimer;
+		private System.Timers.Timer _messageCacheTimer;
 		private const int _cacheTimerIntervalMilliseconds = 1200;
 		public EventHandler<ChatDialogMessageViewModel> MessageDeleted;
 		public EventHandler<IEnumerable<ChatDialogMessageViewModel>> MessagesDeleted;
@@ -103,7 +103,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 			new MvxCommand(DoSendAudioMessage);
 
 		public IMvxAsyncCommand<string> SendMessageCommand =>
-			new MvxAsyncCommand<string>(DoSendMessage);
+			new MvxAsyncCommand<string>(SendMessage);
 
 		public IMvxCommand IsTypingCommand =>
 			new MvxCommand(DoIsTyping);
@@ -251,9 +251,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 		/// Images are allowed in competition rooms, but documents and audio are not. All three need
 		/// a clear (unencrypted) room.
 		/// </summary>
-		public bool CanSendImages => RoomEncryptionType == RoomEncryptionTypeSdo.Clear;
-		public bool CanSendDocs => RoomEncryptionType == RoomEncryptionTypeSdo.Clear && !IsCompetitionRoom;
-		public bool CanSendAudio => !IsCompetitionRoom && RoomEncryptionType == RoomEncryptionTypeSdo.Clear;
+		public bool CanSendImages => RoomEncryptionType == RoomEncryptionTypeSdo.ClearText;
+		public bool CanSendDocs => RoomEncryptionType == RoomEncryptionTypeSdo.ClearText && !IsCompetitionRoom;
+		public bool CanSendAudio => !IsCompetitionRoom && RoomEncryptionType == RoomEncryptionTypeSdo.ClearText;
 
 		private GetRoomMessagesRequest _currentRequest;
 
@@ -432,7 +432,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 
 		private GetParticipantsListRequest _currentParticipantsRequest;
 		private MvxSubscriptionToken _changeCurrentRoomToken;
-		private Timer _confirmedTimer;
+		private System.Timers.Timer _confirmedTimer;
 
 		public GetParticipantsListRequest CurrentParticipantsRequest {
 			get => _currentParticipantsRequest;

@@ -265,9 +265,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
         /// Rooms of type Groupee are sent as IsOneToOne in DoShowActions. Their name and picture
         /// are never editable, and otherwise only admins can edit them.
         /// </summary>
-        public bool CanChangeRoomName => ConversationType != RoomConversationTypeSdo.Groupee && IsAdmin;
+        public bool CanChangeRoomName => ConversationType != RoomConversationTypeSdo.Group && IsAdmin;
 
-        public bool CanChangePicture => ConversationType != RoomConversationTypeSdo.Groupee && IsAdmin;
+        public bool CanChangePicture => ConversationType != RoomConversationTypeSdo.Group && IsAdmin;
 
         /// <summary>
         /// With two members or fewer, the room can be left only when it is managed. For example,
@@ -284,7 +284,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
             get
             {
                 if (!IsManagedRoom 
-                    && EncryptionType == RoomEncryptionTypeSdo.None
+                    && EncryptionType == RoomEncryptionTypeSdo.ClearText
                     && TotalUsers < EltariaApp.Instance.CurrentCompanyParameters.FeaturesConfigurations.ChatMaxParticipantsPerRoom
                     && IsAdmin)
                 {
@@ -507,7 +507,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
             TotalUsers = Nav.TotalUsers;
             ConversationType = Nav.ConversationType;
             EncryptionType = Nav.EncryptionType;
-            IsEncryptedRoom = Nav.EncryptionType != RoomEncryptionTypeSdo.None;
+            IsEncryptedRoom = Nav.EncryptionType != RoomEncryptionTypeSdo.ClearText;
             IsManagedRoom = Nav.ConversationType == RoomConversationTypeSdo.Managed;
             // A new observable collection, so adding and removing members updates the list without
             // altering the caller's sequence.
@@ -653,7 +653,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 
                 // The upload starts before RoomPicture is replaced, so the new image is on screen
                 // while it uploads.
-                var uploadTask = uploadImageViewModel.OpenAndUploadAsync(CancellationToken, UploadType.Profile);
+                var uploadTask = uploadImageViewModel.OpenAndUploadAsync(CancellationToken, UploadType.Other);
 
                 RoomPicture = uploadImageViewModel;
 
@@ -1047,7 +1047,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     Participant = user,
                     IsAdmin = loggedInUserParticipant.IsAdmin,
                     RoomId = RoomId,
-                    IsOneToOne = ConversationType == RoomConversationTypeSdo.Groupee,
+                    IsOneToOne = ConversationType == RoomConversationTypeSdo.Group,
                     IsManaged = ConversationType == RoomConversationTypeSdo.Managed
                 });
 

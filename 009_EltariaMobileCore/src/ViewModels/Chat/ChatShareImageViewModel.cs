@@ -332,7 +332,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 
                 // Members are fetched 20 at a time and rooms 50 at a time. These request objects
                 // are kept and reused for paging.
-                this.CurrentMembersRequest = new MembersListRequest { Count = 20, Page = 1, Sorting = new MembersSortValueSdo(MembersSortValueFieldSdo.Firstname, false) };
+                this.CurrentMembersRequest = new MembersListRequest { Count = 20, Page = 1, Sorting = new MembersSortValueSdo(MembersSortValueFieldSdo.User, false) };
                 // Private rooms are limited to the user's own rooms. The public request carries no
                 // filter and is narrowed later by removing private rooms.
                 this.CurrentPrivateRoomsRequest = new GetRoomsRequest()
@@ -363,7 +363,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     }
                     catch (Exception e)
                     {
-                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, Ugc.TxtOpenMediaErrorLabel, MvxMsgToast.ToastLength.Long);
+                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, global::Eltaria.Mobile.EmbeddedResources.Ugc.TxtOpenMediaErrorLabel, MvxMsgToast.ToastLength.Long);
                         AppLogger.Instance.TrackException(e, null);
                     }
                 }
@@ -494,7 +494,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
             {
                 var roomsResponse = await Task.Run(() =>
                 {
-                    return ChatService.Instance.GetAudienceRooms(this.CancellationToken, this._currentPublicRoomsRequest);
+                    return ChatService.Instance.GetAudienceRooms(this.CancellationToken, this._currentPublicRoomsRequest, true);
                 });
 
                 // A null response counts as a failure here, through the null-conditional check.
@@ -529,7 +529,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 // reuses the same ShortId and dimensions.
                 if (!HasUploadedImage)
                 {
-                    this.HasUploadedImage = await this.ImageFile.UploadAsync(CancellationToken, UploadType.ImageEmote);
+                    this.HasUploadedImage = await this.ImageFile.UploadAsync(CancellationToken, UploadType.Chat, false);
                 }
                 
                 // The room is joined only for this one send and left right after it, so sharing to
@@ -596,7 +596,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 
                 if (!HasUploadedImage)
                 {
-                    this.HasUploadedImage = await this.ImageFile.UploadAsync(CancellationToken, UploadType.ImageEmote);
+                    this.HasUploadedImage = await this.ImageFile.UploadAsync(CancellationToken, UploadType.Chat, false);
                 }
                 
                 // The share request is only built when the upload reports success. Otherwise the
@@ -607,8 +607,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     {
                         AcknowledgementId = Guid.NewGuid(),
                         InvitedUserIds = new List<Guid>() { user.Id },
-                        MessageEncryptionType = ChatMessageEncryptionTypeSdo.None,
-                        RoomEncryptionType = RoomEncryptionTypeSdo.None,
+                        MessageEncryptionType = ChatMessageEncryptionTypeSdo.ClearText,
+                        RoomEncryptionType = RoomEncryptionTypeSdo.ClearText,
                         Message = string.Empty,
                         Metadata = new Dictionary<string, object>
                         {

@@ -28,6 +28,7 @@ using Eltaria.Mobile.Common.Utilities;
 using Eltaria.Mobile.Core.Messenging;
 using System.Linq.Expressions;
 using Eltaria.DataObject.WebAPI.ApiRequests.Users;
+using Eltaria.DataObject.User.MembersDirectory;
 using Eltaria.Mobile.Core.Services.Search;
 using Eltaria.DataObject.WebAPI.ApiResponses.Chat;
 using Eltaria.Mobile.Common;
@@ -262,11 +263,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 // whitespace.
                 if (Nav.Url.IsNotNullOrWhiteSpace())
                 {
-                    LinkPreviewViewModel = new LinkPreviewViewModel(Nav.Url);
+                    LinkPreviewViewModel = new LinkPreviewViewModel(Nav.Url, false);
                 }
                 else
                 {
-                    LinkPreviewViewModel = new LinkPreviewViewModel(Nav.Post);
+                    LinkPreviewViewModel = new LinkPreviewViewModel(Nav.Post, false);
                 }
 
                 // Members come 20 per page, most active first; both room lists ask for 50 per
@@ -275,7 +276,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 {
                     Count = 20,
                     Page = 1,
-                    Sorting = new MembersSortValueSdo(MembersSortValueFieldSdo.Activity)
+                    Sorting = new MembersSortValueSdo(MembersSortValueFieldSdo.LastActivity)
                 };
 
                 CurrentPrivateRoomsRequest = new GetRoomsRequest
@@ -462,7 +463,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     Message = Message,
                     Metadata = new Dictionary<string, object>
                     {
-                        { "content_type", ChatMessageContentTypes.link.ToString() }, { "message_link" , LinkPreviewViewModel.Link }
+                        { "content_type", ChatMessageContentTypes.WebLink.ToString() }, { "message_link" , LinkPreviewViewModel.Link }
                     }
                 };
 
@@ -501,7 +502,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     RoomEncryptionType = RoomEncryptionTypeSdo.ClearText,
                     Metadata = new Dictionary<string, object>
                     {
-                        { "content_type", ChatMessageContentTypes.link.ToString() }, { "message_link" , LinkPreviewViewModel.Link }
+                        { "content_type", ChatMessageContentTypes.WebLink.ToString() }, { "message_link" , LinkPreviewViewModel.Link }
                     },
                 };
 
@@ -531,7 +532,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                         AcknowledgmentId = Guid.NewGuid(),
                         RoomName = result.RoomName,
                         InvitedUserIds = result.Participants.Safe().Select(p => p.Id).ToList(),
-                        RoomEncryptionType = result.IsEncrypted ? RoomEncryptionTypeSdo.Encrypted : RoomEncryptionTypeSdo.ClearText
+                        RoomEncryptionType = result.IsEncrypted ? RoomEncryptionTypeSdo.EndToEndEncrypted : RoomEncryptionTypeSdo.ClearText
                     };
 
                     var response = await Task.Run(() => ChatService.Instance.CreateRoom(createRoomRequest));

@@ -318,7 +318,7 @@ public class ChatViewModel
             dialog.IsUpToDate = message.NewValue == 0;
             dialog.UnreadCount = message.NewValue;
             //In case the conversation is also present in the Mygroups list
-            if (dialog.ConversationType == RoomConversationTypeSdo.DiscussionGroup 
+            if (dialog.ConversationType == RoomConversationTypeSdo.Group 
                 && AvailableDiscussionGroups?.Any() == true)
             
             {
@@ -397,7 +397,7 @@ public class ChatViewModel
                 dial = new ChatDialogViewModel()
                 {
                     Id = message.RoomId,
-                    GroupKey = PushGroupKeySdo.ChatMobileToMobile,
+                    GroupKey = PushGroupKeySdo.ChatRoom,
                     Name = message.RoomName,
                     CreationDate = DateTime.Now,
                     DialogPictureUrl = url,
@@ -405,7 +405,7 @@ public class ChatViewModel
                     ConversationType = message.ConversationType,
                     RoomEncryptionType = message.EncryptionType,
                     IsUpToDate = true,
-                    LastMessage = message.LastMessage?.ToViewModel(message.RoomId, PushGroupKeySdo.ChatMobileToMobile, true)
+                    LastMessage = message.LastMessage?.ToViewModel(message.RoomId, PushGroupKeySdo.ChatRoom, true)
                 };
                 PutDialogOnTop(dial);
             }
@@ -415,21 +415,21 @@ public class ChatViewModel
                 dial = new ChatDialogViewModel()
                 {
                     Id = message.RoomId,
-                    GroupKey = PushGroupKeySdo.ChatMobileToMobile,
+                    GroupKey = PushGroupKeySdo.ChatRoom,
                     Name = message.RoomName,
                     CreationDate = DateTime.Now,
                     ConversationType = message.ConversationType,
                     DialogPictureUrl = url,
                     RoomEncryptionType = message.EncryptionType,
                     IsUpToDate = false,
-                    LastMessage = message.LastMessage?.ToViewModel(message.RoomId, PushGroupKeySdo.ChatMobileToMobile, true)
+                    LastMessage = message.LastMessage?.ToViewModel(message.RoomId, PushGroupKeySdo.ChatRoom, true)
                 };
                 PutDialogOnTop(dial);
             }
             
             ThereAreNoRooms = !Dialogs.Any();
 
-            if (dial.ConversationType == RoomConversationTypeSdo.DiscussionGroup)
+            if (dial.ConversationType == RoomConversationTypeSdo.Group)
             {
                 await CheckDiscussionGroups(dial.Id, false);
             }
@@ -627,7 +627,7 @@ public class ChatViewModel
                     AcknowledgmentId = Guid.NewGuid(),
                     RoomName = result.RoomName,
                     InvitedUserIds = result.Participants.Safe().Select(p => p.Id).ToList(),
-                    RoomEncryptionType = result.IsEncrypted ? RoomEncryptionTypeSdo.MessageEncrypted : RoomEncryptionTypeSdo.None,
+                    RoomEncryptionType = result.IsEncrypted ? RoomEncryptionTypeSdo.EndToEndEncrypted : RoomEncryptionTypeSdo.ClearText,
                 };
                 var response = await Task.Run(() => ChatService.Instance.CreateRoom(createRoomRequest));
 
@@ -636,7 +636,7 @@ public class ChatViewModel
                     await NavigationService.Instance.Navigate<ChatMessagesViewModel, ChatMessagesViewModel.Navigation, ChatRoomDetailViewModel.Result>(
                         new ChatMessagesViewModel.Navigation(response.Room.ConversationType,
                             response.Room.Name,
-                            PushGroupKeySdo.ChatMobileToMobile,
+                            PushGroupKeySdo.ChatRoom,
                             response.Room.Id,
                             response.Room.MediaShortId,
                             response.Room.IsRoomMuted,
@@ -747,7 +747,7 @@ public class ChatViewModel
             {
                 IsMuted = chatRoom.IsMuted,
                 RoomId = chatRoom.Id,
-                CanLeaveRoom = chatRoom.ConversationType == RoomConversationTypeSdo.UserToUser ? false : true,
+                CanLeaveRoom = chatRoom.ConversationType == RoomConversationTypeSdo.OneToOne ? false : true,
                 IsPinnedRoom = chatRoom.PinWeight == -1 ? false : true
             };
             ChatRoomActionsViewModel.Result result = await

@@ -10,7 +10,6 @@ using Eltaria.DataObject.Push;
 using Eltaria.Mobile.Client.Helpers;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Extensions;
-using Eltaria.Mobile.Core.Common.Enums;
 using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.Messenging.Competition;
 using Eltaria.Mobile.Core.Messenging.WorldCup;
@@ -270,7 +269,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Competition
             EltariaMvxMessenger.Instance.Unsubscribe<RefreshCompetitionMessage>(ref _refreshCompetitionToken);
             EltariaMvxMessenger.Instance.Unsubscribe<MatchUpdatedMessage>(ref _updateMatchDatasToken);
 
-            return SignalRService.Instance.LeaveRoom(PushGroupKeySdo.GroupCompetitionChat, ChannelId);
+            return SignalRService.Instance.LeaveRoom(PushGroupKeySdo.CompetitionRoom, ChannelId, RoomEncryptionTypeSdo.ClearText);
         }
 
         private void DoViewDisappeared()
@@ -390,7 +389,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Competition
 
         private Task DoLeaveRoom()
         {
-            return SignalRService.Instance.LeaveRoom(PushGroupKeySdo.GroupCompetitionChat, ChannelId);
+            return SignalRService.Instance.LeaveRoom(PushGroupKeySdo.CompetitionRoom, ChannelId, RoomEncryptionTypeSdo.ClearText);
         }
 
         private Task DoJoinRoom()
@@ -399,7 +398,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Competition
             {
                 // The catch only sees exceptions thrown while starting the call. A fault in the
                 // returned task reaches the command instead.
-                return SignalRService.Instance.JoinRoom(PushGroupKeySdo.GroupCompetitionsListing, ChannelId);
+                return SignalRService.Instance.JoinRoom(PushGroupKeySdo.CompetitionRoom, ChannelId, RoomEncryptionTypeSdo.ClearText);
             }
             catch (Exception ex)
             {
@@ -411,16 +410,16 @@ namespace Eltaria.Mobile.Core.ViewModels.Competition
 
         private Task DoShowFanZoneCommand()
         {
-            // backViewType makes the chat return to this screen.
+            // The view model type given last makes the chat return to this screen.
             return NavigationService.Instance.Navigate<ChatMessagesViewModel, ChatMessagesViewModel.Navigation>(new ChatMessagesViewModel.Navigation
             (
-                roomType: RoomConversationTypeSdo.CompetitionRoom,
-                title: CompetitionName,
-                relatedEntityGroupKey: PushGroupKeySdo.GroupCompetitionsListing,
-                relatedEntityObjectId: ChannelId,
-                description: string.Empty,
-                showTitle: false,
-                backViewType: typeof(CompetitionLeaderboardViewModel)
+                RoomConversationTypeSdo.CompetitionRoom,
+                CompetitionName,
+                PushGroupKeySdo.CompetitionRoom,
+                ChannelId,
+                string.Empty,
+                false,
+                typeof(CompetitionLeaderboardViewModel)
             ));
         }
 

@@ -51,7 +51,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Competition
         /// <summary>
         /// Computed on each read. UserChoiceIsDraw's setter raises the change notification for it.
         /// </summary>
-        public bool ShouldDisplayUserChoiceDraw => UserChoiceIsDraw && PrognosisType == MatchPrognosisTypeSdo.UserForecast;
+        public bool ShouldDisplayUserChoiceDraw => UserChoiceIsDraw && PrognosisType == MatchPrognosisTypeSdo.Winner;
 
         #region Fields
         private Navigation _nav;
@@ -241,7 +241,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Competition
                 }
 
                 // True only for ExactScoreForecast. A null inner match gives false.
-                IsScoreMode = Match.Match?.PrognosisType == MatchPrognosisTypeSdo.ExactScoreForecast;
+                IsScoreMode = Match.Match?.PrognosisType == MatchPrognosisTypeSdo.Score;
 
                 StadiumImage = Match.MatchLocation?.Image;
                 StadiumName = Match.MatchLocation?.Name;
@@ -273,7 +273,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Competition
                 StatsHeaderLabel = MatchEnded ? CompetitionStrings.TxtResultsLabel : CompetitionStrings.TxtTrendsLabel;
 
                 // Set last. It falls back to UserForecast when the inner match is null.
-                PrognosisType = Match.Match?.PrognosisType ?? MatchPrognosisTypeSdo.UserForecast;
+                PrognosisType = Match.Match?.PrognosisType ?? MatchPrognosisTypeSdo.Winner;
             }
         }
 

@@ -100,14 +100,14 @@ namespace Eltaria.Mobile.Core.ViewModels.Kudos
 
             // On a false result the screen stays open with no toast, and loading has already been
             // cleared, so the user can press send again.
-            if (res)
+            if (res?.Success == true)
             {
                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Success, "[Votre kudos a bien été envoyé]");
                // Close only runs after a successful send, so a caller that receives a Result
                // always sees DidSendKudos set to true.
                await NavigationService.Instance.Close(this, new Result()
                {
-                   DidSendKudos = res
+                   DidSendKudos = res.Success
                });
             }
         }

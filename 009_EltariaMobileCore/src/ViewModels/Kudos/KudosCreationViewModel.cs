@@ -359,7 +359,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Kudos
                 // is one, and the draft stays for another try.
                 if (kudosResponse.Success)
                 {
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Information, Mobile.EmbeddedResources.Kudos.TxtKudosSentToast);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, Mobile.EmbeddedResources.Kudos.TxtKudosSentToast);
 
                     await NavigationService.Instance.Close(this);
                 }

@@ -39,11 +39,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Medias
             // Only positive dimensions are copied. Missing or non-positive values leave 0.
             if (media != null && media.Image?.Width > 0)
             {
-                Width = media.Image.Width.Value;
+                Width = media.Image.Width;
             }
             if (media?.Image?.Height > 0)
             {
-                Height = media.Image.Height.Value;
+                Height = media.Image.Height;
             }
         }
 

@@ -1,3 +1,4 @@
+using MvvmCross.ViewModels;
 using System.Collections.ObjectModel;
 using Eltaria.DataObject.Media;
 using Eltaria.DataObject.Media.MediaAccess;

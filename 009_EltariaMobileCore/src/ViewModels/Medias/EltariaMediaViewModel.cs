@@ -1,3 +1,4 @@
+using MvvmCross.ViewModels;
 using Eltaria.DataObject.Media;
 using Eltaria.Mobile.Common.Attributes;
 using Eltaria.Mobile.Common.Utilities;

@@ -1,3 +1,4 @@
+using MvvmCross.ViewModels;
 using Eltaria.DataObject.MediaPlayers;
 using Eltaria.Mobile.Common.Attributes;
 using Eltaria.Mobile.Common.Helpers;

@@ -137,7 +137,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Medias
         {
             if (resultOk)
                 ToastMessagingService.Instance.SendToast(this,
-                    Common.Models.ToastMessaging.ToastMessageType.Normal,
+                    Common.Models.ToastMessaging.ToastMessageType.Info,
                     "File saved",
                     MvxMsgToast.ToastLength.Long
                 );

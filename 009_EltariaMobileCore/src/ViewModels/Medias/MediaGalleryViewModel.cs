@@ -423,7 +423,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Medias
             {
                 ToastMessagingService.Instance.SendToast(
                     this,
-                    ToastMessageType.Information,
+                    ToastMessageType.Info,
                     ImageGalleryStrings.TxtRotationFailedLabel
                 );
             }
@@ -488,8 +488,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Medias
             {
                 ToastMessagingService.Instance.SendToast(
                     this,
-                    ToastMessageType.Information,
-                    CoreErrorCode.ConnectionLost
+                    ToastMessageType.Info,
+                    CoreErrorCode.CoreConnectionIssue
                 );
                 await BackCommand.ExecuteAsync(null);
             }

@@ -75,7 +75,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Calendar.SubViewModels
 
             // EditoPost and Unknown get the generic share label. Any other network shows its enum
             // name passed through ToFirstLetterUpperCase.
-            var customShareLabel = targetNetwork == SocialNetworkNameSdo.EditoPost || targetNetwork == SocialNetworkNameSdo.Unknown ? Calendar.TxtShareLabel : targetNetwork.ToString().ToFirstLetterUpperCase();
+            var customShareLabel = targetNetwork == SocialNetworkNameSdo.EditoPost || targetNetwork == SocialNetworkNameSdo.none ? Calendar.TxtShareLabel : targetNetwork.ToString().ToFirstLetterUpperCase();
             // The account's display name replaces the network label only when account data exists,
             // its DisplayName is non-empty and IsCompanyPage is true.
             ShareTargetNetworkLabel = socialAccountData == null || string.IsNullOrEmpty(socialAccountData.DisplayName) || !socialAccountData.IsCompanyPage ? customShareLabel : socialAccountData.DisplayName;

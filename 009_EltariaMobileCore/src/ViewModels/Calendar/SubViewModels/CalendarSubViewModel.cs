@@ -23,7 +23,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Calendar.SubViewModels
     using ViewModels.PostDetailViewModels;
     using ViewModels.Ugc.MyContents;
     using ViewModels.Ugc.MyContents.Results;
-    using static SubViewModels.CalendarViewModel;
+    using static ViewModels.Calendar.CalendarViewModel;
     using PostDetailService = Services.Posts.PostDetailService;
 
     /// <summary>
@@ -72,7 +72,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Calendar.SubViewModels
                             var itemShare = new CalendarItemViewModel(schedule.Tile.PostId, CalendarItemViewModel.EventTypeEnum.Share);
                             // When there is no social account data the network is Unknown, which
                             // gives the generic share label.
-                            itemShare.ShareVm = new CalendarShareViewModel(schedule.Id, schedule.Tile, schedule.SocialAccountData?.SocialNetworkName ?? SocialNetworkNameSdo.Unknown, schedule.ScheduledFor, schedule.SocialAccountData, schedule.Comment);
+                            itemShare.ShareVm = new CalendarShareViewModel(schedule.Id, schedule.Tile, schedule.SocialAccountData?.SocialNetworkName ?? SocialNetworkNameSdo.none, schedule.ScheduledFor, schedule.SocialAccountData, schedule.Comment);
                             itemShare.ShareVm.State = schedule.ScheduledState;
                             itemShare.ShareVm.DisplayMode = DisplayMode;
                             itemShare.ShareVm.CancelShareCommand = cancelCommand;
@@ -114,7 +114,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Calendar.SubViewModels
                 return;
             }
 
-            await post.ShowShareViewModel(item.ShareVm.ShareTargetNetwork, GetType(), token: CancellationToken);
+            await post.ShowShareViewModel(item.ShareVm.ShareTargetNetwork, GetType(), CancellationToken, null);
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Calendar.SubViewModels
         /// </summary>
         private async Task DoGoToPostEdit(CalendarItemViewModel item)
         {
-            if (item.UGCVm.State is PostSocStateSdo.A || item.UGCVm.State is PostSocStateSdo.R)
+            if (item.UGCVm.State is PostSocStateSdo.archived || item.UGCVm.State is PostSocStateSdo.refused)
             {
                 await NavigationService.Instance.Navigate<MyContentsViewModel>();
             }
@@ -131,7 +131,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Calendar.SubViewModels
             {
                 var post = await PostService.Instance.GetByIdAsync(item.PostId, CancellationToken);
 
-                if (item.UGCVm.State is PostSocStateSdo.P)
+                if (item.UGCVm.State is PostSocStateSdo.published)
                 {
                     var archivedResult = await PostDetailService.Instance.ShowDetail(PostDetailViewers.PostDetailNavigation.Create(new PostMoblockViewModel(post, null, typeof(PostDetailV2CommentsViewModel))), (b) => { }, false, CancellationToken);
 

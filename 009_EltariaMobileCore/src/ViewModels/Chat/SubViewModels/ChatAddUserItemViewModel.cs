@@ -74,7 +74,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels
 
             Member = member;
             // Tapping the avatar toggles selection the same way SelectCommand does.
-            UserImageViewModel = new UserImageViewModel(member.Id, true, () => DoSelect(), enableProfileSharingEvent: false);
+            UserImageViewModel = new UserImageViewModel(member.Id, true, () => DoSelect(), false);
             // Converted to local time before formatting, so the label shows the day in the
             // device's zone. "M" gives the culture's month-and-day pattern, and the year is
             // appended after a comma.

@@ -463,7 +463,7 @@ public class ChatDialogMessageViewModel : BaseMessageViewModel, IMessage, ISelec
                     if (FileInfos.Extension.Contains("pdf") && !documentDownloadUrlResponse.DocumentDownloadUrl.Contains("drive.google.com"))
                     {
                         await NavigationService.Instance.Navigate<PdfDocumentViewModel, PdfDocumentViewModel.Navigation>(
-                            new PdfDocumentViewModel.Navigation(documentDownloadUrlResponse.DocumentDownloadUrl, FileInfos.Filename, SocialItemRelatedMediaTypeSdo.Document, FileInfos.FileId));
+                            new PdfDocumentViewModel.Navigation(documentDownloadUrlResponse.DocumentDownloadUrl, FileInfos.Filename, SocialItemRelatedMediaTypeSdo.Doc, FileInfos.FileId));
                     }
                     else
                     {
@@ -556,7 +556,7 @@ public class ChatDialogMessageViewModel : BaseMessageViewModel, IMessage, ISelec
             return;
         }
 
-        var post = await PostService.Instance.GetByIdAsync(viewPostInfos.PostId);
+        var post = await PostService.Instance.GetByIdAsync(viewPostInfos.PostId, CancellationToken.None);
         if (post == null)
         {
             return;

@@ -88,7 +88,7 @@ public class ChatRoomDetailParticipantViewModel
         // Concatenating a null name yields an empty part, so a missing last name leaves a trailing
         // space. Firstname is not set here and stays null.
         Fullname = participant.Firstname + " " + participant.Lastname;
-        UserImageViewModel = new UserImageViewModel(participant.Id, showIsOnlineIndicator: true);
+        UserImageViewModel = new UserImageViewModel(participant.Id, true);
         IsAdmin = participant.IsAdmin;
         // ToLocalTime treats a DateTime of Unspecified kind as UTC. Null dates stay null.
         LastJoinedDate = participant.LastJoinDate?.ToLocalTime();

@@ -130,19 +130,19 @@ public class ChatShareDialogItemViewModel
         ConversationType = room.ConversationType;
         OtherParticipantId = room.OtherParticipantId;
         // GroupKey is always ChatRoomList, whatever the room's conversation type.
-        GroupKey = PushGroupKeySdo.ChatRoomList;
+        GroupKey = PushGroupKeySdo.ChatRoom;
         Id = room.Id;
         Name = room.Name;
         IsMuted = room.IsRoomMuted;
         DialogPictureUrl = dialogPictureUrl;
         // Only the text of the converted message is kept. It is null when the room has no last
         // message or the conversion yields null.
-        LastMessage = room.LastMessage?.ToViewModel(room.Id, PushGroupKeySdo.ChatRoomList, true)?.Text;
+        LastMessage = room.LastMessage?.ToViewModel(room.Id, PushGroupKeySdo.ChatRoom, true)?.Text;
         MediaShortId = room.MediaShortId;
         RoomEncryptionType = room.EncryptionType;
         // Any encryption type other than UnEncrypted counts as encrypted, so a type added later is
         // treated as encrypted.
-        IsEncryptedRoom = room.EncryptionType != RoomEncryptionTypeSdo.UnEncrypted;
+        IsEncryptedRoom = room.EncryptionType != RoomEncryptionTypeSdo.ClearText;
     }
 
     #endregion

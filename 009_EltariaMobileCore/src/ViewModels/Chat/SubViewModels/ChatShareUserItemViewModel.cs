@@ -77,7 +77,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels
         public ChatShareUserItemViewModel(MemberSdo member, bool canSend = true)
         {
             Id = member.Id;
-            UserImageViewModel = new UserImageViewModel(member.Id, true, userClicked: null, false);
+            UserImageViewModel = new UserImageViewModel(member.Id, true, null, false);
             Lastname = member.Lastname;
             Firstname = member.Firstname;
             IsAdmin = member.IsAdmin;

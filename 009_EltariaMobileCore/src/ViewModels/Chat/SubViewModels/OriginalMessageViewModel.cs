@@ -67,7 +67,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels
                         // in the catch below.
                         if (FileInfos.Extension.Contains("pdf") && !response.DocumentDownloadUrl.Contains("drive.google.com"))
                         {
-                            await NavigationService.Instance.Navigate<PdfDocumentViewModel, PdfDocumentViewModel.Navigation>(new PdfDocumentViewModel.Navigation(response.DocumentDownloadUrl ,FileInfos.Filename, SocialItemRelatedMediaTypeSdo.Document, FileInfos.FileId));
+                            await NavigationService.Instance.Navigate<PdfDocumentViewModel, PdfDocumentViewModel.Navigation>(new PdfDocumentViewModel.Navigation(response.DocumentDownloadUrl ,FileInfos.Filename, SocialItemRelatedMediaTypeSdo.Doc, FileInfos.FileId));
 
                         }
                         else

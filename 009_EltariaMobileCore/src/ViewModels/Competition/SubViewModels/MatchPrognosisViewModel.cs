@@ -588,7 +588,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Competition.SubViewModels
 		private bool GetShouldDisplayWinnerOnPenaltiesLabel()
 		{
 			// These competition types never show the winner-on-penalties label.
-			if (EltariaApp.Instance.CurrentCompanyParameters.CompetitionType == CompetitionTypeSdo.CoupeDuMonde || EltariaApp.Instance.CurrentCompanyParameters.CompetitionType == CompetitionTypeSdo.Euro)
+			if (EltariaApp.Instance.CurrentCompanyParameters.CompetitionType == CompetitionTypeSdo.FootballTournament || EltariaApp.Instance.CurrentCompanyParameters.CompetitionType == CompetitionTypeSdo.FootballTournament)
 			{
 				return false;
 			}
@@ -684,7 +684,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Competition.SubViewModels
 					{
 						prognosisOpponent.ParticipantId = Participant2Id;
 						prognosisOpponent.Score = Participant2Score ?? 0;
-						prognosisOpponent.Type = MatchResultTypeSdo.Looser;
+						prognosisOpponent.Type = MatchResultTypeSdo.Loss;
 
 						prognosis.Score = Participant1Score ?? 0;
 
@@ -709,7 +709,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Competition.SubViewModels
 
 						prognosisOpponent.ParticipantId = Participant1Id;
 						prognosisOpponent.Score = Participant1Score ?? 0;
-						prognosisOpponent.Type = MatchResultTypeSdo.Looser;
+						prognosisOpponent.Type = MatchResultTypeSdo.Loss;
 
 						prognosis.Score = Participant2Score ?? 0;
 
@@ -1046,7 +1046,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Competition.SubViewModels
 
 		private List<GenericPickerItemViewModel> GetScoreChoicesList()
 		{
-			if (EltariaApp.Instance.CurrentCompanyParameters.CompetitionType == CompetitionTypeSdo.CoupeDuMonde || EltariaApp.Instance.CurrentCompanyParameters.CompetitionType == CompetitionTypeSdo.Euro)
+			if (EltariaApp.Instance.CurrentCompanyParameters.CompetitionType == CompetitionTypeSdo.FootballTournament || EltariaApp.Instance.CurrentCompanyParameters.CompetitionType == CompetitionTypeSdo.FootballTournament)
 			{
 				var listToExclude = new List<int>()
 				{

@@ -1,5 +1,6 @@
 using Eltaria.DataObject.Content.Tiles;
 using Eltaria.DataObject.Content.Tiles.WrappedTiles;
+using Eltaria.DataObject.Post;
 
 namespace Eltaria.DataObject.User.Ugc
 {
@@ -12,5 +13,10 @@ namespace Eltaria.DataObject.User.Ugc
         public override WrappedContentTileDiscriminatorSdo TileType => WrappedContentTileDiscriminatorSdo.CalendarUgc;
 
         public CalendarUgcContentTileSdo(ContentTileSdo tile) : base(tile) { }
+
+        /// <summary>
+        /// Where the content stands (draft, waiting for moderation, published...).
+        /// </summary>
+        public PostSocStateSdo State { get; set; }
     }
 }

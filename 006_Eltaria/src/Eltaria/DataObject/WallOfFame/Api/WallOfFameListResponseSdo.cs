@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using Eltaria.DataObject.WallOfFame.Home;
+
 namespace Eltaria.DataObject.WallOfFame.Api
 {
     /// <summary>
@@ -5,5 +8,7 @@ namespace Eltaria.DataObject.WallOfFame.Api
     /// </summary>
     public class WallOfFameListResponseSdo
     {
+        public List<WallOfFameFrontSdo> WallOfFames { get; set; }
+        public WallOfFameHomeFrontSdo WofHome { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Eltaria.DataObject.Chat;
+using Eltaria.DataObject.Common;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses;
 
 namespace Eltaria.DataObject.WebAPI.ApiResponses.Chat
@@ -10,5 +11,6 @@ namespace Eltaria.DataObject.WebAPI.ApiResponses.Chat
     public class GetParticipantsListResponse : ControllerResponsePcl
     {
         public List<ChatRoomParticipantSdo> PaginatedList { get; set; }
+        public PagingItemSdo PagingInfos { get; set; }
     }
 }
