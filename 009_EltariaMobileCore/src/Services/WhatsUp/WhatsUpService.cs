@@ -230,7 +230,7 @@ public class WhatsUpService : ServiceBase
                 // this same list.
                 _currentlyDisplayedViewModels = viewModels;
                 
-                await NavigationService.Instance.Navigate<WhatsUpPopupViewModel, WhatsUpPopupViewModel.Navigation>(new (viewModels));
+                await NavigationService.Instance.Navigate<WhatsUpPopupViewModel, WhatsUpPopupViewModel.Navigation>(new WhatsUpPopupViewModel.Navigation(viewModels));
             }
 
             // This covers every item tracked since the popup opened, not just this fetch.

@@ -22,11 +22,11 @@ internal class NewsletterDetailViewer : NotificationDetailViewer
         // An empty URL means there was no action or no usable mail id, so nothing opens.
         if (url.IsNotNullOrWhiteSpace())
         {
-            EltariaMvxMessenger.Instance.Publish(new ToggleAdminDisplayMessage(this, isAdminDisplayed: false));
+            EltariaMvxMessenger.Instance.Publish(new ToggleAdminDisplayMessage(this, shouldShowAdminDisplay: false));
             await NavigationService.Instance
                         .Navigate<NewsletterViewModel,
                                   NewsletterViewModel.Navigation>
-                                  (new(url));
+                                  (new NewsletterViewModel.Navigation(url));
         }
 
     }

@@ -31,7 +31,7 @@ internal class UserRequestDetailViewer : NotificationDetailViewer
                 await NavigationService.Instance
                             .Navigate<MyUserRequestsViewModel,
                                       MyUserRequestsViewModel.Navigation>
-                                      (new(id));
+                                      (new MyUserRequestsViewModel.Navigation(id));
             }
         }
     }
