@@ -87,7 +87,7 @@ namespace Eltaria.Mobile.Core.Services.Bookmarks
                 .ResilientPost<BookmarkAction, AddBookmarkResult, AddBookmarkRequestPcl,
                     Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses.Bookmark.AddBookmarkResponsePcl>(
                     RetryPolicyHelper.FormatPath("/Bookmark", request.TryCount), request)
-                .ConfigResilienceBag("/Bookmark", NotProcessedBookmarksListCacheKey, _notProcessedBookmarksList,
+                .ConfigResilienceBag<BookmarkAction, AddBookmarkResult, AddBookmarkRequestPcl, Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses.Bookmark.AddBookmarkResponsePcl>("/Bookmark", NotProcessedBookmarksListCacheKey, _notProcessedBookmarksList,
                     result =>
                     {
                         // Creates the bag if Initialize never ran, so the lookup by PotId below
@@ -111,7 +111,7 @@ namespace Eltaria.Mobile.Core.Services.Bookmarks
         {
             SimpleWebApiHttpClient.Instance.ResilientDelete<BookmarkAction, RemoveBookmarkResult,
                 Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses.ControllerResponsePcl>(
-                $"/Bookmark/{post.BookmarkInfos.BokId}", request).ConfigResilienceBag($"/Bookmark/{post.BookmarkInfos.BokId}",
+                $"/Bookmark/{post.BookmarkInfos.BokId}", request).ConfigResilienceBag<BookmarkAction, RemoveBookmarkResult, Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses.ControllerResponsePcl>($"/Bookmark/{post.BookmarkInfos.BokId}",
                 NotProcessedBookmarksListCacheKey, _notProcessedBookmarksList, result =>
                 {
                     // A null result gets a fresh remove action instead of a lookup in the bag.

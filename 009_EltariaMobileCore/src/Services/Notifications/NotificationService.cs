@@ -316,7 +316,7 @@ namespace Eltaria.Mobile.Core.Services.Notifications
                     NotificationAction,
                     Result
                     >(FormatPath("/Notifications/SetRead", request.TryCount), request)
-                .ConfigResilienceBag("/Notifications/SetRead", NotProcessedNotificationReadListCacheKey, _notProcessedNotificationReadActionsList)
+                .ConfigResilienceBag<SetNotificationReadRequest, SetNotificationReadResult, NotificationAction, Result>("/Notifications/SetRead", NotProcessedNotificationReadListCacheKey, _notProcessedNotificationReadActionsList)
                 .Subscribe();
         }
     
@@ -430,7 +430,7 @@ namespace Eltaria.Mobile.Core.Services.Notifications
                     NotificationAction,
                     Result
                     >(FormatPath("/Notifications/Archive", request.TryCount), request)
-                .ConfigResilienceBag("/Notifications/Archive", NotProcessedArchiveNotificationListCacheKey, _notProcessedArchiveNotificationActionsList)
+                .ConfigResilienceBag<ArchiveNotificationRequest, ArchiveNotificationResult, NotificationAction, Result>("/Notifications/Archive", NotProcessedArchiveNotificationListCacheKey, _notProcessedArchiveNotificationActionsList)
                 .Subscribe();
         }
 
@@ -547,7 +547,7 @@ namespace Eltaria.Mobile.Core.Services.Notifications
                     NotificationAction,
                     Result
                     >(FormatPath("/Notifications/ArchiveList", request.TryCount), request)
-                .ConfigResilienceBag("/Notifications/ArchiveList", NotProcessedArchiveNotificationListListCacheKey, _notProcessedArchiveNotificationListActionsList)
+                .ConfigResilienceBag<ArchiveNotificationListRequest, ArchiveNotificationListResult, NotificationAction, Result>("/Notifications/ArchiveList", NotProcessedArchiveNotificationListListCacheKey, _notProcessedArchiveNotificationListActionsList)
                 .Subscribe();
         }
     

@@ -95,7 +95,7 @@ public class ReactionsService : ServiceBase, IResilientService
                 RetryPolicyHelper.FormatPath("/Actions/Like", request.TryCount),
                 request,
                 FilterExceptionFromSpam)
-            .ConfigResilienceBag("/Actions/Like", NotProcessedLikesCacheKey, _notProcessedLikesList, (r) =>
+            .ConfigResilienceBag<ReactionsRequest, ReactionResult, LikeAction, LikeResponsePcl>("/Actions/Like", NotProcessedLikesCacheKey, _notProcessedLikesList, (r) =>
             {
                 // A pending like is matched by post id and target network, so likes on the same
                 // post for different networks stay separate entries.
@@ -142,7 +142,7 @@ public class ReactionsService : ServiceBase, IResilientService
             .ResilientPost<UnReactionsRequest, UnReactionsResult, SocLikeRequestPcl, LikeResponsePcl>(
                 RetryPolicyHelper.FormatPath("/Actions/UnLike", request.TryCount),
                 request)
-            .ConfigResilienceBag("/Actions/UnLike", NotProcessedUnlikesCacheKey, _notProcessedUnlikesList, (r) =>
+            .ConfigResilienceBag<UnReactionsRequest, UnReactionsResult, SocLikeRequestPcl, LikeResponsePcl>("/Actions/UnLike", NotProcessedUnlikesCacheKey, _notProcessedUnlikesList, (r) =>
             {
                 // Pending unlikes are matched by post id alone, and the null checks let entries
                 // with no post object be skipped without throwing.

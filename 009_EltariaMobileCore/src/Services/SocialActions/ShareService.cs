@@ -139,7 +139,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                                                                                                                                                             filterPredicate: FilterExceptionFromPolly,
                                                                                                                                                             backoffDelayInSec: 3,
                                                                                                                                                             pauseOnErrorMinutes: 5)
-                .ConfigResilienceBag("/Actions/Share",
+                .ConfigResilienceBag<ShareRequest, ShareResult, ShareAction, ShareResponsePcl>("/Actions/Share",
                                                NotProcessedSharesCacheKey,
                                                _notProcessedSharesList,
                 value: new Func<ShareRequest, ShareRequest>(shareRequest => _notProcessedSharesList.Safe().FirstOrDefault(a => a.ObjectToPost?.PostId == shareRequest?.ObjectToPost?.PostId && a.ObjectToPost?.TargetNetworkType == shareRequest?.ObjectToPost?.TargetNetworkType)),
@@ -617,7 +617,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
             // ignored.
             SimpleWebApiHttpClient.Instance
                              .ResilientPost<StoreShareLinkSacRequest, StoreShareLinkSacResult, StoreShareLinkSacRequestPcl, ControllerResponsePcl>(RetryPolicyHelper.FormatPath("/Share/StoreShareLinkSac", request.TryCount), request, backoffDelayInSec: 3, pauseOnErrorMinutes: 5)
-                             .ConfigResilienceBag("/Share/StoreShareLinkSac", NotProcessedStoreShareLinkSacCacheKey, _notProcessedStoreShareLinkSacList).Subscribe();
+                             .ConfigResilienceBag<StoreShareLinkSacRequest, StoreShareLinkSacResult, StoreShareLinkSacRequestPcl, ControllerResponsePcl>("/Share/StoreShareLinkSac", NotProcessedStoreShareLinkSacCacheKey, _notProcessedStoreShareLinkSacList).Subscribe();
         }
 
         private async Task LoadNotProcessedStoreShareLinkSacActionsList()

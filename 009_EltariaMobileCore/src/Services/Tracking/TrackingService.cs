@@ -194,7 +194,7 @@ namespace Eltaria.Mobile.Core.Services.Tracking
                 // Unlike the other senders, this one returns the observable without subscribing to
                 // it. Nothing is posted until the caller subscribes. Flush does subscribe, and
                 // callers must do the same.
-                return SimpleWebApiHttpClient.Instance.ResilientPost<TrackChannelRequest, TrackChannelResult, ChannelActivity, ControllerResponsePcl>(RetryPolicyHelper.FormatPath("/Channels/PostChannelActivity", request.TryCount), request: request).ConfigResilienceBag("/Channels/PostChannelActivity", _notProcessedChannelActivityListCacheKey, _notProcessedChannelActivityList);
+                return SimpleWebApiHttpClient.Instance.ResilientPost<TrackChannelRequest, TrackChannelResult, ChannelActivity, ControllerResponsePcl>(RetryPolicyHelper.FormatPath("/Channels/PostChannelActivity", request.TryCount), request: request).ConfigResilienceBag<TrackChannelRequest, TrackChannelResult, ChannelActivity, ControllerResponsePcl>("/Channels/PostChannelActivity", _notProcessedChannelActivityListCacheKey, _notProcessedChannelActivityList);
             }
             catch (Exception e)
             {
@@ -304,7 +304,7 @@ namespace Eltaria.Mobile.Core.Services.Tracking
                 return;
             }
 
-            AzureFunctionsHttpClient.Instance.ResilientPost<TrackClickRequest, TrackClickResult, ClickAction, ClickResponsePcl>(RetryPolicyHelper.FormatPath("/Actions/Click", request.TryCount), request: request, FilterPostNotFoundException).ConfigResilienceBag("/Actions/Click", _notProcessedClickActionsListCacheKey, _notProcessedClickActionsList).Subscribe();
+            AzureFunctionsHttpClient.Instance.ResilientPost<TrackClickRequest, TrackClickResult, ClickAction, ClickResponsePcl>(RetryPolicyHelper.FormatPath("/Actions/Click", request.TryCount), request: request, FilterPostNotFoundException).ConfigResilienceBag<TrackClickRequest, TrackClickResult, ClickAction, ClickResponsePcl>("/Actions/Click", _notProcessedClickActionsListCacheKey, _notProcessedClickActionsList).Subscribe();
         }
 
         private async Task LoadNotProcessedClickActionsList()
@@ -373,7 +373,7 @@ namespace Eltaria.Mobile.Core.Services.Tracking
 
             // The filter stops retries when the API reports the post as not found. Every other
             // error is still retried.
-            AzureFunctionsHttpClient.Instance.ResilientPost<TrackTileViewedRequest, TrackTileViewedResult, ViewedActionSdo, ControllerResponsePcl>(RetryPolicyHelper.FormatPath("/Actions/Viewed", request.TryCount), request:request, FilterPostNotFoundException).ConfigResilienceBag("/Actions/Viewed", _notProcessedViewedActionsListCacheKey, _notProcessedViewedActionsList).Subscribe();
+            AzureFunctionsHttpClient.Instance.ResilientPost<TrackTileViewedRequest, TrackTileViewedResult, ViewedActionSdo, ControllerResponsePcl>(RetryPolicyHelper.FormatPath("/Actions/Viewed", request.TryCount), request:request, FilterPostNotFoundException).ConfigResilienceBag<TrackTileViewedRequest, TrackTileViewedResult, ViewedActionSdo, ControllerResponsePcl>("/Actions/Viewed", _notProcessedViewedActionsListCacheKey, _notProcessedViewedActionsList).Subscribe();
         }
 
         private async Task LoadNotProcessedViewedActionsList()
@@ -425,7 +425,7 @@ namespace Eltaria.Mobile.Core.Services.Tracking
 
             // The resilience path is rebuilt from the request itself, so a cached request resends
             // to the same notification path.
-            SimpleWebApiHttpClient.Instance.ResilientPost<TrackNotifClickContentRequest, TrackNotifClickContentResult, NotificationContentItem, Result>(RetryPolicyHelper.FormatPath($"/Notifications/{request.ObjectToPost.NotificationId}/LogClickContentItem", request.TryCount), request:request).ConfigResilienceBag($"/Notifications/{request.ObjectToPost.NotificationId}/LogClickContentItem", _notProcessedNotifClickContentItemListCacheKey, _notProcessedNotifClickContentItemList).Subscribe();
+            SimpleWebApiHttpClient.Instance.ResilientPost<TrackNotifClickContentRequest, TrackNotifClickContentResult, NotificationContentItem, Result>(RetryPolicyHelper.FormatPath($"/Notifications/{request.ObjectToPost.NotificationId}/LogClickContentItem", request.TryCount), request:request).ConfigResilienceBag<TrackNotifClickContentRequest, TrackNotifClickContentResult, NotificationContentItem, Result>($"/Notifications/{request.ObjectToPost.NotificationId}/LogClickContentItem", _notProcessedNotifClickContentItemListCacheKey, _notProcessedNotifClickContentItemList).Subscribe();
         }
 
         private async Task LoadNotProcessedNotifClickContentActionsList()
@@ -471,7 +471,7 @@ namespace Eltaria.Mobile.Core.Services.Tracking
                 return;
             }
 
-            SimpleWebApiHttpClient.Instance.ResilientPost<TrackNotifClickContentRequest, TrackNotifClickContentResult, NotificationContentItem, Result>(RetryPolicyHelper.FormatPath($"/Notifications/{request.ObjectToPost.NotificationId}/LogClickNewsContentItem", request.TryCount), request: request).ConfigResilienceBag($"/Notifications/{request.ObjectToPost.NotificationId}/LogClickNewsContentItem", _notProcessedNotifClickNewsContentItemListCacheKey, _notProcessedNotifClickNewsContentItemList).Subscribe();
+            SimpleWebApiHttpClient.Instance.ResilientPost<TrackNotifClickContentRequest, TrackNotifClickContentResult, NotificationContentItem, Result>(RetryPolicyHelper.FormatPath($"/Notifications/{request.ObjectToPost.NotificationId}/LogClickNewsContentItem", request.TryCount), request: request).ConfigResilienceBag<TrackNotifClickContentRequest, TrackNotifClickContentResult, NotificationContentItem, Result>($"/Notifications/{request.ObjectToPost.NotificationId}/LogClickNewsContentItem", _notProcessedNotifClickNewsContentItemListCacheKey, _notProcessedNotifClickNewsContentItemList).Subscribe();
         }
 
         private async Task LoadNotProcessedNotifNewsContentItemActionsList()
@@ -517,7 +517,7 @@ namespace Eltaria.Mobile.Core.Services.Tracking
                 return;
             }
 
-            SimpleWebApiHttpClient.Instance.ResilientPost<TrackClickToastRequest, TrackClickToastResult, NotificationAction, Result>(RetryPolicyHelper.FormatPath("/Notifications/LogClickToast", request.TryCount), request:request).ConfigResilienceBag("/Notifications/LogClickToast", _notProcessedNotifClickToastListCacheKey, _notProcessedNotifClickToastList).Subscribe();
+            SimpleWebApiHttpClient.Instance.ResilientPost<TrackClickToastRequest, TrackClickToastResult, NotificationAction, Result>(RetryPolicyHelper.FormatPath("/Notifications/LogClickToast", request.TryCount), request:request).ConfigResilienceBag<TrackClickToastRequest, TrackClickToastResult, NotificationAction, Result>("/Notifications/LogClickToast", _notProcessedNotifClickToastListCacheKey, _notProcessedNotifClickToastList).Subscribe();
         }
 
         private async Task LoadNotProcessedNotifClickToastActionsList()
@@ -564,7 +564,7 @@ namespace Eltaria.Mobile.Core.Services.Tracking
                 return;
             }
 
-            SimpleWebApiHttpClient.Instance.ResilientPost<TrackClickMyAppsRequest, TrackClickMyAppsResult, Guid, ControllerResponsePcl>(RetryPolicyHelper.FormatPath($"/MyApps/{request.ObjectToPost}/Stats", request.TryCount), request:request).ConfigResilienceBag($"/MyApps/{request.ObjectToPost}/Stats", _notProcessedMyAppsClickListCacheKey, _notProcessedMyAppsClickList).Subscribe();
+            SimpleWebApiHttpClient.Instance.ResilientPost<TrackClickMyAppsRequest, TrackClickMyAppsResult, Guid, ControllerResponsePcl>(RetryPolicyHelper.FormatPath($"/MyApps/{request.ObjectToPost}/Stats", request.TryCount), request:request).ConfigResilienceBag<TrackClickMyAppsRequest, TrackClickMyAppsResult, Guid, ControllerResponsePcl>($"/MyApps/{request.ObjectToPost}/Stats", _notProcessedMyAppsClickListCacheKey, _notProcessedMyAppsClickList).Subscribe();
         }
 
         private async Task LoadNotProcessedMyAppsClickList()
@@ -611,7 +611,7 @@ namespace Eltaria.Mobile.Core.Services.Tracking
                 return;
             }
 
-            SimpleWebApiHttpClient.Instance.ResilientPost<TrackMediaStatRequest, TrackMediaStatResult, TrackMediaItemStatsRequest, ControllerResponsePcl>(RetryPolicyHelper.FormatPath($"/Media/{request.ObjectToPost.MedId}/Stats", request.TryCount), request:request).ConfigResilienceBag($"/Media/{request.ObjectToPost.MedId}/Stats", _notProcessedDownloadedMediasListCacheKey, _notProcessedDownloadedMediasList).Subscribe();
+            SimpleWebApiHttpClient.Instance.ResilientPost<TrackMediaStatRequest, TrackMediaStatResult, TrackMediaItemStatsRequest, ControllerResponsePcl>(RetryPolicyHelper.FormatPath($"/Media/{request.ObjectToPost.MedId}/Stats", request.TryCount), request:request).ConfigResilienceBag<TrackMediaStatRequest, TrackMediaStatResult, TrackMediaItemStatsRequest, ControllerResponsePcl>($"/Media/{request.ObjectToPost.MedId}/Stats", _notProcessedDownloadedMediasListCacheKey, _notProcessedDownloadedMediasList).Subscribe();
         }
 
         private async Task LoadNotProcessedDownloadedMediasList()
