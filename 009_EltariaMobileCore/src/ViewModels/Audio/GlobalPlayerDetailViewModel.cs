@@ -159,9 +159,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Audio
             var postVm = postByIdSdo.ToPostMoblockViewModel(Guid.Empty, typeof(GlobalPlayerDetailViewModel));
 
             // detail type and parent display
-            var detailNavigation = PostDetailNavigation.Create(
-                post: postVm,
-                displaySearchListButton: false);
+            var detailNavigation = PostDetailNavigation.Create(postVm, postVm.BookmarkInfos);
 
             //navigate to post detail
             await PostDetailService.Instance.ShowDetail(detailNavigation,

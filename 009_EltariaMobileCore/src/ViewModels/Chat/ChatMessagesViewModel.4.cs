@@ -167,7 +167,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
         /// <returns>The take picture.</returns>
         private void DoTakePicture()
         {
-            XService.Instance.ImageGalleryClient.ShowImageGallery(typeof(ChatMessagesViewModel), shouldCrop: false);
+            XService.Instance.ImageGalleryClient.ShowImageGallery(typeof(ChatMessagesViewModel), allowTakingPicture: true);
         }
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
             bool modePermissive = (EltariaApp.Instance.CurrentDevice.IsIos && !EltariaApp.Instance.CurrentDevice.IsMinimumIOS14) ||
                                     EltariaApp.Instance.CurrentDevice.IsDroid;
 
-            XService.Instance.ImageGalleryClient.ShowImageGallery(typeof(ChatMessagesViewModel), shouldCrop: false, isMultipleMode: modePermissive);
+            XService.Instance.ImageGalleryClient.ShowImageGallery(typeof(ChatMessagesViewModel), allowMultiple: modePermissive);
             return Task.CompletedTask;
         }
 

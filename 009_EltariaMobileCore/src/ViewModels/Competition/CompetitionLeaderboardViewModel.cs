@@ -213,7 +213,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Competition
 
         public class Navigation
         {
-            public Navigation(bool showFanzoneOnInit, Guid? matchId = default)
+            public Navigation(bool showFanzoneOnInit = false, Guid? matchId = default)
             {
                 ShowFanzoneOnInit = showFanzoneOnInit;
                 // A missing match id is stored as Guid.Empty.

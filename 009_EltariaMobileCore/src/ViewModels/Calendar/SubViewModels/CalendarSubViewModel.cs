@@ -11,12 +11,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Calendar.SubViewModels
     using DataObject.PostScheduled;
     using DataObject.SocialNetwork;
     using DataObject.User.Ugc;
-    using Extensions;
+    using global::Eltaria.Mobile.Core.Extensions;
     using MvvmCross.Commands;
     using MvvmCross.ViewModels;
     using Services.Cache;
     using Services.Navigation;
     using Services.Posts;
+    using ViewModels.Bookmarks;
     using ViewModels.Edit;
     using ViewModels.Edit.Results;
     using ViewModels.Home.MoblockViewModels;
@@ -110,7 +111,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Calendar.SubViewModels
             // instead of the share screen.
             if (item.ShareVm == null || item.ShareVm.ScheduledTime < DateTime.Now)
             {
-                await PostDetailService.Instance.ShowDetail(PostDetailViewers.PostDetailNavigation.Create(new PostMoblockViewModel(post, null, typeof(PostDetailV2CommentsViewModel))), (b) => { }, false, CancellationToken);
+                await PostDetailService.Instance.ShowDetail(PostDetailViewers.PostDetailNavigation.Create(new PostMoblockViewModel(post, null, typeof(PostDetailV2CommentsViewModel)), new BookmarkViewModel(post)), (b) => { }, false, CancellationToken);
                 return;
             }
 
@@ -133,7 +134,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Calendar.SubViewModels
 
                 if (item.UGCVm.State is PostSocStateSdo.published)
                 {
-                    var archivedResult = await PostDetailService.Instance.ShowDetail(PostDetailViewers.PostDetailNavigation.Create(new PostMoblockViewModel(post, null, typeof(PostDetailV2CommentsViewModel))), (b) => { }, false, CancellationToken);
+                    var archivedResult = await PostDetailService.Instance.ShowDetail(PostDetailViewers.PostDetailNavigation.Create(new PostMoblockViewModel(post, null, typeof(PostDetailV2CommentsViewModel)), new BookmarkViewModel(post)), (b) => { }, false, CancellationToken);
 
                     // Archiving from the detail view clears cache entries keyed with "Calendar" so
                     // stale calendar data is not reused.
@@ -147,7 +148,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Calendar.SubViewModels
                 }
                 else
                 {
-                    await NavigationService.Instance.Navigate<EditDetailViewModel, EditDetailViewModel.PostNavigation, EditPostResult>(EditDetailViewModel.PostNavigation.Create(post, null));
+                    await NavigationService.Instance.Navigate<EditDetailViewModel, EditDetailViewModel.PostNavigation, EditPostResult>(EditDetailViewModel.PostNavigation.Create(post, null, false, false));
                 }
             }
         }

@@ -567,11 +567,11 @@ public class ChatDialogMessageViewModel : BaseMessageViewModel, IMessage, ISelec
         var bookmarkViewModel = new BookmarkViewModel(post);
         var channelNavigationTracker = TrackingService.Instance.ChannelNavigationTracker;
 
-        var postDetailsNavigationParams = PostDetailNavigation.Create(moblockViewModel, bookmarkViewModel, channelNavigationTracker: channelNavigationTracker);
+        var postDetailsNavigationParams = PostDetailNavigation.Create(moblockViewModel, bookmarkViewModel);
 
         // The post detail's busy state is shown through IsUploading, so the upload indicator also
         // marks this navigation as busy.
-        await postDetailService.ShowDetail(postDetailsNavigationParams, (isBusy) => { IsUploading = isBusy; });
+        await postDetailService.ShowDetail(postDetailsNavigationParams, (isBusy) => { IsUploading = isBusy; }, false, CancellationToken.None);
     }
 
     private Task DoShowMentionUserDetailCommand(Guid? userId)
