@@ -260,7 +260,6 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Instagram { }
 namespace Eltaria.Mobile.Core.ViewModels.Share.Story { }
 namespace Eltaria.Mobile.Core.ViewModels.Sharings { }
 namespace Eltaria.Mobile.Core.ViewModels.SocialActions { }
-namespace Eltaria.Mobile.Core.ViewModels.SocialNetworks { }
 namespace Eltaria.Mobile.Core.ViewModels.Socialvamp.HashtagPage { }
 namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Alert { }
 namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Attachment { }
@@ -331,3 +330,4 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Xing { internal static class Name
 namespace Eltaria.Mobile.Utils { internal static class NamespaceMarker { } }
 namespace Org.Renlaro.EchoBoost.InformationContracts.Sdo { }
 namespace Eltaria.DataObject.Notification { }
+namespace Eltaria.Mobile.Core.ViewModels.Post.SubViewModels.Attachments { }

@@ -375,7 +375,7 @@ namespace Eltaria.Mobile.Core.MessageBus
 
 				// Works on the stored copy, so the comment count builds on the last saved value.
 				// Nothing happens if no stored post is found.
-				var post = await PostService.Instance.GetByIdAsync(new Guid(message.Post.Id.ToString()));
+				var post = await PostService.Instance.GetByIdAsync(new Guid(message.Post.Id.ToString()), CancellationToken.None);
 
 				if (post != null)
 				{

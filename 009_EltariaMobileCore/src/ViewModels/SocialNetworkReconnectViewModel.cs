@@ -12,7 +12,7 @@ using Eltaria.Mobile.Core.ViewModels.Access;
 using Eltaria.Mobile.Core.ViewModels.Base;
 using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 
-namespace Eltaria.Mobile.Core.ViewModels
+namespace Eltaria.Mobile.Core.ViewModels.SocialNetworks
 {
     /// <summary>
     /// Dialog asking the user to connect a social network account again, when its token expired

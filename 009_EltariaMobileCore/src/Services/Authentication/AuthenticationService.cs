@@ -18,6 +18,7 @@ using Eltaria.DataObject.SocialNetwork;
 using Eltaria.Mobile.Client.Clients;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Configuration.ConfigurationSettings;
+using ConfigurationSettings = Eltaria.Mobile.Common.Configuration.ConfigurationSettings;
 using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Common.Models.Authentication;
 using Eltaria.Mobile.Common.Models.Cache;
@@ -559,7 +560,7 @@ namespace Eltaria.Mobile.Core.Services.Authentication
                 // The context is loaded for the company chosen during registration, not for a
                 // default company.
                 var result = await UserTokenService.Instance.SaveUserToken(response.OAuthAccessToken)
-                             && await UserContextService.Instance.LoadUserContext(registrationInfos.CompanyId);
+                             && await UserContextService.Instance.LoadUserContext(companyId: registrationInfos.CompanyId);
 
                 return result;
             }

@@ -461,7 +461,7 @@ namespace Eltaria.Mobile.Core.Services.Context
                     // Content creation infos are fetched only for users who can submit content. A
                     // failure is logged, and the extension is still updated.
                     CreateContentInfosSdo creationContent = await
-                        UserService.Instance.GetCreateContentInfos();
+                        UserService.Instance.GetCreateContentInfos(CancellationToken.None);
                     await UpdateIosExtension(true, creationContent);
                 }
                 catch (Exception e)

@@ -5,5 +5,9 @@ namespace Eltaria.DataObject.User
     /// </summary>
     public class UserCopProfileSettingsSdo
     {
+        /// <summary>
+        /// Posts the member has read are marked as read on the wall.
+        /// </summary>
+        public bool MarkReadPost { get; set; }
     }
 }

@@ -9,97 +9,91 @@ using Eltaria.Mobile.Core.Services.Notifications;
 using Eltaria.Mobile.Core.Services.Users;
 using Eltaria.Mobile.Core.ViewModels.Base;
 
-namespace Eltaria.Mobile.Core.ViewModels.Access.Password;
-
-/// <summary>
-/// Screen opened from a password reset link: the user types the new password twice, and it is sent
-/// with the link's key. Once it is saved, the sign-in screen opens.
-/// </summary>
-public class ForgottenPasswordUpdateViewModel : BaseViewModel<ForgottenPasswordUpdateViewModel.Navigation>
+namespace Eltaria.Mobile.Core.ViewModels.Access.Password
 {
-    private string _key;
-    private string _newPassword;
-    private string _confirmNewPassword;
-
-    public string NewPassword
+    /// <summary>
+    /// Opened by a password reset link: the user types the new password twice, and it is saved
+    /// with the link's key. Once saved, the sign-in screen opens.
+    /// </summary>
+    public class ForgottenPasswordUpdateViewModel : BaseViewModel<ForgottenPasswordUpdateViewModel.Navigation>
     {
-        get => _newPassword;
-        set => SetProperty(ref _newPassword, value);
-    }
+        private string _key;
 
-    public string ConfirmNewPassword
-    {
-        get => _confirmNewPassword;
-        set => SetProperty(ref _confirmNewPassword, value);
-    }
+        public string TxtTitle => EmbeddedResources.Access.TxtUpdatePwdTitle;
+        public string TxtDescription => EmbeddedResources.Access.TxtUpdatePwdDescription;
+        public string TxtPasswordPlaceholder => EmbeddedResources.Access.TxtUpdatePwdPassword1Placeholder;
+        public string TxtPasswordConfirmPlaceholder => EmbeddedResources.Access.TxtUpdatePwdPassword2Placeholder;
+        public string TxtUpdateButton => EmbeddedResources.Access.TxtUpdatePwdButton;
 
-    public string TxtTitle => EmbeddedResources.Access.TxtUpdatePwdTitle;
-
-    public string TxtDescription => EmbeddedResources.Access.TxtUpdatePwdDescription;
-
-    public string TxtPassword1Placeholder => EmbeddedResources.Access.TxtUpdatePwdPassword1Placeholder;
-
-    public string TxtPassword2Placeholder => EmbeddedResources.Access.TxtUpdatePwdPassword2Placeholder;
-
-    public string TxtUpdateButton => EmbeddedResources.Access.TxtUpdatePwdButton;
-
-    public IMvxAsyncCommand UpdatePasswordCommand => new MvxAsyncCommand(DoUpdatePassword);
-
-    protected override void PrepareImpl(Navigation parameter)
-    {
-        _key = parameter?.Key;
-    }
-
-    private async Task DoUpdatePassword()
-    {
-        if (IsBusy)
+        private string _password;
+        public string Password
         {
-            return;
+            get => _password;
+            set => SetProperty(ref _password, value);
         }
 
-        if (string.IsNullOrEmpty(NewPassword) || NewPassword != ConfirmNewPassword)
+        private string _passwordConfirm;
+        public string PasswordConfirm
         {
-            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.CoreAccessWrongPassword);
-            return;
+            get => _passwordConfirm;
+            set => SetProperty(ref _passwordConfirm, value);
         }
 
-        try
+        public IMvxAsyncCommand UpdatePasswordCommand => new MvxAsyncCommand(DoUpdatePassword);
+
+        protected override void PrepareImpl(Navigation parameter)
         {
-            IsBusy = true;
+            _key = parameter?.Key;
+        }
 
-            var updated = await UserService.Instance.UpdateForgottenPasswordAsync(new ForgottenPasswordRequest
+        /// <summary>
+        /// An empty password or two different ones are refused before any call.
+        /// </summary>
+        private async Task DoUpdatePassword()
+        {
+            if (string.IsNullOrEmpty(Password) || Password != PasswordConfirm)
             {
-                Key = _key,
-                Password = NewPassword,
-                PasswordConfirm = ConfirmNewPassword
-            });
-
-            if (!updated)
-            {
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.CoreAccessWrongPassword);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.CoreAccessPasswordNoMatch);
                 return;
             }
 
-            await NavigationService.Instance.Navigate<AccessHomeViewModel>();
-        }
-        catch (Exception e)
-        {
-            ManageViewModelException(e);
-            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.CoreAccessWrongPassword);
-        }
-        finally
-        {
-            IsBusy = false;
-        }
-    }
+            try
+            {
+                IsBusy = true;
+                var isUpdated = await UserService.Instance.UpdateForgottenPasswordAsync(new ForgottenPasswordRequest
+                {
+                    Key = _key,
+                    Password = Password,
+                    PasswordConfirm = PasswordConfirm
+                });
 
-    public class Navigation
-    {
-        public Navigation(string key)
-        {
-            Key = key;
+                if (isUpdated)
+                {
+                    await NavigationService.Instance.Navigate<AccessHomeViewModel>();
+                }
+                else
+                {
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.CoreAccessInvalidPassword);
+                }
+            }
+            catch (Exception ex)
+            {
+                ManageViewModelException(ex);
+            }
+            finally
+            {
+                IsBusy = false;
+            }
         }
 
-        public string Key { get; }
+        public class Navigation
+        {
+            public Navigation(string key)
+            {
+                Key = key;
+            }
+
+            public string Key { get; set; }
+        }
     }
 }
