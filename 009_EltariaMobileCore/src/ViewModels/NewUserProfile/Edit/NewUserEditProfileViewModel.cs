@@ -808,7 +808,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                     var uploadViewModel = new UploadImageViewModel(this, mediaInfosInPlace, MediaStyleSdo.ProfileAvatar);
                     // The upload starts before IsUploadInProgress is raised. Images are scaled to
                     // at most 3840 by 2160, the same bounds GetResizedImage uses.
-                    var openAndUploadTask = uploadViewModel.OpenAndUploadAsync(CancellationToken, UploadType.Ugc, null, maxUploadWidth: 3840, maxUploadHeight: 2160);
+                    var openAndUploadTask = uploadViewModel.OpenAndUploadAsync(CancellationToken, UploadType.Ugc, null, maxWidth: 3840, maxHeight: 2160);
 
                     IsUploadInProgress = true;
                     try
