@@ -63,6 +63,7 @@ namespace Renlaro.ZalreTix.WebAPI.Entities.PCL.PrivacySettings { }
 
 // Those imported by other parts hold an internal marker, since an empty namespace does not
 // reach the assemblies that reference this one.
+namespace Eltaria.Common.Conversion { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.Account { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.Activity { internal static class NamespaceMarker { } }
 namespace Eltaria.DataObject.Admin { internal static class NamespaceMarker { } }
@@ -181,3 +182,4 @@ namespace Renlaro.ZalreTix.WebAPI.Entities.Portable.Library.Authentication { int
 namespace Renlaro.ZalreTix.WebAPI.Entities.Portable.Library.Chat { internal static class NamespaceMarker { } }
 namespace Renlaro.ZalreTix.WebAPI.Entities.Portable.Library.Search { internal static class NamespaceMarker { } }
 namespace Renlaro.ZalreTix.Resources { internal static class NamespaceMarker { } }
+namespace Renlaro.ZalreTix.WebAPI.PCL.Interface.ApiResponses { internal static class NamespaceMarker { } }

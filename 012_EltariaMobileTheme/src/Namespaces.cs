@@ -3,3 +3,8 @@
 namespace Eltaria.Mobile.Theme.Resources.Languages { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Theme.Assets.Statics { internal static class NamespaceMarker { } }
 namespace Eltaria.Mobile.Theme.Converters { internal static class NamespaceMarker { } }
+namespace Eltaria.Mobile.Theme.Resources.Fonts { internal static class NamespaceMarker { } }
+namespace Eltaria.Mobile.Theme.Theme { internal static class NamespaceMarker { } }
+namespace Eltaria.Mobile.Theme.System.Resources { internal static class NamespaceMarker { } }
+namespace Eltaria.Mobile.Theme.Extensions { internal static class NamespaceMarker { } }
+namespace Eltaria.Mobile.Theme.Styles.Colors { internal static class NamespaceMarker { } }

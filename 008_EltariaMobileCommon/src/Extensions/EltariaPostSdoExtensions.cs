@@ -589,6 +589,14 @@ namespace Eltaria.Mobile.Common.Extensions
             return remainingChars;
         }
 
+        /// <summary>
+        /// The same count against the comment length the share's details allow instead of 1170.
+        /// </summary>
+        public static int GetLinkedInRemainingChars(this EltariaPostSdo post, string message, string endorsement, int commentMaxLength)
+        {
+            return message.GetLinkedInRemainingChars(endorsement) - 1170 + commentMaxLength;
+        }
+
         public static int GetTwitterRemainingChars(this EltariaPostSdo post, string message, string endorsement, string twitterPrefillUrl)
         {
             if (post == null)

@@ -37,5 +37,13 @@ namespace Eltaria.Mobile.Common.Extensions
                     return false;
             }
         }
+
+        /// <summary>
+        /// The network's name as shown to users; empty without a network.
+        /// </summary>
+        public static string ToFormatedName(this SocialNetworkNameSdo? socialNetwork)
+        {
+            return socialNetwork?.GetDisplayName() ?? string.Empty;
+        }
     }
 }

@@ -996,8 +996,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
             {
                 var result = await NavigationService.Instance.Navigate<GenericConfirmRemoveViewModel, GenericConfirmRemoveViewModel.Navigation, BoolResult>(
                     new GenericConfirmRemoveViewModel.Navigation(EmbeddedResources.Ugc.TxtEditCloseMessage,
-                        TxtChangesLostConfirmLabel: EmbeddedResources.Ugc.TxtChangesLostConfirmLabel,
-                        TxtChangesLostCancelLabel: EmbeddedResources.Ugc.TxtChangesLostCancelLabel));
+                        confirmLabel: EmbeddedResources.Ugc.TxtChangesLostConfirmLabel,
+                        cancelLabel: EmbeddedResources.Ugc.TxtChangesLostCancelLabel));
 
                 if (result?.Value ?? false)
                 {

@@ -256,7 +256,7 @@ namespace Eltaria.Mobile.Core.ViewModels.FailedUGCs
             // PublishMessage must be set before either command runs, since both write to it first.
             PublishMessage.IsFailed = true;
             // Any other type sets the flag and opens nothing.
-            if (Type == UgcPublishType.article)
+            if (Type == UgcPublishType.media)
             {
                 ICustomNavigationService s = NavigationService.Instance;
 

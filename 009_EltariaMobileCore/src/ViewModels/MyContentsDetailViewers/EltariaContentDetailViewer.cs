@@ -25,9 +25,9 @@ namespace Eltaria.Mobile.Core.ViewModels.MyContentsDetailViewers
 
             return await PostDetailService.Instance.ShowDetail(
                 PostDetailNavigation.Create(
-                    postMoblockViewModel: myContentsItem.Post.ToPostMoblockViewModel(
-                        navigationSource: typeof(MyContentItemViewModel)),
-                    bookmarkViewModel: new BookmarkViewModel(myContentsItem.Post),
+                    postMoblock: myContentsItem.Post.ToPostMoblockViewModel(
+                        null, typeof(MyContentItemViewModel)),
+                    bookmarkInfos: new BookmarkViewModel(myContentsItem.Post),
                     publicationInfos: publicationInfos),
                 isBusy =>
                 {

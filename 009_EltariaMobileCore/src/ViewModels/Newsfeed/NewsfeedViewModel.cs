@@ -279,8 +279,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Newsfeed
                 NewsFeedIsEmpty = false;
                 IsLoading = true;
                 var newsFeed = await NewsFeedService.Instance.GetNewsfeed(
-                    CancellationToken,
-                    mode: mode).LastOrDefaultAsync();
+                    CancellationToken, null, 20,
+                    returnMode: mode).LastOrDefaultAsync();
 
                 // A null result leaves NewsFeed null. Safe() counts that as zero items, so
                 // NewsFeedIsEmpty becomes true.
@@ -346,8 +346,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Newsfeed
                         // finally block clears it either way.
                         await PostDetailService.Instance.ShowDetail(
                             PostDetailNavigation.Create(
-                                postMoblockViewModel: post.ToPostMoblockViewModel(navigationSource:typeof(NewsfeedViewModel)),
-                                bookmarkViewModel: new BookmarkViewModel(post),
+                                postMoblock: post.ToPostMoblockViewModel(null, typeof(NewsfeedViewModel)),
+                                bookmarkInfos: new BookmarkViewModel(post),
                                 null,
                                 null,
                                 null,
@@ -356,7 +356,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Newsfeed
                                 false),
                             isBusy => { IsBusy = isBusy; },
                             false,
-                            cancellationToken: CancellationToken,
+                            ct: CancellationToken,
                             false,
                             false);
                     }

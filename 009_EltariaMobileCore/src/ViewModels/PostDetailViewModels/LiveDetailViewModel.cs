@@ -392,7 +392,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
                     await UpdateCache();
                 }
 
-                var thePostRefresh = await PostService.Instance.GetByIdAsync(LiveInfos.PotId, CancellationToken, forceFromApi: true);
+                var thePostRefresh = await PostService.Instance.GetByIdAsync(LiveInfos.PotId, CancellationToken, forceRefresh: true);
                 // The refreshed infos are also written back into the navigation object. If the
                 // refresh returns null, LiveInfos becomes null and UpdateLiveInfosProps keeps the
                 // earlier step, counts and flags.

@@ -377,7 +377,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
                     Title = ThePost.WallTitle();
                     Description = ThePost.WallText();
                     BookmarkInfos = Navigation.BookmarkInfos;
-                    LinkPreviewViewModel = new LinkPreviewViewModel(ThePost);
+                    LinkPreviewViewModel = new LinkPreviewViewModel(ThePost, false);
                     await LinkPreviewViewModel.Initialize(CancellationToken);
 
                     // Links the bookmark back here so it can call RaiseBookmarkChanged.
@@ -427,7 +427,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
                 return;
             }
 
-            var post = await PostService.Instance.GetByIdAsync(message.PostId);
+            var post = await PostService.Instance.GetByIdAsync(message.PostId, CancellationToken);
 
             if (post != null)
             {
@@ -501,7 +501,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
             {
                 // Pages hold 20 comments. If the current page is 2, page 3 is requested and
                 // appended.
-                var pageNumber = Comments.GetCurrentCommentPage() + 1;
+                var pageNumber = CommentHelper.GetCurrentCommentPage(Comments) + 1;
 
                 var result = (await PostCommentService.Instance.GetPostCommentsAsync(ThePost.Id, 20, true, pageNumber, CancellationToken))
                     ?.Safe().Select(c => new CommentViewModel(c, this)).ToList();

@@ -13,6 +13,7 @@ using Eltaria.Mobile.Common.Helpers;
 using Eltaria.Mobile.Core.MessageBus.Messages.Posts;
 using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.Services.Posts;
+using Eltaria.Mobile.Core.ViewModels.Base;
 using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels;
 using Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base;
 using Eltaria.Mobile.Core.ViewModels.PostDetailViewers;

@@ -112,7 +112,7 @@ class CtaDetailViewer : PostDetailViewer
                                 await PostDetailService.Instance.ShowDetail(
                                     PostDetailNavigation.Create(
                                         new ViewModels.Home.MoblockViewModels.PostMoblockViewModel(fullPost,
-                                            postType: GetType()), new(fullPost), categoryId: Guid.Empty),
+                                            null, GetType()), new(fullPost), categoryId: Guid.Empty),
                                     isBusyNotifier, false, ct, true);
                             }
                         }

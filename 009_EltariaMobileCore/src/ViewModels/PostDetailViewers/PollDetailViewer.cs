@@ -43,8 +43,8 @@ internal class PollDetailViewer : PostDetailViewer
                 var message = new Common.Models.ApiExtended.NotificationExtended
                 {
                     Title = navigationParameters.PostMoblock.Post.PollInfos?.IsUserFinished == true
-                        ? Polls.TxtAlreadyAnsweredPollTitle
-                        : Polls.TxtCannotAnswerPollTitle,
+                        ? EmbeddedResources.Polls.TxtAlreadyAnsweredPollTitle
+                        : EmbeddedResources.Polls.TxtCannotAnswerPollTitle,
                 };
 
                 await ((IMvxNavigationService)NavigationService.Instance).Navigate<GeneralNotificationDetailViewModel,

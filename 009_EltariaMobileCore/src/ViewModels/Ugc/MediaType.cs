@@ -1,7 +1,8 @@
 namespace Eltaria.Mobile.Core.ViewModels.Ugc
 {
     /// <summary>
-    /// Explicit numbers: TakePicture is 0 and the default, and Other is last at 7.
+    /// Explicit numbers: TakePicture is 0 and the default, and Other is 7; None, nothing chosen,
+    /// is 8.
     /// </summary>
     public enum MediaType
     {
@@ -12,6 +13,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc
         File = 4,
         Cancel = 5,
         Delete = 6,
-        Other = 7
+        Other = 7,
+        None = 8
     }
 }

@@ -115,7 +115,7 @@ public class SuggestCategoriesViewModel : MvxViewModel
 
     private SuggestCategoriesViewModel(CreateContentUgcTypeSdo type)
     {
-        var draftInfos = Task.Run(() => UserService.Instance.GetCreateContentInfos()).Result;
+        var draftInfos = Task.Run(() => UserService.Instance.GetCreateContentInfos(CancellationToken.None)).Result;
         _ugcSettings = draftInfos?.UgcSettings?.FirstOrDefault(s => s.Key == type).Value;
         AvailableCategories = new ObservableCollection<CategoryLightSdo>(_ugcSettings?.AvailableCategories.Safe() ?? Enumerable.Empty<CategoryLightSdo>());
     }

@@ -159,7 +159,7 @@ public class SuggestChannelsViewModel : MvxViewModel
 
     public SuggestChannelsViewModel(CreateContentUgcTypeSdo type, UgcDraftModel currentUgcDraft = null)
     {
-        var draftInfos = Task.Run(() => UserService.Instance.GetCreateContentInfos()).Result;
+        var draftInfos = Task.Run(() => UserService.Instance.GetCreateContentInfos(CancellationToken.None)).Result;
             
         // With no create-content info the constructor stops here and leaves both lists null, the
         // draft unset and AreChannelsMandatory false, so CanSend is true and saving does nothing.

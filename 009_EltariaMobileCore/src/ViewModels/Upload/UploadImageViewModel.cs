@@ -405,7 +405,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Upload
         /// Unlike UploadAsync, exceptions are logged, IsLoading is reset, and the exception is
         /// rethrown.
         /// </summary>
-        public async Task OpenAndUploadAsync(CancellationToken ct, UploadType uploadType, System.Guid? acknowledgmentId = null, int maxUploadWidth=3840, int maxUploadHeight = 2160)
+        public async Task OpenAndUploadAsync(CancellationToken ct, UploadType uploadType, System.Guid? acknowledgmentId = null, int maxWidth=3840, int maxHeight = 2160)
         {
             try
             {
@@ -417,7 +417,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Upload
                 IsLoading = true;
 
                 var uploadResult =
-                    await Task.Run(() => XService.Instance.UploadClient.OpenAndUploadImage(ct, MediaInfos, uploadType, acknowledgmentId, maxUploadWidth, maxUploadHeight));
+                    await Task.Run(() => XService.Instance.UploadClient.OpenAndUploadImage(ct, MediaInfos, uploadType, acknowledgmentId, maxWidth, maxHeight));
 
                 // The preview is shown as soon as the resized image exists, before the upload task
                 // completes.

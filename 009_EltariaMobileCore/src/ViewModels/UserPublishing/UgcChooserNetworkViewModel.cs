@@ -1,3 +1,4 @@
+using Eltaria.DataObject.Extensions;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using MvvmCross.Commands;

@@ -176,7 +176,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base;
                 SelectedMedias ??= new MvxObservableCollection<UploadImageViewModel>();
                 foreach (var media in medias)
                 {
-                    UploadImageViewModel uploadViewModel = new UploadImageViewModel(media);
+                    UploadImageViewModel uploadViewModel = new UploadImageViewModel(media, MediaContentTypeSdo.Image);
                     await uploadViewModel.OpenAsync();
                     SelectedMedias.Add(uploadViewModel);
                 }
@@ -726,7 +726,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base;
                 return;
             }
 
-            var post = await PostService.Instance.GetByIdAsync(message.PostId);
+            var post = await PostService.Instance.GetByIdAsync(message.PostId, CancellationToken);
             if (post != null)
             {
                 ThePost = post;

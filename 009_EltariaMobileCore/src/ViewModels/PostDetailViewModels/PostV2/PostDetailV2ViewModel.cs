@@ -1503,7 +1503,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.PostV2
                 await RaisePropertyChanged(() => SeeMoreCommentsTxt);
                 if (lastComment != null)
                 {
-                    LastComment = new CommentViewModel(lastComment);  
+                    LastComment = new CommentViewModel(lastComment, null);  
                 }
 
                 // The preview needs both a last comment and comments being enabled.

@@ -7,6 +7,7 @@ using MvvmCross.ViewModels;
 using Eltaria.DataObject.Cognitive;
 using Eltaria.DataObject.Company.Enumerations;
 using Eltaria.DataObject.CompanyPage;
+using Eltaria.DataObject.Extensions;
 using Eltaria.DataObject.Post;
 using Eltaria.DataObject.Post.PostSoc;
 using Eltaria.DataObject.Post.Share;
@@ -1026,7 +1027,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
             }
 
             EltariaMvxMessenger.Instance.Publish(new ShareMessage(this, Post, TargetNetwork, Comment, PostShareModePCL.Unshare, false, false, null, string.Empty, null,
-                new ScheduleInfoSdo { Id = DisplayedScheduleInfo.ScheduledId }, ChannelId, CompanyPageId, null, MediasDisplayModeSdo.IMAGE, teamId: null,
+                new ScheduleInfoSdo { Id = DisplayedScheduleInfo.ScheduledId }, ChannelId, CompanyPageId, null, MediasDisplayModeSdo.IMAGE, teamsShareTarget: null,
                 shareAISessionId: ShareAISessionId), false);
 
             return GoBackTo(ViewModelFromType);
@@ -1154,7 +1155,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
             }
 
             CommentPlaceholder = ShareResource.SocialShareCommentPlaceholder;
-            Comment = DisplayedScheduleInfo.GetScheduledCommentOrDefault(defaultComment: commentText);
+            Comment = DisplayedScheduleInfo.GetScheduledCommentOrDefault(defaultValue: commentText);
         }
 
         /// <summary>

@@ -281,14 +281,18 @@ public class ShareToCmsViewModel : CustomizeShareOldBaseViewModel<ShareToCmsView
 
 		var sendShareMessage = new ShareMessage(this,
 			Nav.Post,
-			targetNetwork: TargetNetwork,
-			ShareMode: Renlaro.ZalreTix.WebAPI.Entities.PCL.SocialActions.PostShareModePCL.NOW,
-			PostSocContentId: PreviewData.PostSocContentId,
-			ChannelId: ChannelId,
-			AccountId: SelectedCms.Id.ToString(),
-			Title: Title,
-			Description: Description,
-			IncomingMediaKey: MediaKey);
+			TargetNetwork,
+			Comment,
+			Renlaro.ZalreTix.WebAPI.Entities.PCL.SocialActions.PostShareModePCL.NOW,
+			false, false,
+			PreviewData.PostSocContentId,
+			null, null,
+			null,
+			ChannelId,
+			companyPage: SelectedCms.Id.ToString(),
+			cmsCustomTitle: Title,
+			cmsCustomText: Description,
+			customImage: MediaKey);
 		return SubmitMessage(sendShareMessage, Nav.ViewModelFromType);
 	}
 
@@ -299,18 +303,21 @@ public class ShareToCmsViewModel : CustomizeShareOldBaseViewModel<ShareToCmsView
 		EltariaMvxMessenger.Instance.Publish(new ShareMessage(
 				this,
 				Nav.Post,
-				targetNetwork: TargetNetwork,
-				ShareMode: Renlaro.ZalreTix.WebAPI.Entities.PCL.SocialActions.PostShareModePCL.SCHEDULE_CANCELED,
-				PostSocContentId: PreviewData.PostSocContentId,
-				ScheduleInfo: new ScheduleInfoSdo
+				TargetNetwork,
+				Comment,
+				Renlaro.ZalreTix.WebAPI.Entities.PCL.SocialActions.PostShareModePCL.SCHEDULE_CANCELED,
+				false, false,
+				PreviewData.PostSocContentId,
+				null, null,
+				new ScheduleInfoSdo
 				{
 				Id = DisplayedScheduleInfo.ScheduledId
 				},
-				ChannelId: ChannelId,
-				AccountId: SelectedCms.Id.ToString(),
-				Title: Title,
-				Description: Description,
-				IncomingMediaKey: MediaKey),
+				ChannelId,
+				companyPage: SelectedCms.Id.ToString(),
+				cmsCustomTitle: Title,
+				cmsCustomText: Description,
+				customImage: MediaKey),
 				false);
 		return GoBackTo(ViewModelFromType);
 	}
@@ -337,15 +344,18 @@ public class ShareToCmsViewModel : CustomizeShareOldBaseViewModel<ShareToCmsView
 
 			var sendShareMessage = new ShareMessage(this,
 				Post,
-				targetNetwork: TargetNetwork,
-				ShareMode: Renlaro.ZalreTix.WebAPI.Entities.PCL.SocialActions.PostShareModePCL.Edit,
-				PostSocContentId: PreviewData.PostSocContentId,
-				ScheduleInfo: scheduleInfo,
-				ChannelId: ChannelId,
-				AccountId: SelectedCms.Id.ToString(),
-				Title: Title,
-				Description: Description,
-				IncomingMediaKey: MediaKey);
+				TargetNetwork,
+				Comment,
+				Renlaro.ZalreTix.WebAPI.Entities.PCL.SocialActions.PostShareModePCL.Edit,
+				false, false,
+				PreviewData.PostSocContentId,
+				null, null,
+				scheduleInfo,
+				ChannelId,
+				companyPage: SelectedCms.Id.ToString(),
+				cmsCustomTitle: Title,
+				cmsCustomText: Description,
+				customImage: MediaKey);
 			await SubmitMessage(sendShareMessage, Nav.ViewModelFromType);
 		}
 	}

@@ -345,20 +345,20 @@ public class
                 message = new ShareMessage(this, Post, TargetNetwork,
                     Comment, PostShareModePCL.Validate, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
                     PostLink, SelectedYammerGroup?.Id, null, ChannelId, CompanyPageId, medias,
-                    SelectedDisplayMode.DisplayMode, socialMentions:mentions, aiSessionId: ShareAISessionId);
+                    SelectedDisplayMode.DisplayMode, mentions:mentions, shareAISessionId: ShareAISessionId);
             }
             else
             {
                 message = new ShareMessage(this, Post, TargetNetwork,
                     Comment, PostShareModePCL.Validate, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
-                    PostLink, SelectedYammerGroup?.Id, null, ChannelId, CompanyPageId, socialMentions:mentions, aiSessionId: ShareAISessionId, socialVideoId: ShareDetails?.ShareableVideo?.MedId);
+                    PostLink, SelectedYammerGroup?.Id, null, ChannelId, CompanyPageId, mentions:mentions, shareAISessionId: ShareAISessionId, nativeVideoMediaId: ShareDetails?.ShareableVideo?.MedId);
             }
         }
         else
         {
             message = new ShareMessage(this, Post, TargetNetwork,
                 Comment, PostShareModePCL.Validate, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
-                PostLink, SelectedYammerGroup?.Id, null, ChannelId, CompanyPageId, socialMentions:mentions, aiSessionId: ShareAISessionId, socialVideoId: ShareDetails?.ShareableVideo?.MedId);
+                PostLink, SelectedYammerGroup?.Id, null, ChannelId, CompanyPageId, mentions:mentions, shareAISessionId: ShareAISessionId, nativeVideoMediaId: ShareDetails?.ShareableVideo?.MedId);
         }
             
         return SubmitMessage(message, Nav.ViewModelFromType);
@@ -442,20 +442,20 @@ public class
                 message = new ShareMessage(this, Post, TargetNetwork,
                     Comment, PostShareModePCL.NOW, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
                     PostLink, SelectedYammerGroup?.Id, scheduleInfo, ChannelId, CompanyPageId, medias,
-                    SelectedDisplayMode.DisplayMode, socialMentions:mentions, aiSessionId: ShareAISessionId);
+                    SelectedDisplayMode.DisplayMode, mentions:mentions, shareAISessionId: ShareAISessionId);
             }
             else
             {
                 message = new ShareMessage(this, Post, TargetNetwork,
                     Comment, PostShareModePCL.NOW, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
-                    PostLink, SelectedYammerGroup?.Id, scheduleInfo, ChannelId, CompanyPageId, socialMentions:mentions, aiSessionId: ShareAISessionId, socialVideoId: ShareDetails?.ShareableVideo?.MedId);
+                    PostLink, SelectedYammerGroup?.Id, scheduleInfo, ChannelId, CompanyPageId, mentions:mentions, shareAISessionId: ShareAISessionId, nativeVideoMediaId: ShareDetails?.ShareableVideo?.MedId);
             }
         }
         else
         {
             message = new ShareMessage(this, Post, TargetNetwork,
                 Comment, PostShareModePCL.NOW, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
-                PostLink, SelectedYammerGroup?.Id, scheduleInfo, ChannelId, CompanyPageId, socialMentions:mentions, aiSessionId: ShareAISessionId, socialVideoId: ShareDetails?.ShareableVideo?.MedId);
+                PostLink, SelectedYammerGroup?.Id, scheduleInfo, ChannelId, CompanyPageId, mentions:mentions, shareAISessionId: ShareAISessionId, nativeVideoMediaId: ShareDetails?.ShareableVideo?.MedId);
         }
             
         return SubmitMessage(message, Nav.ViewModelFromType);
@@ -508,20 +508,20 @@ public class
                 message = new ShareMessage(this, Post, TargetNetwork,
                     Comment, PostShareModePCL.ADD_TO_QUEUE, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
                     PostLink, SelectedYammerGroup?.Id, null, ChannelId, CompanyPageId, medias,
-                    SelectedDisplayMode.DisplayMode, socialMentions:mentions, shareTimeZoneLocalName: TimeZoneInfo.Local.DisplayName, aiSessionId: ShareAISessionId);
+                    SelectedDisplayMode.DisplayMode, mentions:mentions, timeZone: TimeZoneInfo.Local.DisplayName, shareAISessionId: ShareAISessionId);
             }
             else
             {
                 message = new ShareMessage(this, Post, TargetNetwork,
                     Comment, PostShareModePCL.ADD_TO_QUEUE, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
-                    PostLink, SelectedYammerGroup?.Id, null, ChannelId, CompanyPageId, socialMentions:mentions, shareTimeZoneLocalName: TimeZoneInfo.Local.DisplayName, aiSessionId: ShareAISessionId, socialVideoId: ShareDetails?.ShareableVideo?.MedId);
+                    PostLink, SelectedYammerGroup?.Id, null, ChannelId, CompanyPageId, mentions:mentions, timeZone: TimeZoneInfo.Local.DisplayName, shareAISessionId: ShareAISessionId, nativeVideoMediaId: ShareDetails?.ShareableVideo?.MedId);
             }
         }
         else
         {
             message = new ShareMessage(this, Post, TargetNetwork,
                 Comment, PostShareModePCL.ADD_TO_QUEUE, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
-                PostLink, SelectedYammerGroup?.Id, null, ChannelId, CompanyPageId, socialMentions:mentions, shareTimeZoneLocalName: TimeZoneInfo.Local.DisplayName, aiSessionId: ShareAISessionId, socialVideoId: ShareDetails?.ShareableVideo?.MedId);
+                PostLink, SelectedYammerGroup?.Id, null, ChannelId, CompanyPageId, mentions:mentions, timeZone: TimeZoneInfo.Local.DisplayName, shareAISessionId: ShareAISessionId, nativeVideoMediaId: ShareDetails?.ShareableVideo?.MedId);
         }
             
         return SubmitMessage(message, Nav.ViewModelFromType);
@@ -733,20 +733,20 @@ public class
                 message = new ShareMessage(this, Post, TargetNetwork,
                     Comment, PostShareModePCL.Edit, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
                     PostLink, SelectedYammerGroup?.Id, scheduleInfo, ChannelId, CompanyPageId, medias,
-                    SelectedDisplayMode.DisplayMode, socialMentions:mentions, aiSessionId: ShareAISessionId);
+                    SelectedDisplayMode.DisplayMode, mentions:mentions, shareAISessionId: ShareAISessionId);
             }
             else
             {
                 message = new ShareMessage(this, Post, TargetNetwork,
                     Comment, PostShareModePCL.Edit, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
-                    PostLink, SelectedYammerGroup?.Id, scheduleInfo, ChannelId, CompanyPageId, socialMentions:mentions, aiSessionId: ShareAISessionId, socialVideoId: ShareDetails?.ShareableVideo?.MedId);
+                    PostLink, SelectedYammerGroup?.Id, scheduleInfo, ChannelId, CompanyPageId, mentions:mentions, shareAISessionId: ShareAISessionId, nativeVideoMediaId: ShareDetails?.ShareableVideo?.MedId);
             }
         }
         else
         {
             message = new ShareMessage(this, Post, TargetNetwork,
                 Comment, PostShareModePCL.Edit, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
-                PostLink, SelectedYammerGroup?.Id, scheduleInfo, ChannelId, CompanyPageId, socialMentions:mentions, aiSessionId: ShareAISessionId, socialVideoId: ShareDetails?.ShareableVideo?.MedId);
+                PostLink, SelectedYammerGroup?.Id, scheduleInfo, ChannelId, CompanyPageId, mentions:mentions, shareAISessionId: ShareAISessionId, nativeVideoMediaId: ShareDetails?.ShareableVideo?.MedId);
         }
             
         await SubmitMessage(message, Nav.ViewModelFromType);

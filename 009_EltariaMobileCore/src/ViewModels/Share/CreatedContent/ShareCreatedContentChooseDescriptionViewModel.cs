@@ -1,3 +1,4 @@
+using Eltaria.DataObject.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -287,7 +288,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.CreatedContent
 			{
 				PotId         = _post.Id,
 				TargetNetwork = TargetNetwork
-			});
+			}, CancellationToken);
 			InitData();
 			InitializeSocialNetworkInfos();
 		}
@@ -375,8 +376,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.CreatedContent
 			{
 				Descriptions = _post.CreatedContentDescriptions.Select(d =>
 				{
-					var desc = new PostSharePreview(d.Title, d.Text, d.ImageUrlCrop, null, null, null, null).ToPostSharePreviewViewModel(
-						isSvgImage: TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.FacebookRetroCompatibility);
+					var desc = new PostSharePreview(d.Title, d.Text, d.ImageUrlCrop, null, null, null, null).ToPostSharePreviewViewModel();
 					desc.PostSocContentId = d.PscId;
 					desc.IsScheduled = _shareDetails.ShareData?.Schedules?.Any(s => s.SchedulePscId == desc.PostSocContentId) ==
 									   true;
@@ -427,7 +427,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.CreatedContent
 			{
 				// CMS publishing is started without being awaited, and the command finishes at
 				// once.
-				_post.ProcessCmsShare(_shareDetails, _viewModelFromType, createdContentDescription: item);
+				global::Eltaria.Mobile.Core.Extensions.EltariaPostSdoExtensions.ProcessCmsShare(_post, _shareDetails, _viewModelFromType, true, item);
 				return Task.CompletedTask;
 			}
 

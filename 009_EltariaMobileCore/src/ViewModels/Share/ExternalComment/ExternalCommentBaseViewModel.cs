@@ -291,7 +291,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ExternalComment
                     // Because of ConfigureAwait(false), the code after this await, including the
                     // catch blocks that set IsLoading and IsBusy, may run off the captured
                     // context.
-                    await selectedMedia.UploadAsync(cts.Token, UploadType.Comment).ConfigureAwait(false);
+                    await selectedMedia.UploadAsync(cts.Token, UploadType.Comment, false).ConfigureAwait(false);
                 }
 
                 return selectedMedia.ShortId;

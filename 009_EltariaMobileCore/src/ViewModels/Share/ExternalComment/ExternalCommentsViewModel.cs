@@ -15,6 +15,7 @@ using Eltaria.Mobile.Core.Services.Navigation;
 using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 using Eltaria.Mobile.Core.Services.Resilience;
 using Eltaria.Mobile.Core.Services.Tracking;
+using Eltaria.Mobile.Core.ViewModels.Base;
 using Eltaria.Mobile.Core.ViewModels.Upload;
 
 namespace Eltaria.Mobile.Core.ViewModels.Share.ExternalComment

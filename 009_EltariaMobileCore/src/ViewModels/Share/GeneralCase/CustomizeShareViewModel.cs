@@ -11,6 +11,7 @@ using Eltaria.DataObject.SocialNetwork.User;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Common.Models.Share;
+using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.Controls.MentionBox;
 using Eltaria.Mobile.Core.Extensions;
 using Eltaria.Mobile.Core.MessageBus.Messages.SocialActions;
@@ -200,7 +201,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
         // Only if schedule states a well formated date
         if (this.ScheduleDateIsNotValid())
         {
-            var message = Share.CoreScheduledShareWrongDate;
+            var message = EmbeddedResources.Share.CoreScheduledShareWrongDate;
             ToastMessagingService.Instance.SendToast(this, Common.Models.ToastMessaging.ToastMessageType.Error, message);
         }
         else
@@ -263,26 +264,26 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                         var message = new ShareMessage(
                             sender: this,
                             post: this.Post,
-                            publishTo: this.TargetNetwork,
-                            userComment: this.Comment,
-                            postShareMode: PostShareModePCL.NOW,
-                            endorse: this.IsCompanyTaglineChecked,
+                            targetNetworkType: this.TargetNetwork,
+                            comment: this.Comment,
+                            shareMode: PostShareModePCL.NOW,
+                            isEndorsementChecked: this.IsCompanyTaglineChecked,
                             isPostAsYourOwn: this.IsPostAsYourOwn,
-                            channelId: null,
-                            linkPreview: this.PostLink,
+                            postSocContentId: null,
+                            shareItEditedLink: this.PostLink,
                             yammerGroupId: this.SelectedYammerGroup?.Id,
-                            scheduleInfo: scheduleInfo,
-                            channelSocContentId: this.ChannelId,
-                            companyPageId: this.CompanyPageId,
-                            shareMultipleImages: totalMedias,
+                            scheduleInfos: scheduleInfo,
+                            channelId: this.ChannelId,
+                            companyPage: this.CompanyPageId,
+                            medias: totalMedias,
                             displayMode: this.SelectedDisplayMode.DisplayMode,
-                            validateCreateContentUrl: null, rawComment: null, languageCulture: null, shareableVideoId: null,
-                            fromMicrosoftTeamsChannel: null, usersMention: userMentions, localTimeZoneName: null,
+                            cmsCustomTitle: null, cmsCustomText: null, customImage: null, nativeVideoMediaId: null,
+                            teamsShareTarget: null, mentions: userMentions, timeZone: null,
                             shareAISessionId: this.ShareAISessionId);
 
                         // The media message replaces the plain one, so only one message is
                         // submitted.
-                        await this.SubmitMessage(message, fromViewModelType: this.Nav.ViewModelFromType);
+                        await this.SubmitMessage(message, viewModelFromType: this.Nav.ViewModelFromType);
                         return;
                     }
                 }
@@ -291,22 +292,22 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                 var message2 = new ShareMessage(
                     sender: this,
                     post: this.Post,
-                    publishTo: this.TargetNetwork,
-                    userComment: this.Comment,
-                    postShareMode: PostShareModePCL.NOW,
-                    endorse: this.IsCompanyTaglineChecked,
+                    targetNetworkType: this.TargetNetwork,
+                    comment: this.Comment,
+                    shareMode: PostShareModePCL.NOW,
+                    isEndorsementChecked: this.IsCompanyTaglineChecked,
                     isPostAsYourOwn: this.IsPostAsYourOwn,
-                    channelId: null,
-                    linkPreview: this.PostLink,
+                    postSocContentId: null,
+                    shareItEditedLink: this.PostLink,
                     yammerGroupId: this.SelectedYammerGroup?.Id,
-                    scheduleInfo: scheduleInfo,
-                    channelSocContentId: this.ChannelId,
-                    companyPageId: this.CompanyPageId,
-                    shareableVideoId: (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.facebook && this.CompanyPageId == "myAccount") ? null : this.ShareDetails?.ShareableVideo?.MedId,
-                    usersMention: userMentions,
+                    scheduleInfos: scheduleInfo,
+                    channelId: this.ChannelId,
+                    companyPage: this.CompanyPageId,
+                    nativeVideoMediaId: (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.facebook && this.CompanyPageId == "myAccount") ? null : this.ShareDetails?.ShareableVideo?.MedId,
+                    mentions: userMentions,
                     shareAISessionId: this.ShareAISessionId);
 
-                await this.SubmitMessage(message2, fromViewModelType: this.Nav.ViewModelFromType);
+                await this.SubmitMessage(message2, viewModelFromType: this.Nav.ViewModelFromType);
             }
         }
     }
@@ -353,24 +354,24 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                 var message = new ShareMessage(
                     sender: this,
                     post: this.Post,
-                    publishTo: this.TargetNetwork,
-                    userComment: this.Comment,
-                    postShareMode: PostShareModePCL.AlreadyShared,
-                    endorse: this.IsCompanyTaglineChecked,
+                    targetNetworkType: this.TargetNetwork,
+                    comment: this.Comment,
+                    shareMode: PostShareModePCL.AlreadyShared,
+                    isEndorsementChecked: this.IsCompanyTaglineChecked,
                     isPostAsYourOwn: this.IsPostAsYourOwn,
-                    channelId: null,
-                    linkPreview: string.Empty,
+                    postSocContentId: null,
+                    shareItEditedLink: string.Empty,
                     yammerGroupId: this.SelectedYammerGroup?.Id,
-                    scheduleInfo: null,
-                    channelSocContentId: this.ChannelId,
-                    companyPageId: this.CompanyPageId,
-                    shareMultipleImages: totalMedias,
+                    scheduleInfos: null,
+                    channelId: this.ChannelId,
+                    companyPage: this.CompanyPageId,
+                    medias: totalMedias,
                     displayMode: this.SelectedDisplayMode.DisplayMode,
-                    validateCreateContentUrl: null, rawComment: null, languageCulture: null, shareableVideoId: null,
-                    fromMicrosoftTeamsChannel: null, usersMention: userMentions, localTimeZoneName: null,
+                    cmsCustomTitle: null, cmsCustomText: null, customImage: null, nativeVideoMediaId: null,
+                    teamsShareTarget: null, mentions: userMentions, timeZone: null,
                     shareAISessionId: this.ShareAISessionId);
 
-                await this.SubmitMessage(message, fromViewModelType: this.Nav.ViewModelFromType);
+                await this.SubmitMessage(message, viewModelFromType: this.Nav.ViewModelFromType);
                 return;
             }
         }
@@ -380,22 +381,22 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
         var message2 = new ShareMessage(
             sender: this,
             post: this.Post,
-            publishTo: this.TargetNetwork,
-            userComment: this.Comment,
-            postShareMode: PostShareModePCL.AlreadyShared,
-            endorse: this.IsCompanyTaglineChecked,
+            targetNetworkType: this.TargetNetwork,
+            comment: this.Comment,
+            shareMode: PostShareModePCL.AlreadyShared,
+            isEndorsementChecked: this.IsCompanyTaglineChecked,
             isPostAsYourOwn: this.IsPostAsYourOwn,
-            channelId: null,
-            linkPreview: string.Empty,
+            postSocContentId: null,
+            shareItEditedLink: string.Empty,
             yammerGroupId: this.SelectedYammerGroup?.Id,
-            scheduleInfo: null,
-            channelSocContentId: this.ChannelId,
-            companyPageId: this.CompanyPageId,
-            shareableVideoId: shareableVideo,
-            usersMention: userMentions,
+            scheduleInfos: null,
+            channelId: this.ChannelId,
+            companyPage: this.CompanyPageId,
+            nativeVideoMediaId: shareableVideo,
+            mentions: userMentions,
             shareAISessionId: this.ShareAISessionId);
 
-        await this.SubmitMessage(message2, fromViewModelType: this.Nav.ViewModelFromType);
+        await this.SubmitMessage(message2, viewModelFromType: this.Nav.ViewModelFromType);
     }
 
     /// <summary>
@@ -439,24 +440,24 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                 var message = new ShareMessage(
                     sender: this,
                     post: this.Post,
-                    publishTo: this.TargetNetwork,
-                    userComment: this.Comment,
-                    postShareMode: PostShareModePCL.ADD_TO_QUEUE,
-                    endorse: this.IsCompanyTaglineChecked,
+                    targetNetworkType: this.TargetNetwork,
+                    comment: this.Comment,
+                    shareMode: PostShareModePCL.ADD_TO_QUEUE,
+                    isEndorsementChecked: this.IsCompanyTaglineChecked,
                     isPostAsYourOwn: this.IsPostAsYourOwn,
-                    channelId: null,
-                    linkPreview: string.Empty,
+                    postSocContentId: null,
+                    shareItEditedLink: string.Empty,
                     yammerGroupId: this.SelectedYammerGroup?.Id,
-                    scheduleInfo: null,
-                    channelSocContentId: this.ChannelId,
-                    companyPageId: this.CompanyPageId,
-                    shareMultipleImages: totalMedias,
+                    scheduleInfos: null,
+                    channelId: this.ChannelId,
+                    companyPage: this.CompanyPageId,
+                    medias: totalMedias,
                     displayMode: this.SelectedDisplayMode.DisplayMode,
-                    validateCreateContentUrl: null, rawComment: null, languageCulture: null, shareableVideoId: null,
-                    fromMicrosoftTeamsChannel: null, usersMention: userMentions, localTimeZoneName: TimeZoneInfo.Local.DisplayName,
+                    cmsCustomTitle: null, cmsCustomText: null, customImage: null, nativeVideoMediaId: null,
+                    teamsShareTarget: null, mentions: userMentions, timeZone: TimeZoneInfo.Local.DisplayName,
                     shareAISessionId: this.ShareAISessionId);
 
-                await this.SubmitMessage(message, fromViewModelType: this.Nav.ViewModelFromType);
+                await this.SubmitMessage(message, viewModelFromType: this.Nav.ViewModelFromType);
                 return;
             }
         }
@@ -464,23 +465,23 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
         var message2 = new ShareMessage(
             sender: this,
             post: this.Post,
-            publishTo: this.TargetNetwork,
-            userComment: this.Comment,
-            postShareMode: PostShareModePCL.ADD_TO_QUEUE,
-            endorse: this.IsCompanyTaglineChecked,
+            targetNetworkType: this.TargetNetwork,
+            comment: this.Comment,
+            shareMode: PostShareModePCL.ADD_TO_QUEUE,
+            isEndorsementChecked: this.IsCompanyTaglineChecked,
             isPostAsYourOwn: this.IsPostAsYourOwn,
-            channelId: null,
-            linkPreview: string.Empty,
+            postSocContentId: null,
+            shareItEditedLink: string.Empty,
             yammerGroupId: this.SelectedYammerGroup?.Id,
-            scheduleInfo: null,
-            channelSocContentId: this.ChannelId,
-            companyPageId: this.CompanyPageId,
-            shareableVideoId: shareableVideo,
-            usersMention: userMentions,
-            localTimeZoneName: TimeZoneInfo.Local.DisplayName,
+            scheduleInfos: null,
+            channelId: this.ChannelId,
+            companyPage: this.CompanyPageId,
+            nativeVideoMediaId: shareableVideo,
+            mentions: userMentions,
+            timeZone: TimeZoneInfo.Local.DisplayName,
             shareAISessionId: this.ShareAISessionId);
 
-        await this.SubmitMessage(message2, fromViewModelType: this.Nav.ViewModelFromType);
+        await this.SubmitMessage(message2, viewModelFromType: this.Nav.ViewModelFromType);
     }
 
     /// <summary>
@@ -493,7 +494,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
         // Only if schedule states a well formated date
         if (this.ScheduleDateIsNotValid())
         {
-            var message = Share.CoreScheduledShareWrongDate;
+            var message = EmbeddedResources.Share.CoreScheduledShareWrongDate;
             ToastMessagingService.Instance.SendToast(this, Common.Models.ToastMessaging.ToastMessageType.Error, message);
         }
         else
@@ -547,24 +548,24 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                         var message = new ShareMessage(
                             sender: this,
                             post: this.Post,
-                            publishTo: this.TargetNetwork,
-                            userComment: this.Comment,
-                            postShareMode: PostShareModePCL.NOW,
-                            endorse: this.IsCompanyTaglineChecked,
+                            targetNetworkType: this.TargetNetwork,
+                            comment: this.Comment,
+                            shareMode: PostShareModePCL.NOW,
+                            isEndorsementChecked: this.IsCompanyTaglineChecked,
                             isPostAsYourOwn: this.IsPostAsYourOwn,
-                            channelId: null,
-                            linkPreview: null,
+                            postSocContentId: null,
+                            shareItEditedLink: null,
                             yammerGroupId: this.SelectedYammerGroup?.Id,
-                            scheduleInfo: scheduleInfo,
-                            channelSocContentId: this.ChannelId,
-                            companyPageId: this.CompanyPageId,
-                            shareMultipleImages: totalMedias,
+                            scheduleInfos: scheduleInfo,
+                            channelId: this.ChannelId,
+                            companyPage: this.CompanyPageId,
+                            medias: totalMedias,
                             displayMode: this.SelectedDisplayMode.DisplayMode,
-                            validateCreateContentUrl: null, rawComment: null, languageCulture: null, shareableVideoId: null,
-                            fromMicrosoftTeamsChannel: null, usersMention: userMentions, localTimeZoneName: null,
+                            cmsCustomTitle: null, cmsCustomText: null, customImage: null, nativeVideoMediaId: null,
+                            teamsShareTarget: null, mentions: userMentions, timeZone: null,
                             shareAISessionId: this.ShareAISessionId);
 
-                        await this.SubmitMessage(message, fromViewModelType: this.Nav.ViewModelFromType);
+                        await this.SubmitMessage(message, viewModelFromType: this.Nav.ViewModelFromType);
                         return;
                     }
                 }
@@ -573,22 +574,22 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                 var message2 = new ShareMessage(
                     sender: this,
                     post: this.Post,
-                    publishTo: this.TargetNetwork,
-                    userComment: this.Comment,
-                    postShareMode: PostShareModePCL.NOW,
-                    endorse: this.IsCompanyTaglineChecked,
+                    targetNetworkType: this.TargetNetwork,
+                    comment: this.Comment,
+                    shareMode: PostShareModePCL.NOW,
+                    isEndorsementChecked: this.IsCompanyTaglineChecked,
                     isPostAsYourOwn: this.IsPostAsYourOwn,
-                    channelId: null,
-                    linkPreview: null,
+                    postSocContentId: null,
+                    shareItEditedLink: null,
                     yammerGroupId: this.SelectedYammerGroup?.Id,
-                    scheduleInfo: scheduleInfo,
-                    channelSocContentId: this.ChannelId,
-                    companyPageId: this.CompanyPageId,
-                    shareableVideoId: this.ShareDetails?.ShareableVideo?.MedId,
-                    usersMention: userMentions,
+                    scheduleInfos: scheduleInfo,
+                    channelId: this.ChannelId,
+                    companyPage: this.CompanyPageId,
+                    nativeVideoMediaId: this.ShareDetails?.ShareableVideo?.MedId,
+                    mentions: userMentions,
                     shareAISessionId: this.ShareAISessionId);
 
-                await this.SubmitMessage(message2, fromViewModelType: this.Nav.ViewModelFromType);
+                await this.SubmitMessage(message2, viewModelFromType: this.Nav.ViewModelFromType);
             }
         }
 	}
@@ -607,10 +608,10 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
         {
             this.CustomizeLabel = ShareSocialNetworkInformationService.Instance
                 .GetCustomizeYourContentLabel(this.TargetNetwork, this.Post.SocialNetwork(), this.IsPostAsYourOwn);
-            this.ScheduleButtonLabel = Share.CreatedContentScheduleButtonLabel;
-            this.PostButtonLabel = Share.CreatedContentPostButtonLabel;
-            this.ShareScheduledOnLabel = Share.ShareScheduledOnLabel;
-            this.ShareNetworkTitleLabel = Share.ShareToNetworkLabel;
+            this.ScheduleButtonLabel = EmbeddedResources.Share.CreatedContentScheduleButtonLabel;
+            this.PostButtonLabel = EmbeddedResources.Share.CreatedContentPostButtonLabel;
+            this.ShareScheduledOnLabel = EmbeddedResources.Share.ShareScheduledOnLabel;
+            this.ShareNetworkTitleLabel = EmbeddedResources.Share.ShareToNetworkLabel;
             this.EndorsementSettings = SocialShareFactoryService.Instance
                 .GetEndorsementSetting(this.TargetNetwork, EltariaApp.Instance.CurrentCompany.EndorsementSettings);
             this.TwitterRemainingCharsShouldBeVisible = false;
@@ -706,8 +707,8 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
             // is shown.
             this.IsCompanyTaglineVisible = !this.ShouldShowFacebookDefault;
             this.CompanyTaglineLabel = (this.EndorsementSettings.Type == DataObject.Company.Enumerations.EndorsementTypeSdo.Mandatory) 
-                ? Share.CompanyTaglineRequiredLabel 
-                : Share.CompanyTaglineLabel;
+                ? EmbeddedResources.Share.CompanyTaglineRequiredLabel 
+                : EmbeddedResources.Share.CompanyTaglineLabel;
         }
         else
         {

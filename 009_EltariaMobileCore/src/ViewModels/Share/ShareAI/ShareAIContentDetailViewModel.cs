@@ -255,7 +255,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ShareAI
             NumberOfCurrentRegenerationToDisplay = "1" + "/" + MaxRegenerationAuthorized;
             DisplayLanguagesList = new List<LanguageSdo>();
 
-            UserAiPreferencesResponsePcl allParameters = await ShareService.Instance.GetAllParametersForPopinShare();
+            UserAiPreferencesResponsePcl allParameters = await ShareService.Instance.GetAllParametersForPopinShare(CancellationToken);
 
             // The lists must be assigned before the defaults, because the default setters look
             // names up in them.
@@ -331,7 +331,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ShareAI
                     TonePromptTypeId = DefaultToneId,
                     SessionPopinId = SessionId
                 };
-                var responsePcl = await ShareService.Instance.GetShareGeneratedContent(Post.Id, request);
+                var responsePcl = await ShareService.Instance.GetShareGeneratedContent(Post.Id, request, CancellationToken);
                 // A null response leaves no current draft.
                 GeneratedContent = responsePcl?.GeneratedContent;
 

@@ -45,6 +45,7 @@ using Eltaria.Mobile.Core.ViewModels.Share.Wechat;
 using Eltaria.Mobile.Core.ViewModels.Share.WhatsApp;
 using Eltaria.Mobile.Core.ViewModels.Share.Xing;
 using Eltaria.Mobile.Core.ViewModels.SocialNetworks;
+using Eltaria.Mobile.EmbeddedResources;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -1258,7 +1259,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
             List<SocialNetworkButtonViewModel> shareButtons = new List<SocialNetworkButtonViewModel>();
             if (states.IsWechatShareEnabled)
             {
-                SocialNetworkButtonViewModel shareBtnVm = new SocialNetworkButtonViewModel(new SocialPostButtonSdo(SocialNetworkNameSdo.wechat), states.IsWechatShareEnabled, SocialActionTypeEnum.Share);
+                SocialNetworkButtonViewModel shareBtnVm = new SocialNetworkButtonViewModel(new SocialPostButtonSdo(SocialNetworkNameSdo.wechat, SocialButtonTypeSdo.Share, SocialButtonStateSdo.OFF, null, null, false), states.IsWechatShareEnabled, SocialActionTypeEnum.Share);
                 shareButtons.Add(shareBtnVm);
             }
             return shareButtons;
@@ -1272,7 +1273,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
             List<SocialNetworkButtonViewModel> shareButtons = new List<SocialNetworkButtonViewModel>();
             if (states.IsWhatsAppShareEnabled)
             {
-                SocialNetworkButtonViewModel shareBtnVm = new SocialNetworkButtonViewModel(new SocialPostButtonSdo(SocialNetworkNameSdo.whatsapp), states.IsWhatsAppShareEnabled, SocialActionTypeEnum.Share);
+                SocialNetworkButtonViewModel shareBtnVm = new SocialNetworkButtonViewModel(new SocialPostButtonSdo(SocialNetworkNameSdo.whatsapp, SocialButtonTypeSdo.Share, SocialButtonStateSdo.OFF, null, null, false), states.IsWhatsAppShareEnabled, SocialActionTypeEnum.Share);
                 shareButtons.Add(shareBtnVm);
             }
             return shareButtons;

@@ -10,6 +10,7 @@ using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using Newtonsoft.Json;
 using Eltaria.DataObject.Company.Enumerations;
+using Eltaria.DataObject.MicrosoftTeams.Enums;
 using Eltaria.DataObject.MicrosoftTeams;
 using Eltaria.DataObject.Networks;
 using Eltaria.DataObject.Post;
@@ -37,6 +38,7 @@ using Eltaria.Mobile.Core.ViewModels.Share.SubViewModels.Extensions;
 using Eltaria.Mobile.Core.ViewModels.Share.Twitter;
 using Eltaria.Mobile.Core.ViewModels.Upload;
 using Eltaria.Mobile.EmbeddedResources;
+using Strings = Eltaria.Mobile.EmbeddedResources.Strings;
 using CorePostExtensions = Eltaria.Mobile.Core.Extensions.EltariaPostSdoExtensions;
 
 namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
@@ -866,7 +868,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
                     // setter shows ChannelsSelectionateLabel for its empty name. Because of it, a
                     // successful result with zero channels still leaves one entry, so
                     // IsChannelsVisible becomes true.
-                    Targets.Add(new MicrosoftTeamsShareTargetSdo(string.Empty, string.Empty));
+                    Targets.Add(new MicrosoftTeamsShareTargetSdo(string.Empty, string.Empty, MicrosoftTeamsShareType.Channel));
                 }
                 Targets.AddRange(result.Targets);
 

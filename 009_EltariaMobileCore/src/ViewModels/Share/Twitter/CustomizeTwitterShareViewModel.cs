@@ -35,6 +35,7 @@ using Eltaria.DataObject.SocialActions;
 using Newtonsoft.Json;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 using Eltaria.DataObject.CompanyPage;
+using Eltaria.DataObject.Extensions;
 using Eltaria.Mobile.Core.Services.Users;
 
 namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter

@@ -1064,7 +1064,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
                         ToastMessagingService.Instance.SendToast(
                                                                  this,
                                                                  ToastMessageType.Error,
-                                                                 UserPublishing.TxtUploadFailedLabel);
+                                                                 EmbeddedResources.UserPublishing.TxtUploadFailedLabel);
                         foreach (var imageViewModel in
                                  this.ImageFiles.Where(i => mediaInfoses.Safe().Select(im => im.Filename).Contains(i.MediaInfos.Filename)).ToList())
                         {
@@ -1161,7 +1161,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
                                                                                                                                                    EmbeddedResources.Ugc.TxtChangesLostLabel,
                                                                                                                                                    EmbeddedResources.Ugc.TxtChangesLostConfirmLabel,
                                                                                                                                                    EmbeddedResources.Ugc.TxtChangesLostCancelLabel,
-                                                                                                                                                   isCancellable: true));
+                                                                                                                                                   lightDismiss: true));
                 // A dismissed or declined dialog keeps the screen open with everything in place.
                 if (exitConfirmation != null && exitConfirmation.Value)
                 {

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using MvvmCross.Commands;
 using Eltaria.DataObject.Channel;
 using Eltaria.DataObject.Content.UserContent;
+using Eltaria.DataObject.Content;
 using Eltaria.DataObject.PrivacySettings;
 using Eltaria.DataObject.WebAPI.ApiResponses.User.Content;
 using Eltaria.Mobile.Common;
@@ -219,14 +220,14 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
                     IsShareSwitchVisible = false;
                     IsShareAllowed = true;
                     ShowShareDisabledInfos = true;
-                    ShareDisabledInfos = Ugc.TxtPublicProviderOnlyLabel;
+                    ShareDisabledInfos = EmbeddedResources.Ugc.TxtPublicProviderOnlyLabel;
                 }
                 else if(Nav.CreationContext.HasPrivateVideoProvider)
                 {
                     IsShareSwitchVisible = false;
                     IsShareAllowed = false;
                     ShowShareDisabledInfos = true;
-                    ShareDisabledInfos = Ugc.TxtPrivateProviderOnlyLabel;
+                    ShareDisabledInfos = EmbeddedResources.Ugc.TxtPrivateProviderOnlyLabel;
                 }
                 
             }
@@ -331,7 +332,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
 
                 if (!UgcHelper.StartAndEndDateValid(BeginDate, EndDate))
                 {
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, Ugc.CoreUgcWrongCreationDate);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, EmbeddedResources.Ugc.CoreUgcWrongCreationDate);
                     return;
                 }
 

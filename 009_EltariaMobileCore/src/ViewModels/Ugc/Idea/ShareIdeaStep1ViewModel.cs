@@ -377,7 +377,7 @@ public class ShareIdeaStep1ViewModel : BaseViewModel<ShareIdeaStep1ViewModel.Nav
                 await ApplicationContextService.Instance.GetCompanyPrivacyBoolSetting(PrivacySettingNameSdo
                     .IsUserPostArchivingEnabled);
             var postArchivingIdeasPeriod = await ApplicationContextService.Instance.GetCompanyPrivacyIntSetting(PrivacySettingNameSdo
-                .PostArchivingIdeasPeriod);
+                .UserPostArchivingRetentionPeriod);
 
             if (isUserPostArchivingEnabled)
             {
@@ -402,7 +402,7 @@ public class ShareIdeaStep1ViewModel : BaseViewModel<ShareIdeaStep1ViewModel.Nav
             var ugcAutoDraft = await UgcService.Instance.LoadAutoDraft();
             if (ugcAutoDraft != null)
             {
-                await UgcService.Instance.RemoveAutoDraft(closingUgcScreen: false);
+                await UgcService.Instance.RemoveAutoDraft(false);
             }
 
             _currentUgcDraftModel = ugcAutoDraft;
@@ -531,7 +531,7 @@ public class ShareIdeaStep1ViewModel : BaseViewModel<ShareIdeaStep1ViewModel.Nav
 
     public async Task DoShowBeginDateTimePicker()
     {
-        var date = await UgcHelper.ShowDateTimePickers(BeginDate, BeginDate.TimeOfDay, isForImmediate: false);
+        var date = await UgcHelper.ShowDateTimePickers(BeginDate, BeginDate.TimeOfDay, false);
         // A default result from the picker means cancel and leaves the date as it was.
         if (date != default)
         {
@@ -544,7 +544,7 @@ public class ShareIdeaStep1ViewModel : BaseViewModel<ShareIdeaStep1ViewModel.Nav
         // If there is no end yet, or it is not after the begin, the picker opens 15 minutes after
         // the begin, e.g. begin 14:00 opens at 14:15.
         var startDate = EndDate <= BeginDate ? BeginDate.AddMinutes(15d) : EndDate;
-        var date = await UgcHelper.ShowDateTimePickers(startDate, startDate.TimeOfDay, isForImmediate: false);
+        var date = await UgcHelper.ShowDateTimePickers(startDate, startDate.TimeOfDay, false);
         if (date != default)
         {
             EndDate = date;

@@ -568,8 +568,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Link
 
         private void TakePicture()
         {
-            XService.Instance.ImageGalleryClient.ShowImageGallery(viewModelRequestingMedia: typeof(ShareLinkStep1ViewModel), allowVideos: true,
-                takePhotoMode: true);
+            XService.Instance.ImageGalleryClient.ShowImageGallery(viewModelSourceType: typeof(ShareLinkStep1ViewModel), allowVideo: true,
+                allowTakingPicture: true);
         }
 
         private void AddImage()
@@ -577,7 +577,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Link
             // Videos are offered on Android and on iOS below 14: an iOS 13 device gets true, an
             // iOS 14 device false.
             var canRetrieveVideo = (EltariaApp.Instance.CurrentDevice.IsIos && !EltariaApp.Instance.CurrentDevice.IsMinimumIOS14) || EltariaApp.Instance.CurrentDevice.IsDroid;
-            XService.Instance.ImageGalleryClient.ShowImageGallery(viewModelRequestingMedia: typeof(ShareLinkStep1ViewModel), allowVideos: canRetrieveVideo);
+            XService.Instance.ImageGalleryClient.ShowImageGallery(viewModelSourceType: typeof(ShareLinkStep1ViewModel), allowVideo: canRetrieveVideo);
         }
 
         private void RemoveImage(UploadImageViewModel imageViewModel)
@@ -609,7 +609,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Link
                 await NavigationService
                     .Instance.Navigate<MediaGalleryViewModel, MediaGalleryViewModel.Navigation, MediaGalleryResult>(
                         new MediaGalleryViewModel.Navigation(new List<UploadImageViewModel> { ImageFile },
-                            videoContent: null,
+                            video: null,
                             new MediaGalleryParametersBuilder()
                                 .FullScreenOnly(true)
                                 .InitialIndex(0)
@@ -716,8 +716,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Link
             {
                 var result = await NavigationService.Instance
                     .Navigate<GenericConfirmRemoveViewModel, GenericConfirmRemoveViewModel.Navigation, BoolResult>(
-                        new GenericConfirmRemoveViewModel.Navigation(Ugc.TxtChangesLostLabel,
-                            Ugc.TxtChangesLostConfirmLabel, Ugc.TxtChangesLostCancelLabel));
+                        new GenericConfirmRemoveViewModel.Navigation(EmbeddedResources.Ugc.TxtChangesLostLabel,
+                            EmbeddedResources.Ugc.TxtChangesLostConfirmLabel, EmbeddedResources.Ugc.TxtChangesLostCancelLabel));
 
                 if (result != null && result.Value)
                 {

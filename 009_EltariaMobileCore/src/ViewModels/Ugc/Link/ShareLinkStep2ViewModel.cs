@@ -8,15 +8,20 @@ using Services.Context;
 using DataObject.PrivacySettings;
 using EmbeddedResources;
 using Messenging.ShareUgc;
-using Notifications;
-using Ugc;
+using Services.Notifications;
+using Services.Ugc;
 using Utils;
 using Upload;
 using System.Reactive.Linq;
 using Bookmarks;
 using DataObject.ChannelCategory;
 using FailedUGCs;
-using Users;
+using Services.Users;
+using Services.Navigation;
+using Services.Resilience;
+using Messenging;
+using DataObject.ApiClients;
+using DataObject.Content;
 using Common.Extensions;
 using DataObject.Content.UserContent;
 using DataObject.Ugc.Entries;
@@ -209,7 +214,7 @@ public class ShareLinkStep2ViewModel : BaseViewModel<ShareLinkStep2ViewModel.Nav
 
         var isUserPostArchivingEnabled =
             await ApplicationContextService.Instance.GetCompanyPrivacyBoolSetting(PrivacySettingNameSdo
-                .UserPostArchivingEnabled);
+                .IsUserPostArchivingEnabled);
         var userPostArchivingRetentionPeriod =
             await ApplicationContextService.Instance.GetCompanyPrivacyIntSetting(
                 PrivacySettingNameSdo.UserPostArchivingRetentionPeriod);
@@ -365,7 +370,7 @@ public class ShareLinkStep2ViewModel : BaseViewModel<ShareLinkStep2ViewModel.Nav
             }
 
             IsLoading = true;
-            this.IsBusy();
+            this.IsBusy(true);
             var isBookmarkCreation = false;
             // Stays Cancel when the bookmark channel is disabled and no choice is asked.
             var bookmarkChoice = new UgcChoiceNavigationResult(UgcChoice.Cancel);
@@ -459,7 +464,7 @@ public class ShareLinkStep2ViewModel : BaseViewModel<ShareLinkStep2ViewModel.Nav
 
         var publishUgcMessage = new PublishUgcMessage(GetType(),
             new List<UploadImageViewModel> { UploadImageViewModel },
-            content1, DateTime.Now, UgcPublishType.UserContentCreation, _ugcDraft?.Post, isBookmarkCreation, Nav?.FailedUgc?.PublishMessage?.MessageId);
+            content1, DateTime.Now, UgcPublishType.link, _ugcDraft?.Post, isBookmarkCreation, Nav?.FailedUgc?.PublishMessage?.MessageId);
 
         // Order matters: the auto draft is removed and the post is stored for retry before any
         // upload or publish, so a failed upload still leaves a retryable copy.

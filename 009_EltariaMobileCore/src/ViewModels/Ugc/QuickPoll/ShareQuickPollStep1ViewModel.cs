@@ -474,11 +474,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
 
 				var isUserPostArchivingEnabled =
 					await ApplicationContextService.Instance.GetCompanyPrivacyBoolSetting(PrivacySettingNameSdo
-						.EnableUserPostAutoArchiving);
+						.IsUserPostArchivingEnabled);
 
 				var publicUserPostDefaultDurationDays =
 					await ApplicationContextService.Instance.GetCompanyPrivacyIntSetting(PrivacySettingNameSdo
-						.PublicUserPostDefaultDurationDays);
+						.UserPostArchivingRetentionPeriod);
 
 				if (isUserPostArchivingEnabled)
 				{
@@ -746,7 +746,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
 			if (!UgcHelper.StartAndEndDateValid(BeginDate, EndDate))
 			{
 				ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error,
-					EltariaCommonCoreResource.CoreUgcWrongCreationDate, MvxMsgToast.ToastLength.Long);
+					EmbeddedResources.Ugc.CoreUgcWrongCreationDate, MvxMsgToast.ToastLength.Long);
 				return;
 			}
 

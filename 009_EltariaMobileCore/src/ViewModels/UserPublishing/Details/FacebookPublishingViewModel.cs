@@ -14,6 +14,7 @@ using MvvmCross.ViewModels;
 using Polly;
 using Eltaria.DataObject.AuthAndRegister;
 using Eltaria.DataObject.CompanyPage;
+using Eltaria.DataObject.Extensions;
 using Eltaria.DataObject.Media;
 using Eltaria.DataObject.Notifications;
 using Eltaria.DataObject.Social;
@@ -646,7 +647,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                 {
                     ManageViewModelException(ex);
                     ToastMessagingService.Instance.SendToast(
-                        this, 
+                        this, ToastMessageType.Error,
                         message: EmbeddedResources.UserPublishing.TxtUploadFailedLabel);
                     foreach (var i in ImageFiles.Where(i => imageChosenFromGalleryEventArgs.MediasInfos.Select(im => im.Filename).Contains(i.MediaInfos.Filename)).ToList())
                     {
