@@ -29,6 +29,7 @@ namespace MvvmCross.DroidX.RecyclerView
         object GetItem(int viewPosition);
         int ItemTemplateId { get; set; }
         void NotifyDataSetChanged();
+        void RegisterAdapterDataObserver(AndroidX.RecyclerView.Widget.RecyclerView.AdapterDataObserver observer);
     }
 
     public class MvxRecyclerAdapter : AndroidX.RecyclerView.Widget.RecyclerView.Adapter, IMvxRecyclerAdapter

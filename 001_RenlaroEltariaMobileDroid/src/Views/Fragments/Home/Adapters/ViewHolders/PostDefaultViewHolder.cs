@@ -139,7 +139,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.ViewHolders
             duplicated.SetX(0);
             duplicated.SetY(pos2[1] - paddingHeight - paddingMarginTop);
 
-            Animations.ViewHolderTranslateY(duplicated, ItemView, 0, 300);
+            Animations.Animations.ViewHolderTranslateY(duplicated, ItemView, 0, 300);
         }
 
         /// <summary>
@@ -227,10 +227,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.ViewHolders
                             _gradient.SetBackgroundColor(Color.Transparent);
                             _middleGradient.SetBackgroundColor(Color.Transparent);
                             _footerGradient.SetBackgroundColor(Color.Transparent);
-                            Animations.FadeOut(_image);
-                            Animations.FadeOut(_gradient);
-                            Animations.FadeOut(_middleGradient);
-                            Animations.FadeOut(_footerGradient);
+                            Animations.Animations.FadeOut(_image, 0);
+                            Animations.Animations.FadeOut(_gradient, 0);
+                            Animations.Animations.FadeOut(_middleGradient, 0);
+                            Animations.Animations.FadeOut(_footerGradient, 0);
                             // The fallback drawable is shown until the listener swaps in the real
                             // picture or ErrorProcess hides the image.
                             _image.SetImageResource(defaultImage);
