@@ -67,7 +67,7 @@ internal class CalendarService
             };
 
             var calendarMonth = await WebApiHttpClient.Instance.GetAsync<CalendarResponse>(
-                "/Calendar", ct, parameters: requestMonth.AsQueryParameters());
+                "/Calendar", ct, queryParams: requestMonth.AsQueryParameters());
 
             // Only successful responses are cached. The cancellation token reaches the HTTP call
             // only, not the cache reads or writes.
@@ -108,7 +108,7 @@ internal class CalendarService
             TimeZoneOffsetInMinutes = (int)(TimeZoneInfo.Local.GetUtcOffset(date).TotalMinutes)
         };
         var calendarWeek = await WebApiHttpClient.Instance.GetAsync<CalendarResponse>(
-        "/Calendar", ct, parameters: requestWeek.AsQueryParameters());
+        "/Calendar", ct, queryParams: requestWeek.AsQueryParameters());
 
         if (calendarWeek != null && calendarWeek.Success)
         {
@@ -145,7 +145,7 @@ internal class CalendarService
         };
 
         var calendarDay = await WebApiHttpClient.Instance.GetAsync<CalendarResponse>(
-        "/Calendar", ct, parameters: requestDay.AsQueryParameters());
+        "/Calendar", ct, queryParams: requestDay.AsQueryParameters());
 
 
         if (calendarDay != null && calendarDay.Success)

@@ -538,7 +538,7 @@ namespace Eltaria.Mobile.Core.Services.SignalR
                 .WithUrl(PusherUrl, options =>
                 {
                     options.AccessTokenProvider = GetBearerDelegate;
-                    var defaultHeaders = CommonHttpClientBuilder.GetDefaultHeaders();
+                    var defaultHeaders = CommonHttpClientBuilder.GetDefaultHeaders(false);
                     foreach (var header in defaultHeaders)
                         options.Headers[header.Key] = header.Value;
 

@@ -25,5 +25,13 @@ namespace Microsoft.Maui.ApplicationModel
                 return Task.FromException(ex);
             }
         }
+
+        /// <summary>
+        /// The task ends when the function's task ends.
+        /// </summary>
+        public static Task InvokeOnMainThreadAsync(Func<Task> funcTask)
+        {
+            return funcTask();
+        }
     }
 }

@@ -25,7 +25,7 @@ internal class KudosDetailViewer : NotificationDetailViewer
             await NavigationService.Instance
                        .Navigate<KudosDetailViewModel,
                                  KudosDetailViewModel.Navigation>
-                                 (new(kudosDetail.UserKudos));
+                                 (new KudosDetailViewModel.Navigation(kudosDetail.UserKudos));
         }
     }
 }

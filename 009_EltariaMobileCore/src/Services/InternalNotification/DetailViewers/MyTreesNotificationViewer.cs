@@ -18,6 +18,6 @@ internal class MyTreesNotificationViewer : NotificationDetailViewer
         await ForestService.Instance.InvalidateForestCache();
         await NavigationService.Instance
                     .Navigate<MyTreesViewModel,
-                              MyTreesViewModel.Navigation>(new(true));
+                              MyTreesViewModel.Navigation>(new MyTreesViewModel.Navigation(true));
     }
 }

@@ -20,7 +20,7 @@ namespace Eltaria.Mobile.Core.Services.SignalR.SignalProtocolEncryption
     /// SignalProtocolService instance. It holds no state of its own, so every instance reads and
     /// writes the same data.
     /// </summary>
-    class SignalProtocolStorage : InitializableIdentityKeyStore, IEltariaPreKeyStore
+    class SignalProtocolStorage : InitializableIdentityKeyStore, IEltariaPreKeyStore, SessionStore, SignedPreKeyStore
     {
         public void StoreIdentityKey(IdentityKeyPair identityKeyPair)
             => SignalProtocolService.Instance.StoreIdentityKey(identityKeyPair);
