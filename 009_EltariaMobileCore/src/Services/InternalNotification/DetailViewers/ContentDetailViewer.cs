@@ -48,10 +48,10 @@ internal class ContentDetailViewer : NotificationDetailViewer
             return;
         }
         // Hides the admin display before the post detail opens.
-        EltariaMvxMessenger.Instance.Publish(new ToggleAdminDisplayMessage(this, isAdminDisplayed: false));
-        await PostDetailService.Instance.ShowDetail(PostDetailNavigation.Create(post.ToPostMoblockViewModel(null, typeof(ContentDetailViewer)), new BookmarkViewModel(post), isPostMandatory: isMandatory), delegate
+        EltariaMvxMessenger.Instance.Publish(new ToggleAdminDisplayMessage(this, shouldShowAdminDisplay: false));
+        await PostDetailService.Instance.ShowDetail(PostDetailNavigation.Create(post.ToPostMoblockViewModel(null, typeof(ContentDetailViewer)), new BookmarkViewModel(post), isMandatory: isMandatory), delegate
         {
-        }, fullScreenOnTop: false, ct);
+        }, editable: false, ct);
     }
 
     private async Task<EltariaPostSdo> LoadPost(System.Collections.Generic.IDictionary<string, string> metadatas, CancellationToken ct)

@@ -21,10 +21,10 @@ internal class GeneralNotifDetailViewer : NotificationDetailViewer
     {
         // Hides the admin display before navigating, as the post, newsletter and not-supported
         // viewers also do.
-        EltariaMvxMessenger.Instance.Publish(new ToggleAdminDisplayMessage(this, isAdminDisplayed: false));
+        EltariaMvxMessenger.Instance.Publish(new ToggleAdminDisplayMessage(this, shouldShowAdminDisplay: false));
         await NavigationService.Instance
                     .Navigate<GeneralNotificationDetailViewModel,
                               GeneralNotificationDetailViewModel.Navigation>
-                              (new(notification), ct: ct);
+                              (new GeneralNotificationDetailViewModel.Navigation(notification), cancellationToken: ct);
     }
 }

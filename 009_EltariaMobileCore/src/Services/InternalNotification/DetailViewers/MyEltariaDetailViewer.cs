@@ -33,7 +33,7 @@ internal class MyEltariaDetailViewer : NotificationDetailViewer
         }
         else
         {
-            EltariaMvxMessenger.Instance.Publish(new ToggleAdminDisplayMessage(this, isAdminDisplayed: false));
+            EltariaMvxMessenger.Instance.Publish(new ToggleAdminDisplayMessage(this, shouldShowAdminDisplay: false));
             EltariaMvxMessenger.Instance.Publish(
                 new LoadChannelMessage(
                     this,

@@ -18,10 +18,10 @@ internal class NotSupportedNotificationDetailViewer : NotificationDetailViewer
         NotificationExtended notification,
         CancellationToken ct)
     {
-        EltariaMvxMessenger.Instance.Publish(new ToggleAdminDisplayMessage(this, isAdminDisplayed: false));
+        EltariaMvxMessenger.Instance.Publish(new ToggleAdminDisplayMessage(this, shouldShowAdminDisplay: false));
         return NavigationService.Instance
                     .Navigate<NotSupportedNotificationDetailViewModel,
                               NotSupportedNotificationDetailViewModel.Navigation>
-                              (new(notification), ct: ct);
+                              (new NotSupportedNotificationDetailViewModel.Navigation(notification), cancellationToken: ct);
     }
 }

@@ -21,6 +21,6 @@ internal class SmcDetailViewer : NotificationDetailViewer
         await NavigationService.Instance
                     .Navigate<SMCViewModel,
                               SMCViewModel.SMCNavigation>
-                              (new() { ProjectId = projectId });
+                              (new SMCViewModel.SMCNavigation() { ProjectId = projectId });
     }
 }
