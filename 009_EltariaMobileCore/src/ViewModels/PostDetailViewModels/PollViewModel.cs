@@ -64,6 +64,7 @@ using Eltaria.Mobile.Theme.Converters;
 using Polly;
 using Renlaro.ZalreTix.WebAPI.Client.Api.Api10;
 using Eltaria.Mobile.Common.Data;
+using Eltaria.Mobile.Core.ViewModels.Bookmarks;
 using Eltaria.Mobile.Theme;
 
 namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
@@ -207,7 +208,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
             {
                 var posts = await PostService.Instance.GetByIdAsync(postId, CancellationToken, false);
                 var navData = PostDetailNavigation.Create(
-                    new PostMoblockViewModel(posts, null, typeof(PollViewModel)));
+                    new PostMoblockViewModel(posts, null, typeof(PollViewModel)), new BookmarkViewModel(posts));
 
                 // The busy callback is a no-op, so this view model's IsBusy does not track the
                 // navigation.

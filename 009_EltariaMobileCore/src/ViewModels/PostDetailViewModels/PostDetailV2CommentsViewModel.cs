@@ -548,7 +548,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
                 PostDetailNavigation.Create(new PostMoblockViewModel(ThePost, ChannelId, typeof(PostDetailV2CommentsViewModel)), BookmarkInfos),
                 isBusy =>
                 {
-                }, cancellationToken: CancellationToken);
+                }, false, CancellationToken);
         }
 
         /// <summary>

@@ -14,6 +14,7 @@ using Eltaria.Mobile.Core.MessageBus.Messages.Posts;
 using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.Services.Posts;
 using Eltaria.Mobile.Core.ViewModels.Base;
+using Eltaria.Mobile.Core.ViewModels.Bookmarks;
 using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels;
 using Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base;
 using Eltaria.Mobile.Core.ViewModels.PostDetailViewers;
@@ -98,7 +99,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
             {
                 var post = await PostService.Instance.GetByIdAsync(postId, CancellationToken, false);
                 var navData = PostDetailNavigation.Create(
-                    new PostMoblockViewModel(post, null, typeof(QuizzViewModel)));
+                    new PostMoblockViewModel(post, null, typeof(QuizzViewModel)), new BookmarkViewModel(post));
 
                 await PostDetailService.Instance.ShowDetail(navData,
                     isBusy => { }, false, CancellationToken, true, false);

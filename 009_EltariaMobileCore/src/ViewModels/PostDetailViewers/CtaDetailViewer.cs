@@ -83,7 +83,7 @@ class CtaDetailViewer : PostDetailViewer
                                     IsLinkedIn = post.PostUrl.Contains("linkedin");
 
                                     XService.Instance.WebBrowser.ShowWebPage(post.PostUrl,
-                                        isExternalBrowser: IsLinkedIn);
+                                        forceExternalBrowser: IsLinkedIn);
                                 }
                                 catch (Exception ex)
                                 {

@@ -35,7 +35,7 @@ internal class GenericPostDetailViewer : PostDetailViewer
                     EditDetailViewModel.PostNavigation, EditPostResult>(
                     EditDetailViewModel.PostNavigation.Create(
                         navigationParameters?.PostMoblock?.Post,
-                        navigationParameters?.PublishInfos));
+                        navigationParameters?.PublishInfos, false, false));
 
 
                 if (editDetail != null)

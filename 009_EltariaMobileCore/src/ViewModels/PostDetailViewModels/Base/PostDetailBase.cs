@@ -297,7 +297,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base
             return PostDetailService.Instance.ShowDetail(
                 PostDetailNavigation.Create(
                     new PostMoblockViewModel(this.ThePostMoblock.Post, null, typeof(PostDetailBase)),
-                    new BookmarkViewModel(this.ThePostMoblock.Post), navigationSource: TrackingService.Instance.ChannelNavigationTracker), isBusy => { IsBusy = isBusy; }, false, CancellationToken);
+                    new BookmarkViewModel(this.ThePostMoblock.Post), channelId: TrackingService.Instance.ChannelNavigationTracker), isBusy => { IsBusy = isBusy; }, false, CancellationToken);
         }
 
         #endregion Private Methods

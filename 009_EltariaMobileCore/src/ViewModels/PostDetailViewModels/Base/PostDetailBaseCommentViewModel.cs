@@ -460,8 +460,8 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base;
                     .Safe()
                     .Select(c => new CommentViewModel(c, this))
                     .ToList()
-                    .To(a => new SocObservableCollection<CommentViewModel>(a)
-                    ) ?? new SocObservableCollection<CommentViewModel>();
+                    is { } a ? new SocObservableCollection<CommentViewModel>(a)
+                    : new SocObservableCollection<CommentViewModel>();
 
                 // Comes from the post rather than from the list, so it can exceed Comments.Count
                 // when more than one page of comments exists.

@@ -1434,7 +1434,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.PostV2
                     {
                         getSameAuthorPosts =
                             UserService.Instance.GetPostsFromSameAuthor(ThePostMoblock.Post.PostSocCreatorId.Value,
-                                ThePostMoblock.Post.Id, CancellationToken); 
+                                ThePostMoblock.Post.Id, CancellationToken, false); 
                         loadingTasks.Add(getSameAuthorPosts);
                     }
                 }
