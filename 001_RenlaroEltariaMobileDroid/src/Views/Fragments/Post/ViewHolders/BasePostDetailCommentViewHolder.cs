@@ -116,7 +116,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.ViewHolders
         {
             if (_viewModel?.CommentPost != null)
             {
-                await NavigationService.Instance.Navigate<CustomReactionDetailViewModel, CustomReactionDetailViewModel.Navigation>(new CustomReactionDetailViewModel.Navigation(_viewModel.CommentPost.Id));
+                await NavigationService.Instance.Navigate<CustomReactionDetailViewModel, CustomReactionDetailViewModel.Navigation>(new CustomReactionDetailViewModel.Navigation(_viewModel.CommentPost.Id, null));
             }
         }
 
