@@ -106,7 +106,7 @@ namespace Eltaria.Mobile.Core.Extensions
         {
             // The loading indicator is raised before serialization and the network call. The
             // standard path clears it once share details return.
-            EltariaMvxMessenger.Instance.Publish(new ShareLoadingMessage(Sender: post, post.Id));
+            EltariaMvxMessenger.Instance.Publish(new ShareLoadingMessage(post, post.Id, true));
             // This one serialized snapshot is handed to the created-content screens and to
             // HandleShare.
             var serializedPost = JsonConvert.SerializeObject(post);
@@ -129,7 +129,7 @@ namespace Eltaria.Mobile.Core.Extensions
 
             // Loading is cleared and the link retrieval reported before the null check, so both
             // happen even when no share data comes back.
-            EltariaMvxMessenger.Instance.Publish(new ShareLoadingMessage(Sender: post, post.Id, Loading: false));
+            EltariaMvxMessenger.Instance.Publish(new ShareLoadingMessage(post, post.Id, false));
             EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(post, false));
 
             if (postShareDetails == null || postShareDetails.ShareData == null)
@@ -188,7 +188,7 @@ namespace Eltaria.Mobile.Core.Extensions
                 // nothing matches, the default pair's Value is null, which later checks rely on.
                 var scheduledInfos = post.WallIsScheduledOn.SingleOrDefault(s => s.Key.ToLowerInvariant() == targetNetwork.ToString().ToLowerInvariant());
 
-                EltariaMvxMessenger.Instance.Publish(new ShareLoadingMessage(Sender: post, post.Id));
+                EltariaMvxMessenger.Instance.Publish(new ShareLoadingMessage(post, post.Id, true));
 
                 // Share details are fetched here for the created-content case. When this method
                 // returns false, the caller fetches them a second time.
@@ -203,7 +203,7 @@ namespace Eltaria.Mobile.Core.Extensions
                 if (!(postShareDetails?.ShareData is MobileShareDetailSdo data))
                     return true;
 
-                EltariaMvxMessenger.Instance.Publish(new ShareLoadingMessage(Sender: post, post.Id, Loading: false));
+                EltariaMvxMessenger.Instance.Publish(new ShareLoadingMessage(post, post.Id, false));
 
                 // When the company enables the Twitter plugin, it takes precedence over scheduling
                 // and description choice for Twitter shares.
@@ -273,7 +273,7 @@ namespace Eltaria.Mobile.Core.Extensions
                                 if (availableOptionMedias.Count == 1)
                                 {
                                     selectedMediaList = new List<UploadImageViewModel>();
-                                    selectedMediaList.Add(availableOptionMedias.FirstOrDefault()?.ToUploadImageViewModel());
+                                    selectedMediaList.Add(availableOptionMedias.FirstOrDefault()?.ToUploadImageViewModel(Eltaria.DataObject.Media.MediaSize.Original));
                                 }
                                 else
                                 {
@@ -313,7 +313,7 @@ namespace Eltaria.Mobile.Core.Extensions
 
                         // selectedMediaList is null when no multi-media option applied, meaning no
                         // media was preselected.
-                        await NavigationService.Instance.Navigate<CustomizeCreatedContentShareViewModel, CustomizeCreatedContentShareViewModel.Navigation>(new CustomizeCreatedContentShareViewModel.Navigation(post, null, data, selectedDescriptionId, targetNetwork, true, viewModelFromType, channelId, mediaList: selectedMediaList));
+                        await NavigationService.Instance.Navigate<CustomizeCreatedContentShareViewModel, CustomizeCreatedContentShareViewModel.Navigation>(new CustomizeCreatedContentShareViewModel.Navigation(post, null, data, selectedDescriptionId, targetNetwork, true, viewModelFromType, channelId, medias: selectedMediaList));
                     }
                 }
 

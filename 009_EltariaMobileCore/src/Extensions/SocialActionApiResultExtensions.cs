@@ -17,9 +17,9 @@ namespace Eltaria.Mobile.Core.Extensions
             // rank are taken from the server result.
             return new SocialActionResultMessage(
                 sender: sender,
-                hasSucceeded: apiResult.Succeeded,
-                socialActionType: socialActionType,
-                dailyLimitReached: apiResult.DailyLimitsReached,
+                succeeded: apiResult.Succeeded,
+                type: socialActionType,
+                dailyLimitsReached: apiResult.DailyLimitsReached,
                 totalPoints: apiResult.TotalPoints,
                 rank: apiResult.Rank);
         }

@@ -18,15 +18,14 @@ namespace Eltaria.Mobile.Core.Helpers
     {
 		public static async Task<bool> DoArchivePost(Guid postId)
 		{
-			// The dialog is not cancelable and is flagged destructive. The post is touched only
-			// after the user confirms.
+			// The dialog cannot be dismissed by tapping outside it. The post is touched only after
+			// the user confirms.
 			var deleteConfirmationResult = await NavigationService.Instance.Navigate<GenericConfirmRemoveViewModel, GenericConfirmRemoveViewModel.Navigation, NavigationResults.BoolResult>(
 	   new GenericConfirmRemoveViewModel.Navigation(
 		   MyContent.TxtArchiveConfirmLabel,
 		   MyContent.TxtArchiveBtn,
 		   MyContent.TxtCancelBtn,
-		   isCancelable: false,
-		   isDestructiveAction: true)
+		   lightDismiss: false)
 	   );
 
 			// A declined confirmation returns false without calling the service.
@@ -53,8 +52,7 @@ namespace Eltaria.Mobile.Core.Helpers
 		   MyContent.TxtDeleteConfirmLabel,
 		   MyContent.TxtDeleteBtn,
 		   MyContent.TxtCancelBtn,
-		   isCancelable: false,
-		   isDestructiveAction: true)
+		   lightDismiss: false)
 	   );
 
 			if (!deleteConfirmationResult.Value)

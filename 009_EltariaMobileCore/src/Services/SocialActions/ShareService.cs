@@ -25,6 +25,7 @@ using Eltaria.Mobile.Core.Services.Cache;
 using Eltaria.Mobile.Core.Services.Navigation;
 using static Eltaria.Mobile.Core.Services.Navigation.NavigationResults;
 using Eltaria.Mobile.Core.Services.Notifications;
+using static Eltaria.Mobile.Core.Services.Notifications.MvxMsgToast;
 using Eltaria.Mobile.Core.Services.Resilience;
 using Eltaria.Mobile.Core.Services.Resilience.Interfaces;
 using Eltaria.Mobile.Core.Services.SocialActions.Models;
@@ -132,25 +133,23 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                 ToastMessagingService.Instance.SendToast(this, ToastMessageType.StayingInfo, progressText, ToastLength.Indefinite);
             }
 
-            // TryCount is folded into the path. Backoff is 3 seconds and the pause on error is 5
-            // minutes.
+            // TryCount is folded into the path. Retries wait 3 seconds.
             SimpleWebApiHttpClient.Instance.ResilientPost<ShareRequest, ShareResult, ShareAction, ShareResponsePcl>(RetryPolicyHelper.FormatPath("/Actions/Share", request.TryCount),
                                                                                                                                                             request,
-                                                                                                                                                            filterPredicate: FilterExceptionFromPolly,
-                                                                                                                                                            backoffDelayInSec: 3,
-                                                                                                                                                            pauseOnErrorMinutes: 5)
+                                                                                                                                                            exceptionPredicate: FilterExceptionFromPolly,
+                                                                                                                                                            sleepDurationInSeconds: 3)
                 .ConfigResilienceBag<ShareRequest, ShareResult, ShareAction, ShareResponsePcl>("/Actions/Share",
                                                NotProcessedSharesCacheKey,
                                                _notProcessedSharesList,
-                value: new Func<ShareRequest, ShareRequest>(shareRequest => _notProcessedSharesList.Safe().FirstOrDefault(a => a.ObjectToPost?.PostId == shareRequest?.ObjectToPost?.PostId && a.ObjectToPost?.TargetNetworkType == shareRequest?.ObjectToPost?.TargetNetworkType)),
-                                                waitingErrorResult: new Func<Exception, bool>(error =>
+                existingRequestSelector: new Func<ShareRequest, ShareRequest>(shareRequest => _notProcessedSharesList.Safe().FirstOrDefault(a => a.ObjectToPost?.PostId == shareRequest?.ObjectToPost?.PostId && a.ObjectToPost?.TargetNetworkType == shareRequest?.ObjectToPost?.TargetNetworkType)),
+                                                dontAddonPredicateException: new Func<Exception, bool>(error =>
                                                 {
                                                     // Daily limit, offensive comment and Unauthorized
-                                                    // are passed as waitingErrorResult.
+                                                    // are passed as dontAddonPredicateException.
                                                     var errorCode = EltariaApiErrorCodeHelper.GetApiErrorCode(error);
                                                     return errorCode.IsDailyLimitReached() || errorCode.CommentContainsOffensiveWords() || errorCode == ApiErrorCode.Unauthorized;
                                                 }),
-                                                messageCreation: new Action<ShareResult>(result =>
+                                                beforeAddInBagAction: new Action<ShareResult>(result =>
                                                 {
                                                     // Stamps the decoded error code on the request
                                                     // itself. FlushNotProcessedSharesList reads that
@@ -237,7 +236,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
 
             // When the post is not found, ShareDoneMessage carries the request's own mode and
             // schedule info instead.
-            var post = await Core.Services.Posts.PostService.Instance.GetByIdAsync(message.PostId, forceRefresh: false);
+            var post = await Core.Services.Posts.PostService.Instance.GetByIdAsync(message.PostId, CancellationToken.None, forceRefresh: false);
 
             if (apiResult.Succeeded)
             {
@@ -252,7 +251,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                         // server's schedule for this network. If that network has no entry,
                         // FirstOrDefault yields a default pair whose Value is null. The mode then
                         // stays UpdateSchedule with no schedule info.
-                        var fullPost = await Core.Services.Posts.PostService.Instance.GetByIdAsync(post.Id, forceRefresh: true);
+                        var fullPost = await Core.Services.Posts.PostService.Instance.GetByIdAsync(post.Id, CancellationToken.None, forceRefresh: true);
                         if (fullPost is not null)
                         {
                             // WallIsScheduledOn is keyed by the network enum's name.
@@ -348,7 +347,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                     {
                         PotId = post.Id,
                         TargetNetwork = message.TargetNetworkType
-                    }, forceRefresh: true, refreshAssets: true);
+                    }, CancellationToken.None, forceRefresh: true);
                 }
 
                 // Video shares publish a job-progress message instead of the result toast.
@@ -411,7 +410,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                         ToastMessagingService.Instance.SendToast(this,
                                                              ToastMessageType.Warning,
                                                              apiResult.ResponseMessage,
-                                                             duration: ToastLength.Long);
+                                                             length: ToastLength.Long);
                     }
                 }
                 else if (error.IsDailyLimitReached() || (apiResult?.DailyLimitsReached ?? false))
@@ -421,7 +420,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                         ToastMessagingService.Instance.SendToast(this,
                                                              ToastMessageType.Warning,
                                                              string.Format(EmbeddedResources.Share.TxtDailyLimitReachedLabel, targetNetwork.ToString().ToFirstLetterUpperCase()),
-                                                             duration: ToastLength.Long);
+                                                             length: ToastLength.Long);
                     }
                 }
                 else if (error.IsReConnectionNeeded())
@@ -435,7 +434,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                     {
                         if (!isSilentShare)
                         {
-                            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, EmbeddedResources.Share.TxtSocialReconnectCancelledLabel, duration: ToastLength.Long); 
+                            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, EmbeddedResources.Share.TxtSocialReconnectCancelledLabel, length: ToastLength.Long); 
                         }
 
                         await ClearConcurrentBagByNetwork(targetNetwork);
@@ -455,7 +454,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                     {
                         if (!isSilentShare)
                         {
-                            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, EmbeddedResources.Share.TxtSocialReconnectCancelledLabel, duration: ToastLength.Long); 
+                            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, EmbeddedResources.Share.TxtSocialReconnectCancelledLabel, length: ToastLength.Long); 
                         }
 
                         await ClearConcurrentBagByNetwork(targetNetwork);
@@ -465,14 +464,14 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                 {
                     if (!isSilentShare)
                     {
-                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, EmbeddedResources.Share.TxtCommentIsInappropriate, duration: ToastLength.Long); 
+                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, EmbeddedResources.Share.TxtCommentIsInappropriate, length: ToastLength.Long); 
                     }
                 }
                 else if ((int)error != -1)
                 {
                     if (!isSilentShare)
                     {
-                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, EnumCodes.GetApiError(error), duration: ToastLength.Long); 
+                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, EnumCodes.GetApiError(error), length: ToastLength.Long); 
                     }
                 }
                 else
@@ -484,7 +483,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                             ToastMessagingService.Instance.SendToast(this,
                                                             ToastMessageType.Warning,
                                                             apiResult.ResponseMessage,
-                                                            duration: ToastLength.Long);
+                                                            length: ToastLength.Long);
                         }
                     }
                     else
@@ -494,7 +493,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                             ToastMessagingService.Instance.SendToast(this,
                                                                 ToastMessageType.Warning,
                                                                 EmbeddedResources.Share.TxtShareUnknownErrorLabel,
-                                                                duration: ToastLength.Long); 
+                                                                length: ToastLength.Long); 
                         }
                     }
                 }
@@ -529,7 +528,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                 _notProcessedSharesList.Add(actionToAddBag);
             }
 
-            await CacheService.Instance.StoreObjectAsync(_notProcessedSharesList.ToList(), NotProcessedSharesCacheKey, functionName: nameof(ClearConcurrentBagByNetwork)).ConfigureAwait(false);
+            await CacheService.Instance.StoreObjectAsync(_notProcessedSharesList.ToList(), NotProcessedSharesCacheKey, caller: nameof(ClearConcurrentBagByNetwork)).ConfigureAwait(false);
         }
 
         private async Task LoadNotProcessedSharesList()
@@ -575,7 +574,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                 }
             }
 
-            await CacheService.Instance.StoreObjectAsync(_notProcessedSharesList.ToList(), NotProcessedSharesCacheKey, functionName: nameof(FlushNotProcessedSharesList)).ConfigureAwait(false);
+            await CacheService.Instance.StoreObjectAsync(_notProcessedSharesList.ToList(), NotProcessedSharesCacheKey, caller: nameof(FlushNotProcessedSharesList)).ConfigureAwait(false);
 
         }
 
@@ -608,7 +607,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                 _notProcessedSharesList.Add(otherNetworkAction);
             }
 
-            await CacheService.Instance.StoreObjectAsync(_notProcessedSharesList.ToList(), NotProcessedSharesCacheKey, functionName: nameof(FlushNotProcessedSharesByNetwork)).ConfigureAwait(false);
+            await CacheService.Instance.StoreObjectAsync(_notProcessedSharesList.ToList(), NotProcessedSharesCacheKey, caller: nameof(FlushNotProcessedSharesByNetwork)).ConfigureAwait(false);
         }
         #region STORE SHARE LINK LOGIC
         public void StoreShareLinkSac(StoreShareLinkSacRequest request)
@@ -616,7 +615,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
             // Same retry timings as Share, without an error filter or callbacks. The result is
             // ignored.
             SimpleWebApiHttpClient.Instance
-                             .ResilientPost<StoreShareLinkSacRequest, StoreShareLinkSacResult, StoreShareLinkSacRequestPcl, ControllerResponsePcl>(RetryPolicyHelper.FormatPath("/Share/StoreShareLinkSac", request.TryCount), request, backoffDelayInSec: 3, pauseOnErrorMinutes: 5)
+                             .ResilientPost<StoreShareLinkSacRequest, StoreShareLinkSacResult, StoreShareLinkSacRequestPcl, ControllerResponsePcl>(RetryPolicyHelper.FormatPath("/Share/StoreShareLinkSac", request.TryCount), request, sleepDurationInSeconds: 3)
                              .ConfigResilienceBag<StoreShareLinkSacRequest, StoreShareLinkSacResult, StoreShareLinkSacRequestPcl, ControllerResponsePcl>("/Share/StoreShareLinkSac", NotProcessedStoreShareLinkSacCacheKey, _notProcessedStoreShareLinkSacList).Subscribe();
         }
 
@@ -639,7 +638,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                 }
             }
 
-            await CacheService.Instance.StoreObjectAsync(_notProcessedStoreShareLinkSacList.ToList(), NotProcessedStoreShareLinkSacCacheKey, functionName: nameof(FlushNotProcessedStoreShareLinkSacActionsList)).ConfigureAwait(false);
+            await CacheService.Instance.StoreObjectAsync(_notProcessedStoreShareLinkSacList.ToList(), NotProcessedStoreShareLinkSacCacheKey, caller: nameof(FlushNotProcessedStoreShareLinkSacActionsList)).ConfigureAwait(false);
         }
 
         public async Task<ShareGetShareLinkResponsePcl> GetShareLink(GetShareLinkRequestPcl request)
@@ -668,7 +667,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
             var response = await WebApiHttpClient.Instance.PostAsync<ShareByMailResponsePcl>("/Share/ShareByMail", request);
 
             // Published whatever the response, before the success check.
-            EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this));
+            EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this, false));
 
             // A null response or Success == false returns false without opening the email.
             if (response is null || response?.Success == false)

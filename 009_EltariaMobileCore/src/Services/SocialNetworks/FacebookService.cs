@@ -74,7 +74,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             }
 
             // Report
-            EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this), publishToDisplay: false);
+            EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this, false), false);
 
             // Send
             XService.Instance.FacebookClient.ShareLink(response?.Link, postId, response?.Code, viewModelFromType);

@@ -23,6 +23,7 @@ using Eltaria.Mobile.Core.Services.Tracking;
 using Eltaria.Mobile.Core.ViewModels.Share;
 using Eltaria.Mobile.EmbeddedResources;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiRequests.Share;
+using Renlaro.ZalreTix.WebAPI.Entities.PCL.SocialActions;
 
 namespace Eltaria.Mobile.Core.Services.SocialNetworks
 {
@@ -67,23 +68,23 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                 ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, EmbeddedResources.Share.TxtNeedsInstallAppLabel);
                 // Every exit path publishes this message, so listeners waiting on the share link
                 // are released even when nothing is shared.
-                EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this));
+                EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this, false));
                 return false;
             }
 
             if (!await HandleInstagramShare(post, viewModelFromType))
             {
-                EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this));
+                EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this, false));
                 return false;
             }
             
-            EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this));
+            EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this, false));
             
             // The share is recorded only after the share flow reported completion.
             var success = await AddInstagramShareSocialAction(post.Id);
             await PostService.Instance.GetByIdAsync(post.Id, CancellationToken.None);
             
-            post?.SetPostShareMode(SocialNetworkNameSdo.instagram);
+            post?.SetPostShareMode(SocialNetworkNameSdo.instagram, null, PostShareModePCL.NOW);
             
             if (post != null)
             {
@@ -115,7 +116,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                 var popupResult = await NavigationService.Instance.Navigate<InstagramAlertViewModel,
                     InstagramAlertViewModel.Navigation, NavigationResults.EnumResult>(
                     new(
-                        viewModelFromType),ct: default);
+                        viewModelFromType),cancellationToken: default);
                 if (popupResult == null || popupResult.Value == NavigationResults.SimpleResultType.Cancel)
                 {
                     // user didnt want help or popup was closed without pressing anything
@@ -139,7 +140,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             {
                 if(!await HandleInstagramHelpPopup(viewModelFromType))
                 {
-                    EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this));
+                    EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this, false));
                     return false;
                 }
                 return await HandleInstagramSharePicture(post);
@@ -168,7 +169,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             var result = await NavigationService.Instance
                        .Navigate<InstagramShareVideoViewModel, InstagramShareVideoViewModel.Navigation,
                             NavigationResults.EnumResult>(
-                            new(post, viewModelFromType), ct: default
+                            new(post, viewModelFromType), cancellationToken: default
                         );
             if (result == null || result.Value == NavigationResults.SimpleResultType.Cancel)
             {
@@ -196,7 +197,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                 ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, msg);
                 return false;
             }
-            EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this));
+            EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this, false));
 
             return true;
         }

@@ -3,12 +3,14 @@ using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiRequests.Share;
 using MvvmCross;
 using Eltaria.DataObject.Post;
 using Eltaria.DataObject.SocialNetwork;
+using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Common.Models.ToastMessaging;
 using Eltaria.Mobile.Core.CrossPlugins;
 using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.Messenging.ShareUgc;
 using Eltaria.Mobile.Core.Services.Cache;
 using Eltaria.Mobile.Core.Services.Notifications;
+using Eltaria.Mobile.Core.Services.SocialActions;
 using Eltaria.Mobile.Core.Services.Tracking;
 using Eltaria.Mobile.EmbeddedResources;
 
@@ -53,7 +55,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             var response = await ShareService.Instance.GetShareLink(request);
             // Published before the result is checked, so listeners are notified on failure as
             // well.
-            EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this));
+            EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this, false));
             
             // A blank link counts as failure, since there would be nothing to share.
             if (response == null || !response.Success || string.IsNullOrWhiteSpace(response.Link))

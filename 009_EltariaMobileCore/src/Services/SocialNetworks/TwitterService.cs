@@ -134,7 +134,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                 await XService.Instance.TwitterClient.ShareLinkTwitter(link);
             }
 
-            EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this, isCanceled: false));
+            EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this, false));
             return true;
         }
 

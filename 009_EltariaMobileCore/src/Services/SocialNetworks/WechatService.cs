@@ -63,7 +63,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             ShareGetShareLinkResponsePcl? link = await ShareService.Instance.GetShareLink(shareApiRequest);
             // Published straight after the request, so listeners hear it whether or not the link
             // fetch succeeded.
-            EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this, isCanceled: false));
+            EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this, false));
 
             if (link?.Success != true || string.IsNullOrWhiteSpace(link.Link))
             {

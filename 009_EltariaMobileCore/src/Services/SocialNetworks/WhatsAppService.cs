@@ -73,11 +73,11 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
 
                 // The retrieve message goes out on both paths, so listeners learn the fetch ended
                 // whatever the outcome.
-                EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this, isCanceled: false));
+                EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this, false));
                 return false;
             }
 
-            EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this, isCanceled: false));
+            EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this, false));
             // The first argument is empty, so the URI carries only the link.
             uri = ExternalLinksBuilder.GetWhatsAppUri("", link.Link!);
 

@@ -74,7 +74,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
 
             // Unlike the WhatsApp and WeChat services, this service publishes the message only
             // once a usable link exists.
-            EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this, isCanceled: false));
+            EltariaMvxMessenger.Instance.Publish(new ReportUgcShareLinkRetrieveMessage(this, false));
 
             // The check above guarantees link.Link is non-blank here.
             await XService.Instance.XingShareClient.Share(link.Link);

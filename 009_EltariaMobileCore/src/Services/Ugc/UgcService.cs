@@ -15,6 +15,7 @@ using Eltaria.Mobile.Client.Clients.ExceptionHandling;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Constants;
 using Eltaria.Mobile.Common.Extensions;
+using Eltaria.Mobile.Common.IosExtensionManager;
 using Eltaria.Mobile.Common.Models.Cache;
 using Eltaria.Mobile.Common.Models.Constants.App;
 using Eltaria.Mobile.Common.Models.Errors;
@@ -466,7 +467,7 @@ namespace Eltaria.Mobile.Core.Services.Ugc
         {
             if (!ResilienceService.Instance.IsConnected)
             {
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.DismissInfo, string.Empty, MvxMsgToast.ToastLength.Indefinite, toastMessageType: ToastMessageType.Error);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.DismissInfo, string.Empty, MvxMsgToast.ToastLength.Indefinite, dismissType: ToastMessageType.Error);
                 
                 await SaveFailedUgcPublication(msg);
                 ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, EmbeddedResources.Ugc.TxtSubmitContentWithoutConnectionToast, MvxMsgToast.ToastLength.Long);
@@ -607,7 +608,7 @@ namespace Eltaria.Mobile.Core.Services.Ugc
                         {
                             // Offline: the post goes to the failed list unless that list is full.
                             // The other queued messages are not started here.
-                            ToastMessagingService.Instance.SendToast(this, ToastMessageType.DismissInfo, string.Empty, MvxMsgToast.ToastLength.Indefinite, toastMessageType: ToastMessageType.Error);
+                            ToastMessagingService.Instance.SendToast(this, ToastMessageType.DismissInfo, string.Empty, MvxMsgToast.ToastLength.Indefinite, dismissType: ToastMessageType.Error);
                             if (await HasReachedMaxFailedLimit(message)) { IsProcessingQueue = false; return; }
                             await SaveFailedUgcPublication(message);
                             ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, EmbeddedResources.Ugc.TxtSubmitContentWithoutConnectionToast, MvxMsgToast.ToastLength.Long);
@@ -1067,7 +1068,7 @@ namespace Eltaria.Mobile.Core.Services.Ugc
                     message.UploadDidFail = true;
                     IsCreatingUGC = false;
 
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.DismissInfo, string.Empty, MvxMsgToast.ToastLength.Indefinite, toastMessageType: ToastMessageType.Error);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.DismissInfo, string.Empty, MvxMsgToast.ToastLength.Indefinite, dismissType: ToastMessageType.Error);
 
                     CurrentUgcPublicationId = Guid.Empty;
 
@@ -1078,11 +1079,11 @@ namespace Eltaria.Mobile.Core.Services.Ugc
                     await XService.Instance.UploadClient.CancelUploadTasks();
                     if (message?.NewUgcContent is UserExternalContentCreationSdo linkPost)
                     {
-                        await XService.Instance.UploadClient.SendLocalUgcNotification(linkPost.Contents?.FirstOrDefault()?.Title, EmbeddedResources.Ugc.TxtSubmitContentFailedRetryToast);
+                        await XService.Instance.UploadClient.SendLocalUgcNotification(linkPost.Contents?.FirstOrDefault()?.Title, EmbeddedResources.Ugc.TxtSubmitContentFailedRetryToast, null);
                     }
                     else if (message?.NewUgcContent is UserPhotoVideoContentCreationSdo mediaPost)
                     {
-                        await XService.Instance.UploadClient.SendLocalUgcNotification(mediaPost.Contents?.FirstOrDefault()?.Title, EmbeddedResources.Ugc.TxtSubmitContentFailedRetryToast);
+                        await XService.Instance.UploadClient.SendLocalUgcNotification(mediaPost.Contents?.FirstOrDefault()?.Title, EmbeddedResources.Ugc.TxtSubmitContentFailedRetryToast, null);
                     }
 
                     // A resend from the failed list that fails again only shows the error; it is
@@ -1206,7 +1207,7 @@ namespace Eltaria.Mobile.Core.Services.Ugc
                             // non-bookmark without a draft post sends nothing.
                             if (!message.IsBookmark && message.LinkDraftPost != null)
                             {
-                                EltariaMvxMessenger.Instance.Publish(new BookmarkPostUpdateMessage(this, message.LinkDraftPost, false));
+                                EltariaMvxMessenger.Instance.Publish(new BookmarkPostUpdateMessage(this, message.LinkDraftPost, false, null));
                             }
 
                             if (message.IsBookmark && message.LinkDraftPost != null)

@@ -120,7 +120,7 @@ namespace Eltaria.Mobile.Core.Services.ExternalActivation.Handlers
                     // Vote notifications carry placeholders in their content. Each one is replaced
                     // only when its metadata key is present and its value parses or is non-empty;
                     // otherwise the placeholder stays in the text.
-                    if(notification.TypeNotif == Notification.NotificationType.SmartMCallVote)
+                    if(notification.TypeNotif == Notification.NotificationType.PromptForVote)
                     {
                         if(notification.Metadatas != null && notification.Metadatas.ContainsKey("smc_vote_date"))
                         {

@@ -89,7 +89,7 @@ namespace Eltaria.Mobile.Core.Services.ExternalActivation.Handlers
                             null,
                             false,
                             false, 
-                            false), ct: ct);
+                            false), isBusy => { }, false, ct);
                     return;
                 }
 
@@ -114,7 +114,7 @@ namespace Eltaria.Mobile.Core.Services.ExternalActivation.Handlers
                         null,
                         false,
                         false,                        
-                        false), ct: ct);
+                        false), isBusy => { }, false, ct);
             }
             catch (Exception ex)
             {

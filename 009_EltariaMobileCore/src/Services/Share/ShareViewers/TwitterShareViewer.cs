@@ -1,3 +1,4 @@
+using Eltaria.DataObject.Post.Share.ShareOption;
 using Eltaria.DataObject.Post;
 using Eltaria.DataObject.Post.Share;
 using Eltaria.DataObject.SocialNetwork;
@@ -50,7 +51,7 @@ namespace Eltaria.Mobile.Core.Services.Share.ShareViewers
 				}
 
                 await NavigationService.Instance.Navigate<CustomizeTwitterShareViewModel, CustomizeTwitterShareViewModel.Navigation>(new CustomizeTwitterShareViewModel.Navigation(serializedPost, serializedShareDetails, serializedPostSharePreview,
-					targetNetwork, payoValue, true, viewModelFromType, channelId, enabledMedias: enabledMedias));
+					targetNetwork, payoValue, true, viewModelFromType, channelId, medias: enabledMedias));
 				}
 		}
 
