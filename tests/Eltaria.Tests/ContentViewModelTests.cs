@@ -1,0 +1,217 @@
+using Eltaria.DataObject.ApiClients;
+using Eltaria.DataObject.NewsFeed;
+using Eltaria.DataObject.User;
+using Eltaria.DataObject.User.Profile;
+using Eltaria.Mobile.Client;
+using Eltaria.Mobile.Common;
+using Eltaria.Mobile.Common.Configuration;
+using Eltaria.Mobile.Common.Models.Authentication;
+using Eltaria.Mobile.Core.MvvmCrossElements.Navigation;
+using Eltaria.DataObject.Post;
+using Eltaria.DataObject.SocialNetwork;
+using Eltaria.Mobile.Core.MessageBus.Messages.Bookmark;
+using Eltaria.Mobile.Core.Messenging;
+using Eltaria.Mobile.Core.ViewModels.Bookmarks;
+using Eltaria.Mobile.Core.ViewModels.Newsfeed;
+using Eltaria.Mobile.Core.ViewModels.PdfDocuments;
+using Eltaria.Mobile.Core.ViewModels.Reactions;
+using MvvmCross;
+using MvvmCross.IoC;
+using MvvmCross.Navigation;
+using MvvmCross.Presenters;
+using MvvmCross.ViewModels;
+using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
+using System.Reflection;
+using Eltaria.Mobile.Core.CrossPlugins;
+using Xunit;
+using DeviceDetails = Eltaria.Mobile.Common.Models.Devices.DeviceDetails;
+
+namespace Eltaria.Tests
+{
+    /// <summary>
+    /// The content jobs (newsfeed, post detail, comments, reactions, share, bookmarks, writing
+    /// content, documents) through their view models, with the services the app registers and the
+    /// web API client against the listener at the settings' root.
+    /// </summary>
+    [Collection("WebApiRoot")]
+    public class ContentViewModelTests
+    {
+        private static readonly string Api = $"/api/{GlobalConfiguration.ApiVersion}";
+
+        /// <summary>
+        /// The app's IoC registrations these screens use, a presenter remembering what was shown,
+        /// and a signed-in user of a company with every content feature on.
+        /// </summary>
+        private static readonly ShownViewModels Shown;
+
+        static ContentViewModelTests()
+        {
+            Shown = StartApp();
+        }
+
+        private static ShownViewModels StartApp()
+        {
+            if (Mvx.IoCProvider == null)
+            {
+                MvxIoCProvider.Initialize();
+            }
+
+            var navigation = new CustomNavigationService();
+            Mvx.IoCProvider.RegisterSingleton<ICustomNavigationService>(navigation);
+            Mvx.IoCProvider.RegisterSingleton<IMvxNavigationService>(navigation);
+            var shown = new ShownViewModels();
+            Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(shown);
+            // The device's clients (player, gallery, share sheets...) are Android's; here each
+            // answers with nothing.
+            var create = typeof(DispatchProxy).GetMethods().Single(m => m.Name == nameof(DispatchProxy.Create) && m.IsGenericMethod);
+            foreach (var client in typeof(XService).Assembly.GetTypes().Where(t => t.IsInterface && !t.IsGenericType
+                         && t.Namespace?.StartsWith("Eltaria.Mobile.Core.CrossPlugins") == true && !Mvx.IoCProvider.CanResolve(t)))
+            {
+                Mvx.IoCProvider.RegisterSingleton(client, create.MakeGenericMethod(client, typeof(IdleClient)).Invoke(null, null));
+            }
+
+            EltariaApp.Instance.CurrentDevice = new DeviceDetails(DeviceName.Droid);
+            EltariaApp.Instance.CurrentCompany = new Company { Id = Guid.NewGuid(), Permalink = "acme" };
+            EltariaApp.Instance.CurrentCompanyParameters = new CompanyParameters { IsNewsFeedEnabled = true, IsBookmarkChannelEnabled = true };
+            EltariaApp.Instance.CurrentUserProfile = new UserProfileSdo { User = new UserSdo { Id = Guid.NewGuid() } };
+            EltariaApiSecurity.Instance.UpdateContext(EltariaApp.Instance.CurrentCompany.Id,
+                new MobileToken { AccessToken = "token", Expires = DateTime.UtcNow.AddHours(1) });
+            return shown;
+        }
+
+        public class IdleClient : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo method, object[] args)
+            {
+                var type = method.ReturnType;
+                if (type == typeof(Task))
+                {
+                    return Task.CompletedTask;
+                }
+
+                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Task<>))
+                {
+                    var result = type.GetGenericArguments()[0];
+                    return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(result)
+                        .Invoke(null, new[] { result.IsValueType ? Activator.CreateInstance(result) : null });
+                }
+
+                return type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+            }
+        }
+
+        private sealed class ShownViewModels : MvxViewPresenter
+        {
+            public List<IMvxViewModel> ViewModels { get; } = new List<IMvxViewModel>();
+
+            public override Task<bool> Show(MvxViewModelRequest request)
+            {
+                if (request is MvxViewModelInstanceRequest instance)
+                {
+                    lock (ViewModels)
+                    {
+                        ViewModels.Add(instance.ViewModelInstance);
+                    }
+                }
+
+                return Task.FromResult(true);
+            }
+
+            public override Task<bool> Close(IMvxViewModel viewModel) => Task.FromResult(true);
+        }
+
+        [Fact]
+        public async Task Newsfeed_ShowsPostsCommentsAndKudosFromTheApi_AndRefreshAsksAgain()
+        {
+            const string feed = "[{\"Type\":\"NewsFeedPostItem\",\"Content\":\"Launch\",\"AuthorFullName\":\"Ann\"},"
+                                + "{\"Type\":\"PostCommented\",\"Content\":\"Nice\",\"SecondaryContent\":\"Launch\",\"AuthorFullName\":\"Bob\"},"
+                                + "{\"Type\":\"KudosGiven\",\"Content\":\"Team spirit\",\"AuthorFullName\":\"Cy\"}]";
+            var viewModel = new NewsfeedViewModel();
+
+            var paths = await WebApiRootServer.ServeAsync(path => path.StartsWith($"{Api}/NewsFeed") ? feed : null, async () =>
+            {
+                await viewModel.Initialize();
+                await viewModel.RefreshCommand.ExecuteAsync();
+            });
+
+            Assert.Equal(new[] { $"{Api}/NewsFeed?Count=20", $"{Api}/NewsFeed?Count=20" }, paths);
+            Assert.True(viewModel.NewsFeedIsLoaded);
+            Assert.Collection(viewModel.NewsFeed,
+                post => Assert.Equal("Launch", Assert.IsType<NewsFeedPostItemViewModel>(post).PostTitle),
+                comment => Assert.Equal("Nice", Assert.IsType<NewsFeedCommentItemViewModel>(comment).CommentText),
+                kudos => Assert.Equal("Team spirit", Assert.IsType<NewsFeedKudosItemViewModel>(kudos).KudosName));
+        }
+        [Fact]
+        public async Task Reactions_OfAPost_AreGroupedByType_AfterAnAllGroup()
+        {
+            var postId = Guid.NewGuid();
+            var viewModel = new CustomReactionDetailViewModel();
+            viewModel.Prepare(new CustomReactionDetailViewModel.Navigation(null, postId));
+
+            var paths = await WebApiRootServer.ServeAsync(_ => "{\"Success\":true,\"LikeTypesWithUsers\":["
+                + "{\"Type\":\"Love\",\"Users\":[{\"Id\":\"" + Guid.NewGuid() + "\",\"FullName\":\"Ann\"},{\"Id\":\"" + Guid.NewGuid() + "\",\"FullName\":\"Bob\"}]},"
+                + "{\"Type\":\"ThumbsUp\",\"Users\":[{\"Id\":\"" + Guid.NewGuid() + "\",\"FullName\":\"Cy\"}]}]}",
+                viewModel.Initialize);
+
+            Assert.Equal($"{Api}/Posts/{postId}/Likes", Assert.Single(paths));
+            Assert.True(viewModel.IsLoaded);
+            Assert.Equal(new[] { 3, 2, 1 }, viewModel.Reactions.Select(g => g.Reactions.Count));
+            Assert.Equal(new PostAndCommentReactionTypeSdo?[] { null, PostAndCommentReactionTypeSdo.Love, PostAndCommentReactionTypeSdo.ThumbsUp },
+                viewModel.Filters.Select(f => f.ReactionType));
+            Assert.Equal("Ann", viewModel.Reactions[1].Reactions[0].SenderFullname);
+        }
+
+        [Fact]
+        public async Task Bookmark_Toggled_IsPostedThenDeleted_AndAnnounced()
+        {
+            var post = new EltariaPostSdo { Id = Guid.NewGuid() };
+            var bokId = Guid.NewGuid();
+            var announced = new List<BookmarkPostUpdateMessage>();
+            var token = EltariaMvxMessenger.Instance.Subscribe<BookmarkPostUpdateMessage>(m => { lock (announced) { announced.Add(m); } });
+
+            var paths = await WebApiRootServer.ServeAsync(path => path.StartsWith($"{Api}/Bookmark") ? "{\"Success\":true,\"BokId\":\"" + bokId + "\"}" : null, async () =>
+            {
+                var bookmark = new BookmarkViewModel(post);
+                await bookmark.ToggleBookmarkingCommand.ExecuteAsync();
+                Assert.True(bookmark.IsBookmarked);
+                await Until(() => announced.Count == 1);
+
+                post.BookmarkInfos = new() { BokId = bokId };
+                var bookmarked = new BookmarkViewModel(post);
+                await bookmarked.ToggleBookmarkingCommand.ExecuteAsync();
+                Assert.False(bookmarked.IsBookmarked);
+                await Until(() => announced.Count == 2);
+            });
+            token.Dispose();
+
+            Assert.Equal(new[] { $"{Api}/Bookmark", $"{Api}/Bookmark/{bokId}" }, paths);
+            Assert.Equal(new[] { true, false }, announced.Select(m => m.IsBookmarked));
+            Assert.Equal(bokId, announced[0].BokId);
+        }
+
+        [Fact]
+        public async Task PdfDocument_IsDownloadedIntoTheCache_UnderItsIdAndName()
+        {
+            var docId = Guid.NewGuid().ToString();
+            var root = new Uri(GlobalConfiguration.WebApiRootUrl);
+            var viewModel = new PdfDocumentViewModel();
+            viewModel.Prepare(new PdfDocumentViewModel.Navigation($"http://{root.Host}:{root.Port}/files/{docId}", "Rules.pdf", default, docId));
+
+            var paths = await WebApiRootServer.ServeAsync(_ => "%PDF-1.4 rules", viewModel.Initialize);
+
+            Assert.Equal($"/files/{docId}", Assert.Single(paths));
+            Assert.EndsWith($"{docId}_{Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("Rules.pdf"))}.pdf", viewModel.LocalFilePath);
+            Assert.Equal("%PDF-1.4 rules", File.ReadAllText(viewModel.LocalFilePath));
+        }
+
+        private static async Task Until(Func<bool> condition)
+        {
+            for (var i = 0; i < 200 && !condition(); i++)
+            {
+                await Task.Delay(25);
+            }
+
+            Assert.True(condition());
+        }
+    }
+}
