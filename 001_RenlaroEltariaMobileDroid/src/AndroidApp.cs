@@ -34,7 +34,7 @@ using Eltaria.Mobile.Core.Services.SignalR;
 using Eltaria.Mobile.Core.Services.Ugc;
 using Eltaria.Mobile.Core.Services.Users;
 using Eltaria.Mobile.Core.SignalRMessageBus;
-using Eltaria.Mobile.Core.ChatMessageBus;
+using Eltaria.Mobile.Core.Services.Chat;
 using Renlaro.Eltaria.Mobile.Droid.Shared.Push;
 using Eltaria.DataObject.Mobile;
 

@@ -31,3 +31,5 @@ namespace Eltaria.Mobile.Droid.Services { }
 namespace Eltaria.Mobile.ViewModels.Messenger { }
 namespace Renlaro.Eltaria.Mobile.Droid.Adapters { }
 namespace Renlaro.Eltaria.Mobile.Droid.DataAccess.Mappers { }
+namespace Eltaria.Mobile.Core.MvvmCross.Messages { }
+namespace Eltaria.Mobile.Core.Services.Background { }

@@ -336,7 +336,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Fingerprint
             });
         }
 
-        public async Task<bool> ShowFingerprintModifiedLogoutView(object context)
+        public async Task<bool> ShowFingerprintModifiedLogoutView(object context, Type viewModelFromType)
         {
             var popUpResult = await NavigationService.Instance.Navigate<GenericLabelDialogViewModel, GenericLabelDialogViewModel.Navigation, NavigationResults.BoolResult>(
                 new GenericLabelDialogViewModel.Navigation(

@@ -5,6 +5,7 @@ using Eltaria.Mobile.Core.CrossPlugins.Navigation;
 using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.ViewModels.Access;
 using Eltaria.Mobile.Core.ViewModels.Access.Base;
+using Eltaria.Mobile.Core.ViewModels.Groups;
 using Resource = Renlaro.Eltaria.Mobile.Droid.Resource;
 namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Register
 {

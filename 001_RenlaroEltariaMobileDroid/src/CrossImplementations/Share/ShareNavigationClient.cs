@@ -10,6 +10,9 @@ using Eltaria.Mobile.Core.ViewModels.Share;
 using Eltaria.Mobile.Core.ViewModels.Share.Base;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels.Wall;
+using IDatePickerViewModel = Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers.IDatePickerViewModel;
+using ITimePickerViewModel = Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers.ITimePickerViewModel;
+using IYammerGroupPickerViewModel = Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers.IYammerGroupPickerViewModel;
 using Resource = Renlaro.Eltaria.Mobile.Droid.Resource;
 namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Share
 {
@@ -24,9 +27,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Share
             EltariaMvxMessenger.Instance.Publish(new ShowAndroidPopupRequest<CancelShareViewModel>(sender, Resource.Layout.popup_cancel_share, new CancelShareViewModel(sender)));
         }
 
-        public void ShowShareNextSteps(ICustomizeShareViewModel sender, SocialNetworkNameSdo targetNetwork, SocialNetworkNameSdo sourceNetwork, bool isPostAsYourOwn)
+        public void ShowShareNextSteps(ICustomizeShareViewModel sender, SocialNetworkNameSdo targetNetwork, SocialNetworkNameSdo sourceNetwork, bool isPostAsYourOwn, bool isAddToQueueVisible)
         {
-            EltariaMvxMessenger.Instance.Publish(new ShowAndroidPopupRequest<ShareNextStepsChooserViewModel>(sender, Resource.Layout.popup_share_next_steps, new ShareNextStepsChooserViewModel(sender, targetNetwork, sourceNetwork, isPostAsYourOwn)));
+            EltariaMvxMessenger.Instance.Publish(new ShowAndroidPopupRequest<ShareNextStepsChooserViewModel>(sender, Resource.Layout.popup_share_next_steps, new ShareNextStepsChooserViewModel(sender, targetNetwork, sourceNetwork, isPostAsYourOwn, isAddToQueueVisible)));
         }
 
         public void ShowScheduledShareNextSteps(ICustomizeShareViewModel sender, SocialNetworkNameSdo targetNetwork, SocialNetworkNameSdo sourceNetwork, bool isPostAsYourOwn, bool shouldDisplaySaveButton)
@@ -48,7 +51,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Share
         {
             try
             {
-                var returnObject = await NavigationService.Instance.Navigate< global::Eltaria.Mobile.Core.ViewModels.SubViewModels.NewDatePickerViewModel, global::Eltaria.Mobile.Core.ViewModels.SubViewModels.NewDatePickerViewModel.Navigation, global::Eltaria.Mobile.Core.Services.Navigation.NavigationResults.DateTimeResult >(new global::Eltaria.Mobile.Core.ViewModels.SubViewModels.NewDatePickerViewModel
+                var returnObject = await NavigationService.Instance.Navigate< global::Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers.NewDatePickerViewModel, global::Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers.NewDatePickerViewModel.Navigation, global::Eltaria.Mobile.Core.Services.Navigation.NavigationResults.DateTimeResult >(new global::Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers.NewDatePickerViewModel
                 .Navigation()
                 {
                     // Only the date part is passed. The time of day is dropped.
@@ -67,7 +70,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Share
             try
             {
 
-                var returnObject = await NavigationService.Instance.Navigate< global::Eltaria.Mobile.Core.ViewModels.SubViewModels.NewTimePickerViewModel, global::Eltaria.Mobile.Core.ViewModels.SubViewModels.NewTimePickerViewModel.Navigation, global::Eltaria.Mobile.Core.Services.Navigation.NavigationResults.TimeSpanResult >(new global::Eltaria.Mobile.Core.ViewModels.SubViewModels.NewTimePickerViewModel
+                var returnObject = await NavigationService.Instance.Navigate< global::Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers.NewTimePickerViewModel, global::Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers.NewTimePickerViewModel.Navigation, global::Eltaria.Mobile.Core.Services.Navigation.NavigationResults.TimeSpanResult >(new global::Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers.NewTimePickerViewModel
                 .Navigation()
                 {
                     InitialTime = initialTime,
