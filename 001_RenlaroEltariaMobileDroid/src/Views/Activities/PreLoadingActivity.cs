@@ -26,6 +26,7 @@ using Eltaria.Mobile.Core.Services.Account;
 using Eltaria.Mobile.Core.Services.Theme;
 using Eltaria.Mobile.Core.ViewModels;
 using Eltaria.Mobile.Core.ViewModels.Account;
+using Eltaria.Mobile.Core.ViewModels.Preloading;
 using Color = Android.Graphics.Color;
 using Uri = Android.Net.Uri;
 using View = Android.Views.View;
@@ -118,7 +119,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
                 {
                     // With no themed splash URL the bundled image is shown; otherwise the remote
                     // image fades in over the bundled one used as a placeholder.
-                    if (ThemeService.Instance.SplashUrl.IsNullOrWhiteSpace())
+                    if (CustomThemeService.Instance.SplashUrl.IsNullOrWhiteSpace())
                     {
                         Glide.With(this)
                             .Load(Resource.Drawable.imgsplash)
@@ -131,7 +132,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
                             .SetCrossFadeEnabled(true).Build();
 
                         Glide.With(this)
-                            .Load(ThemeService.Instance.SplashUrl)
+                            .Load(CustomThemeService.Instance.SplashUrl)
                             .Apply(new RequestOptions().SetPriority(Priority.Immediate)
                                 .Placeholder(Resource.Drawable.imgsplash))
                             .Transition(DrawableTransitionOptions.WithCrossFade(factory))
