@@ -10,6 +10,7 @@ using Eltaria.Mobile.Common.Configuration;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Errors;
 using Xunit;
+using static Eltaria.Tests.WebApiRootServer;
 
 namespace Eltaria.Tests
 {
@@ -20,33 +21,6 @@ namespace Eltaria.Tests
     [Collection("WebApiRoot")]
     public class ClientTests
     {
-        /// <summary>
-        /// Answers one request with the status, reason and body given, and hands back the request's
-        /// path and query.
-        /// </summary>
-        private static async Task<string> ServeOnceAsync(HttpStatusCode status, string reason, string body, Func<Task> call)
-        {
-            var root = new Uri(GlobalConfiguration.WebApiRootUrl);
-            using var listener = new HttpListener();
-            listener.Prefixes.Add($"http://{root.Host}:{root.Port}/");
-            listener.Start();
-            EltariaClient.Instance.SetClientState(true);
-            EltariaApiSecurity.Instance.Initialize(Guid.Empty, DeviceName.Droid);
-
-            var served = Task.Run(async () =>
-            {
-                var context = await listener.GetContextAsync();
-                context.Response.StatusCode = (int)status;
-                context.Response.StatusDescription = reason;
-                var bytes = Encoding.UTF8.GetBytes(body);
-                await context.Response.OutputStream.WriteAsync(bytes);
-                context.Response.Close();
-                return context.Request.Url.PathAndQuery;
-            });
-            await call();
-            return await served.WaitAsync(TimeSpan.FromSeconds(10));
-        }
-
         [Fact]
         public async Task GetAsync_ReadsTheObjectFromTheApiUnderTheSettingsRoot()
         {
