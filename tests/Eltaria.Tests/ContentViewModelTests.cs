@@ -10,11 +10,19 @@ using Eltaria.Mobile.Core.MvvmCrossElements.Navigation;
 using Eltaria.DataObject.Post;
 using Eltaria.DataObject.SocialNetwork;
 using Eltaria.Mobile.Core.MessageBus.Messages.Bookmark;
+using Eltaria.Mobile.Core.MessageBus;
+using Eltaria.Mobile.Core.MessageBus.Messages.SocialActions;
 using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.ViewModels.Bookmarks;
 using Eltaria.Mobile.Core.ViewModels.Newsfeed;
+using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels;
 using Eltaria.Mobile.Core.ViewModels.PdfDocuments;
+using Eltaria.Mobile.Core.ViewModels.PostDetailViewModels;
+using Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.PostV2;
 using Eltaria.Mobile.Core.ViewModels.Reactions;
+using Eltaria.Mobile.Core.ViewModels.Share.GeneralCase;
+using Eltaria.DataObject.Post.Share;
+using Newtonsoft.Json;
 using MvvmCross;
 using MvvmCross.IoC;
 using MvvmCross.Navigation;
@@ -74,6 +82,7 @@ namespace Eltaria.Tests
             EltariaApp.Instance.CurrentCompany = new Company { Id = Guid.NewGuid(), Permalink = "acme" };
             EltariaApp.Instance.CurrentCompanyParameters = new CompanyParameters { IsNewsFeedEnabled = true, IsBookmarkChannelEnabled = true };
             EltariaApp.Instance.CurrentUserProfile = new UserProfileSdo { User = new UserSdo { Id = Guid.NewGuid() } };
+            MessageBus.Initialize();
             EltariaApiSecurity.Instance.UpdateContext(EltariaApp.Instance.CurrentCompany.Id,
                 new MobileToken { AccessToken = "token", Expires = DateTime.UtcNow.AddHours(1) });
             return shown;
@@ -202,6 +211,85 @@ namespace Eltaria.Tests
             Assert.Equal($"/files/{docId}", Assert.Single(paths));
             Assert.EndsWith($"{docId}_{Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("Rules.pdf"))}.pdf", viewModel.LocalFilePath);
             Assert.Equal("%PDF-1.4 rules", File.ReadAllText(viewModel.LocalFilePath));
+        }
+
+        [Fact]
+        public async Task PostDetail_ReadsTheDetailOfThePost_WithItsLastComment()
+        {
+            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", PostSocType = PostSocTypeSdo.Text };
+            var viewModel = new PostDetailV2ViewModel();
+            viewModel.Prepare(PostDetailV2ViewModel.PostNavigation.Create(new PostMoblockViewModel(post, null, typeof(NewsfeedViewModel))));
+            var detail = "{\"Id\":\"" + post.Id + "\",\"Header\":{\"HeaderName\":\"Acme news\",\"SubmissionDate\":\"2024-05-01T10:00:00Z\",\"CanBookmark\":true},\"Categories\":[],\"ChannelIds\":[],"
+                         + "\"CommentsInfos\":{\"CommentCount\":3,\"CommentsEnabled\":true,\"LastComment\":{\"Id\":\"" + Guid.NewGuid() + "\",\"Text\":\"Great\",\"AuthorName\":\"Bob\"}}}";
+
+            var paths = await WebApiRootServer.ServeAsync(path => path.StartsWith($"{Api}/Posts/GetDetail") ? detail
+                : path.StartsWith($"{Api}/Posts/GetInternalContentPost") ? "{\"Medias\":[]}" : "{}", viewModel.Initialize);
+
+            Assert.Contains(paths, p => p.StartsWith($"{Api}/Posts/GetDetail") && p.Contains(post.Id.ToString()));
+            Assert.Equal("Acme news", viewModel.PostNetworkName);
+            Assert.Equal(3, viewModel.CommentsNumber);
+            Assert.Equal("Great", viewModel.LastComment.Message);
+            Assert.True(viewModel.ShouldDisplayLastComment);
+        }
+
+        [Fact]
+        public async Task Comments_OfAPost_AreRead_AndANewOneIsPostedFirst_ThenReadBack()
+        {
+            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch" };
+            var viewModel = new PostDetailV2CommentsViewModel();
+            viewModel.Prepare(PostDetailV2CommentsViewModel.PostNavigation.Create(null, post, null));
+            var comments = $"{Api}/Posts/{post.Id}/Comments";
+            var first = "{\"Id\":\"" + Guid.NewGuid() + "\",\"Text\":\"First!\",\"AuthorName\":\"Bob\"}";
+            var posted = false;
+
+            var paths = await WebApiRootServer.ServeAsync(path => path.StartsWith(comments + "?")
+                    ? "{\"AllComments\":[" + (posted ? "{\"Id\":\"" + Guid.NewGuid() + "\",\"Text\":\"Nice work\",\"AuthorName\":\"Me\"}," : "") + first + "]}"
+                    : path == comments && (posted = true) ? "{\"Success\":true,\"Id\":\"" + Guid.NewGuid() + "\"}" : null,
+                async () =>
+                {
+                    await viewModel.Initialize();
+                    Assert.Equal("First!", Assert.Single(viewModel.Comments).Message);
+
+                    await viewModel.PostCommentCommand.ExecuteAsync("Nice work");
+                    await Until(() => viewModel.Comments.Count == 2 && !viewModel.Comments[0].IsUploading);
+                });
+
+            Assert.Contains(paths, p => p.StartsWith(comments + "?") && p.Contains("page=1"));
+            Assert.Contains(comments, paths);
+            Assert.Equal(new[] { "Nice work", "First!" }, viewModel.Comments.Select(c => c.Message));
+        }
+
+        [Fact]
+        public async Task Share_OfAPostToLinkedIn_IsPostedWithItsComment()
+        {
+            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", CreatedContentDescriptions = new List<CreatedContentDescriptionSdo>() };
+            var viewModel = new CustomizeShareViewModel();
+            viewModel.Prepare(new CustomizeShareViewModel.Navigation(JsonConvert.SerializeObject(post), JsonConvert.SerializeObject(new MobileShareDetailSdo()),
+                null, SocialNetworkNameSdo.linkedin, true, true, typeof(NewsfeedViewModel), null));
+            var shares = new List<ShareMessage>();
+            using var token = EltariaMvxMessenger.Instance.Subscribe<ShareMessage>(m => shares.Add(m));
+
+            var shared = 0;
+            var paths = await WebApiRootServer.ServeAsync(path =>
+            {
+                if (!path.StartsWith($"{Api}/Actions/Share"))
+                {
+                    return null;
+                }
+
+                Interlocked.Increment(ref shared);
+                return "{\"Success\":true}";
+            }, async () =>
+            {
+                await viewModel.Initialize();
+                viewModel.Comment = "Proud of the team";
+                await viewModel.PostCommand.ExecuteAsync();
+                await Until(() => Volatile.Read(ref shared) == 1);
+            });
+
+            Assert.Contains($"{Api}/Actions/Share", paths);
+            var share = Assert.Single(shares);
+            Assert.Equal((post.Id, SocialNetworkNameSdo.linkedin, "Proud of the team", true), (share.Post.Id, share.TargetNetworkType, share.FormatedMessage, share.IsPostAsYourOwn));
         }
 
         private static async Task Until(Func<bool> condition)
