@@ -4,6 +4,7 @@ using System.Linq;
 using Plugin.CurrentActivity;
 using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.CrossPlugins.PushNotifications;
+using Eltaria.DataObject.WebAPI.ApiResponses.Chat;
 using Xamarin.Essentials;
 
 namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Badge
@@ -16,6 +17,24 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Badge
         const string ShouldInvalidateNotificationCacheKey = "ShouldInvalidateNotificationCache";
 
         Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Badge.Providers.BadgeProviderFactory badgeFactory = new Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Badge.Providers.BadgeProviderFactory();
+
+        /// <summary>
+        /// The server's unread counts replace the stored ones: each room's, and the chat badge as
+        /// their sum. A response without counts changes nothing.
+        /// </summary>
+        public void SetChatUnreadCountBadgeValueFromApi(GetRoomMessageUnreadCountResponse response, Guid companyId)
+        {
+            var unreadCountByRoom = response?.UnreadCountByRoom;
+            if (unreadCountByRoom == null)
+                return;
+
+            foreach (var room in unreadCountByRoom)
+            {
+                SetRoomBadgeValue(companyId, room.Key, room.Value);
+            }
+
+            SetChatBadgeValue(companyId, unreadCountByRoom.Values.Sum());
+        }
 
         #region Notification badge
         public void DecrementNotificationBadge(Guid companyId)

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses;
 
 namespace Eltaria.DataObject.WebAPI.ApiResponses.Chat
@@ -7,5 +9,9 @@ namespace Eltaria.DataObject.WebAPI.ApiResponses.Chat
     /// </summary>
     public class GetRoomMessageUnreadCountResponse : ControllerResponsePcl
     {
+        /// <summary>
+        /// The number of unread messages of each room, by room id.
+        /// </summary>
+        public Dictionary<Guid, int> UnreadCountByRoom { get; set; }
     }
 }
