@@ -34,3 +34,4 @@ namespace Eltaria.Mobile.Core.Models.Config { }
 namespace Eltaria.Mobile.Core.ViewModels.Post.Detail.Blocks { }
 namespace Eltaria.Mobile.Core.UseCases.Implementations.Reaction.Mappers { }
 namespace Eltaria.Mobile.Core.Utilities { }
+namespace Eltaria.Mobile.Core.Utilities.Constants { }

@@ -123,7 +123,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                 var wrappedDrawable = DrawableCompat.Wrap(ContextCompat.GetDrawable(context, Resource.Drawable.circle)).Mutate();
                 // Only the button that matches the user's current reaction keeps the untinted
                 // circle. With no reaction, every circle is tinted.
-                if (!message.Reactions.MyReactionType.HasValue || message.Reactions.MyReactionType.Value != ChatMessageReactionTypeSdo.Love)
+                if (!IsMyReaction(message, ChatMessageReactionTypeSdo.Love))
                     wrappedDrawable.SetTint(Android.Resource.Color.Transparent);
 
                 ViewCompat.SetBackground(loveButton, wrappedDrawable);
@@ -133,7 +133,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             if (angryButton != null)
             {
                 var wrappedDrawable = DrawableCompat.Wrap(ContextCompat.GetDrawable(context, Resource.Drawable.circle)).Mutate();
-                if (!message.Reactions.MyReactionType.HasValue || message.Reactions.MyReactionType.Value != ChatMessageReactionTypeSdo.Angry)
+                if (!IsMyReaction(message, ChatMessageReactionTypeSdo.Angry))
                    wrappedDrawable.SetTint(Android.Resource.Color.Transparent);
               
                 ViewCompat.SetBackground(angryButton, wrappedDrawable);
@@ -143,7 +143,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             if (laughButton != null)
             {
                 var wrappedDrawable = DrawableCompat.Wrap(ContextCompat.GetDrawable(context, Resource.Drawable.circle)).Mutate();
-                if (!message.Reactions.MyReactionType.HasValue || message.Reactions.MyReactionType.Value != ChatMessageReactionTypeSdo.Laugh)
+                if (!IsMyReaction(message, ChatMessageReactionTypeSdo.Laugh))
                     wrappedDrawable.SetTint(Android.Resource.Color.Transparent);
                
                 ViewCompat.SetBackground(laughButton, wrappedDrawable);
@@ -153,7 +153,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             if (sadButton != null)
             {
                 var wrappedDrawable = DrawableCompat.Wrap(ContextCompat.GetDrawable(context, Resource.Drawable.circle)).Mutate();
-                if (!message.Reactions.MyReactionType.HasValue || message.Reactions.MyReactionType.Value != ChatMessageReactionTypeSdo.Sad)
+                if (!IsMyReaction(message, ChatMessageReactionTypeSdo.Sad))
                     wrappedDrawable.SetTint(Android.Resource.Color.Transparent);
 
                 ViewCompat.SetBackground(sadButton, wrappedDrawable);
@@ -163,7 +163,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             if (surprisedButton != null)
             {
                 var wrappedDrawable = DrawableCompat.Wrap(ContextCompat.GetDrawable(context, Resource.Drawable.circle)).Mutate();
-                if (!message.Reactions.MyReactionType.HasValue || message.Reactions.MyReactionType.Value != ChatMessageReactionTypeSdo.Surprised)
+                if (!IsMyReaction(message, ChatMessageReactionTypeSdo.Surprised))
                     wrappedDrawable.SetTint(Android.Resource.Color.Transparent);
                
                 ViewCompat.SetBackground(surprisedButton, wrappedDrawable);
@@ -173,7 +173,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             if (thumbsUpButton != null)
             {
                 var wrappedDrawable = DrawableCompat.Wrap(ContextCompat.GetDrawable(context, Resource.Drawable.circle)).Mutate();
-                if (!message.Reactions.MyReactionType.HasValue || message.Reactions.MyReactionType.Value != ChatMessageReactionTypeSdo.ThumbsUp)
+                if (!IsMyReaction(message, ChatMessageReactionTypeSdo.ThumbsUp))
                     wrappedDrawable.SetTint(Android.Resource.Color.Transparent);
 
                 ViewCompat.SetBackground(thumbsUpButton, wrappedDrawable);
@@ -183,7 +183,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             if (thumbsDownButton != null)
             {
                 var wrappedDrawable = DrawableCompat.Wrap(ContextCompat.GetDrawable(context, Resource.Drawable.circle)).Mutate();
-                if (!message.Reactions.MyReactionType.HasValue || message.Reactions.MyReactionType.Value != ChatMessageReactionTypeSdo.ThumbsDown)
+                if (!IsMyReaction(message, ChatMessageReactionTypeSdo.ThumbsDown))
                     wrappedDrawable.SetTint(Android.Resource.Color.Transparent);
                
                 ViewCompat.SetBackground(thumbsDownButton, wrappedDrawable);
@@ -247,6 +247,15 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                 thumbsDownButton.SetImageDrawable(ContextCompat.GetDrawable(context, Resource.Drawable.reaction_thumbs_down));
                 thumbsDownButton.Click += ThumbsDownClicked;
             }
+        }
+
+        /// <summary>
+        /// Core keeps a message's reaction as a post reaction type; a chat reaction is the user's
+        /// when its name is the one of that type.
+        /// </summary>
+        static bool IsMyReaction(ChatDialogMessageViewModel message, ChatMessageReactionTypeSdo type)
+        {
+            return message.Reactions.MyReactionType?.ToString() == type.ToString();
         }
 
         void ThumbsDownClicked(object sender, EventArgs e)

@@ -8,6 +8,7 @@ using System;
 using Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels;
 using Eltaria.Mobile.Core.Messenging.Chat;
 using Eltaria.DataObject.Chat;
+using ChatDialogMessageReactionViewModel = Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions.ReactionViewModel;
 
 namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 {
@@ -39,7 +40,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             // Clearing first cancels any pending Glide load for a recycled row, so an old icon
             // cannot arrive late, and leaves the view empty when the type has no icon.
             Bumptech.Glide.Glide.With(Image).Clear(Image);
-            int iconId = GetReactionIcon(reaction.ReactionType);
+            // Core keeps a message's reaction as a post reaction type; the chat icon is the one of the same name.
+            int iconId = System.Enum.TryParse(reaction.ReactionType.ToString(), out ChatMessageReactionTypeSdo chatType) ? GetReactionIcon(chatType) : int.MinValue;
 
             // int.MinValue marks a reaction type with no drawable; such rows stay blank.
             if (iconId != int.MinValue)

@@ -6,6 +6,7 @@ using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels;
+using ChatDialogMessageReactionViewModel = Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions.ReactionViewModel;
 
 namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 {

@@ -23,6 +23,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using static Renlaro.Eltaria.Mobile.Droid.Resource;
 using static Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels.ChatAudioPlayerViewModel;
+using ChatDialogMessageReactionsViewModel = Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions.ReactionsViewModel;
 
 namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 {

@@ -26,6 +26,7 @@ using Eltaria.Mobile.Client;
 using Exception = System.Exception;
 using Task = System.Threading.Tasks.Task;
 using Math = System.Math;
+using ChatDialogMessageReactionsViewModel = Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions.ReactionsViewModel;
 
 namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 {

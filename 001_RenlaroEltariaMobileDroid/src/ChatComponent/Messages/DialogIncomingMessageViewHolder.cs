@@ -29,6 +29,8 @@ using Eltaria.Mobile.Core.Services.Theme;
 using Eltaria.Mobile.Core.ViewModels.Chat.Models;
 using Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
+using ChatDialogMessageReactionsViewModel = Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions.ReactionsViewModel;
 
 namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 {

@@ -18,6 +18,7 @@ using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.ViewModels.Chat;
 using Eltaria.Mobile.Core.ViewModels.Chat.Models;
 using Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels;
+using ChatDialogMessageReactionsViewModel = Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions.ReactionsViewModel;
 
 namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 {

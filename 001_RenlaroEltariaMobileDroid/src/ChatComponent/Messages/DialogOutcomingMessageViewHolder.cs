@@ -28,10 +28,12 @@ using Eltaria.Mobile.Core.Utilities.Constants;
 using Eltaria.Mobile.Core.ViewModels.Chat.Models;
 using Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
 using Xamarin.Essentials;
 using AndroidX.Core.Graphics.Drawable;
 using AndroidX.ConstraintLayout.Widget;
 using AndroidX.RecyclerView.Widget;
+using ChatDialogMessageReactionsViewModel = Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions.ReactionsViewModel;
 
 namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 {

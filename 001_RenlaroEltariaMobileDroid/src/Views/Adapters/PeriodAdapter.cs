@@ -9,6 +9,7 @@ using MvvmCross.Platforms.Android.Binding.Views;
 using Eltaria.DataObject.Filtering;
 using Eltaria.Mobile.Core.Services.Theme;
 using Eltaria.Mobile.Core.ViewModels;
+using Eltaria.Mobile.Core.ViewModels.NewUserProfile.SocialActivity;
 using Eltaria.Mobile.EmbeddedResources;
 using System.Collections;
 using System.Collections.Generic;

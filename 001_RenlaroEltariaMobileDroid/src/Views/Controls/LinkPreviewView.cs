@@ -15,6 +15,7 @@ using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Layout;
 using Eltaria.Mobile.Core.Helpers.Configuration;
 using Eltaria.Mobile.Core.Services.Theme;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
 using Android.Graphics;
 using Renlaro.Eltaria.Mobile.Droid.Helpers.GlobalCaches;
 

@@ -11,6 +11,7 @@ using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using MvvmCross.Platforms.Android.Views.Fragments;
 using Eltaria.Mobile.Core.ViewModels;
+using Eltaria.Mobile.Core.ViewModels.CompanyPage;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
 
 using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;

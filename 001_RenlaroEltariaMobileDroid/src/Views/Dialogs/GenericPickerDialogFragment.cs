@@ -9,6 +9,7 @@ using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using MvvmCross.Platforms.Android.Views.Fragments;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Dialogs

@@ -8,6 +8,7 @@ using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using MvvmCross.Platforms.Android.Views.Fragments;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Dialogs
 {

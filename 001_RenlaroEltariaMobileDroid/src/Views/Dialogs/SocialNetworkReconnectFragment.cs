@@ -11,6 +11,7 @@ using MvvmCross.Platforms.Android.Presenters.Attributes;
 using MvvmCross.Platforms.Android.Views.Fragments;
 using Eltaria.Mobile.Core.Services.Theme;
 using Eltaria.Mobile.Core.ViewModels;
+using Eltaria.Mobile.Core.ViewModels.SocialNetworks;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Dialogs
 {

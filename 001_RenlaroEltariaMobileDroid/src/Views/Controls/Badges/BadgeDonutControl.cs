@@ -15,6 +15,7 @@ using static Eltaria.Mobile.Theme.ThemeService;
 using SkiaSharp;
 using Eltaria.Mobile.Core.Services.Theme;
 using Eltaria.Mobile.Core.ViewModels;
+using Eltaria.Mobile.Core.ViewModels.Badges;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Badges
 {

@@ -22,6 +22,7 @@ using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Layout;
 using Eltaria.Mobile.Core.Services.Theme;
 using Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
 using Eltaria.Mobile.EmbeddedResources;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat

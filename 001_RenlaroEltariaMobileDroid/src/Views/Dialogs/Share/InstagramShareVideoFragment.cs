@@ -16,6 +16,7 @@ using MvvmCross.Platforms.Android.Views.Fragments;
 using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.Messenging.Share;
 using Eltaria.Mobile.Core.ViewModels.Share;
+using CloseInstagramShareVideoMessage = Eltaria.Mobile.Core.Messenging.Share.CloseInstagramShareVideoMessage;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Dialogs.Share
 {

@@ -18,7 +18,7 @@ using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.ViewModels;
 using Renlaro.Eltaria.Mobile.Droid.Helpers.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.ViewHolders;
-using StringExtensions = Renlaro.Eltaria.Mobile.Droid.Helpers.Extensions.StringExtensions;
+using StringExtensions = Renlaro.Eltaria.Mobile.Droid.Extensions.StringExtensions;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.SectionedRecyclerAdapter
 {
