@@ -66,7 +66,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
 
             // SetCardBackgroundColor takes an ARGB int, hence the explicit cast of the Android
             // Color. The same cast appears on every card in this file.
-            postAdminStaticBindingSet.Bind<CardView>(Resource.Id.AdminAnnouncementCardView)
+            postAdminStaticBindingSet.Bind<AndroidX.CardView.Widget.CardView>(Resource.Id.AdminAnnouncementCardView)
                 .Do(view => view.SetCardBackgroundColor((int)ThemeService.Instance.PostBackgroundColor.ToAndroidColor()));
 
             // PostHeaderRelativeLayout and PostHeaderUsernameTextView share their ids across the
@@ -75,7 +75,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             postAdminStaticBindingSet.Bind<View>(Resource.Id.PostHeaderRelativeLayout)
                 .Do(view => view.SetBackgroundColor(ThemeService.Instance.PostHeaderBackgroundColor.ToAndroidColor()));
 
-            postAdminStaticBindingSet.Bind<TextView>(Resource.Id.PostHeaderUsernameTextView)
+            postAdminStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.PostHeaderUsernameTextView)
                 .Do(view =>
                 {
                     // The size of 17 sets the username apart from the size-15 body text used
@@ -84,11 +84,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
                     view.SetTextColor(ThemeService.Instance.PostHeaderForegroundColor.ToAndroidColor());
                 });
 
-            postAdminStaticBindingSet.Bind<TextView>(Resource.Id.PostDataTextView)
+            postAdminStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.PostDataTextView)
                 .Do(view => view.FormatViewTextDateTime());
                 
 
-            postAdminStaticBindingSet.Bind<TextView>(Resource.Id.PostContentTitleTextView)
+            postAdminStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.PostContentTitleTextView)
                 .Do(view => view.FormatViewText(TypefaceStyle.Normal, 15));
 
             staticBindingSetDictionary.Add(Resource.Layout.poststemplate_item_admin, postAdminStaticBindingSet);
@@ -111,35 +111,35 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             postDefaultStaticBindingSet.BindImageView(Resource.Id.ProfileImageView)
                 .Load("CertifiedAccount");
 
-            postDefaultStaticBindingSet.Bind<CardView>(Resource.Id.DefaultAnnouncementCardView)
+            postDefaultStaticBindingSet.Bind<AndroidX.CardView.Widget.CardView>(Resource.Id.DefaultAnnouncementCardView)
                 .Do(view => view.SetCardBackgroundColor((int)ThemeService.Instance.PostBackgroundColor.ToAndroidColor()));
 
             postDefaultStaticBindingSet.Bind<View>(Resource.Id.PostHeaderRelativeLayout)
                 .Do(view => view.SetBackgroundColor(ThemeService.Instance.PostHeaderBackgroundColor.ToAndroidColor()));
 
-            postDefaultStaticBindingSet.Bind<TextView>(Resource.Id.PostHeaderUsernameTextView)
+            postDefaultStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.PostHeaderUsernameTextView)
                 .Do(view =>
                 {
                     view.FormatViewText(TypefaceStyle.Bold, 17);
                     view.SetTextColor(ThemeService.Instance.PostHeaderForegroundColor.ToAndroidColor());
                 });
 
-            postDefaultStaticBindingSet.Bind<TextView>(Resource.Id.DefaultPostCompanyUsernameTextView)
+            postDefaultStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.DefaultPostCompanyUsernameTextView)
                 .Do(view => view.FormatViewText(TypefaceStyle.Bold, 15));
 
-            postDefaultStaticBindingSet.Bind<TextView>(Resource.Id.DefaultPostDataTextView)
+            postDefaultStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.DefaultPostDataTextView)
                 .Do(view => view.FormatViewTextDateTime());
 
-            postDefaultStaticBindingSet.Bind<TextView>(Resource.Id.DefaultPostContentContentTextView)
+            postDefaultStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.DefaultPostContentContentTextView)
                 .Do(view => view.FormatViewText(TypefaceStyle.Normal, 15));
 
-            postDefaultStaticBindingSet.Bind<TextView>(Resource.Id.DefaultPostCompanyUsernameTextView)
+            postDefaultStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.DefaultPostCompanyUsernameTextView)
                 .Do(view => view.FormatViewText(TypefaceStyle.Bold, 15));
 
-            postDefaultStaticBindingSet.Bind<TextView>(Resource.Id.DefaultPostCompanyDataTextView)
+            postDefaultStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.DefaultPostCompanyDataTextView)
                 .Do(view => view.FormatViewTextDateTime());
 
-            postDefaultStaticBindingSet.Bind<TextView>(Resource.Id.DefaultPostCompanyContentTextView)
+            postDefaultStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.DefaultPostCompanyContentTextView)
                 .Do(view => view.FormatViewText(TypefaceStyle.Normal, 15));
 
             staticBindingSetDictionary.Add(Resource.Layout.poststemplate_item_default, postDefaultStaticBindingSet);
@@ -151,7 +151,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
         private static void AddPostPollStaticBindingSet(Dictionary<int, StaticBindingSet> staticBindingSetDictionary)
         {
             var postPollStaticBindingSet = new StaticBindingSet();
-            postPollStaticBindingSet.Bind<CardView>(Resource.Id.PostPollCardView)
+            postPollStaticBindingSet.Bind<AndroidX.CardView.Widget.CardView>(Resource.Id.PostPollCardView)
                 .Do(view => view.SetCardBackgroundColor((int)ThemeService.Instance.PostBackgroundColor.ToAndroidColor()));
 
             staticBindingSetDictionary.Add(Resource.Layout.poststemplate_item_poll, postPollStaticBindingSet);
@@ -166,7 +166,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             postPollSmcStaticBindingSet.Bind<RelativeLayout>(Resource.Id.PollCbSmcContainerWallRelativeLayout)
                 .Do(view => view.SetBackgroundColor(ThemeService.Instance.WallBackgroundColor.ToAndroidColor()));
 
-            postPollSmcStaticBindingSet.Bind<CardView>(Resource.Id.PostPollSmcCardView)
+            postPollSmcStaticBindingSet.Bind<AndroidX.CardView.Widget.CardView>(Resource.Id.PostPollSmcCardView)
                 .Do(view => view.SetCardBackgroundColor((int)ThemeService.Instance.PostBackgroundColor.ToAndroidColor()));
 
             staticBindingSetDictionary.Add(Resource.Layout.poststemplate_item_poll_smc, postPollSmcStaticBindingSet);
@@ -188,7 +188,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             postDefaultStaticBindingSet.BindImageView(Resource.Id.ProfileImageView)
                 .Load("CertifiedAccount");
 
-            postDefaultStaticBindingSet.Bind<CardView>(Resource.Id.UscAnnouncementCardView)
+            postDefaultStaticBindingSet.Bind<AndroidX.CardView.Widget.CardView>(Resource.Id.UscAnnouncementCardView)
                 .Do(view => view.SetCardBackgroundColor((int)ThemeService.Instance.PostBackgroundColor.ToAndroidColor()));
 
             postDefaultStaticBindingSet.Bind<View>(Resource.Id.PostHeaderRelativeLayout)
@@ -197,20 +197,20 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
                     view.SetBackgroundColor(ThemeService.Instance.PostHeaderBackgroundColor.ToAndroidColor());
                 });
 
-            postDefaultStaticBindingSet.Bind<TextView>(Resource.Id.PostHeaderUsernameTextView)
+            postDefaultStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.PostHeaderUsernameTextView)
                 .Do(view =>
                 {
                     view.FormatViewText(TypefaceStyle.Bold, 17);
                     view.SetTextColor(ThemeService.Instance.PostHeaderForegroundColor.ToAndroidColor());
                 });
 
-            postDefaultStaticBindingSet.Bind<TextView>(Resource.Id.UscCompanyUsernameTextView)
+            postDefaultStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.UscCompanyUsernameTextView)
                 .Do(view => view.FormatViewText(TypefaceStyle.Bold, 15));
 
-            postDefaultStaticBindingSet.Bind<TextView>(Resource.Id.PostCompanyDataTextView)
+            postDefaultStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.PostCompanyDataTextView)
                 .Do(view => view.FormatViewTextDateTime());
 
-            postDefaultStaticBindingSet.Bind<TextView>(Resource.Id.UscPostContentTitleTextView)
+            postDefaultStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.UscPostContentTitleTextView)
                 .Do(view => view.FormatViewText(TypefaceStyle.Normal, 15));
 
             staticBindingSetDictionary.Add(Resource.Layout.poststemplate_item_usc, postDefaultStaticBindingSet);
@@ -244,7 +244,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             postQuickPollStaticBindingSet.Bind<RelativeLayout>(Resource.Id.QuickPollWallRelativeLayout)
                 .Do(view => view.SetBackgroundColor(ThemeService.Instance.WallBackgroundColor.ToAndroidColor()));
 
-            postQuickPollStaticBindingSet.Bind<CardView>(Resource.Id.QuickPollCardView)
+            postQuickPollStaticBindingSet.Bind<AndroidX.CardView.Widget.CardView>(Resource.Id.QuickPollCardView)
                 .Do(view => view.SetCardBackgroundColor((int)ThemeService.Instance.PostBackgroundColor.ToAndroidColor()));
 
             // The vote button is bound twice under one id. BindTextView sets the caption, and
@@ -253,7 +253,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             postQuickPollStaticBindingSet.BindTextView(Resource.Id.QuickPollVoteButton)
                 .Text(global::Eltaria.Mobile.EmbeddedResources.FlashPoll.TxtVoteButton);
 
-            postQuickPollStaticBindingSet.Bind<Button>(Resource.Id.QuickPollVoteButton)
+            postQuickPollStaticBindingSet.Bind<Android.Widget.Button>(Resource.Id.QuickPollVoteButton)
                 .Do(view =>
                 {
                     // The drawable is resolved by name at run time, so renaming the resource
@@ -266,13 +266,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             postQuickPollStaticBindingSet.Bind<LinearLayout>(Resource.Id.QuickPollResultContainer)
                 .Do(view => view.SetBackgroundColor(ThemeService.Instance.PostBackgroundColor.ToAndroidColor()));
 
-            postQuickPollStaticBindingSet.Bind<TextView>(Resource.Id.QuickPollResultAnswerTextView)
+            postQuickPollStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.QuickPollResultAnswerTextView)
                 .Do(view => view.FormatViewText(TypefaceStyle.Bold, 15));
 
-            postQuickPollStaticBindingSet.Bind<TextView>(Resource.Id.QuickPollResultPercentageTextView)
+            postQuickPollStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.QuickPollResultPercentageTextView)
                 .Do(view => view.FormatViewText(TypefaceStyle.Bold, 15));
 
-            postQuickPollStaticBindingSet.Bind<MvxRecyclerView>(Resource.Id.QuickPollResultRadiosRecyclerView)
+            postQuickPollStaticBindingSet.Bind<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>(Resource.Id.QuickPollResultRadiosRecyclerView)
                 .Do(view =>
                 {
                     // A new adapter and a new row binding dictionary are created every time this
@@ -280,13 +280,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
                     view.Adapter = new StaticBindableRecyclerAdapter(ctx, GetQpRadioBindingSet());
                 });
 
-            postQuickPollStaticBindingSet.Bind<MvxRecyclerView>(Resource.Id.QuickPollResultCbRecyclerView)
+            postQuickPollStaticBindingSet.Bind<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>(Resource.Id.QuickPollResultCbRecyclerView)
                 .Do(view =>
                 {
                     view.Adapter = new StaticBindableRecyclerAdapter(ctx, GetQpCbBindingSet());
                 });
 
-            postQuickPollStaticBindingSet.Bind<MvxRecyclerView>(Resource.Id.QuickPollResultAnswersRecyclerView)
+            postQuickPollStaticBindingSet.Bind<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>(Resource.Id.QuickPollResultAnswersRecyclerView)
                 .Do(view =>
                 {
                     view.Adapter = new StaticBindableRecyclerAdapter(ctx, GetQpAnswersBindingSet());
@@ -310,13 +310,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             postCtaEventStaticBindingSet.Bind<RelativeLayout>(Resource.Id.CtaWallRelativeLayout)
                 .Do(view => view.SetBackgroundColor(ThemeService.Instance.WallBackgroundColor.ToAndroidColor()));
 
-            postCtaEventStaticBindingSet.Bind<CardView>(Resource.Id.CtaCardView)
+            postCtaEventStaticBindingSet.Bind<AndroidX.CardView.Widget.CardView>(Resource.Id.CtaCardView)
                 .Do(view => view.SetCardBackgroundColor((int)ThemeService.Instance.PostBackgroundColor.ToAndroidColor()));
 
-            postCtaEventStaticBindingSet.Bind<TextView>(Resource.Id.CtaTitleTextView)
+            postCtaEventStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.CtaTitleTextView)
                 .Do(view => view.FormatViewTitle(17));
 
-            postCtaEventStaticBindingSet.Bind<TextView>(Resource.Id.CtaMessageTextView)
+            postCtaEventStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.CtaMessageTextView)
                 .Do(view => view.FormatViewText(TypefaceStyle.Normal, 15));
 
             staticBindingSetDictionary.Add(Resource.Layout.poststemplate_item_cta_event, postCtaEventStaticBindingSet);
@@ -336,7 +336,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             postCtaUscStaticBindingSet.Bind<RelativeLayout>(Resource.Id.CtaUscWallRelativeLayout)
                 .Do(view => view.SetBackgroundColor(ThemeService.Instance.WallBackgroundColor.ToAndroidColor()));
 
-            postCtaUscStaticBindingSet.Bind<CardView>(Resource.Id.CtaUscCardView)
+            postCtaUscStaticBindingSet.Bind<AndroidX.CardView.Widget.CardView>(Resource.Id.CtaUscCardView)
                 .Do(view => view.SetCardBackgroundColor((int)ThemeService.Instance.PostBackgroundColor.ToAndroidColor()));
 
             staticBindingSetDictionary.Add(Resource.Layout.poststemplate_item_cta_usc, postCtaUscStaticBindingSet);
@@ -359,16 +359,16 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             postIdeaStaticBindingSet.BindImageView(Resource.Id.PostIdeaImageViewClosingQuote)
                 .Load("yellow_closing_quote");
 
-            postIdeaStaticBindingSet.Bind<CardView>(Resource.Id.IdeaCardView)
+            postIdeaStaticBindingSet.Bind<AndroidX.CardView.Widget.CardView>(Resource.Id.IdeaCardView)
                 .Do(view => view.SetCardBackgroundColor((int)ThemeService.Instance.PostBackgroundColor.ToAndroidColor()));
 
-            postIdeaStaticBindingSet.Bind<TextView>(Resource.Id.IdeaUsernameTextView)
+            postIdeaStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.IdeaUsernameTextView)
                 .Do(view => view.FormatViewText(TypefaceStyle.Bold, 15));
 
-            postIdeaStaticBindingSet.Bind<TextView>(Resource.Id.PostIdeaIdeaContent)
+            postIdeaStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.PostIdeaIdeaContent)
                 .Do(view => view.FormatViewText(TypefaceStyle.Normal, 15));
 
-            postIdeaStaticBindingSet.Bind<TextView>(Resource.Id.IdeaDataTextView)
+            postIdeaStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.IdeaDataTextView)
                 .Do(view => view.FormatViewTextDateTime());
 
             staticBindingSetDictionary.Add(Resource.Layout.poststemplate_item_idea, postIdeaStaticBindingSet);
@@ -394,16 +394,16 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             postLiveStaticBindingSet.Bind<RelativeLayout>(Resource.Id.PostLiveWallRelativeLayout)
                 .Do(view => view.SetBackgroundColor(ThemeService.Instance.WallBackgroundColor.ToAndroidColor()));
 
-            postLiveStaticBindingSet.Bind<CardView>(Resource.Id.PostLiveCardView)
+            postLiveStaticBindingSet.Bind<AndroidX.CardView.Widget.CardView>(Resource.Id.PostLiveCardView)
                 .Do(view => view.SetCardBackgroundColor((int)ThemeService.Instance.PostBackgroundColor.ToAndroidColor()));
 
-            postLiveStaticBindingSet.Bind<TextView>(Resource.Id.PostLiveUserNameTextView)
+            postLiveStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.PostLiveUserNameTextView)
                 .Do(view => view.FormatViewText(TypefaceStyle.Bold, 17));
 
-            postLiveStaticBindingSet.Bind<TextView>(Resource.Id.PostLiveDataTextView)
+            postLiveStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.PostLiveDataTextView)
                 .Do(view => view.FormatViewTextDateTime());
 
-            postLiveStaticBindingSet.Bind<TextView>(Resource.Id.PostLivePostOwnerTextView)
+            postLiveStaticBindingSet.Bind<Android.Widget.TextView>(Resource.Id.PostLivePostOwnerTextView)
                 .Do(view => view.FormatViewText(TypefaceStyle.Normal, 15));
 
             staticBindingSetDictionary.Add(Resource.Layout.poststemplate_item_live, postLiveStaticBindingSet);
@@ -474,26 +474,26 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             postUscBookmarkBindingSet.Bind<RelativeLayout>(Resource.Id.UscBookmarkWallRelativeLayout)
                 .Do(view => view.SetBackgroundColor(ThemeService.Instance.WallBackgroundColor.ToAndroidColor()));
 
-            postUscBookmarkBindingSet.Bind<CardView>(Resource.Id.UscBookmarkAnnouncementCardView)
+            postUscBookmarkBindingSet.Bind<AndroidX.CardView.Widget.CardView>(Resource.Id.UscBookmarkAnnouncementCardView)
                 .Do(view => view.SetCardBackgroundColor((int)ThemeService.Instance.PostBackgroundColor.ToAndroidColor()));
 
             postUscBookmarkBindingSet.Bind<View>(Resource.Id.PostHeaderRelativeLayout)
                 .Do(view => view.SetBackgroundColor(ThemeService.Instance.PostHeaderBackgroundColor.ToAndroidColor()));
 
-            postUscBookmarkBindingSet.Bind<TextView>(Resource.Id.PostHeaderUsernameTextView)
+            postUscBookmarkBindingSet.Bind<Android.Widget.TextView>(Resource.Id.PostHeaderUsernameTextView)
                 .Do(view =>
                 {
                     view.FormatViewText(TypefaceStyle.Bold, 17);
                     view.SetTextColor(ThemeService.Instance.PostHeaderForegroundColor.ToAndroidColor());
                 });
 
-            postUscBookmarkBindingSet.Bind<TextView>(Resource.Id.UscBookmarkCompanyUsernameTextView)
+            postUscBookmarkBindingSet.Bind<Android.Widget.TextView>(Resource.Id.UscBookmarkCompanyUsernameTextView)
                 .Do(view => view.FormatViewText(TypefaceStyle.Bold, 15));
 
-            postUscBookmarkBindingSet.Bind<TextView>(Resource.Id.UscBookmarkPostDataTextView)
+            postUscBookmarkBindingSet.Bind<Android.Widget.TextView>(Resource.Id.UscBookmarkPostDataTextView)
                 .Do(view => view.FormatViewTextDateTime());
 
-            postUscBookmarkBindingSet.Bind<TextView>(Resource.Id.UscBookmarkPostContentTitleTextView)
+            postUscBookmarkBindingSet.Bind<Android.Widget.TextView>(Resource.Id.UscBookmarkPostContentTitleTextView)
                 .Do(view => view.FormatViewText(TypefaceStyle.Normal, 15));
 
             staticBindingSetDictionary.Add(Resource.Layout.poststemplate_item_uscbookmark, postUscBookmarkBindingSet);
@@ -510,13 +510,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
         private static void AddWorkerShareBindingSet(Dictionary<int, StaticBindingSet> staticBindingSetDictionary, IMvxAndroidBindingContext ctx)
         {
             var wallWorkerShareStaticBindingSet = new StaticBindingSet();
-            wallWorkerShareStaticBindingSet.Bind<MvxRecyclerView>(Resource.Id.PostWorkerShareDivisionRecyclerView)
+            wallWorkerShareStaticBindingSet.Bind<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>(Resource.Id.PostWorkerShareDivisionRecyclerView)
                 .Do(view =>
                 {
                     view.Adapter = new ExpandableListAdapter(ctx, GetWorkerShareBindingSet());
                     view.SetBackgroundColor(ThemeService.Instance.PostBackgroundColor.ToAndroidColor());
                 });
-            wallWorkerShareStaticBindingSet.Bind<CardView>(Resource.Id.PostWorkerShareDivisionCardView)
+            wallWorkerShareStaticBindingSet.Bind<AndroidX.CardView.Widget.CardView>(Resource.Id.PostWorkerShareDivisionCardView)
                 .Do(view => view.SetCardBackgroundColor((int)ThemeService.Instance.PostBackgroundColor.ToAndroidColor()));
             wallWorkerShareStaticBindingSet.Bind<RelativeLayout>(Resource.Id.WorkerShareWallRelativeLayout)
                .Do(view => view.SetBackgroundColor(ThemeService.Instance.WallBackgroundColor.ToAndroidColor()));
@@ -540,13 +540,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             // colours the image itself holds.
             workerShareDivisionBindingSet.Bind<Android.Widget.ImageView>(Resource.Id.DivisionViewImageView)
                 .Do(view => view.SetColorFilter(ThemeService.Instance.ViewsForegroundColor.ToAndroidColor()));
-            workerShareDivisionBindingSet.Bind<TextView>(Resource.Id.PostWorkerShareDivisionTextView)
+            workerShareDivisionBindingSet.Bind<Android.Widget.TextView>(Resource.Id.PostWorkerShareDivisionTextView)
                 .Do(view => view.FormatViewTitle(15));
-            workerShareDivisionBindingSet.Bind<TextView>(Resource.Id.CompleteStatisticTextView)
+            workerShareDivisionBindingSet.Bind<Android.Widget.TextView>(Resource.Id.CompleteStatisticTextView)
                 .Do(view => view.FormatViewText(TypefaceStyle.Normal, 12));
             // A ColorStateList built from a single empty state array matches every view state, so
             // the tint stays the same whether the bar is enabled, pressed or neither.
-            workerShareDivisionBindingSet.Bind<ProgressBar>(Resource.Id.DivisionProgressBar)
+            workerShareDivisionBindingSet.Bind<Android.Widget.ProgressBar>(Resource.Id.DivisionProgressBar)
                 .Do(view =>
                 {
                     view.ProgressTintList = new Android.Content.Res.ColorStateList(new[] { new int[] { } }, new int[] { (int)ThemeService.Instance.ViewLightGrayColor.ToAndroidColor() });
@@ -571,7 +571,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
 
             // Only the text colour is themed here. The radio button's own indicator keeps its
             // default styling.
-            qpRadioButtonBindingSet.Bind<RadioButton>(Resource.Id.QuickPollResultRadioButton)
+            qpRadioButtonBindingSet.Bind<Android.Widget.RadioButton>(Resource.Id.QuickPollResultRadioButton)
                 .Do(view => view.SetTextColor(ThemeService.Instance.ViewsForegroundColor.ToAndroidColor()));
 
             result.Add(Resource.Layout.poststemplate_item_quickpoll_result_radiobutton, qpRadioButtonBindingSet);
@@ -587,7 +587,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
 
             // The id names a text view, but the view is bound as a CheckBox. The text colour comes
             // from the theme foreground colour.
-            qpCbBindingSet.Bind<CheckBox>(Resource.Id.QuickPollResultCbTextView)
+            qpCbBindingSet.Bind<Android.Widget.CheckBox>(Resource.Id.QuickPollResultCbTextView)
                 .Do(view => view.SetTextColor(ThemeService.Instance.ViewsForegroundColor.ToAndroidColor()));
 
             result.Add(Resource.Layout.poststemplate_item_quickpoll_result_checkbox, qpCbBindingSet);
@@ -604,7 +604,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             // The answer rows use the normal weight, whereas the bold
             // QuickPollResultAnswerTextView bound in the quick poll card sits in a different
             // layout, so the two bindings do not interfere.
-            qpAnswersBindingSet.Bind<TextView>(Resource.Id.QuickPollResultAnswerTextView)
+            qpAnswersBindingSet.Bind<Android.Widget.TextView>(Resource.Id.QuickPollResultAnswerTextView)
                 .Do(view => view.FormatViewText(TypefaceStyle.Normal, 15));
 
             result.Add(Resource.Layout.poststemplate_item_quickpoll_result_answers_textview, qpAnswersBindingSet);

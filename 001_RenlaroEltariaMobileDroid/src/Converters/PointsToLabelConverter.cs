@@ -19,11 +19,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
             // singular.
             if (value > 1)
             {
-                return value.ToString() + " " + User.PointsLabel;
+                return value.ToString() + " " + global::Eltaria.Mobile.EmbeddedResources.User.PointsLabel;
             }
             else
             {
-                return value.ToString() + " " + User.PointLabel;
+                return value.ToString() + " " + global::Eltaria.Mobile.EmbeddedResources.User.PointLabel;
             }            
         }
     }

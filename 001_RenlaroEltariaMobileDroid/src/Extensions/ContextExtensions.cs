@@ -297,7 +297,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
                         // The post link is lower-cased before parsing, as are the channel,
                         // challenge, project and document folder links below.
                         var urlLower = url.ToLowerInvariant();
-                        var viewPostInfos = ExternalActivationUtils.GetViewPostInfos(urlLower);
+                        var viewPostInfos = Task.Run(() => ExternalActivationUtils.GetViewPostInfos(urlLower)).Result;
 
                         // The fetch runs on the thread pool and .Result then blocks this thread
                         // until the post is loaded; a failed fetch surfaces as an exception caught

@@ -23,7 +23,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.WebViewClients
 
             if (activationType == ExternalActivationUtils.ActivationType.ViewPost)
             {
-                var infos = ExternalActivationUtils.GetViewPostInfos(url);
+                // The post's infos may need the user's companies loaded first, so they are
+                // awaited off the web view's call.
+                _ = System.Threading.Tasks.Task.Run(async () => { var infos = await ExternalActivationUtils.GetViewPostInfos(url);
 
                 // Unparsable post links are ignored rather than opened.
                 if (infos != null)
@@ -31,6 +33,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.WebViewClients
                     EltariaMvxMessenger.Instance
                         .Publish(new ViewPostMessage(this, infos));
                 }
+                });
             }
             else if (activationType == ExternalActivationUtils.ActivationType.OpenPage)
             {

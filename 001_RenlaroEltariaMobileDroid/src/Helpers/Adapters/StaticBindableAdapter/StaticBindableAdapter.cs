@@ -302,7 +302,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter
 
         public void ApplyStaticBindings(View itemView)
         {
-            foreach (var description in ListExtensions.Safe(_bindingDescriptions))
+            foreach (var description in _bindingDescriptions.Safe())
             {
                 description.Apply(itemView);
             }

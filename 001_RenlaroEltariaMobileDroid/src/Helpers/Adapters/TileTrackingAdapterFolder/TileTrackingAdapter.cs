@@ -144,7 +144,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.TileTrackingAdapterFolde
                             PotIds = new List<Guid> { postId }
                         }
                     };
-                    trackingService.TrackTileViewed(request);
+                    trackingService.TrackTileViewed(postId);
                 });
             }
         }
