@@ -136,7 +136,7 @@ namespace Renlaro.Eltaria.Mobile.Droid {
             ChatMessageBus.Initialize();
             SignalRMessageBus.Initialize();
             ExternalActivationService.Initialize();
-            UgcService.Initialize();
+            UgcService.Instance.Initialize();
         }
 
         private void InitSettings() {

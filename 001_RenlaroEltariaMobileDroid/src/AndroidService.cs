@@ -18,6 +18,8 @@ using Eltaria.Mobile.Common.Configuration.ConfigurationSettings;
 using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Core.MvvmCross.Messages;
 using Eltaria.Mobile.Core.ViewModels.Medias;
+using Log = Serilog.Log;
+using Uri = Android.Net.Uri;
 
 namespace Renlaro.Eltaria.Mobile.Droid
 {

@@ -5,6 +5,7 @@ using Android.Content;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Eltaria.DataObject.MediaPlayers;
 using Eltaria.Mobile.Common.Configuration;
+using ConfigurationSettings = Eltaria.Mobile.Common.Configuration.ConfigurationSettings;
 using Eltaria.Mobile.Core.ViewModels.Medias;
 using MvvmCross;
 

@@ -277,7 +277,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
 
                             _playingChatMessage.MediaDuration = GetAudioPlayerDuration(_player.Duration);
                             _player.Pause();
-                            _playingChatMessage.PlayerState = ChatAudioPlayerViewModel.State.Stop;
+                            _playingChatMessage.PlayerState = ChatAudioPlayerViewModel.State.AwaitingPlay;
 
                             _player.Reset();
                         }
@@ -312,7 +312,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
 
                 State = AudioSessionState.Playing;
 
-                _playingChatMessage.PlayerState = ChatAudioPlayerViewModel.State.Play;
+                _playingChatMessage.PlayerState = ChatAudioPlayerViewModel.State.Playing;
             }
             catch (Exception ex)
             {
@@ -329,7 +329,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
             {
                 _playingChatMessage.MediaDuration = GetAudioPlayerDuration(_player.Duration);
                 _player.Pause();
-                _playingChatMessage.PlayerState = ChatAudioPlayerViewModel.State.Stop;
+                _playingChatMessage.PlayerState = ChatAudioPlayerViewModel.State.AwaitingPlay;
                 State = AudioSessionState.Paused;
                 _player.Reset();
                 _player = null;
@@ -354,7 +354,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
                 _player.Pause();
                 _playTimer?.Stop();
                 State = AudioSessionState.Paused;
-                viewModel.PlayerState = ChatAudioPlayerViewModel.State.Pause;
+                viewModel.PlayerState = ChatAudioPlayerViewModel.State.Paused;
             }
         }
 
@@ -369,7 +369,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
             _playTimer.Start();
 
             State = AudioSessionState.Playing;
-            viewModel.PlayerState = ChatAudioPlayerViewModel.State.Play;
+            viewModel.PlayerState = ChatAudioPlayerViewModel.State.Playing;
         }
 
         /// <summary>

@@ -56,7 +56,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
                         _playingChatMessage.MediaDuration = AudioHelper.GetDuration((int)_fileDuration.TotalSeconds);
 
                         _player.Pause();
-                        _playingChatMessage.PlayerState = ChatAudioPlayerViewModel.State.Stopped;
+                        _playingChatMessage.PlayerState = ChatAudioPlayerViewModel.State.AwaitingPlay;
                         _player.Reset();
 
                         _sampleTimer?.Stop();
@@ -155,7 +155,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
                 _playingChatMessage.MediaDuration = AudioHelper.GetDuration((int)_fileDuration.TotalSeconds);
 
                 _player.Stop();
-                _playingChatMessage.PlayerState = ChatAudioPlayerViewModel.State.Stopped;
+                _playingChatMessage.PlayerState = ChatAudioPlayerViewModel.State.AwaitingPlay;
                 State = AudioSessionState.Paused;
 
                 _player.Reset();

@@ -114,7 +114,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
 
                 var globalPlayerItem = GetCurrentGlobalPlayerItem();
                 CurrentPlayingItemUpdated?.Invoke(this, globalPlayerItem);
-                EltariaMvxMessenger.Instance.Publish(new GlobalPlayerStateUpdatedMessage(this));
+                EltariaMvxMessenger.Instance.Publish(new GlobalPlayerStateUpdatedMessage(this, IsPlayerDisplayed, State == AudioSessionState.Playing, _currentlyPlayingFile?.PostId));
             }
         }
 
@@ -138,7 +138,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
 
             var globalPlayerItem = GetCurrentGlobalPlayerItem();
             CurrentPlayingItemUpdated?.Invoke(this, globalPlayerItem);
-            EltariaMvxMessenger.Instance.Publish(new GlobalPlayerStateUpdatedMessage(this, shouldResume: true));
+            EltariaMvxMessenger.Instance.Publish(new GlobalPlayerStateUpdatedMessage(this, IsPlayerDisplayed, State == AudioSessionState.Playing, _currentlyPlayingFile?.PostId));
         }
 
         public void SetProgress(double progress)
@@ -249,7 +249,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
                     var globalPlayerItem = GetCurrentGlobalPlayerItem();
                     CurrentPlayingItemUpdated?.Invoke(this, globalPlayerItem);
                     // State is always Playing here, so the message always asks to resume.
-                    EltariaMvxMessenger.Instance.Publish(new GlobalPlayerStateUpdatedMessage(this, shouldResume: State == AudioSessionState.Playing));
+                    EltariaMvxMessenger.Instance.Publish(new GlobalPlayerStateUpdatedMessage(this, IsPlayerDisplayed, State == AudioSessionState.Playing, _currentlyPlayingFile?.PostId));
                 }
                 catch (Exception ex)
                 {
@@ -277,7 +277,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
 
             var globalPlayerItem = GetCurrentGlobalPlayerItem();
             CurrentPlayingItemUpdated?.Invoke(this, globalPlayerItem);
-            EltariaMvxMessenger.Instance.Publish(new GlobalPlayerStateUpdatedMessage(this));
+            EltariaMvxMessenger.Instance.Publish(new GlobalPlayerStateUpdatedMessage(this, IsPlayerDisplayed, State == AudioSessionState.Playing, _currentlyPlayingFile?.PostId));
 
             // Reset comes after the update is published, since GetCurrentGlobalPlayerItem still
             // reads position and duration from the player.

@@ -24,6 +24,7 @@ using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.Services.Notifications;
 using Eltaria.Mobile.Core.ViewModels;
 using Eltaria.Mobile.Core.ViewModels.Access;
+using Eltaria.Mobile.Core.ViewModels.Dialogs;
 using Eltaria.Mobile.Core.ViewModels.Root;
 using Eltaria.Mobile.EmbeddedResources;
 using Xamarin.Essentials;
@@ -205,7 +206,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Fingerprint
 			        });
 
 		        // Cancelling activation is not allowed to pass silently and shows a warning toast.
-		        if (!result.Success && result.Code == FingerprintAuthenticationResult.ErrorCode.UserCanceled)
+		        if (!result.Success && result.Code == FingerprintAuthenticationResult.ErrorCode.Cancelled)
 		        {
 			        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning,
 				        Biometrics.TxtValidateFingerprintMandatoryLabel);
@@ -215,12 +216,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Fingerprint
 	        }
 	        catch (Android.Security.Keystore.KeyPermanentlyInvalidatedException keyPermanentlyInvalidatedException)
 	        {
-		        return FingerprintAuthenticationResult.Failed(FingerprintAuthenticationResult.ErrorCode.Canceled);
+		        return FingerprintAuthenticationResult.Failed(FingerprintAuthenticationResult.ErrorCode.Cancelled);
 	        }
 	        catch (Exception ex)
 	        {
 		        AppLogger.Instance.TrackException(ex);
-		        return FingerprintAuthenticationResult.Failed();
+		        return FingerprintAuthenticationResult.Failed(FingerprintAuthenticationResult.ErrorCode.None);
 	        }
         }
 
@@ -246,7 +247,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Fingerprint
 			        var biometricInfos = await GetSavedBiometricIdImpl(result.UsingFingerprint);
 			        if (biometricInfos == null)
 				        return FingerprintAuthenticationResult.Failed(FingerprintAuthenticationResult.ErrorCode
-					        .Canceled);
+					        .Cancelled);
 
 			        result.BiometricInfos = biometricInfos;
 			        return result;
@@ -256,12 +257,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Fingerprint
 	        }
 	        catch (Android.Security.Keystore.KeyPermanentlyInvalidatedException)
 	        {
-		        return FingerprintAuthenticationResult.Failed(FingerprintAuthenticationResult.ErrorCode.Canceled);
+		        return FingerprintAuthenticationResult.Failed(FingerprintAuthenticationResult.ErrorCode.Cancelled);
 	        }
 	        catch (Exception ex)
 	        {
 		        AppLogger.Instance.TrackException(ex);
-		        return FingerprintAuthenticationResult.Failed();
+		        return FingerprintAuthenticationResult.Failed(FingerprintAuthenticationResult.ErrorCode.None);
 	        }
         }
 

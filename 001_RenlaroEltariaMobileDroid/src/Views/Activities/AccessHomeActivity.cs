@@ -176,7 +176,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
             }
             catch(Exception ex)
             {
-                AppLogger.Instance.TrackException(ex: ex);
+                AppLogger.Instance.TrackException(ex);
             }
         }
     }

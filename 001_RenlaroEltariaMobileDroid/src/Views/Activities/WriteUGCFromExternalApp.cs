@@ -69,7 +69,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
             catch (Exception ex)
             {
                 // Initialization still completes when the handler or lookup throws.
-                AppLogger.Instance.TrackException(ex: ex);
+                AppLogger.Instance.TrackException(ex);
                 return FinishInit();
             }
         }
@@ -106,7 +106,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
                 }
                 catch (Exception ex)
                 {
-                    AppLogger.Instance.TrackException(ex: ex);
+                    AppLogger.Instance.TrackException(ex);
                 }
 
             base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
@@ -125,7 +125,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
             }
             catch (Exception ex)
             {
-                AppLogger.Instance.TrackException(ex: ex);
+                AppLogger.Instance.TrackException(ex);
             }
            
 

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using Android.App;
 using Android.Content;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.Services.Navigation;
-using Eltaria.Mobile.Core.Services.Users;
 using Eltaria.Mobile.Core.ViewModels.Root;
 using Eltaria.Mobile.Core.ViewModels.Ugc.Article;
 
@@ -31,9 +29,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.SplashScreenInitModels.SplashScreenIntent
                     return;
                 }
 
-                var context = await UserService.Instance.GetCreateContentInfos(CancellationToken.None);
+                // No creation context is handed over: the writing screen reads the posting options
+                // itself.
                 await NavigationService.Instance.Navigate<WriteContentStep1ViewModel, WriteContentStep1ViewModel.Navigation>(
-                    new WriteContentStep1ViewModel.Navigation(mediaInfos, typeof(RootViewModel), context) { Intent = intent });
+                    new WriteContentStep1ViewModel.Navigation(mediaInfos, typeof(RootViewModel), null) { Intent = intent });
             }
             catch (Exception ex)
             {
