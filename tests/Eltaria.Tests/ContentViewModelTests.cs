@@ -21,6 +21,18 @@ using Eltaria.Mobile.Core.ViewModels.PostDetailViewModels;
 using Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.PostV2;
 using Eltaria.Mobile.Core.ViewModels.Reactions;
 using Eltaria.Mobile.Core.ViewModels.Share.GeneralCase;
+using Eltaria.Mobile.Core.ViewModels.Ugc;
+using Eltaria.Mobile.Core.ViewModels.Ugc.Idea;
+using Eltaria.Mobile.Core.ViewModels.Ugc.Link;
+using Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll;
+using Eltaria.Mobile.Core.ViewModels.DocumentRepository;
+using Eltaria.DataObject.SocialActions;
+using Eltaria.Mobile.Core.ViewModels.Ugc.MyContents;
+using Eltaria.Mobile.Core.Services.Ugc;
+using Eltaria.Mobile.Core.Services.Cache;
+using Eltaria.Mobile.Common.IosExtensionManager;
+using Eltaria.Mobile.Core.Messenging.ShareUgc;
+using Eltaria.DataObject.Content.UserContent;
 using Eltaria.DataObject.Post.Share;
 using Newtonsoft.Json;
 using MvvmCross;
@@ -46,47 +58,48 @@ namespace Eltaria.Tests
     {
         private static readonly string Api = $"/api/{GlobalConfiguration.ApiVersion}";
 
-        /// <summary>
-        /// The app's IoC registrations these screens use, a presenter remembering what was shown,
-        /// and a signed-in user of a company with every content feature on.
-        /// </summary>
-        private static readonly ShownViewModels Shown;
+        private static readonly Guid CompanyId = Guid.NewGuid();
+        private static readonly Guid UserId = Guid.NewGuid();
 
         static ContentViewModelTests()
-        {
-            Shown = StartApp();
-        }
-
-        private static ShownViewModels StartApp()
         {
             if (Mvx.IoCProvider == null)
             {
                 MvxIoCProvider.Initialize();
             }
 
-            var navigation = new CustomNavigationService();
-            Mvx.IoCProvider.RegisterSingleton<ICustomNavigationService>(navigation);
-            Mvx.IoCProvider.RegisterSingleton<IMvxNavigationService>(navigation);
-            var shown = new ShownViewModels();
-            Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(shown);
             // The device's clients (player, gallery, share sheets...) are Android's; here each
             // answers with nothing.
             var create = typeof(DispatchProxy).GetMethods().Single(m => m.Name == nameof(DispatchProxy.Create) && m.IsGenericMethod);
             foreach (var client in typeof(XService).Assembly.GetTypes().Where(t => t.IsInterface && !t.IsGenericType
-                         && t.Namespace?.StartsWith("Eltaria.Mobile.Core.CrossPlugins") == true && !Mvx.IoCProvider.CanResolve(t)))
+                         && t.Namespace?.StartsWith("Eltaria.Mobile.Core.CrossPlugins") == true).Append(typeof(IExtensionManager))
+                         .Where(t => !Mvx.IoCProvider.CanResolve(t)))
             {
                 Mvx.IoCProvider.RegisterSingleton(client, create.MakeGenericMethod(client, typeof(IdleClient)).Invoke(null, null));
             }
 
-            EltariaApp.Instance.CurrentDevice = new DeviceDetails(DeviceName.Droid);
-            EltariaApp.Instance.CurrentCompany = new Company { Id = Guid.NewGuid(), Permalink = "acme" };
-            EltariaApp.Instance.CurrentCompanyParameters = new CompanyParameters { IsNewsFeedEnabled = true, IsBookmarkChannelEnabled = true };
-            EltariaApp.Instance.CurrentUserProfile = new UserProfileSdo { User = new UserSdo { Id = Guid.NewGuid() } };
             MessageBus.Initialize();
-            EltariaApiSecurity.Instance.UpdateContext(EltariaApp.Instance.CurrentCompany.Id,
-                new MobileToken { AccessToken = "token", Expires = DateTime.UtcNow.AddHours(1) });
-            return shown;
         }
+
+        /// <summary>
+        /// Before each test (other test classes sharing the process set their own): the app's
+        /// navigation, a presenter remembering what was shown, and a signed-in user of a company
+        /// with every content feature on.
+        /// </summary>
+        public ContentViewModelTests()
+        {
+            var navigation = new CustomNavigationService();
+            Mvx.IoCProvider.RegisterSingleton<ICustomNavigationService>(navigation);
+            Mvx.IoCProvider.RegisterSingleton<IMvxNavigationService>(navigation);
+            Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(Shown);
+            EltariaApp.Instance.CurrentDevice = new DeviceDetails(DeviceName.Droid);
+            EltariaApp.Instance.CurrentCompany = new Company { Id = CompanyId, Permalink = "acme" };
+            EltariaApp.Instance.CurrentCompanyParameters = new CompanyParameters { IsNewsFeedEnabled = true, IsBookmarkChannelEnabled = true, SchedulingMaxDays = 30 };
+            EltariaApp.Instance.CurrentUserProfile = new UserProfileSdo { User = new UserSdo { Id = UserId } };
+            EltariaApiSecurity.Instance.UpdateContext(CompanyId, new MobileToken { AccessToken = "token", Expires = DateTime.UtcNow.AddHours(1) });
+        }
+
+        private ShownViewModels Shown { get; } = new ShownViewModels();
 
         public class IdleClient : DispatchProxy
         {
@@ -263,9 +276,7 @@ namespace Eltaria.Tests
         public async Task Share_OfAPostToLinkedIn_IsPostedWithItsComment()
         {
             var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", CreatedContentDescriptions = new List<CreatedContentDescriptionSdo>() };
-            var viewModel = new CustomizeShareViewModel();
-            viewModel.Prepare(new CustomizeShareViewModel.Navigation(JsonConvert.SerializeObject(post), JsonConvert.SerializeObject(new MobileShareDetailSdo()),
-                null, SocialNetworkNameSdo.linkedin, true, true, typeof(NewsfeedViewModel), null));
+            var viewModel = LinkedInShare(post);
             var shares = new List<ShareMessage>();
             using var token = EltariaMvxMessenger.Instance.Subscribe<ShareMessage>(m => shares.Add(m));
 
@@ -290,6 +301,155 @@ namespace Eltaria.Tests
             Assert.Contains($"{Api}/Actions/Share", paths);
             var share = Assert.Single(shares);
             Assert.Equal((post.Id, SocialNetworkNameSdo.linkedin, "Proud of the team", true), (share.Post.Id, share.TargetNetworkType, share.FormatedMessage, share.IsPostAsYourOwn));
+        }
+
+        [Fact]
+        public async Task Idea_Written_NeedsItsRequiredChannel_ThenIsPostedToUgc()
+        {
+            await UgcService.Instance.Initialize();
+            // What a user may create is cached; this test's company's answer is read anew.
+            await CacheService.Instance.ClearCacheAsync(CacheService.Instance.ComputeCacheKey("User", "CreationContext"));
+            var channel = Guid.NewGuid();
+            var infos = "{\"UgcSettings\":{\"Idea\":{\"ChannelChoiceOption\":\"RequiredChannelChoice\",\"AvailableChannels\":[{\"Id\":\"" + channel + "\",\"Name\":\"News\"}],"
+                        + "\"CategoriesAllowedByChannel\":{},\"AvailableCategories\":[]}}}";
+            var published = new List<PublishUgcMessage>();
+            using var token = EltariaMvxMessenger.Instance.Subscribe<PublishUgcMessage>(m => { lock (published) { published.Add(m); } });
+            var viewModel = new ShareIdeaStep1ViewModel();
+            viewModel.Prepare(new ShareIdeaStep1ViewModel.Navigation(typeof(NewsfeedViewModel)));
+            var posted = 0;
+
+            var paths = await WebApiRootServer.ServeAsync(path =>
+            {
+                if (path == $"{Api}/Ugc")
+                {
+                    Interlocked.Increment(ref posted);
+                    return "{\"Success\":true}";
+                }
+
+                return path.StartsWith($"{Api}/Users/CreateContentInfos") ? infos : path.StartsWith($"{Api}/Ugc/UgcLimit") ? "{\"IsLimitReached\":false}" : null;
+            }, async () =>
+            {
+                await viewModel.Initialize();
+                viewModel.Content = "Plant a tree per sale";
+                Assert.False(viewModel.CanSend);
+
+                viewModel.SuggestChannelsViewModel.SelectedChannels = new(viewModel.SuggestChannelsViewModel.AvailableChannels);
+                Assert.True(viewModel.CanSend);
+                await viewModel.ShowNextStepCommand.ExecuteAsync();
+                await Until(() => Volatile.Read(ref posted) == 1);
+            });
+
+            var idea = Assert.IsType<UserIdeaCreationSdo>(Assert.Single(published).NewUgcContent);
+            Assert.Equal(new[] { channel }, idea.ChannelIds);
+            Assert.Equal("Plant a tree per sale", Assert.Single(idea.Contents).Idea);
+            Assert.Null(idea.PublicationEndDate);
+            Assert.Contains(Shown.ViewModels, v => v is MyContentsViewModel);
+        }
+
+        [Fact]
+        public async Task ShareSchedule_IsRefusedWithin14MinutesOrBeyondTheCompanysDays_ElseIsSentAsPlanned()
+        {
+            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", CreatedContentDescriptions = new List<CreatedContentDescriptionSdo>() };
+            var viewModel = LinkedInShare(post);
+            var shares = new List<ShareMessage>();
+            using var token = EltariaMvxMessenger.Instance.Subscribe<ShareMessage>(m => { lock (shares) { shares.Add(m); } });
+            var paths = new List<string>();
+
+            await WebApiRootServer.ServeAsync(path => { lock (paths) { paths.Add(path); } return "{\"Success\":true}"; }, async () =>
+            {
+                await viewModel.Initialize();
+                var soon = DateTime.Now.AddMinutes(10);
+                viewModel.SetDate(soon);
+                await viewModel.SetTime(soon.TimeOfDay);
+                Assert.Null(viewModel.ScheduleDate);
+                viewModel.SetDate(DateTime.Now.AddDays(32));
+                await viewModel.SetTime(new TimeSpan(10, 0, 0));
+                Assert.Null(viewModel.ScheduleDate);
+                Assert.Empty(shares);
+
+                viewModel.SetDate(DateTime.Now.AddDays(2));
+                await viewModel.SetTime(new TimeSpan(10, 0, 0));
+                // Once scheduled, the post is read again for its schedule.
+                await Until(() => paths.Count == 2);
+            });
+
+            var planned = Assert.Single(shares).ScheduleInfos;
+            Assert.Equal(ScheduledStateSdo.PLANNED, planned.State);
+            Assert.Equal(DateTime.Now.AddDays(2).Date.AddHours(10).ToUniversalTime(), planned.ScheduleDate);
+            Assert.Equal($"{Api}/Actions/Share", paths[0]);
+            Assert.StartsWith($"{Api}/Posts/GetById?postId={post.Id}", paths[1]);
+        }
+
+        [Fact]
+        public async Task QuickPoll_NeedsAQuestionAndTwoFilledAnswers_AndTakesAtMostFive()
+        {
+            await UgcService.Instance.RemoveCurrentDraftQuickPoll();
+            await CacheService.Instance.ClearCacheAsync(CacheService.Instance.ComputeCacheKey("User", "CreationContext"));
+            var viewModel = new ShareQuickPollStep1ViewModel();
+            viewModel.Prepare(new ShareQuickPollStep1ViewModel.Navigation(typeof(NewsfeedViewModel)));
+
+            await WebApiRootServer.ServeAsync(path => path.StartsWith($"{Api}/Users/CreateContentInfos")
+                ? "{\"UgcSettings\":{\"QuickPoll\":{\"ChannelChoiceOption\":\"OptionalChannelChoice\",\"AvailableChannels\":[],\"AvailableCategories\":[]}}}" : null,
+                viewModel.Initialize);
+            viewModel.Question = "Where for lunch?";
+            viewModel.Answers[0].Name = "Pizza";
+            viewModel.Answers[1].Name = "  ";
+            viewModel.UpdateAnswersList();
+            Assert.False(viewModel.CanSend);
+
+            viewModel.Answers[1].Name = "Sushi";
+            viewModel.UpdateAnswersList();
+            Assert.True(viewModel.CanSend);
+            for (var i = 0; i < 4; i++)
+            {
+                viewModel.AddAnAnswerCommand.Execute();
+            }
+
+            Assert.Equal(5, viewModel.Answers.Count);
+        }
+
+        [Fact]
+        public void IdeaDates_WithNoEnd_OrAnEndAfterNowAndTheStart_AreValid()
+        {
+            var now = DateTime.Now;
+            Assert.True(UgcHelper.StartAndEndDateValid(now, DateTime.MinValue));
+            Assert.True(UgcHelper.StartAndEndDateValid(now, now.AddDays(1)));
+            Assert.False(UgcHelper.StartAndEndDateValid(now.AddDays(2), now.AddDays(1)));
+            Assert.False(UgcHelper.StartAndEndDateValid(now.AddDays(-2), now.AddDays(-1)));
+            Assert.False(UgcHelper.StartAndEndDateValid(DateTime.MinValue, DateTime.MinValue));
+        }
+
+        [Fact]
+        public void Link_WithoutScheme_IsTakenAsHttp_AndOnlyWebAddressesPass()
+        {
+            Assert.True(LinkChooserViewModel.TryGetWebUrl(" acme.com/news ", out var url));
+            Assert.Equal("http://acme.com/news", url);
+            Assert.True(LinkChooserViewModel.TryGetWebUrl("https://acme.com", out url));
+            Assert.Equal("https://acme.com/", url);
+            Assert.False(LinkChooserViewModel.TryGetWebUrl("ftp://acme.com", out _));
+            Assert.False(LinkChooserViewModel.TryGetWebUrl("", out _));
+        }
+
+        [Fact]
+        public void DocumentRepository_OpensTheCompanysMediaLibrary_WithTheTokenAndFolder()
+        {
+            var folder = Guid.NewGuid();
+            var viewModel = new DocumentRepositoryViewModel();
+            viewModel.Prepare(new DocumentRepositoryViewModel.Navigation(folder));
+
+            viewModel.Initialize().Wait();
+
+            Assert.StartsWith(new Uri(new Uri(GlobalConfiguration.WebRootUrl), "acme/front-media-library/").ToString(), viewModel.Url);
+            Assert.Contains("?lang=", viewModel.Url);
+            Assert.Equal(new[] { "token", folder.ToString() }, viewModel.WebViewParams.Where((_, i) => i != 1).Select(p => p.Item2));
+        }
+
+        private static CustomizeShareViewModel LinkedInShare(EltariaPostSdo post)
+        {
+            var viewModel = new CustomizeShareViewModel();
+            viewModel.Prepare(new CustomizeShareViewModel.Navigation(JsonConvert.SerializeObject(post), JsonConvert.SerializeObject(new MobileShareDetailSdo()),
+                null, SocialNetworkNameSdo.linkedin, true, true, typeof(NewsfeedViewModel), null));
+            return viewModel;
         }
 
         private static async Task Until(Func<bool> condition)
