@@ -44,6 +44,7 @@ using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.ImageGallery;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.IosOnly;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Log;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Register;
+using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.SecureStorage;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Share;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Upload;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Utilities;
@@ -122,6 +123,9 @@ using Eltaria.Mobile.Core.CrossPlugins.Biometrics;
 using Eltaria.Mobile.Core.CrossPlugins.PushNotifications;
 using Eltaria.Mobile.Core.CrossPlugins.EltariaWebBrowserTask;
 using Eltaria.Mobile.Core.CrossPlugins.Toast;
+using Eltaria.Mobile.Core.CrossPlugins.SecureStorage;
+using Eltaria.Mobile.Core.MvvmCrossElements.Navigation;
+using MvvmCross.Navigation;
 using Eltaria.Mobile.Core.Services.Connection;
 using Eltaria.Mobile.Core.Services.Preferences;
 using Eltaria.Mobile.Core.ViewModels.Root;
@@ -237,6 +241,13 @@ namespace Renlaro.Eltaria.Mobile.Droid
             Singleton<IChatAudioRecordClient>(new ChatAudioRecordClient());
             Singleton<IGlobalPlayerClient>(new GlobalPlayerClient());
             Singleton<IUtilitiesClient>(new UtilitiesClient());
+            Singleton<ILegacySecureStorage>(new LegacySecureStorage());
+
+            // Core's navigation service serves both its own interface and MvvmCross's, so the app
+            // start and the view models navigate through the same instance.
+            var navigationService = new CustomNavigationService();
+            Singleton<ICustomNavigationService>(navigationService);
+            Singleton<IMvxNavigationService>(navigationService);
 
             // This read comes after the DisplayClient singleton is registered above. Moving it
             // above that registration changes what it reads at start-up.

@@ -14,6 +14,14 @@ namespace Eltaria.Mobile.Common.Extensions
         }
 
         /// <summary>
+        /// Whether both dates fall on the same calendar day, whatever their times.
+        /// </summary>
+        public static bool EqualsDay(this DateTime date, DateTime other)
+        {
+            return date.Date == other.Date;
+        }
+
+        /// <summary>
         /// A live's date as the user reads it: local time, short date and time in the current
         /// culture.
         /// </summary>

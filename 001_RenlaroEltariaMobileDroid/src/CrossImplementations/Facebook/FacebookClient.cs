@@ -36,7 +36,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Facebook
 				if (!activity.IsApplicationAvailable("com.facebook.katana"))
 				{
 					ToastMessagingService.Instance.SendToast(this, ToastMessageType.Success,
-						Share.TxtNeedsInstallFacebookLabel);
+						global::Eltaria.Mobile.EmbeddedResources.Strings.Share.TxtNeedsInstallFacebookLabel);
 				}
 
 				this.PostId = postId;

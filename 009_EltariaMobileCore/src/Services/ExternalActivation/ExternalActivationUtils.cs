@@ -17,7 +17,7 @@ namespace Eltaria.Mobile.Core.Services.ExternalActivation
     /// https://host/web/{company permalink}/{section}/{id}?..., or scheme://{section}/{id}?... for
     /// the app's own links; its section tells what it opens, e.g. .../acme/viewpost/{post id}
     /// opens that post of the company whose permalink is "acme". A push notification carries its
-    /// parameters as a query string: notifId=...&amp;companyId=...&amp;roomId=....
+    /// parameters as a query string: notifId=...&amp;companyId=...&amp;roomId=...&amp;toastImage=....
     /// </summary>
     public static class ExternalActivationUtils
     {
@@ -51,6 +51,8 @@ namespace Eltaria.Mobile.Core.Services.ExternalActivation
         {
             { "viewpost", ActivationType.ViewPost },
             { "push", ActivationType.Push },
+            // A tapped notification opens the app with scheme://eltariapush/{ticks}.
+            { "eltariapush", ActivationType.Push },
             { "invitation", ActivationType.Invitation },
             { "channel", ActivationType.Channel },
             { "challenge", ActivationType.ChallengeDetail },
@@ -68,6 +70,11 @@ namespace Eltaria.Mobile.Core.Services.ExternalActivation
             public Guid CompanyId { get; set; }
 
             public Guid RoomId { get; set; }
+
+            /// <summary>
+            /// Address of the picture shown beside the notification, null when it has none.
+            /// </summary>
+            public string ToastImage { get; set; }
 
             /// <summary>
             /// The user's company with CompanyId, null when the user has none such.
@@ -184,6 +191,7 @@ namespace Eltaria.Mobile.Core.Services.ExternalActivation
             info.NotifId = Guid.TryParse(query["notifId"], out var notifId) ? notifId : Guid.Empty;
             info.CompanyId = Guid.TryParse(query["companyId"], out var companyId) ? companyId : Guid.Empty;
             info.RoomId = Guid.TryParse(query["roomId"], out var roomId) ? roomId : Guid.Empty;
+            info.ToastImage = query["toastImage"];
             info.Company = EltariaApp.Instance.UserCompanies?.FirstOrDefault(c => c.Id == info.CompanyId);
             return info;
         }

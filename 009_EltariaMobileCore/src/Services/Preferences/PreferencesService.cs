@@ -181,6 +181,12 @@ public class PreferencesService
 	}
 
 
+	public bool NotificationEnabled
+	{
+		get => GetBool("SettingsKeyNotificationEnabled_setting", true);
+		set => SetBool("SettingsKeyNotificationEnabled_setting", value);
+	}
+
 	public bool VibrationEnabled
 	{
 		// Defaults to true, so vibration stays on until the user turns it off.
