@@ -23,6 +23,7 @@ using Color = Android.Graphics.Color;
 using DividerItemDecoration = AndroidX.RecyclerView.Widget.DividerItemDecoration;
 using Resource = Renlaro.Eltaria.Mobile.Droid.Resource;
 using View = Android.Views.View;
+using RecyclerViewHelper = Renlaro.Eltaria.Mobile.Droid.Helpers.RecyclerViewHelper;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls
 {
