@@ -6,6 +6,7 @@ using AndroidX.Core.View;
 using AndroidX.SwipeRefreshLayout.Widget;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.BackCallbacks;
 using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
@@ -106,7 +107,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base
         public override void OnDestroyView()
         {
             ((RootActivity)Activity).HideSoftKeyboard();
-            // The handler goes with the view it was added for.
+            // The handler goes with the view it was added for, and lets go of what it holds.
+            (_onBackPressedCallback as BaseOnBackPressedCallback)?.OnDestroy();
             _onBackPressedCallback?.Remove();
             base.OnDestroyView();
         }
