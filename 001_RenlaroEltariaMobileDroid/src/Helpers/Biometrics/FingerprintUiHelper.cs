@@ -89,12 +89,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Biometrics
 
             if (errMsgId == 7)
             {
-                _callback.OnError(FingerprintAuthenticationResult.ErrorCode.ErrorCanceled);
+                _callback.OnError(FingerprintAuthenticationResult.ErrorCode.Cancelled);
                 return;
             }
             else if (errMsgId == 9)
             {
-                _callback.OnError(FingerprintAuthenticationResult.ErrorCode.ErrorLockedOut);
+                _callback.OnError(FingerprintAuthenticationResult.ErrorCode.Lockout);
                 return;
             }
             else if (errMsgId == 5)
