@@ -44,9 +44,9 @@ namespace Eltaria.Tests
         {
             var converter = new InvitationMailSendingDateConverter();
 
-            var first = Read<InvitationMailSendingDateSdo>("{\"Type\":\"FirstSending\",\"Date\":\"2024-03-01T10:00:00Z\"}", converter);
+            var first = Read<InvitationMailSendingDateSdo>("{\"Type\":\"FirstSending\",\"SendingDate\":\"2024-03-01T10:00:00Z\"}", converter);
             Assert.IsType<InvitationFirstSendingDateSdo>(first);
-            Assert.Equal(new DateTime(2024, 3, 1, 10, 0, 0, DateTimeKind.Utc), first.Date.ToUniversalTime());
+            Assert.Equal(new DateTime(2024, 3, 1, 10, 0, 0, DateTimeKind.Utc), first.SendingDate.ToUniversalTime());
             Assert.IsType<InvitationIntermediateSendingDateSdo>(Read<InvitationMailSendingDateSdo>("{\"Type\":\"IntermediateSending\"}", converter));
             Assert.IsType<InvitationLastSendingDateSdo>(Read<InvitationMailSendingDateSdo>("{\"Type\":\"LastSending\"}", converter));
             Assert.IsType<InvitationReminderSendingDateSdo>(Read<InvitationMailSendingDateSdo>("{\"Type\":\"3\"}", converter));
