@@ -44,7 +44,7 @@ using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.ImageGallery;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.IosOnly;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Log;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Register;
-using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.SecureStorage;
+using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Storage;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Share;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Upload;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Utilities;

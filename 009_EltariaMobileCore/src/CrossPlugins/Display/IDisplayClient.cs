@@ -2,6 +2,7 @@ namespace Eltaria.Mobile.Core.CrossPlugins.Display
 {
     public enum ScreenDensity
     {
+        Ldpi,
         mdpi,
         hdpi,
         xhdpi,

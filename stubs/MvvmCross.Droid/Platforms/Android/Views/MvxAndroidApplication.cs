@@ -1,7 +1,7 @@
 // Stands in for MvvmCross's Android side: the application object. MvxAndroidApplication<TSetup,
-// TApplication> names the setup to run; when Android creates the application (OnCreate), setup runs
-// through the setup singleton (see MvxAndroidSetup for its steps), then the registered app start
-// opens the first view model.
+// TApplication> names the setup to run (OnCreate registers it); the app's launcher activity then
+// runs setup through the setup singleton (see MvxAndroidSetup for its steps) and, once it is
+// complete, the registered app start, which opens the first view model.
 using System;
 using Android.App;
 using Android.Runtime;
@@ -28,18 +28,9 @@ namespace MvvmCross.Platforms.Android.Views
         {
             base.OnCreate();
             RegisterSetup();
-            MvxAndroidSetupSingleton.EnsureSingletonAvailable(this).EnsureInitialized();
-            RunAppStart();
         }
 
         protected abstract void RegisterSetup();
-
-        /// <summary>Starts the registered app start once; it opens the first view model.</summary>
-        protected virtual void RunAppStart()
-        {
-            if (Mvx.IoCProvider.TryResolve<IMvxAppStart>(out var appStart) && !appStart.IsStarted)
-                appStart.Start();
-        }
     }
 
     public abstract class MvxAndroidApplication<TMvxAndroidSetup, TApplication> : MvxAndroidApplication

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Eltaria.Mobile.Core.CrossPlugins.SecureStorage;
 
-namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.SecureStorage
+namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Storage
 {
     /// <summary>
     /// The secure store of the app's earlier versions (Xamarin.Essentials), which Core reads once a
