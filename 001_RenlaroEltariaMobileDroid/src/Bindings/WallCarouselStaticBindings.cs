@@ -8,7 +8,7 @@ using AndroidX.CardView.Widget;
 using AndroidX.RecyclerView.Widget;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
-using Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
 using StaticBindableAdapter = Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using MvvmCross.Binding.Expression;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
@@ -48,32 +48,32 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
         {
             var pinedIdeaBindingSet = new StaticBindableAdapter.StaticBindingSet();
 
-            pinedIdeaBindingSet.Bind<CardView>(2131298376)
-                .Do((CardView cardView) =>
+            pinedIdeaBindingSet.Bind<AndroidX.CardView.Widget.CardView>(2131298376)
+                .Do((AndroidX.CardView.Widget.CardView cardView) =>
                 {
                     cardView.SetCardBackgroundColor(ThemeService.Instance.PostBackgroundColor.ToAndroidColor());
                 });
 
-            pinedIdeaBindingSet.Bind<TextView>(2131298383)
-                .Do((TextView v) =>
+            pinedIdeaBindingSet.Bind<Android.Widget.TextView>(2131298383)
+                .Do((Android.Widget.TextView v) =>
                 {
                     ThemeHelper.FormatViewTitle(v, 17);
                 });
 
-            pinedIdeaBindingSet.Bind<TextView>(2131298384)
-                .Do((TextView v) =>
+            pinedIdeaBindingSet.Bind<Android.Widget.TextView>(2131298384)
+                .Do((Android.Widget.TextView v) =>
                 {
                     ThemeHelper.FormatViewText(v, TypefaceStyle.Normal, 12);
                 });
 
-            pinedIdeaBindingSet.Bind<TextView>(2131298380)
-                .Do((TextView v) =>
+            pinedIdeaBindingSet.Bind<Android.Widget.TextView>(2131298380)
+                .Do((Android.Widget.TextView v) =>
                 {
                     ThemeHelper.FormatViewText(v, TypefaceStyle.Normal, 10);
                 });
 
-            pinedIdeaBindingSet.Bind<TextView>(2131298378)
-                .Do((TextView v) =>
+            pinedIdeaBindingSet.Bind<Android.Widget.TextView>(2131298378)
+                .Do((Android.Widget.TextView v) =>
                 {
                     ThemeHelper.FormatViewText(v, TypefaceStyle.Normal, 10);
                 });
@@ -97,38 +97,38 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
         {
             var pinedNoImageBindingSet = new StaticBindableAdapter.StaticBindingSet();
 
-            pinedNoImageBindingSet.Bind<CardView>(2131298493)
-                .Do((CardView cardView) =>
+            pinedNoImageBindingSet.Bind<AndroidX.CardView.Widget.CardView>(2131298493)
+                .Do((AndroidX.CardView.Widget.CardView cardView) =>
                 {
                     cardView.SetCardBackgroundColor(ThemeService.Instance.PostBackgroundColor.ToAndroidColor());
                 });
 
-            pinedNoImageBindingSet.Bind<TextView>(2131298499)
-                .Do((TextView v) =>
+            pinedNoImageBindingSet.Bind<Android.Widget.TextView>(2131298499)
+                .Do((Android.Widget.TextView v) =>
                 {
                     ThemeHelper.FormatViewTitle(v, 17);
                 });
 
-            pinedNoImageBindingSet.Bind<TextView>(2131298495)
-                .Do((TextView v) =>
+            pinedNoImageBindingSet.Bind<Android.Widget.TextView>(2131298495)
+                .Do((Android.Widget.TextView v) =>
                 {
                     ThemeHelper.FormatViewText(v, TypefaceStyle.Normal, 15);
                 });
 
-            pinedNoImageBindingSet.Bind<TextView>(2131298501)
-                .Do((TextView v) =>
+            pinedNoImageBindingSet.Bind<Android.Widget.TextView>(2131298501)
+                .Do((Android.Widget.TextView v) =>
                 {
                     ThemeHelper.FormatViewText(v, TypefaceStyle.Normal, 12);
                 });
 
-            pinedNoImageBindingSet.Bind<TextView>(2131298488)
-                .Do((TextView v) =>
+            pinedNoImageBindingSet.Bind<Android.Widget.TextView>(2131298488)
+                .Do((Android.Widget.TextView v) =>
                 {
                     ThemeHelper.FormatViewText(v, TypefaceStyle.Normal, 10);
                 });
 
-            pinedNoImageBindingSet.Bind<TextView>(2131298494)
-                .Do((TextView v) =>
+            pinedNoImageBindingSet.Bind<Android.Widget.TextView>(2131298494)
+                .Do((Android.Widget.TextView v) =>
                 {
                     ThemeHelper.FormatViewText(v, TypefaceStyle.Normal, 10);
                 });
@@ -145,32 +145,32 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
         {
             var pinedMultiImageBindingSet = new StaticBindableAdapter.StaticBindingSet();
 
-            pinedMultiImageBindingSet.Bind<CardView>(2131298478)
-                .Do((CardView cardView) =>
+            pinedMultiImageBindingSet.Bind<AndroidX.CardView.Widget.CardView>(2131298478)
+                .Do((AndroidX.CardView.Widget.CardView cardView) =>
                 {
                     cardView.SetCardBackgroundColor(ThemeService.Instance.PostBackgroundColor.ToAndroidColor());
                 });
 
-            pinedMultiImageBindingSet.Bind<TextView>(2131298486)
-                .Do((TextView v) =>
+            pinedMultiImageBindingSet.Bind<Android.Widget.TextView>(2131298486)
+                .Do((Android.Widget.TextView v) =>
                 {
                     ThemeHelper.FormatViewTitle(v, 12);
                 });
 
-            pinedMultiImageBindingSet.Bind<TextView>(2131298487)
-                .Do((TextView v) =>
+            pinedMultiImageBindingSet.Bind<Android.Widget.TextView>(2131298487)
+                .Do((Android.Widget.TextView v) =>
                 {
                     ThemeHelper.FormatViewText(v, TypefaceStyle.Normal, 12);
                 });
 
-            pinedMultiImageBindingSet.Bind<TextView>(2131298473)
-                .Do((TextView v) =>
+            pinedMultiImageBindingSet.Bind<Android.Widget.TextView>(2131298473)
+                .Do((Android.Widget.TextView v) =>
                 {
                     ThemeHelper.FormatViewText(v, TypefaceStyle.Normal, 10);
                 });
 
-            pinedMultiImageBindingSet.Bind<TextView>(2131298479)
-                .Do((TextView v) =>
+            pinedMultiImageBindingSet.Bind<Android.Widget.TextView>(2131298479)
+                .Do((Android.Widget.TextView v) =>
                 {
                     ThemeHelper.FormatViewText(v, TypefaceStyle.Normal, 10);
                 });
@@ -195,7 +195,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             StaticBindableAdapter.StaticBindingSet flashpollBindingSet = new StaticBindableAdapter.StaticBindingSet();
 
             flashpollBindingSet.BindTextView(2131298367)
-                .Do((TextView textView) =>
+                .Do((Android.Widget.TextView textView) =>
                 {
                     // The button label comes from embedded resources, and all caps is turned off
                     // so the label shows in its own case.
@@ -203,27 +203,27 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
                     textView.SetAllCaps(false);
                 });
 
-            flashpollBindingSet.Bind<CardView>(2131298359)
-                .Do((CardView view) =>
+            flashpollBindingSet.Bind<AndroidX.CardView.Widget.CardView>(2131298359)
+                .Do((AndroidX.CardView.Widget.CardView view) =>
                 {
                     view.SetCardBackgroundColor(ThemeService.Instance.PostBackgroundColor.ToAndroidColor());
                 });
 
-            flashpollBindingSet.Bind<TextView>(2131298366)
-                .Do((TextView view) =>
+            flashpollBindingSet.Bind<Android.Widget.TextView>(2131298366)
+                .Do((Android.Widget.TextView view) =>
                 {
                     view.FormatViewText(TypefaceStyle.Italic, 15);
                 });
 
-            flashpollBindingSet.Bind<Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross.MvxRecyclerView>(2131298365)
-                .Do((MvxRecyclerView view) =>
+            flashpollBindingSet.Bind<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>(2131298365)
+                .Do((MvvmCross.DroidX.RecyclerView.MvxRecyclerView view) =>
                 {
                     // Single-choice answers are rendered through the radio-button binding set.
                     view.Adapter = new StaticBindableAdapter.StaticBindableRecyclerAdapter(ctx, GetQpRadioBindingSet());
                 });
 
-            flashpollBindingSet.Bind<Renlaro.Eltaria.Mobile.Droid.Views.MvvmCross.MvxRecyclerView>(2131298360)
-                .Do((MvxRecyclerView view) =>
+            flashpollBindingSet.Bind<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>(2131298360)
+                .Do((MvvmCross.DroidX.RecyclerView.MvxRecyclerView view) =>
                 {
                     // Multiple-choice answers are rendered through the checkbox binding set.
                     view.Adapter = new StaticBindableAdapter.StaticBindableRecyclerAdapter(ctx, GetQpCbBindingSet());
@@ -240,7 +240,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             var pollSmcBindingSet = new StaticBindableAdapter.StaticBindingSet();
 
             pollSmcBindingSet.BindTextView(2131298525)
-                .Do((TextView textView) =>
+                .Do((Android.Widget.TextView textView) =>
                 {
                     textView.SetAllCaps(false);
                 });
@@ -257,8 +257,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             IDictionary<int, StaticBindableAdapter.StaticBindingSet> radioBindingSetDictionnary = new Dictionary<int, StaticBindableAdapter.StaticBindingSet>();
             var qpAnswerRadioBindingSet = new StaticBindableAdapter.StaticBindingSet();
 
-            qpAnswerRadioBindingSet.Bind<RadioButton>(2131298869)
-                .Do((RadioButton view) =>
+            qpAnswerRadioBindingSet.Bind<Android.Widget.RadioButton>(2131298869)
+                .Do((Android.Widget.RadioButton view) =>
                 {
                     view.SetTextColor(ThemeService.Instance.ViewsForegroundColor.ToAndroidColor());
                 });
@@ -274,8 +274,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             IDictionary<int, StaticBindableAdapter.StaticBindingSet> cbBindingSetDictionnary = new Dictionary<int, StaticBindableAdapter.StaticBindingSet>();
             var bindingSet = new StaticBindableAdapter.StaticBindingSet();
 
-            bindingSet.Bind<CheckBox>(2131298865)
-                .Do((CheckBox view) =>
+            bindingSet.Bind<Android.Widget.CheckBox>(2131298865)
+                .Do((Android.Widget.CheckBox view) =>
                 {
                     view.SetTextColor(ThemeService.Instance.ViewsForegroundColor.ToAndroidColor());
                 });
@@ -291,8 +291,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             IDictionary<int, StaticBindableAdapter.StaticBindingSet> answersBindingSetDictionnary = new Dictionary<int, StaticBindableAdapter.StaticBindingSet>();
             var qpAnswerBindingSet = new StaticBindableAdapter.StaticBindingSet();
 
-            qpAnswerBindingSet.Bind<TextView>(2131298862)
-                .Do((TextView view) =>
+            qpAnswerBindingSet.Bind<Android.Widget.TextView>(2131298862)
+                .Do((Android.Widget.TextView view) =>
                 {
                     view.FormatViewText(TypefaceStyle.Normal, 15);
                 });

@@ -27,10 +27,15 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
         }
 
         /// <summary>
-        /// The bitmap of an image loaded for a wall cell, whether it came as a bitmap or as a
-        /// bitmap drawable; null for anything else.
+        /// The bitmap of an image loaded for a wall cell (see <see cref="GetBitmap"/>).
         /// </summary>
-        public static Bitmap GetBitmapForCell(this Java.Lang.Object resource)
+        public static Bitmap GetBitmapForCell(this object resource) => resource.GetBitmap();
+
+        /// <summary>
+        /// The bitmap of a loaded image, whether it came as a bitmap or as a bitmap drawable; null
+        /// for anything else.
+        /// </summary>
+        public static Bitmap GetBitmap(this object resource)
         {
             return resource switch
             {

@@ -166,7 +166,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
                     Glide.With(_imageView)
                         .Load(gifUrl)
                         .Error(Resource.Drawable.img_not_available_32)
-                        .Listener(new GlideRequestListener(onResourceReady: () => SetError(), onLoadCompleted: () => SetProgressBarVisibility(false)))
+                        .Listener(new GlideRequestListener(onLoadFailed: () => SetError(), onLoadCompleted: () => SetProgressBarVisibility(false)))
                         .Into(_imageView);
                 }
                 else
