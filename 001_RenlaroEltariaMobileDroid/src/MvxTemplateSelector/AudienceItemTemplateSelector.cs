@@ -21,7 +21,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
         {
             switch (BaseAudienceViewModel.Type)
             {
-                case AudiencePickerItemType.SubHeader:
+                case AudiencePickerItemType.Header:
                     return Resource.Layout.item_audience_header;
                 case AudiencePickerItemType.Item:
                     return Resource.Layout.item_audience;

@@ -1,6 +1,6 @@
 using System;
 using MvvmCross.DroidX.RecyclerView.ItemTemplates;
-using Eltaria.Mobile.Core.ViewModels;
+using Eltaria.Mobile.Core.ViewModels.CompanyPage;
 
 namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
 {

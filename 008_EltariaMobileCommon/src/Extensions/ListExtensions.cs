@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Eltaria.Mobile.Common.Utilities;
+using Eltaria.Mobile.EmbeddedResources;
 
 namespace Eltaria.Mobile.Common.Extensions
 {
@@ -60,6 +61,17 @@ namespace Eltaria.Mobile.Common.Extensions
         public static bool ContainsAllItems<T>(this IList<T> firstList, IList<T> secondList, GenericComparer<T> comparer = null) where T : class
         {
             return comparer != null ? !secondList.Except(firstList, comparer).Any() : !secondList.Except(firstList).Any();
+        }
+
+        /// <summary>
+        /// Hour counts as the user reads them: "1" gives "1 hour" and "3" gives "3 hours", in the
+        /// current language; the number stays first, so it can be read back from the label.
+        /// </summary>
+        public static List<string> ToHourList(this IList<string> hours)
+        {
+            return hours.Safe()
+                .Select(h => $"{h} {(h == "1" ? Ui.HourLabel : Ui.HoursLabel)}")
+                .ToList();
         }
     }
 }

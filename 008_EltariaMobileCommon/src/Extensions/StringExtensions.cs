@@ -165,6 +165,60 @@ namespace Eltaria.Mobile.Common.Extensions
                    && !string.IsNullOrEmpty(uri.Host);
         }
 
+        /// <summary>
+        /// Text longer than maxLength is cut at the last space within maxLength characters, so no
+        /// word is split ("Hello big world" at 10 gives "Hello big"), followed by "..." when
+        /// withEllipsis is true. A first word longer than maxLength is cut at maxLength.
+        /// </summary>
+        public static string TruncateAtWord(this string value, int maxLength, bool withEllipsis)
+        {
+            if (value == null || value.Length <= maxLength)
+            {
+                return value;
+            }
+
+            var cut = value.Substring(0, Math.Max(0, maxLength));
+            // The word is whole when the next character is a space.
+            var lastSpace = char.IsWhiteSpace(value[cut.Length]) ? cut.Length : cut.LastIndexOf(' ');
+            if (lastSpace > 0)
+            {
+                cut = cut.Substring(0, lastSpace);
+            }
+
+            return cut.TrimEnd() + (withEllipsis ? "..." : string.Empty);
+        }
+
+        /// <summary>
+        /// Whether the text, white space aside, is a single emoji: one grapheme (a flag, a keycap or
+        /// a joined family counts as one) that is a pictograph or carries the emoji presentation
+        /// selector. "👍" and " 👨‍👩‍👧 " are one emoji; "👍👍", "a" and "" are not.
+        /// </summary>
+        public static bool ContainsOneEmojiOnly(this string value)
+        {
+            if (string.IsNullOrWhiteSpace(value))
+            {
+                return false;
+            }
+
+            var text = value.Trim();
+            if (new StringInfo(text).LengthInTextElements != 1)
+            {
+                return false;
+            }
+
+            // U+FE0F asks for the emoji presentation, U+20E3 makes a keycap.
+            if (text.Contains('\uFE0F') || text.Contains('\u20E3'))
+            {
+                return true;
+            }
+
+            var first = Rune.GetRuneAt(text, 0).Value;
+            return (first >= 0x1F000 && first <= 0x1FAFF)
+                   || (first >= 0x2600 && first <= 0x27BF)
+                   || (first >= 0x2300 && first <= 0x23FF)
+                   || (first >= 0x2B00 && first <= 0x2BFF);
+        }
+
         private static string RemoveAccents(string value)
         {
             var decomposed = value.Normalize(NormalizationForm.FormD);

@@ -51,7 +51,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
 
                 switch (value)
                 {
-                    case UgcPublishType.Post: target.SetImageResource(2131231260);
+                    case UgcPublishType.media: target.SetImageResource(2131231260);
                         break;
                     case UgcPublishType.quickpoll: target.SetImageResource(2131231455);
                         break;

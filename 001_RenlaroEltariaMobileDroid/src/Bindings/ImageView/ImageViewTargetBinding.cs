@@ -221,7 +221,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                     {
                         // CenterInside scales the image down to fit without cropping, and never
                         // scales it up.
-                        GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context).Load(value.Url)
+                        GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context).Load(value.PreviewUrl)
                             .Apply(new Request.RequestOptions()
                                 .CenterInside()).Into(target);
                         break;

@@ -25,7 +25,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
             // A null view model leaves the view unchanged; target itself is not null-checked.
             if (value != null)
             {
-                if (value.DisplayMode == UserImageViewModel.UserImageMode.DefaultLogo)
+                if (value.DisplayMode == UserImageViewModel.UserImageMode.NetworkDefault)
                 {
                     target.SetBackgroundResource(Resource.Color.shape_publishernetwork_image);
                     ((GradientDrawable)target.Background).SetColor(value.SourceNetwork.GetSocialNetworkColor());

@@ -11,6 +11,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Permissions
         ShareInstagram,
         ExternalFromGallery,
         DownloadManager,
-        ChatAudioRecordClient
+        ChatAudioRecordClient,
+        AudioClient
     }
 }

@@ -18,7 +18,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Biometrics
 			FingerprintsModified,
 			NeedFingerprint,
 			Cancelled,
-			PermissionDenied
+			PermissionDenied,
+			ErrorHwUnavailable,
+			UnrecoverableError
 		}
 
 		#endregion

@@ -7,6 +7,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Channels
     {
         ColoredChannel,
         PicturedChannel,
-        ShowMoreButton
+        ShowMoreButton,
+        Customisable,
+        Sponso,
+        Preselected
     }
 }

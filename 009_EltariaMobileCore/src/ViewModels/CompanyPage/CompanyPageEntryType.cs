@@ -6,6 +6,8 @@ namespace Eltaria.Mobile.Core.ViewModels.CompanyPage
     public enum CompanyPageEntryType
     {
         Sdk,
-        CompanyPage
+        CompanyPage,
+        Segmentation,
+        ArticleList
     }
 }

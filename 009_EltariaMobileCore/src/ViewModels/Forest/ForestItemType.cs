@@ -7,6 +7,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Forest
     {
         Planter,
         
-        Tree
+        Tree,
+        WithTitle,
+        Title
     }
 }

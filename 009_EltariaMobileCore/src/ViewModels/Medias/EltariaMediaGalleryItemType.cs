@@ -18,6 +18,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Medias
         /// <summary>
         /// The Media Item is an Local Video
         /// </summary>
-        LocalVideo
+        LocalVideo,
+        /// <summary>
+        /// The Media Item is an animated Gif
+        /// </summary>
+        Gif
     }
 }

@@ -14,6 +14,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc
         Cancel = 5,
         Delete = 6,
         Other = 7,
-        None = 8
+        None = 8,
+        EMPTY = 9,
+        EMPTY_ACTION = 10,
+        EMPTY_VIDEO = 11,
+        EMPTY_TEXT = 12
     }
 }

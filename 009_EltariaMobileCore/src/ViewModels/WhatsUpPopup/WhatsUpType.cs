@@ -9,6 +9,8 @@ namespace Eltaria.Mobile.Core.ViewModels.WhatsUpPopup
         Challenge,
         MandatoryNotification,
         Policy,
-        MandatoryPost
+        MandatoryPost,
+        Idea,
+        Triviabout
     }
 }

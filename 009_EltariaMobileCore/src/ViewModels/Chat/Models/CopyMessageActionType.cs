@@ -9,6 +9,14 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat.Models
 
         CopyMessage,
         
-        CopyLink
+        CopyLink,
+        Sigle,
+        All,
+        Image,
+        Reaction,
+        ReactToMessage,
+        MessageBubble,
+        LinkPreviewMessage,
+        ForwardWithCopyText
     }
 }

@@ -19,6 +19,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels
         /// <summary>
         ///     System
         /// </summary>
-        System
+        System,
+        /// <summary>
+        ///     Gif
+        /// </summary>
+        Gif
     }
 }

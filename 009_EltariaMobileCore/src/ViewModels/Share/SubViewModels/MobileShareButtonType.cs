@@ -1,13 +1,17 @@
 namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
 {
     /// <summary>
-    /// Kind of share button; PrivateMessage is the only value.
+    /// Kind of share button.
     /// </summary>
     public enum MobileShareButtonType
     {
         /// <summary>
         /// Private Message
         /// </summary>
-        PrivateMessage
+        PrivateMessage,
+        /// <summary>
+        /// More Networks
+        /// </summary>
+        MoreNetworks
     }
 }
