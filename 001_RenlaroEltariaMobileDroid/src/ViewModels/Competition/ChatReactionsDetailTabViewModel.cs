@@ -5,6 +5,9 @@ using Eltaria.Mobile.Core.ViewModels.Base;
 using Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels;
 using System.Linq;
 using System.Threading.Tasks;
+// The chat message's reaction detail is Core's reaction detail (its chat navigation), so its groups and rows are Core's.
+using ChatDialogMessageReactionDetailGroupViewModel = Eltaria.Mobile.Core.ViewModels.Reactions.CustomReactionDetailGroupViewModel;
+using ChatDialogMessageReactionDetailItemViewModel = Eltaria.Mobile.Core.ViewModels.Reactions.CustomReactionDetailItemViewModel;
 
 namespace Renlaro.Eltaria.Mobile.Droid.ViewModels.Competition
 {

@@ -22,11 +22,12 @@ using Eltaria.Mobile.Core.ViewModels.Ugc.Bookmarks;
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
 {
     /// <summary>
-    /// Dialog for sharing a bookmarked post.
+    /// Dialog for sharing a bookmarked post: the save / publish now / cancel choice Core offers
+    /// when a link or article is bookmarked (UgcChoicePostViewModel).
     /// </summary>
     [MvxDialogFragmentPresentation(Cancelable = true)]
     [Register("renlaro.eltaria.mobile.droid.views.fragments.ugc.ShareBookmarkPostFragment")]
-    public class ShareBookmarkPostFragment : MvxDialogFragment<ShareBookmarkPostViewModel>
+    public class ShareBookmarkPostFragment : MvxDialogFragment<UgcChoicePostViewModel>
     {
         public ShareBookmarkPostFragment()
         {

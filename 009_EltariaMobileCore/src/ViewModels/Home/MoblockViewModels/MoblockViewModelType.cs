@@ -11,6 +11,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels
         Title = 3,
         Channel = 4,
         Pinned = 5,
-        External = 6
+        External = 6,
+        CreatePost = 7,
+        CreateBookmark = 8,
+        CreateFlashpoint = 9,
+        Share = 10,
+        WorkerShare = 11,
+        StoryMedia = 12
     }
 }
