@@ -101,7 +101,10 @@ namespace Android.Views.Animations
     public class TranslateAnimation : Animation
     {
         public TranslateAnimation(float fromXDelta, float toXDelta, float fromYDelta, float toYDelta) { }
+        public TranslateAnimation(Dimension fromXType, float fromXValue, Dimension toXType, float toXValue, Dimension fromYType, float fromYValue, Dimension toYType, float toYValue) { }
     }
+
+    public enum Dimension { Absolute = 0, RelativeToSelf = 1, RelativeToParent = 2 }
 
     [Register("android/view/animation/AlphaAnimation", DoNotGenerateAcw = true)]
     public class AlphaAnimation : Animation

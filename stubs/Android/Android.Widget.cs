@@ -92,6 +92,7 @@ namespace Android.Widget
         public virtual Color HighlightColor { get; private set; }
         public virtual void SetHighlightColor(Color color) => HighlightColor = color;
         public virtual void SetWidth(int pixels) { MinimumWidth = pixels; }
+        public virtual void SetHeight(int pixels) { MinimumHeight = pixels; }
         public virtual TextPaintHolder Paint => new TextPaintHolder(this);
         public virtual bool TextIsSelectable { get; set; }
         public virtual void SetTextAppearance(int resId) { }

@@ -20,7 +20,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
             return list.ToArray();
         }
 
-        public static IParcelable ToParcelableAvailableMedia(this UploadImageViewModel viewModel)
+        public static ParcelableAvailableMedia ToParcelableAvailableMedia(this UploadImageViewModel viewModel)
         {
             return new ParcelableAvailableMedia(viewModel.GetMimeType(), viewModel.Image.ToString(), viewModel.ShortId, viewModel.MediaKey);
         }

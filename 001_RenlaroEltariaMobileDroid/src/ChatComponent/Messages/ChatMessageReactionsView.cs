@@ -198,9 +198,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
         private void SetBg(View view, int drawable, int backgroundDrawableId)
         {
             var target = new ViewCompatBackgroundTarget(view,
-                colorFilterStroke: ThemeService.Instance.ChatReactionsMsgStroke.ToAndroidColor(),
-                defaultBackgroundColor: ThemeService.Instance.ChatReactionsMsgBackground.ToAndroidColor(),
-                defaultBackgroundResource: backgroundDrawableId);
+                strokeColor: ThemeService.Instance.ChatReactionsMsgStroke.ToAndroidColor(),
+                backgroundColor: ThemeService.Instance.ChatReactionsMsgBackground.ToAndroidColor(),
+                backgroundDrawableId: backgroundDrawableId);
 
             Glide.With(view).Load(drawable).Apply(new RequestOptions().SetPriority(Priority.Immediate))
                  .Into(target);

@@ -136,7 +136,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls
 				var nonVideoLayout = holder.ItemView.FindViewById<RelativeLayout>(Resource.Id.nonVideoLayout);
 				// Rebuilt on every bind because a recycled holder may now hold a video with
 				// another provider and other player params.
-				webView.SetWebViewClient(new VideoPlayerWebViewClient(video.Provider, video.VideoInfos.VideoPlayerParams));
+				webView.SetWebViewClient(new VideoPlayerWebViewClient(video.Provider, video.VideoInfos.VideoPlayerParams?.Select(p => p.Item2).ToList()));
 				webView.AddJavascriptInterface(new VideoPlayerJavascriptInterface(webView, nonVideoLayout, video.Provider), "androidPublicInterface");
 			}
 

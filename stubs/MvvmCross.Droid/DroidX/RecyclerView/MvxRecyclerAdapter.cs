@@ -182,6 +182,9 @@ namespace MvvmCross.DroidX.RecyclerView
 
         protected virtual void OnItemsSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => NotifyDataSetChanged(e);
 
+        /// <summary>The list position of an item of the source: the same index (no header views here).</summary>
+        protected virtual int GetViewPosition(int itemsSourcePosition) => itemsSourcePosition;
+
         /// <summary>Tells the list what changed: the items added, removed, moved or replaced, or everything on a reset.</summary>
         public virtual void NotifyDataSetChanged(NotifyCollectionChangedEventArgs e)
         {

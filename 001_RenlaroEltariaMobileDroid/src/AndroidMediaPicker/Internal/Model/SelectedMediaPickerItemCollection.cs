@@ -5,6 +5,7 @@ using Android.Net;
 using Uri = Android.Net.Uri;
 using Android.OS;
 using Java.Lang;
+using Exception = Java.Lang.Exception;
 using Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Internal.Entity;
 using Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Internal.Utils;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;

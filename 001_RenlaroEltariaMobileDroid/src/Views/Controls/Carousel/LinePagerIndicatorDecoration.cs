@@ -18,7 +18,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Carousel
         /// <summary>
         /// Sizes are in dp, converted with the system density once when the class loads.
         /// </summary>
-        private static float _dp = Resources.System.DisplayMetrics.Density;
+        private static float _dp = Android.Content.Res.Resources.System.DisplayMetrics.Density;
         private readonly bool _isWhatsUpPopup;
         private readonly int _indicatorHeight = (int)(_dp * 16);
         private readonly float _indicatorStrokeWidth = _dp * 2;

@@ -169,27 +169,27 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Challenges
         {
             var txtDays = Content.FindViewById<TextView>(Resource.Id.txt_days);
 
-            ThemeHelper.FormatViewTitle(txtDays, fontSize: 17);
+            ThemeHelper.FormatViewTitle(txtDays, size: 17);
             txtDays.SetTextColor(ThemeService.Instance.ButtonsColor.ToAndroidColor());
 
             var txtHours = Content.FindViewById<TextView>(Resource.Id.txt_hours);
 
-            ThemeHelper.FormatViewTitle(txtHours, fontSize: 17);
+            ThemeHelper.FormatViewTitle(txtHours, size: 17);
             txtHours.SetTextColor(ThemeService.Instance.ButtonsColor.ToAndroidColor());
 
             var txtMinutes = Content.FindViewById<TextView>(Resource.Id.txt_minutes);
 
-            ThemeHelper.FormatViewTitle(txtMinutes, fontSize: 17);
+            ThemeHelper.FormatViewTitle(txtMinutes, size: 17);
             txtMinutes.SetTextColor(ThemeService.Instance.ButtonsColor.ToAndroidColor());
 
             var txtSeconds = Content.FindViewById<TextView>(Resource.Id.txt_seconds);
             
-            ThemeHelper.FormatViewTitle(txtSeconds, fontSize: 17);
+            ThemeHelper.FormatViewTitle(txtSeconds, size: 17);
             txtSeconds.SetTextColor(ThemeService.Instance.ButtonsColor.ToAndroidColor());
 
             var txtDaysTitle = Content.FindViewById<TextView>(Resource.Id.txt_days_title);
 
-            ThemeHelper.FormatViewTitle(txtDaysTitle, fontSize: 17);
+            ThemeHelper.FormatViewTitle(txtDaysTitle, size: 17);
             txtDaysTitle.SetTextColor(ThemeService.Instance.ButtonsColor.ToAndroidColor());
 
             var txtHoursTitle = Content.FindViewById<TextView>(Resource.Id.txt_hours_title);

@@ -232,7 +232,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 
 		async Task OpenViewPost(string link)
 		{
-			var viewPostInfo = global::Eltaria.Mobile.Core.Services.ExternalActivation.ExternalActivationUtils.GetViewPostInfos(link);
+			var viewPostInfo = await global::Eltaria.Mobile.Core.Services.ExternalActivation.ExternalActivationUtils.GetViewPostInfos(link);
 			// The flow stops quietly when the link yields no post info or the post cannot be
 			// found.
 			if (viewPostInfo == null)
@@ -240,7 +240,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 				return;
 			}
 
-			var post = await global::Eltaria.Mobile.Core.Services.Posts.PostService.Instance.GetByIdAsync(viewPostInfo.PostId);
+			var post = await global::Eltaria.Mobile.Core.Services.Posts.PostService.Instance.GetByIdAsync(viewPostInfo.PostId, System.Threading.CancellationToken.None);
 			if (post == null)
 			{
 				return;
@@ -248,9 +248,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 
 			await global::Eltaria.Mobile.Core.Services.Posts.PostDetailService.Instance.
 				ShowDetail(
-					global::Eltaria.Mobile.Core.ViewModels.PostDetailViewers.PostDetailNavigation.Create(post, new global::Eltaria.Mobile.Core.ViewModels.Bookmarks.BookmarkViewModel(post),
-						navigationChannelId: EltariaApp.Instance.ChannelNavigationTracker),
-					new System.Action<bool>(isBusy => { }));
+					global::Eltaria.Mobile.Core.ViewModels.PostDetailViewers.PostDetailNavigation.Create(new global::Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels.PostMoblockViewModel(post, EltariaApp.Instance.ChannelNavigationTracker, typeof(global::Eltaria.Mobile.Core.ViewModels.Home.HomeViewModel)), new global::Eltaria.Mobile.Core.ViewModels.Bookmarks.BookmarkViewModel(post),
+						channelId: EltariaApp.Instance.ChannelNavigationTracker),
+					new System.Action<bool>(isBusy => { }), false, System.Threading.CancellationToken.None);
 		}
 
 		void Bind()

@@ -267,7 +267,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
         /// This overload hides both status icons and pins Time to the end with bias 1, which
         /// mirrors the layout of the other Bind.
         /// </summary>
-        public void Bind(ChatDialogMessageViewModel message, bool isInOriginalMessage)
+        public void Bind(BaseMessageViewModel message, bool isInOriginalMessage)
         {
             ViewModel = message.LinkPreview;
             BindDefault(message, isInOriginalMessage);
@@ -287,7 +287,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
         /// <summary>
         /// message.LinkPreview must not be null, because every preview field is read from it.
         /// </summary>
-        private void BindDefault(ChatDialogMessageViewModel message, bool isInOriginalMessage)
+        private void BindDefault(BaseMessageViewModel message, bool isInOriginalMessage)
         {
             BindIsLoading(message.LinkPreview.IsLoadingPreview);
             BindImage(message.LinkPreview.ImageUrl, message.LinkPreview.ShouldDisplayImage);
@@ -297,7 +297,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 
             // The time is not written for the original message shown inside a reply, so Time keeps
             // its earlier text.
-            if (!isInOriginalMessage) BindTime(message.CreatedAtLabel);
+            if (!isInOriginalMessage && message is ChatDialogMessageViewModel dialogMessage) BindTime(dialogMessage.CreatedAtLabel);
         }
 
         /// <summary>

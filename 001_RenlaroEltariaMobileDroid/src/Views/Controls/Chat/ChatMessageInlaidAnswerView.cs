@@ -326,7 +326,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
             }
             catch (UriFormatException exception)
             {
-                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, Ugc.TxtUgcLinkInvalid);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, global::Eltaria.Mobile.EmbeddedResources.Ugc.TxtUgcLinkInvalid);
                 AppLogger.Instance.TrackException(exception, new System.Collections.Generic.Dictionary<string, string>
                 {
                     { "url", link }
@@ -362,7 +362,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 
             // The busy callback is a no-op because this view shows no loading state while the
             // detail opens.
-            await postDetailService.ShowDetail(navigationParams, isBusy => { });
+            await postDetailService.ShowDetail(navigationParams, isBusy => { }, false, System.Threading.CancellationToken.None);
         }
 
         void Bind()
@@ -623,7 +623,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
             }
 
             linkPreviewView.Visibility = ViewStates.Visible;
-            linkPreviewView.Bind(ViewModel.OriginalMessage.LinkPreview, true);
+            linkPreviewView.Bind(ViewModel.OriginalMessage, true);
         }
 
         /// <summary>

@@ -255,13 +255,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
         private async Task OpenViewPost(string link)
         {
             // Opening a post stops quietly if the link does not parse or the post cannot be found.
-            var viewPostInfo = ExternalActivationUtils.GetViewPostInfos(link);
+            var viewPostInfo = await ExternalActivationUtils.GetViewPostInfos(link);
             if (viewPostInfo == null)
             {
                 return;
             }
 
-            var post = await PostService.Instance.GetByIdAsync(viewPostInfo.PostId);
+            var post = await PostService.Instance.GetByIdAsync(viewPostInfo.PostId, System.Threading.CancellationToken.None);
             if (post == null)
             {
                 return;
@@ -269,10 +269,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 
             await PostDetailService.Instance.ShowDetail(
                 PostDetailNavigation.Create(
-                    post,
+                    new global::Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels.PostMoblockViewModel(post, EltariaApp.Instance.ChannelNavigationTracker, typeof(global::Eltaria.Mobile.Core.ViewModels.Home.HomeViewModel)),
                     new BookmarkViewModel(post),
                     channelId: EltariaApp.Instance.ChannelNavigationTracker),
-                isBusy => { });
+                isBusy => { }, false, System.Threading.CancellationToken.None);
         }
 
         /// <summary>
@@ -602,7 +602,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
             }
 
             linkPreview.Visibility = ViewStates.Visible;
-            linkPreview.Bind(message.OriginalMessage, hasBorder: true);
+            linkPreview.Bind(message.OriginalMessage, isInOriginalMessage: true);
         }
 
         /// <summary>

@@ -62,7 +62,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Edit
         public EditRichTextBlock(Context context) : base(context)
         {
             AndroidBindingContext =
-                new MvxAndroidBindingContext(context, context, null);
+                new MvxAndroidBindingContext(context, context as MvvmCross.Platforms.Android.Binding.Views.IMvxLayoutInflaterHolder, null);
 
             AndroidBindingContext.BindingInflate(Resource.Layout.block_rich_text, this);
 
@@ -72,7 +72,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Edit
         public EditRichTextBlock(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             AndroidBindingContext =
-                new MvxAndroidBindingContext(context, context, null);
+                new MvxAndroidBindingContext(context, context as MvvmCross.Platforms.Android.Binding.Views.IMvxLayoutInflaterHolder, null);
 
             AndroidBindingContext.BindingInflate(Resource.Layout.block_rich_text, this);
 
@@ -147,7 +147,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Edit
             _editText.Visibility = ViewStates.Visible;
 
             // The web view holds HTML, so it is decoded before it goes into the plain text field.
-            _editText.Text = TextUtils.DecodeHtml(_webview.Markdown);
+            _editText.Text = global::Eltaria.Mobile.Common.Utilities.TextUtils.DecodeHtml(_webview.Markdown);
 
             // Removing the handler first keeps repeated calls from adding it twice.
             _editText.AfterTextChanged -= _editText_AfterTextChanged;

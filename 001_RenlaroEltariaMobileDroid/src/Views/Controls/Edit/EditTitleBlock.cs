@@ -30,7 +30,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Edit
         public EditTitleBlock(Context context) : base(context)
         {
             AndroidBindingContext =
-                new MvxAndroidBindingContext(context, context, null);
+                new MvxAndroidBindingContext(context, context as MvvmCross.Platforms.Android.Binding.Views.IMvxLayoutInflaterHolder, null);
 
             AndroidBindingContext.BindingInflate(Resource.Layout.block_title_edit, this);
 
@@ -40,7 +40,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Edit
         public EditTitleBlock(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             AndroidBindingContext =
-                new MvxAndroidBindingContext(context, context, null);
+                new MvxAndroidBindingContext(context, context as MvvmCross.Platforms.Android.Binding.Views.IMvxLayoutInflaterHolder, null);
 
             AndroidBindingContext.BindingInflate(Resource.Layout.block_title_edit, this);
 

@@ -20,16 +20,20 @@ using Eltaria.DataObject.SocialNetwork;
 using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.ViewModels.Medias;
+using Eltaria.Mobile.Core.ViewModels.Upload;
+using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Image
 {
     [Register("renlaro.eltaria.mobile.droid.views.controls.image.ShowMoreImageGridLayoutView")]
-    public class ShowMoreImageGridLayoutView : GridLayout, View.IOnClickListener
+    public class ShowMoreImageGridLayoutView : GridLayout, View.IOnClickListener, View.IOnLongClickListener
     {
         #region Constants and fields
 
         private IEnumerable<EltariaMediaViewModel> _medias;
         private SocialNetworkNameSdo? _sourceNetwork;
+        private bool _isInCarousel;
+        private int _carouselItemCount;
 
         private IDictionary<GridCellSize, IList<CachedImageView>> _imageCache = new Dictionary<GridCellSize, IList<CachedImageView>>();
         private IDictionary<GridCellSize, IList<CachedFrameLayout>> _frameLayoutCache = new Dictionary<GridCellSize, IList<CachedFrameLayout>>();
@@ -67,6 +71,27 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Image
         #region Properties
 
         public DisplayModeType DisplayMode { get; set; }
+
+        /// <summary>
+        /// Told when the image of each cell has loaded (a screen reads the colours of a lone image
+        /// from it); null attaches none.
+        /// </summary>
+        public IRequestListener Listener { get; set; }
+
+        public PostMoblockViewModel PostMoblockVm { get; set; }
+
+        /// <summary>
+        /// Raised by the media gallery opened from this grid once a video of it has been read.
+        /// </summary>
+        public event EventHandler VideoReadDone;
+
+        /// <summary>
+        /// In Comment mode a tap or a long press on a cell is reported to the comment instead of
+        /// opening the gallery.
+        /// </summary>
+        public event EventHandler ClickDone;
+
+        public event EventHandler LongClickDone;
 
         /// <summary>
         /// At most ten cells are laid out, because the configuration table stops at ten.
@@ -108,6 +133,30 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Image
             RequestLayout();
         }
 
+        /// <summary>
+        /// Binds medias shown as a card of a carousel: with more than one card, each card takes 80%
+        /// of the width, and the cells are sized from that width.
+        /// </summary>
+        public void BindMedias<TMedia>(List<TMedia> medias, SocialNetworkNameSdo? sourceNetwork, bool isInCarousel, int carouselItemCount = 0) where TMedia : EltariaMediaViewModel
+        {
+            _isInCarousel = isInCarousel;
+            _carouselItemCount = carouselItemCount;
+
+            BindMedias(medias, sourceNetwork);
+        }
+
+        /// <summary>
+        /// Binds the images of a comment, picked from the device or already uploaded.
+        /// </summary>
+        public void BindUploadImageMedias(IEnumerable<UploadImageViewModel> images)
+        {
+            BindMedias(images.Safe().Select(image => new EltariaMediaImageViewModel(null, image)).ToList());
+        }
+
+        private int GridWidth => _isInCarousel && _carouselItemCount > 1
+            ? (int)(Context.Resources.DisplayMetrics.WidthPixels * 0.8)
+            : Context.Resources.DisplayMetrics.WidthPixels;
+
         #endregion
 
         #region Private helpers
@@ -120,9 +169,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Image
             var configuration = GridCellConfigurations[new GridCellPositionKey(position, ItemCount)];
             // The cell size is derived from the screen width, not the measured width of this view.
             // For example, a 2x2 cell on a 1080 px screen is 540 x 540.
-            var size = configuration.GetSize(Context.Resources.DisplayMetrics.WidthPixels);
+            var size = configuration.GetSize(GridWidth);
 
             var imageLoader = Glide.With(Context).Load(media.ThumbnaiUrl?.ToString());
+            if (Listener != null)
+                imageLoader = imageLoader.Listener(Listener);
 
             // When more than ten medias exist, every cell is drawn as a plain thumbnail whatever
             // its media type, and one cell carries the "+N" overlay.
@@ -221,13 +272,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Image
         /// medias from AdMob.
         /// </summary>
         private bool ShouldDisplayRealSize(SocialNetworkNameSdo? sourceNetwork = null) =>
-            sourceNetwork != SocialNetworkNameSdo.AdMob && (DisplayMode == DisplayModeType.Wall || DisplayMode == DisplayModeType.GenericPostDetail);
+            sourceNetwork != SocialNetworkNameSdo.AdMob && (DisplayMode == DisplayModeType.Wall || DisplayMode == DisplayModeType.GenericPostDetail || DisplayMode == DisplayModeType.GenericPostDetailV2);
 
         /// <summary>
         /// In Share mode no click listener is attached, so cells do not open the gallery.
         /// </summary>
         private bool ShouldShowMediaGallery() =>
-            DisplayMode == DisplayModeType.Wall || DisplayMode == DisplayModeType.GenericPostDetail;
+            DisplayMode == DisplayModeType.Wall || DisplayMode == DisplayModeType.GenericPostDetail || DisplayMode == DisplayModeType.GenericPostDetailV2 || DisplayMode == DisplayModeType.Comment;
 
 
         /// <summary>
@@ -328,6 +379,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Image
         {
             if (ShouldShowMediaGallery())
                 frameLayout.SetOnClickListener(this);
+            if (DisplayMode == DisplayModeType.Comment)
+                frameLayout.SetOnLongClickListener(this);
 
             // The cast works because CreateFrameLayout always gives the frame
             // GridLayout.LayoutParams.
@@ -431,6 +484,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Image
         {
             if (ShouldShowMediaGallery())
                 imageView.SetOnClickListener(this);
+            if (DisplayMode == DisplayModeType.Comment)
+                imageView.SetOnLongClickListener(this);
 
             imageLoader
                 .Apply(new RequestOptions().Override(size.Width, size.Height).CenterCrop().Error(2131034178))
@@ -525,6 +580,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Image
         {
             if (ShouldShowMediaGallery())
                 frameLayout.SetOnClickListener(this);
+            if (DisplayMode == DisplayModeType.Comment)
+                frameLayout.SetOnLongClickListener(this);
 
             var frameLayoutLayoutParams = (GridLayout.LayoutParams)frameLayout.LayoutParameters;
 
@@ -755,6 +812,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Image
         /// </summary>
         public async void OnClick(View v)
         {
+            if (DisplayMode == DisplayModeType.Comment)
+            {
+                ClickDone?.Invoke(this, EventArgs.Empty);
+                return;
+            }
+
             if (_medias.Safe().Count() == 1)
             {
                 var onlyMedia = _medias.Safe().FirstOrDefault();
@@ -771,12 +834,18 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Image
             var index = IndexOfChild(v);
 
             await NavigationService.Instance.Navigate<MediaGalleryViewModel, MediaGalleryViewModel.Navigation>(    
-                new MediaGalleryViewModel.Navigation(_medias, new MediaGalleryParametersBuilder()
+                new MediaGalleryViewModel.Navigation(_medias, VideoReadDone, new MediaGalleryParametersBuilder()
                     .FullScreenOnly()
                     .ShowDownloadButton()
                     .ShowOpenYoutubeButton()
                     .InitialIndex(index)
                     .Build()));
+        }
+
+        public bool OnLongClick(View v)
+        {
+            LongClickDone?.Invoke(this, EventArgs.Empty);
+            return true;
         }
 
         #endregion
@@ -1229,7 +1298,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Image
         {
             Wall,
             Share,
-            GenericPostDetail
+            GenericPostDetail,
+            GenericPostDetailV2,
+            Podcast,
+            Comment
         }
     }
 }

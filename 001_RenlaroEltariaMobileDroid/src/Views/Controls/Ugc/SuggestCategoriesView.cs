@@ -153,7 +153,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Ugc
             Content.FindViewById<TextView>(Resource.Id.tv_suggest_ugc_category_list_empty_message)
                 .FormatViewText(TypefaceStyle.Normal, 15);
             var rvUgcCategoryRecommendedCategory = Content.FindViewById<RecyclerView>(Resource.Id.rv_suggest_ugc_category_recommended_category);
-            rvUgcCategoryRecommendedCategory.AddItemDecoration(new RecyclerViewHelper.RightSpaceItemDecoration(5));
+            rvUgcCategoryRecommendedCategory.AddItemDecoration(new Helpers.RecyclerViewHelper.RightSpaceItemDecoration(5));
         }
     }
 }

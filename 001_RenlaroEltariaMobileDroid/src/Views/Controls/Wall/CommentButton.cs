@@ -153,6 +153,20 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall
 
         #region Methods
 
+        /// <summary>
+        /// The second look of the social buttons: the icon on a round background of the given
+        /// colour (transparent with a stroke when stroke is set), icon and label in the foreground
+        /// colour. Colours are ARGB values.
+        /// </summary>
+        public void InitViewV2(int backgroundColor, int foregroundColor, bool stroke)
+        {
+            if (Content == null)
+                return;
+
+            Content.FindViewById<ImageView>(Resource.Id.img_icon)?.FormatSocialActionButtonCircleBackground(new Color(backgroundColor), new Color(foregroundColor), stroke);
+            Content.FindViewById<TextView>(Resource.Id.lbl_description)?.SetTextColor(new Color(foregroundColor));
+        }
+
         private void InitView()
         {
             if (Content != null)

@@ -17,6 +17,7 @@ using MvvmCross.Binding.Extensions;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Binding.Views;
 using Eltaria.Mobile.Core.Services.Theme;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions;
 using Eltaria.Mobile.EmbeddedResources;
 using IMvxInflater = MvvmCross.Platforms.Android.Binding.Views.IMvxLayoutInflaterHolder;
 
@@ -57,6 +58,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall
         private object _cachedDataContext;
         private bool _isAttachedToWindow;
         private Orientation _orientation;
+        private Color? _foregroundColorV2;
 
         #endregion
 
@@ -151,6 +153,47 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall
         #endregion
 
         #region Methods
+
+        /// <summary>
+        /// The second look of the social buttons: the icon on a round background of the given
+        /// colour (transparent with a stroke when stroke is set), icon and label in the foreground
+        /// colour. Colours are ARGB values.
+        /// </summary>
+        public void InitViewV2(int backgroundColor, int foregroundColor, bool stroke)
+        {
+            if (Content == null)
+                return;
+
+            _foregroundColorV2 = new Color(foregroundColor);
+
+            Content.FindViewById<ImageView>(Resource.Id.img_icon)?.FormatSocialActionButtonCircleBackground(new Color(backgroundColor), new Color(foregroundColor), stroke);
+            Content.FindViewById<TextView>(Resource.Id.lbl_description)?.SetTextColor(new Color(foregroundColor));
+
+            UpdateLike();
+        }
+
+        /// <summary>
+        /// Shows the user's current reaction on the button, in its own colours, or else the like
+        /// icon (tinted in the second look's colour once it is set).
+        /// </summary>
+        public void UpdateLike()
+        {
+            var mIcon = Content?.FindViewById<ImageView>(Resource.Id.img_icon);
+            if (mIcon == null)
+                return;
+
+            if (IsLiked is ReactionsViewModel reactions && reactions.DidReact && reactions.MyReactionType != null)
+            {
+                mIcon.ClearColorFilter();
+                mIcon.SetImageResource(reactions.MyReactionType.Value.GetReactionIcon());
+            }
+            else
+            {
+                mIcon.SetImageResource(Resource.Drawable.IcPostLike);
+                if (_foregroundColorV2 != null)
+                    mIcon.SetColorFilter(_foregroundColorV2.Value);
+            }
+        }
 
         private void InitView()
         {

@@ -5,6 +5,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
+using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using MvvmCross.Binding;
 using MvvmCross.Binding.Attributes;
 using MvvmCross.Binding.BindingContext;

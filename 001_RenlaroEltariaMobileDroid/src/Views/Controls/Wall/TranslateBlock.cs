@@ -226,11 +226,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall
                 _translateLayout.Visibility = ViewStates.Visible;
                 if (showTranslateButton)
                 {
-                    _translateText.Text = PostDetail.TxtTranslateButtonLabel;
+                    _translateText.Text = global::Eltaria.Mobile.EmbeddedResources.PostDetail.TxtTranslateButtonLabel;
                 }
                 else
                 {
-                    _translateText.Text = $"{PostDetail.TxtSeeOriginalButtonLabel} ({_originalLanguage})";
+                    _translateText.Text = $"{(global::Eltaria.Mobile.EmbeddedResources.PostDetail.TxtSeeOriginalButtonLabel)} ({_originalLanguage})";
                 }
             }
             else

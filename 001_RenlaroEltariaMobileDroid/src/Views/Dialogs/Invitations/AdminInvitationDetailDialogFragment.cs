@@ -79,7 +79,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Dialogs.Invitations
 			{
 				// Consent list names use size 13, smaller than the default dialog text, so they
 				// read as secondary detail.
-				ThemeHelper.FormatDialogText(textView, textSize: 13);
+				ThemeHelper.FormatDialogText(textView, size: 13);
 			});
 			// The key must match the layout used for each consent list row.
 			allBindingSets.Add(Resource.Layout.delegate_invitation_consentlist_item, listAdminInvitationDetailBindingSet);

@@ -80,7 +80,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Dialogs.Invitations
 			// audience rows.
 			bottomSheetItemBindingSet.Bind<TextView>(Resource.Id.tvAddAhAudienceList).Do(addAudienceTextView =>
 			{
-				ThemeHelper.FormatDialogText(addAudienceTextView, textSize: 18);
+				ThemeHelper.FormatDialogText(addAudienceTextView, size: 18);
 			});
 
 			// One entry per row layout; each key may be added once, as Dictionary.Add throws on a

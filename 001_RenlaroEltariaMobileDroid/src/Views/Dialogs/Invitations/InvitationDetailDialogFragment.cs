@@ -50,7 +50,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Dialogs.Invitations
 		private void InitLayout()
 		{
 			ThemeHelper.FormatDialogTitle(View.FindViewById<TextView>(Resource.Id.invitation_detail_dialog_title));
-			ThemeHelper.FormatDialogText(View.FindViewById<TextView>(Resource.Id.invitation_detail_dialog_label), weight: Android.Graphics.TypefaceStyle.Normal);
+			ThemeHelper.FormatDialogText(View.FindViewById<TextView>(Resource.Id.invitation_detail_dialog_label), style: Android.Graphics.TypefaceStyle.Normal);
 			// The adapter styles each row by layout id, so rows of any layout missing from the
 			// binding set get no theme formatting.
 			View.FindViewById<MvxRecyclerView>(Resource.Id.invitation_detail_dialog_list).Adapter =
@@ -63,7 +63,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Dialogs.Invitations
 			var setList = new Dictionary<int, StaticBindingSet>();
 
 			var set1 = new StaticBindingSet();
-			set1.Bind<TextView>(Resource.Id.invitation_detail_sender_name).Do(textView => ThemeHelper.FormatDialogText(textView, weight: Android.Graphics.TypefaceStyle.Normal, size: 13));
+			set1.Bind<TextView>(Resource.Id.invitation_detail_sender_name).Do(textView => ThemeHelper.FormatDialogText(textView, style: Android.Graphics.TypefaceStyle.Normal, size: 13));
 			// The key must match the item layout the list's template uses, or the formatting never
 			// runs.
 			setList.Add(Resource.Layout.InvitationDetailSenderListItem, set1);

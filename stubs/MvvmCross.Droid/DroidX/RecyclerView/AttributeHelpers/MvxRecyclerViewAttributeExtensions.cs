@@ -13,7 +13,7 @@ namespace MvvmCross.DroidX.RecyclerView.AttributeHelpers
     {
         public const string TemplateSelectorAttributeName = "MvxTemplateSelector";
 
-        public static IMvxTemplateSelector BuildItemTemplateSelector(Context context, IAttributeSet attrs, int itemTemplateId)
+        public static IMvxTemplateSelector BuildItemTemplateSelector(this Context context, IAttributeSet attrs, int itemTemplateId)
         {
             var typeName = MvxAttributeHelpers.ReadAttributeValue(attrs, TemplateSelectorAttributeName);
             if (string.IsNullOrEmpty(typeName))

@@ -1,5 +1,6 @@
 using Android.Database;
 using Java.Lang;
+using Exception = Java.Lang.Exception;
 using AndroidX.RecyclerView.Widget;
 
 namespace Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Internal.Ui.Adapter

@@ -205,7 +205,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Internal.Ui.Widget
                 _backgroundPaint.SetStyle(Paint.Style.Fill);
                 // The fill colour is read once from the theme service and cached, so theme changes
                 // after the first draw are not picked up.
-                _backgroundPaint.Color = global::Eltaria.Mobile.Core.Services.Theme.ThemeService.Instance.PrimaryBackgroundColor.ToAndroidColor();
+                _backgroundPaint.Color = global::Eltaria.Mobile.Theme.ThemeService.Instance.PrimaryBackgroundColor.ToAndroidColor();
             }
         }
 

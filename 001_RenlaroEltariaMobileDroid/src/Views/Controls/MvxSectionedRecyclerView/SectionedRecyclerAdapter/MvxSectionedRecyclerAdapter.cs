@@ -85,7 +85,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.S
 
                     // must be looking at a view created for an item
 
-                    return MvxEnumerableExtensions.ElementAt(section.Items, viewPosition - viewCount - 1);
+                    return MvxEnumerableExtensions.ElementAt(section.Objects, viewPosition - viewCount - 1);
                 }
 
                 viewCount += sectionCount;
@@ -129,7 +129,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.S
 
                     // lookup and return this particular section's style
 
-                    object item = MvxEnumerableExtensions.ElementAt(section.Items, position - viewCount - 1);
+                    object item = MvxEnumerableExtensions.ElementAt(section.Objects, position - viewCount - 1);
 
                     return ItemTemplateSelector.GetItemViewType(item);
                 }
@@ -198,7 +198,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.S
             ISectionViewModel sectionViewModel, int currentPosition)
         {
             // The offset within the section minus one for the header gives the index into Items.
-            object itemObject = MvxEnumerableExtensions.ElementAt(sectionViewModel.Items, (position - currentPosition) - 1);
+            object itemObject = MvxEnumerableExtensions.ElementAt(sectionViewModel.Objects, (position - currentPosition) - 1);
 
             // apply it to the holder's view, as well as specifying the holder.DataContext, which is the 
             // context which those bindings are applied against
@@ -350,12 +350,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.S
                 var sectionCount = section.Count;
                 // A null item is treated as no match, so a predicate that matches a null entry is
                 // never reported.
-                var item = section.Items.FirstOrDefault(predicate);
+                var item = section.Objects.FirstOrDefault(predicate);
 
                 if (item != null)
                 {
                     // The index is added to the section's start without counting its header row.
-                    position = viewCount + section.Items.ToList().IndexOf(item);
+                    position = viewCount + section.Objects.ToList().IndexOf(item);
                     return true;
                 }
 
