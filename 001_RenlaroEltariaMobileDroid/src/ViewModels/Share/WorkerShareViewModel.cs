@@ -5,13 +5,13 @@ using Eltaria.Mobile.Core.ViewModels.Share;
 namespace Renlaro.Eltaria.Mobile.Droid.ViewModels.Share
 {
     /// <summary>
-    /// Home block holding the items of the share section, tagged WorkerShare so the block list can
+    /// Home block holding the items of the share section, tagged Share so the block list can
     /// tell its type.
     /// </summary>
     public class WorkerShareViewModel : MoblockViewModel
     {
         public WorkerShareViewModel()
-            : base(MoblockViewModelType.WorkerShare)
+            : base(MoblockViewModelType.Share)
         {
         }
 

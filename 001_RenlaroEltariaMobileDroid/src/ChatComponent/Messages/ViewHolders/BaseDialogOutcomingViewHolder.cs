@@ -89,7 +89,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
 				_acknowledgmentImageBinder.SetValue(messageId);
 
 				AnimateBlinkView(state == BaseMessageViewModel.State.Sent);
-				BindSendingFailedIcon(state == BaseMessageViewModel.State.Error);
+				BindSendingFailedIcon(state == BaseMessageViewModel.State.Failed);
 			}
 		}
 

@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using MvvmCross.Commands;
 using MvvmCross.Converters;
-using Eltaria.Mobile.Core.ViewModels;
+using Eltaria.Mobile.Core.ViewModels.Competition;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Converters.Commands.Competition
 {

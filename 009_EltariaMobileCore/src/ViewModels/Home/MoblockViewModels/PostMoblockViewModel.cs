@@ -612,7 +612,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels
             // Every item is built with HomeViewModel as its origin type, whatever page created
             // this block.
             var viewModels = new ObservableCollection<PostMoblockViewModel>(
-                pinnedMoblock.Posts.Take(20).ToPostMoblockViewModels(channelId, typeof(HomeViewModel)));
+                pinnedMoblock.Posts.Take(20).Select(post => new PinnedPostViewModel(post, channelId, typeof(HomeViewModel))));
 
             // The overflow list is created only when there are more than 20 posts. With exactly 20
             // or fewer, PinnedPostsToTransferToWall stays null rather than empty.

@@ -31,6 +31,22 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Settings
         /// <summary>
         /// SubGroup Setting
         /// </summary>
-        SubGroupSetting
+        SubGroupSetting,
+        /// <summary>
+        /// Push Notification
+        /// </summary>
+        PushNotification,
+        /// <summary>
+        /// Actions
+        /// </summary>
+        Actions,
+        /// <summary>
+        /// Caption
+        /// </summary>
+        Caption,
+        /// <summary>
+        /// Application Version
+        /// </summary>
+        ApplicationVersion
     }
 }
