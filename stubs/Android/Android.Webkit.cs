@@ -160,6 +160,9 @@ namespace Android.Webkit
         public virtual void SetWebViewClient(WebViewClient client) => WebViewClient = client ?? new WebViewClient();
         public virtual void SetWebChromeClient(WebChromeClient client) => WebChromeClient = client;
         public virtual void AddJavascriptInterface(Java.Lang.Object @object, string name) => interfaces[name] = @object;
+        public virtual void RemoveJavascriptInterface(string name) => interfaces.Remove(name);
+        public virtual void StopLoading() { }
+        public virtual void ClearCache(bool includeDiskFiles) { }
 
         public virtual void LoadUrl(string url) => LoadUrl(url, null);
         public virtual void LoadUrl(string url, IDictionary<string, string> additionalHttpHeaders)
@@ -196,6 +199,8 @@ namespace Android.Webkit
         public virtual void OnResume() { }
         public virtual void PauseTimers() { }
         public virtual void ResumeTimers() { }
+        public int InitialScale { get; private set; }
+        public virtual void SetInitialScale(int scaleInPercent) => InitialScale = scaleInPercent;
         /// <summary>No script engine runs here: the callback is given null, as for a script that returns nothing.</summary>
         public virtual void EvaluateJavascript(string script, IValueCallback resultCallback) => resultCallback?.OnReceiveValue(null);
     }
