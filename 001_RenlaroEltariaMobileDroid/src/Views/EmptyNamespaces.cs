@@ -35,3 +35,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Post.Detail.Blocks { }
 namespace Eltaria.Mobile.Core.UseCases.Implementations.Reaction.Mappers { }
 namespace Eltaria.Mobile.Core.Utilities { }
 namespace Eltaria.Mobile.Core.Utilities.Constants { }
+namespace Renlaro.Eltaria.Mobile.Droid.Components.DroidTEditor.EditorAssemblies.OocPio { }
+namespace Eltaria.Mobile.Core.Exceptions.Callback { }
+namespace Eltaria.Mobile.Core.TEditor.API.Tools { }
+namespace Eltaria.Mobile.Droid.Utils { }
+namespace Eltaria.Mobile.EmbeddedResources.Helpers { }
+namespace Eltaria.Mobile.Utils.ExceptionResources { }

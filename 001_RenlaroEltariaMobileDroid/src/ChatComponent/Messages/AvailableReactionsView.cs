@@ -36,7 +36,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 
         private ChatDialogMessageViewModel _message;
 
-        public AvailableReactionsView(Context context, DialogMessagesRecyclerViewStyle style, int width, int height)
+        public AvailableReactionsView(Context context, DialogMessagesRecyclerViewStyle style, int width = ViewGroup.LayoutParams.WrapContent, int height = ViewGroup.LayoutParams.WrapContent)
         {
             _style = style;
 

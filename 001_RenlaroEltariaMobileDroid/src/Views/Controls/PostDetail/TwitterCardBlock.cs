@@ -10,6 +10,7 @@ using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using Eltaria.DataObject.Media;
+using Eltaria.DataObject.Post.Detail.Blocks;
 using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.CrossPlugins;
@@ -77,6 +78,38 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.PostDetail
 
             ThemeHelper.FormatViewText(_twitterLabel, TypefaceStyle.Bold, 15);
             ThemeHelper.FormatViewText(_text, TypefaceStyle.Normal, 15);
+        }
+
+        /// <summary>
+        /// Shows the tweet's text and picture; the picture opens full screen on a click and the
+        /// "show on website" row opens the original tweet.
+        /// </summary>
+        public void InitValues(EltariaPostDetailTwitterCardBlockSdo block)
+        {
+            if (block == null)
+                return;
+
+            _tweetUrl = block.OriginalTweetUrl;
+            _text.Text = block.OriginalTweet;
+
+            if (block.MediaUrl.IsNotNullOrEmpty())
+            {
+                _imageUrl = block.MediaUrl;
+                _imageBinding.SetValue(block.MediaUrl);
+                _image.Visibility = ViewStates.Visible;
+                SetOnClickListener(this);
+            }
+            else
+            {
+                _image.Visibility = ViewStates.Gone;
+            }
+
+            if (_showOnWebsiteContainer != null)
+            {
+                _showOnWebsiteContainer.Visibility = _tweetUrl.IsNotNullOrEmpty() ? ViewStates.Visible : ViewStates.Gone;
+                _showOnWebsiteContainer.Click -= OnShowOnWebsiteClicked;
+                _showOnWebsiteContainer.Click += OnShowOnWebsiteClicked;
+            }
         }
 
         /// <summary>

@@ -9,6 +9,9 @@ using Android.Webkit;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Java.Interop;
 using Java.Lang;
+using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Medias.VideoPlayer;
+using Eltaria.DataObject.MediaPlayers;
+using Eltaria.Mobile.Core.ViewModels.Medias;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.VideoEnabledWebView
 {
@@ -51,6 +54,100 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.VideoEnabledWebView
             Settings.JavaScriptEnabled = true;
             Settings.MediaPlaybackRequiresUserGesture = false;
             Settings.SetPluginState(WebSettings.PluginState.On);
+        }
+
+        /// <summary>
+        /// Sets the chrome client that moves the video into videoLayout when it goes full screen,
+        /// hiding the layout this web view sits in, shows loadingView while the video loads, and
+        /// tells callback of each switch.
+        /// </summary>
+        public void InitVideoWebView(ViewGroup videoLayout, View loadingView, VideoEnabledWebChromeClient.IToggledFullscreenCallback callback)
+        {
+            var chromeClient = new VideoEnabledWebChromeClient(Parent as ViewGroup, videoLayout, loadingView);
+            chromeClient.SetOnToggledFullscreen(callback);
+            SetWebChromeClient(chromeClient);
+        }
+
+        /// <summary>
+        /// Prepares the player page of a video: the web view client that starts the player with the
+        /// video's parameters, a size following the player's format (a portrait player is 16:9
+        /// upright, the others 16:9 across the screen width), and the page's script object, which
+        /// resizes the player and reports when the video post is ready and when it has been read.
+        /// </summary>
+        public void SetDataVideo(EltariaMediaVideoViewModel video, ViewGroup nonVideoLayout, EventHandler videoReadDone, EventHandler videoReady, EmbedMediaPlayerFormatSdo format)
+        {
+            if (video == null)
+                return;
+
+            SetWebViewClient(new VideoPlayerWebViewClient(video.Provider, video.VideoInfos?.VideoPlayerParams?.Select(p => p.Item2).ToList() ?? new List<string>()));
+
+            var width = Context.Resources.DisplayMetrics.WidthPixels;
+            var height = format == EmbedMediaPlayerFormatSdo.Portrait ? width * 16 / 9 : width * 9 / 16;
+            LayoutParameters = new ViewGroup.LayoutParams(width, height);
+
+            AddJavascriptInterface(new VideoDataJavascriptInterface(this, nonVideoLayout, videoReadDone, videoReady), "androidPublicInterface");
+        }
+
+        /// <summary>
+        /// Stops the page and drops what it loaded and the script objects it was given, before the
+        /// web view is sent to a blank page and disposed.
+        /// </summary>
+        public void ClearAll()
+        {
+            StopLoading();
+            ClearHistory();
+            ClearCache(true);
+            RemoveJavascriptInterface("androidPublicInterface");
+            RemoveJavascriptInterface("_VideoEnabledWebView");
+            _addedJavascriptInterface = false;
+        }
+
+        public class VideoDataJavascriptInterface : Java.Lang.Object
+        {
+            private readonly WebView _webView;
+            private readonly ViewGroup _nonVideoLayout;
+            private readonly EventHandler _videoReadDone;
+            private readonly EventHandler _videoReady;
+
+            public VideoDataJavascriptInterface(WebView webView, ViewGroup nonVideoLayout, EventHandler videoReadDone, EventHandler videoReady)
+            {
+                _webView = webView;
+                _nonVideoLayout = nonVideoLayout;
+                _videoReadDone = videoReadDone;
+                _videoReady = videoReady;
+            }
+
+            [Export]
+            [JavascriptInterface]
+            public void VideoPostReady()
+            {
+                // Called from the page's script, off the UI thread.
+                new Handler(Looper.MainLooper).Post(new Runnable(() => _videoReady?.Invoke(_webView, EventArgs.Empty)));
+            }
+
+            [Export]
+            [JavascriptInterface]
+            public void VideoReadDone()
+            {
+                new Handler(Looper.MainLooper).Post(new Runnable(() => _videoReadDone?.Invoke(_webView, EventArgs.Empty)));
+            }
+
+            /// <summary>
+            /// The page's height is in CSS pixels: the player and the layout around it take the
+            /// screen width and that height in device pixels.
+            /// </summary>
+            [Export]
+            [JavascriptInterface]
+            public void Resize(float height)
+            {
+                new Handler(Looper.MainLooper).Post(new Runnable(() =>
+                {
+                    var metrics = _webView.Context.Resources.DisplayMetrics;
+                    _webView.LayoutParameters = new ViewGroup.LayoutParams(metrics.WidthPixels, (int)(height * metrics.Density));
+                    if (_nonVideoLayout != null)
+                        _nonVideoLayout.LayoutParameters = new ViewGroup.LayoutParams(metrics.WidthPixels, (int)(height * metrics.Density));
+                }));
+            }
         }
 
         /// <summary>

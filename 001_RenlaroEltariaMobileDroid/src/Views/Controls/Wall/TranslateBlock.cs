@@ -34,6 +34,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall
         private ConstraintLayout _translateLayout;
         private string _originalLanguage;
 
+        public TranslateBlock(Context context) : this(context, null)
+        {
+        }
+
         public TranslateBlock(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             // BindingInflate needs the context's layout inflater holder, so any other context is

@@ -8,7 +8,7 @@ using Android.Views;
 using Android.Webkit;
 using Android.Widget;
 using AndroidX.AppCompat.App;
-using Renlaro.Eltaria.Mobile.Droid.Components.TEditor;
+using Renlaro.Eltaria.Mobile.Droid.Components.DroidTEditor;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
