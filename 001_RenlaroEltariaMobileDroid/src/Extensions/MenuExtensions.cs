@@ -221,6 +221,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
             var menuItemKudoLabel = menu.FindItem(Resource.Id.menuItem_KudoLabel);
             menuItemKudoLabel?.SetVisible(menuOptions.ShowKudoButton);
             ColorIcon(menuItemKudoLabel);
+
+            var menuItemTimelineType = menu.FindItem(Resource.Id.optionsMenuTimelineType);
+            menuItemTimelineType?.SetVisible(menuOptions.ShowCalendarButton);
+            ColorIcon(menuItemTimelineType);
+
+            var menuItemDownload = menu.FindItem(Resource.Id.menu_item_download);
+            menuItemDownload?.SetVisible(menuOptions.ShowDownloadButton);
+            ColorIcon(menuItemDownload);
         }
 
         /// <summary>

@@ -46,5 +46,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
         public bool ShowCloseButton { get; set; }
         public bool ShowChatButton { get; set; }
         public bool ShowKudoButton { get; set; }
+        public bool ShowCalendarButton { get; set; }
+        public bool ShowDownloadButton { get; set; }
     }
 }

@@ -533,6 +533,26 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             return this;
         }
 
+        public EltariaActionBarBuilder ShowCalendarButton(bool value = true)
+        {
+            if (_actionBar == null)
+            {
+                _actionBar = new EltariaActionBar();
+            }
+            _actionBar.ShowCalendarButton = value;
+            return this;
+        }
+
+        public EltariaActionBarBuilder ShowDownloadButton(bool value = true)
+        {
+            if (_actionBar == null)
+            {
+                _actionBar = new EltariaActionBar();
+            }
+            _actionBar.ShowDownloadButton = value;
+            return this;
+        }
+
         /// <summary>
         /// Sets only the post-related flags; any other flags set earlier in the chain are kept.
         /// Each call overwrites its own flag, so this order does not change the result.

@@ -103,7 +103,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
         /// <summary>
         /// The colour with its alpha multiplied by the factor (0.7 keeps 70% of it).
         /// </summary>
-        public static Android.Graphics.Color AdjustAlpha(Android.Graphics.Color color, float factor)
+        public static Android.Graphics.Color AdjustAlpha(this Android.Graphics.Color color, float factor)
         {
             return Android.Graphics.Color.Argb((int)Math.Round(color.A * factor), color.R, color.G, color.B);
         }

@@ -132,7 +132,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.Teams
 
         protected override void SetSupportActionBarTitle()
         {
-            ((RootActivity)Activity).SetSupportActionBarTitle(ViewModel.TargetNetwork.ToFormatedName());
+            ((RootActivity)Activity).SetSupportActionBarTitle(ViewModel.TargetNetwork.GetDisplayName());
         }
 
         public override void OnStart()

@@ -1,0 +1,28 @@
+using MvvmCross.Platforms.Android.Binding.Target;
+using Renlaro.Eltaria.Mobile.Droid.Extensions;
+using Eltaria.DataObject.Post;
+using Eltaria.Mobile.Common.Extensions;
+using Eltaria.Mobile.Theme;
+
+namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Generic
+{
+    /// <summary>
+    /// Paints the view with the quiz's header background colour (QuizzInfos.TopHeaderColor), or the theme's default
+    /// quiz header background when the post sets none; a null post changes nothing.
+    /// </summary>
+    public class QuizzHeaderBackgroundViewTargetBinding : MvxAndroidTargetBinding<Android.Views.View, EltariaPostSdo>
+    {
+        public QuizzHeaderBackgroundViewTargetBinding(Android.Views.View target) : base(target)
+        {
+        }
+
+        protected override void SetValueImpl(Android.Views.View target, EltariaPostSdo value)
+        {
+            if (target != null && value != null)
+            {
+                var color = value.QuizzInfos?.TopHeaderColor;
+                target.SetBackgroundColor((color.IsNullOrWhiteSpace() ? ThemeService.Instance.QuizzHeaderBackground : color).ToAndroidColor());
+            }
+        }
+    }
+}
