@@ -60,9 +60,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
         protected override void SetSupportActionBarTitle()
         {
             // Uses the title when it has visible text and falls back to the post text otherwise.
-            if (ViewModel.ThePost != null)
+            if (ViewModel.Post != null)
             {
-                ((RootActivity)Activity).SetSupportActionBarTitle(ViewModel.ThePost.Title.IsNotNullOrWhiteSpace() ? ViewModel.ThePost.Title : ViewModel.ThePost.Text);
+                ((RootActivity)Activity).SetSupportActionBarTitle(ViewModel.Post.Title.IsNotNullOrWhiteSpace() ? ViewModel.Post.Title : ViewModel.Post.Text);
             }
         }
 

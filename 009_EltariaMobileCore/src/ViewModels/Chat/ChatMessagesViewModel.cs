@@ -157,6 +157,20 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 		public IMvxAsyncCommand<ChatDialogMessageViewModel> ShowMessageActionCommand =>
 			new MvxAsyncCommand<ChatDialogMessageViewModel>(DoShowMessageActionCommand);
 
+		/// <summary>
+		/// A tapped link is opened by the message it previews, as that message opens it (a post
+		/// link in the app, any other in the browser).
+		/// </summary>
+		public IMvxAsyncCommand<string> OpenLinkCommand =>
+			new MvxAsyncCommand<string>(link => GroupedMessages.Safe().SelectMany(g => g.Messages.Safe()).OfType<ChatDialogMessageViewModel>()
+				.FirstOrDefault(m => m.LinkPreview != null && m.LinkPreview.Link == link)?.OpenLinkCommand.ExecuteAsync() ?? Task.CompletedTask);
+
+		public IMvxAsyncCommand<ChatDialogMessageViewModel> ShowImageGalleryCommand =>
+			new MvxAsyncCommand<ChatDialogMessageViewModel>(message => message?.ShowImageGalleryCommand.ExecuteAsync() ?? Task.CompletedTask);
+
+		public IMvxAsyncCommand<ChatDialogMessageViewModel> DownloadDocumentCommand =>
+			new MvxAsyncCommand<ChatDialogMessageViewModel>(message => message?.DownloadDocumentCommand.ExecuteAsync() ?? Task.CompletedTask);
+
 		#endregion
 
 		private void DoShowFilePicker()

@@ -258,7 +258,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.MyContents
 				return;
 			}
 
-			ViewModel.AddUgcCommand.Execute();
+			ViewModel.ShowUgcChooserCommand.Execute();
 		}
 
 		/// <summary>

@@ -82,7 +82,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
                 {
                     if (ViewModel.UgcDraft.Post.State.Value == PostSocStateSdo.draft)
                     {
-                        UgcService.Instance.RemoveCurrentDraft();
+                        UgcService.Instance.RemoveAutoDraft();
                     }
                 }
             }

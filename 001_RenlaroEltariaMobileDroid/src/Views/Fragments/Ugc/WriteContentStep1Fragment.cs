@@ -300,7 +300,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
             {
                 // The draft removal is waited on synchronously so it is gone before the back stack
                 // is popped.
-                AsyncHelpers.RunSync(() => UgcService.Instance.RemoveCurrentDraft());
+                AsyncHelpers.RunSync(() => UgcService.Instance.RemoveAutoDraft());
                 view.Dismiss();
                 // Popping immediately closes this step right after the dialog is dismissed.
                 Activity.SupportFragmentManager.PopBackStackImmediate();

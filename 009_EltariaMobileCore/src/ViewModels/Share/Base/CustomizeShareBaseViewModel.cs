@@ -548,6 +548,16 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
 
         #endregion
 
+        /// <summary>
+        /// Leaving the share being written first asks whether to give it up (the cancel popup,
+        /// which closes this screen when confirmed); the back press is consumed.
+        /// </summary>
+        public bool CancelScheduledShare()
+        {
+            XService.Instance.ShareNavigationClient.ShowCancelSharePopup(this);
+            return true;
+        }
+
         #region Labels
 
         /// <summary>

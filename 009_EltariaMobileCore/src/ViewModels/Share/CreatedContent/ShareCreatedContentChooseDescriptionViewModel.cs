@@ -1,3 +1,4 @@
+using AsyncAwaitBestPractices;
 using Eltaria.DataObject.Extensions;
 using System;
 using System.Collections.Generic;
@@ -266,6 +267,15 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.CreatedContent
 		{
 			Nav               = parameter;
 			_viewModelFromType = Nav.ViewModelFromType;
+		}
+
+		/// <summary>
+		/// Leaving this step drops the share being prepared; the back press is consumed.
+		/// </summary>
+		public bool CancelScheduledShare()
+		{
+			Close().SafeFireAndForget();
+			return true;
 		}
 
 		public Navigation Nav { get; set; }

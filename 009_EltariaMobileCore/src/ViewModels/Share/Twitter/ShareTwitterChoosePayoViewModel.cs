@@ -1,3 +1,4 @@
+using AsyncAwaitBestPractices;
 using System;
 using System.Threading.Tasks;
 using MvvmCross.Commands;
@@ -146,6 +147,15 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
             // InitializeLogic reads it.
             _navigation = parameter;
             ChannelId = parameter.ChannelId;
+        }
+
+        /// <summary>
+        /// Leaving this step drops the share being prepared; the back press is consumed.
+        /// </summary>
+        public bool CancelScheduledShare()
+        {
+            Close().SafeFireAndForget();
+            return true;
         }
 
         private async Task InitializeLogic()

@@ -120,8 +120,45 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
         public IMvxAsyncCommand ClearImagesCommand => new MvxAsyncCommand(this.DoClearImages);
 
         public IMvxAsyncCommand ShowNextStepCommand => new MvxAsyncCommand(this.DoShowNextStep);
+
+        public IMvxCommand RemoveSelectedMediasCommand => new MvxCommand(this.DoRemoveSelectedMedias);
         
         #endregion
+
+        private bool _isSelecting;
+
+        /// <summary>
+        /// Selection mode of the medias: each image and the video show their selection state while
+        /// it is on; leaving it unselects them all.
+        /// </summary>
+        public bool IsSelecting
+        {
+            get => this._isSelecting;
+            set
+            {
+                SetProperty(ref this._isSelecting, value);
+                foreach (var image in this.ImageFiles.Safe())
+                {
+                    image.IsSelecting = value;
+                    if (!value)
+                    {
+                        image.IsSelected = false;
+                    }
+                }
+
+                if (this.VideoViewModel != null)
+                {
+                    this.VideoViewModel.IsSelecting = value;
+                    if (!value)
+                    {
+                        this.VideoViewModel.IsSelected = false;
+                    }
+                }
+
+                RaisePropertyChanged(() => this.ShouldDisplayVideoSelecting);
+                RaisePropertyChanged(() => this.ShouldDisplayVideoSelected);
+            }
+        }
 
         /// <summary>
         /// Counts only non-video entries, so a video alone does not show the image list.
@@ -416,6 +453,25 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
                 medias.Remove(media);
                 this.Nav.MediaInfos = medias;
             }
+        }
+
+        /// <summary>
+        /// Removes the selected images and the video when selected, as removing each one does, then
+        /// leaves selection mode.
+        /// </summary>
+        private void DoRemoveSelectedMedias()
+        {
+            foreach (var image in this.ImageFiles.Safe().Where(i => i.IsSelected).ToList())
+            {
+                this.DoRemoveImage(image);
+            }
+
+            if (this.VideoViewModel?.IsSelected == true)
+            {
+                this.DoRemoveVideo(this.VideoViewModel);
+            }
+
+            this.IsSelecting = false;
         }
 
         private void DoRemoveVideo(UploadVideoViewModel videoViewModel)

@@ -81,7 +81,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.ViewHolders
 
             BindUserImage(viewModel.UserImageViewModel.Url);
             BindUsername(viewModel.CreatorDisplayName);
-            BindText(viewModel.Comment.Text);
+            BindText(viewModel.CommentPost.Text);
             BindTime(ViewModel.CreatedAt);
         }
 

@@ -26,6 +26,7 @@ using MvvmCross.Commands;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using Newtonsoft.Json;
 using Eltaria.DataObject;
+using Eltaria.DataObject.Extensions;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Models;
 using Eltaria.Mobile.Common.Services;
