@@ -24,6 +24,7 @@ using System.Collections.Specialized;
 using static Renlaro.Eltaria.Mobile.Droid.Resource;
 using static Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels.ChatAudioPlayerViewModel;
 using ChatDialogMessageReactionsViewModel = Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions.ReactionsViewModel;
+using ChatDialogMessageReactionDetailViewModel = Eltaria.Mobile.Core.ViewModels.Reactions.CustomReactionDetailViewModel;
 
 namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 {
@@ -259,8 +260,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                     case ChatAudioPlayerViewModel.State.Playing:
                         BindPlayButton(Resource.Drawable.pause_square_outlined);
                         break;
-                    case ChatAudioPlayerViewModel.State.Idle:
-                    case ChatAudioPlayerViewModel.State.Stopped:
+                    case ChatAudioPlayerViewModel.State.AwaitingPlay:
+                    case ChatAudioPlayerViewModel.State.Paused:
                         BindPlayButton(Resource.Drawable.play_square_outlined);
                         break;
                 }

@@ -110,9 +110,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             // The navigation parameter carries the message id together with the reactions group
             // key and id, all read from the current ViewModel at click time.
             await global::Eltaria.Mobile.Core.Services.Navigation.NavigationService.Instance
-                .Navigate<global::Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels.ChatDialogMessageReactionDetailViewModel,
-                    global::Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels.ChatDialogMessageReactionDetailViewModel.Navigation>(
-                    new global::Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels.ChatDialogMessageReactionDetailViewModel.
+                .Navigate<global::Eltaria.Mobile.Core.ViewModels.Reactions.CustomReactionDetailViewModel,
+                    global::Eltaria.Mobile.Core.ViewModels.Reactions.CustomReactionDetailViewModel.Navigation>(
+                    new global::Eltaria.Mobile.Core.ViewModels.Reactions.CustomReactionDetailViewModel.
                         Navigation(ViewModel.Id, ViewModel.Reactions.GroupKey, ViewModel.Reactions.GroupId));
         }
 

@@ -132,9 +132,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
         private async void ShowReactionsDetail(object sender, EventArgs e)
         {
             // Assumes a message is bound; a tap before Bind would dereference a null ViewModel.
-            await global::Eltaria.Mobile.Core.Services.Navigation.NavigationService.Instance.Navigate<global::Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels.ChatDialogMessageReactionDetailViewModel,
-                global::Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels.ChatDialogMessageReactionDetailViewModel.Navigation>(
-                new global::Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels.ChatDialogMessageReactionDetailViewModel.Navigation(ViewModel.Id, ViewModel.Reactions.GroupKey,
+            await global::Eltaria.Mobile.Core.Services.Navigation.NavigationService.Instance.Navigate<global::Eltaria.Mobile.Core.ViewModels.Reactions.CustomReactionDetailViewModel,
+                global::Eltaria.Mobile.Core.ViewModels.Reactions.CustomReactionDetailViewModel.Navigation>(
+                new global::Eltaria.Mobile.Core.ViewModels.Reactions.CustomReactionDetailViewModel.Navigation(ViewModel.Id, ViewModel.Reactions.GroupKey,
                 ViewModel.Reactions.GroupId));
         }
 

@@ -24,6 +24,7 @@ using Eltaria.Mobile.Core.Services.Theme;
 using Eltaria.Mobile.Core.ViewModels.Chat.Models;
 using Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels;
 using ChatDialogMessageReactionsViewModel = Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions.ReactionsViewModel;
+using ChatDialogMessageReactionDetailViewModel = Eltaria.Mobile.Core.ViewModels.Reactions.CustomReactionDetailViewModel;
 namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 {
     /// <summary>
@@ -120,13 +121,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             {
                 switch (ViewModel.PlayerViewModel.PlayerState)
                 {
-                    // Completed shows the pause icon; Pend and Preparing leave the icon unchanged,
-                    // because OnClick has already switched it to pause for those states.
-                    case ChatAudioPlayerViewModel.State.Completed:
+                    // Playing shows the pause icon; AwaitingPlay leaves the icon unchanged,
+                    // because OnClick has already switched it to pause for that state.
+                    case ChatAudioPlayerViewModel.State.Playing:
                         BindPlayButton(Resource.Drawable.ic_pause);
                         break;
-                    case ChatAudioPlayerViewModel.State.Pend:
-                    case ChatAudioPlayerViewModel.State.Preparing:
+                    case ChatAudioPlayerViewModel.State.AwaitingPlay:
                         break;
                     default:
                         BindPlayButton(Resource.Drawable.ic_play);
@@ -303,9 +303,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             if (v.Id == Resource.Id.play_button)
             {
                 int resourceId = Resource.Drawable.ic_play;
-                // A click while the player is pending or preparing shows pause right away; in any
+                // A click while the player awaits its first play shows pause right away; in any
                 // other state the icon is set to play before the listener handles the click.
-                if (ViewModel.PlayerViewModel.PlayerState == ChatAudioPlayerViewModel.State.Pend || ViewModel.PlayerViewModel.PlayerState == ChatAudioPlayerViewModel.State.Preparing)
+                if (ViewModel.PlayerViewModel.PlayerState == ChatAudioPlayerViewModel.State.AwaitingPlay)
                 {
                     resourceId = Resource.Drawable.ic_pause;
                 }

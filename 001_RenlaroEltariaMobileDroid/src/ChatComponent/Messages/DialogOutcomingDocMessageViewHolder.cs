@@ -19,6 +19,7 @@ using Eltaria.Mobile.Core.ViewModels.Chat;
 using Eltaria.Mobile.Core.ViewModels.Chat.Models;
 using Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels;
 using ChatDialogMessageReactionsViewModel = Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions.ReactionsViewModel;
+using ChatDialogMessageReactionDetailViewModel = Eltaria.Mobile.Core.ViewModels.Reactions.CustomReactionDetailViewModel;
 
 namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 {

@@ -131,9 +131,17 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels
             }
             set
             {
-                SetProperty(ref _messageState, value);
+                if (SetProperty(ref _messageState, value))
+                {
+                    RaisePropertyChanged(() => SendingFailed);
+                }
             }
         }
+
+        /// <summary>
+        /// Whether sending the message failed; it changes with MessageState.
+        /// </summary>
+        public bool SendingFailed => MessageState == State.Failed;
 
         public LinkPreviewViewModel LinkPreview
         {
