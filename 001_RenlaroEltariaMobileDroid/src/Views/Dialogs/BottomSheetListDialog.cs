@@ -5,6 +5,7 @@ using Android.Runtime;
 using Eltaria.Mobile.Common.Services;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
+using Renlaro.Eltaria.Mobile.Droid.Views.BottomSheet.Adapters;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile.Adapter;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Notifications;
@@ -26,6 +27,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Dialogs
         private Android.Widget.RelativeLayout EmptyLayoutBlurred;
         private PhoneNumberSupportedRegionsAdapter SupportedRegionsAdapter;
         private DndDurationItemsAdapter DurationOptionsDndAdapter;               
+        private BottomSheetListStringAdapter StringItemsAdapter;
 
         /// <summary>
         /// Parameterless constructor for Android re-creation; with it neither adapter is set and
@@ -50,6 +52,15 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Dialogs
         public BottomSheetListDialog(List<string> _items, NotificationsSettingsDetailFragment _parentFragment, int _indexOfSelected)
         {
             DurationOptionsDndAdapter = new DndDurationItemsAdapter(_items, _parentFragment, _indexOfSelected, ItemClickInList);            
+        }
+
+        /// <summary>
+        /// A list of texts: a tap on a row reports its position to clickAction, then closes the
+        /// dialog.
+        /// </summary>
+        public BottomSheetListDialog(List<string> _items, Action<int> _clickAction, int _indexOfSelected)
+        {
+            StringItemsAdapter = new BottomSheetListStringAdapter(_items, _clickAction, _indexOfSelected, ItemClickInList);
         }
 
         protected BottomSheetListDialog(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
@@ -105,6 +116,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Dialogs
             {
                 ListRecyclerView.SetAdapter(DurationOptionsDndAdapter);
                 ListRecyclerView.ScrollToPosition(DurationOptionsDndAdapter.IndexOfSelectedOption);
+            }
+            else if (StringItemsAdapter != null)
+            {
+                ListRecyclerView.SetAdapter(StringItemsAdapter);
+                ListRecyclerView.ScrollToPosition(StringItemsAdapter.SelectedIndex);
             }
 
             RefreshRecyclerView();
