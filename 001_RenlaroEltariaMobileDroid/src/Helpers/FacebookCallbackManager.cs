@@ -62,12 +62,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
                 #endregion
 
                 // A null post skips the local update, but the share message is still published.
-                var currentPost = await PostService.Instance.GetByIdAsync(XService.Instance.FacebookClient.PostId);
+                var currentPost = await PostService.Instance.GetByIdAsync(XService.Instance.FacebookClient.PostId, System.Threading.CancellationToken.None);
 
                 if (currentPost != null)
                 {
                     // Met à jour la post pour refleter le partage.
-                    currentPost.SetPostShareMode(global::Eltaria.DataObject.SocialNetwork.SocialNetworkNameSdo.facebook);
+                    currentPost.SetPostShareMode(global::Eltaria.DataObject.SocialNetwork.SocialNetworkNameSdo.facebook, null, global::Renlaro.ZalreTix.WebAPI.Entities.PCL.SocialActions.PostShareModePCL.NOW);
                     await global::Eltaria.Mobile.Core.Services.SocialActions.SocialActionUpdaterService.Instance
                         .UpdatePostAfterSocialActionAsync(currentPost);
                 }

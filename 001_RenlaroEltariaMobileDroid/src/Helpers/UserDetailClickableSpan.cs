@@ -3,7 +3,7 @@ using Android.Text.Style;
 using Android.Views;
 using MvvmCross;
 using Eltaria.Mobile.Core.Services.Navigation;
-using Eltaria.Mobile.Core.ViewModels.NewUserProfile;
+using Eltaria.Mobile.Core.ViewModels.NewUserProfile.View;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Helpers
 {

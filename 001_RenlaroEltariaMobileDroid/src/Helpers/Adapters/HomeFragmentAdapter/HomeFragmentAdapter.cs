@@ -9,7 +9,6 @@ using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.TileTrackingAdapterFolder;
 using Renlaro.Eltaria.Mobile.Droid.ViewModels.Share;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Image;
-using Renlaro.Eltaria.Mobile.Droid.Views.Controls.ImageView;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Video;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using Eltaria.DataObject;
@@ -146,7 +145,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.HomeFragmentAdapter
                 // Several media, or any Twitter post, give a square grid: height equals screen
                 // width (1080 px wide gives 1080 px tall). A single image uses its own aspect
                 // ratio. Anything else uses GetHdRatioHeight.
-                if (viewModel.MediasViewModels.Count != 1 || viewModel.Post.SocialNetwork() == SocialNetwork.SocialNetworkNameSdo.Twitter)
+                if (viewModel.MediasViewModels.Count != 1 || viewModel.Post.SocialNetwork() == global::Eltaria.DataObject.SocialNetwork.SocialNetworkNameSdo.twitter)
                 {
                     showMoreImageGridLayoutView.LayoutParameters.Height = showMoreImageGridLayoutView.Context.Resources.DisplayMetrics.WidthPixels;
                 }
