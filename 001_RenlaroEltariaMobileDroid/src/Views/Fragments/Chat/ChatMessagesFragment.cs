@@ -1047,7 +1047,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
 
         public void OnReactionClicked(ChatDialogMessageViewModel message, ChatMessageReactionTypeSdo reactionType)
         {
-            message.UpdateReactionCommand.Execute(reactionType);
+            // The popup's chat reaction is the message's reaction of the same name.
+            if (System.Enum.TryParse(reactionType.ToString(), out global::Eltaria.DataObject.Post.PostAndCommentReactionTypeSdo postReactionType))
+            {
+                message.UpdateReactionCommand.Execute(postReactionType);
+            }
 
             // Refreshes the popup's highlighted reaction after the change.
             _reactionsPopup.InitSelectedState(Context, message);
