@@ -25,6 +25,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Listeners
 
         public override void OnScrollStateChanged(RecyclerView recyclerView, int newState)
         {
+            // A scroll coming to rest is told to the feed (new posts waiting, or the scroll to them
+            // done).
+            if ((ScrollState)newState == ScrollState.Idle && _state != ScrollState.Idle)
+            {
+                Eltaria.Mobile.Core.Messenging.EltariaMvxMessenger.Instance.Publish(new Eltaria.Mobile.Core.Messenging.Home.ScrollHasEndedMessage(this));
+            }
+
             _state = (ScrollState)newState;
             base.OnScrollStateChanged(recyclerView, newState);
         }

@@ -1,12 +1,18 @@
 // Namespaces the screens and 001's own view models import, of which none uses a type: declared
 // empty, once.
 namespace Eltaria.Mobile.ChatBackground { }
+namespace Eltaria.Mobile.Core.Controls.MentionBox.Services { }
 namespace Eltaria.Mobile.Core.Enum { }
+namespace Eltaria.Mobile.Core.EventArguments { }
 namespace Eltaria.Mobile.Core.Events { }
 namespace Eltaria.Mobile.Core.Helpers.Exception { }
+namespace Eltaria.Mobile.Core.Messages { }
 namespace Eltaria.Mobile.Core.Models.Others { }
 namespace Eltaria.Mobile.Core.Resources.Strings { }
 namespace Eltaria.Mobile.Core.Services.Analytics.Events { }
+namespace Eltaria.Mobile.Core.Services.AutoLogin { }
+namespace Eltaria.Mobile.Core.Services.Email { }
+namespace Eltaria.Mobile.Core.Services.Popup { }
 namespace Eltaria.Mobile.Core.Services.UserInformation { }
 namespace Eltaria.Mobile.Core.ViewModels.Account { }
 namespace Eltaria.Mobile.Core.ViewModels.Chat.MessageDetail { }
@@ -14,6 +20,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Comment { }
 namespace Eltaria.Mobile.Core.ViewModels.Common { }
 namespace Eltaria.Mobile.Core.ViewModels.Configuration { }
 namespace Eltaria.Mobile.Core.ViewModels.Details { }
+namespace Eltaria.Mobile.Core.ViewModels.Execeptions { }
 namespace Eltaria.Mobile.Core.ViewModels.ForumDetails { }
 namespace Eltaria.Mobile.Core.ViewModels.ForumDetails.Tabs { }
 namespace Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels.SubMoblockViewModels { }
@@ -41,3 +48,4 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Events { }
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.V2 { }
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.MessageDialog { }
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.UserProfile.Base { }
+namespace Renlaro.Eltaria.Mobile.Helpers { }

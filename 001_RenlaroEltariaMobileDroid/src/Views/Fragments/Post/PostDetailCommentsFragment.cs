@@ -16,7 +16,7 @@ using Android.Widget;
 using AndroidX.AppCompat.Widget;
 using AndroidX.CardView.Widget;
 using AndroidX.RecyclerView.Widget;
-using Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.MessageInput;
+using static Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.MessageInput;
 using Renlaro.Eltaria.Mobile.Droid.Components;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;

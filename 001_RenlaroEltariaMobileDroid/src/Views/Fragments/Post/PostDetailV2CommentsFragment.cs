@@ -121,7 +121,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post
                                     NewFormattedComment = this.ViewModel.CommentToEdit.Message
                                 });
 
-                                this.Activity?.ShowSoftKeyboard(_commentInput.GetInputEditText());
+                                (this.Activity as RootActivity)?.ShowSoftKeyboard(_commentInput.GetInputEditText());
                                 _commentInput.GetInputEditText().SetSelection(_commentInput.GetInputEditText().Length());
                             }
                         }

@@ -1849,6 +1849,15 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
         }
 
         /// <summary>
+        /// Whether the number is valid, in international form or for the given region (the phone
+        /// numbers service's rule).
+        /// </summary>
+        public bool IsValidPhoneNumber(string phoneNumber, string defaultRegion = "")
+        {
+            return PhoneNumbersService.Instance.IsValidPhoneNumber(phoneNumber, defaultRegion);
+        }
+
+        /// <summary>
         /// Sets SaveNeeded by comparing every edited value with its baseline. Names and biography
         /// are compared with the app-wide profile, the picture with the user's CDN URL, and the
         /// rest with _userProfileSettings. Without settings nothing counts as changed.

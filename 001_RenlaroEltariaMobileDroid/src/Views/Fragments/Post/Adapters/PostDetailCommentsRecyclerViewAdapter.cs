@@ -11,6 +11,9 @@ using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.Models;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.ViewHolders;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Binding.Extensions;
+using MvvmCross.DroidX.RecyclerView;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
+using Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector;
 using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.Services.Theme;
@@ -24,11 +27,33 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.Adapters
     /// <summary>
     /// The adapter mirrors an observable comment list by forwarding each collection change as the
     /// matching RecyclerView notification.
+    /// Made without that list (the comments screen's list), it shows its ItemsSource instead, each
+    /// comment in the layout of its kind (text, images, file), and raises the rows' clicks as its
+    /// own events.
     /// </summary>
-    public class PostDetailCommentsRecyclerViewAdapter : RecyclerView.Adapter
+    public class PostDetailCommentsRecyclerViewAdapter : MvxRecyclerAdapter
     {
         ObservableCollection<CommentViewModel> _comments = null;
         IPostDetailCommentsClickListener _clickListener = null;
+
+        public event EventHandler<CommentViewModel> LongClickEvent;
+        public event EventHandler<Guid> UserImageClickEvent;
+        public event EventHandler<CommentViewModel> DocClickEvent;
+        public event EventHandler<CommentViewModel> ImageClickEvent;
+
+        public PostDetailCommentsRecyclerViewAdapter() : this(null, null)
+        {
+        }
+
+        public PostDetailCommentsRecyclerViewAdapter(IMvxAndroidBindingContext bindingContext, ObservableCollection<CommentViewModel> comments)
+            : base(bindingContext)
+        {
+            ItemTemplateSelector = new PostDetailCommentTemplateSelector();
+            if (comments != null)
+            {
+                ItemsSource = comments;
+            }
+        }
 
         public PostDetailCommentsRecyclerViewAdapter(ObservableCollection<CommentViewModel> comments)
         {
@@ -41,7 +66,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.Adapters
         /// <summary>
         /// Safe() allows the count to be read even when the collection is empty.
         /// </summary>
-        public override int ItemCount => _comments.Safe().Count;
+        public override int ItemCount => _comments != null ? _comments.Safe().Count : base.ItemCount;
 
         public void SetCommentClickListener(IPostDetailCommentsClickListener clickListener)
         {
@@ -50,6 +75,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.Adapters
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {   
+            if (_comments == null)
+            {
+                return CreateCommentViewHolder(parent, viewType);
+            }
+
             // The view type is the layout resource id, so it can be inflated directly.
             var itemView = LayoutInflater.From(parent.Context).Inflate(viewType, parent, false);
             // The current click listener is captured at creation. A listener set later reaches
@@ -89,12 +119,23 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.Adapters
         {
             // ElementAt walks the list by index and throws if the position is outside the current
             // count.
+            if (_comments == null)
+            {
+                ((BasePostDetailCommentViewHolder)holder).Bind((CommentViewModel)GetItem(position));
+                return;
+            }
+
             var item = _comments.ElementAt(position);
             ((PostDetailCommentsCommentViewHolder)holder).Bind(item);
         }
 
         public override int GetItemViewType(int position)
         {
+            if (_comments == null)
+            {
+                return base.GetItemViewType(position);
+            }
+
             return Resource.Layout.item_postdetail_comment;
         }
 
@@ -117,7 +158,37 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.Adapters
 
         public void OnDestroyView()
         {
+            if (_comments != null)
             _comments.CollectionChanged -= CollectionChanged;
+        }
+
+        /// <summary>
+        /// One holder per kind of comment, its clicks passed on as this adapter's events.
+        /// </summary>
+        private RecyclerView.ViewHolder CreateCommentViewHolder(ViewGroup parent, int viewType)
+        {
+            var itemView = LayoutInflater.From(parent.Context).Inflate(viewType, parent, false);
+            BasePostDetailCommentViewHolder viewHolder;
+            if (viewType == Resource.Layout.eltaria_postdetail_comment_image_item)
+            {
+                var imageViewHolder = new PostDetailCommentsImageViewHolder(itemView);
+                imageViewHolder.ImageClickEvent = (sender, comment) => ImageClickEvent?.Invoke(this, comment);
+                viewHolder = imageViewHolder;
+            }
+            else if (viewType == Resource.Layout.eltaria_postdetail_comment_file_item)
+            {
+                var fileViewHolder = new PostDetailCommentsFileViewHolder(itemView);
+                fileViewHolder.DocClickEvent = (sender, comment) => DocClickEvent?.Invoke(this, comment);
+                viewHolder = fileViewHolder;
+            }
+            else
+            {
+                viewHolder = new PostDetailCommentsTextViewHolder(itemView);
+            }
+
+            viewHolder.LongClickEvent = (sender, comment) => LongClickEvent?.Invoke(this, comment);
+            viewHolder.UserImageClickEvent = (sender, userId) => UserImageClickEvent?.Invoke(this, userId);
+            return viewHolder;
         }
 
         private void CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
