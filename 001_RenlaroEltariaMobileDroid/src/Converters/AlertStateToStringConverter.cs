@@ -4,7 +4,7 @@ using Eltaria.Mobile.Core.Services.Theme;
 using Microcharts;
 using MvvmCross.Converters;
 using Eltaria.DataObject.Notifications.Global;
-using Eltaria.Mobile.Core.ViewModels.Alert;
+using Eltaria.Mobile.Core.ViewModels.Admin.AdminAlerts;
 using Eltaria.Mobile.EmbeddedResources;
 using Xamarin.Essentials;
 

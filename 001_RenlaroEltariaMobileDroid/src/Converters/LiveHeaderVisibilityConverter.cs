@@ -8,7 +8,7 @@ using Eltaria.DataObject.Post.Live;
 using Eltaria.Mobile.Common.Models;
 using Eltaria.Mobile.Core.Converters;
 using Eltaria.Mobile.Core.ViewModels;
-using Eltaria.Mobile.Core.ViewModels.Wall;
+using Eltaria.Mobile.Core.ViewModels.Live;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Converters
 {

@@ -313,8 +313,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
                             // navigation began.
                             Task.Run(() =>
                                 PostDetailService.Instance.ShowDetail(
-                                    PostDetailNavigation.Create(post, new BookmarkViewModel(post)),
-                                    null, cancellationToken: CancellationToken.None));
+                                    PostDetailNavigation.Create(new global::Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels.PostMoblockViewModel(post, null, null), new BookmarkViewModel(post)),
+                                    null, false, CancellationToken.None));
                             return true;
                         }
                         else

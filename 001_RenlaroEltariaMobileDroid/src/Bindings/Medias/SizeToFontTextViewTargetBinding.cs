@@ -1,6 +1,6 @@
 using Android.Widget;
 using MvvmCross.Platforms.Android.Binding.Target;
-using Eltaria.Mobile.Core.ViewModels;
+using Eltaria.Mobile.Core.ViewModels.Medias;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Medias
 {

@@ -30,8 +30,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.VideoEnabledWebView
             {
                 RelativeLayout nonVideoLayout = target.FindViewById<RelativeLayout>(Resource.Id.nonVideoLayout);
 
-                Controls.VideoEnabledWebView.VideoEnabledWebView videoEnabledWebView =
-                    target.FindViewById<Controls.VideoEnabledWebView.VideoEnabledWebView>(Resource.Id.videoEnabledWebView);
+                Views.Controls.VideoEnabledWebView.VideoEnabledWebView videoEnabledWebView =
+                    target.FindViewById<Views.Controls.VideoEnabledWebView.VideoEnabledWebView>(Resource.Id.videoEnabledWebView);
 
                 RelativeLayout videoLayout = target.FindViewById<RelativeLayout>(Resource.Id.videoLayout);
 
@@ -50,7 +50,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.VideoEnabledWebView
                 videoEnabledWebView.SetWebChromeClient(videoEnabledWebChromeClient);
                 // The web view client gets the provider and player parameters of the current
                 // value, so a provider change needs a new value to be bound.
-                videoEnabledWebView.SetWebViewClient(new VideoPlayerWebViewClient(value.Provider, value.VideoPlayerParams));
+                videoEnabledWebView.SetWebViewClient(new VideoPlayerWebViewClient(value.Provider, value.VideoPlayerParams?.Select(p => p.Item2).ToList()));
 
                 //Custom
                 videoEnabledWebView.AddJavascriptInterface(new VideoPlayerJavascriptInterface(videoEnabledWebView, nonVideoLayout, value.Provider), "androidPublicInterface");

@@ -231,6 +231,7 @@ public class EltariaMediaListViewModel : MvxNotifyPropertyChanged
     {
         MyContent,
         Wall,
+        List,
     }
 
     #endregion
