@@ -323,6 +323,16 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
         /// <summary>
         /// A material button in the given colours; its icon takes the text colour.
         /// </summary>
+        /// <summary>
+        /// Colours given as text; a missing one takes the theme's button colour or button text
+        /// colour.
+        /// </summary>
+        public static void FormatMaterialButtonWithDrawable(MaterialButton control, string backgroundColor, string textColor)
+        {
+            FormatMaterialButtonWithDrawable(control, (backgroundColor ?? ThemeService.Instance.ButtonsColor).ToAndroidColor(),
+                (textColor ?? ThemeService.Instance.ButtonsTextColor).ToAndroidColor());
+        }
+
         public static void FormatMaterialButtonWithDrawable(MaterialButton control, Color backgroundColor, Color textColor)
         {
             if (control == null)
@@ -689,6 +699,16 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
             drawable.SetTint(tintColor);
             control.Background = drawable;
             control.SetTextColor(textColor);
+        }
+
+        /// <summary>
+        /// Colours given as text (as the posts carry them); a missing one takes the theme's button
+        /// colour (fill) or button text colour.
+        /// </summary>
+        public static void FormatTextViewAsButton(this TextView control, string tintColor, string textColor)
+        {
+            control.FormatTextViewAsButton((tintColor ?? ThemeService.Instance.ButtonsColor).ToAndroidColor(),
+                (textColor ?? ThemeService.Instance.ButtonsTextColor).ToAndroidColor());
         }
 
         public static void FormatFab(this FloatingActionButton control)

@@ -162,7 +162,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
             webView.SetWebChromeClient(videoPlayerChromeClient);
 
             var provider = ViewModel.ThePost.EmbedMediaPlayers?.FirstOrDefault()?.Provider;
-            webView.SetWebViewClient(new VideoPlayerWebViewClient(provider, ViewModel.VideoPlayerParams));
+            webView.SetWebViewClient(new VideoPlayerWebViewClient(provider, ViewModel.VideoPlayerParams?.Select(p => p.Item2).ToList()));
 
             webView.AddJavascriptInterface(new VideoPlayerJavascriptInterface(Activity, ViewModel, webView, nonVideoLayout, provider), "androidPublicInterface");
         }

@@ -27,7 +27,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
     /// share-link request and the ShareDone notification in step. One lazily created instance is
     /// shared by all callers.
     /// </summary>
-    public class TwitterService : ServiceBase
+    public partial class TwitterService : ServiceBase
     {
         private static TwitterService? _instance;
 

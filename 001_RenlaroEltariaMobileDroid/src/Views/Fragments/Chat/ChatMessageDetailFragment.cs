@@ -13,6 +13,7 @@ using Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages;
 using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView;
+using SectionedRecyclerAdapter = Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.SectionedRecyclerAdapter;
 using Eltaria.Mobile.Core.ViewModels.Chat.Detail;
 using RectangleF = System.Drawing.RectangleF;
 using Eltaria.Mobile.Core.ViewModels.Root;

@@ -6,7 +6,6 @@ using Android.Widget;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.Listeners.Glide;
-using Renlaro.Eltaria.Mobile.Droid.Views.Animations;
 using Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 using Bumptech.Glide.Load.Engine;
 using Google.Android.Material.Button;

@@ -313,10 +313,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.ViewHolders
                                                 } else {
                                                     _image.SetImageBitmap(bitmap);
                                                 }
-                                                Animations.FadeIn(_image);
-                                                Animations.FadeIn(_gradient);
-                                                Animations.FadeIn(_footerGradient);
-                                                Animations.FadeIn(_middleGradient);
+                                                Animations.Animations.FadeIn(_image, 300);
+                                                Animations.Animations.FadeIn(_gradient, 300);
+                                                Animations.Animations.FadeIn(_footerGradient, 300);
+                                                Animations.Animations.FadeIn(_middleGradient, 300);
 
                                                 // This runs again so the text, icons and audio
                                                 // button pick up the colours just derived from the
