@@ -29,7 +29,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Listeners
             // done).
             if ((ScrollState)newState == ScrollState.Idle && _state != ScrollState.Idle)
             {
-                Eltaria.Mobile.Core.Messenging.EltariaMvxMessenger.Instance.Publish(new Eltaria.Mobile.Core.Messenging.Home.ScrollHasEndedMessage(this));
+                global::Eltaria.Mobile.Core.Messenging.EltariaMvxMessenger.Instance.Publish(new global::Eltaria.Mobile.Core.Messenging.Home.ScrollHasEndedMessage(this));
             }
 
             _state = (ScrollState)newState;
