@@ -18,6 +18,7 @@ using MvvmCross.Platforms.Android.Presenters.Attributes;
 using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.Messages;
 using Eltaria.Mobile.Core.Messenging;
+using Eltaria.Mobile.Core.Extensions;
 using Eltaria.Mobile.Core.ViewModels;
 using Eltaria.Mobile.Core.ViewModels.PostDetailViewModels;
 using Eltaria.Mobile.Core.ViewModels.Root;
@@ -168,7 +169,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post
                 new MvxViewPagerFragmentAdapter.FragmentInfo
                 {
                     FragmentType = typeof(GenericPostDetailFragment),
-                    LoadViewModel = () => AndroidService.Instance.ViewModelLoader.LoadViewModel(new MvvmCross.ViewModels.MvxViewModelRequest(typeof(GenericPostDetailViewModel)), GenericPostDetailViewModel.PostNavigation.Create(ViewModel.Navigation.Post, ViewModel.Navigation.CategoryId, ViewModel.Navigation.PublishInfos, ViewModel.Navigation.ChannelId, ViewModel.Navigation.ShowGalleryOnStart, ViewModel.Navigation.BookmarkInfos, ViewModel, ViewModel.Navigation.FromMyContents, ViewModel.Navigation.IsMandatory), null, null),
+                    LoadViewModel = () => AndroidService.Instance.ViewModelLoader.LoadViewModel(new MvvmCross.ViewModels.MvxViewModelRequest(typeof(GenericPostDetailViewModel)), GenericPostDetailViewModel.PostNavigation.Create(ViewModel.Navigation.Post.ToPostMoblockViewModel(ViewModel.Navigation.ChannelId, typeof(PostDetailPagerViewModel)), ViewModel.Navigation.CategoryId ?? Guid.Empty, ViewModel.Navigation.PublishInfos, ViewModel.Navigation.ChannelId ?? Guid.Empty, ViewModel.Navigation.ShowGalleryOnStart, ViewModel.Navigation.BookmarkInfos, ViewModel.Navigation.FromMyContents, false, ViewModel.Navigation.IsMandatory), null, null),
                     ShowBeVisible = true
                 },
                 new MvxViewPagerFragmentAdapter.FragmentInfo
