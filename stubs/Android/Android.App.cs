@@ -58,6 +58,7 @@ namespace Android.App
         protected Activity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public virtual Intent Intent { get; set; } = new Intent();
+        public virtual ComponentName ComponentName => new ComponentName(this, GetType());
         public virtual Window Window => window ??= new Window(this);
         public virtual IWindowManager WindowManager => Window.WindowManager;
         public virtual Application Application => Application.Context as Application;

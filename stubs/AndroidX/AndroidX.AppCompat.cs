@@ -26,6 +26,9 @@ namespace AndroidX.AppCompat.App
         public virtual ActionBar SupportActionBar => _actionBar ??= new ActionBar();
 
         public virtual void SetSupportActionBar(Toolbar toolbar) => _actionBar = new ActionBar(toolbar);
+
+        /// <summary>What the drawer toggle reads of the activity: the theme's up indicator (none here).</summary>
+        public virtual ActionBarDrawerToggle.IDelegate DrawerToggleDelegate { get; } = new ActionBarDrawerToggle.ThemeDelegate();
     }
 
     public class AppCompatDialog : Android.App.Dialog
@@ -98,6 +101,20 @@ namespace AndroidX.AppCompat.App
         protected ActionBarDrawerToggle(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public virtual bool DrawerIndicatorEnabled { get; set; } = true;
+        public virtual View.IOnClickListener ToolbarNavigationClickListener { get; set; }
+        public virtual global::AndroidX.AppCompat.Graphics.Drawable.DrawerArrowDrawable DrawerArrowDrawable { get; set; } = new global::AndroidX.AppCompat.Graphics.Drawable.DrawerArrowDrawable(null);
+        public virtual Drawable HomeAsUpIndicator { get; private set; }
+        public virtual void SetHomeAsUpIndicator(Drawable indicator) => HomeAsUpIndicator = indicator;
+
+        public interface IDelegate
+        {
+            Drawable ThemeUpIndicator { get; }
+        }
+
+        internal class ThemeDelegate : Java.Lang.Object, IDelegate
+        {
+            public Drawable ThemeUpIndicator => null;
+        }
         public virtual void SyncState() { }
         public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
@@ -250,5 +267,15 @@ namespace AndroidX.AppCompat
             public const int search_src_text = 0x7e0a0003;
             public const int search_voice_btn = 0x7e0a0004;
         }
+    }
+}
+
+namespace AndroidX.AppCompat.Graphics.Drawable
+{
+    /// <summary>The drawer toggle's arrow; it keeps its colour.</summary>
+    public class DrawerArrowDrawable : Android.Graphics.Drawables.Drawable
+    {
+        public DrawerArrowDrawable(Context context) { }
+        public virtual int Color { get; set; }
     }
 }

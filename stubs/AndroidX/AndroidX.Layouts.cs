@@ -214,6 +214,20 @@ namespace AndroidX.DrawerLayout.Widget
             foreach (var l in _listeners.ToArray()) l.OnDrawerClosed(this);
         }
 
+        readonly HashSet<View> _openViews = new HashSet<View>();
+
+        public virtual void OpenDrawer(View drawerView)
+        {
+            if (DrawerLockMode == LockModeLockedClosed || !_openViews.Add(drawerView)) return;
+            foreach (var l in _listeners.ToArray()) l.OnDrawerOpened(drawerView);
+        }
+
+        public virtual void CloseDrawer(View drawerView)
+        {
+            if (!_openViews.Remove(drawerView)) return;
+            foreach (var l in _listeners.ToArray()) l.OnDrawerClosed(drawerView);
+        }
+
 
         public interface IDrawerListener : IJavaObject
         {

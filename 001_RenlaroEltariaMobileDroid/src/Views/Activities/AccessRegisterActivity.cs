@@ -80,7 +80,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
             FindViewById<TextView>(Resource.Id.ageConditionLabel).FormatViewText(TypefaceStyle.Normal, 15);
             var cguLabel = FindViewById<TextView>(Resource.Id.cguLabel);
             cguLabel.FormatViewText(TypefaceStyle.Normal, 15);
-            cguLabel.SetTextColor(ThemeService.Instance.Colors.ViewsForegroundColor.ToAndroidColor());
+            cguLabel.SetTextColor(ThemeService.Instance.ViewsForegroundColor.ToAndroidColor());
             FindViewById<EditText>(Resource.Id.loginEditText).FormatViewEdit();
             FindViewById<EditText>(Resource.Id.confirmEmailEditText).FormatViewEdit();
             FindViewById<EditText>(Resource.Id.passwordEditText).FormatViewEdit();

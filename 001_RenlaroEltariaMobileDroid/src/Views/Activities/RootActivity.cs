@@ -99,6 +99,9 @@ using Eltaria.Mobile.EmbeddedResources.Strings;
 using ActionMenuView = Android.Widget.ActionMenuView;
 using Process = Android.OS.Process;
 using SearchView = AndroidX.AppCompat.Widget.SearchView;
+using Stream = Android.Media.Stream;
+using Eltaria.Mobile.Core.ViewModels.Search;
+using Eltaria.Mobile.Core.ViewModels.Dialogs;
 using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
@@ -847,19 +850,19 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
             }
             else if (membersHubFragment != null && membersHubFragment.IsVisible)
             {
-                await membersHubFragment.ViewModel.Search(query);
+                await membersHubFragment.ViewModel.SearchCommand.ExecuteAsync(query);
             }
             else if (adminMembersHubFragment != null && adminMembersHubFragment.IsVisible)
             {
-                await adminMembersHubFragment.ViewModel.Search(query);
+                await adminMembersHubFragment.ViewModel.SearchCommand.ExecuteAsync(query);
             }
             else if (invitationsHubFragment != null && invitationsHubFragment.IsVisible)
             {
-                await invitationsHubFragment.ViewModel.Search(query);
+                await invitationsHubFragment.ViewModel.SearchCommand.ExecuteAsync(query);
             }
             else if (adminInvitationsHubFragment != null && adminInvitationsHubFragment.IsVisible)
             {
-                await adminInvitationsHubFragment.ViewModel.Search(query);
+                await adminInvitationsHubFragment.ViewModel.SearchCommand.ExecuteAsync(query);
             }
             else if (chatAddUsersFragment != null && chatAddUsersFragment.IsVisible)
             {

@@ -83,7 +83,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
             var staticBindingItemSingle = new StaticBindingSet();
             staticBindingItemSingle.Bind<TextView>(Resource.Id.lang_label).Do(textView =>
             {
-                ThemeHelper.FormatViewText(textView, fontSize: 15);
+                ThemeHelper.FormatViewText(textView, size: 15);
             });
 
             staticBindingItemSingle.Bind<View>(Resource.Id.line_divider).Do(v =>

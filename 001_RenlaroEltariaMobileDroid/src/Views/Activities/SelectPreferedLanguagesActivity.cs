@@ -24,6 +24,7 @@ using AndroidX.RecyclerView.Widget;
 using System.ComponentModel;
 using static Renlaro.Eltaria.Mobile.Droid.Helpers.RecyclerViewHelper.ItemTouchHelperAdapter;
 using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
+using StaticBindableAdapter = Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
 {

@@ -6,6 +6,6 @@ namespace MvvmCross.Platforms.Android.Views
 {
     public static class MvxFragmentExtensions
     {
-        public static string FragmentJavaName(Type fragmentType) => fragmentType.FullName;
+        public static string FragmentJavaName(this Type fragmentType) => fragmentType.FullName;
     }
 }
