@@ -509,6 +509,7 @@ namespace _Microsoft.Android.Resource.Designer
             public const int messageSendButton = 0x7f0a0f02;
             public const int attachmentButton = 0x7f0a0f03;
             public const int messageInputAudio = 0x7f0a0f04;
+            public const int btnConfirm = 0x7f0a0f05;
             public const int AdminAnnouncementCardView = 0x7f0a0001;
             public const int AdminWallRelativeLayout = 0x7f0a0002;
             public const int AnimationView = 0x7f0a0003;
@@ -3016,6 +3017,7 @@ namespace _Microsoft.Android.Resource.Designer
         public static partial class Layout
         {
             public const int view_message_input = 0x7f0d0f01;
+            public const int fragment_dialog_generic_confirm_remove = 0x7f0d0f02;
             public const int Adapter_Body_Pdf_Carousel_View_Model = 0x7f0d0001;
             public const int Adapter_Container_Empty_Post_Post = 0x7f0d0002;
             public const int Adapter_Container_Empty_Post_Share = 0x7f0d0003;
