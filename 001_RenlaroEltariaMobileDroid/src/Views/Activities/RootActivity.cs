@@ -46,6 +46,7 @@ using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Kudos;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Members;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.MyContents;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile;
+using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Search;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Wall;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.WhatsUp;

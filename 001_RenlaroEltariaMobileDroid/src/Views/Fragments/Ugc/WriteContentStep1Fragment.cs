@@ -22,6 +22,7 @@ using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
 using Renlaro.Eltaria.Mobile.Droid.Views.Dialogs;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base;
 using Eltaria.Mobile.Common.Services;
+using Eltaria.Mobile.Common.Utilities;
 using Eltaria.Mobile.Core.Services.Theme;
 using Eltaria.Mobile.Core.Services.Ugc;
 using Eltaria.Mobile.Core.ViewModels;
@@ -300,7 +301,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
             {
                 // The draft removal is waited on synchronously so it is gone before the back stack
                 // is popped.
-                AsyncHelpers.RunSync(() => UgcService.Instance.RemoveAutoDraft());
+                AsyncUtils.RunSync(() => UgcService.Instance.RemoveAutoDraft());
                 view.Dismiss();
                 // Popping immediately closes this step right after the dialog is dismissed.
                 Activity.SupportFragmentManager.PopBackStackImmediate();
