@@ -24,6 +24,7 @@ using MvvmCross.Navigation;
 using MvvmCross.Presenters;
 using MvvmCross.ViewModels;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
+using Eltaria.Mobile.Client;
 using Xunit;
 using static Eltaria.Tests.WebApiRootServer;
 
@@ -188,6 +189,8 @@ namespace Eltaria.Tests
             ioc.RegisterSingleton<IToasterClient>(ScreenToaster);
             EltariaApp.Instance.CurrentDevice = new DeviceDetails(DeviceName.Droid);
             EltariaApp.Instance.CurrentCompany = null;
+            // Signed out of the API, so the rooms don't reach for the chat hub.
+            EltariaApiSecurity.Instance.ClearContext();
             EltariaApp.Instance.CurrentUserProfile = new UserProfileSdo { User = new UserSdo { Id = Guid.NewGuid(), FirstName = "Me" } };
             EltariaApp.Instance.CurrentCompanyParameters = new CompanyParameters
             {

@@ -21,7 +21,7 @@ using Eltaria.Mobile.Core.ViewModels.UserRequest;
 using MvvmCross.IoC;
 using MvvmCross.Platforms.Android;
 using Newtonsoft.Json.Linq;
-using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Security;
+using Renlaro.Eltaria.Mobile.Droid.Extension.Security;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 using System.Reflection;
 using Xunit;

@@ -3,6 +3,10 @@ using System.Text;
 using Eltaria.DataObject.ApiClients;
 using Eltaria.Mobile.Client;
 using Eltaria.Mobile.Common.Configuration;
+using Xunit;
+
+// The app's services are singletons (IoC, EltariaApp, the clients): tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Eltaria.Tests
 {

@@ -1,0 +1,70 @@
+using Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels;
+using Eltaria.Mobile.Core.ViewModels.Chat.Interfaces;
+using Eltaria.Mobile.Core.MvvmCrossElements;
+using Renlaro.Eltaria.Mobile.Droid;
+using Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages;
+using Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.Models;
+using Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.SectionedRecyclerAdapter;
+using Xunit;
+
+namespace Eltaria.Tests
+{
+    /// <summary>
+    /// The app's own list controls (001): the chat list's day groups and the sectioned list.
+    /// </summary>
+    public class DroidControlsTests
+    {
+        private readonly ViewModelHost _host = ViewModelHost.Start();
+
+        private static ChatDialogMessageViewModel Message(string text) =>
+            new ChatDialogMessageViewModel { Type = ChatDialogMessageType.Incoming, Text = text };
+
+        private static ChatDialogGroupedMessagesViewModel Day(params ChatDialogMessageViewModel[] messages) =>
+            new ChatDialogGroupedMessagesViewModel { Messages = new SocObservableCollection<ChatDialogMessageViewModel>(messages) };
+
+        [Fact]
+        public void ChatList_PutsEachDaysHeaderAfterItsMessages_AndAnIncomingTextGetsTheIncomingLayout()
+        {
+            var adapter = new DialogMessagesRecyclerViewAdapter(new IMessageGroup[] { Day(Message("a1"), Message("a2")), Day(Message("b1")) })
+            {
+                Style = new DialogMessagesRecyclerViewStyle { HeaderTemplateId = Resource.Layout.item_date_separator }
+            };
+
+            Assert.Equal(5, adapter.ItemCount);
+            Assert.Collection(adapter.Messages,
+                m => Assert.Equal("a1", ((MessageItem)m).Message.Text),
+                m => Assert.Equal("a2", ((MessageItem)m).Message.Text),
+                m => Assert.IsType<HeaderMessageItem>(m),
+                m => Assert.Equal("b1", ((MessageItem)m).Message.Text),
+                m => Assert.IsType<HeaderMessageItem>(m));
+
+            Assert.Equal(Resource.Layout.chat_message_item_incoming, adapter.GetItemViewType(0));
+            Assert.Equal(Resource.Layout.item_date_separator, adapter.GetItemViewType(2));
+
+        }
+
+        [Fact]
+        public void SectionedList_FlattensSections_HeaderFirstThenTheSectionsObjects()
+        {
+            var first = new Section("Read", "r1", "r2", "r3");
+            var second = new Section("Unread", "u1", "u2");
+            var adapter = new MvxSectionedRecyclerAdapter { ItemsSource = new[] { first, second } };
+
+            // Sections of Count 4 and 3: rows 0 and 4 are headers, row 5 the second section's first item.
+            Assert.Equal(7, adapter.ItemCount);
+            Assert.Same(first, adapter.GetItem(0));
+            Assert.Equal("r3", adapter.GetItem(3));
+            Assert.Same(second, adapter.GetItem(4));
+            Assert.Equal("u1", adapter.GetItem(5));
+        }
+
+        private sealed class Section : Eltaria.Mobile.Core.ViewModels.ISectionViewModel
+        {
+            private readonly string[] _items;
+            public Section(string key, params string[] items) { Key = key; _items = items; }
+            public int Count => _items.Length + 1;
+            public IEnumerable<object> Objects => _items;
+            public string Key { get; }
+        }
+    }
+}

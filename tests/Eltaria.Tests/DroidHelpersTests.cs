@@ -1,0 +1,68 @@
+using Android.Graphics.Drawables;
+using Android.Views;
+using Android.Widget;
+using AndroidX.RecyclerView.Widget;
+using Eltaria.DataObject.Post;
+using Eltaria.DataObject.Post.Questionnaire;
+using Eltaria.Mobile.Theme;
+using MvvmCross.DroidX.RecyclerView;
+using Renlaro.Eltaria.Mobile.Droid.Bindings.Generic;
+using Renlaro.Eltaria.Mobile.Droid.Extensions;
+using Renlaro.Eltaria.Mobile.Droid.Listeners;
+using Xunit;
+
+namespace Eltaria.Tests
+{
+    /// <summary>
+    /// The app's list listeners and post colour bindings (001).
+    /// </summary>
+    public class DroidHelpersTests
+    {
+        [Fact]
+        public void FeedPaging_AsksForMoreOnlyWhenScrolledDownWithin15ItemsOfTheEnd_AndShowsGoUpPastTheTop()
+        {
+            var context = new Android.Content.ContextWrapper(null);
+            var list = new RecyclerView(context);
+            var layout = new LinearLayoutManager(context);
+            list.SetLayoutManager(layout);
+            list.SetAdapter(new MvxRecyclerAdapter { ItemsSource = Enumerable.Range(0, 40).ToList() });
+            var goUp = new ImageView(context) { Visibility = ViewStates.Gone };
+            var asked = 0;
+            var listener = new HomeLoadMoreOnScrollListener(() => asked++, goUp);
+
+            // A layout pass scrolls while idle: nothing is asked.
+            layout.ScrollToPosition(30);
+            listener.OnScrolled(list, 0, 10);
+            Assert.Equal(0, asked);
+
+            listener.OnScrollStateChanged(list, 1); // dragging
+            layout.ScrollToPosition(24);
+            listener.OnScrolled(list, 0, 10);
+            Assert.Equal(0, asked);
+            Assert.Equal(ViewStates.Visible, goUp.Visibility);
+
+            layout.ScrollToPosition(25);
+            listener.OnScrolled(list, 0, -10);
+            Assert.Equal(0, asked);
+            listener.OnScrolled(list, 0, 10);
+            Assert.Equal(1, asked);
+
+            layout.ScrollToPosition(0);
+            listener.OnScrolled(list, 0, -10);
+            Assert.Equal(ViewStates.Gone, goUp.Visibility);
+        }
+
+        [Fact]
+        public void PollColours_AreThePostsOwn_ElseTheThemesDefaults()
+        {
+            var view = new View(new Android.Content.ContextWrapper(null));
+            var binding = new PollTitleBackgroundViewTargetBinding(view);
+
+            binding.SetValue(new EltariaPostSdo { PollInfos = new EltariaPostPollSdo { TitleBackColor = "#112233" } });
+            Assert.Equal("#112233".ToAndroidColor(), ((ColorDrawable)view.Background).Color);
+
+            binding.SetValue(new EltariaPostSdo { PollInfos = new EltariaPostPollSdo { TitleBackColor = " " } });
+            Assert.Equal(ThemeService.Instance.PollTitleBackground.ToAndroidColor(), ((ColorDrawable)view.Background).Color);
+        }
+    }
+}
