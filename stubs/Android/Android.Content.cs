@@ -191,6 +191,7 @@ namespace Android.Content
         public const string ActionMain = "android.intent.action.MAIN";
         public const string CategoryDefault = "android.intent.category.DEFAULT";
         public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
+        public const string CategoryLauncher = "android.intent.category.LAUNCHER";
         public const string ExtraText = "android.intent.extra.TEXT";
         public const string ExtraStream = "android.intent.extra.STREAM";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";

@@ -1,0 +1,53 @@
+using Android.Content;
+using Android.Runtime;
+using Eltaria.Mobile.Core.ViewModels.Access;
+using MvvmCross.Platforms.Android.Views;
+using Renlaro.Eltaria.Mobile.Droid;
+using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
+using Xunit;
+
+namespace Eltaria.Tests
+{
+    /// <summary>
+    /// The app's start as Android runs it: the application is created, then its launcher activity,
+    /// which runs the app's setup and start; with no saved session the first screen is sign-in.
+    /// </summary>
+    [Collection("WebApiRoot")]
+    public class AppStartTests
+    {
+        [Fact]
+        public void StartWithoutSavedTokenOpensSignIn()
+        {
+            var dataFolder = Environment.GetEnvironmentVariable(Stubs.StubData.Variable);
+            Environment.SetEnvironmentVariable(Stubs.StubData.Variable, Directory.CreateTempSubdirectory("eltaria-start").FullName);
+            try
+            {
+                int before;
+                lock (ContextWrapper.StartedIntents)
+                    before = ContextWrapper.StartedIntents.Count;
+
+                var application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+                application.OnCreate();
+                var splash = new SplashScreen { Intent = new Intent(application, typeof(SplashScreen)).SetAction(Intent.ActionMain) };
+                foreach (var step in new[] { "Create", "Start", "Resume" })
+                    splash.PerformLifecycle(step);
+
+                Intent started = null;
+                for (var i = 0; i < 400 && started == null; i++)
+                {
+                    lock (ContextWrapper.StartedIntents)
+                        started = ContextWrapper.StartedIntents.Skip(before).FirstOrDefault(intent => intent.Component?.ManagedType != null);
+                    if (started == null)
+                        Thread.Sleep(25);
+                }
+
+                Assert.Equal(typeof(AccessHomeActivity), started?.Component.ManagedType);
+                Assert.IsType<AccessHomeViewModel>(MvxAndroidViewModelHandover.TakeOrLoad(started, typeof(AccessHomeActivity)));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(Stubs.StubData.Variable, dataFolder);
+            }
+        }
+    }
+}
