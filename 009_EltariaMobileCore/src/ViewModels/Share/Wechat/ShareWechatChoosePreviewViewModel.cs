@@ -1,89 +1,25 @@
 using System;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.Linq;
 using System.Threading.Tasks;
-using MvvmCross.Commands;
-using Newtonsoft.Json;
 using Eltaria.Mobile.Common.Models.Share;
-using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.Services.SocialNetworks;
-using Eltaria.Mobile.Core.ViewModels.Base;
-using Eltaria.Mobile.Core.ViewModels.Share.SubViewModels;
-using Eltaria.Mobile.Core.ViewModels.Share.SubViewModels.Extensions;
+using Eltaria.Mobile.Core.ViewModels.Share.Base;
 
 namespace Eltaria.Mobile.Core.ViewModels.Share.Wechat
 {
     /// <summary>
     /// Chooser of the preview shared to WeChat Moments when the post offers several.
     /// </summary>
-    public class ShareWechatChoosePreviewViewModel : BaseViewModel<ShareWechatChoosePreviewViewModel.ShareWechatNavigation>
+    public class ShareWechatChoosePreviewViewModel : ShareChoosePreviewBaseViewModel<ShareWechatChoosePreviewViewModel.ShareWechatNavigation>
     {
-        private List<PostSharePreview> _previews = new List<PostSharePreview>();
-        private ObservableCollection<PostSharePreviewViewModel> _previewViewModels = new ObservableCollection<PostSharePreviewViewModel>();
+        protected override Task Share(Guid postId, PostSharePreview preview) =>
+            WechatService.Instance.ShareOnMoments(postId, preview);
 
-        public ShareWechatNavigation Nav { get; set; }
-
-        public ObservableCollection<PostSharePreviewViewModel> Previews
-        {
-            get => _previewViewModels;
-            set => SetProperty(ref _previewViewModels, value);
-        }
-
-        public IMvxAsyncCommand<PostSharePreviewViewModel> ChoosePreviewCommand => new MvxAsyncCommand<PostSharePreviewViewModel>(DoChoosePreview);
-
-        public IMvxAsyncCommand CancelCommand => new MvxAsyncCommand(Close);
-
-        /// <summary>
-        /// The previews come as the JSON of a PostSharePreview list.
-        /// </summary>
-        protected override void PrepareImpl(ShareWechatNavigation parameter)
-        {
-            Nav = parameter;
-            _previews = JsonConvert.DeserializeObject<List<PostSharePreview>>(parameter.PreviewsAsJson ?? "[]") ?? new List<PostSharePreview>();
-            Previews = new ObservableCollection<PostSharePreviewViewModel>(_previews.Select(p => new PostSharePreviewViewModel(
-                p.ImageUrl, p.Title, p.Description, p.Caption, p.IsPostAsYourOwn, p.PostSocContentId)));
-        }
-
-        private async Task DoChoosePreview(PostSharePreviewViewModel previewViewModel)
-        {
-            var index = Previews.IndexOf(previewViewModel);
-            if (index < 0)
-            {
-                return;
-            }
-
-            var preview = _previews[index];
-            try
-            {
-                IsBusy = true;
-                await WechatService.Instance.ShareOnMoments(Nav.PostId, preview);
-                await Close();
-            }
-            catch (Exception e)
-            {
-                ManageViewModelException(e);
-            }
-            finally
-            {
-                IsBusy = false;
-            }
-        }
-
-        public class ShareWechatNavigation
+        public class ShareWechatNavigation : ShareChoosePreviewNavigation
         {
             public ShareWechatNavigation(Guid postId, string previewsAsJson, Type viewModelFromType)
+                : base(postId, previewsAsJson, viewModelFromType)
             {
-                PostId = postId;
-                PreviewsAsJson = previewsAsJson;
-                ViewModelFromType = viewModelFromType;
             }
-
-            public Guid PostId { get; set; }
-
-            public string PreviewsAsJson { get; set; }
-
-            public Type ViewModelFromType { get; set; }
         }
     }
 }
