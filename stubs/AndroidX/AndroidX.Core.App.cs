@@ -115,7 +115,9 @@ namespace AndroidX.Core.App
 
             public Notification Build()
             {
-                var notification = new Notification();
+                var notification = new Notification { ChannelId = ChannelId, ContentIntent = ContentIntent, Category = Category, Flags = AutoCancel ? NotificationFlags.AutoCancel : 0 };
+                notification.Extras.PutString(Notification.ExtraTitle, ContentTitle);
+                notification.Extras.PutString(Notification.ExtraText, ContentText);
                 if (Style != null) Styles.AddOrUpdate(notification, Style);
                 return notification;
             }
