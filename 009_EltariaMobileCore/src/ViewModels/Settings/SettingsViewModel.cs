@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
+using MvvmCross.Plugin.Messenger;
 using MvvmCross.ViewModels;
 using Eltaria.DataObject.WebAPI.ApiRequests.UserProfile;
 using Eltaria.Mobile.Common;
@@ -11,6 +12,8 @@ using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.CrossPlugins;
 using Eltaria.Mobile.Core.CrossPlugins.Display;
+using Eltaria.Mobile.Core.Messenging;
+using Eltaria.Mobile.Core.Messenging.Settings;
 using Eltaria.Mobile.Core.Services.Biometrics;
 using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.Services.Cache;
@@ -34,6 +37,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Settings
         // Private
         private MvxObservableCollection<SettingGroupViewModel> _settingsGroup;
         private bool _companyChangeDone;
+        private MvxSubscriptionToken _toggleFingerprintToken;
 
         public override Task Initialize()
         {
@@ -295,6 +299,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Settings
                 // Starts from an empty collection, so running Initialize again rebuilds the groups
                 // instead of appending duplicates.
                 CompanyChangeDone = false;
+                // The fingerprint row only publishes its new value; this screen runs the toggle.
+                EltariaMvxMessenger.Instance.Subscribe<ToggleFingerprintMessage>(ref _toggleFingerprintToken, _ => DoToggleFingerprint(null));
                 SettingsGroups = new MvxObservableCollection<SettingGroupViewModel>();
 
                 InitGeneralSettings();
