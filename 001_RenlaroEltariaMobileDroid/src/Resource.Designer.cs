@@ -3008,6 +3008,36 @@ namespace _Microsoft.Android.Resource.Designer
             public const int xing = 0x7f0a09be;
             public const int yammer = 0x7f0a09bf;
             public const int ytubeWebView = 0x7f0a09c0;
+            public const int failed_ugcs_recycler_view = 0x7f0a0f06;
+            public const int failed_ugcs_send_all_button = 0x7f0a0f07;
+            public const int failed_ugcs_progress = 0x7f0a0f08;
+            public const int failed_ugc_title = 0x7f0a0f09;
+            public const int failed_ugc_desc = 0x7f0a0f0a;
+            public const int failed_ugc_separator = 0x7f0a0f0b;
+            public const int quickpoll_user_name = 0x7f0a0f0c;
+            public const int quickpoll_question_edit_text = 0x7f0a0f0d;
+            public const int quickpoll_answers_recycler_view = 0x7f0a0f0e;
+            public const int quickpoll_add_answer_button = 0x7f0a0f0f;
+            public const int quickpoll_rules_spinner = 0x7f0a0f10;
+            public const int quickpoll_authorized_answers_edit_text = 0x7f0a0f11;
+            public const int quickpoll_authorized_answers_secondary_edit_text = 0x7f0a0f12;
+            public const int quickpoll_between_range_layout = 0x7f0a0f13;
+            public const int quickpoll_begin_date_text = 0x7f0a0f14;
+            public const int quickpoll_end_date_text = 0x7f0a0f15;
+            public const int quickpoll_reset_end_date_button = 0x7f0a0f16;
+            public const int quickpoll_suggest_channels_view = 0x7f0a0f17;
+            public const int quickpoll_suggest_categories_view = 0x7f0a0f18;
+            public const int share_ai_title = 0x7f0a0f19;
+            public const int share_ai_content_edit_text = 0x7f0a0f1a;
+            public const int share_ai_drafts_recycler_view = 0x7f0a0f1b;
+            public const int share_ai_language_label = 0x7f0a0f1c;
+            public const int share_ai_language_spinner = 0x7f0a0f1d;
+            public const int share_ai_tone_label = 0x7f0a0f1e;
+            public const int share_ai_tone_spinner = 0x7f0a0f1f;
+            public const int share_ai_use_button = 0x7f0a0f20;
+            public const int share_ai_regenerate_button = 0x7f0a0f21;
+            public const int share_ai_cancel_button = 0x7f0a0f22;
+            public const int share_ai_progress = 0x7f0a0f23;
         }
         public static partial class Integer
         {
@@ -3727,6 +3757,11 @@ namespace _Microsoft.Android.Resource.Designer
             public const int viewholder_pinned_post_multi_image_eltaria = 0x7f0d02bd;
             public const int viewholder_pinned_post_no_img_eltaria = 0x7f0d02be;
             public const int wof_badge_detail_fragment = 0x7f0d02bf;
+            public const int fragment_failed_ugcs = 0x7f0d0f06;
+            public const int item_failed_ugc = 0x7f0d0f07;
+            public const int fragment_share_quickpoll_step1 = 0x7f0d0f08;
+            public const int dialog_share_ai_content_detail = 0x7f0d0f09;
+            public const int item_share_ai_draft = 0x7f0d0f0a;
         }
         public static partial class Menu
         {
