@@ -3048,6 +3048,9 @@ namespace _Microsoft.Android.Resource.Designer
         {
             public const int view_message_input = 0x7f0d0f01;
             public const int fragment_dialog_generic_confirm_remove = 0x7f0d0f02;
+            public const int fragment_dialog_generic_label = 0x7f0d0f03;
+            public const int fragment_custom_reaction_detail = 0x7f0d0f04;
+            public const int fragment_chat_join_group = 0x7f0d0f05;
             public const int Adapter_Body_Pdf_Carousel_View_Model = 0x7f0d0001;
             public const int Adapter_Container_Empty_Post_Post = 0x7f0d0002;
             public const int Adapter_Container_Empty_Post_Share = 0x7f0d0003;

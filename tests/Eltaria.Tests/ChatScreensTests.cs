@@ -1,0 +1,66 @@
+using Android.Views;
+using AndroidX.Fragment.App;
+using AndroidX.ViewPager.Widget;
+using Eltaria.DataObject.Push;
+using Eltaria.Mobile.Core.Services.Navigation;
+using Eltaria.Mobile.EmbeddedResources;
+using Google.Android.Material.Tabs;
+using MvvmCross;
+using MvvmCross.Platforms.Android;
+using MvvmCross.Presenters;
+using Renlaro.Eltaria.Mobile.Droid;
+using Renlaro.Eltaria.Mobile.Droid.ViewModels.Competition;
+using Renlaro.Eltaria.Mobile.Droid.Views.Dialogs.Reactions;
+using Xunit;
+using static Eltaria.Tests.WebApiRootServer;
+using ChatDialogMessageReactionDetailViewModel = Eltaria.Mobile.Core.ViewModels.Reactions.CustomReactionDetailViewModel;
+
+namespace Eltaria.Tests
+{
+    /// <summary>
+    /// Android's presenter shows the chat's screens.
+    /// </summary>
+    [Collection("WebApiRoot")]
+    public class ChatScreensTests
+    {
+        [Fact]
+        public async Task MessageReactionsDetail_IsShownAsADialog_WithATabPerFilter()
+        {
+            AppScreens.Start();
+            var host = new FragmentActivity();
+            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new TopActivity(host));
+            Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(new MvxEltariaViewPresenter(new[] { typeof(MainApplication).Assembly }));
+            Guid roomId = Guid.NewGuid(), messageId = Guid.NewGuid();
+            const string reactions = "[{\"Type\":0,\"Users\":[{\"Id\":\"" + "11111111-1111-1111-1111-111111111111" + "\"},{\"Id\":\"22222222-2222-2222-2222-222222222222\"}]},"
+                + "{\"Type\":5,\"Users\":[{\"Id\":\"33333333-3333-3333-3333-333333333333\"}]}]";
+
+            CustomReactionDetailDialogFragment dialog = null;
+            await ServeAsync(path => path.EndsWith($"/Chat/Rooms/{roomId}/Messages/{messageId}/Reactions") ? reactions : null, async () =>
+            {
+                // As a chat message's reactions view opens it.
+                await NavigationService.Instance.Navigate<ChatDialogMessageReactionDetailViewModel, ChatDialogMessageReactionDetailViewModel.Navigation>(
+                    new ChatDialogMessageReactionDetailViewModel.Navigation(messageId, PushGroupKeySdo.ChatRoom, roomId));
+                dialog = host.SupportFragmentManager.Fragments.OfType<CustomReactionDetailDialogFragment>().Single();
+                await dialog.ViewModel.InitializeTask;
+            });
+
+            var view = dialog.OnCreateView(LayoutInflater.From(host), null, null);
+            dialog.OnViewCreated(view, null);
+
+            var tabs = view.FindViewById<TabLayout>(Resource.Id.tabLayout);
+            Assert.Equal(new[] { string.Format(ChatStrings.TxtAllReactionsFilterLabel, 3), "2", "1" },
+                Enumerable.Range(0, 3).Select(i => tabs.GetTabAt(i)?.Text));
+            var pages = (Renlaro.Eltaria.Mobile.Droid.Views.Adapters.MvxViewPagerFragmentAdapter)view.FindViewById<ViewPager>(Resource.Id.view_pager).Adapter;
+            var lovePage = (ChatReactionsDetailTabViewModel)((MvvmCross.Views.IMvxView)pages.GetItem(1)).ViewModel;
+            await lovePage.InitializeTask;
+            Assert.Equal(2, lovePage.Reactions.Count);
+        }
+
+        private sealed class TopActivity : IMvxAndroidCurrentTopActivity
+        {
+            public TopActivity(Android.App.Activity activity) => Activity = activity;
+
+            public Android.App.Activity Activity { get; }
+        }
+    }
+}
