@@ -505,6 +505,10 @@ namespace _Microsoft.Android.Resource.Designer
         }
         public static partial class Id
         {
+            public const int settings_rv = 0x7f0a0f24;
+            public const int companies_rv = 0x7f0a0f25;
+            public const int edit_my_eltaria_rv = 0x7f0a0f26;
+            public const int editAuthenticatorCode = 0x7f0a0f27;
             public const int messageInput = 0x7f0a0f01;
             public const int messageSendButton = 0x7f0a0f02;
             public const int attachmentButton = 0x7f0a0f03;
@@ -3046,6 +3050,12 @@ namespace _Microsoft.Android.Resource.Designer
         }
         public static partial class Layout
         {
+            public const int fragment_settings = 0x7f0d0f0b;
+            public const int settings_fragment_item_fingerprint_cell = 0x7f0d0f0c;
+            public const int fragment_change_company = 0x7f0d0f0d;
+            public const int item_change_company = 0x7f0d0f0e;
+            public const int fragment_edit_my_eltaria = 0x7f0d0f0f;
+            public const int fragment_dialog_authenticator = 0x7f0d0f10;
             public const int view_message_input = 0x7f0d0f01;
             public const int fragment_dialog_generic_confirm_remove = 0x7f0d0f02;
             public const int fragment_dialog_generic_label = 0x7f0d0f03;

@@ -1,0 +1,47 @@
+using System.Runtime.CompilerServices;
+using Android.App;
+using Eltaria.Mobile.Core.Services.Navigation;
+using Eltaria.Mobile.Core.ViewModels.Root;
+using Eltaria.Mobile.Core.ViewModels.Settings;
+using MvvmCross;
+using MvvmCross.Platforms.Android;
+using MvvmCross.Presenters;
+using MvvmCross.Views;
+using Renlaro.Eltaria.Mobile.Droid;
+using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
+using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Settings;
+using Xunit;
+
+namespace Eltaria.Tests
+{
+    /// <summary>
+    /// The settings screen on Android: opened as the menu and the header open it, the app's
+    /// presenter puts its fragment, with the view model, in the root screen.
+    /// </summary>
+    [Collection("WebApiRoot")]
+    public class SettingsScreensTests
+    {
+        [Fact]
+        public async Task Settings_FromTheMenu_IsShownInTheRootScreen()
+        {
+            ViewModelHost.Start();
+            // The root screen on top; its view model is only looked at for its type.
+            var root = new RootActivity { ViewModel = (RootViewModel)RuntimeHelpers.GetUninitializedObject(typeof(RootViewModel)) };
+            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new TopActivity(root));
+            Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(new MvxEltariaViewPresenter(new[] { typeof(SettingsFragment).Assembly }));
+
+            await NavigationService.Instance.Navigate<SettingsViewModel>();
+
+            var shown = Assert.Single(root.SupportFragmentManager.Fragments.OfType<SettingsFragment>());
+            Assert.Equal(Resource.Id.content_frame, shown.Id);
+            Assert.IsType<SettingsViewModel>(((IMvxView)shown).ViewModel);
+        }
+
+        private sealed class TopActivity : IMvxAndroidCurrentTopActivity
+        {
+            public TopActivity(Activity activity) => Activity = activity;
+
+            public Activity Activity { get; }
+        }
+    }
+}
