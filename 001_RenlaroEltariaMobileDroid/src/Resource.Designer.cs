@@ -3042,6 +3042,37 @@ namespace _Microsoft.Android.Resource.Designer
             public const int share_ai_regenerate_button = 0x7f0a0f21;
             public const int share_ai_cancel_button = 0x7f0a0f22;
             public const int share_ai_progress = 0x7f0a0f23;
+            public const int side_navigation_view = 0x7f0a0f28;
+            public const int menu_header_display_name = 0x7f0a0f29;
+            public const int menu_header_company_name = 0x7f0a0f2a;
+            public const int bottom_navigation_container = 0x7f0a0f2b;
+            public const int bottom_navigation_view = 0x7f0a0f2c;
+            public const int tvDialogContinue = 0x7f0a0f2d;
+            public const int tvDialogContinueDisclaimer = 0x7f0a0f2e;
+            public const int MenuEntryAdmin = 0x7f0a0f2f;
+            public const int MenuEntryCompetition = 0x7f0a0f30;
+            public const int MenuEntryWallOfFame = 0x7f0a0f31;
+            public const int MenuEntryChallenges = 0x7f0a0f32;
+            public const int MenuEntryMembers = 0x7f0a0f33;
+            public const int MenuEntryMyApps = 0x7f0a0f34;
+            public const int MenuEntryMyTrees = 0x7f0a0f35;
+            public const int MenuEntryCalendar = 0x7f0a0f36;
+            public const int MenuEntryMyContent = 0x7f0a0f37;
+            public const int MenuEntryMyRequests = 0x7f0a0f38;
+            public const int MenuEntryMyInvitations = 0x7f0a0f39;
+            public const int MenuEntryMyBadges = 0x7f0a0f3a;
+            public const int MenuEntryDocumentRepository = 0x7f0a0f3b;
+            public const int MenuEntryNotificationsSettings = 0x7f0a0f3c;
+            public const int MenuEntrySettings = 0x7f0a0f3d;
+            public const int MenuEntryAbout = 0x7f0a0f3e;
+            public const int MenuEntryContactUs = 0x7f0a0f3f;
+            public const int MenuEntrySignOut = 0x7f0a0f40;
+            public const int MenuEntryDashboard = 0x7f0a0f41;
+            public const int MenuEntryContentModeration = 0x7f0a0f42;
+            public const int MenuEntryAdminMembers = 0x7f0a0f43;
+            public const int MenuEntryAdminInvitations = 0x7f0a0f44;
+            public const int MenuEntryAlerts = 0x7f0a0f45;
+            public const int MenuEntryHideAdmin = 0x7f0a0f46;
         }
         public static partial class Integer
         {
@@ -3775,6 +3806,9 @@ namespace _Microsoft.Android.Resource.Designer
             public const int fragment_share_quickpoll_step1 = 0x7f0d0f08;
             public const int dialog_share_ai_content_detail = 0x7f0d0f09;
             public const int item_share_ai_draft = 0x7f0d0f0a;
+            public const int fragment_menu = 0x7f0d0f11;
+            public const int fragment_bottom_navigation = 0x7f0d0f12;
+            public const int dialog_device_update = 0x7f0d0f13;
         }
         public static partial class Menu
         {
