@@ -8,7 +8,7 @@
 // its standard input, each what a user does on that screen:
 //   set NAME VALUE       sets the view model's property
 //   run NAME [PARAMETER] runs the view model's command
-//   back                 presses back
+//   back                 presses back (a dialog on screen takes it first)
 // and prints the screen again. At the end of its input it stops the app and exits 0.
 using System.Collections;
 using System.ComponentModel;
@@ -54,7 +54,16 @@ while ((line = Console.ReadLine()) != null)
                 await Run(words[1], words.Length == 3 ? words[2] : null);
                 break;
             case "back":
-                stack.LastOrDefault()?.OnBackPressed();
+                // A dialog on screen takes the key first: a cancelable one is cancelled and closed.
+                var dialog = (stack.LastOrDefault() as FragmentActivity)?.SupportFragmentManager.Fragments
+                    .OfType<DialogFragment>().LastOrDefault(d => d.Dialog != null);
+                if (dialog == null)
+                    stack.LastOrDefault()?.OnBackPressed();
+                else if (dialog.Cancelable)
+                {
+                    dialog.OnCancel(dialog.Dialog);
+                    dialog.Dismiss();
+                }
                 break;
             default:
                 Console.WriteLine("? set NAME VALUE | run NAME [PARAMETER] | back");
