@@ -17,6 +17,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Listeners
         private readonly View _goUpView;
         private ScrollState _state;
 
+        protected ScrollState State => _state;
+
         public LoadMoreMembersOnScrollListener(Action loadMoreAction, View goUpView = null)
         {
             _loadMoreAction = loadMoreAction;

@@ -28,7 +28,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
             // As for the draw button, the three checks are independent: the last one true decides.
             if (value.MatchEnded)
             {
-                if (value.UserChoiceIsParticipant1)
+                if (IsPicked(value))
                 {
                     target.SetBackgroundResource((value.Post.IsMyPrognosisGood ? "match_in_progress_pressed" : "eltaria_red_state_pressed").ToDrawableResourceId());
                     target.SetTextColor(white);
@@ -42,7 +42,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
 
             if (value.CanChangePrognosis)
             {
-                if (value.UserChoiceIsParticipant1)
+                if (IsPicked(value))
                 {
                     target.SetBackgroundResource("match_pronosticable_pressed".ToDrawableResourceId());
                     target.SetTextColor(white);
@@ -56,7 +56,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
 
             if (value.IsMatchInProgress)
             {
-                if (value.UserChoiceIsParticipant1)
+                if (IsPicked(value))
                 {
                     target.SetBackgroundResource("match_in_progress_pressed".ToDrawableResourceId());
                     target.SetTextColor(white);
@@ -68,5 +68,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
                 }
             }
         }
+
+        protected virtual bool IsPicked(MatchPrognosisViewModel value) => value.UserChoiceIsParticipant1;
     }
 }

@@ -1,72 +1,17 @@
-using Android.Graphics;
-using AndroidX.Core.Content;
-using Renlaro.Eltaria.Mobile.Droid.Extensions;
-using MvvmCross.Platforms.Android.Binding.Target;
 using Eltaria.Mobile.Core.ViewModels.Competition.SubViewModels;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
 {
     /// <summary>
-    /// The participant 2 button, styled as the draw button is, from the match state and whether
-    /// the user picked participant 2.
+    /// The participant 2 button, styled as the participant 1 button is, from the match state and
+    /// whether the user picked participant 2.
     /// </summary>
-    public class Participant2ButtonTextViewTargetBinding : MvxAndroidTargetBinding<Android.Widget.TextView, MatchPrognosisViewModel>
+    public class Participant2ButtonTextViewTargetBinding : Participant1ButtonTextViewTargetBinding
     {
         public Participant2ButtonTextViewTargetBinding(Android.Widget.TextView target) : base(target)
         {
         }
 
-        protected override void SetValueImpl(Android.Widget.TextView target, MatchPrognosisViewModel value)
-        {
-            if (target == null || value == null)
-            {
-                return;
-            }
-
-            var white = new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Android.Resource.Color.White));
-
-            // As for the draw button, the three checks are independent: the last one true decides.
-            if (value.MatchEnded)
-            {
-                if (value.UserChoiceIsParticipant2)
-                {
-                    target.SetBackgroundResource((value.Post.IsMyPrognosisGood ? "match_in_progress_pressed" : "eltaria_red_state_pressed").ToDrawableResourceId());
-                    target.SetTextColor(white);
-                }
-                else
-                {
-                    target.SetBackgroundResource("eltaria_lightgray_state_unpressed".ToDrawableResourceId());
-                    target.SetTextColor(new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.generic_faded_text_color)));
-                }
-            }
-
-            if (value.CanChangePrognosis)
-            {
-                if (value.UserChoiceIsParticipant2)
-                {
-                    target.SetBackgroundResource("match_pronosticable_pressed".ToDrawableResourceId());
-                    target.SetTextColor(white);
-                }
-                else
-                {
-                    target.SetBackgroundResource("match_pronosticable_unpressed".ToDrawableResourceId());
-                    target.SetTextColor(new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.eltaria_black)));
-                }
-            }
-
-            if (value.IsMatchInProgress)
-            {
-                if (value.UserChoiceIsParticipant2)
-                {
-                    target.SetBackgroundResource("match_in_progress_pressed".ToDrawableResourceId());
-                    target.SetTextColor(white);
-                }
-                else
-                {
-                    target.SetBackgroundResource("match_in_progress_unpressed".ToDrawableResourceId());
-                    target.SetTextColor(new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.eltaria_black)));
-                }
-            }
-        }
+        protected override bool IsPicked(MatchPrognosisViewModel value) => value.UserChoiceIsParticipant2;
     }
 }

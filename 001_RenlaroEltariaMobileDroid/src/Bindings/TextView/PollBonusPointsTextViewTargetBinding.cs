@@ -21,15 +21,18 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
                 return;
             }
 
-            if (value.PollInfos?.NbPointsPoll > 0)
+            var points = Points(value);
+            if (points > 0)
             {
                 textView.Visibility = ViewStates.Visible;
-                textView.Text = $"{value.PollInfos.NbPointsPoll} Pts";
+                textView.Text = $"{points} Pts";
             }
             else
             {
                 textView.Visibility = ViewStates.Invisible;
             }
         }
+
+        protected virtual int? Points(EltariaPostSdo value) => value.PollInfos?.NbPointsPoll;
     }
 }

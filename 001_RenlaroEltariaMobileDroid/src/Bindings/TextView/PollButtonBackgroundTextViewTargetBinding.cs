@@ -21,9 +21,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
         {
             if (target != null && value != null)
             {
-                var color = value.PollInfos?.ButtonColor;
-                target.Background = (color.IsNullOrWhiteSpace() ? ThemeService.Instance.PollButtonBackground : color).ToAndroidColor().GetRadiusCornerDrawable(30f);
+                var color = PostColor(value);
+                target.Background = (color.IsNullOrWhiteSpace() ? DefaultColor : color).ToAndroidColor().GetRadiusCornerDrawable(30f);
             }
         }
+
+        protected virtual string PostColor(EltariaPostSdo value) => value.PollInfos?.ButtonColor;
+
+        protected virtual string DefaultColor => ThemeService.Instance.PollButtonBackground;
     }
 }

@@ -20,9 +20,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
         {
             if (target != null && value != null)
             {
-                var color = value.PollInfos?.ButtonTextColor;
-                target.SetTextColor((color.IsNullOrWhiteSpace() ? ThemeService.Instance.PollButtonForeground : color).ToAndroidColor());
+                var color = PostColor(value);
+                target.SetTextColor((color.IsNullOrWhiteSpace() ? DefaultColor : color).ToAndroidColor());
             }
         }
+
+        protected virtual string PostColor(EltariaPostSdo value) => value.PollInfos?.ButtonTextColor;
+
+        protected virtual string DefaultColor => ThemeService.Instance.PollButtonForeground;
     }
 }

@@ -1,36 +1,13 @@
-using Android.Views;
-using MvvmCross.Platforms.Android.Binding.Target;
-using Eltaria.DataObject.Post;
-using Eltaria.Mobile.Common.Extensions;
-
 namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
 {
     /// <summary>
-    /// Shows the quiz post's text cut to 400 characters at a word boundary, as the
-    /// call-to-action text does; a blank text hides the view.
+    /// Shows the quiz post's text as the call-to-action text does: cut to 400 characters at a
+    /// word boundary, the view hidden when the text is blank.
     /// </summary>
-    public class QuizzDescriptionTextViewTargetBinding : MvxAndroidTargetBinding<Android.Widget.TextView, EltariaPostSdo>
+    public class QuizzDescriptionTextViewTargetBinding : CtaTextViewTargetBinding
     {
         public QuizzDescriptionTextViewTargetBinding(Android.Widget.TextView target) : base(target)
         {
-        }
-
-        protected override void SetValueImpl(Android.Widget.TextView target, EltariaPostSdo value)
-        {
-            if (target == null || value == null)
-            {
-                return;
-            }
-
-            if (value.Text.IsNotNullOrWhiteSpace())
-            {
-                target.Visibility = ViewStates.Visible;
-                target.Text = value.Text.TruncateAtWord(400, true);
-            }
-            else
-            {
-                target.Visibility = ViewStates.Gone;
-            }
         }
     }
 }

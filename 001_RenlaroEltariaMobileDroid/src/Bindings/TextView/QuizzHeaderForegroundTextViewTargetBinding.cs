@@ -1,41 +1,20 @@
-using Android.Graphics;
-using MvvmCross.Platforms.Android.Binding.Target;
-using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Eltaria.DataObject.Post;
-using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Theme;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
 {
     /// <summary>
     /// Colours a text with the quiz's header text colour (QuizzInfos.TopHeaderTextColor), or the theme's default
-    /// quiz header text colour when the post sets none. Setup registers it on any view: an image gets
-    /// the colour as its tint, other views are left alone.
+    /// quiz header text colour when the post sets none.
     /// </summary>
-    public class QuizzHeaderForegroundTextViewTargetBinding : MvxAndroidTargetBinding<Android.Views.View, EltariaPostSdo>
+    public class QuizzHeaderForegroundTextViewTargetBinding : PostForegroundViewTargetBinding
     {
         public QuizzHeaderForegroundTextViewTargetBinding(Android.Views.View target) : base(target)
         {
         }
 
-        protected override void SetValueImpl(Android.Views.View target, EltariaPostSdo value)
-        {
-            if (target == null || value == null)
-            {
-                return;
-            }
+        protected override string PostColor(EltariaPostSdo value) => value.QuizzInfos?.TopHeaderTextColor;
 
-            var hexColor = value.QuizzInfos?.TopHeaderTextColor;
-            var color = (hexColor.IsNullOrWhiteSpace() ? ThemeService.Instance.QuizzHeaderForeground : hexColor).ToAndroidColor();
-
-            if (target is Android.Widget.TextView textView)
-            {
-                textView.SetTextColor(color);
-            }
-            else if (target is Android.Widget.ImageView imageView)
-            {
-                imageView.SetColorFilter(color, PorterDuff.Mode.SrcIn);
-            }
-        }
+        protected override string DefaultColor => ThemeService.Instance.QuizzHeaderForeground;
     }
 }
