@@ -224,6 +224,17 @@ namespace Eltaria.Tests
             return Current;
         }
 
+        /// <summary>Waits up to 5 seconds for the condition, then asserts it.</summary>
+        public static async Task Until(Func<bool> condition)
+        {
+            for (var i = 0; i < 200 && !condition(); i++)
+            {
+                await Task.Delay(25);
+            }
+
+            Assert.True(condition());
+        }
+
         /// <summary>Opens the screen through the navigation service and waits for its initialization.</summary>
         public async Task<TViewModel> Open<TViewModel>() where TViewModel : IMvxViewModel
         {

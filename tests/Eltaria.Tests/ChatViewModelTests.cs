@@ -26,6 +26,7 @@ using MvvmCross.ViewModels;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 using Eltaria.Mobile.Client;
 using Xunit;
+using static Eltaria.Tests.ViewModelHost;
 using static Eltaria.Tests.WebApiRootServer;
 
 namespace Eltaria.Tests
@@ -152,16 +153,6 @@ namespace Eltaria.Tests
         private static ChatRoomParticipantSdo Participant(string name) => new() { Id = Guid.NewGuid(), Firstname = name, HasJoined = true };
 
         private static string Json(ChatRoomParticipantSdo p) => $"{{\"Id\":\"{p.Id}\",\"Firstname\":\"{p.Firstname}\",\"HasJoined\":true}}";
-
-        private static async Task Until(Func<bool> condition)
-        {
-            for (var i = 0; i < 200 && !condition(); i++)
-            {
-                await Task.Delay(25);
-            }
-
-            Assert.True(condition());
-        }
     }
 
     /// <summary>

@@ -44,6 +44,7 @@ using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 using System.Reflection;
 using Eltaria.Mobile.Core.CrossPlugins;
 using Xunit;
+using static Eltaria.Tests.ViewModelHost;
 using DeviceDetails = Eltaria.Mobile.Common.Models.Devices.DeviceDetails;
 
 namespace Eltaria.Tests
@@ -450,16 +451,6 @@ namespace Eltaria.Tests
             viewModel.Prepare(new CustomizeShareViewModel.Navigation(JsonConvert.SerializeObject(post), JsonConvert.SerializeObject(new MobileShareDetailSdo()),
                 null, SocialNetworkNameSdo.linkedin, true, true, typeof(NewsfeedViewModel), null));
             return viewModel;
-        }
-
-        private static async Task Until(Func<bool> condition)
-        {
-            for (var i = 0; i < 200 && !condition(); i++)
-            {
-                await Task.Delay(25);
-            }
-
-            Assert.True(condition());
         }
     }
 }

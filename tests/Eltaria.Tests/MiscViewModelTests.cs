@@ -25,6 +25,7 @@ using Renlaro.Eltaria.Mobile.Droid.Extension.Security;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 using System.Reflection;
 using Xunit;
+using static Eltaria.Tests.ViewModelHost;
 
 namespace Eltaria.Tests
 {
@@ -184,16 +185,6 @@ namespace Eltaria.Tests
             {
                 EltariaApp.Instance.CurrentUserProfile = null;
             }
-        }
-
-        private static async Task Until(Func<bool> condition)
-        {
-            for (var i = 0; i < 200 && !condition(); i++)
-            {
-                await Task.Delay(25);
-            }
-
-            Assert.True(condition());
         }
 
         private sealed class Globals : IMvxAndroidGlobals

@@ -16,6 +16,7 @@ using Eltaria.Mobile.Common.Configuration;
 using Newtonsoft.Json.Linq;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 using Xunit;
+using static Eltaria.Tests.ViewModelHost;
 using Resources = Eltaria.Mobile.EmbeddedResources.Settings;
 
 namespace Eltaria.Tests
@@ -142,16 +143,6 @@ namespace Eltaria.Tests
             var previous = cache.GetValue(XService.Instance);
             cache.SetValue(XService.Instance, client);
             return previous;
-        }
-
-        private static async Task Until(Func<bool> condition)
-        {
-            for (var i = 0; i < 200 && !condition(); i++)
-            {
-                await Task.Delay(25);
-            }
-
-            Assert.True(condition());
         }
 
         private sealed class Device : IDisplayClient
