@@ -3082,7 +3082,6 @@ namespace _Microsoft.Android.Resource.Designer
         public static partial class Layout
         {
             public const int fragment_settings = 0x7f0d0f0b;
-            public const int settings_fragment_item_fingerprint_cell = 0x7f0d0f0c;
             public const int fragment_change_company = 0x7f0d0f0d;
             public const int item_change_company = 0x7f0d0f0e;
             public const int fragment_edit_my_eltaria = 0x7f0d0f0f;

@@ -29,8 +29,6 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Settings
         {
             switch (_items.ElementAt(position).Type)
             {
-                case SettingItemType.FingerprintSetting:
-                    return Resource.Layout.settings_fragment_item_fingerprint_cell;
                 case SettingItemType.CommandSetting:
                     return Resource.Layout.settings_fragment_item_command_cell;
                 default:
@@ -44,8 +42,6 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Settings
             var view = LayoutInflater.From(parent.Context).Inflate(viewType, parent, false);
             switch (viewType)
             {
-                case Resource.Layout.settings_fragment_item_fingerprint_cell:
-                    return new SettingItemFingerprintViewHolder(view, this);
                 case Resource.Layout.settings_fragment_item_command_cell:
                     return new SettingItemCommandViewHolder(view, this);
                 default:

@@ -11,12 +11,13 @@ using Eltaria.Mobile.Core.ViewModels.SubViewModels.Settings;
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Settings.ViewHolders
 {
     /// <summary>
-    /// Row holding a label and a switch for one on/off setting; a row tap and a switch tap are both
-    /// sent to the listener as the same setting click, and the switch follows the setting's value.
+    /// Row holding a label and a switch for one on/off setting (the fingerprint setting too); a row
+    /// tap and a switch tap are both sent to the listener as the same setting click, and the switch
+    /// follows the setting's value.
     /// </summary>
     public class SettingItemBooleanViewHolder : SettingItemBaseViewHolder, IOnViewHolderRecycled
     {
-        private SettingBooleanItemViewModel _viewModel;
+        private SettingBaseItemViewModel _viewModel;
         private readonly ISettingItemClickListener _clickListener;
 
         public SettingItemBooleanViewHolder(View itemView, ISettingItemClickListener clickListener)
@@ -48,17 +49,17 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Settings.ViewHolders
         {
             if (_viewModel != null)
                 _viewModel.PropertyChanged -= ItemViewModelPropertyChanged;
-            _viewModel = (SettingBooleanItemViewModel)viewModel;
+            _viewModel = viewModel;
             _viewModel.PropertyChanged += ItemViewModelPropertyChanged;
 
-            Label.Text = _viewModel.Label;
-            Switch.Checked = _viewModel.IsAllowed;
+            Label.Text = Setting.Label;
+            Switch.Checked = Setting.IsAllowed;
         }
 
         private void ItemViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == nameof(SettingBooleanItemViewModel.IsAllowed))
-                Switch.Checked = _viewModel.IsAllowed;
+                Switch.Checked = Setting.IsAllowed;
         }
 
         public void OnRecycled()
@@ -67,6 +68,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Settings.ViewHolders
                 _viewModel.PropertyChanged -= ItemViewModelPropertyChanged;
             _viewModel = null;
         }
+
+        // The label and value of the row's setting, a plain on/off setting or the fingerprint one.
+        private (string Label, bool IsAllowed) Setting => _viewModel switch
+        {
+            SettingBooleanItemViewModel setting => (setting.Label, setting.IsAllowed),
+            SettingFingerprintItemViewModel fingerprint => (fingerprint.Label, fingerprint.IsAllowed),
+            _ => default
+        };
 
         public TextView Label { get; set; }
         public Switch Switch { get; set; }
