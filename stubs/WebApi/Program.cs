@@ -1,0 +1,163 @@
+// Stand-in for the company's server (web API, search API, functions, web hook and chat hub), which
+// can't be had here: a plain ASP.NET Core program, not a rebuild of it. It listens at the root the
+// app's GlobalConfiguration gives (ELTARIA_SERVER_URL, default http://127.0.0.1:5080/) and answers
+// each request with the file of its data folder for the request's method and path: "POST
+// /api/v1/Authentication/sign-in" is answered by DATADIR/POST/Authentication/sign-in.json (or a file
+// of that exact name), case ignored, the web API's "api/v1/" left out of the path; a folder named
+// "_" stands for any one segment. A user's own folder, DATADIR/users/NAME/, is looked in first.
+// Without such a file the answer is 404. Each request is printed on one line: method, path and
+// query, body.
+// Users (DATADIR/users.json) are told apart by the token their sign-in answer gave them (the
+// bearer of a request or the hub's access token), before that by their e-mail in the request.
+// The chat hub (ChatHub) relays for real, and the end-to-end key bundles (PreKeyBundles) are kept
+// per user.
+// Usage: dotnet run --project stubs/WebApi -- [DATADIR] (default: the data folder beside this file).
+using System.Text.Json;
+using Stubs.WebApi;
+
+var dataDir = Path.GetFullPath(args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "../../../data"));
+var root = Environment.GetEnvironmentVariable("ELTARIA_SERVER_URL");
+var rootUri = new Uri(string.IsNullOrWhiteSpace(root) ? "http://127.0.0.1:5080/" : root);
+
+var builder = WebApplication.CreateBuilder();
+builder.Logging.ClearProviders();
+builder.WebHost.UseUrls($"{rootUri.Scheme}://{rootUri.Host}:{rootUri.Port}");
+builder.Services.AddSingleton(new Users(dataDir));
+builder.Services.AddSingleton<PreKeyBundles>();
+builder.Services.AddSignalR();
+
+var app = builder.Build();
+if (rootUri.AbsolutePath != "/")
+    app.UsePathBase(rootUri.AbsolutePath.TrimEnd('/'));
+var users = app.Services.GetRequiredService<Users>();
+
+// Each request printed, the hub's among them.
+app.Use(async (context, next) =>
+{
+    context.Request.EnableBuffering();
+    var body = await new StreamReader(context.Request.Body).ReadToEndAsync();
+    context.Request.Body.Position = 0;
+    Console.WriteLine($"{context.Request.Method} {context.Request.Path}{context.Request.QueryString} {body.ReplaceLineEndings(" ")}".TrimEnd());
+    await next();
+});
+
+app.MapHub<ChatHub>("/signalr/eltaria");
+PreKeyBundles.Map(app);
+
+app.Run(async context =>
+{
+    var request = context.Request;
+    var body = await new StreamReader(request.Body).ReadToEndAsync();
+    var user = users.ByToken(Users.Token(context)) ?? users.ByMention(request.QueryString + body);
+    var path = Answers.ApiPath(request.Path);
+    var file = (user == null ? null : Answers.Find(Path.Combine(dataDir, "users", user.Name), request.Method, path))
+               ?? Answers.Find(dataDir, request.Method, path);
+    if (file == null)
+    {
+        context.Response.StatusCode = StatusCodes.Status404NotFound;
+        return;
+    }
+
+    context.Response.ContentType = file.EndsWith(".json", StringComparison.OrdinalIgnoreCase) ? "application/json" : "application/octet-stream";
+    await context.Response.SendFileAsync(file);
+});
+
+Console.WriteLine($"web API stand-in at {rootUri}, answering from {dataDir}");
+app.Run();
+
+namespace Stubs.WebApi
+{
+    /// <summary>
+    /// Finds the data folder's file that answers a request.
+    /// </summary>
+    public static class Answers
+    {
+        /// <summary>
+        /// The path a request's answer is filed under: the web API's "api/v1/" is left out, at the
+        /// start or after the root's first folder (the functions' "functions/api/v1/...").
+        /// </summary>
+        public static string ApiPath(string path)
+        {
+            var segments = path.Trim('/').Split('/', StringSplitOptions.RemoveEmptyEntries).ToList();
+            for (var i = 0; i <= 1 && i + 1 < segments.Count; i++)
+            {
+                if (segments[i].Equals("api", StringComparison.OrdinalIgnoreCase) && segments[i + 1].StartsWith('v'))
+                {
+                    segments.RemoveRange(i, 2);
+                    break;
+                }
+            }
+
+            return string.Join('/', segments.Select(Uri.UnescapeDataString));
+        }
+
+        /// <summary>
+        /// The file under DIR/METHOD for the path, each segment matched with its case ignored, a
+        /// folder "_" matching any segment; the last segment names the file, with ".json" or as it
+        /// stands. Null when there is none.
+        /// </summary>
+        public static string Find(string dir, string method, string path)
+        {
+            var segments = path.Split('/', StringSplitOptions.RemoveEmptyEntries);
+            return segments.Length == 0 ? null : Find(Child(dir, method, directory: true), segments, 0);
+        }
+
+        private static string Find(string dir, string[] segments, int index)
+        {
+            if (dir == null)
+                return null;
+            if (index == segments.Length - 1)
+                return Child(dir, segments[index] + ".json", directory: false) ?? Child(dir, segments[index], directory: false);
+            return Find(Child(dir, segments[index], directory: true), segments, index + 1)
+                   ?? Find(Child(dir, "_", directory: true), segments, index + 1);
+        }
+
+        private static string Child(string dir, string name, bool directory)
+        {
+            if (!Directory.Exists(dir))
+                return null;
+            var entries = directory ? Directory.EnumerateDirectories(dir) : Directory.EnumerateFiles(dir);
+            return entries.FirstOrDefault(e => Path.GetFileName(e).Equals(name, StringComparison.OrdinalIgnoreCase));
+        }
+    }
+
+    /// <summary>
+    /// The server's users (DATADIR/users.json: each one's name, id, e-mail and the token its
+    /// sign-in answer hands out).
+    /// </summary>
+    public class Users
+    {
+        public record User(string Name, Guid Id, string Email, string Token);
+
+        private readonly List<User> _users;
+
+        public Users(string dataDir)
+        {
+            var file = Path.Combine(dataDir, "users.json");
+            _users = File.Exists(file)
+                ? JsonSerializer.Deserialize<List<User>>(File.ReadAllText(file), new JsonSerializerOptions(JsonSerializerDefaults.Web))
+                : new List<User>();
+        }
+
+        /// <summary>
+        /// The token a request carries: its bearer, or the access token the hub's connection
+        /// sends in its query.
+        /// </summary>
+        public static string Token(HttpContext context)
+        {
+            var header = context.Request.Headers.Authorization.ToString();
+            if (header.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase))
+                return header["Bearer ".Length..].Trim();
+            return context.Request.Query["access_token"].ToString();
+        }
+
+        public User ByToken(string token) =>
+            string.IsNullOrEmpty(token) ? null : _users.FirstOrDefault(u => u.Token == token);
+
+        /// <summary>
+        /// The user whose e-mail a request names (in its query or body), as a sign-in does.
+        /// </summary>
+        public User ByMention(string text) =>
+            _users.FirstOrDefault(u => Uri.UnescapeDataString(text).Contains(u.Email, StringComparison.OrdinalIgnoreCase));
+    }
+}
