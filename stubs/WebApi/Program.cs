@@ -43,6 +43,9 @@ app.Use(async (context, next) =>
 
 app.MapHub<ChatHub>("/signalr/eltaria");
 PreKeyBundles.Map(app);
+// The hub and the key routes answer here, before the data folder's fallback below.
+app.UseRouting();
+app.UseEndpoints(_ => { });
 
 app.Run(async context =>
 {
