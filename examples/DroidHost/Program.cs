@@ -4,36 +4,58 @@
 // destroys those that finish. The app does the rest itself: its Setup, AndroidApp.Initialize and
 // AndroidAppStart, which shows the first screen through its presenter.
 // Usage: DroidHost [DATADIR] (the app's data folder, ELTARIA_DATA_DIR). It prints the screen (the
-// activity on top and the view model it shows, with its public properties), then reads lines from
-// its standard input, each what a user does on that screen:
-//   set NAME VALUE       sets the view model's property
-//   run NAME [PARAMETER] runs the view model's command
+// activity on top and the view model it shows, with its public properties; the dialog over it with
+// its buttons; toasts and snackbars shown, notifications posted, what opened outside the app), then
+// reads lines from its standard input, each what a user does on that screen:
+//   set PATH VALUE       sets the property at PATH
+//   run PATH [PARAMETER] runs the command at PATH; a PARAMETER that is a path on screen is the object
+//                        there (the item a user taps: run OpenPostCommand Posts[1]), any other is
+//                        text, converted to the command's parameter type
+//   show PATH            prints the object at PATH (a list's items, an item's properties and commands)
+//   press TEXT|N         taps a button or row of the dialog on screen (or a snackbar's action)
 //   back                 presses back (a dialog on screen takes it first)
-// and prints the screen again. At the end of its input it stops the app and exits 0.
+//   push KEY=VALUE ...   a push arrives with that data (push title=Hello message=Alice posted
+//                        notifid=<guid> messagetype=0 eltariaData=notifId=<guid>&companyId=<guid>)
+//   open [N]             taps notification N (the last one posted) in the notification shade
+// and prints the screen again. A PATH is a property of the view models on screen (the topmost that
+// has it), then properties and list items from there: Filter.Name, Posts[1].LikeCommand (items
+// count from 0). At the end of its input it stops the app and exits 0.
 using System.Collections;
 using System.ComponentModel;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Input;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.Runtime;
+using Android.Service.Notification;
+using Android.Widget;
 using AndroidX.Fragment.App;
+using Google.Android.Material.Snackbar;
 using MvvmCross.ViewModels;
 using MvvmCross.Views;
 using Renlaro.Eltaria.Mobile.Droid;
+using WindowsAzure.Messaging.NotificationHubs;
+using Dialog = Android.App.Dialog;
+using DialogFragment = AndroidX.Fragment.App.DialogFragment;
+using FragmentManager = AndroidX.Fragment.App.FragmentManager;
 
 if (args.Length > 0)
     Environment.SetEnvironmentVariable("ELTARIA_DATA_DIR", Path.GetFullPath(args[0]));
 
 var stack = new List<Activity>();
 var handledIntents = 0;
+var printed = new Dictionary<string, int>();
+var notifications = new List<StatusBarNotification>();
+var activeNotifications = new HashSet<Notification>();
 
 var application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
 application.OnCreate();
 Start(new Intent(application, typeof(SplashScreen)).SetAction(Intent.ActionMain).AddCategory(Intent.CategoryLauncher));
 Settle();
 PrintScreen();
+PrintShown();
 
 string line;
 while ((line = Console.ReadLine()) != null)
@@ -41,23 +63,40 @@ while ((line = Console.ReadLine()) != null)
     var words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
     if (words.Length == 0)
         continue;
+    var rest = line.Trim()[words[0].Length..].Trim();
     Console.WriteLine($"> {line.Trim()}");
     try
     {
         switch (words[0])
         {
             case "set" when words.Length == 3:
-                var property = FindMember(words[1], out var owner);
+                ValueAt(words[1], out var owner, out var property);
+                if (words[1].EndsWith(']'))
+                    throw new ArgumentException("a list item can't be set");
                 property.SetValue(owner, ConvertTo(words[2], property.PropertyType));
                 break;
             case "run" when words.Length >= 2:
                 await Run(words[1], words.Length == 3 ? words[2] : null);
                 break;
+            case "show" when words.Length == 2:
+                PrintObject(ValueAt(words[1], out _, out _));
+                continue;
+            case "press" when words.Length >= 2:
+                // A tap on what the dialog on top shows, else on a snackbar's action.
+                var choices = Dialogs().Select(d => Choices(d.dialog, d.owner)).LastOrDefault()
+                    ?? Enumerable.Reverse(Snapshot(Snackbar.Shown)).Where(b => b.IsShown && b.ActionText != null)
+                        .Select(b => (text: b.ActionText, tap: (Action)b.PerformAction)).ToList();
+                var choice = int.TryParse(rest, out var number) && number >= 1 && number <= choices.Count ? choices[number - 1]
+                    : choices.FirstOrDefault(c => string.Equals(c.text, rest, StringComparison.OrdinalIgnoreCase));
+                (choice.tap ?? throw new ArgumentException($"nothing to press called {rest}"))();
+                break;
             case "back":
                 // A dialog on screen takes the key first: a cancelable one is cancelled and closed.
-                var dialog = (stack.LastOrDefault() as FragmentActivity)?.SupportFragmentManager.Fragments
-                    .OfType<DialogFragment>().LastOrDefault(d => d.Dialog != null);
-                if (dialog == null)
+                var shown = Snapshot(Dialog.Showing).LastOrDefault();
+                var dialog = DialogFragments().LastOrDefault();
+                if (shown != null)
+                    shown.OnBackPressed();
+                else if (dialog == null)
                     stack.LastOrDefault()?.OnBackPressed();
                 else if (dialog.Cancelable)
                 {
@@ -65,8 +104,35 @@ while ((line = Console.ReadLine()) != null)
                     dialog.Dismiss();
                 }
                 break;
+            case "push" when words.Length >= 2:
+                // Android's messaging service hands the push's data to the listener the app set on its
+                // push hub. A word without '=' goes on with the value before it.
+                var data = new Dictionary<string, string>();
+                var key = "";
+                foreach (var word in rest.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                {
+                    if (word.IndexOf('=') > 0)
+                        data[key = word[..word.IndexOf('=')]] = word[(word.IndexOf('=') + 1)..];
+                    else if (data.ContainsKey(key))
+                        data[key] += " " + word;
+                }
+
+                (NotificationHub.Listener ?? throw new InvalidOperationException("the app set no push listener"))
+                    .OnPushNotificationReceived(application, new Push(data));
+                break;
+            case "open":
+                // A tap on a notification in the shade: its content intent is sent, and an auto-cancel
+                // notification goes away.
+                var tapped = words.Length == 1 ? notifications.LastOrDefault()
+                    : int.TryParse(rest, out var n) && n >= 1 && n <= notifications.Count ? notifications[n - 1] : null;
+                if (tapped == null || !activeNotifications.Contains(tapped.Notification))
+                    throw new ArgumentException($"no notification {rest} in the shade");
+                tapped.Notification.ContentIntent?.Send();
+                if (tapped.Notification.Flags.HasFlag(NotificationFlags.AutoCancel))
+                    NotificationManager.FromContext(application).Cancel(tapped.Tag, tapped.Id);
+                break;
             default:
-                Console.WriteLine("? set NAME VALUE | run NAME [PARAMETER] | back");
+                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N | back | push KEY=VALUE ... | open [N]");
                 continue;
         }
     }
@@ -77,6 +143,7 @@ while ((line = Console.ReadLine()) != null)
 
     Settle();
     PrintScreen();
+    PrintShown();
 }
 
 // The app is stopped: its activities go through the end of their life cycle, top first.
@@ -94,10 +161,10 @@ Environment.Exit(0);
 // resumed, then the former top stopped (and finished if it keeps no history).
 void Start(Intent intent)
 {
-    var type = intent.Component?.ManagedType;
+    var type = intent.Component?.ManagedType ?? Resolve(intent);
     if (type == null || !typeof(Activity).IsAssignableFrom(type))
     {
-        Console.WriteLine($"(started outside the app: {intent.Action} {intent.Data})");
+        Console.WriteLine($"(started outside the app: {Describe(intent)})");
         return;
     }
 
@@ -129,9 +196,41 @@ void Start(Intent intent)
         top.Finish();
 }
 
-// Destroys a finishing activity; when it was on top, the one below comes back.
+// The app's one activity whose intent filter takes an intent that names none (a link into the app, a
+// tapped notification's), as Android resolves it; with none or several (a share), it leaves the app.
+Type Resolve(Intent intent)
+{
+    if (intent.Package != null && intent.Package != application.PackageName)
+        return null;
+    bool Takes(IntentFilterAttribute filter) => filter.Actions.Contains(intent.Action) && filter.DataScheme == intent.Data?.Scheme
+        && (filter.DataMimeType == null ? intent.Type == null
+            : intent.Type != null && Regex.IsMatch(intent.Type, "^" + Regex.Escape(filter.DataMimeType).Replace(@"\*", ".*") + "$"));
+    var matches = typeof(SplashScreen).Assembly.GetTypes()
+        .Where(t => typeof(Activity).IsAssignableFrom(t) && t.GetCustomAttributes<IntentFilterAttribute>().Any(Takes)).ToList();
+    return matches.Count == 1 ? matches[0] : null;
+}
+
+// What a user sees of an intent that leaves the app: a chooser's title and what it offers, the
+// address a browser or other app opens, the subject, text or file shared, the app it goes to.
+static string Describe(Intent intent)
+{
+    if (intent.Action == Intent.ActionChooser)
+        return $"chooser \"{intent.GetStringExtra(Intent.ExtraTitle)}\" for "
+               + Describe(intent.GetParcelableExtra(Intent.ExtraIntent) as Intent ?? new Intent());
+    static string LastWord(string name) => name?[(name.LastIndexOf('.') + 1)..].ToLowerInvariant();
+    var extras = new[] { Intent.ExtraSubject, Intent.ExtraText, Intent.ExtraStream }
+        .Select(extra => intent.Extras?.Get(extra) is { } value ? $"{LastWord(extra)} \"{value}\"" : null);
+    var parts = new[] { LastWord(intent.Action) ?? intent.Component?.ClassName, intent.Data?.ToString(), intent.Type,
+        intent.Package == null ? null : $"to {intent.Package}" }.Concat(extras);
+    return string.Join(" ", parts.Where(p => !string.IsNullOrEmpty(p)));
+}
+
+// Destroys a finishing activity; when it was on top, the one below comes back. Its dialogs close
+// with its window.
 void Close(Activity activity)
 {
+    foreach (var dialog in Snapshot(Dialog.Showing).Where(d => d.Context == activity))
+        dialog.Dismiss();
     var wasTop = activity == stack.Last();
     stack.Remove(activity);
     if (wasTop)
@@ -166,7 +265,8 @@ void Settle()
     }
 }
 
-// The view models on screen: the top activity's, then those of its visible fragments.
+// The view models on screen: the top activity's, then those of its visible fragments, then those of
+// the dialog fragments drawn over them (a child fragment's too).
 List<IMvxViewModel> ScreenViewModels()
 {
     var top = stack.LastOrDefault();
@@ -174,38 +274,60 @@ List<IMvxViewModel> ScreenViewModels()
     if ((top as IMvxView)?.ViewModel is IMvxViewModel own)
         viewModels.Add(own);
     if (top is FragmentActivity host)
-        viewModels.AddRange(host.SupportFragmentManager.Fragments.Where(f => !f.IsHidden)
-            .Select(f => (f as IMvxView)?.ViewModel).OfType<IMvxViewModel>());
+        viewModels.AddRange(host.SupportFragmentManager.Fragments.Where(f => !f.IsHidden && f is not DialogFragment { Dialog: not null })
+            .Concat(DialogFragments()).Select(f => (f as IMvxView)?.ViewModel).OfType<IMvxViewModel>().Distinct());
     return viewModels;
 }
 
-// A property of the view model on screen, the topmost first.
-PropertyInfo FindMember(string name, out object owner)
+// The dialog fragments showing on the top activity, in the order added.
+List<DialogFragment> DialogFragments()
 {
-    foreach (var viewModel in Enumerable.Reverse(ScreenViewModels()))
-    {
-        var property = viewModel.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
-        if (property != null)
-        {
-            owner = viewModel;
-            return property;
-        }
-    }
-
-    throw new ArgumentException($"no {name} on screen");
+    static IEnumerable<Fragment> All(FragmentManager manager) => manager.Fragments.SelectMany(f => All(f.ChildFragmentManager).Prepend(f));
+    return stack.LastOrDefault() is FragmentActivity host
+        ? All(host.SupportFragmentManager).OfType<DialogFragment>().Where(d => d.Dialog != null && !d.IsHidden).ToList()
+        : new List<DialogFragment>();
 }
 
-async Task Run(string name, string parameter)
+// The object at PATH on screen: a property of the topmost view model that has the first name, then
+// properties and list items from there (Posts[1].Author); owner and property are the last name's.
+object ValueAt(string path, out object owner, out PropertyInfo property)
 {
-    var command = FindMember(name, out var owner).GetValue(owner) as ICommand
-        ?? throw new ArgumentException($"{name} is no command");
+    var steps = path.Split('.').Select(step => Regex.Match(step, @"^(\w+)(?:\[(\d+)\])*$")).ToList();
+    if (steps.Any(step => !step.Success))
+        throw new ArgumentException($"{path} is no path");
+    object value = Enumerable.Reverse(ScreenViewModels()).FirstOrDefault(vm => Property(vm, steps[0].Groups[1].Value) != null)
+        ?? throw new ArgumentException($"no {steps[0].Groups[1].Value} on screen");
+    (owner, property) = (null, null);
+    foreach (var step in steps)
+    {
+        owner = value ?? throw new ArgumentException($"{path}: null before {step.Value}");
+        property = Property(owner, step.Groups[1].Value)
+                   ?? throw new ArgumentException($"no {step.Groups[1].Value} on {owner.GetType().Name}");
+        value = property.GetValue(owner);
+        foreach (Capture index in step.Groups[2].Captures)
+            value = (value as IEnumerable)?.Cast<object>().ElementAtOrDefault(int.Parse(index.Value))
+                ?? throw new ArgumentException($"no item {index.Value} in {step.Groups[1].Value}");
+    }
+
+    return value;
+}
+
+static PropertyInfo Property(object owner, string name) => owner.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
+    .FirstOrDefault(p => p.Name == name && p.GetIndexParameters().Length == 0);
+
+async Task Run(string path, string parameter)
+{
+    var command = ValueAt(path, out _, out _) as ICommand ?? throw new ArgumentException($"{path} is no command");
     var parameterType = command.GetType().GetInterfaces().Append(command.GetType())
         .Where(t => t.IsGenericType && t.GetGenericArguments().Length == 1 && t.Name.Contains("Command"))
         .Select(t => t.GetGenericArguments()[0]).FirstOrDefault();
-    var argument = parameter == null ? null : parameterType == null ? parameter : ConvertTo(parameter, parameterType);
+    // A parameter whose first name is on screen is the object at that path (the item a user taps).
+    var onScreen = parameter != null && ScreenViewModels().Any(vm => Property(vm, Regex.Match(parameter, @"^\w+").Value) != null);
+    var argument = parameter == null ? null : onScreen ? ValueAt(parameter, out _, out _)
+        : parameterType == null ? parameter : ConvertTo(parameter, parameterType);
     if (!command.CanExecute(argument))
     {
-        Console.WriteLine($"({name} can't run now)");
+        Console.WriteLine($"({path} can't run now)");
         return;
     }
 
@@ -236,7 +358,31 @@ void PrintScreen()
     var viewModel = viewModels.LastOrDefault();
     if (viewModel == null)
         return;
+    // A dialog fragment's view model holds its texts; its commands are its buttons.
+    if (DialogFragments().FirstOrDefault(f => (f as IMvxView)?.ViewModel == viewModel) is { } dialog)
+        Console.WriteLine($"dialog: {dialog.GetType().FullName}");
     Console.WriteLine($"view model: {viewModel.GetType().FullName}");
+    PrintObject(viewModel);
+}
+
+// An object's public properties and commands; a list's items; a plain value.
+void PrintObject(object viewModel)
+{
+    if (viewModel is null or string or ValueType)
+    {
+        Console.WriteLine($"  {Show(viewModel)}");
+        return;
+    }
+
+    if (viewModel is IEnumerable items)
+    {
+        var index = 0;
+        foreach (var item in items)
+            Console.WriteLine($"  [{index++}] {Show(item)}");
+        Console.WriteLine($"  ({index} items)");
+        return;
+    }
+
     var commands = new List<string>();
     foreach (var property in viewModel.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
                  .Where(p => p.GetIndexParameters().Length == 0).OrderBy(p => p.Name))
@@ -263,6 +409,85 @@ void PrintScreen()
     Console.WriteLine($"  commands: {string.Join(", ", commands)}");
 }
 
+// What the app shows beyond its view models: the dialogs on screen with what they offer to press, and,
+// since the last look, the toasts and snackbars shown, the notifications posted or taken away, and
+// the addresses and files Essentials opened outside the app.
+void PrintShown()
+{
+    foreach (var (dialog, owner) in Dialogs())
+    {
+        var texts = new[] { dialog.Title, (dialog as AlertDialog)?.Message }.Where(t => t != null).Select(Show);
+        Console.WriteLine($"dialog: {string.Join(" ", texts)}");
+        Console.WriteLine($"  press: {string.Join(", ", Choices(dialog, owner).Select((c, i) => $"{i + 1} {Show(c.text)}"))}");
+    }
+
+    foreach (var toast in Unseen("toast", Toast.Shown))
+        Console.WriteLine($"toast: {Show(toast.Text)}");
+    foreach (var bar in Unseen("snackbar", Snackbar.Shown))
+        Console.WriteLine($"snackbar: {Show(bar.Text)}{(bar.ActionText == null ? "" : $" [{bar.ActionText}]")}");
+    var active = NotificationManager.FromContext(application).GetActiveNotifications();
+    var stillActive = active.Select(a => a.Notification).ToHashSet();
+    foreach (var gone in notifications.Where(n => activeNotifications.Contains(n.Notification) && !stillActive.Contains(n.Notification)))
+        Console.WriteLine($"(notification {notifications.IndexOf(gone) + 1} taken away)");
+    foreach (var posted in active.Where(a => notifications.All(n => n.Notification != a.Notification)))
+    {
+        notifications.Add(posted);
+        Console.WriteLine($"notification {notifications.Count}: {Show(posted.Notification.Extras.GetString(Notification.ExtraTitle))} "
+                          + Show(posted.Notification.Extras.GetString(Notification.ExtraText)));
+    }
+
+    activeNotifications = stillActive;
+    var browsed = Unseen("browser", Xamarin.Essentials.Browser.Opened);
+    foreach (var uri in browsed.Concat(Unseen("maui browser", Microsoft.Maui.ApplicationModel.Browser.Opened)))
+        Console.WriteLine($"(opened in the browser: {uri})");
+    foreach (var file in Unseen("launcher", Microsoft.Maui.ApplicationModel.Launcher.Opened))
+        Console.WriteLine($"(opened in another app: {file})");
+}
+
+// The entries of a stand-in's record not printed yet.
+List<T> Unseen<T>(string name, IEnumerable<T> record)
+{
+    var all = Snapshot(record);
+    printed.TryGetValue(name, out var count);
+    printed[name] = all.Count;
+    return all.Skip(count).ToList();
+}
+
+static List<T> Snapshot<T>(IEnumerable<T> record)
+{
+    lock (record)
+        return record.ToList();
+}
+
+// The dialogs over the top activity: those shown, and the alert dialogs of dialog fragments (the
+// others show a view model).
+List<(Dialog dialog, DialogFragment owner)> Dialogs()
+{
+    var shown = Snapshot(Dialog.Showing);
+    return shown.Select(d => (d, (DialogFragment)null))
+        .Concat(DialogFragments().Where(f => f.Dialog is AlertDialog && !shown.Contains(f.Dialog)).Select(f => (f.Dialog, f))).ToList();
+}
+
+// What a dialog offers to tap, as Android draws it: its list's rows, then its buttons; each with what
+// a tap does (a dialog fragment goes with its dialog).
+static List<(string text, Action tap)> Choices(Dialog dialog, DialogFragment owner)
+{
+    var choices = new List<(string text, Action tap)>();
+    if (dialog is not AlertDialog alert)
+        return choices;
+    for (var i = 0; i < (alert.ListAdapter?.Count ?? 0); i++)
+    {
+        var row = alert.ListAdapter.GetView(i, null, null);
+        var texts = row?.Descendants().Prepend(row).OfType<TextView>().Select(t => t.Text).Where(t => t != "");
+        var text = string.Join(" ", texts ?? Enumerable.Empty<string>());
+        var position = i;
+        choices.Add((text == "" ? alert.ListAdapter.GetItem(i)?.ToString() : text, () => alert.PressItem(position)));
+    }
+
+    choices.AddRange(alert.Buttons.Where(b => b.Text != null).Select(b => (b.Text, (Action)(() => alert.Press(b.Which)))));
+    return owner == null ? choices : choices.Select(c => (c.text, (Action)(() => { c.tap(); owner.Dismiss(); }))).ToList();
+}
+
 static string Show(object value)
 {
     var text = value switch
@@ -274,3 +499,6 @@ static string Show(object value)
     };
     return text.Length > 120 ? text[..117] + "..." : text.Replace('\n', ' ');
 }
+
+// A push as the hub's messaging service hands it to the app's listener.
+sealed record Push(IDictionary<string, string> Data) : INotificationMessage;

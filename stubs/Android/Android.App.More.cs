@@ -1,4 +1,5 @@
 // Stands in for the Android platform: dialogs, notifications, pending intents and other parts of android.app (Android.App).
+// The dialogs on screen are kept in Dialog.Showing for a host, whose user may press an alert's buttons or rows.
 using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
@@ -17,6 +18,9 @@ namespace Android.App
         IDialogInterfaceOnShowListener showListener;
         IDialogInterfaceOnDismissListener dismissListener;
         IDialogInterfaceOnCancelListener cancelListener;
+
+        /// <summary>The dialogs on screen, in the order shown; a host may read them.</summary>
+        public static readonly List<Dialog> Showing = new List<Dialog>();
 
         public Dialog(Context context) { this.context = context; }
         public Dialog(Context context, int themeResId) : this(context) { }
@@ -56,6 +60,7 @@ namespace Android.App
             if (IsShowing) return;
             Create();
             IsShowing = true;
+            lock (Showing) Showing.Add(this);
             OnStart();
             showListener?.OnShow(this);
             ShowEvent?.Invoke(this, EventArgs.Empty);
@@ -65,6 +70,7 @@ namespace Android.App
         {
             if (!IsShowing) return;
             IsShowing = false;
+            lock (Showing) Showing.Remove(this);
             OnStop();
             dismissListener?.OnDismiss(this);
             DismissEvent?.Invoke(this, EventArgs.Empty);
@@ -107,10 +113,21 @@ namespace Android.App
         public void SetMessage(string message) => Message = message;
         public virtual void SetView(View view) => SetContentView(view);
         public virtual void SetButton(int whichButton, Java.Lang.ICharSequence text, EventHandler<DialogClickEventArgs> handler) => buttons[(DialogButtonType)whichButton] = (text?.ToString(), handler);
+        /// <summary>The buttons, in the order set, with their texts.</summary>
+        public IEnumerable<(DialogButtonType Which, string Text)> Buttons => buttons.Select(b => (b.Key, b.Value.text));
+        /// <summary>The rows of a list dialog (Builder.SetAdapter), or null.</summary>
+        public Android.Widget.IListAdapter ListAdapter { get; private set; }
+        EventHandler<DialogClickEventArgs> itemHandler;
         /// <summary>Presses one of the dialog's buttons, as a tap on it does.</summary>
         public void Press(DialogButtonType which)
         {
             if (buttons.TryGetValue(which, out var b)) b.handler?.Invoke(this, new DialogClickEventArgs((int)which));
+            Dismiss();
+        }
+        /// <summary>Taps a row of a list dialog: its handler gets the row's position, then the dialog closes.</summary>
+        public void PressItem(int position)
+        {
+            itemHandler?.Invoke(this, new DialogClickEventArgs(position));
             Dismiss();
         }
 
@@ -121,6 +138,8 @@ namespace Android.App
             string title, message;
             View view;
             bool cancelable = true;
+            Android.Widget.IListAdapter adapter;
+            EventHandler<DialogClickEventArgs> itemHandler;
             readonly List<(DialogButtonType which, string text, EventHandler<DialogClickEventArgs> handler)> buttons = new List<(DialogButtonType, string, EventHandler<DialogClickEventArgs>)>();
             public Builder(Context context) { this.context = context; }
             public Builder(Context context, int themeResId) : this(context) { }
@@ -134,7 +153,7 @@ namespace Android.App
             public virtual Builder SetCancelable(bool cancelable) { this.cancelable = cancelable; return this; }
             public virtual Builder SetIcon(int iconId) => this;
             public virtual Builder SetIcon(Android.Graphics.Drawables.Drawable icon) => this;
-            public virtual Builder SetAdapter(Android.Widget.IListAdapter adapter, EventHandler<DialogClickEventArgs> handler) { buttons.Add((DialogButtonType.Neutral, null, handler)); return this; }
+            public virtual Builder SetAdapter(Android.Widget.IListAdapter adapter, EventHandler<DialogClickEventArgs> handler) { this.adapter = adapter; itemHandler = handler; return this; }
             public virtual Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { buttons.Add((DialogButtonType.Positive, text, handler)); return this; }
             public virtual Builder SetPositiveButton(string text, IDialogInterfaceOnClickListener listener) => SetPositiveButton(text, (s, e) => listener?.OnClick(s as IDialogInterface, e.Which));
             public virtual Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(context?.GetString(textId), handler);
@@ -142,7 +161,7 @@ namespace Android.App
             public virtual Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNegativeButton(context?.GetString(textId), handler);
             public virtual AlertDialog Create()
             {
-                var d = new AlertDialog(context) { Title = title };
+                var d = new AlertDialog(context) { Title = title, ListAdapter = adapter, itemHandler = itemHandler };
                 d.SetMessage(message);
                 if (view != null) d.SetView(view);
                 d.SetCancelable(cancelable);

@@ -1,5 +1,5 @@
 // Stands in for the Android platform: android.view (Android.Views). Views keep what is set on them;
-// FindViewById hands back the view of an id, made on first look-up and kept.
+// FindViewById hands back the view of an id, made on first look-up and kept (Descendants lists them).
 using System.Reflection;
 using Android.Content;
 using Android.Graphics;
@@ -421,6 +421,16 @@ namespace Android.Views
         }
 
         public virtual View FindViewById(int id) => FindViewById<View>(id);
+
+        /// <summary>The views inside it, depth first: its children and the views its look-ups made; a host may read them.</summary>
+        public IEnumerable<View> Descendants()
+        {
+            List<View> inside;
+            lock (views) inside = views.Values.ToList();
+            if (this is ViewGroup group)
+                inside.InsertRange(0, Enumerable.Range(0, group.ChildCount).Select(group.GetChildAt).Where(v => v != null && !inside.Contains(v)));
+            return inside.SelectMany(v => v.Descendants().Prepend(v));
+        }
         public virtual T FindViewWithTag<T>(Java.Lang.Object tag) where T : View => Equals(Tag, tag) ? this as T : null;
         public virtual View FindViewWithTag(Java.Lang.Object tag) => FindViewWithTag<View>(tag);
 

@@ -1,7 +1,8 @@
 // Stands in for Google's Material Components (Google.Android.Material.*): buttons, floating action
 // buttons, app bars, tabs, text fields, snackbars, bottom sheets, navigation views. There is no
-// screen: views keep what is set, a shown snackbar or bottom sheet is marked shown until dismissed,
-// tabs keep their order and selection and tell their listeners.
+// screen: views keep what is set, a shown snackbar or bottom sheet is marked shown until dismissed
+// (snackbars shown are kept in Snackbar.Shown for a host, whose user may tap their action), tabs keep
+// their order and selection and tell their listeners.
 using Android.Content;
 using Android.Content.Res;
 using Android.Graphics.Drawables;
@@ -292,6 +293,8 @@ namespace Google.Android.Material.Snackbar
     /// <summary>A message bar: it keeps its text, action and duration, is shown until dismissed, and tells its callbacks.</summary>
     public class Snackbar : BaseTransientBottomBar
     {
+        /// <summary>The snackbars shown, in order; a host may read them.</summary>
+        public static readonly List<Snackbar> Shown = new List<Snackbar>();
         readonly List<Callback> _callbacks = new List<Callback>();
         View.IOnClickListener _actionListener;
         Action<View> _actionHandler;
@@ -339,9 +342,18 @@ namespace Google.Android.Material.Snackbar
         {
             if (IsShown) return;
             IsShown = true;
+            lock (Shown) Shown.Add(this);
         }
 
         public virtual void Dismiss() => DismissWith(BaseCallback.DismissEventManual);
+
+        /// <summary>A tap on the action, as a user gives it: its listener runs, then the bar is dismissed.</summary>
+        public virtual void PerformAction()
+        {
+            _actionListener?.OnClick(View);
+            _actionHandler?.Invoke(View);
+            DismissWith(BaseCallback.DismissEventAction);
+        }
 
         void DismissWith(int dismissEvent)
         {
