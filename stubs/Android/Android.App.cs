@@ -78,17 +78,22 @@ namespace Android.App
         /// <summary>The permissions asked with RequestPermissions, in order.</summary>
         public readonly List<(string[] permissions, int requestCode)> RequestedPermissions = new List<(string[], int)>();
 
-        // Life cycle
-        protected virtual void OnCreate(Bundle savedInstanceState) { }
+        // Life cycle: as on Android, each base method tells the application's lifecycle callbacks.
+        protected virtual void OnCreate(Bundle savedInstanceState) => Dispatch(c => c.OnActivityCreated(this, savedInstanceState));
         public virtual void OnCreate(Bundle savedInstanceState, PersistableBundle persistentState) => OnCreate(savedInstanceState);
         protected virtual void OnPostCreate(Bundle savedInstanceState) { }
-        protected virtual void OnStart() { }
+        protected virtual void OnStart() => Dispatch(c => c.OnActivityStarted(this));
         protected virtual void OnRestart() { }
-        protected virtual void OnResume() { }
+        protected virtual void OnResume() => Dispatch(c => c.OnActivityResumed(this));
         protected virtual void OnPostResume() { }
-        protected virtual void OnPause() { }
-        protected virtual void OnStop() { }
-        protected virtual void OnDestroy() { IsDestroyed = true; }
+        protected virtual void OnPause() => Dispatch(c => c.OnActivityPaused(this));
+        protected virtual void OnStop() => Dispatch(c => c.OnActivityStopped(this));
+        protected virtual void OnDestroy() { IsDestroyed = true; Dispatch(c => c.OnActivityDestroyed(this)); }
+        private void Dispatch(Action<Application.IActivityLifecycleCallbacks> callback)
+        {
+            foreach (var c in Application?.LifecycleCallbacks ?? Enumerable.Empty<Application.IActivityLifecycleCallbacks>())
+                callback(c);
+        }
         protected virtual void OnNewIntent(Intent intent) { }
         protected virtual void OnSaveInstanceState(Bundle outState) { }
         protected virtual void OnRestoreInstanceState(Bundle savedInstanceState) { }
@@ -116,16 +121,15 @@ namespace Android.App
         /// <summary>Runs a life-cycle method by name for a host runner: Create, Start, Resume, Pause, Stop, Restart, Destroy.</summary>
         public void PerformLifecycle(string step, Bundle state = null)
         {
-            var app = Application;
             switch (step)
             {
-                case "Create": OnCreate(state); OnPostCreate(state); foreach (var c in app?.LifecycleCallbacks ?? Enumerable.Empty<Application.IActivityLifecycleCallbacks>()) c.OnActivityCreated(this, state); break;
-                case "Start": OnStart(); foreach (var c in app?.LifecycleCallbacks ?? Enumerable.Empty<Application.IActivityLifecycleCallbacks>()) c.OnActivityStarted(this); break;
+                case "Create": OnCreate(state); OnPostCreate(state); break;
+                case "Start": OnStart(); break;
                 case "Restart": OnRestart(); break;
-                case "Resume": OnResume(); OnPostResume(); foreach (var c in app?.LifecycleCallbacks ?? Enumerable.Empty<Application.IActivityLifecycleCallbacks>()) c.OnActivityResumed(this); break;
-                case "Pause": OnPause(); foreach (var c in app?.LifecycleCallbacks ?? Enumerable.Empty<Application.IActivityLifecycleCallbacks>()) c.OnActivityPaused(this); break;
-                case "Stop": OnStop(); foreach (var c in app?.LifecycleCallbacks ?? Enumerable.Empty<Application.IActivityLifecycleCallbacks>()) c.OnActivityStopped(this); break;
-                case "Destroy": OnDestroy(); foreach (var c in app?.LifecycleCallbacks ?? Enumerable.Empty<Application.IActivityLifecycleCallbacks>()) c.OnActivityDestroyed(this); break;
+                case "Resume": OnResume(); OnPostResume(); break;
+                case "Pause": OnPause(); break;
+                case "Stop": OnStop(); break;
+                case "Destroy": OnDestroy(); break;
                 case "NewIntent": OnNewIntent(Intent); break;
             }
         }

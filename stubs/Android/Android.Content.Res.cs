@@ -38,7 +38,13 @@ namespace Android.Content.Res
         public virtual Color GetColor(int id, Theme theme) => GetColor(id);
         public virtual ColorStateList GetColorStateList(int id) => ColorStateList.ValueOf(GetColor(id));
         public virtual ColorStateList GetColorStateList(int id, Theme theme) => GetColorStateList(id);
-        public virtual Drawable GetDrawable(int id) => new ColorDrawable(GetColor(id));
+        // An app's drawable resources are mostly shapes: each is a shape of the resource's colour.
+        public virtual Drawable GetDrawable(int id)
+        {
+            var shape = new GradientDrawable();
+            shape.SetColor(GetColor(id).ToArgb());
+            return shape;
+        }
         public virtual Drawable GetDrawable(int id, Theme theme) => GetDrawable(id);
         public virtual float GetDimension(int id) => Value(id, 0f);
         public virtual int GetDimensionPixelSize(int id) => (int)GetDimension(id);

@@ -1,5 +1,6 @@
-// Stand-in for Microsoft.AppCenter.Crashes: errors are taken, nothing is sent anywhere, and no
-// crash of an earlier session is ever recorded.
+// Stand-in for Microsoft.AppCenter.Crashes: errors are taken, nothing is sent anywhere (with
+// ELTARIA_LOG_ERRORS set, each is written to the standard error instead), and no crash of an
+// earlier session is ever recorded.
 namespace Microsoft.AppCenter.Crashes
 {
     public static class Crashes
@@ -11,6 +12,8 @@ namespace Microsoft.AppCenter.Crashes
 
         public static void TrackError(Exception exception, IDictionary<string, string> properties = null)
         {
+            if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("ELTARIA_LOG_ERRORS")))
+                Console.Error.WriteLine($"error reported: {exception}");
         }
 
         public static Task<bool> HasCrashedInLastSessionAsync()

@@ -83,8 +83,8 @@ namespace Stubs.WebApi
             var payload = Payload(MessageObject, request.TargetedGroup, request.TargetedGroupId, id);
             payload["Message"] = request.Message;
             payload["CreatorId"] = user.Id;
-            payload["CreatorFirstName"] = FirstName(user);
-            payload["CreatorLastName"] = LastName(user);
+            payload["CreatorFirstName"] = user.FirstName;
+            payload["CreatorLastName"] = user.LastName;
             payload["Reactions"] = Array.Empty<object>();
             payload["ReactionCount"] = 0;
             payload["EncryptionType"] = request.EncryptionType;
@@ -121,7 +121,7 @@ namespace Stubs.WebApi
             }
 
             payload["DeleterId"] = user.Id;
-            payload["DeleterFullname"] = user.Name;
+            payload["DeleterFullname"] = $"{user.FirstName} {user.LastName}";
             await Others(request.TargetedGroup, request.TargetedGroupId, "ChatMessageDeleted", payload);
         }
 
@@ -142,8 +142,8 @@ namespace Stubs.WebApi
                 return;
             var payload = Payload(IsTypingObject, request.TargetedGroup, request.TargetedGroupId, Guid.NewGuid());
             payload["UserId"] = user.Id;
-            payload["Firstname"] = FirstName(user);
-            payload["Lastname"] = LastName(user);
+            payload["Firstname"] = user.FirstName;
+            payload["Lastname"] = user.LastName;
             await Others(request.TargetedGroup, request.TargetedGroupId, "IsTyping", payload);
         }
 
@@ -213,9 +213,5 @@ namespace Stubs.WebApi
             var user = Context.Items.TryGetValue(nameof(Users.User), out var known) ? (known as Users.User)?.Name ?? "?" : "?";
             Console.WriteLine($"HUB {user} {method} {(argument is null or string ? argument : JsonSerializer.Serialize(argument, Json))}".TrimEnd());
         }
-
-        // users.json has one name: its first word is the first name, the rest the last name.
-        private static string FirstName(Users.User user) => user.Name.Split(' ', 2)[0];
-        private static string LastName(Users.User user) => user.Name.Split(' ', 2).ElementAtOrDefault(1) ?? "";
     }
 }

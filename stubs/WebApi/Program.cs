@@ -37,21 +37,20 @@ app.Use(async (context, next) =>
     context.Request.EnableBuffering();
     var body = await new StreamReader(context.Request.Body).ReadToEndAsync();
     context.Request.Body.Position = 0;
-    Console.WriteLine($"{context.Request.Method} {context.Request.Path}{context.Request.QueryString} {body.ReplaceLineEndings(" ")}".TrimEnd());
+    body = body.ReplaceLineEndings(" ");
+    Console.WriteLine($"{context.Request.Method} {context.Request.Path}{context.Request.QueryString} {(body.Length > 400 ? body[..400] + "..." : body)}".TrimEnd());
     await next();
 });
 
 app.MapHub<ChatHub>("/signalr/eltaria");
 PreKeyBundles.Map(app);
 // The hub and the key routes answer here, before the data folder's fallback below.
-app.UseRouting();
-app.UseEndpoints(_ => { });
-
-app.Run(async context =>
+// Every other request, whatever its method, is answered from the data folder.
+app.MapFallback("{*path}", async context =>
 {
     var request = context.Request;
     var body = await new StreamReader(request.Body).ReadToEndAsync();
-    var user = users.ByToken(Users.Token(context)) ?? users.ByMention(request.QueryString + body);
+    var user = users.ByToken(Users.Token(context)) ?? users.ByMention(request.QueryString.ToString(), body);
     var path = Answers.ApiPath(request.Path);
     var file = (user == null ? null : Answers.Find(Path.Combine(dataDir, "users", user.Name), request.Method, path))
                ?? Answers.Find(dataDir, request.Method, path);
@@ -125,12 +124,12 @@ namespace Stubs.WebApi
     }
 
     /// <summary>
-    /// The server's users (DATADIR/users.json: each one's name, id, e-mail and the token its
-    /// sign-in answer hands out).
+    /// The server's users (DATADIR/users.json: each one's name (its folder), first and last name, id,
+    /// e-mail, password and the token its sign-in answer hands out).
     /// </summary>
     public class Users
     {
-        public record User(string Name, Guid Id, string Email, string Token);
+        public record User(string Name, string FirstName, string LastName, Guid Id, string Email, string Password, string Token);
 
         private readonly List<User> _users;
 
@@ -158,9 +157,28 @@ namespace Stubs.WebApi
             string.IsNullOrEmpty(token) ? null : _users.FirstOrDefault(u => u.Token == token);
 
         /// <summary>
-        /// The user whose e-mail a request names (in its query or body), as a sign-in does.
+        /// The user whose e-mail a request names (in its query or body), as a sign-in does; a body
+        /// that gives a password must give that user's.
         /// </summary>
-        public User ByMention(string text) =>
-            _users.FirstOrDefault(u => Uri.UnescapeDataString(text).Contains(u.Email, StringComparison.OrdinalIgnoreCase));
+        public User ByMention(string query, string body)
+        {
+            string password = null;
+            try
+            {
+                using var json = JsonDocument.Parse(body);
+                foreach (var property in json.RootElement.EnumerateObject())
+                {
+                    if (property.Name.Equals("password", StringComparison.OrdinalIgnoreCase))
+                        password = property.Value.ToString();
+                }
+            }
+            catch (Exception e) when (e is JsonException or InvalidOperationException)
+            {
+            }
+
+            var text = Uri.UnescapeDataString(query) + body;
+            return _users.FirstOrDefault(u => text.Contains(u.Email, StringComparison.OrdinalIgnoreCase)
+                                              && (string.IsNullOrEmpty(password) || password == u.Password));
+        }
     }
 }

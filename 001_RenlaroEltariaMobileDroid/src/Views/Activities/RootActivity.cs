@@ -216,8 +216,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
             InitLayout();
             SetCustomColors();
             // The menu must be shown before the live header is requested; OnCreate is async void,
-            // so exceptions here are not observed by the caller.
+            // so exceptions here are not observed by the caller. The home is the first screen
+            // under them.
             await ViewModel.ShowMenuCommand.ExecuteAsync(false);
+            await ViewModel.ShowHomeCommand.ExecuteAsync();
             ViewModel.GetLiveHeaderCommand.Execute();
         }
 

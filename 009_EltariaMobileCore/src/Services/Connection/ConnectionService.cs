@@ -1,5 +1,6 @@
 using System;
 using Microsoft.Maui.Networking;
+using Eltaria.Mobile.Client;
 using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.Services.Resilience;
 
@@ -30,9 +31,20 @@ namespace Eltaria.Mobile.Core.Services.Connection
         }
 
         /// <summary>
-        /// True until a check says otherwise.
+        /// True until a check says otherwise. The web API's client sends requests only while it is
+        /// told it is connected, so it is told each state found.
         /// </summary>
-        public bool IsConnected { get; private set; } = true;
+        public bool IsConnected
+        {
+            get => _isConnected;
+            private set
+            {
+                _isConnected = value;
+                EltariaClient.Instance.SetClientState(value);
+            }
+        }
+
+        private bool _isConnected = true;
 
         public void InitializeConnectionState()
         {
