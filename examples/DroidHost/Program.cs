@@ -273,9 +273,16 @@ List<IMvxViewModel> ScreenViewModels()
     var viewModels = new List<IMvxViewModel>();
     if ((top as IMvxView)?.ViewModel is IMvxViewModel own)
         viewModels.Add(own);
+    // The screen's own fragments are those on the back stack, in its order; the others (a side
+    // menu, a bottom bar) stay under them.
     if (top is FragmentActivity host)
-        viewModels.AddRange(host.SupportFragmentManager.Fragments.Where(f => !f.IsHidden && f is not DialogFragment { Dialog: not null })
+    {
+        var manager = host.SupportFragmentManager;
+        var backStack = Enumerable.Range(0, manager.BackStackEntryCount).Select(i => manager.GetBackStackEntryAt(i).Name).ToList();
+        viewModels.AddRange(manager.Fragments.Where(f => !f.IsHidden && f is not DialogFragment { Dialog: not null })
+            .OrderBy(f => backStack.LastIndexOf(f.Tag))
             .Concat(DialogFragments()).Select(f => (f as IMvxView)?.ViewModel).OfType<IMvxViewModel>().Distinct());
+    }
     return viewModels;
 }
 
