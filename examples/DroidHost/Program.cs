@@ -14,6 +14,8 @@
 //   show PATH            prints the object at PATH (a list's items, an item's properties and commands)
 //   press TEXT|N         taps a button or row of the dialog on screen (or a snackbar's action)
 //   back                 presses back (a dialog on screen takes it first)
+//   menu                 prints the items of the side menu and the bottom bar on screen
+//   select TEXT|N        taps such an item
 //   push KEY=VALUE ...   a push arrives with that data (push title=Hello message=Alice posted
 //                        notifid=<guid> messagetype=0 eltariaData=notifId=<guid>&companyId=<guid>)
 //   open [N]             taps notification N (the last one posted) in the notification shade
@@ -120,6 +122,23 @@ while ((line = Console.ReadLine()) != null)
                 (NotificationHub.Listener ?? throw new InvalidOperationException("the app set no push listener"))
                     .OnPushNotificationReceived(application, new Push(data));
                 break;
+            case "menu":
+                // The side menu's and the bottom bar's items the screen shows.
+                foreach (var (item, i) in MenuItems().Select((m, i) => (m.item, i + 1)))
+                    Console.WriteLine($"  {i} \"{item.TitleFormatted}\"{(item.IsChecked ? " (checked)" : "")}");
+                continue;
+            case "select" when words.Length >= 2:
+                // A tap on a side menu's or bottom bar's item: its click listener, else the bar's
+                // selection.
+                var items = MenuItems();
+                var (picked, bar) = int.TryParse(rest, out var m) && m >= 1 && m <= items.Count ? items[m - 1]
+                    : items.FirstOrDefault(i => string.Equals(i.item.TitleFormatted?.ToString(), rest, StringComparison.OrdinalIgnoreCase));
+                if (picked == null)
+                    throw new ArgumentException($"no menu item {rest}");
+                if (!(picked as Android.Views.MenuItem)?.PerformClick() ?? true)
+                    if (bar != null)
+                        bar.SelectedItemId = picked.ItemId;
+                break;
             case "open":
                 // A tap on a notification in the shade: its content intent is sent, and an auto-cancel
                 // notification goes away.
@@ -132,7 +151,7 @@ while ((line = Console.ReadLine()) != null)
                     NotificationManager.FromContext(application).Cancel(tapped.Tag, tapped.Id);
                 break;
             default:
-                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N | back | push KEY=VALUE ... | open [N]");
+                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N | back | menu | select TEXT|N | push KEY=VALUE ... | open [N]");
                 continue;
         }
     }
@@ -263,6 +282,26 @@ void Settle()
             Close(activity);
         quiet = started.Count + finished.Count > 0 ? 0 : quiet + 1;
     }
+}
+
+// The visible items of the menus of the side menus (NavigationView) and bottom bars
+// (NavigationBarView) in the top activity's views, with the bar each belongs to.
+List<(Android.Views.IMenuItem item, Google.Android.Material.Navigation.NavigationBarView bar)> MenuItems()
+{
+    var top = stack.LastOrDefault();
+    var roots = new List<Android.Views.View> { top?.ContentView };
+    if (top is FragmentActivity host)
+        roots.AddRange(host.SupportFragmentManager.Fragments.Where(f => !f.IsHidden).Select(f => f.View));
+    return roots.Where(v => v != null).SelectMany(v => v.Descendants().Prepend(v)).Distinct()
+        .SelectMany(v => v switch
+        {
+            Google.Android.Material.Navigation.NavigationView side => Items(side.Menu).Select(i => (i, (Google.Android.Material.Navigation.NavigationBarView)null)),
+            Google.Android.Material.Navigation.NavigationBarView bar => Items(bar.Menu).Select(i => (i, bar)),
+            _ => Enumerable.Empty<(Android.Views.IMenuItem, Google.Android.Material.Navigation.NavigationBarView)>()
+        }).ToList();
+
+    static IEnumerable<Android.Views.IMenuItem> Items(Android.Views.IMenu menu)
+        => Enumerable.Range(0, menu.Size()).Select(menu.GetItem).Where(i => i.IsVisible);
 }
 
 // The view models on screen: the top activity's, then those of its visible fragments, then those of

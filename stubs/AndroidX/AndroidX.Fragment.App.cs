@@ -1,8 +1,8 @@
 // Stands in for AndroidX Fragment (AndroidX.Fragment.App): fragments, dialog fragments, the activity
 // that hosts them, the fragment manager with its transactions and back stack, and pager adapters.
 // There is no screen: a committed transaction records which fragments are added under which tag and
-// container, and the back stack keeps its entries; the life-cycle methods are there to be overridden
-// and called by whoever drives them.
+// container, and the back stack keeps its entries; as on Android, a fragment added is taken through
+// its life cycle (attached, created, its view made, started, resumed) and one removed back out.
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -56,6 +56,7 @@ namespace AndroidX.Fragment.App
         public virtual bool IsDetached { get; internal set; }
         public virtual bool IsRemoving { get; internal set; }
         public virtual bool IsHidden { get; internal set; }
+        internal bool IsCreated { get; set; }
         public virtual bool IsVisible => IsAdded && !IsHidden && View != null;
         public virtual bool UserVisibleHint { get; set; } = true;
         public virtual Resources Resources => RequireContext().Resources;
@@ -109,8 +110,9 @@ namespace AndroidX.Fragment.App
         /// <summary>Adds the fragment under the tag and makes its dialog.</summary>
         public virtual void Show(FragmentManager manager, string tag)
         {
-            manager.BeginTransaction().Add(this, tag).Commit();
+            Host ??= manager.Host ?? manager.Parent?.Host;
             Dialog ??= OnCreateDialog(null);
+            manager.BeginTransaction().Add(this, tag).Commit();
         }
 
         public virtual int Show(FragmentTransaction transaction, string tag) => transaction.Add(this, tag).Commit();
@@ -206,6 +208,11 @@ namespace AndroidX.Fragment.App
             BackStack.Add(record);
         }
 
+        /// <summary>
+        /// Adds the fragment and, as Android does, takes it through its life cycle up to resumed: it
+        /// is attached and created (once), its view is made and handed back to it, then it starts
+        /// and resumes.
+        /// </summary>
         internal void Attach(Fragment fragment, int containerId, string tag)
         {
             if (tag != null) fragment.Tag = tag;
@@ -214,13 +221,56 @@ namespace AndroidX.Fragment.App
             fragment.Host = Host ?? Parent?.Host;
             fragment.IsAdded = true;
             fragment.IsRemoving = false;
-            if (!Added.Contains(fragment)) Added.Add(fragment);
+            if (Added.Contains(fragment)) return;
+            Added.Add(fragment);
+            Run(fragment, () =>
+            {
+                if (!fragment.IsCreated)
+                {
+                    fragment.IsCreated = true;
+                    fragment.OnAttach(fragment.Host);
+                    fragment.OnCreate(null);
+                }
+                fragment.View = fragment.OnCreateView(LayoutInflater.From(fragment.Host), null, null);
+                if (fragment.View != null) fragment.OnViewCreated(fragment.View, null);
+                fragment.OnActivityCreated(null);
+                fragment.OnStart();
+                fragment.OnResume();
+            });
         }
 
-        internal void Detach(Fragment fragment)
+        /// <summary>
+        /// Runs a fragment's life-cycle step. Where Android would stop the app, the failure is
+        /// written to the standard error (whole with ELTARIA_LOG_ERRORS) and the transaction goes on.
+        /// </summary>
+        static void Run(Fragment fragment, Action steps)
+        {
+            try
+            {
+                steps();
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine($"android: {fragment.GetType().Name} failed: "
+                    + (string.IsNullOrEmpty(System.Environment.GetEnvironmentVariable("ELTARIA_LOG_ERRORS")) ? $"{e.GetType().Name}: {e.Message}" : e.ToString()));
+            }
+        }
+
+        /// <summary>Takes the fragment off, its view destroyed (it is destroyed when it leaves the back stack too).</summary>
+        internal void Detach(Fragment fragment, bool destroy = true)
         {
             fragment.IsAdded = false;
-            Added.Remove(fragment);
+            if (!Added.Remove(fragment)) return;
+            Run(fragment, () =>
+            {
+                fragment.OnPause();
+                fragment.OnStop();
+                fragment.OnDestroyView();
+                fragment.View = null;
+                if (!destroy) return;
+                fragment.IsCreated = false;
+                fragment.OnDestroy();
+            });
         }
 
         public const int PopBackStackInclusive = 1;
@@ -286,7 +336,7 @@ namespace AndroidX.Fragment.App
             {
                 replaced.Clear();
                 replaced.AddRange(_manager.Added.Where(f => f.Id == containerViewId && f != fragment));
-                foreach (var f in replaced) _manager.Detach(f);
+                foreach (var f in replaced) _manager.Detach(f, destroy: !AddToBackStackRequested);
                 _manager.Attach(fragment, containerViewId, tag);
             }, () =>
             {

@@ -29,11 +29,12 @@ namespace Google.Android.Material.Button
 
 namespace Google.Android.Material.FloatingActionButton
 {
+    /// <summary>A floating button comes with its icon, as the layouts that hold one give it.</summary>
     public class FloatingActionButton : ImageButton
     {
-        public FloatingActionButton(Context context) : base(context) { }
-        public FloatingActionButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public FloatingActionButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        public FloatingActionButton(Context context) : base(context) => SetImageDrawable(new global::Android.Graphics.Drawables.GradientDrawable());
+        public FloatingActionButton(Context context, IAttributeSet attrs) : this(context) { }
+        public FloatingActionButton(Context context, IAttributeSet attrs, int defStyleAttr) : this(context) { }
         protected FloatingActionButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public virtual void Show() => Visibility = ViewStates.Visible;

@@ -4,7 +4,8 @@
 // each request with the file of its data folder for the request's method and path: "POST
 // /api/v1/Authentication/sign-in" is answered by DATADIR/POST/Authentication/sign-in.json (or a file
 // of that exact name), case ignored, the web API's "api/v1/" left out of the path; a folder named
-// "_" stands for any one segment. A user's own folder, DATADIR/users/NAME/, is looked in first.
+// "_" (a file "_.json" for the last segment) stands for any one segment, and a file NAME@KEY=VALUE.json answers first for a query holding
+// KEY=VALUE. A user's own folder, DATADIR/users/NAME/, is looked in first.
 // Without such a file the answer is 404. Each request is printed on one line: method, path and
 // query, body.
 // Users (DATADIR/users.json) are told apart by the token their sign-in answer gave them (the
@@ -52,8 +53,9 @@ app.MapFallback("{*path}", async context =>
     var body = await new StreamReader(request.Body).ReadToEndAsync();
     var user = users.ByToken(Users.Token(context)) ?? users.ByMention(request.QueryString.ToString(), body);
     var path = Answers.ApiPath(request.Path);
-    var file = (user == null ? null : Answers.Find(Path.Combine(dataDir, "users", user.Name), request.Method, path))
-               ?? Answers.Find(dataDir, request.Method, path);
+    var query = request.Query.Select(q => $"{q.Key}={q.Value}").ToList();
+    var file = (user == null ? null : Answers.Find(Path.Combine(dataDir, "users", user.Name), request.Method, path, query))
+               ?? Answers.Find(dataDir, request.Method, path, query);
     if (file == null)
     {
         context.Response.StatusCode = StatusCodes.Status404NotFound;
@@ -95,23 +97,26 @@ namespace Stubs.WebApi
 
         /// <summary>
         /// The file under DIR/METHOD for the path, each segment matched with its case ignored, a
-        /// folder "_" matching any segment; the last segment names the file, with ".json" or as it
-        /// stands. Null when there is none.
+        /// folder "_" (a file "_.json" for the last) matching any segment; the last segment names the file, with ".json" or as it
+        /// stands, a file "NAME@KEY=VALUE.json" answering first for a query that holds KEY=VALUE
+        /// (a list's next page, say). Null when there is none.
         /// </summary>
-        public static string Find(string dir, string method, string path)
+        public static string Find(string dir, string method, string path, IReadOnlyList<string> query)
         {
             var segments = path.Split('/', StringSplitOptions.RemoveEmptyEntries);
-            return segments.Length == 0 ? null : Find(Child(dir, method, directory: true), segments, 0);
+            return segments.Length == 0 ? null : Find(Child(dir, method, directory: true), segments, 0, query);
         }
 
-        private static string Find(string dir, string[] segments, int index)
+        private static string Find(string dir, string[] segments, int index, IReadOnlyList<string> query)
         {
             if (dir == null)
                 return null;
             if (index == segments.Length - 1)
-                return Child(dir, segments[index] + ".json", directory: false) ?? Child(dir, segments[index], directory: false);
-            return Find(Child(dir, segments[index], directory: true), segments, index + 1)
-                   ?? Find(Child(dir, "_", directory: true), segments, index + 1);
+                return query.Select(pair => Child(dir, $"{segments[index]}@{pair}.json", directory: false)).FirstOrDefault(f => f != null)
+                       ?? Child(dir, segments[index] + ".json", directory: false) ?? Child(dir, segments[index], directory: false)
+                       ?? Child(dir, "_.json", directory: false);
+            return Find(Child(dir, segments[index], directory: true), segments, index + 1, query)
+                   ?? Find(Child(dir, "_", directory: true), segments, index + 1, query);
         }
 
         private static string Child(string dir, string name, bool directory)
