@@ -1,5 +1,6 @@
 // Stands in for the Android platform: android.widget (Android.Widget). Widgets keep what is set on them
-// and raise their events when the matching action is performed.
+// and raise their events when the matching action is performed; an edit text's new text puts its cursor at
+// the start, as Android's movement method does, before its watchers are told.
 using Android.Content;
 using Android.Content.Res;
 using Android.Graphics;
@@ -39,6 +40,7 @@ namespace Android.Widget
                 foreach (var w in watchers.ToList()) w.BeforeTextChanged(new Java.Lang.String(before), 0, before.Length, after.Length);
                 BeforeTextChanged?.Invoke(this, new Android.Text.TextChangedEventArgs(new Java.Lang.String(before), 0, before.Length, after.Length));
                 text = value;
+                (this as EditText)?.SetSelection(0);
                 OnTextChanged(value, 0, before.Length, after.Length);
                 foreach (var w in watchers.ToList()) w.OnTextChanged(value, 0, before.Length, after.Length);
                 TextChanged?.Invoke(this, new Android.Text.TextChangedEventArgs(value, 0, before.Length, after.Length));
