@@ -164,7 +164,8 @@ namespace Android.Widget
         public virtual void SetProgress(int progress, bool animate) => Progress = progress;
         public virtual ColorStateList ProgressTintList { get; set; }
         public virtual Drawable ProgressDrawable { get; set; }
-        public virtual Drawable IndeterminateDrawable { get; set; }
+        /// <summary>The spinning drawable the platform theme gives every progress bar.</summary>
+        public virtual Drawable IndeterminateDrawable { get; set; } = new GradientDrawable();
     }
 
     [Register("android/widget/AbsSeekBar", DoNotGenerateAcw = true)]
