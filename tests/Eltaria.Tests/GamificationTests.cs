@@ -21,7 +21,6 @@ using Eltaria.Mobile.Core.ViewModels.Competition;
 using Eltaria.Mobile.Core.ViewModels.Competition.SubViewModels;
 using Eltaria.Mobile.Core.ViewModels.Forest;
 using Eltaria.Mobile.Core.ViewModels.Kudos;
-using MvvmCross.ViewModels;
 using Newtonsoft.Json;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses.Challenge;
 using Xunit;
@@ -65,24 +64,21 @@ namespace Eltaria.Tests
         }
 
         [Fact]
-        public async Task Kudos_GivenToTheChosenColleagues_ClosesTheScreenAsSent()
+        public async Task Kudos_GivenToTheColleagueFromTheirProfile_AreSentForThatKudos()
         {
             var kudosId = Guid.NewGuid();
             var colleague = new KudosUserViewModel { Id = Guid.NewGuid(), Fullname = "Ann" };
-            var navigation = new KudosCreationPreviewViewModel.Navigation(new KudosViewModel(new KudosLightSdo { Id = kudosId, Name = "Thanks" }),
-                new MvxObservableCollection<KudosUserViewModel> { colleague }, "Well done", false);
-            KudosCreationPreviewViewModel.Result result = null;
+            var navigation = new KudosCreationViewModel.Navigation(new KudosViewModel(new KudosLightSdo { Id = kudosId, Name = "Thanks" }), colleague, 0);
 
             var paths = await ServeAsync(path => path.EndsWith($"/Kudos/{kudosId}/Give") ? Ok : null, async () =>
             {
-                var closed = NavigationService.Instance.Navigate<KudosCreationPreviewViewModel, KudosCreationPreviewViewModel.Navigation, KudosCreationPreviewViewModel.Result>(navigation);
-                var preview = await AppScreens.WaitShown<KudosCreationPreviewViewModel>();
-                await preview.SendCommand.ExecuteAsync();
-                result = await closed;
+                var creation = await AppScreens.Open<KudosCreationViewModel, KudosCreationViewModel.Navigation>(navigation);
+                Assert.Same(colleague, Assert.Single(creation.Users));
+                creation.Comment = "Well done";
+                await creation.SendCommand.ExecuteAsync();
             });
 
             Assert.Single(paths, p => p.EndsWith($"/Kudos/{kudosId}/Give"));
-            Assert.True(result.DidSendKudos);
         }
 
         [Fact]

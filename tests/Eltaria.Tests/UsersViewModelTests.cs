@@ -5,15 +5,19 @@ using Eltaria.DataObject.WebAPI.ApiResponses.QuietHours;
 using Eltaria.Mobile.Client;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Models.Authentication;
+using Eltaria.Mobile.Core.CrossPlugins.PushNotifications;
 using Eltaria.Mobile.Core.ViewModels.Home;
 using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels;
 using Eltaria.Mobile.Core.ViewModels.Leaderboard;
+using Eltaria.Mobile.Core.ViewModels.Notifications;
 using Eltaria.Mobile.Core.ViewModels.Members;
 using Eltaria.Mobile.Core.ViewModels.NewUserProfile.View;
 using Eltaria.Mobile.Core.ViewModels.QuietHours;
 using Eltaria.Mobile.Core.ViewModels.Root;
 using Eltaria.Mobile.Core.ViewModels.Root.Menus;
+using MvvmCross;
 using MvvmCross.IoC;
+using System.Reflection;
 using Eltaria.Mobile.Core.ViewModels.Search;
 using Eltaria.Search.Models.Search;
 using Newtonsoft.Json;
@@ -158,6 +162,32 @@ namespace Eltaria.Tests
             Assert.Equal((new TimeSpan(22, 0, 0), new TimeSpan(7, 0, 0)), (sent.QuietHoursStart, sent.QuietHoursEnd));
             Assert.Equal(new[] { DayOfWeek.Sunday, DayOfWeek.Saturday }.OrderBy(d => d), sent.QuietDays.OrderBy(d => d));
             Assert.False(screen.HasConfigurationChanged);
+        }
+
+        [Fact]
+        public async Task Notifications_ListedUnread_OneOpensOnItsDetailAndIsMarkedRead()
+        {
+            var (read, unread) = (Guid.NewGuid(), Guid.NewGuid());
+            object Notification(Guid id, string title, bool isUnread) => new
+            {
+                Id = id, Title = title, IsUnread = isUnread,
+                NotificationClickAction = new { ClickAction = "TryOpenLink", Metadatas = new Dictionary<string, string>() }
+            };
+            using var api = new FakeWebApi()
+                .Route("GET", "Notifications?", new[] { Notification(unread, "Spring challenge", true), Notification(read, "Kudos", false) })
+                .Route("POST", "Notifications/SetRead", new { Success = true });
+            var app = SignedIn(new CompanyParameters());
+            if (!Mvx.IoCProvider.CanResolve<IBadgeIconClient>())
+                Mvx.IoCProvider.RegisterSingleton(DispatchProxy.Create<IBadgeIconClient, ContentViewModelTests.IdleClient>());
+
+            var list = await app.Open<NotificationsViewModel>();
+            Assert.Equal(new[] { "Spring challenge", "Kudos" }, list.Notifications.Select(n => n.Title));
+            Assert.True(list.ShouldShowMarkAllASRead);
+
+            await list.NotificationClick.ExecuteAsync(list.Notifications[0]);
+            Assert.Equal("Spring challenge", (await app.WaitShown<GeneralNotificationDetailViewModel>()).Title);
+            Assert.False(list.Notifications[0].IsUnread);
+            Assert.Contains(unread.ToString(), await Until(() => api.Body("Notifications/SetRead")));
         }
 
         private static async Task<T> Until<T>(Func<T> read) where T : class
