@@ -49,6 +49,8 @@ namespace AndroidX.Activity
         }
 
         internal void Remove(OnBackPressedCallback callback) => _callbacks.Remove(callback);
+
+        public bool HasEnabledCallbacks => _callbacks.Any(c => c.Enabled);
     }
 
     public abstract class OnBackPressedCallback : Java.Lang.Object

@@ -130,11 +130,12 @@ namespace AndroidX.AppCompat.Widget
 {
     using View = Android.Views.View;
 
+    /// <summary>A toolbar stands in the app bar layout its activity's layout gives it.</summary>
     public class Toolbar : ViewGroup
     {
-        public Toolbar(Context context) : base(context) { }
-        public Toolbar(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public Toolbar(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        public Toolbar(Context context) : base(context) => new global::Google.Android.Material.AppBar.AppBarLayout(context).AddView(this);
+        public Toolbar(Context context, IAttributeSet attrs) : this(context) { }
+        public Toolbar(Context context, IAttributeSet attrs, int defStyleAttr) : this(context) { }
         protected Toolbar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public virtual string Title { get; set; }

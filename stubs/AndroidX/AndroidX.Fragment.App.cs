@@ -137,6 +137,15 @@ namespace AndroidX.Fragment.App
         protected FragmentActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public virtual FragmentManager SupportFragmentManager => _manager ??= new FragmentManager { Host = this };
+
+        /// <summary>As on Android, a back press with no callback of its own pops the fragments' back stack first.</summary>
+        public override void OnBackPressed()
+        {
+            if (!OnBackPressedDispatcher.HasEnabledCallbacks && SupportFragmentManager.BackStackEntryCount > 0)
+                SupportFragmentManager.PopBackStackImmediate();
+            else
+                base.OnBackPressed();
+        }
         public virtual global::AndroidX.Loader.App.LoaderManager SupportLoaderManager => global::AndroidX.Loader.App.LoaderManager.GetInstance(this);
     }
 

@@ -67,6 +67,7 @@ namespace Google.Android.Material.AppBar
 
         public virtual int TotalScrollRange => 0;
         public virtual bool Expanded { get; private set; } = true;
+        protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
 
         public virtual void AddOnOffsetChangedListener(IOnOffsetChangedListener listener) => _listeners.Add(listener);
         public virtual void SetExpanded(bool expanded) => SetExpanded(expanded, true);

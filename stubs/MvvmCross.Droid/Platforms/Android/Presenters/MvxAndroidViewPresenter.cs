@@ -55,20 +55,29 @@ namespace MvvmCross.Platforms.Android.Presenters
         protected virtual Context ApplicationContext
             => Mvx.IoCProvider.TryResolve<IMvxAndroidGlobals>(out var globals) ? globals.ApplicationContext : Application.Context;
 
+        /// <summary>
+        /// Android shows views on its one UI thread: navigations started together from other
+        /// threads are shown one after the other.
+        /// </summary>
+        protected static readonly object UiThread = new object();
+
         public override Task<bool> Show(MvxViewModelRequest request)
         {
             var viewType = GetViewType(request.ViewModelType)
                 ?? throw new Exceptions.MvxException("No view found for {0}", request.ViewModelType?.Name);
-            switch (GetPresentationAttribute(viewType))
+            lock (UiThread)
             {
-                case MvxDialogFragmentPresentationAttribute dialog:
-                    return ShowDialogFragment(viewType, dialog, request);
-                case MvxFragmentPresentationAttribute fragment:
-                    return ShowFragment(viewType, fragment, request);
-                case MvxActivityPresentationAttribute activity:
-                    return ShowActivity(viewType, activity, request);
-                default:
-                    return Task.FromResult(false);
+                switch (GetPresentationAttribute(viewType))
+                {
+                    case MvxDialogFragmentPresentationAttribute dialog:
+                        return ShowDialogFragment(viewType, dialog, request);
+                    case MvxFragmentPresentationAttribute fragment:
+                        return ShowFragment(viewType, fragment, request);
+                    case MvxActivityPresentationAttribute activity:
+                        return ShowActivity(viewType, activity, request);
+                    default:
+                        return Task.FromResult(false);
+                }
             }
         }
 
@@ -199,6 +208,12 @@ namespace MvvmCross.Platforms.Android.Presenters
         }
 
         public override Task<bool> Close(IMvxViewModel viewModel)
+        {
+            lock (UiThread)
+                return CloseOnUiThread(viewModel);
+        }
+
+        private Task<bool> CloseOnUiThread(IMvxViewModel viewModel)
         {
             var activity = CurrentActivity;
             if (activity is FragmentActivity host)
