@@ -182,6 +182,23 @@ void Start(Intent intent)
         return;
     }
 
+    // Brought to front (ReorderToFront): the one there moves on top, the others stay.
+    if (existing != null && intent.Flags.HasFlag(ActivityFlags.ReorderToFront))
+    {
+        existing.Intent = intent;
+        existing.PerformLifecycle("NewIntent");
+        if (existing == stack.Last())
+            return;
+        var former = stack.Last();
+        former.PerformLifecycle("Pause");
+        stack.Remove(existing);
+        stack.Add(existing);
+        foreach (var step in new[] { "Restart", "Start", "Resume" })
+            existing.PerformLifecycle(step);
+        former.PerformLifecycle("Stop");
+        return;
+    }
+
     var top = stack.LastOrDefault();
     top?.PerformLifecycle("Pause");
     var activity = (Activity)Activator.CreateInstance(type);
@@ -191,6 +208,16 @@ void Start(Intent intent)
         activity.PerformLifecycle(step);
     if (top == null)
         return;
+    // One that finished while starting (a pass-through splash) is never drawn: the former top,
+    // only paused, comes back at once.
+    if (activity.IsFinishing)
+    {
+        stack.Remove(activity);
+        foreach (var step in new[] { "Pause", "Stop", "Destroy" })
+            activity.PerformLifecycle(step);
+        top.PerformLifecycle("Resume");
+        return;
+    }
     top.PerformLifecycle("Stop");
     if (top.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true)
         top.Finish();
