@@ -4,9 +4,9 @@
 // each request with the file of its data folder for the request's method and path: "POST
 // /api/v1/Authentication/sign-in" is answered by DATADIR/POST/Authentication/sign-in.json (or a file
 // of that exact name), case ignored, the web API's "api/v1/" left out of the path; a folder named
-// "_" (a file "_.json" for the last segment) stands for any one segment, and a file NAME@KEY=VALUE.json answers first for a query holding
-// KEY=VALUE. A user's own folder, DATADIR/users/NAME/, is looked in first.
-// Without such a file the answer is 404. Each request is printed on one line: method, path and
+// "_" (a file "_.json" for the last segment) stands for any one segment, and a file
+// NAME@KEY=VALUE.json answers first for a query or a JSON body holding KEY=VALUE. A user's own
+// folder, DATADIR/users/NAME/, is looked in first. Without such a file the answer is 404. Each request is printed on one line: method, path and
 // query, body.
 // Users (DATADIR/users.json) are told apart by the token their sign-in answer gave them (the
 // bearer of a request or the hub's access token), before that by their e-mail in the request.
@@ -53,7 +53,7 @@ app.MapFallback("{*path}", async context =>
     var body = await new StreamReader(request.Body).ReadToEndAsync();
     var user = users.ByToken(Users.Token(context)) ?? users.ByMention(request.QueryString.ToString(), body);
     var path = Answers.ApiPath(request.Path);
-    var query = request.Query.Select(q => $"{q.Key}={q.Value}").ToList();
+    var query = request.Query.Select(q => $"{q.Key}={q.Value}").Concat(Answers.BodyPairs(body)).ToList();
     var file = (user == null ? null : Answers.Find(Path.Combine(dataDir, "users", user.Name), request.Method, path, query))
                ?? Answers.Find(dataDir, request.Method, path, query);
     if (file == null)
@@ -96,10 +96,28 @@ namespace Stubs.WebApi
         }
 
         /// <summary>
+        /// The KEY=VALUE pairs of a JSON body's top-level values that are no object or list.
+        /// </summary>
+        public static IEnumerable<string> BodyPairs(string body)
+        {
+            try
+            {
+                using var json = JsonDocument.Parse(body);
+                return json.RootElement.EnumerateObject()
+                    .Where(p => p.Value.ValueKind is not (JsonValueKind.Object or JsonValueKind.Array))
+                    .Select(p => $"{p.Name}={p.Value}").ToList();
+            }
+            catch (Exception e) when (e is JsonException or InvalidOperationException)
+            {
+                return Enumerable.Empty<string>();
+            }
+        }
+
+        /// <summary>
         /// The file under DIR/METHOD for the path, each segment matched with its case ignored, a
         /// folder "_" (a file "_.json" for the last) matching any segment; the last segment names the file, with ".json" or as it
-        /// stands, a file "NAME@KEY=VALUE.json" answering first for a query that holds KEY=VALUE
-        /// (a list's next page, say). Null when there is none.
+        /// stands, a file "NAME@KEY=VALUE.json" answering first for a query or JSON body that holds
+        /// KEY=VALUE (a list's next page, another company's context). Null when there is none.
         /// </summary>
         public static string Find(string dir, string method, string path, IReadOnlyList<string> query)
         {
