@@ -312,6 +312,7 @@ namespace _Microsoft.Android.Resource.Designer
             public const int ic_check = 0x7f08005c;
             public const int ic_checked = 0x7f08005d;
             public const int ic_circular_check_24dp = 0x7f08005e;
+            public const int ic_chevron_down_white_24dp = 0x7f080170;
             public const int ic_close = 0x7f08005f;
             public const int ic_cloud_check = 0x7f080060;
             public const int ic_default_profile_picture = 0x7f080061;

@@ -1,6 +1,7 @@
 // Stands in for AndroidX Activity (AndroidX.Activity): the component activity and its back-press
-// dispatcher. The dispatcher hands a back press to the last enabled callback added, or else to the
-// activity's own back handling.
+// dispatcher. The dispatcher hands a back press to the last enabled callback added, or else, as the
+// fragment manager's callback (the first added) does on Android, pops the fragment back stack, or
+// else to the activity's own back handling.
 using Android.Runtime;
 
 namespace AndroidX.Activity
@@ -13,7 +14,11 @@ namespace AndroidX.Activity
         protected ComponentActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public virtual global::AndroidX.Lifecycle.Lifecycle Lifecycle { get; } = new global::AndroidX.Lifecycle.Lifecycle();
-        public OnBackPressedDispatcher OnBackPressedDispatcher => _dispatcher ??= new OnBackPressedDispatcher(() => base.OnBackPressed());
+        public OnBackPressedDispatcher OnBackPressedDispatcher => _dispatcher ??= new OnBackPressedDispatcher(() =>
+        {
+            if (!(this is global::AndroidX.Fragment.App.FragmentActivity host && host.SupportFragmentManager.PopBackStackImmediate()))
+                base.OnBackPressed();
+        });
 
         /// <summary>A back press goes to the dispatcher, which falls back to the activity's own handling.</summary>
         public override void OnBackPressed() => OnBackPressedDispatcher.OnBackPressed();

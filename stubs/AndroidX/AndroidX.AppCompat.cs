@@ -2,7 +2,7 @@
 // .Content.Res, and its Resource ids): the app-compat activity with its support action bar, the
 // drawer toggle, the toolbar, search view and compat widgets. There is no screen: views keep what
 // is set, the search view raises its query events when its query is set, and the action bar keeps
-// its title and options.
+// its title and options. A toolbar sits in an app bar (AppBarLayout), as the app's layouts place it.
 using Android.Content;
 using Android.Graphics.Drawables;
 using Android.Runtime;
@@ -132,7 +132,8 @@ namespace AndroidX.AppCompat.Widget
 
     public class Toolbar : ViewGroup
     {
-        public Toolbar(Context context) : base(context) { }
+        /// <summary>With no layout read here, the toolbar a look-up makes is put in an app bar, as the app's layouts put it.</summary>
+        public Toolbar(Context context) : base(context) => new Google.Android.Material.AppBar.AppBarLayout(context).AddView(this);
         public Toolbar(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public Toolbar(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected Toolbar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }

@@ -68,6 +68,9 @@ namespace Google.Android.Material.AppBar
         public virtual int TotalScrollRange => 0;
         public virtual bool Expanded { get; private set; } = true;
 
+        /// <summary>Its children get its own layout parameters (with scroll flags), as on Android.</summary>
+        protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
+
         public virtual void AddOnOffsetChangedListener(IOnOffsetChangedListener listener) => _listeners.Add(listener);
         public virtual void SetExpanded(bool expanded) => SetExpanded(expanded, true);
 
