@@ -19,6 +19,7 @@
 //   push KEY=VALUE ...   a push arrives with that data (push title=Hello message=Alice posted
 //                        notifid=<guid> messagetype=0 eltariaData=notifId=<guid>&companyId=<guid>)
 //   open [N]             taps notification N (the last one posted) in the notification shade
+//   link URL             taps a link outside the app (an e-mail's): its view intent opens the app
 // and prints the screen again. A PATH is a property of the view models on screen (the topmost that
 // has it), then properties and list items from there: Filter.Name, Posts[1].LikeCommand (items
 // count from 0). At the end of its input it stops the app and exits 0.
@@ -150,8 +151,14 @@ while ((line = Console.ReadLine()) != null)
                 if (tapped.Notification.Flags.HasFlag(NotificationFlags.AutoCancel))
                     NotificationManager.FromContext(application).Cancel(tapped.Tag, tapped.Id);
                 break;
+            case "link" when words.Length == 2:
+                // A link tapped outside the app (an e-mail's): Android hands it, as a view intent, to
+                // the activity whose intent filter takes it.
+                lock (ContextWrapper.StartedIntents)
+                    ContextWrapper.StartedIntents.Add(new Intent(Intent.ActionView, Android.Net.Uri.Parse(words[1])).AddCategory(Intent.CategoryBrowsable));
+                break;
             default:
-                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N | back | menu | select TEXT|N | push KEY=VALUE ... | open [N]");
+                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N | back | menu | select TEXT|N | push KEY=VALUE ... | open [N] | link URL");
                 continue;
         }
     }

@@ -5,7 +5,8 @@
 // /api/v1/Authentication/sign-in" is answered by DATADIR/POST/Authentication/sign-in.json (or a file
 // of that exact name), case ignored, the web API's "api/v1/" left out of the path; a folder named
 // "_" (a file "_.json" for the last segment) stands for any one segment, and a file NAME@KEY=VALUE.json answers first for a query holding
-// KEY=VALUE. A user's own folder, DATADIR/users/NAME/, is looked in first.
+// KEY=VALUE (or a JSON body whose top-level property KEY is VALUE). A file NAME.error answers 400 with its
+// text, the server's error code. A user's own folder, DATADIR/users/NAME/, is looked in first.
 // Without such a file the answer is 404. Each request is printed on one line: method, path and
 // query, body.
 // Users (DATADIR/users.json) are told apart by the token their sign-in answer gave them (the
@@ -53,7 +54,7 @@ app.MapFallback("{*path}", async context =>
     var body = await new StreamReader(request.Body).ReadToEndAsync();
     var user = users.ByToken(Users.Token(context)) ?? users.ByMention(request.QueryString.ToString(), body);
     var path = Answers.ApiPath(request.Path);
-    var query = request.Query.Select(q => $"{q.Key}={q.Value}").ToList();
+    var query = request.Query.Select(q => $"{q.Key}={q.Value}").Concat(Answers.BodyPairs(body)).ToList();
     var file = (user == null ? null : Answers.Find(Path.Combine(dataDir, "users", user.Name), request.Method, path, query))
                ?? Answers.Find(dataDir, request.Method, path, query);
     if (file == null)
@@ -62,6 +63,8 @@ app.MapFallback("{*path}", async context =>
         return;
     }
 
+    if (file.EndsWith(".error", StringComparison.OrdinalIgnoreCase))
+        context.Response.StatusCode = StatusCodes.Status400BadRequest;
     context.Response.ContentType = file.EndsWith(".json", StringComparison.OrdinalIgnoreCase) ? "application/json" : "application/octet-stream";
     await context.Response.SendFileAsync(file);
 });
@@ -97,8 +100,8 @@ namespace Stubs.WebApi
 
         /// <summary>
         /// The file under DIR/METHOD for the path, each segment matched with its case ignored, a
-        /// folder "_" (a file "_.json" for the last) matching any segment; the last segment names the file, with ".json" or as it
-        /// stands, a file "NAME@KEY=VALUE.json" answering first for a query that holds KEY=VALUE
+        /// folder "_" (a file "_.json" for the last) matching any segment; the last segment names the file, with ".json", ".error" or as it
+        /// stands, a file "NAME@KEY=VALUE.json" answering first for a query (or body) that holds KEY=VALUE
         /// (a list's next page, say). Null when there is none.
         /// </summary>
         public static string Find(string dir, string method, string path, IReadOnlyList<string> query)
@@ -113,10 +116,29 @@ namespace Stubs.WebApi
                 return null;
             if (index == segments.Length - 1)
                 return query.Select(pair => Child(dir, $"{segments[index]}@{pair}.json", directory: false)).FirstOrDefault(f => f != null)
-                       ?? Child(dir, segments[index] + ".json", directory: false) ?? Child(dir, segments[index], directory: false)
+                       ?? Child(dir, segments[index] + ".json", directory: false) ?? Child(dir, segments[index] + ".error", directory: false)
+                       ?? Child(dir, segments[index], directory: false)
                        ?? Child(dir, "_.json", directory: false);
             return Find(Child(dir, segments[index], directory: true), segments, index + 1, query)
                    ?? Find(Child(dir, "_", directory: true), segments, index + 1, query);
+        }
+
+        /// <summary>
+        /// The top-level properties of a JSON object body, as KEY=VALUE (a sign-in's PinCode, say).
+        /// </summary>
+        public static IEnumerable<string> BodyPairs(string body)
+        {
+            try
+            {
+                using var json = JsonDocument.Parse(body);
+                return json.RootElement.ValueKind != JsonValueKind.Object ? [] :
+                    json.RootElement.EnumerateObject().Where(p => p.Value.ValueKind is not (JsonValueKind.Object or JsonValueKind.Array or JsonValueKind.Null))
+                        .Select(p => $"{p.Name}={p.Value}").ToList();
+            }
+            catch (JsonException)
+            {
+                return [];
+            }
         }
 
         private static string Child(string dir, string name, bool directory)

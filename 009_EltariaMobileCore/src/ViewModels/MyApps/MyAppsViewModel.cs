@@ -434,14 +434,9 @@ public class MyAppsViewModel : BaseViewModel
     public async Task DoSearch(string searchTerm)
     {
         var appList = await MyAppsService.Instance.ListSearchAllApps(CancellationToken, searchTerm);
-        Apps = new MvxObservableCollection<MyAppsAppViewModel>();
 
-        if (appList is not null && appList.Any())
-        {
-            Apps = new MvxObservableCollection<MyAppsAppViewModel>(appList);
-        }
-
-        // When another tab is active, the selection is switched to All.
+        // When another tab is active, the selection is switched to All, before the results are
+        // shown (switching shows the tab's own list).
         if (SelectedCategory != null && AppsMainCategories is not null && SelectedCategory.CategoryType != MyAppsCategoryType.All)
         {
             var allCategory = AppsMainCategories.FirstOrDefault(cat => cat.CategoryType == MyAppsCategoryType.All);
@@ -451,5 +446,11 @@ public class MyAppsViewModel : BaseViewModel
             }
         }
 
+        Apps = new MvxObservableCollection<MyAppsAppViewModel>();
+
+        if (appList is not null && appList.Any())
+        {
+            Apps = new MvxObservableCollection<MyAppsAppViewModel>(appList);
+        }
     }
 }

@@ -1,7 +1,7 @@
 // Stands in for MvvmCross's Messenger plug-in: delivers each published message to every
-// subscriber of its type (inline, on the main thread or on the thread pool, as subscribed) until
-// the subscription's token is disposed or unsubscribed. A weak subscription also ends when its
-// subscriber is collected.
+// subscriber of its type or of a base type (inline, on the main thread or on the thread pool, as
+// subscribed) until the subscription's token is disposed or unsubscribed. A weak subscription also
+// ends when its subscriber is collected.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,15 +49,17 @@ namespace MvvmCross.Plugin.Messenger
         {
             if (message == null)
                 throw new ArgumentNullException(nameof(message));
-            Subscription[] subscriptions;
+            var subscriptions = new List<Subscription>();
             lock (_subscriptions)
             {
+                // As MvvmCross does, the subscribers of the message's type and of its base types.
                 var type = message.GetType();
-                if (!_subscriptions.TryGetValue(type, out var byId))
-                    return;
-                foreach (var dead in byId.Values.Where(s => !s.Handler.IsAlive).ToList())
-                    byId.Remove(dead.Id);
-                subscriptions = byId.Values.ToArray();
+                foreach (var byId in _subscriptions.Where(s => s.Key.IsAssignableFrom(type)).Select(s => s.Value))
+                {
+                    foreach (var dead in byId.Values.Where(s => !s.Handler.IsAlive).ToList())
+                        byId.Remove(dead.Id);
+                    subscriptions.AddRange(byId.Values);
+                }
             }
             foreach (var subscription in subscriptions)
                 Deliver(subscription, message);
