@@ -1,6 +1,7 @@
 using System.Globalization;
 using System.Linq;
 using System.Resources;
+using Eltaria.Mobile.Common.Models.Errors;
 using Eltaria.Mobile.EmbeddedResources;
 using Xunit;
 
@@ -37,6 +38,12 @@ namespace Eltaria.Tests
             {
                 CultureInfo.CurrentCulture = saved;
             }
+        }
+
+        [Fact]
+        public void EveryCoreErrorCode_HasAText_ElseItsToastIsDropped()
+        {
+            Assert.Empty(Enum.GetValues<CoreErrorCode>().Where(code => string.IsNullOrEmpty(EnumCodes.GetCoreError(code))));
         }
     }
 }

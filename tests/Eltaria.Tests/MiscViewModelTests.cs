@@ -94,6 +94,22 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public async Task MyApps_ASearchFromTheFavorites_ShowsWhatItFoundUnderAll()
+        {
+            Guid mail = Guid.NewGuid(), wiki = Guid.NewGuid();
+            using var api = new FakeWebApi()
+                .Route("GET", $"{Api}/MyApps/ListAll", new { Success = true, AppList = new object[] { new { Id = mail, IsFavorite = true }, new { Id = wiki } } })
+                .Route("GET", $"{Api}/MyApps/Search", new { Success = true, AppList = new object[] { new { Id = wiki } } })
+                .Route("GET", $"{Api}/MyApps", new { Success = true });
+            var myApps = await _host.Open<MyAppsViewModel>();
+
+            await myApps.SearchCommand.ExecuteAsync("wiki");
+
+            Assert.Equal(MyAppsCategoryType.All, myApps.SelectedCategory.CategoryType);
+            Assert.Equal(new[] { wiki }, myApps.Apps.Select(a => a.Id));
+        }
+
+        [Fact]
         public async Task ChangeCompany_OffersTheUsersOtherCompanies()
         {
             Guid current = Guid.NewGuid(), other = Guid.NewGuid();
