@@ -19,6 +19,7 @@
 //   push KEY=VALUE ...   a push arrives with that data (push title=Hello message=Alice posted
 //                        notifid=<guid> messagetype=0 eltariaData=notifId=<guid>&companyId=<guid>)
 //   open [N]             taps notification N (the last one posted) in the notification shade
+//   link URL             taps a link outside the app (an e-mail's): its view intent opens the app
 // and prints the screen again. A PATH is a property of the view models on screen (the topmost that
 // has it), then properties and list items from there: Filter.Name, Posts[1].LikeCommand (items
 // count from 0). At the end of its input it stops the app and exits 0.
@@ -150,8 +151,14 @@ while ((line = Console.ReadLine()) != null)
                 if (tapped.Notification.Flags.HasFlag(NotificationFlags.AutoCancel))
                     NotificationManager.FromContext(application).Cancel(tapped.Tag, tapped.Id);
                 break;
+            case "link" when words.Length == 2:
+                // A link tapped outside the app (an e-mail's): Android hands it, as a view intent, to
+                // the activity whose intent filter takes it.
+                lock (ContextWrapper.StartedIntents)
+                    ContextWrapper.StartedIntents.Add(new Intent(Intent.ActionView, Android.Net.Uri.Parse(words[1])).AddCategory(Intent.CategoryBrowsable));
+                break;
             default:
-                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N | back | menu | select TEXT|N | push KEY=VALUE ... | open [N]");
+                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N | back | menu | select TEXT|N | push KEY=VALUE ... | open [N] | link URL");
                 continue;
         }
     }
@@ -201,6 +208,23 @@ void Start(Intent intent)
         return;
     }
 
+    // Brought to front (ReorderToFront): the one there moves on top, the others stay.
+    if (existing != null && intent.Flags.HasFlag(ActivityFlags.ReorderToFront))
+    {
+        existing.Intent = intent;
+        existing.PerformLifecycle("NewIntent");
+        if (existing == stack.Last())
+            return;
+        var former = stack.Last();
+        former.PerformLifecycle("Pause");
+        stack.Remove(existing);
+        stack.Add(existing);
+        foreach (var step in new[] { "Restart", "Start", "Resume" })
+            existing.PerformLifecycle(step);
+        former.PerformLifecycle("Stop");
+        return;
+    }
+
     var top = stack.LastOrDefault();
     top?.PerformLifecycle("Pause");
     var activity = (Activity)Activator.CreateInstance(type);
@@ -210,6 +234,16 @@ void Start(Intent intent)
         activity.PerformLifecycle(step);
     if (top == null)
         return;
+    // One that finished while starting (a pass-through splash) is never drawn: the former top,
+    // only paused, comes back at once.
+    if (activity.IsFinishing)
+    {
+        stack.Remove(activity);
+        foreach (var step in new[] { "Pause", "Stop", "Destroy" })
+            activity.PerformLifecycle(step);
+        top.PerformLifecycle("Resume");
+        return;
+    }
     top.PerformLifecycle("Stop");
     if (top.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true)
         top.Finish();

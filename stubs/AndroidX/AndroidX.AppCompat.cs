@@ -2,7 +2,7 @@
 // .Content.Res, and its Resource ids): the app-compat activity with its support action bar, the
 // drawer toggle, the toolbar, search view and compat widgets. There is no screen: views keep what
 // is set, the search view raises its query events when its query is set, and the action bar keeps
-// its title and options; a toolbar made on its own sits in an app bar, as the app's layouts put it.
+// its title and options.
 using Android.Content;
 using Android.Graphics.Drawables;
 using Android.Runtime;
@@ -130,12 +130,12 @@ namespace AndroidX.AppCompat.Widget
 {
     using View = Android.Views.View;
 
+    /// <summary>A toolbar stands in the app bar layout its activity's layout gives it.</summary>
     public class Toolbar : ViewGroup
     {
-        /// <summary>A layout puts the toolbar in the app bar: one made on its own sits in an AppBarLayout, with its layout parameters.</summary>
-        public Toolbar(Context context) : base(context) => new Google.Android.Material.AppBar.AppBarLayout(context).AddView(this, new Google.Android.Material.AppBar.AppBarLayout.LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent));
-        public Toolbar(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public Toolbar(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        public Toolbar(Context context) : base(context) => new global::Google.Android.Material.AppBar.AppBarLayout(context).AddView(this);
+        public Toolbar(Context context, IAttributeSet attrs) : this(context) { }
+        public Toolbar(Context context, IAttributeSet attrs, int defStyleAttr) : this(context) { }
         protected Toolbar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public virtual string Title { get; set; }
