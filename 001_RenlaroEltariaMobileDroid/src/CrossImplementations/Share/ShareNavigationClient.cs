@@ -44,8 +44,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Share
         }
 
         /// <summary>
-        /// async void: the picker result is discarded and any exception is swallowed, so callers
-        /// get no completion signal or result from this method.
+        /// async void: the picked date is handed to the sender and any exception is swallowed, so
+        /// callers get no completion signal from this method.
         /// </summary>
         public async void ShowDatePicker(IDatePickerViewModel sender, DateTime initialDate)
         {
@@ -58,6 +58,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Share
                     InitialDate = initialDate.Date,
                     RootViewModel = sender
                 });
+
+                // A cancel closes with the default date: nothing is picked.
+                if (returnObject != null && returnObject.Value != default)
+                {
+                    sender.SetDate(returnObject.Value);
+                }
             }
             catch (Exception ex)
             {
@@ -76,6 +82,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Share
                     InitialTime = initialTime,
                     RootViewModel = sender
                 });
+
+                if (returnObject != null && returnObject.Value != default)
+                {
+                    await sender.SetTime(returnObject.Value);
+                }
             }
             catch(Exception ex)
             {
