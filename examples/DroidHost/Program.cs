@@ -7,7 +7,8 @@
 // activity on top and the view model it shows, with its public properties; the dialog over it with
 // its buttons; toasts and snackbars shown, notifications posted, what opened outside the app), then
 // reads lines from its standard input, each what a user does on that screen:
-//   set PATH VALUE       sets the property at PATH
+//   set PATH VALUE       sets the property at PATH; for an object, a VALUE that is a path on screen is
+//                        the object there (a row picked in a list: set SelectedChannel Targets[1])
 //   run PATH [PARAMETER] runs the command at PATH; a PARAMETER that is a path on screen is the object
 //                        there (the item a user taps: run OpenPostCommand Posts[1]), any other is
 //                        text, converted to the command's parameter type
@@ -76,7 +77,10 @@ while ((line = Console.ReadLine()) != null)
                 ValueAt(words[1], out var owner, out var property);
                 if (words[1].EndsWith(']'))
                     throw new ArgumentException("a list item can't be set");
-                property.SetValue(owner, ConvertTo(words[2], property.PropertyType));
+                // An object a user picks from a list on screen (a row the view hands to the view model) is given by its path.
+                var onScreen = property.PropertyType != typeof(string) && !property.PropertyType.IsValueType
+                    && ScreenViewModels().Any(vm => Property(vm, Regex.Match(words[2], @"^\w+").Value) != null);
+                property.SetValue(owner, onScreen ? ValueAt(words[2], out _, out _) : ConvertTo(words[2], property.PropertyType));
                 break;
             case "run" when words.Length >= 2:
                 await Run(words[1], words.Length == 3 ? words[2] : null);

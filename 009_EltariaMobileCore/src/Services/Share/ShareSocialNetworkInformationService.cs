@@ -48,7 +48,8 @@ class ShareSocialNetworkInformationService : ServiceBase
                                         { SocialNetworkNameSdo.linkedin, defaultServices },
                                         { SocialNetworkNameSdo.EltariaShareCaseStudy, defaultServices },
                                         { SocialNetworkNameSdo.Bluesky, defaultServices },
-                                        { SocialNetworkNameSdo.youtube, defaultServices }
+                                        { SocialNetworkNameSdo.youtube, defaultServices },
+                                        { SocialNetworkNameSdo.teams, ShareTeamsSocialNetworkInformationService.Instance }
                                     };
     }
 
