@@ -161,7 +161,7 @@ public class ShareToCmsViewModel : CustomizeShareOldBaseViewModel<ShareToCmsView
 		Nav = parameter;
 		Post = parameter.Post;
 
-		TargetNetwork = SocialNetworkNameSdo.teams;
+		TargetNetwork = SocialNetworkNameSdo.cms;
 		Title = parameter.PrevisuDataSdo.Title;
 		Description = parameter.PrevisuDataSdo.Description;
 		ImageUrl = parameter.PrevisuDataSdo.Image;
