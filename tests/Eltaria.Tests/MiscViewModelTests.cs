@@ -11,6 +11,7 @@ using Eltaria.Mobile.Common.Models.Authentication;
 using Eltaria.Mobile.Common.Models.ToastMessaging;
 using Eltaria.Mobile.Core.CrossPlugins.Security;
 using Eltaria.Mobile.Core.Services.Preferences;
+using Eltaria.Mobile.Core.Services.SecureStorage;
 using Eltaria.Mobile.Core.Services.Security;
 using Eltaria.Mobile.Core.ViewModels.AppIntegrity;
 using Eltaria.Mobile.Core.ViewModels.Channels;
@@ -94,17 +95,35 @@ namespace Eltaria.Tests
         }
 
         [Fact]
-        public async Task ChangeCompany_OffersTheUsersOtherCompanies()
+        public async Task ChangeCompany_OffersTheUsersOtherCompanies_AndSwitchesWithTheNewCompanysTokenAndContext()
         {
             Guid current = Guid.NewGuid(), other = Guid.NewGuid();
             using var api = new FakeWebApi().Route("GET", $"{Api}/Users/UserAuthorizedCompanies",
-                new[] { new { Id = current, Name = "Acme" }, new { Id = other, Name = "Globex" } });
+                    new[] { new { Id = current, Name = "Acme" }, new { Id = other, Name = "Globex" } })
+                .Route("POST", $"{Api}/UserProfiles/ChangeOrg", true)
+                .Route("GET", $"{Api}/Users/newToken", new { AccessToken = "globex-token", Expires = DateTime.UtcNow.AddDays(1) });
             EltariaApp.Instance.CurrentCompany = new Company { Id = current, Name = "Acme" };
             EltariaApp.Instance.UserCompanies = null;
 
             var changeCompany = await _host.Open<ChangeCompanyViewModel>();
-
             Assert.Equal(new[] { "Globex" }, changeCompany.Companies.Select(c => c.Name));
+
+            var (token, saved) = (EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken, await SecureStorageService.Instance.GetEltariaAuthToken());
+            try
+            {
+                await changeCompany.ChangeCompanyCommand.ExecuteAsync(changeCompany.Companies[0]);
+
+                Assert.Equal($"\"{other}\"", api.Body("/UserProfiles/ChangeOrg"));
+                Assert.Contains($"{Api}/Users/newToken?newCompanyId={other}", api.Paths);
+                Assert.Equal(other, JObject.Parse(api.Body("/Users/loadusercontext"))["RequestedCompanyId"].ToObject<Guid>());
+                Assert.Equal("globex-token", EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken.AccessToken);
+            }
+            finally
+            {
+                // No session is left for the tests after it.
+                EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken = token;
+                await SecureStorageService.Instance.SetEltariaAuthToken(saved);
+            }
         }
 
         [Fact]
