@@ -359,8 +359,8 @@ namespace Android.App
     [Register("android/app/KeyguardManager", DoNotGenerateAcw = true)]
     public class KeyguardManager : Java.Lang.Object
     {
-        /// <summary>Whether the device has a lock screen; a host may set it.</summary>
-        public static bool DeviceSecure { get; set; }
+        /// <summary>Whether the device has a secure lock screen (it has: a finger is enrolled); a host may set it.</summary>
+        public static bool DeviceSecure { get; set; } = true;
         public virtual bool IsKeyguardSecure => DeviceSecure;
         public virtual Intent CreateConfirmDeviceCredentialIntent(Java.Lang.ICharSequence title, Java.Lang.ICharSequence description)
             => DeviceSecure ? new Intent("android.app.action.CONFIRM_DEVICE_CREDENTIAL").PutExtra("android.app.extra.TITLE", title).PutExtra("android.app.extra.DESCRIPTION", description) : null;

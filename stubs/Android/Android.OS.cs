@@ -263,8 +263,12 @@ namespace Android.OS
     [Register("android/os/CancellationSignal", DoNotGenerateAcw = true)]
     public sealed class CancellationSignal : Java.Lang.Object
     {
+        IOnCancelListener listener;
         public bool IsCanceled { get; private set; }
-        public void Cancel() => IsCanceled = true;
+        public void Cancel() { if (IsCanceled) return; IsCanceled = true; listener?.OnCancel(); }
+        /// <summary>Told once of the cancellation (at once if it already happened).</summary>
+        public void SetOnCancelListener(IOnCancelListener listener) { this.listener = listener; if (IsCanceled) listener?.OnCancel(); }
+        public interface IOnCancelListener : IJavaObject { void OnCancel(); }
     }
 
     [Register("android/os/CountDownTimer", DoNotGenerateAcw = true)]

@@ -1,5 +1,6 @@
 // Stands in for the Android platform: java.util.concurrent, java.security, java.util.regex and other parts of the
-// Java library as Xamarin.Android binds them, on .NET's own classes.
+// Java library as Xamarin.Android binds them, on .NET's own classes; the Android key store's keys are
+// kept in the data folder (ELTARIA_DATA_DIR).
 using Android.Runtime;
 
 namespace Java.Util.Concurrent
@@ -203,7 +204,8 @@ namespace Java.Security
         byte[] GetEncoded();
     }
 
-    /// <summary>A key store: "AndroidKeyStore" keeps its entries for the life of the process.</summary>
+    /// <summary>A key store: "AndroidKeyStore" keeps its secret keys in the data folder, as a device keeps
+    /// them from one launch to the next; another keeps its entries for the life of the process.</summary>
     [Register("java/security/KeyStore", DoNotGenerateAcw = true)]
     public class KeyStore : Java.Lang.Object
     {
@@ -222,9 +224,23 @@ namespace Java.Security
         public static KeyStore GetInstance(string type) => new KeyStore(type);
         public virtual void Load(IDisposable param) { }
         public virtual void Load(System.IO.Stream stream, char[] password) { }
-        public virtual void DeleteEntry(string alias) { lock (entries) entries.Remove(alias); }
-        public virtual IEntry GetEntry(string alias, IProtectionParameter protParam) { lock (entries) return entries.TryGetValue(alias, out var e) ? e : null; }
-        public virtual void SetEntry(string alias, IEntry entry, IProtectionParameter protParam) { lock (entries) entries[alias] = entry; }
+        public virtual void DeleteEntry(string alias)
+        {
+            if (Kept(alias) is { } file) System.IO.File.Delete(file);
+            else lock (entries) entries.Remove(alias);
+        }
+        public virtual IEntry GetEntry(string alias, IProtectionParameter protParam)
+        {
+            if (Kept(alias) is { } file)
+                return System.IO.File.Exists(file) ? new SecretKeyEntry(new Javax.Crypto.Spec.SecretKeySpec(System.IO.File.ReadAllBytes(file), "AES")) : null;
+            lock (entries) return entries.TryGetValue(alias, out var e) ? e : null;
+        }
+        public virtual void SetEntry(string alias, IEntry entry, IProtectionParameter protParam)
+        {
+            if (Kept(alias) is { } file && entry is SecretKeyEntry secret) System.IO.File.WriteAllBytes(file, secret.SecretKey.GetEncoded());
+            else lock (entries) entries[alias] = entry;
+        }
+        string Kept(string alias) => Type == "AndroidKeyStore" ? System.IO.Path.Combine(Stubs.StubData.Folder("AndroidKeyStore"), alias) : null;
 
         public interface IEntry : IJavaObject { }
         public interface IProtectionParameter : IJavaObject { }

@@ -1,6 +1,8 @@
 // Stands in for AndroidX Core's OS and fingerprint helpers (AndroidX.Core.OS,
-// AndroidX.Core.Hardware.Fingerprint). This machine has no fingerprint reader: none is detected,
-// none enrolled, and an authentication is answered at once with "hardware unavailable".
+// AndroidX.Core.Hardware.Fingerprint). The device has a fingerprint sensor with a finger enrolled;
+// while an authentication listens, the sensor is shown as a dialog whose buttons are the user's
+// touch: the enrolled finger (authenticated) or another one (not recognised, still listening).
+// Cancelling the authentication takes the dialog away.
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
@@ -16,15 +18,31 @@ namespace AndroidX.Core.Hardware.Fingerprint
     {
         public const int FingerprintErrorHwUnavailable = 1;
 
-        public static FingerprintManagerCompat From(Context context) => new FingerprintManagerCompat();
+        readonly Context context;
+        FingerprintManagerCompat(Context context) { this.context = context; }
+        public static FingerprintManagerCompat From(Context context) => new FingerprintManagerCompat(context);
 
-        public bool IsHardwareDetected => false;
-        public bool HasEnrolledFingerprints => false;
+        public bool IsHardwareDetected => true;
+        public bool HasEnrolledFingerprints => true;
 
         public void Authenticate(CryptoObject crypto, int flags, CancellationSignal cancel, AuthenticationCallback callback, Handler handler)
         {
-            if (cancel?.IsCanceled != true)
-                callback?.OnAuthenticationError(FingerprintErrorHwUnavailable, new Java.Lang.String("Fingerprint hardware not available."));
+            if (cancel?.IsCanceled == true)
+                return;
+            Android.App.AlertDialog sensor = null;
+            void Listen() => sensor = new Android.App.AlertDialog.Builder(context).SetTitle("Fingerprint sensor").SetMessage("Touch the sensor")
+                .SetPositiveButton("Enrolled finger", (_, _) => callback?.OnAuthenticationSucceeded(new AuthenticationResult(crypto)))
+                .SetNegativeButton("Other finger", (_, _) => { callback?.OnAuthenticationFailed(); Listen(); })
+                .SetCancelable(false).Show();
+            Listen();
+            cancel?.SetOnCancelListener(new OnCancel(() => sensor.Dismiss()));
+        }
+
+        sealed class OnCancel : Java.Lang.Object, CancellationSignal.IOnCancelListener
+        {
+            readonly Action action;
+            public OnCancel(Action action) { this.action = action; }
+            void CancellationSignal.IOnCancelListener.OnCancel() => action();
         }
 
         public class CryptoObject : Java.Lang.Object
