@@ -3848,6 +3848,14 @@ namespace _Microsoft.Android.Resource.Designer
         {
             public const int live_icon_red_circle = 0x7f160001;
         }
+    }
+}
+
+namespace Renlaro.Eltaria.Mobile.Droid
+{
+    public partial class Resource : global::_Microsoft.Android.Resource.Designer.Resource
+    {
+        // In the app's own class, where the code's reflection (GetNestedType) looks for it.
         public static partial class Styleable
         {
             public static readonly int[] ReactionsView = new int[] { 2130968832 };
@@ -3876,14 +3884,22 @@ namespace _Microsoft.Android.Resource.Designer
             public const int MvxDialogsRecyclerView_dialogMessageAvatarEnabled = 2;
             public const int MvxDialogsRecyclerView_dialogMessageAvatarWidth = 3;
             public const int MvxDialogsRecyclerView_dialogMessageAvatarHeight = 4;
+            public static readonly int[] MvxCarouselRecyclerView = new int[] { 2130969136, 2130969137, 2130969138, 2130969139 };
+            public const int MvxCarouselRecyclerView_PageDuration = 0;
+            public const int MvxCarouselRecyclerView_ShouldDisplayPageIndicator = 1;
+            public const int MvxCarouselRecyclerView_ShouldAutoScroll = 2;
+            public const int MvxCarouselRecyclerView_IsWhatsUpPopup = 3;
+            public static readonly int[] MvxSectionedRecyclerView = new int[] { 2130969140 };
+            public const int MvxSectionedRecyclerView_MvxHeaderTemplate = 0;
+            public static readonly int[] LikeButton = new int[] { 2130969141 };
+            public const int LikeButton_Orientation = 0;
+            public static readonly int[] CommentButton = new int[] { 2130969142 };
+            public const int CommentButton_Orientation = 0;
+            public static readonly int[] ShareButton = new int[] { 2130969143 };
+            public const int ShareButton_Orientation = 0;
+            public static readonly int[] SendToChatButton = new int[] { 2130969144 };
+            public const int SendToChatButton_Orientation = 0;
         }
-    }
-}
-
-namespace Renlaro.Eltaria.Mobile.Droid
-{
-    public partial class Resource : global::_Microsoft.Android.Resource.Designer.Resource
-    {
     }
 }
 

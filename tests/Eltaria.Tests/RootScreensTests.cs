@@ -1,21 +1,33 @@
+using System.Runtime.CompilerServices;
 using Android.App;
 using Android.Views;
+using Android.Widget;
 using AndroidX.Fragment.App;
+using Eltaria.DataObject.Legal;
+using Eltaria.Mobile.Common;
+using Eltaria.Mobile.Core.Services.Preferences;
+using Eltaria.Mobile.Core.Services.WhatsUp;
+using Eltaria.Mobile.Core.ViewModels.WhatsUpPopup;
 using Eltaria.Mobile.Core.ViewModels.Root;
 using MvvmCross;
 using MvvmCross.Platforms.Android;
+using MvvmCross.Platforms.Android.Binding.ResourceHelpers;
 using MvvmCross.Presenters;
 using Renlaro.Eltaria.Mobile.Droid;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
 using Renlaro.Eltaria.Mobile.Droid.Views.Dialogs.Update;
+using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Carousel;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments;
+using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.WhatsUp;
+using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 using Xunit;
 
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// The root screen's side menu, bottom bar and update notice as Android's presenter shows them.
+    /// The root screen's side menu, bottom bar, update notice and what's-up popup as Android's
+    /// presenter shows them.
     /// </summary>
     [Collection("WebApiRoot")]
     public class RootScreensTests
@@ -46,6 +58,45 @@ namespace Eltaria.Tests
 
             bar.OnViewCreated(bar.OnCreateView(LayoutInflater.From(rootActivity), null, null), null);
             Assert.True(rootActivity.BottomNavigationView.Menu.FindItem("MenuEntryHome".GetMenuEntryViewId()).IsVisible);
+        }
+
+        [Fact]
+        public async Task WhatsUp_ShowsTheCompanysUnacceptedPoliciesInItsCarousel_AndClosesOnceBothAreAccepted()
+        {
+            ViewModelHost.Start();
+            var rootActivity = new RootActivity { ViewModel = (RootViewModel)RuntimeHelpers.GetUninitializedObject(typeof(RootViewModel)) };
+            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new TopActivity(rootActivity));
+            Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(new MvxEltariaViewPresenter(new[] { typeof(MvxEltariaViewPresenter).Assembly }));
+            Mvx.IoCProvider.RegisterSingleton<IMvxAppResourceTypeFinder>(new AppResources());
+            var company = Guid.NewGuid();
+            EltariaApp.Instance.CurrentCompany = new Company { Id = company };
+            WhatsUpFragment Shown() => rootActivity.SupportFragmentManager.Fragments.OfType<WhatsUpFragment>().SingleOrDefault();
+            // The carousel is made and sized at the end of the view's making.
+            object CarouselSize() => Shown()?.View?.FindViewById<MvxCarouselRecyclerView>(Resource.Id.viewWhatsUpListItems_rvWhatsUp)?.LayoutParameters;
+
+            await WebApiRootServer.ServeAsync(path => path.Contains("/Policies")
+                ? "{\"Policies\":[{\"CguType\":\"UsagePolicy\",\"SignUpText\":\"Terms\"},{\"CguType\":\"PrivacyPolicy\",\"SignUpText\":\"Privacy\"}]}"
+                : null, async () =>
+            {
+                WhatsUpService.Instance.GetItems(CancellationToken.None);
+                for (var i = 0; i < 200 && CarouselSize() is not RelativeLayout.LayoutParams; i++)
+                    await Task.Delay(25);
+            });
+
+            var popup = Shown().ViewModel;
+            Assert.Equal(new[] { "Terms", "Privacy" }, popup.Items.Cast<WhatsUpPolicyViewModel>().Select(p => p.Title));
+            Assert.IsType<RelativeLayout.LayoutParams>(CarouselSize());
+
+            foreach (var policy in popup.Items.Cast<WhatsUpPolicyViewModel>().ToList())
+                await policy.AcceptCommand.ExecuteAsync();
+
+            Assert.Null(Shown());
+            Assert.True(PreferencesService.Instance.IsPolicyAcceptedForCop(company, CguTypeSdo.PrivacyPolicy));
+        }
+
+        private sealed class AppResources : IMvxAppResourceTypeFinder
+        {
+            public Type Find() => typeof(Resource);
         }
 
         private sealed class TopActivity : IMvxAndroidCurrentTopActivity
