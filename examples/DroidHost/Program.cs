@@ -16,6 +16,8 @@
 //   back                 presses back (a dialog on screen takes it first)
 //   menu                 prints the items of the side menu and the bottom bar on screen
 //   select TEXT|N        taps such an item
+//   tap PATH[N]          taps the row of item N in the list view on screen showing the list at PATH
+//                        (for a row whose tap the Android view handles itself: tap Users[1])
 //   push KEY=VALUE ...   a push arrives with that data (push title=Hello message=Alice posted
 //                        notifid=<guid> messagetype=0 eltariaData=notifId=<guid>&companyId=<guid>)
 //   open [N]             taps notification N (the last one posted) in the notification shade
@@ -139,6 +141,14 @@ while ((line = Console.ReadLine()) != null)
                     if (bar != null)
                         bar.SelectedItemId = picked.ItemId;
                 break;
+            case "tap" when words.Length == 2 && Regex.Match(words[1], @"^(.+)\[(\d+)\]$") is { Success: true } row:
+                // The list view showing those items lays out its rows, as on screen, and the row is clicked.
+                var shownItems = ValueAt(row.Groups[1].Value, out _, out _);
+                var listView = ScreenViews().OfType<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>()
+                    .FirstOrDefault(r => ReferenceEquals(r.ItemsSource, shownItems)) ?? throw new ArgumentException($"no list on screen shows {row.Groups[1].Value}");
+                listView.ShowItems();
+                (listView.GetChildAt(int.Parse(row.Groups[2].Value)) ?? throw new ArgumentException($"no row {row.Groups[2].Value}")).PerformClick();
+                break;
             case "open":
                 // A tap on a notification in the shade: its content intent is sent, and an auto-cancel
                 // notification goes away.
@@ -151,7 +161,7 @@ while ((line = Console.ReadLine()) != null)
                     NotificationManager.FromContext(application).Cancel(tapped.Tag, tapped.Id);
                 break;
             default:
-                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N | back | menu | select TEXT|N | push KEY=VALUE ... | open [N]");
+                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N | back | menu | select TEXT|N | tap PATH[N] | push KEY=VALUE ... | open [N]");
                 continue;
         }
     }
@@ -315,11 +325,7 @@ void Settle()
 // (NavigationBarView) in the top activity's views, with the bar each belongs to.
 List<(Android.Views.IMenuItem item, Google.Android.Material.Navigation.NavigationBarView bar)> MenuItems()
 {
-    var top = stack.LastOrDefault();
-    var roots = new List<Android.Views.View> { top?.ContentView };
-    if (top is FragmentActivity host)
-        roots.AddRange(host.SupportFragmentManager.Fragments.Where(f => !f.IsHidden).Select(f => f.View));
-    return roots.Where(v => v != null).SelectMany(v => v.Descendants().Prepend(v)).Distinct()
+    return ScreenViews()
         .SelectMany(v => v switch
         {
             Google.Android.Material.Navigation.NavigationView side => Items(side.Menu).Select(i => (i, (Google.Android.Material.Navigation.NavigationBarView)null)),
@@ -329,6 +335,17 @@ List<(Android.Views.IMenuItem item, Google.Android.Material.Navigation.Navigatio
 
     static IEnumerable<Android.Views.IMenuItem> Items(Android.Views.IMenu menu)
         => Enumerable.Range(0, menu.Size()).Select(menu.GetItem).Where(i => i.IsVisible);
+}
+
+// The views on screen: the top activity's and those of its visible fragments (a dialog's, a child's).
+List<Android.Views.View> ScreenViews()
+{
+    static IEnumerable<Fragment> Shown(FragmentManager manager) => manager.Fragments.Where(f => !f.IsHidden).SelectMany(f => Shown(f.ChildFragmentManager).Prepend(f));
+    var top = stack.LastOrDefault();
+    var roots = new List<Android.Views.View> { top?.ContentView };
+    if (top is FragmentActivity host)
+        roots.AddRange(Shown(host.SupportFragmentManager).Select(f => f.View));
+    return roots.Where(v => v != null).SelectMany(v => v.Descendants().Prepend(v)).Distinct().ToList();
 }
 
 // The view models on screen: the top activity's, then those of its visible fragments, then those of

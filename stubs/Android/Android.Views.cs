@@ -1,5 +1,6 @@
 // Stands in for the Android platform: android.view (Android.Views). Views keep what is set on them;
-// FindViewById hands back the view of an id, made on first look-up and kept (Descendants lists them).
+// FindViewById hands back the view of an id, made on first look-up (with a shape for background and
+// layout params, as a layout gives them) and kept (Descendants lists them).
 using System.Reflection;
 using Android.Content;
 using Android.Graphics;
@@ -10,7 +11,8 @@ using Android.Util;
 
 namespace Android.Views
 {
-    /// <summary>Finds or makes the view of an id: made on first look-up, via the requested type's constructor taking a Context where it has one, and kept.</summary>
+    /// <summary>Finds or makes the view of an id: made on first look-up, via the requested type's constructor taking a Context where it has one, and kept;
+    /// its background is a shape, as the drawable a layout gives a view is, and it has the layout params a layout's view has.</summary>
     public static class ViewLookup
     {
         public static T Find<T>(Dictionary<int, View> views, Context context, int id) where T : View
@@ -23,6 +25,8 @@ namespace Android.Views
                 if (made != null)
                 {
                     made.Id = id;
+                    made.Background ??= new GradientDrawable();
+                    made.LayoutParameters ??= new ViewGroup.MarginLayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
                     views[id] = made;
                 }
                 return made;

@@ -163,8 +163,8 @@ namespace Android.Widget
         public virtual int Progress { get => progress; set => progress = Math.Max(Min, Math.Min(Max, value)); }
         public virtual void SetProgress(int progress, bool animate) => Progress = progress;
         public virtual ColorStateList ProgressTintList { get; set; }
-        public virtual Drawable ProgressDrawable { get; set; }
-        /// <summary>The spinning drawable the platform theme gives every progress bar.</summary>
+        /// <summary>The progress and spinning drawables the platform theme gives every progress bar.</summary>
+        public virtual Drawable ProgressDrawable { get; set; } = new GradientDrawable();
         public virtual Drawable IndeterminateDrawable { get; set; } = new GradientDrawable();
     }
 

@@ -84,6 +84,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Kudos
             // The adapter receives the selected list through binding so rows can show their
             // checked state.
             bindingSet.Bind(_adapter).For(s => s.SelectedUsers).To(vm => vm.SelectedMembers);
+            bindingSet.Bind(_usersList).For(v => v.ItemsSource).To(vm => vm.Users);
             bindingSet.Apply();
 
             // Assigned after the binding is applied so the adapter already has the selection when
