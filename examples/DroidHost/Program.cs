@@ -1,7 +1,7 @@
 // DroidHost plays Android's part for the app (001), and no more: it creates the application and
 // calls its OnCreate, starts the launcher activity (SplashScreen) as the app's icon does, then
 // every activity the app asks for (ContextWrapper.StartedIntents), running their life cycles, and
-// destroys those that finish. The app does the rest itself: its Setup, AndroidApp.Initialize and
+// destroys those that finish; the fragments added to the top activity go through theirs too. The app does the rest itself: its Setup, AndroidApp.Initialize and
 // AndroidAppStart, which shows the first screen through its presenter.
 // Usage: DroidHost [DATADIR] (the app's data folder, ELTARIA_DATA_DIR). It prints the screen (the
 // activity on top and the view model it shows, with its public properties; the dialog over it with
@@ -49,6 +49,9 @@ var handledIntents = 0;
 var printed = new Dictionary<string, int>();
 var notifications = new List<StatusBarNotification>();
 var activeNotifications = new HashSet<Notification>();
+var created = new HashSet<Fragment>();
+var withViews = new HashSet<Fragment>();
+FragmentManager.Moved += _ => DriveFragments();
 
 var application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
 application.OnCreate();
@@ -261,9 +264,49 @@ void Settle()
             Start(intent);
         foreach (var activity in finished)
             Close(activity);
-        quiet = started.Count + finished.Count > 0 ? 0 : quiet + 1;
+        quiet = started.Count + finished.Count + DriveFragments() > 0 ? 0 : quiet + 1;
     }
 }
+
+// Moves the top activity's fragments as Android's fragment manager does: one added is created (once)
+// and gets its view, started and resumed; one taken away is paused, stopped and loses its view, and is
+// destroyed unless its back stack entry (named by its tag) can bring it back. A failing step is
+// reported, as the app's crash reporter would. Returns how many fragments moved.
+int DriveFragments()
+{
+    static IEnumerable<Fragment> All(FragmentManager manager) => manager.Fragments.SelectMany(f => All(f.ChildFragmentManager).Prepend(f));
+    List<(Fragment, string[])> moved;
+    lock (created)
+    {
+        var added = stack.LastOrDefault() is FragmentActivity host ? All(host.SupportFragmentManager).ToList() : new List<Fragment>();
+        moved = added.Where(f => !withViews.Contains(f)).Select(f => (f, created.Add(f) ? new[] { "Create", "CreateView", "Start", "Resume" } : new[] { "CreateView", "Start", "Resume" }))
+            .Concat(withViews.Where(f => !added.Contains(f) && f.Activity == stack.LastOrDefault()).Select(f => (f, OnBackStack(f)
+                ? new[] { "Pause", "Stop", "DestroyView" } : new[] { "Pause", "Stop", "DestroyView", "Destroy" }))).ToList();
+        foreach (var (fragment, _) in moved)
+            if (!withViews.Remove(fragment))
+                withViews.Add(fragment);
+    }
+
+    foreach (var (fragment, steps) in moved)
+    {
+        foreach (var step in steps)
+        {
+            try
+            {
+                fragment.PerformLifecycle(step);
+            }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine($"error in {fragment.GetType().Name} {step}: {ex.GetType().Name}: {ex.Message}{Environment.NewLine}{ex.StackTrace?.Split('\n').FirstOrDefault()}");
+            }
+        }
+    }
+
+    return moved.Count;
+}
+
+static bool OnBackStack(Fragment fragment) => fragment.FragmentManager is { } manager
+    && Enumerable.Range(0, manager.BackStackEntryCount).Any(i => manager.GetBackStackEntryAt(i).Name == fragment.Tag);
 
 // The view models on screen: the top activity's, then those of its visible fragments, then those of
 // the dialog fragments drawn over them (a child fragment's too).

@@ -164,7 +164,8 @@ namespace Android.Widget
         public virtual void SetProgress(int progress, bool animate) => Progress = progress;
         public virtual ColorStateList ProgressTintList { get; set; }
         public virtual Drawable ProgressDrawable { get; set; }
-        public virtual Drawable IndeterminateDrawable { get; set; }
+        /// <summary>The theme's spinner until another is set.</summary>
+        public virtual Drawable IndeterminateDrawable { get; set; } = new Android.Graphics.Drawables.ColorDrawable();
     }
 
     [Register("android/widget/AbsSeekBar", DoNotGenerateAcw = true)]

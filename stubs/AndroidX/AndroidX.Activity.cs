@@ -48,6 +48,8 @@ namespace AndroidX.Activity
             else _fallback?.Invoke();
         }
 
+        public virtual bool HasEnabledCallbacks() => _callbacks.Any(c => c.Enabled);
+
         internal void Remove(OnBackPressedCallback callback) => _callbacks.Remove(callback);
     }
 

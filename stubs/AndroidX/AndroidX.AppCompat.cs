@@ -113,7 +113,8 @@ namespace AndroidX.AppCompat.App
 
         internal class ThemeDelegate : Java.Lang.Object, IDelegate
         {
-            public Drawable ThemeUpIndicator => null;
+            /// <summary>The theme's up arrow, a new one each time as Android's is.</summary>
+            public Drawable ThemeUpIndicator => new global::AndroidX.AppCompat.Graphics.Drawable.DrawerArrowDrawable(null);
         }
         public virtual void SyncState() { }
         public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }

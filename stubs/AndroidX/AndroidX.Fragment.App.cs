@@ -73,6 +73,30 @@ namespace AndroidX.Fragment.App
         public virtual void StartActivityForResult(Intent intent, int requestCode) => RequireActivity().StartActivityForResult(intent, requestCode);
         public void RequestPermissions(string[] permissions, int requestCode) { }
 
+        /// <summary>
+        /// Runs a life-cycle step by name for a host runner, as Android's fragment manager moves a
+        /// fragment with its activity: Create (attach, create), CreateView (the view made and created,
+        /// activity created), Start, Resume, Pause, Stop, DestroyView, Destroy.
+        /// </summary>
+        public void PerformLifecycle(string step)
+        {
+            switch (step)
+            {
+                case "Create": OnAttach(Host); OnCreate(null); break;
+                case "CreateView":
+                    View = OnCreateView(LayoutInflater.From(Host), null, null);
+                    if (View != null) OnViewCreated(View, null);
+                    OnActivityCreated(null);
+                    break;
+                case "Start": OnStart(); break;
+                case "Resume": OnResume(); break;
+                case "Pause": OnPause(); break;
+                case "Stop": OnStop(); break;
+                case "DestroyView": OnDestroyView(); View = null; break;
+                case "Destroy": OnDestroy(); break;
+            }
+        }
+
         public virtual void OnAttach(Context context) { }
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
@@ -135,6 +159,14 @@ namespace AndroidX.Fragment.App
         protected FragmentActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public virtual FragmentManager SupportFragmentManager => _manager ??= new FragmentManager { Host = this };
+
+        /// <summary>As Android's fragment manager does, back pops its back stack first when no handler of the app takes it.</summary>
+        public override void OnBackPressed()
+        {
+            if (!OnBackPressedDispatcher.HasEnabledCallbacks() && SupportFragmentManager.PopBackStackImmediate())
+                return;
+            base.OnBackPressed();
+        }
         public virtual global::AndroidX.Loader.App.LoaderManager SupportLoaderManager => global::AndroidX.Loader.App.LoaderManager.GetInstance(this);
     }
 
@@ -206,6 +238,12 @@ namespace AndroidX.Fragment.App
             BackStack.Add(record);
         }
 
+        /// <summary>
+        /// Told each time a transaction adds or takes away a fragment, for a host runner to move it
+        /// through its life cycle as Android's fragment manager does right after the commit.
+        /// </summary>
+        public static event Action<Fragment> Moved;
+
         internal void Attach(Fragment fragment, int containerId, string tag)
         {
             if (tag != null) fragment.Tag = tag;
@@ -215,12 +253,14 @@ namespace AndroidX.Fragment.App
             fragment.IsAdded = true;
             fragment.IsRemoving = false;
             if (!Added.Contains(fragment)) Added.Add(fragment);
+            Moved?.Invoke(fragment);
         }
 
         internal void Detach(Fragment fragment)
         {
             fragment.IsAdded = false;
             Added.Remove(fragment);
+            Moved?.Invoke(fragment);
         }
 
         public const int PopBackStackInclusive = 1;

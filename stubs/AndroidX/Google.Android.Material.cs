@@ -31,9 +31,10 @@ namespace Google.Android.Material.FloatingActionButton
 {
     public class FloatingActionButton : ImageButton
     {
-        public FloatingActionButton(Context context) : base(context) { }
-        public FloatingActionButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public FloatingActionButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        // Its layout's icon, a plain drawable here, until another is set.
+        public FloatingActionButton(Context context) : base(context) { SetImageDrawable(new ColorDrawable()); }
+        public FloatingActionButton(Context context, IAttributeSet attrs) : base(context, attrs) { SetImageDrawable(new ColorDrawable()); }
+        public FloatingActionButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { SetImageDrawable(new ColorDrawable()); }
         protected FloatingActionButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public virtual void Show() => Visibility = ViewStates.Visible;

@@ -17,10 +17,10 @@ namespace Stubs.WebApi
     {
         // PushGroupKeySdo's numbers for the groups the hub makes itself; each connection is also in
         // its user's group, where PreKeyBundles tells of another user's new identity.
-        private const int UserGroup = 0, PostGroup = 2, ChallengeGroup = 7;
+        private const int UserGroup = 0, PostGroup = 2, ChallengeGroup = 7, ChatRoomGroup = 8;
 
         // ChatMessageObjectType's numbers: the app's converter picks the payload's class by them.
-        private const int MessageObject = 2, DeletedObject = 5, ConfirmedObject = 6, ReactionCreatedObject = 7,
+        private const int MessageObject = 2, ListObject = 4, DeletedObject = 5, ConfirmedObject = 6, ReactionCreatedObject = 7,
             ReactionDeletedObject = 8, IsTypingObject = 9, HasStoppedTypingObject = 10;
 
         // What was sent since the stand-in started: each message's payload by id (replies carry
@@ -28,6 +28,7 @@ namespace Stubs.WebApi
         private static readonly object Lock = new();
         private static readonly Dictionary<Guid, Dictionary<string, object>> Messages = new();
         private static readonly Dictionary<Guid, Dictionary<Guid, (int Type, DateTime At)>> Reactions = new();
+        private static readonly HashSet<Guid> Deleted = new();
 
         // Printed and sent as written: "+" and accents not escaped.
         private static readonly JsonSerializerOptions Json = new() { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
@@ -63,7 +64,36 @@ namespace Stubs.WebApi
             return Task.CompletedTask;
         }
 
-        public Task JoinRoom(GroupRequest request) => Join(nameof(JoinRoom), request, request.TargetedGroup, request.TargetedGroupId);
+        /// <summary>
+        /// Joining a chat room, the caller gets ChatMessageListReceived (ChatMessageListPayloadSdo),
+        /// the room's latest messages, as the app reads them on joining: those of the data folder's
+        /// answer to GET Chat/Rooms/{id}/Messages (the user's own folder first), then the clear-text
+        /// ones sent since the stand-in started; those deleted since are left out.
+        /// </summary>
+        public async Task JoinRoom(GroupRequest request)
+        {
+            await Join(nameof(JoinRoom), request, request.TargetedGroup, request.TargetedGroupId);
+            if (request.TargetedGroup != ChatRoomGroup || Context.Items[nameof(Users.User)] is not Users.User user)
+                return;
+            var path = $"Chat/Rooms/{request.TargetedGroupId}/Messages";
+            var file = Answers.Find(Path.Combine(_users.DataDir, "users", user.Name), "GET", path) ?? Answers.Find(_users.DataDir, "GET", path);
+            using var answer = file == null ? null : JsonDocument.Parse(File.ReadAllText(file));
+            var messages = new List<object>();
+            lock (Lock)
+            {
+                if (answer != null && answer.RootElement.TryGetProperty("Messages", out var kept))
+                    messages.AddRange(kept.EnumerateArray().Where(m => !Deleted.Contains(m.GetProperty("Id").GetGuid())).Select(m => (object)m.Clone()));
+                messages.AddRange(Messages.Values.Where(m => (Guid)m["TargetedGroupId"] == request.TargetedGroupId
+                                                             && (int)m["EncryptionType"] == 0 && !Deleted.Contains((Guid)m["Id"])));
+            }
+
+            var list = Payload(ListObject, request.TargetedGroup, request.TargetedGroupId, Guid.NewGuid());
+            list["Messages"] = messages;
+            list["ListType"] = 0;
+            list["ContinuationToken"] = "";
+            await Clients.Caller.SendAsync("receiveMessage", "ChatMessageListReceived", JsonSerializer.Serialize(list, Json));
+        }
+
         public Task LeaveRoom(GroupRequest request) => Leave(nameof(LeaveRoom), request, request.TargetedGroup, request.TargetedGroupId);
         public Task JoinPost(Guid postId) => Join(nameof(JoinPost), postId, PostGroup, postId);
         public Task LeavePost(Guid postId) => Leave(nameof(LeavePost), postId, PostGroup, postId);
@@ -118,6 +148,7 @@ namespace Stubs.WebApi
                 payload["DeletionType"] = message == null || (Guid)message["CreatorId"] == user.Id ? 0 : 1;
                 if (message != null)
                     message["IsDeleted"] = true;
+                Deleted.Add(request.Id);
             }
 
             payload["DeleterId"] = user.Id;

@@ -133,8 +133,12 @@ namespace Stubs.WebApi
 
         private readonly List<User> _users;
 
+        /// <summary>The data folder, which the hub reads a room's messages from.</summary>
+        public string DataDir { get; }
+
         public Users(string dataDir)
         {
+            DataDir = dataDir;
             var file = Path.Combine(dataDir, "users.json");
             _users = File.Exists(file)
                 ? JsonSerializer.Deserialize<List<User>>(File.ReadAllText(file), new JsonSerializerOptions(JsonSerializerDefaults.Web))
