@@ -13,6 +13,7 @@
 //                        text, converted to the command's parameter type
 //   show PATH            prints the object at PATH (a list's items, an item's properties and commands)
 //   press TEXT|N         taps a button or row of the dialog on screen (or a snackbar's action)
+//   offer PATH           the file the user picks when the app next opens the file picker
 //   back                 presses back (a dialog on screen takes it first)
 //   push KEY=VALUE ...   a push arrives with that data (push title=Hello message=Alice posted
 //                        notifid=<guid> messagetype=0 eltariaData=notifId=<guid>&companyId=<guid>)
@@ -106,6 +107,10 @@ while ((line = Console.ReadLine()) != null)
                     dialog.OnCancel(dialog.Dialog);
                     dialog.Dismiss();
                 }
+                break;
+            case "offer" when words.Length >= 2:
+                // The file the user picks when the app next opens the file picker.
+                Xamarin.Essentials.FilePicker.Offer(Path.GetFullPath(rest));
                 break;
             case "push" when words.Length >= 2:
                 // Android's messaging service hands the push's data to the listener the app set on its

@@ -84,6 +84,7 @@ namespace AndroidX.Fragment.App
             {
                 case "Create": OnAttach(Host); OnCreate(null); break;
                 case "CreateView":
+                    BeforeCreateView();
                     View = OnCreateView(LayoutInflater.From(Host), null, null);
                     if (View != null) OnViewCreated(View, null);
                     OnActivityCreated(null);
@@ -96,6 +97,9 @@ namespace AndroidX.Fragment.App
                 case "Destroy": OnDestroy(); break;
             }
         }
+
+        // What Android does before a fragment's view is made (a dialog fragment makes its dialog).
+        internal virtual void BeforeCreateView() { }
 
         public virtual void OnAttach(Context context) { }
         public virtual void OnCreate(Bundle savedInstanceState) { }
@@ -129,6 +133,8 @@ namespace AndroidX.Fragment.App
         public virtual void SetStyle(int style, int theme) => Theme = theme;
 
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(RequireContext(), Theme);
+
+        internal override void BeforeCreateView() => Dialog ??= OnCreateDialog(null);
 
         /// <summary>Adds the fragment under the tag and makes its dialog.</summary>
         public virtual void Show(FragmentManager manager, string tag)

@@ -9,8 +9,8 @@
 // query, body.
 // Users (DATADIR/users.json) are told apart by the token their sign-in answer gave them (the
 // bearer of a request or the hub's access token), before that by their e-mail in the request.
-// The chat hub (ChatHub) relays for real, and the end-to-end key bundles (PreKeyBundles) are kept
-// per user.
+// The chat hub (ChatHub) relays for real, the end-to-end key bundles (PreKeyBundles) are kept
+// per user, and media uploads go to the stand-in as their blob store (Blobs).
 // Usage: dotnet run --project stubs/WebApi -- [DATADIR] (default: the data folder beside this file).
 using System.Text.Json;
 using Stubs.WebApi;
@@ -44,6 +44,7 @@ app.Use(async (context, next) =>
 
 app.MapHub<ChatHub>("/signalr/eltaria");
 PreKeyBundles.Map(app);
+Blobs.Map(app, rootUri);
 // The hub and the key routes answer here, before the data folder's fallback below.
 // Every other request, whatever its method, is answered from the data folder.
 app.MapFallback("{*path}", async context =>
