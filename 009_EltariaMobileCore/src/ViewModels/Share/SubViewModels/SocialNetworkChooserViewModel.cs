@@ -1387,16 +1387,16 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
 
                     reactionAdded = true;
                 }
-                else if (button.Type == SocialButtonTypeSdo.Share || (button.Type == SocialButtonTypeSdo.Comment && isConnected))
+                else if (button.Type == SocialButtonTypeSdo.Share || (button.Type == SocialButtonTypeSdo.Comment && !isConnected))
                 {//Share is always displayed, Comment only when connected
-                    // Comment-type buttons use the Share action here, so a tap runs the share
-                    // branch in DoNetworkClicked.
+                    // A Comment-type button of a network not connected uses the Share action, so a
+                    // tap runs the share branch in DoNetworkClicked.
                     shareButtons.Add(new SocialNetworkButtonViewModel(button, isConnected, SocialActionTypeEnum.Share));
                 }
                 else if (button.Type == SocialButtonTypeSdo.Comment)
                 {
-                    // ExternalComment maps to the Comment action. Button types not matched above
-                    // produce no button.
+                    // ExternalComment maps to the Comment action once connected. Button types not
+                    // matched above produce no button.
                     shareButtons.Add(new SocialNetworkButtonViewModel(button, isConnected, SocialActionTypeEnum.Comment));
                 }
             }
