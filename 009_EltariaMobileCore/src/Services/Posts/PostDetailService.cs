@@ -73,6 +73,12 @@ namespace Eltaria.Mobile.Core.Services.Posts
                     PostSocTypeSdo.Post, genericPostDetailViewer
                 },
                 {
+                    PostSocTypeSdo.edito, genericPostDetailViewer
+                },
+                {
+                    PostSocTypeSdo.usc, genericPostDetailViewer
+                },
+                {
                     PostSocTypeSdo.video, genericPostDetailViewer
                 },
                 {
