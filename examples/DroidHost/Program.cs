@@ -433,9 +433,22 @@ async Task Run(string path, string parameter)
         return;
     }
 
+    // The user waits for the command (a minute at most), or, where it opens a screen whose result it
+    // waits for, for that screen: once one is shown, the user goes on with it.
+    var before = ScreenViewModels();
     var executeAsync = command.GetType().GetMethods().FirstOrDefault(m => m.Name == "ExecuteAsync" && m.GetParameters().Length == 1);
     if (executeAsync?.Invoke(command, new[] { argument }) is Task task)
-        await Task.WhenAny(task, Task.Delay(TimeSpan.FromMinutes(1)));
+    {
+        for (var waited = 0; !task.IsCompleted && waited < 600; waited++)
+        {
+            await Task.WhenAny(task, Task.Delay(100));
+            int asked;
+            lock (ContextWrapper.StartedIntents)
+                asked = ContextWrapper.StartedIntents.Count;
+            if (waited >= 10 && (asked > handledIntents || ScreenViewModels().Except(before).Any()))
+                break;
+        }
+    }
     else
         command.Execute(argument);
 }
