@@ -378,9 +378,11 @@ List<IMvxViewModel> ScreenViewModels()
     {
         var manager = host.SupportFragmentManager;
         var backStack = Enumerable.Range(0, manager.BackStackEntryCount).Select(i => manager.GetBackStackEntryAt(i).Name).ToList();
+        // A fragment's own child fragments (a pager's pages) come just under it.
+        static IEnumerable<Fragment> WithPages(Fragment f) => f.ChildFragmentManager.Fragments.Where(c => !c.IsHidden && c is not DialogFragment).SelectMany(WithPages).Append(f);
         viewModels.AddRange(manager.Fragments.Where(f => !f.IsHidden && f is not DialogFragment { Dialog: not null })
             .OrderBy(f => backStack.LastIndexOf(f.Tag))
-            .Concat(DialogFragments()).Select(f => (f as IMvxView)?.ViewModel).OfType<IMvxViewModel>().Distinct());
+            .Concat(DialogFragments()).SelectMany(WithPages).Select(f => (f as IMvxView)?.ViewModel).OfType<IMvxViewModel>().Distinct());
     }
     return viewModels;
 }

@@ -2,7 +2,8 @@
 // that hosts them, the fragment manager with its transactions and back stack, and pager adapters.
 // There is no screen: a committed transaction records which fragments are added under which tag and
 // container, and the back stack keeps its entries; as on Android, a fragment added is taken through
-// its life cycle (attached, created, its view made, started, resumed) and one removed back out.
+// its life cycle (attached, created, its view made, started, resumed) and one removed back out; a pager
+// adapter adds the fragment of each page the pager makes.
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -393,6 +394,14 @@ namespace AndroidX.Fragment.App
 
         protected FragmentManager FragmentManagerOfPages { get; }
         public abstract Fragment GetItem(int position);
+
+        /// <summary>The page's fragment, added in the pager (once) as Android's adapter does.</summary>
+        public override Java.Lang.Object InstantiateItem(ViewGroup container, int position)
+        {
+            var fragment = GetItem(position);
+            if (fragment != null && !fragment.IsAdded) FragmentManagerOfPages.BeginTransaction().Add(container.Id, fragment).Commit();
+            return fragment;
+        }
     }
 
     public abstract class FragmentStatePagerAdapter : ViewPager.Widget.PagerAdapter
@@ -403,5 +412,13 @@ namespace AndroidX.Fragment.App
 
         protected FragmentManager FragmentManagerOfPages { get; }
         public abstract Fragment GetItem(int position);
+
+        /// <summary>The page's fragment, added in the pager (once) as Android's adapter does.</summary>
+        public override Java.Lang.Object InstantiateItem(ViewGroup container, int position)
+        {
+            var fragment = GetItem(position);
+            if (fragment != null && !fragment.IsAdded) FragmentManagerOfPages.BeginTransaction().Add(container.Id, fragment).Commit();
+            return fragment;
+        }
     }
 }

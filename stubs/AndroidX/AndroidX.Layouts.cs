@@ -2,7 +2,8 @@
 // CardView, CoordinatorLayout with its behaviours, DrawerLayout, SwipeRefreshLayout with its
 // progress drawable, ViewPager with its adapter, and CustomView's drag helper. There is no screen:
 // containers keep what is set, a constraint set keeps the constraints it is given, a pager keeps its
-// adapter and current page and tells its listeners when the page changes.
+// adapter and current page, makes the pages around it (a fragment adapter's fragments added) and tells
+// its listeners when the page changes.
 using Android.Content;
 using Android.Content.Res;
 using Android.Graphics;
@@ -286,6 +287,8 @@ namespace AndroidX.ViewPager.Widget
         public abstract int Count { get; }
         public virtual Java.Lang.ICharSequence GetPageTitleFormatted(int position) => null;
         public virtual void NotifyDataSetChanged() { }
+        /// <summary>Makes the page at the position in the pager: a fragment adapter adds the page's fragment.</summary>
+        public virtual Java.Lang.Object InstantiateItem(ViewGroup container, int position) => null;
     }
 
     public class ViewPager : ViewGroup
@@ -301,7 +304,14 @@ namespace AndroidX.ViewPager.Widget
         public virtual PagerAdapter Adapter
         {
             get => _adapter;
-            set { _adapter = value; _current = 0; }
+            set { _adapter = value; _current = 0; Populate(); }
+        }
+
+        /// <summary>As Android's pager lays out, the current page and those within the offscreen limit are made.</summary>
+        void Populate()
+        {
+            for (var i = Math.Max(0, _current - OffscreenPageLimit); i < Math.Min(_adapter?.Count ?? 0, _current + OffscreenPageLimit + 1); i++)
+                _adapter.InstantiateItem(this, i);
         }
 
         public virtual int OffscreenPageLimit { get; set; } = 1;
@@ -320,6 +330,7 @@ namespace AndroidX.ViewPager.Widget
             item = Math.Clamp(item, 0, count - 1);
             if (item == _current) return;
             _current = item;
+            Populate();
             foreach (var l in _listeners.ToArray()) l.OnPageSelected(item);
         }
 
