@@ -1,0 +1,148 @@
+using Eltaria.DataObject.Post;
+using Eltaria.DataObject.Post.Share;
+using Eltaria.DataObject.ShareCMS;
+using Eltaria.DataObject.SocialNetwork;
+using Eltaria.DataObject.User.Profile;
+using Eltaria.Mobile.Common;
+using Eltaria.Mobile.Common.Configuration;
+using Eltaria.Mobile.Core.Extensions;
+using Eltaria.Mobile.Core.Messenging;
+using Eltaria.Mobile.Core.MessageBus.Messages.SocialActions;
+using Eltaria.DataObject.User;
+using Eltaria.Mobile.Core.Services.Posts;
+using Eltaria.Mobile.Core.Services.Preferences;
+using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels;
+using Eltaria.Mobile.Core.ViewModels.Newsfeed;
+using Eltaria.Mobile.Core.ViewModels.PostDetailViewers;
+using Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.PostV2;
+using Eltaria.Mobile.Core.ViewModels.Share.CMS;
+using Eltaria.Mobile.Core.ViewModels.Share.ExternalComment;
+using Eltaria.Mobile.Core.ViewModels.Share.SubViewModels;
+using Eltaria.Mobile.Core.ViewModels.Share.Teams;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
+using Eltaria.Mobile.Core.ViewModels.Bookmarks;
+using Newtonsoft.Json;
+using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Share;
+using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
+using Xunit;
+using static Eltaria.Tests.ViewModelHost;
+
+namespace Eltaria.Tests
+{
+    /// <summary>
+    /// A post's detail and its share to other networks (the chooser, the pickers of a schedule,
+    /// Teams, a website, comments on LinkedIn) through their screens, as the app's setup joins them
+    /// (ViewModelHost), against the web API on this machine (FakeWebApi).
+    /// </summary>
+    [Collection("WebApiRoot")]
+    public class PostShareTests : IDisposable
+    {
+        private static readonly string Api = $"/api/{GlobalConfiguration.ApiVersion}";
+        private readonly ViewModelHost _host = ViewModelHost.Start();
+        private readonly (Company, CompanyParameters, UserProfileSdo, UserSocialConnectionsStatusSdo) _app =
+            (EltariaApp.Instance.CurrentCompany, EltariaApp.Instance.CurrentCompanyParameters, EltariaApp.Instance.CurrentUserProfile, EltariaApp.Instance.UserSocialConnectionsStatus);
+
+        public PostShareTests()
+        {
+            PreferencesService.Instance.LastCompanyId = Guid.NewGuid();
+            EltariaApp.Instance.CurrentCompany = new Company { Id = Guid.NewGuid(), Permalink = "acme", CompanySettings = Array.Empty<CompanySetting>() };
+            EltariaApp.Instance.CurrentCompanyParameters = new CompanyParameters { IsShareToCMSEnabled = true, IsSchedulingEnabled = true, SchedulingMaxDays = 30 };
+            EltariaApp.Instance.CurrentUserProfile = new UserProfileSdo { User = new UserSdo { Id = Guid.NewGuid() } };
+        }
+
+        [Fact]
+        public async Task PostDetail_OfAUserPost_OpensTheDetailScreen()
+        {
+            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Our hackathon", PostSocType = PostSocTypeSdo.usc };
+            using var api = new FakeWebApi();
+
+            _ = PostDetailService.Instance.ShowDetail(PostDetailNavigation.Create(new PostMoblockViewModel(post, null, typeof(NewsfeedViewModel)), new BookmarkViewModel(post)), _ => { }, false, CancellationToken.None);
+
+            Assert.Equal(post.Id, (await _host.WaitShown<PostDetailV2ViewModel>()).ThePostMoblock.Post.Id);
+        }
+
+        [Fact]
+        public async Task SharePickers_HandThePickedDateAndTime_ToTheShareScreen()
+        {
+            var screen = new SchedulingScreen();
+            var client = new ShareNavigationClient();
+
+            client.ShowDatePicker(screen, DateTime.Today);
+            var datePicker = await _host.WaitShown<NewDatePickerViewModel>();
+            datePicker.Date = new DateTime(2026, 12, 20);
+            await datePicker.ConfirmCommand.ExecuteAsync();
+            client.ShowTimePicker(screen, TimeSpan.Zero);
+            var timePicker = await _host.WaitShown<NewTimePickerViewModel>();
+            timePicker.Time = new TimeSpan(10, 0, 0);
+            await timePicker.ConfirmCommand.ExecuteAsync();
+
+            await Until(() => screen.Time == new TimeSpan(10, 0, 0));
+            Assert.Equal(new DateTime(2026, 12, 20), screen.Date);
+        }
+
+        [Fact]
+        public async Task ShareToTeams_OpensOnTheRecentChats()
+        {
+            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", CreatedContentDescriptions = new List<CreatedContentDescriptionSdo>(), WallIsScheduledOn = new() };
+            using var api = new FakeWebApi().Route("GET", "SocialNetwork/teams/recent-chats/search",
+                new { Success = true, Targets = new[] { new { Id = "chat-1", Name = "Bob", ShareType = "Users" } } });
+
+            var teams = await _host.Open<ShareTeamsViewModel, ShareTeamsViewModel.Navigation>(new(JsonConvert.SerializeObject(post),
+                JsonConvert.SerializeObject(new MobileShareDetailSdo()), null, SocialNetworkNameSdo.teams, typeof(NewsfeedViewModel), null));
+
+            await Until(() => teams.Targets.Count == 1);
+            Assert.Equal("Bob", teams.Targets[0].Name);
+        }
+
+        [Fact]
+        public async Task ShareToAWebsite_IsSentToTheCmsNetwork()
+        {
+            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", CreatedContentDescriptions = new List<CreatedContentDescriptionSdo>(), WallIsScheduledOn = new() };
+            var sites = new[] { new FrontShareCmsSdo { ScsId = Guid.NewGuid(), Name = "Company website" } }.ToViewModels().ToList();
+            var shares = new List<ShareMessage>();
+            using var token = EltariaMvxMessenger.Instance.Subscribe<ShareMessage>(m => { lock (shares) { shares.Add(m); } });
+            using var api = new FakeWebApi();
+            var cms = await _host.Open<ShareToCmsViewModel, ShareToCmsViewModel.Navigation>(new(sites, new MobileShareDetailSdo { ShareableMedias = new() },
+                new PrevisuDataSdo { Title = "Launch", Description = "Our new site" }, post, null, typeof(NewsfeedViewModel), null));
+
+            await cms.PostCommand.ExecuteAsync();
+
+            var share = Assert.Single(shares);
+            Assert.Equal((SocialNetworkNameSdo.cms, sites[0].Id.ToString(), "Launch"), (share.TargetNetworkType, share.CompanyPage, share.CMSCustomTitle));
+        }
+
+        [Fact]
+        public async Task ShareChooser_ALinkedInCommentOnceConnected_OpensThePostsCommentsThere()
+        {
+            EltariaApp.Instance.UserSocialConnectionsStatus = new UserSocialConnectionsStatusSdo { IsLinkedInConnected = true };
+            var post = new EltariaPostSdo
+            {
+                Id = Guid.NewGuid(), WallIsScheduledOn = new(),
+                WallAvailableActions = new[]
+                {
+                    new SocialPostButtonSdo(SocialNetworkNameSdo.linkedin, SocialButtonTypeSdo.Share, SocialButtonStateSdo.OFF, null, null, false),
+                    new SocialPostButtonSdo(SocialNetworkNameSdo.linkedin, SocialButtonTypeSdo.Comment, SocialButtonStateSdo.OFF, null, null, false)
+                }
+            };
+            using var api = new FakeWebApi().Route("GET", "Posts/ShareDetail", new { Success = true, ShareData = new { Type = "Mobile" } });
+            var chooser = await _host.Open<SocialNetworkChooserViewModel, SocialNetworkChooserViewModel.Navigation>(new(post, typeof(NewsfeedViewModel), null));
+            await Until(() => chooser.OtherShareButtons?.Count == 2);
+
+            await chooser.NetworkClickedCommand.ExecuteAsync(chooser.OtherShareButtons.Single(b => b.Type == SocialButtonTypeSdo.Comment));
+
+            await _host.WaitShown<ExternalCommentsViewModel>();
+        }
+
+        // The signed-in user and company are given back as other tests' hosts left them.
+        public void Dispose() => (EltariaApp.Instance.CurrentCompany, EltariaApp.Instance.CurrentCompanyParameters, EltariaApp.Instance.CurrentUserProfile, EltariaApp.Instance.UserSocialConnectionsStatus) = _app;
+
+        /// <summary>A share screen as the date and time pickers see it: it keeps what they hand it.</summary>
+        private sealed class SchedulingScreen : IDatePickerViewModel, ITimePickerViewModel
+        {
+            public DateTime Date { get; set; }
+            public TimeSpan Time { get; set; }
+            public void SetDate(DateTime date) => Date = date;
+            public Task SetTime(TimeSpan time) { Time = time; return Task.CompletedTask; }
+        }
+    }
+}
