@@ -5,7 +5,8 @@
 // AndroidAppStart, which shows the first screen through its presenter.
 // Usage: DroidHost [DATADIR] (the app's data folder, ELTARIA_DATA_DIR). It prints the screen (the
 // activity on top and the view model it shows, with its public properties; the dialog over it with
-// its buttons; toasts and snackbars shown, notifications posted, what opened outside the app), then
+// its buttons; toasts and snackbars shown, notifications posted, what opened outside the app; the web
+// pages shown: title, text, links), then
 // reads lines from its standard input, each what a user does on that screen:
 //   set PATH VALUE       sets the property at PATH
 //   run PATH [PARAMETER] runs the command at PATH; a PARAMETER that is a path on screen is the object
@@ -19,6 +20,7 @@
 //   push KEY=VALUE ...   a push arrives with that data (push title=Hello message=Alice posted
 //                        notifid=<guid> messagetype=0 eltariaData=notifId=<guid>&companyId=<guid>)
 //   open [N]             taps notification N (the last one posted) in the notification shade
+//   follow TEXT|N        taps a link of the web page on screen
 // and prints the screen again. A PATH is a property of the view models on screen (the topmost that
 // has it), then properties and list items from there: Filter.Name, Posts[1].LikeCommand (items
 // count from 0). At the end of its input it stops the app and exits 0.
@@ -150,8 +152,15 @@ while ((line = Console.ReadLine()) != null)
                 if (tapped.Notification.Flags.HasFlag(NotificationFlags.AutoCancel))
                     NotificationManager.FromContext(application).Cancel(tapped.Tag, tapped.Id);
                 break;
+            case "follow" when words.Length >= 2:
+                // A tap on a link of a web page on screen.
+                var links = WebPages().SelectMany(page => page.Links.Select(link => (page, link))).ToList();
+                var (onPage, followed) = int.TryParse(rest, out var l) && l >= 1 && l <= links.Count ? links[l - 1]
+                    : links.FirstOrDefault(k => string.Equals(k.link.text, rest, StringComparison.OrdinalIgnoreCase));
+                (onPage ?? throw new ArgumentException($"no link {rest} on screen")).FollowLink(followed.url);
+                break;
             default:
-                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N | back | menu | select TEXT|N | push KEY=VALUE ... | open [N]");
+                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N | back | menu | select TEXT|N | push KEY=VALUE ... | open [N] | follow TEXT|N");
                 continue;
         }
     }
@@ -315,11 +324,7 @@ void Settle()
 // (NavigationBarView) in the top activity's views, with the bar each belongs to.
 List<(Android.Views.IMenuItem item, Google.Android.Material.Navigation.NavigationBarView bar)> MenuItems()
 {
-    var top = stack.LastOrDefault();
-    var roots = new List<Android.Views.View> { top?.ContentView };
-    if (top is FragmentActivity host)
-        roots.AddRange(host.SupportFragmentManager.Fragments.Where(f => !f.IsHidden).Select(f => f.View));
-    return roots.Where(v => v != null).SelectMany(v => v.Descendants().Prepend(v)).Distinct()
+    return ScreenViews()
         .SelectMany(v => v switch
         {
             Google.Android.Material.Navigation.NavigationView side => Items(side.Menu).Select(i => (i, (Google.Android.Material.Navigation.NavigationBarView)null)),
@@ -330,6 +335,20 @@ List<(Android.Views.IMenuItem item, Google.Android.Material.Navigation.Navigatio
     static IEnumerable<Android.Views.IMenuItem> Items(Android.Views.IMenu menu)
         => Enumerable.Range(0, menu.Size()).Select(menu.GetItem).Where(i => i.IsVisible);
 }
+
+// The views of the top activity and of its visible fragments.
+List<Android.Views.View> ScreenViews()
+{
+    var top = stack.LastOrDefault();
+    var roots = new List<Android.Views.View> { top?.ContentView };
+    if (top is FragmentActivity host)
+        roots.AddRange(host.SupportFragmentManager.Fragments.Where(f => !f.IsHidden).Select(f => f.View));
+    return roots.Where(v => v != null).SelectMany(v => v.Descendants().Prepend(v)).Distinct().ToList();
+}
+
+// The web views on screen that show a page.
+List<Android.Webkit.WebView> WebPages() => ScreenViews().OfType<Android.Webkit.WebView>()
+    .Where(w => w.Url != null && w.Visibility == Android.Views.ViewStates.Visible).ToList();
 
 // The view models on screen: the top activity's, then those of its visible fragments, then those of
 // the dialog fragments drawn over them (a child fragment's too).
@@ -510,6 +529,16 @@ void PrintShown()
     }
 
     activeNotifications = stillActive;
+    var link = 0;
+    foreach (var page in WebPages())
+    {
+        Console.WriteLine($"web page: {page.Url} {Show(page.Title)}");
+        if (!string.IsNullOrEmpty(page.Text))
+            Console.WriteLine($"  text: {(page.Text.Length > 400 ? page.Text[..397] + "..." : page.Text)}");
+        foreach (var (text, url) in page.Links)
+            Console.WriteLine($"  link {++link} {Show(text)} {url}");
+    }
+
     var browsed = Unseen("browser", Xamarin.Essentials.Browser.Opened);
     foreach (var uri in browsed.Concat(Unseen("maui browser", Microsoft.Maui.ApplicationModel.Browser.Opened)))
         Console.WriteLine($"(opened in the browser: {uri})");

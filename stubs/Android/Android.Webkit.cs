@@ -1,10 +1,15 @@
 // Stands in for the Android platform: android.webkit (Android.Webkit). There is no browser engine: a WebView
 // keeps its settings and the URL or HTML it was given, and tells its clients a page started and finished.
+// A web address loaded is fetched (GET, with the headers given; a page that can't be had is titled with
+// its status or error) and its page kept as plain text: its title, its text and its links, which a host
+// can follow as a user's tap does (FollowLink: the client may take the link over); no script runs, no
+// style or form is read.
 using Android.Content;
 using Android.Graphics;
 using Android.Runtime;
 using Android.Util;
 using Android.Views;
+using System.Text.RegularExpressions;
 
 namespace Android.Webkit
 {
@@ -25,11 +30,11 @@ namespace Android.Webkit
 
     internal sealed class WebResourceRequest : Java.Lang.Object, IWebResourceRequest
     {
-        public WebResourceRequest(string url) { Url = Android.Net.Uri.Parse(url); }
+        public WebResourceRequest(string url, bool gesture = false) { Url = Android.Net.Uri.Parse(url); HasGesture = gesture; }
         public Android.Net.Uri Url { get; }
         public string Method => "GET";
         public bool IsForMainFrame => true;
-        public bool HasGesture => false;
+        public bool HasGesture { get; }
         public bool IsRedirect => false;
         public IDictionary<string, string> RequestHeaders { get; } = new Dictionary<string, string>();
     }
@@ -137,8 +142,9 @@ namespace Android.Webkit
     [Register("android/webkit/WebView", DoNotGenerateAcw = true)]
     public partial class WebView : Android.Widget.AbsoluteLayout
     {
+        static readonly System.Net.Http.HttpClient http = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(5) };
         readonly Dictionary<string, Java.Lang.Object> interfaces = new Dictionary<string, Java.Lang.Object>();
-        readonly List<string> history = new List<string>();
+        readonly List<(string url, string html)> history = new List<(string, string)>();
         int current = -1;
 
         public WebView(Context context) : base(context) { }
@@ -150,12 +156,16 @@ namespace Android.Webkit
         public virtual WebSettings Settings { get; } = new StandInWebSettings();
         public virtual WebViewClient WebViewClient { get; private set; } = new WebViewClient();
         public virtual WebChromeClient WebChromeClient { get; private set; }
-        public virtual string Url => current >= 0 ? history[current] : null;
+        public virtual string Url => current >= 0 ? history[current].url : null;
         public virtual string Title { get; private set; }
         public virtual int Progress { get; private set; }
         public virtual float Scale => 1f;
         /// <summary>The HTML last handed to LoadData or LoadDataWithBaseURL.</summary>
         public string Data { get; private set; }
+        /// <summary>The page's text, its tags left out.</summary>
+        public string Text { get; private set; }
+        /// <summary>The page's links: each one's text and address.</summary>
+        public IReadOnlyList<(string text, string url)> Links { get; private set; } = Array.Empty<(string, string)>();
 
         public virtual void SetWebViewClient(WebViewClient client) => WebViewClient = client ?? new WebViewClient();
         public virtual void SetWebChromeClient(WebChromeClient client) => WebChromeClient = client;
@@ -165,35 +175,80 @@ namespace Android.Webkit
         public virtual void ClearCache(bool includeDiskFiles) { }
 
         public virtual void LoadUrl(string url) => LoadUrl(url, null);
+        /// <summary>As on Android, an address loaded by the app is not offered to the client's ShouldOverrideUrlLoading; a script (javascript:) has no engine to run in.</summary>
         public virtual void LoadUrl(string url, IDictionary<string, string> additionalHttpHeaders)
         {
-            if (WebViewClient.ShouldOverrideUrlLoading(this, new WebResourceRequest(url))) return;
-            Navigate(url);
+            if (url?.StartsWith("javascript:", StringComparison.OrdinalIgnoreCase) == true) return;
+            Navigate(url, Fetch(url, additionalHttpHeaders));
         }
-        public virtual void LoadData(string data, string mimeType, string encoding) { Data = data; Navigate("data:" + mimeType); }
-        public virtual void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl) { Data = data; Navigate(baseUrl ?? "about:blank"); }
+        public virtual void LoadData(string data, string mimeType, string encoding) { Data = data; Navigate("data:" + mimeType, data); }
+        public virtual void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl) { Data = data; Navigate(baseUrl ?? "about:blank", data); }
         public virtual void PostUrl(string url, byte[] postData) => LoadUrl(url);
 
-        void Navigate(string url)
+        /// <summary>A user's tap on a link of the page: the client may take it over, else the page goes there.</summary>
+        public void FollowLink(string url)
         {
-            if (current < history.Count - 1) history.RemoveRange(current + 1, history.Count - current - 1);
-            history.Add(url);
-            current = history.Count - 1;
-            Show(url);
+            if (!WebViewClient.ShouldOverrideUrlLoading(this, new WebResourceRequest(url, gesture: true)))
+                Navigate(url, Fetch(url, null));
         }
 
-        void Show(string url)
+        void Navigate(string url, string html)
+        {
+            if (current < history.Count - 1) history.RemoveRange(current + 1, history.Count - current - 1);
+            history.Add((url, html));
+            current = history.Count - 1;
+            Show(url, html);
+        }
+
+        // The page at a web address, or why there is none (as its text).
+        string Fetch(string url, IDictionary<string, string> headers)
+        {
+            if (url == null || !url.StartsWith("http", StringComparison.OrdinalIgnoreCase)) return null;
+            try
+            {
+                var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, url);
+                foreach (var header in headers ?? new Dictionary<string, string>())
+                    request.Headers.TryAddWithoutValidation(header.Key, header.Value);
+                using var response = http.Send(request);
+                var text = new System.IO.StreamReader(response.Content.ReadAsStream()).ReadToEnd();
+                return response.IsSuccessStatusCode ? text : $"<title>{(int)response.StatusCode} {response.ReasonPhrase}</title>";
+            }
+            catch (Exception e) when (e is System.Net.Http.HttpRequestException or TaskCanceledException or UriFormatException)
+            {
+                return $"<title>{System.Net.WebUtility.HtmlEncode(e.Message)}</title>";
+            }
+        }
+
+        void Show(string url, string html)
         {
             WebViewClient.OnPageStarted(this, url, null);
+            Read(url, html);
             Progress = 100;
             WebChromeClient?.OnProgressChanged(this, 100);
             WebViewClient.OnPageFinished(this, url);
         }
 
+        // Keeps the page's title, text and links, as plain text.
+        void Read(string url, string html)
+        {
+            static string Plain(string part) => Regex.Replace(
+                System.Net.WebUtility.HtmlDecode(Regex.Replace(part, "<[^>]*>", " ")), @"\s+", " ").Trim();
+            const RegexOptions options = RegexOptions.IgnoreCase | RegexOptions.Singleline;
+            html ??= "";
+            var title = Regex.Match(html, "<title[^>]*>(.*?)</title>", options);
+            Title = title.Success ? Plain(title.Groups[1].Value) : null;
+            Text = Plain(Regex.Replace(html, "<(head|script|style|title)[^>]*>.*?</\\1>", " ", options));
+            Links = Regex.Matches(html, "<a\\s[^>]*href\\s*=\\s*[\"']([^\"']*)[\"'][^>]*>(.*?)</a>", options)
+                .Select(m => (Plain(m.Groups[2].Value), Resolve(url, System.Net.WebUtility.HtmlDecode(m.Groups[1].Value)))).ToList();
+        }
+
+        static string Resolve(string page, string link) =>
+            System.Uri.TryCreate(page, UriKind.Absolute, out var pageUri) && System.Uri.TryCreate(pageUri, link, out var linkUri) ? linkUri.ToString() : link;
+
         public virtual bool CanGoBack() => current > 0;
         public virtual bool CanGoForward() => current < history.Count - 1;
-        public virtual void GoBack() { if (CanGoBack()) Show(history[--current]); }
-        public virtual void ClearHistory() { if (current >= 0) { var u = history[current]; history.Clear(); history.Add(u); current = 0; } }
+        public virtual void GoBack() { if (CanGoBack()) { current--; Show(history[current].url, history[current].html); } }
+        public virtual void ClearHistory() { if (current >= 0) { var page = history[current]; history.Clear(); history.Add(page); current = 0; } }
         public virtual void Destroy() { interfaces.Clear(); }
         public virtual void OnPause() { }
         public virtual void OnResume() { }
