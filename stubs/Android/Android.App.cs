@@ -192,8 +192,10 @@ namespace Android.App
         public virtual void OnDestroy() { }
         public abstract IBinder OnBind(Intent intent);
         
-        public virtual void StartForeground(int id, Notification notification) { }
-        public virtual void StopForeground(bool removeNotification) { }
+        int foregroundId;
+        /// <summary>As on Android, a foreground service's notification is shown (and taken away with it).</summary>
+        public virtual void StartForeground(int id, Notification notification) { NotificationManager.FromContext(this).Notify(foregroundId = id, notification); }
+        public virtual void StopForeground(bool removeNotification) { if (removeNotification) NotificationManager.FromContext(this).Cancel(foregroundId); }
         public override Context ApplicationContext => Application.Context ?? this;
     }
 

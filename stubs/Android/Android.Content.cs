@@ -33,7 +33,7 @@ namespace Android.Content
         public abstract Java.IO.File GetDir(string name, FileCreationMode mode);
         public abstract Res.AssetManager Assets { get; }
         public abstract Java.Lang.Object GetSystemService(string name);
-        public Java.Lang.Object GetSystemService(Java.Lang.Class serviceClass) => serviceClass?.Name == typeof(Android.App.NotificationManager).FullName ? GetSystemService(NotificationService) : null;
+        public Java.Lang.Object GetSystemService(Java.Lang.Class serviceClass) => serviceClass?.ManagedType == typeof(Android.App.NotificationManager) ? GetSystemService(NotificationService) : null;
         public abstract void StartActivity(Intent intent);
         public abstract void StartActivity(Intent intent, Bundle options);
         public abstract ComponentName StartService(Intent service);
@@ -278,7 +278,7 @@ namespace Android.Content
         public ComponentName(string pkg, string cls) { PackageName = pkg; ClassName = cls; }
         public ComponentName(Context pkg, string cls) : this(pkg?.PackageName, cls) { }
         public ComponentName(Context pkg, Type cls) : this(pkg?.PackageName, cls?.FullName) { ManagedType = cls; }
-        public ComponentName(Context pkg, Java.Lang.Class cls) : this(pkg?.PackageName, cls?.Name) { }
+        public ComponentName(Context pkg, Java.Lang.Class cls) : this(pkg?.PackageName, cls?.Name) { ManagedType = cls?.ManagedType; }
         public string PackageName { get; }
         public string ClassName { get; }
         public Type ManagedType { get; }

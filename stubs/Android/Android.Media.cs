@@ -1,5 +1,6 @@
 // Stands in for the Android platform: android.media and its parts (Android.Media, .Session, .Browse). There is no
-// sound device: a player keeps its source, position and state; a recorder writes an empty file.
+// sound device: a player keeps its source, position and state (its position goes on with the clock while
+// it plays; the length is known for a WAV source, which Prepare reads, else 0); a recorder writes an empty file.
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
@@ -37,7 +38,8 @@ namespace Android.Media
         IOnPreparedListener preparedListener;
         IOnCompletionListener completionListener;
         IOnErrorListener errorListener;
-        int position;
+        int position, duration;
+        System.Diagnostics.Stopwatch playing;
         public MediaPlayer() { }
         protected MediaPlayer(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public event EventHandler Prepared;
@@ -47,9 +49,9 @@ namespace Android.Media
         public string DataSource { get; private set; }
         public virtual bool IsPlaying { get; private set; }
         public virtual bool Looping { get; set; }
-        public virtual int CurrentPosition => position;
-        /// <summary>The length of the source in milliseconds: unknown (0) without a decoder.</summary>
-        public virtual int Duration => 0;
+        public virtual int CurrentPosition => playing == null ? position : (int)Math.Min(duration, position + playing.ElapsedMilliseconds);
+        /// <summary>The length of the source in milliseconds: a WAV source's (read by Prepare), else unknown (0) without a decoder.</summary>
+        public virtual int Duration => duration;
         public virtual void SetDataSource(string path) => DataSource = path;
         public virtual void SetDataSource(Context context, Android.Net.Uri uri) => DataSource = uri?.ToString();
         public virtual void SetDataSource(Context context, Android.Net.Uri uri, IDictionary<string, string> headers) => DataSource = uri?.ToString();
@@ -60,15 +62,35 @@ namespace Android.Media
         public virtual void Prepare()
         {
             if (DataSource == null) throw new Java.Lang.IllegalStateException("no data source");
+            duration = WavLength(DataSource);
             preparedListener?.OnPrepared(this);
             Prepared?.Invoke(this, EventArgs.Empty);
         }
-        public virtual void Start() => IsPlaying = true;
-        public virtual void Pause() => IsPlaying = false;
-        public virtual void Stop() { IsPlaying = false; position = 0; }
-        public virtual void Reset() { Stop(); DataSource = null; }
+        public virtual void Start() { IsPlaying = true; playing = System.Diagnostics.Stopwatch.StartNew(); }
+        public virtual void Pause() { position = CurrentPosition; playing = null; IsPlaying = false; }
+        public virtual void Stop() { IsPlaying = false; playing = null; position = 0; }
+        public virtual void Reset() { Stop(); DataSource = null; duration = 0; }
         public virtual void Release() => Reset();
-        public virtual void SeekTo(int msec) { position = Math.Max(0, msec); SeekComplete?.Invoke(this, EventArgs.Empty); }
+        public virtual void SeekTo(int msec) { position = Math.Max(0, msec); playing = playing == null ? null : System.Diagnostics.Stopwatch.StartNew(); SeekComplete?.Invoke(this, EventArgs.Empty); }
+
+        // The length in milliseconds of a WAV file or address (its format's byte rate and its data's size), else 0.
+        static int WavLength(string source)
+        {
+            try
+            {
+                using var client = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(5) };
+                var bytes = source.StartsWith("http", StringComparison.OrdinalIgnoreCase) ? client.GetByteArrayAsync(source).GetAwaiter().GetResult()
+                    : System.IO.File.Exists(source) ? System.IO.File.ReadAllBytes(source) : Array.Empty<byte>();
+                if (bytes.Length < 44 || System.Text.Encoding.ASCII.GetString(bytes, 0, 4) != "RIFF" || System.Text.Encoding.ASCII.GetString(bytes, 8, 4) != "WAVE")
+                    return 0;
+                var data = System.Text.Encoding.ASCII.GetString(bytes).IndexOf("data", 12, StringComparison.Ordinal);
+                return data < 0 ? 0 : (int)(BitConverter.ToUInt32(bytes, data + 4) * 1000L / BitConverter.ToUInt32(bytes, 28));
+            }
+            catch (Exception e) when (e is System.Net.Http.HttpRequestException or TaskCanceledException or System.IO.IOException)
+            {
+                return 0;
+            }
+        }
         /// <summary>Ends playback as reaching the end of the source does.</summary>
         public void Complete()
         {
@@ -292,15 +314,22 @@ namespace Android.Media.Browse
     [Register("android/media/browse/MediaBrowser", DoNotGenerateAcw = true)]
     public sealed class MediaBrowser : Java.Lang.Object
     {
-        /// <summary>The session token a media browser service hands to browsers that connect to it; a host sets it when it runs the service.</summary>
+        /// <summary>The session token a media browser service hands to browsers that connect to it (the service sets it).</summary>
         public static Android.Media.Session.MediaSession.Token ServiceSessionToken { get; set; }
+        static Android.App.Service boundService;
         readonly ConnectionCallback callback;
         public MediaBrowser(Context context, ComponentName serviceComponent, ConnectionCallback callback, Bundle rootHints) { this.callback = callback; ServiceComponent = serviceComponent; }
         public ComponentName ServiceComponent { get; }
         public bool IsConnected { get; private set; }
         public Android.Media.Session.MediaSession.Token SessionToken => IsConnected ? ServiceSessionToken : null;
+        /// <summary>As Android binds the browser service: one not running yet is created first (its OnCreate sets the session token).</summary>
         public void Connect()
         {
+            if (ServiceSessionToken == null && boundService == null && ServiceComponent?.ManagedType is { } type && typeof(Android.App.Service).IsAssignableFrom(type))
+            {
+                boundService = (Android.App.Service)Activator.CreateInstance(type);
+                boundService.OnCreate();
+            }
             if (ServiceSessionToken == null) { callback?.OnConnectionFailed(); return; }
             IsConnected = true;
             callback?.OnConnected();

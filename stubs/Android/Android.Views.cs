@@ -1,5 +1,6 @@
 // Stands in for the Android platform: android.view (Android.Views). Views keep what is set on them;
-// FindViewById hands back the view of an id, made on first look-up and kept (Descendants lists them).
+// FindViewById hands back the view of an id, made on first look-up and kept (Descendants lists them),
+// with the layout params a layout gives it.
 using System.Reflection;
 using Android.Content;
 using Android.Graphics;
@@ -23,6 +24,7 @@ namespace Android.Views
                 if (made != null)
                 {
                     made.Id = id;
+                    made.LayoutParameters ??= new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
                     views[id] = made;
                 }
                 return made;

@@ -242,6 +242,7 @@ namespace Java.Lang
         public Class(Type type) { this.type = type; }
         public string Name => JNIEnv.ClassNameOf(type)?.Replace('/', '.');
         public static Class FromType(Type type) => new Class(type);
+        internal Type ManagedType => type;
         public override string ToString() => "class " + Name;
         internal bool Is(object o) => o != null && type.IsInstanceOfType(o);
         public Java.Lang.Reflect.Field GetDeclaredField(string name) => new Java.Lang.Reflect.Field(name);

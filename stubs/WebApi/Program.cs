@@ -6,7 +6,9 @@
 // of that exact name), case ignored, the web API's "api/v1/" left out of the path; a folder named
 // "_" (a file "_.json" for the last segment) stands for any one segment, and a file
 // NAME@KEY=VALUE.json answers first for a query or a JSON body holding KEY=VALUE. A user's own
-// folder, DATADIR/users/NAME/, is looked in first. Without such a file the answer is 404. Each request is printed on one line: method, path and
+// folder, DATADIR/users/NAME/, is looked in first. Without such a file the answer is 404. An address
+// of the stand-in in a JSON answer is written at the default root (http://127.0.0.1:5080/) and given
+// at the root the stand-in listens at. Each request is printed on one line: method, path and
 // query, body.
 // Users (DATADIR/users.json) are told apart by the token their sign-in answer gave them (the
 // bearer of a request or the hub's access token), before that by their e-mail in the request.
@@ -18,7 +20,7 @@ using Stubs.WebApi;
 
 var dataDir = Path.GetFullPath(args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "../../../data"));
 var root = Environment.GetEnvironmentVariable("ELTARIA_SERVER_URL");
-var rootUri = new Uri(string.IsNullOrWhiteSpace(root) ? "http://127.0.0.1:5080/" : root);
+var rootUri = new Uri(string.IsNullOrWhiteSpace(root) ? Answers.DefaultRoot : root);
 
 var builder = WebApplication.CreateBuilder();
 builder.Logging.ClearProviders();
@@ -62,8 +64,16 @@ app.MapFallback("{*path}", async context =>
         return;
     }
 
-    context.Response.ContentType = file.EndsWith(".json", StringComparison.OrdinalIgnoreCase) ? "application/json" : "application/octet-stream";
-    await context.Response.SendFileAsync(file);
+    if (!file.EndsWith(".json", StringComparison.OrdinalIgnoreCase))
+    {
+        context.Response.ContentType = "application/octet-stream";
+        await context.Response.SendFileAsync(file);
+        return;
+    }
+
+    // Addresses of the stand-in itself are written in the data at the default root.
+    context.Response.ContentType = "application/json";
+    await context.Response.WriteAsync((await File.ReadAllTextAsync(file)).Replace(Answers.DefaultRoot, rootUri.ToString()));
 });
 
 Console.WriteLine($"web API stand-in at {rootUri}, answering from {dataDir}");
@@ -76,6 +86,8 @@ namespace Stubs.WebApi
     /// </summary>
     public static class Answers
     {
+        public const string DefaultRoot = "http://127.0.0.1:5080/";
+
         /// <summary>
         /// The path a request's answer is filed under: the web API's "api/v1/" is left out, at the
         /// start or after the root's first folder (the functions' "functions/api/v1/...").
