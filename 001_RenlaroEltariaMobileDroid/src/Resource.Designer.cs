@@ -3876,6 +3876,8 @@ namespace _Microsoft.Android.Resource.Designer
             public const int MvxDialogsRecyclerView_dialogMessageAvatarEnabled = 2;
             public const int MvxDialogsRecyclerView_dialogMessageAvatarWidth = 3;
             public const int MvxDialogsRecyclerView_dialogMessageAvatarHeight = 4;
+            public static readonly int[] MvxSectionedRecyclerView = new int[] { 2130969140 };
+            public const int MvxSectionedRecyclerView_MvxHeaderTemplate = 0;
         }
     }
 }

@@ -3,17 +3,18 @@
 // every activity the app asks for (ContextWrapper.StartedIntents), running their life cycles, and
 // destroys those that finish. The app does the rest itself: its Setup, AndroidApp.Initialize and
 // AndroidAppStart, which shows the first screen through its presenter.
-// Usage: DroidHost [DATADIR] (the app's data folder, ELTARIA_DATA_DIR). It prints the screen (the
-// activity on top and the view model it shows, with its public properties; the dialog over it with
-// its buttons; toasts and snackbars shown, notifications posted, what opened outside the app; the web
-// pages shown: title, text, links), then
+// Usage: DroidHost [DATADIR] (the app's data folder, ELTARIA_DATA_DIR, and the device's storage). It
+// prints the screen (the activity on top and the view model it shows, with its public properties; the
+// dialog over it with its buttons; toasts and snackbars shown, notifications posted, what opened
+// outside the app; the web pages shown: title, text, links), then
 // reads lines from its standard input, each what a user does on that screen:
 //   set PATH VALUE       sets the property at PATH
 //   run PATH [PARAMETER] runs the command at PATH; a PARAMETER that is a path on screen is the object
 //                        there (the item a user taps: run OpenPostCommand Posts[1]), any other is
 //                        text, converted to the command's parameter type
 //   show PATH            prints the object at PATH (a list's items, an item's properties and commands)
-//   press TEXT|N         taps a button or row of the dialog on screen (or a snackbar's action)
+//   press TEXT|N         taps a button or row of the dialog on screen (Android's own asking for a
+//                        permission: Allow, Deny), else a snackbar's action, else a button of the screen
 //   back                 presses back (a dialog on screen takes it first)
 //   menu                 prints the items of the side menu and the bottom bar on screen
 //   select TEXT|N        taps such an item
@@ -21,6 +22,9 @@
 //                        notifid=<guid> messagetype=0 eltariaData=notifId=<guid>&companyId=<guid>)
 //   open [N]             taps notification N (the last one posted) in the notification shade
 //   follow TEXT|N        taps a link of the web page on screen
+//   pick FILE ...        picks files: answers the pick the app asked of another app (a file chooser, the
+//                        camera) with them, else taps the rows of the list on screen that show them (the
+//                        device's media: DATADIR/sdcard)
 // and prints the screen again. A PATH is a property of the view models on screen (the topmost that
 // has it), then properties and list items from there: Filter.Name, Posts[1].LikeCommand (items
 // count from 0). At the end of its input it stops the app and exits 0.
@@ -45,14 +49,43 @@ using Dialog = Android.App.Dialog;
 using DialogFragment = AndroidX.Fragment.App.DialogFragment;
 using FragmentManager = AndroidX.Fragment.App.FragmentManager;
 
+// The data folder is the device's storage too (its files, cache, sdcard).
 if (args.Length > 0)
+{
     Environment.SetEnvironmentVariable("ELTARIA_DATA_DIR", Path.GetFullPath(args[0]));
+    ContextWrapper.DataDirectory = Path.GetFullPath(args[0]);
+}
 
 var stack = new List<Activity>();
 var handledIntents = 0;
 var printed = new Dictionary<string, int>();
 var notifications = new List<StatusBarNotification>();
 var activeNotifications = new HashSet<Notification>();
+// The permissions asked by each activity that the user answered, and the picks asked of other apps.
+var answeredPermissions = new Dictionary<Activity, int>();
+var outsidePicks = new List<(Activity caller, int requestCode, Intent intent)>();
+var pausedForPermission = new HashSet<Activity>();
+
+// What a layout of the app gives a view that the app's code reads (nothing reads the app's layout
+// files here): the media picker's album label carries a drop-down arrow at its end, which it tints, a
+// cell of its grid is a media grid, and the audience buttons of a content's last step have a shape.
+Android.Views.LayoutInflater.Layouts[Resource.Layout.item_photo_grid_item] = context =>
+    new Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Internal.Ui.Widget.MediaGrid(context);
+Android.Views.LayoutInflater.Layouts[Resource.Layout.fragment_write_content_step2] = context =>
+{
+    var root = new FrameLayout(context);
+    foreach (var id in new[] { Resource.Id.write_content_step2_exposure_all_users_btn, Resource.Id.write_content_step2_exposure_followers_btn })
+        root.AddView(new TextView(context) { Id = id, Background = new Android.Graphics.Drawables.GradientDrawable() });
+    return root;
+};
+Android.Views.LayoutInflater.Layouts[Resource.Layout.media_picker_activity] = context =>
+{
+    var label = new TextView(context) { Id = Resource.Id.button_album_spinner };
+    label.SetCompoundDrawables(null, null, new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.White), null);
+    var root = new FrameLayout(context);
+    root.AddView(label);
+    return root;
+};
 
 var application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
 application.OnCreate();
@@ -86,16 +119,35 @@ while ((line = Console.ReadLine()) != null)
                 PrintObject(ValueAt(words[1], out _, out _));
                 continue;
             case "press" when words.Length >= 2:
-                // A tap on what the dialog on top shows, else on a snackbar's action.
-                var choices = Dialogs().Select(d => Choices(d.dialog, d.owner)).LastOrDefault()
+                // A tap on Android's asking for a permission, on what the dialog on top shows, else on a
+                // snackbar's action, else on a button of the screen.
+                var choices = PermissionChoices() ?? Dialogs().Select(d => Choices(d.dialog, d.owner)).LastOrDefault()
                     ?? Enumerable.Reverse(Snapshot(Snackbar.Shown)).Where(b => b.IsShown && b.ActionText != null)
                         .Select(b => (text: b.ActionText, tap: (Action)b.PerformAction)).ToList();
+                if (choices.Count == 0)
+                    choices = ScreenViews().OfType<TextView>().Where(v => v.Visibility == Android.Views.ViewStates.Visible && v.Enabled && v.Clickable)
+                        .Select(v => (text: v.Text, tap: (Action)(() => v.PerformClick()))).ToList();
                 var choice = int.TryParse(rest, out var number) && number >= 1 && number <= choices.Count ? choices[number - 1]
                     : choices.FirstOrDefault(c => string.Equals(c.text, rest, StringComparison.OrdinalIgnoreCase));
                 (choice.tap ?? throw new ArgumentException($"nothing to press called {rest}"))();
                 break;
             case "back":
-                // A dialog on screen takes the key first: a cancelable one is cancelled and closed.
+                // Android's asking for a permission takes the key first (a refusal), then another app asked
+                // for a pick (cancelled), then a dialog on screen: a cancelable one is cancelled and closed.
+                if (PermissionChoices() is { } asking)
+                {
+                    asking[1].tap();
+                    break;
+                }
+
+                if (outsidePicks.Count > 0)
+                {
+                    var (caller, code, _) = outsidePicks[^1];
+                    outsidePicks.RemoveAt(outsidePicks.Count - 1);
+                    caller.PerformActivityResult(code, Result.Canceled, null);
+                    break;
+                }
+
                 var shown = Snapshot(Dialog.Showing).LastOrDefault();
                 var dialog = DialogFragments().LastOrDefault();
                 if (shown != null)
@@ -152,6 +204,9 @@ while ((line = Console.ReadLine()) != null)
                 if (tapped.Notification.Flags.HasFlag(NotificationFlags.AutoCancel))
                     NotificationManager.FromContext(application).Cancel(tapped.Tag, tapped.Id);
                 break;
+            case "pick" when words.Length >= 2:
+                Pick(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+                break;
             case "follow" when words.Length >= 2:
                 // A tap on a link of a web page on screen.
                 var links = WebPages().SelectMany(page => page.Links.Select(link => (page, link))).ToList();
@@ -160,7 +215,7 @@ while ((line = Console.ReadLine()) != null)
                 (onPage ?? throw new ArgumentException($"no link {rest} on screen")).FollowLink(followed.url);
                 break;
             default:
-                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N | back | menu | select TEXT|N | push KEY=VALUE ... | open [N] | follow TEXT|N");
+                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N | back | menu | select TEXT|N | push KEY=VALUE ... | open [N] | follow TEXT|N | pick FILE ...");
                 continue;
         }
     }
@@ -192,7 +247,11 @@ void Start(Intent intent)
     var type = intent.Component?.ManagedType ?? Resolve(intent);
     if (type == null || !typeof(Activity).IsAssignableFrom(type))
     {
-        Console.WriteLine($"(started outside the app: {Describe(intent)})");
+        // Another app asked for a result (a file chooser, the camera) waits for the user's pick.
+        var caller = stack.LastOrDefault(a => a.StartedForResult.Any(r => r.intent == intent));
+        if (caller != null)
+            outsidePicks.Add((caller, caller.StartedForResult.Last(r => r.intent == intent).requestCode, intent));
+        Console.WriteLine($"(started outside the app{(caller == null ? "" : ", for a pick")}: {Describe(intent)})");
         return;
     }
 
@@ -288,16 +347,89 @@ void Close(Activity activity)
         dialog.Dismiss();
     var wasTop = activity == stack.Last();
     stack.Remove(activity);
+    // The activity that started it for a result gets it, as Android hands it back before resuming it.
+    var caller = stack.LastOrDefault(a => a.StartedForResult.Any(r => r.intent == activity.Intent));
     if (wasTop)
     {
         activity.PerformLifecycle("Pause");
         if (stack.Count > 0)
-            foreach (var step in new[] { "Restart", "Start", "Resume" })
+            foreach (var step in new[] { "Restart", "Start" })
                 stack.Last().PerformLifecycle(step);
     }
 
+    caller?.PerformActivityResult(caller.StartedForResult.Last(r => r.intent == activity.Intent).requestCode, activity.ResultCode, activity.ResultData);
+    if (wasTop && stack.Count > 0)
+        stack.Last().PerformLifecycle("Resume");
+
     activity.PerformLifecycle("Stop");
     activity.PerformLifecycle("Destroy");
+}
+
+// Android's asking for the permissions the top activity requested and the user has not answered yet:
+// Allow or Deny, each handing the answer to the activity. It stands over the activity, which is paused
+// while it is shown and resumed once answered.
+List<(string text, Action tap)> PermissionChoices()
+{
+    var top = stack.LastOrDefault();
+    var answered = top == null ? 0 : answeredPermissions.GetValueOrDefault(top);
+    if (top == null || top.RequestedPermissions.Count <= answered)
+        return null;
+    var (permissions, code) = top.RequestedPermissions[answered];
+    void Answer(bool allow)
+    {
+        answeredPermissions[top] = answered + 1;
+        if (allow)
+            lock (ContextWrapper.GrantedPermissions)
+                ContextWrapper.GrantedPermissions.UnionWith(permissions);
+        top.OnRequestPermissionsResult(code, permissions, permissions.Select(_ => allow ? Permission.Granted : Permission.Denied).ToArray());
+        if (pausedForPermission.Remove(top))
+            top.PerformLifecycle("Resume");
+    }
+
+    return new List<(string, Action)> { ("Allow", () => Answer(true)), ("Deny", () => Answer(false)) };
+}
+
+// The user picks files: in the other app the app asked for a pick (a file chooser: the files handed back;
+// the camera: the first written where the app asked), else in the list on screen (a tap on each row that
+// shows one of them, by its name).
+void Pick(string[] files)
+{
+    if (outsidePicks.Count > 0)
+    {
+        var (caller, code, asked) = outsidePicks[^1];
+        outsidePicks.RemoveAt(outsidePicks.Count - 1);
+        var uris = files.Select(f => Android.Net.Uri.FromFile(new Java.IO.File(Path.GetFullPath(f)))).ToList();
+        var data = new Intent();
+        if (asked.Action == Android.Provider.MediaStore.ActionImageCapture)
+        {
+            using var output = application.ContentResolver.OpenOutputStream((Android.Net.Uri)asked.GetParcelableExtra(Android.Provider.MediaStore.ExtraOutput));
+            using var input = File.OpenRead(Path.GetFullPath(files[0]));
+            input.CopyTo(output);
+            data = null;
+        }
+        else if (uris.Count == 1)
+            data.SetData(uris[0]);
+        else
+        {
+            data.ClipData = new ClipData("files", null, new ClipData.Item(uris[0]));
+            foreach (var uri in uris.Skip(1))
+                data.ClipData.AddItem(new ClipData.Item(uri));
+        }
+
+        caller.PerformActivityResult(code, Result.Ok, data);
+        return;
+    }
+
+    string NameShown(Android.Views.View row) => row.Descendants().Prepend(row).OfType<ImageView>().Select(i => i.ImageUri).Where(u => u != null)
+        .Select(u => application.ContentResolver.Query(u, new[] { "_display_name" }, null, null, null) is { } c && c.MoveToFirst() ? c.GetString(0) : u.LastPathSegment)
+        .FirstOrDefault();
+    foreach (var file in files.Select(Path.GetFileName))
+    {
+        var row = ScreenViews().OfType<AndroidX.RecyclerView.Widget.RecyclerView>().Where(r => r.Visibility == Android.Views.ViewStates.Visible)
+            .SelectMany(r => r.LayOutItems()).Select(h => h.ItemView).FirstOrDefault(v => NameShown(v) == file)
+            ?? throw new ArgumentException($"no {file} in a list on screen");
+        (row.Descendants().Prepend(row).OfType<ImageView>().First(i => i.ImageUri != null) is var image && image.Clickable ? image : row).PerformClick();
+    }
 }
 
 // Runs what the app asks of Android (activities to start, activities finished) until it has asked
@@ -316,6 +448,14 @@ void Settle()
             Start(intent);
         foreach (var activity in finished)
             Close(activity);
+        // Android's asking for a permission comes over the activity, which pauses.
+        var asking = stack.LastOrDefault();
+        if (asking != null && PermissionChoices() != null && !pausedForPermission.Contains(asking))
+        {
+            pausedForPermission.Add(asking);
+            asking.PerformLifecycle("Pause");
+        }
+
         quiet = started.Count + finished.Count > 0 ? 0 : quiet + 1;
     }
 }
@@ -341,6 +481,7 @@ List<Android.Views.View> ScreenViews()
 {
     var top = stack.LastOrDefault();
     var roots = new List<Android.Views.View> { top?.ContentView };
+    roots.AddRange(top?.LookedUpViews() ?? new List<Android.Views.View>());
     if (top is FragmentActivity host)
         roots.AddRange(host.SupportFragmentManager.Fragments.Where(f => !f.IsHidden).Select(f => f.View));
     return roots.Where(v => v != null).SelectMany(v => v.Descendants().Prepend(v)).Distinct().ToList();
@@ -506,6 +647,13 @@ void PrintObject(object viewModel)
 // the addresses and files Essentials opened outside the app.
 void PrintShown()
 {
+    if (PermissionChoices() != null)
+    {
+        var top = stack.Last();
+        Console.WriteLine($"dialog: (Android) allow {string.Join(", ", top.RequestedPermissions[answeredPermissions.GetValueOrDefault(top)].permissions)}?");
+        Console.WriteLine("  press: 1 Allow, 2 Deny");
+    }
+
     foreach (var (dialog, owner) in Dialogs())
     {
         var texts = new[] { dialog.Title, (dialog as AlertDialog)?.Message }.Where(t => t != null).Select(Show);

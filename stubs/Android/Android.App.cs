@@ -153,6 +153,8 @@ namespace Android.App
 
         public virtual View FindViewById(int id) => FindViewById<View>(id);
         public virtual T RequireViewById<T>(int id) where T : View => FindViewById<T>(id);
+        /// <summary>The views its own look-ups made (beside its content's); a host may read them.</summary>
+        public IReadOnlyList<View> LookedUpViews() { lock (views) return views.Values.ToList(); }
 
         // Navigation
         public override void StartActivity(Intent intent) => base.StartActivity(intent);

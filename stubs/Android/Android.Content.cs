@@ -75,6 +75,8 @@ namespace Android.Content
         public static readonly List<Intent> StartedIntents = new List<Intent>();
         public static readonly List<Intent> Broadcasts = new List<Intent>();
         public static string DataDirectory = Path.Combine(Path.GetTempPath(), "android-standin");
+        /// <summary>The permissions the user allowed (a host answers the app's requests); the others are denied.</summary>
+        public static readonly HashSet<string> GrantedPermissions = new HashSet<string>();
 
         public virtual Context BaseContext => baseContext;
 
@@ -120,7 +122,7 @@ namespace Android.Content
         public override void SendBroadcast(Intent intent) { lock (Broadcasts) Broadcasts.Add(intent); BroadcastReceiver.Deliver(this, intent); }
         public override Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { BroadcastReceiver.Register(receiver, filter); return null; }
         public override void UnregisterReceiver(BroadcastReceiver receiver) => BroadcastReceiver.Unregister(receiver);
-        public override PM.Permission CheckSelfPermission(string permission) => PM.Permission.Denied;
+        public override PM.Permission CheckSelfPermission(string permission) { lock (GrantedPermissions) return GrantedPermissions.Contains(permission) ? PM.Permission.Granted : PM.Permission.Denied; }
         public virtual void GrantUriPermission(string toPackage, Android.Net.Uri uri, ActivityFlags modeFlags) { }
         public virtual void RevokeUriPermission(Android.Net.Uri uri, ActivityFlags modeFlags) { }
 
@@ -335,19 +337,24 @@ namespace Android.Content
     public class ContentResolver : Java.Lang.Object
     {
         internal static readonly ContentResolver Default = new ContentResolver();
+        // A media address (content://media/...) names a file of the device's media store.
+        static string PathOf(Android.Net.Uri uri) => Android.Provider.MediaStore.Store.Holds(uri) ? Android.Provider.MediaStore.Store.PathOf(uri) : uri?.Path;
         public virtual Stream OpenInputStream(Android.Net.Uri uri)
         {
-            var path = uri?.Path;
+            var path = PathOf(uri);
             return path != null && File.Exists(path) ? File.OpenRead(path) : null;
         }
         public virtual Stream OpenOutputStream(Android.Net.Uri uri)
         {
-            var path = uri?.Path;
+            var path = PathOf(uri);
             return path == null ? null : File.Create(path);
         }
-        public virtual Stream OpenOutputStream(Android.Net.Uri uri, string mode) => OpenOutputStream(uri);
-        public virtual string GetType(Android.Net.Uri uri) => null;
-        public virtual Android.Database.ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder) => null;
+        /// <summary>Mode "r" opens for reading, as Android does: the file is not emptied.</summary>
+        public virtual Stream OpenOutputStream(Android.Net.Uri uri, string mode) => mode == "r" ? OpenInputStream(uri) : OpenOutputStream(uri);
+        public virtual string GetType(Android.Net.Uri uri) => Android.Provider.MediaStore.Store.Holds(uri) ? Android.Provider.MediaStore.Store.TypeOf(uri) : null;
+        /// <summary>The device's media store answers for media addresses; other providers answer nothing.</summary>
+        public virtual Android.Database.ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder) =>
+            Android.Provider.MediaStore.Store.Holds(uri) ? Android.Provider.MediaStore.Store.Query(uri, projection, selection, selectionArgs) : null;
         public virtual Android.Net.Uri Insert(Android.Net.Uri url, ContentValues values) => null;
         public virtual int Delete(Android.Net.Uri url, string where, string[] selectionArgs) => 0;
         public virtual void NotifyChange(Android.Net.Uri uri, Android.Database.ContentObserver observer) { }
@@ -490,6 +497,7 @@ namespace Android.Content
     {
         readonly List<Item> items = new List<Item>();
         public ClipData(string label, string[] mimeTypes, Item item) { Label = label; items.Add(item); }
+        public void AddItem(Item item) => items.Add(item);
         public string Label { get; }
         public int ItemCount => items.Count;
         public Item GetItemAt(int index) => items[index];

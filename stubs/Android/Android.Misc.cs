@@ -1,6 +1,7 @@
 // Stands in for the Android platform: the platform's own resources and permissions (Android.Resource, Android.Manifest),
-// content providers (Android.Provider), shapes, transitions, value animators, async tasks, matrix cursors, and
-// namespaces the app imports (Android.Locations, Android.Annotation, Android.Service.Voice).
+// content providers (Android.Provider: the media store lists the images and videos of the device's storage),
+// shapes, transitions, value animators, async tasks, matrix cursors, and namespaces the app imports
+// (Android.Locations, Android.Annotation, Android.Service.Voice).
 using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
@@ -93,6 +94,66 @@ namespace Android.Provider
     {
         public const string ActionImageCapture = "android.media.action.IMAGE_CAPTURE";
         public const string ExtraOutput = "output";
+
+        /// <summary>
+        /// The device's media: the images and videos in its storage (Environment.ExternalStorageDirectory), each under
+        /// content://media/external/file/ID (its id a hash of its path, its bucket its folder), as the content
+        /// resolver queries and opens them.
+        /// </summary>
+        internal static class Store
+        {
+            static readonly string[] Columns = { "_id", "_display_name", "mime_type", "_size", "duration", "width", "height", "orientation",
+                "bucket_id", "bucket_display_name", "date_modified", "_data", "media_type" };
+
+            public static bool Holds(Android.Net.Uri uri) => uri?.Scheme == "content" && uri.Authority == "media";
+
+            static long Hash(string text) => text.Aggregate(1469598103934665603L, (h, c) => (h ^ c) * 1099511628211L) & long.MaxValue;
+
+            static IEnumerable<object[]> Rows()
+            {
+                var root = Android.OS.Environment.ExternalStorageDirectory.AbsolutePath;
+                if (!Directory.Exists(root))
+                    yield break;
+                foreach (var path in Directory.EnumerateFiles(root, "*", SearchOption.AllDirectories))
+                {
+                    var mime = Android.Webkit.MimeTypeMap.Singleton.GetMimeTypeFromExtension(System.IO.Path.GetExtension(path).TrimStart('.'));
+                    var type = mime?.StartsWith("image/") == true ? 1 : mime?.StartsWith("video/") == true ? 3 : 0;
+                    if (type == 0)
+                        continue;
+                    var info = new FileInfo(path);
+                    using var codec = type == 1 ? SkiaSharp.SKCodec.Create(path) : null;
+                    var folder = System.IO.Path.GetDirectoryName(path);
+                    yield return new object[] { Hash(path), info.Name, mime, info.Length, 0L, (long)(codec?.Info.Width ?? 0), (long)(codec?.Info.Height ?? 0), 0,
+                        Hash(folder).ToString(), System.IO.Path.GetFileName(folder), new DateTimeOffset(info.LastWriteTimeUtc).ToUnixTimeSeconds(), path, type };
+                }
+            }
+
+            /// <summary>The file of a media address, null when there is none.</summary>
+            public static string PathOf(Android.Net.Uri uri) =>
+                long.TryParse(uri.LastPathSegment, out var id) ? Rows().FirstOrDefault(r => (long)r[0] == id)?[11] as string : null;
+
+            public static string TypeOf(Android.Net.Uri uri) =>
+                long.TryParse(uri.LastPathSegment, out var id) ? Rows().FirstOrDefault(r => (long)r[0] == id)?[2] as string : null;
+
+            /// <summary>
+            /// The rows of an address (one medium when it ends with an id), with the media types and bucket the
+            /// selection's arguments ask for (media_type=?, bucket_id=?), latest first.
+            /// </summary>
+            public static Android.Database.ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs)
+            {
+                projection = projection == null || projection.Length == 0 ? Columns : projection;
+                var args = selectionArgs ?? Array.Empty<string>();
+                var types = selection?.Contains("media_type") == true ? args.Where(a => a is "1" or "3").Select(int.Parse).ToList() : null;
+                var bucket = selection?.Contains("bucket_id") == true ? args.LastOrDefault() : null;
+                var rows = Rows().Where(r => !long.TryParse(uri.LastPathSegment, out var id) || (long)r[0] == id)
+                    .Where(r => (types == null || types.Contains((int)r[12])) && (bucket == null || (string)r[8] == bucket))
+                    .OrderByDescending(r => (long)r[10]);
+                var cursor = new Android.Database.MatrixCursor(projection);
+                foreach (var row in rows)
+                    cursor.AddRow(projection.Select(c => Array.IndexOf(Columns, c) is var i and >= 0 ? row[i] : null).ToArray());
+                return cursor;
+            }
+        }
 
         public interface IMediaColumns
         {

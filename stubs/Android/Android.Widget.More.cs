@@ -163,7 +163,8 @@ namespace Android.Widget
         public virtual int Progress { get => progress; set => progress = Math.Max(Min, Math.Min(Max, value)); }
         public virtual void SetProgress(int progress, bool animate) => Progress = progress;
         public virtual ColorStateList ProgressTintList { get; set; }
-        public virtual Drawable ProgressDrawable { get; set; }
+        /// <summary>The progress drawable a horizontal progress bar's style gives it (the app's progress bars tint it).</summary>
+        public virtual Drawable ProgressDrawable { get; set; } = new GradientDrawable();
         /// <summary>The spinning drawable the platform theme gives every progress bar.</summary>
         public virtual Drawable IndeterminateDrawable { get; set; } = new GradientDrawable();
     }

@@ -182,6 +182,7 @@ namespace Android.Widget
         public virtual void SetImageDrawable(Drawable drawable) { Drawable = drawable; ImageResource = 0; }
         public virtual void SetImageBitmap(Bitmap bm) => SetImageDrawable(bm == null ? null : new BitmapDrawable(Resources, bm));
         public virtual void SetImageResource(int resId) { Drawable = resId == 0 ? null : Resources.GetDrawable(resId); ImageResource = resId; }
+        public virtual void SetImageURI(Android.Net.Uri uri) { ImageUri = uri; Drawable = null; ImageResource = 0; }
         public virtual void SetColorFilter(Color color) => ColorFilter = new PorterDuffColorFilter(color, PorterDuff.Mode.SrcAtop);
         public virtual void SetColorFilter(Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter(color, mode);
         public virtual void SetColorFilter(ColorFilter cf) => ColorFilter = cf;

@@ -79,7 +79,13 @@ namespace AndroidX.AppCompat.App
         public virtual void SetHomeAsUpIndicator(Drawable indicator) { HomeAsUpIndicator = indicator; HomeAsUpIndicatorRes = 0; }
         public virtual void SetBackgroundDrawable(Drawable d) => BackgroundDrawable = d;
         public virtual void SetHomeButtonEnabled(bool enabled) => HomeButtonEnabled = enabled;
-        public virtual void SetDisplayOptions(int options, int mask) => DisplayOptions = (DisplayOptions & ~mask) | (options & mask);
+        public virtual void SetDisplayOptions(int options, int mask)
+        {
+            DisplayOptions = (DisplayOptions & ~mask) | (options & mask);
+            // As AppCompat does for a toolbar: the up arrow (the indicator set, else the theme's) is its navigation icon while shown.
+            if (_toolbar != null && (mask & DisplayHomeAsUp) != 0)
+                _toolbar.NavigationIcon = (DisplayOptions & DisplayHomeAsUp) != 0 ? HomeAsUpIndicator ?? new global::AndroidX.AppCompat.Graphics.Drawable.DrawerArrowDrawable(null) : null;
+        }
         public virtual void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => SetDisplayOptions(showHomeAsUp ? DisplayHomeAsUp : 0, DisplayHomeAsUp);
         public virtual void SetDisplayShowHomeEnabled(bool showHome) => SetDisplayOptions(showHome ? DisplayShowHome : 0, DisplayShowHome);
         public virtual void SetDisplayShowTitleEnabled(bool showTitle) => SetDisplayOptions(showTitle ? DisplayShowTitle : 0, DisplayShowTitle);

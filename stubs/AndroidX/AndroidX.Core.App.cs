@@ -21,8 +21,8 @@ namespace AndroidX.Core.App
 
     public class ActivityCompat : global::AndroidX.Core.Content.ContextCompat
     {
-        /// <summary>No user is asked here: nothing is granted and no result comes back.</summary>
-        public static void RequestPermissions(Activity activity, string[] permissions, int requestCode) { }
+        /// <summary>The activity asks the user (Activity.RequestPermissions: a host answers).</summary>
+        public static void RequestPermissions(Activity activity, string[] permissions, int requestCode) => activity?.RequestPermissions(permissions, requestCode);
     }
 
     public class Person : Java.Lang.Object

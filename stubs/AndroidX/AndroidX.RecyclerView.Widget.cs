@@ -1,7 +1,8 @@
 // Stands in for AndroidX RecyclerView (AndroidX.RecyclerView.Widget): the list view, its adapter,
 // holders, layout managers, decorations, scroll listeners and swipe helper. There is no screen, so
-// nothing is laid out or drawn: the view keeps its adapter and layout manager, the adapter tells its
-// observers when data changes, and a method with nothing of its own to compute returns its default.
+// nothing is drawn: the view keeps its adapter and layout manager, the adapter tells its observers
+// when data changes, a host may lay out its rows (LayOutItems), and a method with nothing of its own to
+// compute returns its default.
 using Android.Content;
 using Android.Graphics;
 using Android.Runtime;
@@ -76,6 +77,27 @@ namespace AndroidX.RecyclerView.Widget
         {
             ScrollState = state;
             foreach (var l in _scrollListeners.ToArray()) l.OnScrollStateChanged(this, state);
+        }
+
+        /// <summary>
+        /// Lays out the list's rows as Android draws those on screen, for a host to look at and tap: a holder
+        /// made and bound for each item, its positions set.
+        /// </summary>
+        public IReadOnlyList<ViewHolder> LayOutItems()
+        {
+            var holders = new List<ViewHolder>();
+            for (var i = 0; i < (_adapter?.ItemCount ?? 0); i++)
+            {
+                var type = _adapter.GetItemViewType(i);
+                var holder = _adapter.OnCreateViewHolder(this, type);
+                if (holder == null)
+                    continue;
+                holder.ItemViewType = type;
+                holder.AdapterPosition = holder.BindingAdapterPosition = holder.LayoutPosition = holder.Position = i;
+                _adapter.OnBindViewHolder(holder, i);
+                holders.Add(holder);
+            }
+            return holders;
         }
 
         public virtual ViewHolder FindViewHolderForAdapterPosition(int position) => null;

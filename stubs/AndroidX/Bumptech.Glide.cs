@@ -1,7 +1,7 @@
 // Stands in for Glide (Bumptech.Glide.*), the image loader. Nothing is fetched or decoded here:
 // Glide.With(..) gives a request manager, Load/AsBitmap/Apply/Error/... return their builder with
-// the options kept, Into hands back its target without touching the view, Clear does nothing, and
-// a submitted request's Get returns null.
+// the options kept, Into hands back its target (a view loaded with an address keeps it: SetImageURI),
+// Clear does nothing, and a submitted request's Get returns null.
 using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
@@ -92,8 +92,13 @@ namespace Bumptech.Glide
         public virtual RequestBuilder SkipMemoryCache(bool skip) { Set(o => o.SkipMemoryCache = skip); return this; }
         public virtual RequestBuilder Transform(ITransformation transformation) { Set(o => o.Transformation = transformation); return this; }
 
-        /// <summary>Nothing is loaded here: the view's target is handed back and the view is left as it is.</summary>
-        public virtual ViewTarget Into(ImageView view) => new ImageViewTarget(view);
+        /// <summary>Nothing is loaded here: the view's target is handed back; the view keeps the address it shows.</summary>
+        public virtual ViewTarget Into(ImageView view)
+        {
+            if (Model is Android.Net.Uri uri)
+                view?.SetImageURI(uri);
+            return new ImageViewTarget(view);
+        }
         public virtual ITarget Into(ITarget target) => target;
         public virtual IFutureTarget Submit() => new RequestFutureTarget();
         public virtual IFutureTarget Submit(int width, int height) => new RequestFutureTarget();

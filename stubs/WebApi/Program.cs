@@ -8,8 +8,9 @@
 // NAME@KEY=VALUE.json answers first for a query or a JSON body holding KEY=VALUE. A user's own
 // folder, DATADIR/users/NAME/, is looked in first. Without such a file the answer is 404. An address
 // of the stand-in in a JSON answer is written at the default root (http://127.0.0.1:5080/) and given
-// at the root the stand-in listens at. Each request is printed on one line: method, path and
-// query, body.
+// at the root the stand-in listens at; a blob written as Azure Storage's client does (PUT with
+// x-ms-version) is answered 201 Created. Each request is printed on one line: method, path and
+// query, body (a body that is no text, by its size).
 // Users (DATADIR/users.json) are told apart by the token their sign-in answer gave them (the
 // bearer of a request or the hub's access token), before that by their e-mail in the request.
 // The chat hub (ChatHub) relays for real, and the end-to-end key bundles (PreKeyBundles) are kept
@@ -41,6 +42,9 @@ app.Use(async (context, next) =>
     var body = await new StreamReader(context.Request.Body).ReadToEndAsync();
     context.Request.Body.Position = 0;
     body = body.ReplaceLineEndings(" ");
+    // A body that is no text (a file uploaded) is told by its size.
+    if (body.Any(c => char.IsControl(c) && c != '\t'))
+        body = $"({context.Request.ContentLength ?? context.Request.Body.Length} bytes)";
     Console.WriteLine($"{context.Request.Method} {context.Request.Path}{context.Request.QueryString} {(body.Length > 400 ? body[..400] + "..." : body)}".TrimEnd());
     await next();
 });
@@ -64,6 +68,9 @@ app.MapFallback("{*path}", async context =>
         return;
     }
 
+    // Azure Storage answers a blob (or block) written with 201 Created.
+    if (request.Method == "PUT" && request.Headers.ContainsKey("x-ms-version"))
+        context.Response.StatusCode = StatusCodes.Status201Created;
     if (!file.EndsWith(".json", StringComparison.OrdinalIgnoreCase))
     {
         context.Response.ContentType = "application/octet-stream";

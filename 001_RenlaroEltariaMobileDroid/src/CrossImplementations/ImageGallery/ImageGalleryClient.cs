@@ -5,6 +5,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using Android.Graphics;
 using Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker;
+using Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.ImageEngines;
+using Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Internal.Entity;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Helpers.Permissions;
 using Eltaria.Mobile.Common;
@@ -64,7 +66,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.ImageGallery
             var mimeTypes = allowVideo ? MimeType.OfImage().Concat(MimeType.OfVideo()).ToList() : MimeType.OfImage();
             var selection = MediaPicker.From(activity)
                 .Choose(mimeTypes)
+                .ImageEngine(new GlideEngine())
                 .Capture(allowTakingPicture);
+            // The picker can't start capturing without a strategy: photos go to the public pictures,
+            // shared with the camera through the app's file provider.
+            if (allowTakingPicture)
+                selection.CaptureStrategy(new CaptureStrategy(true, activity.PackageName + ".fileprovider"));
 
             if (!allowMultiple)
                 selection.MaxSelectable(1);

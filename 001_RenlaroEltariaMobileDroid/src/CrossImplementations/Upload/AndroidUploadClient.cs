@@ -45,6 +45,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Upload
         /// </summary>
         private Dictionary<string, Uri> _currentlyUploadingTempFiles = new Dictionary<string, Uri>();
 
+        private static readonly object _outcomes = new object();
+
 
         /// <summary>
         /// The maxUploadWidth and maxUploadHeight limits are not applied. The image is returned at
@@ -173,6 +175,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Upload
                 UploadFileViewModel file => file.Type,
                 _ => MediaStyleSdo.Ugc
             };
+            // A medium picked in the gallery has no file path: the worker reads its content address.
+            var address = (vm as UploadImageViewModel)?.MediaInfos?.OpenableData ?? (vm as UploadVideoViewModel)?.MediaInfos?.OpenableData;
             var description = new SubmittedMediaDescription
             {
                 MediaId = request.MediaId,
@@ -181,21 +185,38 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Upload
                 UploadInfos = request.MediaUploadInfos,
                 IsShareable = isShareable
             };
+            // The medium's own description (its name, size and dimensions) names this upload, as a
+            // foreground upload writes it: the post is then submitted with the media's ids.
+            var mediaDescription = (vm as UploadImageViewModel)?.MediaDescription ?? (vm as UploadVideoViewModel)?.MediaDescription;
+            if (mediaDescription != null)
+            {
+                mediaDescription.MediaId = request.MediaId;
+                mediaDescription.TechnicalFileName = request.TechnicalFilename;
+                mediaDescription.UploadInfos = request.MediaUploadInfos;
+                mediaDescription.IsShareable = isShareable;
+            }
             var inputData = new Data.Builder()
-                .PutString(WorkerConstants.FilePath, request.FilePath)
+                .PutString(WorkerConstants.FilePath, request.FilePath ?? address?.ToString())
                 .PutString(WorkerConstants.Type, type.ToString())
                 .PutString(WorkerConstants.SasKey, request.MediaUploadInfos?.SasKey)
                 .PutString(WorkerConstants.Result, JsonConvert.SerializeObject(new UploadTaskResult(true, description)))
+                .PutString(WorkerConstants.MediaDescription, JsonConvert.SerializeObject(mediaDescription ?? description))
                 .Build();
 
             Task.Run(() =>
             {
                 var result = new UploadWorker(AndroidService.Instance.Context, new WorkerParameters(inputData)).DoWork();
                 var resultJson = result.OutputData.GetString(WorkerConstants.Result);
-                if (result is ListenableWorker.Result.Success && resultJson != null)
-                    successAction?.Invoke(JsonConvert.DeserializeObject<UploadTaskResult>(resultJson));
-                else
-                    failedAction?.Invoke();
+                // The outcomes of parallel uploads are handed on one at a time, as the work
+                // manager's observer does on the main thread (the post is finalized once, when the
+                // last of its media is in).
+                lock (_outcomes)
+                {
+                    if (result is ListenableWorker.Result.Success && resultJson != null)
+                        successAction?.Invoke(JsonConvert.DeserializeObject<UploadTaskResult>(resultJson));
+                    else
+                        failedAction?.Invoke();
+                }
             });
         }
 

@@ -27,7 +27,11 @@ namespace MvvmCross.Platforms.Android.Binding.ResourceHelpers
         Type Find();
     }
 
-    /// <summary>Finds the app's Resource class: "{ExecutableNamespace}.Resource" in the executable assembly.</summary>
+    /// <summary>
+    /// Finds the app's Resource class: "{ExecutableNamespace}.Resource" in the executable assembly, or the
+    /// designer class it derives from that holds its classes of ids (Layout, Id, Styleable...), as .NET
+    /// Android generates them.
+    /// </summary>
     public class MvxAppResourceTypeFinder : IMvxAppResourceTypeFinder
     {
         private readonly IMvxAndroidGlobals _globals;
@@ -40,8 +44,11 @@ namespace MvvmCross.Platforms.Android.Binding.ResourceHelpers
         public Type Find()
         {
             var name = _globals.ExecutableNamespace + ".Resource";
-            return _globals.ExecutableAssembly.GetType(name)
+            var type = _globals.ExecutableAssembly.GetType(name)
                 ?? throw new Exceptions.MvxException("Resource type not found: {0}", name);
+            while (type.GetNestedTypes().Length == 0 && type.BaseType != typeof(object))
+                type = type.BaseType;
+            return type;
         }
     }
 }
