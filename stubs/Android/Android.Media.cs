@@ -184,12 +184,15 @@ namespace Android.Media
     [Register("android/media/MediaMetadataRetriever", DoNotGenerateAcw = true)]
     public class MediaMetadataRetriever : Java.Lang.Object
     {
-        public virtual void SetDataSource(string path) { }
-        public virtual void SetDataSource(string uri, IDictionary<string, string> headers) { }
-        public virtual void SetDataSource(Context context, Android.Net.Uri uri) { }
+        bool hasSource;
+        public virtual void SetDataSource(string path) => hasSource = path != null;
+        public virtual void SetDataSource(string uri, IDictionary<string, string> headers) => hasSource = uri != null;
+        public virtual void SetDataSource(Context context, Android.Net.Uri uri) => hasSource = uri != null;
         /// <summary>No decoder: every key is unknown.</summary>
         public virtual string ExtractMetadata(MetadataKey keyCode) => null;
-        public virtual Android.Graphics.Bitmap GetFrameAtTime(long timeUs) => null;
+        /// <summary>No decoder: a source's frame is drawn black (320x180), as a video's frame stands in its thumbnails.</summary>
+        public virtual Android.Graphics.Bitmap GetFrameAtTime(long timeUs) =>
+            hasSource ? Android.Graphics.Bitmap.CreateBitmap(320, 180, Android.Graphics.Bitmap.Config.Argb8888) : null;
         public virtual void Release() { }
     }
 

@@ -2,8 +2,10 @@
 // keeps its settings and the URL or HTML it was given, and tells its clients a page started and finished.
 // A web address loaded is fetched (GET, with the headers given; a page that can't be had is titled with
 // its status or error) and its page kept as plain text: its title, its text and its links, which a host
-// can follow as a user's tap does (FollowLink: the client may take the link over); no script runs, no
-// style or form is read.
+// can follow as a user's tap does (FollowLink: the client may take the link over). Of a page's form,
+// only its file fields and its submit button are offered beside the links (input:file:NAME, asking the
+// chrome client for files; input:submit, posting the files chosen to the form's action); no script
+// runs, no style is read.
 using Android.Content;
 using Android.Graphics;
 using Android.Runtime;
@@ -188,8 +190,54 @@ namespace Android.Webkit
         /// <summary>A user's tap on a link of the page: the client may take it over, else the page goes there.</summary>
         public void FollowLink(string url)
         {
-            if (!WebViewClient.ShouldOverrideUrlLoading(this, new WebResourceRequest(url, gesture: true)))
+            if (url.StartsWith("input:file:"))
+                WebChromeClient?.OnShowFileChooser(this, new FilesChosen(files =>
+                {
+                    // The field shows the names of the files chosen.
+                    var name = url["input:file:".Length..];
+                    chosenFiles[name] = files;
+                    Links = Links.Select(l => l.url == url ? ($"{name}: {string.Join(", ", files.Select(f => f.LastPathSegment))}", url) : l).ToList();
+                }), new FileFieldParams());
+            else if (url == "input:submit")
+                Navigate(formAction, Post(formAction));
+            else if (!WebViewClient.ShouldOverrideUrlLoading(this, new WebResourceRequest(url, gesture: true)))
                 Navigate(url, Fetch(url, null));
+        }
+
+        // The page's form: where it posts, and the files chosen for its file fields.
+        string formAction;
+        readonly Dictionary<string, Android.Net.Uri[]> chosenFiles = new Dictionary<string, Android.Net.Uri[]>();
+
+        // Posts the files chosen (multipart, each under its field's name); the answer is the next page.
+        string Post(string url)
+        {
+            try
+            {
+                using var content = new System.Net.Http.MultipartFormDataContent();
+                foreach (var (name, files) in chosenFiles)
+                    foreach (var file in files.Where(f => f != null))
+                        content.Add(new System.Net.Http.StreamContent(Context.ContentResolver.OpenInputStream(file) ?? System.IO.Stream.Null), name, file.LastPathSegment);
+                using var response = http.Send(new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, url) { Content = content });
+                var text = new System.IO.StreamReader(response.Content.ReadAsStream()).ReadToEnd();
+                return response.IsSuccessStatusCode ? text : $"<title>{(int)response.StatusCode} {response.ReasonPhrase}</title>";
+            }
+            catch (Exception e) when (e is System.Net.Http.HttpRequestException or TaskCanceledException or UriFormatException)
+            {
+                return $"<title>{System.Net.WebUtility.HtmlEncode(e.Message)}</title>";
+            }
+        }
+
+        sealed class FilesChosen : Java.Lang.Object, IValueCallback
+        {
+            readonly Action<Android.Net.Uri[]> chosen;
+            public FilesChosen(Action<Android.Net.Uri[]> chosen) { this.chosen = chosen; }
+            public void OnReceiveValue(Java.Lang.Object value) => chosen(((value as Android.OS.JavaObjectWrapper)?.Value as object[])?.OfType<Android.Net.Uri>().ToArray() ?? Array.Empty<Android.Net.Uri>());
+        }
+
+        sealed class FileFieldParams : WebChromeClient.FileChooserParams
+        {
+            public override FileChooserMode Mode => FileChooserMode.Open;
+            public override Intent CreateIntent() => new Intent(Intent.ActionGetContent).SetType("*/*").AddCategory(Intent.CategoryOpenable);
         }
 
         void Navigate(string url, string html)
@@ -238,8 +286,16 @@ namespace Android.Webkit
             var title = Regex.Match(html, "<title[^>]*>(.*?)</title>", options);
             Title = title.Success ? Plain(title.Groups[1].Value) : null;
             Text = Plain(Regex.Replace(html, "<(head|script|style|title)[^>]*>.*?</\\1>", " ", options));
-            Links = Regex.Matches(html, "<a\\s[^>]*href\\s*=\\s*[\"']([^\"']*)[\"'][^>]*>(.*?)</a>", options)
+            var links = Regex.Matches(html, "<a\\s[^>]*href\\s*=\\s*[\"']([^\"']*)[\"'][^>]*>(.*?)</a>", options)
                 .Select(m => (Plain(m.Groups[2].Value), Resolve(url, System.Net.WebUtility.HtmlDecode(m.Groups[1].Value)))).ToList();
+            var form = Regex.Match(html, "<form[^>]*action\\s*=\\s*[\"']([^\"']*)[\"'][^>]*>(.*?)</form>", options);
+            formAction = form.Success ? Resolve(url, System.Net.WebUtility.HtmlDecode(form.Groups[1].Value)) : null;
+            chosenFiles.Clear();
+            links.AddRange(Regex.Matches(form.Groups[2].Value, "<input[^>]*type=[\"']file[\"'][^>]*name=[\"']([^\"']*)[\"'][^>]*>", options)
+                .Select(m => (m.Groups[1].Value, "input:file:" + m.Groups[1].Value)));
+            links.AddRange(Regex.Matches(form.Groups[2].Value, "<button[^>]*type=[\"']submit[\"'][^>]*>(.*?)</button>", options)
+                .Select(m => (Plain(m.Groups[1].Value), "input:submit")));
+            Links = links;
         }
 
         static string Resolve(string page, string link) =>

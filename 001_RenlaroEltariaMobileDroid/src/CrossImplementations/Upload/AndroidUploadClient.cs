@@ -186,7 +186,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Upload
                 IsShareable = isShareable
             };
             // The medium's own description (its name, size and dimensions) names this upload, as a
-            // foreground upload writes it: the post is then submitted with the media's ids.
+            // foreground upload writes it, and a video without one takes this upload's: the post is
+            // then submitted with the media's ids.
             var mediaDescription = (vm as UploadImageViewModel)?.MediaDescription ?? (vm as UploadVideoViewModel)?.MediaDescription;
             if (mediaDescription != null)
             {
@@ -195,6 +196,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Upload
                 mediaDescription.UploadInfos = request.MediaUploadInfos;
                 mediaDescription.IsShareable = isShareable;
             }
+            else if (vm is UploadVideoViewModel video)
+                video.MediaDescription = description;
             var inputData = new Data.Builder()
                 .PutString(WorkerConstants.FilePath, request.FilePath ?? address?.ToString())
                 .PutString(WorkerConstants.Type, type.ToString())
