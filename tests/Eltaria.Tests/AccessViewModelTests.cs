@@ -132,7 +132,7 @@ namespace Eltaria.Tests
     internal sealed class FakeWebApi : IDisposable
     {
         private readonly HttpListener _listener = new();
-        private readonly List<(string Method, string Path, string Json)> _routes = new();
+        private readonly List<(string Method, string Path, string Json, int Status)> _routes = new();
         private readonly List<(string Path, string Body)> _requests = new();
 
         public FakeWebApi()
@@ -143,9 +143,9 @@ namespace Eltaria.Tests
             _ = Task.Run(ServeAsync);
         }
 
-        public FakeWebApi Route(string method, string path, object answer)
+        public FakeWebApi Route(string method, string path, object answer, int status = 200)
         {
-            _routes.Add((method, path, JsonConvert.SerializeObject(answer)));
+            _routes.Add((method, path, JsonConvert.SerializeObject(answer), status));
             return this;
         }
 
@@ -177,7 +177,7 @@ namespace Eltaria.Tests
                 }
 
                 var route = _routes.FirstOrDefault(r => r.Method == context.Request.HttpMethod && path.Contains(r.Path, StringComparison.OrdinalIgnoreCase));
-                context.Response.StatusCode = route.Json == null ? 404 : 200;
+                context.Response.StatusCode = route.Json == null ? 404 : route.Status;
                 context.Response.ContentType = "application/json";
                 var bytes = Encoding.UTF8.GetBytes(route.Json ?? "");
                 await context.Response.OutputStream.WriteAsync(bytes);

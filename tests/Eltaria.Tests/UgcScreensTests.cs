@@ -1,4 +1,16 @@
 using Android.App;
+using Android.Content;
+using Android.Provider;
+using Eltaria.Mobile.Common.Configuration;
+using Eltaria.Mobile.Common.Models.Upload;
+using Eltaria.Mobile.Core.CrossPlugins.Image;
+using Eltaria.Mobile.Core.CrossPlugins.Upload;
+using Eltaria.Mobile.Core.ViewModels.Upload;
+using Newtonsoft.Json;
+using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Upload;
+using Eltaria.DataObject.Media;
+using Renlaro.ZalreTix.WebAPI.Entities.PCL.Enums;
+using Renlaro.ZalreTix.WebAPI.Entities.PCL.Media;
 using Eltaria.Mobile.Core.ViewModels.FailedUGCs;
 using Eltaria.Mobile.Core.ViewModels.Root;
 using MvvmCross;
@@ -43,6 +55,58 @@ namespace Eltaria.Tests
                     ((IMvxView)fragment).ViewModel?.ViewDestroy();
                 root.ViewDestroy();
             }
+        }
+
+        [Fact]
+        public async Task PickedPicture_IsWrittenToItsBlob_AndFinalizedUnderTheIdItIsPostedWith()
+        {
+            // The device holds a picture; the gallery's pick hands its content address only.
+            var device = ContextWrapper.DataDirectory;
+            ContextWrapper.DataDirectory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            var picture = Path.Combine(Android.OS.Environment.ExternalStorageDirectory.AbsolutePath, "DCIM", "lunch.png");
+            Directory.CreateDirectory(Path.GetDirectoryName(picture));
+            File.WriteAllText(picture, "picture bytes");
+            ViewModelHost.Start();
+            var client = new AndroidUploadClient();
+            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidGlobals>(new Globals());
+            Mvx.IoCProvider.RegisterSingleton<UploadClient>(client);
+            var media = new Application().ContentResolver.Query(MediaStore.Files.GetContentUri("external"), new[] { "_id" }, null, null, null);
+            media.MoveToFirst();
+            var image = new UploadImageViewModel(new MediaInfos
+            {
+                OpenableData = ContentUris.WithAppendedId(MediaStore.Files.GetContentUri("external"), media.GetLong(0)),
+                Filename = "lunch", Extension = ".png", MediaType = MediaCenterType.picture
+            }, MediaStyleSdo.Ugc) { MediaDescription = new SubmittedMediaDescription { OriginalFileName = "lunch", FileSize = 13 } };
+            var root = GlobalConfiguration.WebApiRootUrl.TrimEnd('/');
+            using var api = new FakeWebApi()
+                .Route("GET", "/Media/GetNewUploadInfos", new { Success = true, UploadInfos = new { ContainerEndpoint = root + "/blobs" } })
+                .Route("POST", "/Media/GetSasKey", new { Success = true, UploadInfos = new { SasKey = root + "/blobs/lunch?sig=s" } })
+                .Route("PUT", "/blobs/lunch", "", status: 201)
+                .Route("POST", "/Media/FinalizeMediaSubmission", new { Success = true, Media = new { Id = Guid.NewGuid(), Short = "lunch1" } });
+            var results = new List<UploadTaskResult>();
+            try
+            {
+                await client.PrepareBackgroundUpload(CancellationToken.None, image, image.MediaInfos, () => { });
+                await image.UploadFromBackgroundAsync(UploadType.Ugc, true, r => results.Add(r), () => { });
+                await ViewModelHost.Until(() => results.Count == 1);
+
+                Assert.Equal("picture bytes", api.Body("/blobs/lunch"));
+                var finalized = JsonConvert.DeserializeObject<SubmittedMediaDescription>(api.Body("/Media/FinalizeMediaSubmission"));
+                Assert.Equal((image.PrepareUploadDatas.MediaId, "lunch", 13L), (finalized.MediaId, finalized.OriginalFileName, finalized.FileSize));
+                // The post is submitted with the ids of its media's descriptions.
+                Assert.Equal(image.PrepareUploadDatas.MediaId, image.MediaDescription.MediaId);
+            }
+            finally
+            {
+                ContextWrapper.DataDirectory = device;
+            }
+        }
+
+        private sealed class Globals : IMvxAndroidGlobals
+        {
+            public string ExecutableNamespace => "Renlaro.Eltaria.Mobile.Droid";
+            public System.Reflection.Assembly ExecutableAssembly => typeof(MainApplication).Assembly;
+            public Context ApplicationContext { get; } = new Application();
         }
 
         private sealed class TopActivity : IMvxAndroidCurrentTopActivity
