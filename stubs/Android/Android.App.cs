@@ -153,6 +153,8 @@ namespace Android.App
 
         public virtual View FindViewById(int id) => FindViewById<View>(id);
         public virtual T RequireViewById<T>(int id) where T : View => FindViewById<T>(id);
+        /// <summary>The views its own look-ups made (beside its content's); a host may read them.</summary>
+        public IReadOnlyList<View> LookedUpViews() { lock (views) return views.Values.ToList(); }
 
         // Navigation
         public override void StartActivity(Intent intent) => base.StartActivity(intent);
@@ -192,8 +194,10 @@ namespace Android.App
         public virtual void OnDestroy() { }
         public abstract IBinder OnBind(Intent intent);
         
-        public virtual void StartForeground(int id, Notification notification) { }
-        public virtual void StopForeground(bool removeNotification) { }
+        int foregroundId;
+        /// <summary>As on Android, a foreground service's notification is shown (and taken away with it).</summary>
+        public virtual void StartForeground(int id, Notification notification) { NotificationManager.FromContext(this).Notify(foregroundId = id, notification); }
+        public virtual void StopForeground(bool removeNotification) { if (removeNotification) NotificationManager.FromContext(this).Cancel(foregroundId); }
         public override Context ApplicationContext => Application.Context ?? this;
     }
 

@@ -33,7 +33,7 @@ namespace Android.Content
         public abstract Java.IO.File GetDir(string name, FileCreationMode mode);
         public abstract Res.AssetManager Assets { get; }
         public abstract Java.Lang.Object GetSystemService(string name);
-        public Java.Lang.Object GetSystemService(Java.Lang.Class serviceClass) => serviceClass?.Name == typeof(Android.App.NotificationManager).FullName ? GetSystemService(NotificationService) : null;
+        public Java.Lang.Object GetSystemService(Java.Lang.Class serviceClass) => serviceClass?.ManagedType == typeof(Android.App.NotificationManager) ? GetSystemService(NotificationService) : null;
         public abstract void StartActivity(Intent intent);
         public abstract void StartActivity(Intent intent, Bundle options);
         public abstract ComponentName StartService(Intent service);
@@ -75,6 +75,8 @@ namespace Android.Content
         public static readonly List<Intent> StartedIntents = new List<Intent>();
         public static readonly List<Intent> Broadcasts = new List<Intent>();
         public static string DataDirectory = Path.Combine(Path.GetTempPath(), "android-standin");
+        /// <summary>The permissions the user allowed (a host answers the app's requests); the others are denied.</summary>
+        public static readonly HashSet<string> GrantedPermissions = new HashSet<string>();
 
         public virtual Context BaseContext => baseContext;
 
@@ -120,7 +122,7 @@ namespace Android.Content
         public override void SendBroadcast(Intent intent) { lock (Broadcasts) Broadcasts.Add(intent); BroadcastReceiver.Deliver(this, intent); }
         public override Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { BroadcastReceiver.Register(receiver, filter); return null; }
         public override void UnregisterReceiver(BroadcastReceiver receiver) => BroadcastReceiver.Unregister(receiver);
-        public override PM.Permission CheckSelfPermission(string permission) => PM.Permission.Denied;
+        public override PM.Permission CheckSelfPermission(string permission) { lock (GrantedPermissions) return GrantedPermissions.Contains(permission) ? PM.Permission.Granted : PM.Permission.Denied; }
         public virtual void GrantUriPermission(string toPackage, Android.Net.Uri uri, ActivityFlags modeFlags) { }
         public virtual void RevokeUriPermission(Android.Net.Uri uri, ActivityFlags modeFlags) { }
 
@@ -186,12 +188,14 @@ namespace Android.Content
     public partial class Intent : Java.Lang.Object, IParcelable
     {
         public const string ActionView = "android.intent.action.VIEW";
+        public const string ActionGetContent = "android.intent.action.GET_CONTENT";
         public const string ActionSend = "android.intent.action.SEND";
         public const string ActionSendMultiple = "android.intent.action.SEND_MULTIPLE";
         public const string ActionMain = "android.intent.action.MAIN";
         public const string CategoryDefault = "android.intent.category.DEFAULT";
         public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
         public const string CategoryLauncher = "android.intent.category.LAUNCHER";
+        public const string CategoryOpenable = "android.intent.category.OPENABLE";
         public const string ExtraText = "android.intent.extra.TEXT";
         public const string ExtraStream = "android.intent.extra.STREAM";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
@@ -278,7 +282,7 @@ namespace Android.Content
         public ComponentName(string pkg, string cls) { PackageName = pkg; ClassName = cls; }
         public ComponentName(Context pkg, string cls) : this(pkg?.PackageName, cls) { }
         public ComponentName(Context pkg, Type cls) : this(pkg?.PackageName, cls?.FullName) { ManagedType = cls; }
-        public ComponentName(Context pkg, Java.Lang.Class cls) : this(pkg?.PackageName, cls?.Name) { }
+        public ComponentName(Context pkg, Java.Lang.Class cls) : this(pkg?.PackageName, cls?.Name) { ManagedType = cls?.ManagedType; }
         public string PackageName { get; }
         public string ClassName { get; }
         public Type ManagedType { get; }
@@ -335,19 +339,24 @@ namespace Android.Content
     public class ContentResolver : Java.Lang.Object
     {
         internal static readonly ContentResolver Default = new ContentResolver();
+        // A media address (content://media/...) names a file of the device's media store.
+        static string PathOf(Android.Net.Uri uri) => Android.Provider.MediaStore.Store.Holds(uri) ? Android.Provider.MediaStore.Store.PathOf(uri) : uri?.Path;
         public virtual Stream OpenInputStream(Android.Net.Uri uri)
         {
-            var path = uri?.Path;
+            var path = PathOf(uri);
             return path != null && File.Exists(path) ? File.OpenRead(path) : null;
         }
         public virtual Stream OpenOutputStream(Android.Net.Uri uri)
         {
-            var path = uri?.Path;
+            var path = PathOf(uri);
             return path == null ? null : File.Create(path);
         }
-        public virtual Stream OpenOutputStream(Android.Net.Uri uri, string mode) => OpenOutputStream(uri);
-        public virtual string GetType(Android.Net.Uri uri) => null;
-        public virtual Android.Database.ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder) => null;
+        /// <summary>Mode "r" opens for reading, as Android does: the file is not emptied.</summary>
+        public virtual Stream OpenOutputStream(Android.Net.Uri uri, string mode) => mode == "r" ? OpenInputStream(uri) : OpenOutputStream(uri);
+        public virtual string GetType(Android.Net.Uri uri) => Android.Provider.MediaStore.Store.Holds(uri) ? Android.Provider.MediaStore.Store.TypeOf(uri) : null;
+        /// <summary>The device's media store answers for media addresses; other providers answer nothing.</summary>
+        public virtual Android.Database.ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder) =>
+            Android.Provider.MediaStore.Store.Holds(uri) ? Android.Provider.MediaStore.Store.Query(uri, projection, selection, selectionArgs) : null;
         public virtual Android.Net.Uri Insert(Android.Net.Uri url, ContentValues values) => null;
         public virtual int Delete(Android.Net.Uri url, string where, string[] selectionArgs) => 0;
         public virtual void NotifyChange(Android.Net.Uri uri, Android.Database.ContentObserver observer) { }
@@ -490,6 +499,7 @@ namespace Android.Content
     {
         readonly List<Item> items = new List<Item>();
         public ClipData(string label, string[] mimeTypes, Item item) { Label = label; items.Add(item); }
+        public void AddItem(Item item) => items.Add(item);
         public string Label { get; }
         public int ItemCount => items.Count;
         public Item GetItemAt(int index) => items[index];

@@ -7,8 +7,10 @@
 // "_" (a file "_.json" for the last segment) stands for any one segment, and a file
 // NAME@KEY=VALUE.json answers first for a query or a JSON body holding KEY=VALUE. A file NAME.error
 // answers 400 with its text, the server's error code. A user's own folder, DATADIR/users/NAME/, is
-// looked in first. Without such a file the answer is 404. Each request is printed on one line:
-// method, path and query, body.
+// looked in first. Without such a file the answer is 404. An address of the stand-in in a JSON answer
+// is written at the default root (http://127.0.0.1:5080/) and given at the root the stand-in listens
+// at. Each request is printed on one line: method, path and query, body (a body that is no text, by
+// its size).
 // Users (DATADIR/users.json) are told apart by the token their sign-in answer gave them (the
 // bearer of a request or the hub's access token), before that by their e-mail in the request.
 // The chat hub (ChatHub) relays for real, the end-to-end key bundles (PreKeyBundles) are kept
@@ -19,7 +21,7 @@ using Stubs.WebApi;
 
 var dataDir = Path.GetFullPath(args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "../../../data"));
 var root = Environment.GetEnvironmentVariable("ELTARIA_SERVER_URL");
-var rootUri = new Uri(string.IsNullOrWhiteSpace(root) ? "http://127.0.0.1:5080/" : root);
+var rootUri = new Uri(string.IsNullOrWhiteSpace(root) ? Answers.DefaultRoot : root);
 
 var builder = WebApplication.CreateBuilder();
 builder.Logging.ClearProviders();
@@ -40,6 +42,9 @@ app.Use(async (context, next) =>
     var body = await new StreamReader(context.Request.Body).ReadToEndAsync();
     context.Request.Body.Position = 0;
     body = body.ReplaceLineEndings(" ");
+    // A body that is no text (a file uploaded) is told by its size.
+    if (body.Any(c => char.IsControl(c) && c != '\t'))
+        body = $"({context.Request.ContentLength ?? context.Request.Body.Length} bytes)";
     Console.WriteLine($"{context.Request.Method} {context.Request.Path}{context.Request.QueryString} {(body.Length > 400 ? body[..400] + "..." : body)}".TrimEnd());
     await next();
 });
@@ -66,8 +71,16 @@ app.MapFallback("{*path}", async context =>
 
     if (file.EndsWith(".error", StringComparison.OrdinalIgnoreCase))
         context.Response.StatusCode = StatusCodes.Status400BadRequest;
-    context.Response.ContentType = file.EndsWith(".json", StringComparison.OrdinalIgnoreCase) ? "application/json" : "application/octet-stream";
-    await context.Response.SendFileAsync(file);
+    if (!file.EndsWith(".json", StringComparison.OrdinalIgnoreCase))
+    {
+        context.Response.ContentType = "application/octet-stream";
+        await context.Response.SendFileAsync(file);
+        return;
+    }
+
+    // Addresses of the stand-in itself are written in the data at the default root.
+    context.Response.ContentType = "application/json";
+    await context.Response.WriteAsync((await File.ReadAllTextAsync(file)).Replace(Answers.DefaultRoot, rootUri.ToString()));
 });
 
 Console.WriteLine($"web API stand-in at {rootUri}, answering from {dataDir}");
@@ -80,6 +93,8 @@ namespace Stubs.WebApi
     /// </summary>
     public static class Answers
     {
+        public const string DefaultRoot = "http://127.0.0.1:5080/";
+
         /// <summary>
         /// The path a request's answer is filed under: the web API's "api/v1/" is left out, at the
         /// start or after the root's first folder (the functions' "functions/api/v1/...").
