@@ -70,11 +70,16 @@ namespace Eltaria.Tests
         }
 
         [Fact]
-        public async Task RequestAccess_AnIdentifierWithoutAtIsACompanyCode_AndOneWithAtMustBeAnEmail()
+        public async Task RequestAccess_AnEmptyIdentifierIsRefused_OneWithoutAtIsACompanyCode_AndOneWithAtMustBeAnEmail()
         {
             using var api = new FakeWebApi().Route("GET", "mobiles/config", new { Success = true, Config = new { AllowRegistrationNumber = false } });
             var app = ViewModelHost.Start();
             var home = await app.Open<AccessHomeViewModel, AccessHomeViewModel.Navigation>(new AccessHomeViewModel.Navigation(null));
+
+            home.UserName = " ";
+            await ((IMvxAsyncCommand)home.RequestAccessCommand).ExecuteAsync();
+            Assert.Equal(ToastMessageType.Warning, app.Toasts.Single().MessageType);
+            Assert.DoesNotContain(api.Paths, p => p.Contains("Authentication") || p.Contains("GetOpenEltariaInfos"));
 
             home.UserName = "AB12";
             await ((IMvxAsyncCommand)home.RequestAccessCommand).ExecuteAsync();

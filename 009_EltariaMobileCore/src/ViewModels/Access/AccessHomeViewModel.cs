@@ -368,8 +368,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
 
         private async Task ManageRequestAccess()
         {
-            // An empty identifier is ignored without a toast.
-            if (string.IsNullOrWhiteSpace(UserName)) return;
+            // An empty identifier is refused with a toast.
+            if (string.IsNullOrWhiteSpace(UserName))
+            {
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, CoreErrorCode.CoreLoginViewModelEmptyLogin);
+                return;
+            }
 
             // Check if the app is connected
             if (!ResilienceService.Instance.IsConnected)

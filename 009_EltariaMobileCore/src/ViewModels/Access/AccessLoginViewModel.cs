@@ -220,9 +220,10 @@ public class AccessLoginViewModel : BaseOAuthViewModel<AccessLoginViewModel.Navi
     /// </summary>
     private async Task DoFormLoginCommand(string authenticatorCode = null)
     {
-        // A blank or whitespace password is ignored without any message.
+        // A blank or whitespace password is refused with a toast.
         if (string.IsNullOrWhiteSpace(Password))
         {
+            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, CoreErrorCode.CoreLoginViewModelEmptyPassword);
             return;
         }
 
