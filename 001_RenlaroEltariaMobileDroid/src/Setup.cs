@@ -34,6 +34,7 @@ using Renlaro.Eltaria.Mobile.Droid.Bindings.InvitationsFiltersView;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.ContextUpdater;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.CustomTabWebBrowserTask;
+using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Image;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Display;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Download;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.ExternalShare;
@@ -229,6 +230,7 @@ namespace Renlaro.Eltaria.Mobile.Droid
             Singleton<IInstagramClient>(new InstagramClient());
             Singleton<INativeShareClient>(new NativeShareClient());
             Singleton<IImageGalleryClient>(new ImageGalleryClient());
+            Singleton<IImageCacheClient>(new ImageCacheClient());
             Singleton<IFilePickerClient>(new FilePickerClient());
             Singleton<IXingShareClient>(new XingShareClient());
             Singleton<IFacebookClient>(new FacebookClient());

@@ -1,7 +1,8 @@
 // Stands in for Glide (Bumptech.Glide.*), the image loader. Nothing is fetched or decoded here:
 // Glide.With(..) gives a request manager, Load/AsBitmap/Apply/Error/... return their builder with
 // the options kept, Into hands back its target (a view loaded with an address keeps it: SetImageURI),
-// Clear does nothing, and a submitted request's Get returns null.
+// Clear does nothing, and a submitted request's Get returns null. It caches nothing, so clearing its
+// memory and disk caches (Glide.Get(..).ClearMemory, ClearDiskCache) has nothing to empty.
 using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
@@ -20,6 +21,9 @@ namespace Bumptech.Glide
     public sealed class Glide : Java.Lang.Object
     {
         public static RequestManager With(Context context) => new RequestManager(context);
+        public static Glide Get(Context context) => new Glide();
+        public void ClearMemory() { }
+        public void ClearDiskCache() { }
         public static RequestManager With(Android.App.Activity activity) => new RequestManager(activity);
         public static RequestManager With(AndroidX.Fragment.App.FragmentActivity activity) => new RequestManager(activity);
         public static RequestManager With(AndroidX.Fragment.App.Fragment fragment) => new RequestManager(fragment.Context);
