@@ -1189,7 +1189,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
                 };
             }
 
-            else if (Post.PostSocType == PostSocTypeSdo.content)
+            else if (Post.PostSocType == PostSocTypeSdo.content || Post.IsUsc())
             {
 
                 if (Post.PostSocSubType == PostSocSubtypeSdo.ImageFact)
