@@ -125,6 +125,21 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public async Task ChatRoom_LoadsItsParticipants()
+        {
+            var roomId = Guid.NewGuid();
+            var room = new ChatMessagesViewModel();
+            room.Prepare(new ChatMessagesViewModel.Navigation(RoomConversationTypeSdo.Group, "Room", PushGroupKeySdo.ChatRoom,
+                roomId, null, false, typeof(ChatViewModel)));
+            var paths = await ServeAsync(path => path.Contains("/Participants")
+                ? "{\"Success\":true,\"PaginatedList\":[{\"Id\":\"b0b00000-0000-4000-8000-000000000002\",\"Firstname\":\"Bob\",\"HasJoined\":true}]}"
+                : null, room.Initialize);
+
+            Assert.Contains(paths, p => p.Contains($"/Chat/Rooms/{roomId}/Participants"));
+            Assert.Equal(Guid.Parse("b0b00000-0000-4000-8000-000000000002"), Assert.Single(room.Participants).Id);
+        }
+
+        [Fact]
         public async Task MediaGallery_OpensOnTheTappedMedia_CountingFromOne()
         {
             var medias = new[] { ("a", 640, 480), ("b", 800, 600) }.Select(m => new EltariaMediaImageViewModel(null,

@@ -233,7 +233,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 
                 string contentType = isAudio 
                                         ? ChatMessageContentTypes.Audio.ToString() 
-                                        : ChatMessageContentTypes.Media.ToString();
+                                        : ChatMessageContentTypes.Document.ToString();
 
                 var request = new SendChatMessageRequestSdo
                 {
@@ -416,7 +416,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
             {
                 // Participants are only fetched for these three room kinds. For any other room the
                 // current state is left as it is.
-                if (this.RoomKey != PushGroupKeySdo.UserProfileOrPrivate
+                if (this.RoomKey != PushGroupKeySdo.ChatRoom
                     && this.RoomKey != PushGroupKeySdo.PostPrivateOrPublic
                     && this.RoomKey != PushGroupKeySdo.ReelPrivate)
                 {
