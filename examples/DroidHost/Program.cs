@@ -22,6 +22,8 @@
 //   select TEXT|N        taps such an item
 //   tap PATH[N]          taps the row of item N in the list view on screen showing the list at PATH
 //                        (for a row whose tap the Android view handles itself: tap Users[1])
+//   type PATH[N] TEXT    types TEXT in the text field of that row (where only the row's field takes it:
+//                        type Answers[1] Car park)
 //   push KEY=VALUE ...   a push arrives with that data (push title=Hello message=Alice posted
 //                        notifid=<guid> messagetype=0 eltariaData=notifId=<guid>&companyId=<guid>)
 //   open [N]             taps notification N (the last one posted) in the notification shade
@@ -213,6 +215,15 @@ while ((line = Console.ReadLine()) != null)
                 listView.ShowItems();
                 (listView.GetChildAt(int.Parse(row.Groups[2].Value)) ?? throw new ArgumentException($"no row {row.Groups[2].Value}")).PerformClick();
                 break;
+            case "type" when words.Length == 3 && Regex.Match(words[1], @"^(.+)\[(\d+)\]$") is { Success: true } typed:
+                // The list view whose adapter holds that list lays out its rows, and the row's text field is typed in.
+                var typedItems = ValueAt(typed.Groups[1].Value, out _, out _);
+                var typedRow = ScreenViews().OfType<AndroidX.RecyclerView.Widget.RecyclerView>().Where(r => r.GetAdapter() is { } a
+                        && a.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Any(f => ReferenceEquals(f.GetValue(a), typedItems)))
+                    .Select(r => r.LayOutItems().ElementAtOrDefault(int.Parse(typed.Groups[2].Value))?.ItemView).FirstOrDefault(v => v != null)
+                    ?? throw new ArgumentException($"no row {words[1]} on screen");
+                typedRow.Descendants().Prepend(typedRow).OfType<EditText>().First().Text = words[2];
+                break;
             case "open":
                 // A tap on a notification in the shade: its content intent is sent, and an auto-cancel
                 // notification goes away.
@@ -241,7 +252,7 @@ while ((line = Console.ReadLine()) != null)
                 (onPage ?? throw new ArgumentException($"no link {rest} on screen")).FollowLink(followed.url);
                 break;
             default:
-                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N | back | menu | select TEXT|N | tap PATH[N] | push KEY=VALUE ... | open [N] | link URL | offer PATH | follow TEXT|N | pick FILE ...");
+                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N | back | menu | select TEXT|N | tap PATH[N] | type PATH[N] TEXT | push KEY=VALUE ... | open [N] | link URL | offer PATH | follow TEXT|N | pick FILE ...");
                 continue;
         }
     }
