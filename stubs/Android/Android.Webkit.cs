@@ -209,23 +209,14 @@ namespace Android.Webkit
         readonly Dictionary<string, Android.Net.Uri[]> chosenFiles = new Dictionary<string, Android.Net.Uri[]>();
 
         // Posts the files chosen (multipart, each under its field's name); the answer is the next page.
-        string Post(string url)
+        string Post(string url) => Page(() =>
         {
-            try
-            {
-                using var content = new System.Net.Http.MultipartFormDataContent();
-                foreach (var (name, files) in chosenFiles)
-                    foreach (var file in files.Where(f => f != null))
-                        content.Add(new System.Net.Http.StreamContent(Context.ContentResolver.OpenInputStream(file) ?? System.IO.Stream.Null), name, file.LastPathSegment);
-                using var response = http.Send(new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, url) { Content = content });
-                var text = new System.IO.StreamReader(response.Content.ReadAsStream()).ReadToEnd();
-                return response.IsSuccessStatusCode ? text : $"<title>{(int)response.StatusCode} {response.ReasonPhrase}</title>";
-            }
-            catch (Exception e) when (e is System.Net.Http.HttpRequestException or TaskCanceledException or UriFormatException)
-            {
-                return $"<title>{System.Net.WebUtility.HtmlEncode(e.Message)}</title>";
-            }
-        }
+            var content = new System.Net.Http.MultipartFormDataContent();
+            foreach (var (name, files) in chosenFiles)
+                foreach (var file in files.Where(f => f != null))
+                    content.Add(new System.Net.Http.StreamContent(Context.ContentResolver.OpenInputStream(file) ?? System.IO.Stream.Null), name, file.LastPathSegment);
+            return new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, url) { Content = content };
+        });
 
         sealed class FilesChosen : Java.Lang.Object, IValueCallback
         {
@@ -248,16 +239,26 @@ namespace Android.Webkit
             Show(url, html);
         }
 
-        // The page at a web address, or why there is none (as its text).
+        // The page at a web address.
         string Fetch(string url, IDictionary<string, string> headers)
         {
             if (url == null || !url.StartsWith("http", StringComparison.OrdinalIgnoreCase)) return null;
-            try
+            return Page(() =>
             {
                 var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, url);
                 foreach (var header in headers ?? new Dictionary<string, string>())
                     request.Headers.TryAddWithoutValidation(header.Key, header.Value);
-                using var response = http.Send(request);
+                return request;
+            });
+        }
+
+        // The page a request answers, or why there is none (as its title).
+        static string Page(Func<System.Net.Http.HttpRequestMessage> request)
+        {
+            try
+            {
+                using var message = request();
+                using var response = http.Send(message);
                 var text = new System.IO.StreamReader(response.Content.ReadAsStream()).ReadToEnd();
                 return response.IsSuccessStatusCode ? text : $"<title>{(int)response.StatusCode} {response.ReasonPhrase}</title>";
             }

@@ -51,7 +51,7 @@ namespace Stubs.WebApi
 
         public override async Task OnConnectedAsync()
         {
-            var user = _users.ByToken(Users.Token(Context.GetHttpContext()));
+            var user = _users.ByToken(Context.GetHttpContext());
             Context.Items[nameof(Users.User)] = user;
             Print("connected", user == null ? "(unknown token: not relayed)" : user.Email);
             if (user != null)
@@ -76,7 +76,7 @@ namespace Stubs.WebApi
             if (request.TargetedGroup != ChatRoomGroup || Context.Items[nameof(Users.User)] is not Users.User user)
                 return;
             var path = $"Chat/Rooms/{request.TargetedGroupId}/Messages";
-            var file = Answers.Find(Path.Combine(_users.DataDir, "users", user.Name), "GET", path, []) ?? Answers.Find(_users.DataDir, "GET", path, []);
+            var file = Answers.Find(_users.DataDir, user, "GET", path, []);
             using var answer = file == null ? null : JsonDocument.Parse(File.ReadAllText(file));
             var messages = new List<object>();
             lock (Lock)

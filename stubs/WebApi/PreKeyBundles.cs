@@ -39,7 +39,7 @@ namespace Stubs.WebApi
 
             app.MapPost("api/v1/e2ee/preKeyBundles", async (HttpContext context) =>
             {
-                if (users.ByToken(Users.Token(context)) is not { } user)
+                if (users.ByToken(context) is not { } user)
                     return Results.Unauthorized();
                 var request = await JsonSerializer.DeserializeAsync<PreKeyBundleRequest>(context.Request.Body, JsonSerializerOptions.Web);
                 var bundles = request?.Bundles ?? new List<PreKeyBundleSdo>();
@@ -72,7 +72,7 @@ namespace Stubs.WebApi
 
             app.MapGet("api/v1/e2ee/preKeyBundles/{name}", (HttpContext context, string name) =>
             {
-                if (users.ByToken(Users.Token(context)) == null)
+                if (users.ByToken(context) == null)
                     return Results.Unauthorized();
                 lock (keys._kept)
                 {
@@ -86,7 +86,7 @@ namespace Stubs.WebApi
             // identity is empty: not the app's, so the app uploads its bundles anew.
             app.MapGet("api/v1/e2ee/identities/my", (HttpContext context) =>
             {
-                if (users.ByToken(Users.Token(context)) is not { } user)
+                if (users.ByToken(context) is not { } user)
                     return Results.Unauthorized();
                 lock (keys._kept)
                     return Results.Json(new { Identity = keys._kept.GetValueOrDefault(user.Id)?.IdentityKey ?? Array.Empty<byte>() }, Pascal);

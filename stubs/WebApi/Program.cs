@@ -41,6 +41,7 @@ app.Use(async (context, next) =>
     context.Request.EnableBuffering();
     var body = await new StreamReader(context.Request.Body).ReadToEndAsync();
     context.Request.Body.Position = 0;
+    context.Items[nameof(body)] = body;
     body = body.ReplaceLineEndings(" ");
     // A body that is no text (a file uploaded) is told by its size.
     if (body.Any(c => char.IsControl(c) && c != '\t'))
@@ -57,12 +58,10 @@ Blobs.Map(app, rootUri);
 app.MapFallback("{*path}", async context =>
 {
     var request = context.Request;
-    var body = await new StreamReader(request.Body).ReadToEndAsync();
-    var user = users.ByToken(Users.Token(context)) ?? users.ByMention(request.QueryString.ToString(), body);
-    var path = Answers.ApiPath(request.Path);
+    var body = (string)context.Items["body"];
+    var user = users.ByToken(context) ?? users.ByMention(request.QueryString.ToString(), body);
     var query = request.Query.Select(q => $"{q.Key}={q.Value}").Concat(Answers.BodyPairs(body)).ToList();
-    var file = (user == null ? null : Answers.Find(Path.Combine(dataDir, "users", user.Name), request.Method, path, query))
-               ?? Answers.Find(dataDir, request.Method, path, query);
+    var file = Answers.Find(dataDir, user, request.Method, Answers.ApiPath(request.Path), query);
     if (file == null)
     {
         context.Response.StatusCode = StatusCodes.Status404NotFound;
@@ -113,6 +112,10 @@ namespace Stubs.WebApi
 
             return string.Join('/', segments.Select(Uri.UnescapeDataString));
         }
+
+        /// <summary>The user's own answer (DATADIR/users/NAME) first, else the data folder's.</summary>
+        public static string Find(string dataDir, Users.User user, string method, string path, IReadOnlyList<string> query) =>
+            (user == null ? null : Find(Path.Combine(dataDir, "users", user.Name), method, path, query)) ?? Find(dataDir, method, path, query);
 
         /// <summary>
         /// The file under DIR/METHOD for the path, each segment matched with its case ignored, a
@@ -192,7 +195,7 @@ namespace Stubs.WebApi
         /// The token a request carries: its bearer, or the access token the hub's connection
         /// sends in its query.
         /// </summary>
-        public static string Token(HttpContext context)
+        private static string Token(HttpContext context)
         {
             var header = context.Request.Headers.Authorization.ToString();
             if (header.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase))
@@ -200,8 +203,9 @@ namespace Stubs.WebApi
             return context.Request.Query["access_token"].ToString();
         }
 
-        public User ByToken(string token) =>
-            string.IsNullOrEmpty(token) ? null : _users.FirstOrDefault(u => u.Token == token);
+        /// <summary>The user whose token a request carries.</summary>
+        public User ByToken(HttpContext context) =>
+            Token(context) is { Length: > 0 } token ? _users.FirstOrDefault(u => u.Token == token) : null;
 
         /// <summary>
         /// The user whose e-mail a request names (in its query or body), as a sign-in does; a body
@@ -209,20 +213,7 @@ namespace Stubs.WebApi
         /// </summary>
         public User ByMention(string query, string body)
         {
-            string password = null;
-            try
-            {
-                using var json = JsonDocument.Parse(body);
-                foreach (var property in json.RootElement.EnumerateObject())
-                {
-                    if (property.Name.Equals("password", StringComparison.OrdinalIgnoreCase))
-                        password = property.Value.ToString();
-                }
-            }
-            catch (Exception e) when (e is JsonException or InvalidOperationException)
-            {
-            }
-
+            var password = Answers.BodyPairs(body).LastOrDefault(p => p.StartsWith("password=", StringComparison.OrdinalIgnoreCase))?["password=".Length..];
             var text = Uri.UnescapeDataString(query) + body;
             return _users.FirstOrDefault(u => text.Contains(u.Email, StringComparison.OrdinalIgnoreCase)
                                               && (string.IsNullOrEmpty(password) || password == u.Password));
