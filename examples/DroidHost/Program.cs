@@ -207,21 +207,11 @@ while ((line = Console.ReadLine()) != null)
                     if (bar != null)
                         bar.SelectedItemId = picked.ItemId;
                 break;
-            case "tap" when words.Length == 2 && Regex.Match(words[1], @"^(.+)\[(\d+)\]$") is { Success: true } row:
-                // The list view showing those items lays out its rows, as on screen, and the row is clicked.
-                var shownItems = ValueAt(row.Groups[1].Value, out _, out _);
-                var listView = ScreenViews().OfType<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>()
-                    .FirstOrDefault(r => ReferenceEquals(r.ItemsSource, shownItems)) ?? throw new ArgumentException($"no list on screen shows {row.Groups[1].Value}");
-                listView.ShowItems();
-                (listView.GetChildAt(int.Parse(row.Groups[2].Value)) ?? throw new ArgumentException($"no row {row.Groups[2].Value}")).PerformClick();
+            case "tap" when words.Length == 2:
+                RowShowing(words[1]).PerformClick();
                 break;
-            case "type" when words.Length == 3 && Regex.Match(words[1], @"^(.+)\[(\d+)\]$") is { Success: true } typed:
-                // The list view whose adapter holds that list lays out its rows, and the row's text field is typed in.
-                var typedItems = ValueAt(typed.Groups[1].Value, out _, out _);
-                var typedRow = ScreenViews().OfType<AndroidX.RecyclerView.Widget.RecyclerView>().Where(r => r.GetAdapter() is { } a
-                        && a.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Any(f => ReferenceEquals(f.GetValue(a), typedItems)))
-                    .Select(r => r.LayOutItems().ElementAtOrDefault(int.Parse(typed.Groups[2].Value))?.ItemView).FirstOrDefault(v => v != null)
-                    ?? throw new ArgumentException($"no row {words[1]} on screen");
+            case "type" when words.Length == 3:
+                var typedRow = RowShowing(words[1]);
                 typedRow.Descendants().Prepend(typedRow).OfType<EditText>().First().Text = words[2];
                 break;
             case "open":
@@ -524,6 +514,29 @@ List<Android.Views.View> ScreenViews()
     if (top is FragmentActivity host)
         roots.AddRange(Shown(host.SupportFragmentManager).Select(f => f.View));
     return roots.Where(v => v != null).SelectMany(v => v.Descendants().Prepend(v)).Distinct().ToList();
+}
+
+// The row on screen showing item N of the list at PATH (PATH[N]): the list view showing that list (an
+// MvvmCross list's items source, else a list its adapter holds) lays out its rows, as on screen (an
+// MvvmCross list shows them as its children).
+Android.Views.View RowShowing(string pathAndIndex)
+{
+    var row = Regex.Match(pathAndIndex, @"^(.+)\[(\d+)\]$");
+    if (!row.Success)
+        throw new ArgumentException($"{pathAndIndex} names no list item");
+    var items = ValueAt(row.Groups[1].Value, out _, out _);
+    var index = int.Parse(row.Groups[2].Value);
+    bool Shows(AndroidX.RecyclerView.Widget.RecyclerView list) => list is MvvmCross.DroidX.RecyclerView.MvxRecyclerView mvx
+        ? ReferenceEquals(mvx.ItemsSource, items)
+        : list.GetAdapter() is { } a && a.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Any(f => ReferenceEquals(f.GetValue(a), items));
+    var listView = ScreenViews().OfType<AndroidX.RecyclerView.Widget.RecyclerView>().FirstOrDefault(Shows)
+        ?? throw new ArgumentException($"no list on screen shows {row.Groups[1].Value}");
+    if (listView is MvvmCross.DroidX.RecyclerView.MvxRecyclerView shown)
+    {
+        shown.ShowItems();
+        return shown.GetChildAt(index) ?? throw new ArgumentException($"no row {index}");
+    }
+    return listView.LayOutItems().ElementAtOrDefault(index)?.ItemView ?? throw new ArgumentException($"no row {index}");
 }
 
 // The web views on screen that show a page.

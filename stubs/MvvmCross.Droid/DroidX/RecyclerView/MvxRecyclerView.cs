@@ -141,12 +141,8 @@ namespace MvvmCross.DroidX.RecyclerView
             _shownHolders.Clear();
             RemoveAllViews();
             var adapter = GetAdapter();
-            if (adapter == null)
-                return;
-            for (var position = 0; position < adapter.ItemCount; position++)
+            foreach (var holder in LayOutItems())
             {
-                var holder = adapter.OnCreateViewHolder(this, adapter.GetItemViewType(position));
-                adapter.OnBindViewHolder(holder, position);
                 AddView(holder.ItemView);
                 adapter.OnViewAttachedToWindow(holder);
                 _shownHolders.Add((adapter, holder));
