@@ -168,15 +168,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Upload
         /// </summary>
         protected override void UploadBackgroundImplementation(BaseViewModel vm, UploadRequest request, Action<UploadTaskResult> successAction, Action failedAction, bool isShareable)
         {
-            var type = vm switch
-            {
-                UploadImageViewModel image => image.Type,
-                UploadVideoViewModel video => video.Type,
-                UploadFileViewModel file => file.Type,
-                _ => MediaStyleSdo.Ugc
-            };
             // A medium picked in the gallery has no file path: the worker reads its content address.
-            var address = (vm as UploadImageViewModel)?.MediaInfos?.OpenableData ?? (vm as UploadVideoViewModel)?.MediaInfos?.OpenableData;
+            (MediaStyleSdo type, object address, SubmittedMediaDescription mediaDescription) = vm switch
+            {
+                UploadImageViewModel image => (image.Type, image.MediaInfos?.OpenableData, image.MediaDescription),
+                UploadVideoViewModel video => (video.Type, video.MediaInfos?.OpenableData, video.MediaDescription),
+                UploadFileViewModel file => (file.Type, null, null),
+                _ => (MediaStyleSdo.Ugc, null, null)
+            };
             var description = new SubmittedMediaDescription
             {
                 MediaId = request.MediaId,
@@ -188,7 +187,6 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Upload
             // The medium's own description (its name, size and dimensions) names this upload, as a
             // foreground upload writes it, and a video without one takes this upload's: the post is
             // then submitted with the media's ids.
-            var mediaDescription = (vm as UploadImageViewModel)?.MediaDescription ?? (vm as UploadVideoViewModel)?.MediaDescription;
             if (mediaDescription != null)
             {
                 mediaDescription.MediaId = request.MediaId;
