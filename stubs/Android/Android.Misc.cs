@@ -128,12 +128,14 @@ namespace Android.Provider
                 }
             }
 
-            /// <summary>The file of a media address, null when there is none.</summary>
-            public static string PathOf(Android.Net.Uri uri) =>
-                long.TryParse(uri.LastPathSegment, out var id) ? Rows().FirstOrDefault(r => (long)r[0] == id)?[11] as string : null;
+            // The row of a medium's address, null when there is none.
+            static object[] RowOf(Android.Net.Uri uri) =>
+                long.TryParse(uri.LastPathSegment, out var id) ? Rows().FirstOrDefault(r => (long)r[0] == id) : null;
 
-            public static string TypeOf(Android.Net.Uri uri) =>
-                long.TryParse(uri.LastPathSegment, out var id) ? Rows().FirstOrDefault(r => (long)r[0] == id)?[2] as string : null;
+            /// <summary>The file of a media address, null when there is none.</summary>
+            public static string PathOf(Android.Net.Uri uri) => RowOf(uri)?[11] as string;
+
+            public static string TypeOf(Android.Net.Uri uri) => RowOf(uri)?[2] as string;
 
             /// <summary>
             /// The rows of an address (one medium when it ends with an id), with the media types and bucket the
