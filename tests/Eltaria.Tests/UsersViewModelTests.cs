@@ -7,6 +7,7 @@ using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Models.Authentication;
 using Eltaria.Mobile.Core.CrossPlugins.PushNotifications;
 using Eltaria.Mobile.Core.ViewModels.Home;
+using Eltaria.Mobile.Core.ViewModels.Invitations;
 using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels;
 using Eltaria.Mobile.Core.ViewModels.Leaderboard;
 using Eltaria.Mobile.Core.ViewModels.Notifications;
@@ -21,6 +22,7 @@ using System.Reflection;
 using Eltaria.Mobile.Core.ViewModels.Search;
 using Eltaria.Search.Models.Search;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 using Xunit;
 
@@ -112,6 +114,23 @@ namespace Eltaria.Tests
             hub.CurrentMembersRequest.Page = 3;
             await hub.SearchCommand.ExecuteAsync("bob");
             Assert.Contains("page=1", api.Paths.Last(p => p.Contains("searchTerm=bob")));
+        }
+
+        [Fact]
+        public async Task Members_AnInvitationFromTheDirectoryIsSentThroughThePopup()
+        {
+            using var api = new FakeWebApi().Route("POST", "UserInvitations", new { Success = true, Message = "Invitation sent" });
+            var app = SignedIn(new CompanyParameters());
+            var hub = await app.Open<MembersHubViewModel>();
+
+            var popupClosed = hub.ShowSendInviteCommand.ExecuteAsync();
+            var popup = await app.WaitShown<SendInviteViewModel>();
+            popup.Email = "lea.moreau@eltaria.test";
+            await popup.SendInviteCommand.ExecuteAsync();
+            await popupClosed;
+
+            Assert.Equal("lea.moreau@eltaria.test", (string)JObject.Parse(api.Body("UserInvitations"))["Email"]);
+            Assert.Contains(app.Toasts, t => t.StringMessage == "Invitation sent");
         }
 
         [Fact]

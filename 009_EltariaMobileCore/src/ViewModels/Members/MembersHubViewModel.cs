@@ -6,6 +6,7 @@ using Eltaria.DataObject.Common;
 using Eltaria.DataObject.User;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Core.Extensions;
+using Eltaria.Mobile.Core.Services.Invitations;
 using Eltaria.Mobile.Core.Services.Members;
 using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.Services.Resilience;
@@ -331,7 +332,8 @@ public class MembersHubViewModel : BaseViewModel, IMembersHubViewModel
 
     private Task DoShowSendInvite()
     {
-        return NavigationService.Instance.Navigate<SendInviteViewModel>();
+        return NavigationService.Instance.Navigate<SendInviteViewModel, SendInviteViewModel.Navigation, NavigationResults.BoolResult>(
+            new SendInviteViewModel.Navigation((email, ct) => UserInvitationsService.Instance.InvitUserAsync(email), false));
     }
 
     /// <summary>
