@@ -9,11 +9,15 @@ using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Configuration;
 using Eltaria.Mobile.Common.Models.Authentication;
 using Eltaria.Mobile.Common.Models.ToastMessaging;
+using Eltaria.Mobile.Core.CrossPlugins;
 using Eltaria.Mobile.Core.CrossPlugins.Security;
+using Eltaria.Mobile.Core.Messenging;
+using Eltaria.Mobile.Core.Messenging.Audio;
 using Eltaria.Mobile.Core.Services.Preferences;
 using Eltaria.Mobile.Core.Services.SecureStorage;
 using Eltaria.Mobile.Core.Services.Security;
 using Eltaria.Mobile.Core.ViewModels.AppIntegrity;
+using Eltaria.Mobile.Core.ViewModels.Audio;
 using Eltaria.Mobile.Core.ViewModels.Channels;
 using Eltaria.Mobile.Core.ViewModels.Companies;
 using Eltaria.Mobile.Core.ViewModels.MyApps;
@@ -22,7 +26,9 @@ using Eltaria.Mobile.Core.ViewModels.UserRequest;
 using MvvmCross.IoC;
 using MvvmCross.Platforms.Android;
 using Newtonsoft.Json.Linq;
+using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio;
 using Renlaro.Eltaria.Mobile.Droid.Extension.Security;
+using Renlaro.Eltaria.Mobile.Droid.Services;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 using System.Reflection;
 using Xunit;
@@ -31,8 +37,8 @@ using static Eltaria.Tests.ViewModelHost;
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// Channels, my apps, companies, user requests, report content and app integrity through their
-    /// screens, as the app's setup joins them (ViewModelHost), against the web API on this machine
+    /// Channels, my apps, companies, user requests, report content, app integrity and the global
+    /// audio player through their screens, as the app's setup joins them (ViewModelHost), against the web API on this machine
     /// (FakeWebApi).
     /// </summary>
     [Collection("WebApiRoot")]
@@ -219,6 +225,39 @@ namespace Eltaria.Tests
             finally
             {
                 EltariaApp.Instance.CurrentUserProfile = null;
+            }
+        }
+
+        [Fact]
+        public async Task GlobalPlayer_ATrackStartedShowsTheMiniPlayerOnItsPost_UntilThePlayerIsCleared()
+        {
+            MvxIoCProvider.Instance.RegisterSingleton<IMvxAndroidGlobals>(new Globals());
+            var player = new GlobalPlayerClient();
+            // XService keeps the first player it resolves; the audio service reaches this one through it.
+            var cache = typeof(XService).GetField("_globalPlayerClient", BindingFlags.Instance | BindingFlags.NonPublic);
+            var previous = cache.GetValue(XService.Instance);
+            cache.SetValue(XService.Instance, player);
+            try
+            {
+                var service = new BackgroundAudioService();
+                service.OnCreate();
+                player.InitMediaController(new Android.Media.Session.MediaController(null, service.SessionToken));
+                var updates = new List<GlobalPlayerStateUpdatedMessage>();
+                using var token = EltariaMvxMessenger.Instance.Subscribe<GlobalPlayerStateUpdatedMessage>(m => { lock (updates) updates.Add(m); });
+                var post = Guid.NewGuid();
+
+                player.StartPlayer(new AudioFileViewModel { Url = "podcast.wav", PostId = post });
+
+                await Until(() => updates.Count > 0);
+                Assert.True(updates[0].ShouldBeDisplayed);
+                // The post detail opened on that post reads it here, to pause the track rather than start it again.
+                Assert.Equal(post, player.GetCurrentGlobalPlayerItem().PostId);
+                player.ClearPlayer();
+                Assert.False(player.IsPlayerDisplayed);
+            }
+            finally
+            {
+                cache.SetValue(XService.Instance, previous);
             }
         }
 

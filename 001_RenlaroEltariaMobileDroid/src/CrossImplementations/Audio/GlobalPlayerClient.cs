@@ -70,6 +70,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
                 CurrentDuration = TimeSpan.FromMilliseconds(_player.CurrentPosition),
                 Duration = TimeSpan.FromMilliseconds(_player.Duration),
                 State = State,
+                PostId = _currentlyPlayingFile?.PostId ?? Guid.Empty,
                 Name = _currentlyPlayingFile?.TrackName,
                 SocialAccountName = _currentlyPlayingFile?.SocialAccountName,
                 Image = _currentlyPlayingFile?.ImageUrl
@@ -185,6 +186,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
             }
 
             _currentlyPlayingFile = viewModel;
+            IsPlayerDisplayed = true;
 
             // Actual loading and starting happen in Play, reached through the media controller.
             _mediaController.GetTransportControls().Play();
@@ -329,6 +331,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
             _playTimer = null;
 
             State = AudioSessionState.AwaitingPlay;
+            IsPlayerDisplayed = false;
         }
 
         public void Destroy()
