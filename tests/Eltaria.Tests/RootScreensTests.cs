@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using Android.App;
 using Android.Views;
@@ -5,11 +6,14 @@ using Android.Widget;
 using AndroidX.Fragment.App;
 using Eltaria.DataObject.Legal;
 using Eltaria.Mobile.Common;
+using Eltaria.Mobile.Common.Configuration;
 using Eltaria.Mobile.Core.Services.Preferences;
 using Eltaria.Mobile.Core.Services.WhatsUp;
 using Eltaria.Mobile.Core.ViewModels.WhatsUpPopup;
 using Eltaria.Mobile.Core.ViewModels.Root;
+using Eltaria.Mobile.Core.ViewModels.WebViews;
 using MvvmCross;
+using MvvmCross.Binding.Bindings.Target.Construction;
 using MvvmCross.Platforms.Android;
 using MvvmCross.Platforms.Android.Binding.ResourceHelpers;
 using MvvmCross.Presenters;
@@ -19,6 +23,7 @@ using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
 using Renlaro.Eltaria.Mobile.Droid.Views.Dialogs.Update;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Carousel;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments;
+using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.WebViews;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.WhatsUp;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 using Xunit;
@@ -27,7 +32,7 @@ namespace Eltaria.Tests
 {
     /// <summary>
     /// The root screen's side menu, bottom bar, update notice and what's-up popup as Android's
-    /// presenter shows them.
+    /// presenter shows them; the newsletter screen's web view.
     /// </summary>
     [Collection("WebApiRoot")]
     public class RootScreensTests
@@ -92,6 +97,24 @@ namespace Eltaria.Tests
 
             Assert.Null(Shown());
             Assert.True(PreferencesService.Instance.IsPolicyAcceptedForCop(company, CguTypeSdo.PrivacyPolicy));
+        }
+
+        [Fact]
+        public async Task Newsletter_ItsWebViewFetchesTheViewModelsPage()
+        {
+            ViewModelHost.Start();
+            // The binding names Setup registers.
+            var bindings = new MvxTargetBindingFactoryRegistry();
+            typeof(Setup).GetMethod("FillTargetFactories", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new Setup(), new object[] { bindings });
+            Mvx.IoCProvider.RegisterSingleton<IMvxTargetBindingFactoryRegistry>(bindings);
+            var newsletter = new NewsletterFragment { ViewModel = new NewsletterViewModel { Url = GlobalConfiguration.HubRootUrl + "Home/ReadMail?mailid=12" } };
+            var view = new FrameLayout(new Application());
+
+            var paths = await WebApiRootServer.ServeAsync(_ => "<html><head><title>The December newsletter</title></head></html>",
+                () => { newsletter.OnViewCreated(view, null); return Task.CompletedTask; });
+
+            Assert.Equal(new[] { "/hub/Home/ReadMail?mailid=12" }, paths);
+            Assert.Equal("The December newsletter", view.FindViewById<Android.Webkit.WebView>(2131233736).Title);
         }
 
         private sealed class AppResources : IMvxAppResourceTypeFinder

@@ -1,3 +1,6 @@
+using Android.OS;
+using Android.Views;
+using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Base;
 using Android.Webkit;
@@ -22,6 +25,15 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.WebViews
         protected override int FragmentId => 2131427871;
 
         protected override int SelectedMenuEntryId => "MenuEntryHome".GetMenuEntryViewId();
+
+        public override void OnViewCreated(View view, Bundle savedInstanceState)
+        {
+            base.OnViewCreated(view, savedInstanceState);
+
+            var set = this.CreateBindingSet<NewsletterFragment, NewsletterViewModel>();
+            set.Bind(view.FindViewById<WebView>(2131233736)).For("NewsletterUrl").To(vm => vm.Url);
+            set.Apply();
+        }
 
         public override void OnDestroyView()
         {
