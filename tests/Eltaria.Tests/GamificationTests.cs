@@ -128,7 +128,7 @@ namespace Eltaria.Tests
         }
 
         [Fact]
-        public async Task Prognosis_CountsThePickInTheShares_AndSendsTheWinnerWithTheLoser()
+        public async Task Prognosis_CountsThePickInTheShares_AndTheTileMadeAgainKeepsTheWinnerAtAnEqualScore()
         {
             var (home, away) = (Guid.NewGuid(), Guid.NewGuid());
             var match = new PostSocMatchSdo
@@ -145,14 +145,20 @@ namespace Eltaria.Tests
             };
             var prognosis = new MatchPrognosisViewModel(match, Guid.NewGuid());
 
-            var paths = await ServeAsync(path => path.Contains("/Prognostics") ? Ok : "{}",
-                () => prognosis.PrognosticateCommand.ExecuteAsync(new PrognosticateParameters { ParticipantId = home }));
+            var paths = await ServeAsync(path => path.Contains("/Prognostics") ? Ok : "{}", () => prognosis.SetScore(2, home));
 
             Assert.Equal((66, 34), (prognosis.Participant1Percentage, prognosis.Participant2Percentage));
             Assert.True(prognosis.UserChoiceIsParticipant1);
-            Assert.Equal(new[] { (home, MatchResultTypeSdo.Participant), (away, MatchResultTypeSdo.Loss) },
-                match.MyPrognosis.Select(p => (p.ParticipantId.Value, p.Type)));
             Assert.Contains(paths, p => p.EndsWith($"/Matches/{match.Match.MatchId}/Prognostics"));
+
+            // The tile is made again from the match the pick was sent with; the other side's score
+            // brought level keeps the user's winner.
+            var tile = new MatchPrognosisViewModel(match, Guid.NewGuid());
+            Assert.True(tile.UserChoiceIsParticipant1);
+            await ServeAsync(path => path.Contains("/Prognostics") ? Ok : "{}", () => tile.SetScore(2, away));
+            Assert.True(tile.UserChoiceIsParticipant1);
+            Assert.Equal(new[] { (home, MatchResultTypeSdo.Participant, 2), (away, MatchResultTypeSdo.Loss, 2) },
+                match.MyPrognosis.Select(p => (p.ParticipantId.Value, p.Type, p.Score.Value)));
         }
 
         [Fact]

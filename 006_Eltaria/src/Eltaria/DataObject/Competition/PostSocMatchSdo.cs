@@ -88,8 +88,8 @@ namespace Eltaria.DataObject.Competition
         {
             // If any prognostic
             if(MyPrognosis?.Any() != true) return null;
-            // Take the first winner
-            var winner = MyPrognosis?.FirstOrDefault(it=>it.Type == MatchResultTypeSdo.Win);
+            // Take the first winner (a two- or three-way pick names its side as Participant)
+            var winner = MyPrognosis?.FirstOrDefault(it=>it.Type == MatchResultTypeSdo.Win || it.Type == MatchResultTypeSdo.Participant);
             if (winner != null)
             {
                 var winnerId = winner.ParticipantId;
