@@ -1,3 +1,4 @@
+using Eltaria.DataObject.Legal;
 using Eltaria.DataObject.QuietHours;
 using Eltaria.DataObject.User;
 using Eltaria.DataObject.User.Profile;
@@ -6,6 +7,7 @@ using Eltaria.Mobile.Client;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Models.Authentication;
 using Eltaria.Mobile.Core.CrossPlugins.PushNotifications;
+using Eltaria.Mobile.Core.Services.Preferences;
 using Eltaria.Mobile.Core.ViewModels.Home;
 using Eltaria.Mobile.Core.ViewModels.Invitations;
 using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels;
@@ -61,6 +63,23 @@ namespace Eltaria.Tests
             Assert.Equal(Enumerable.Range(1, 19), menu.MenuEntries.Values.Select(e => e.Order).OrderBy(o => o));
             Assert.Equal("-", menu.MenuHeader.PositionLabel);
             Assert.False(menu.MenuHeader.DisplayRank);
+        }
+
+        [Fact]
+        public async Task Menu_TheUsersSignOutTellsTheServer_AndForgetsThePoliciesAccepted()
+        {
+            using var api = new FakeWebApi()
+                .Route("GET", "mobiles/config", new { Success = true, Config = new { IsActive = true } })
+                .Route("POST", "Authentication/logout", true);
+            var app = SignedIn(new CompanyParameters());
+            var company = PreferencesService.Instance.LastCompanyId = EltariaApp.Instance.CurrentCompany.Id;
+            PreferencesService.Instance.SetPolicyAcceptedForCop(company, CguTypeSdo.PrivacyPolicy, true);
+            var menu = await app.Open<MenuViewModel>();
+
+            await menu.SignOutCommand.ExecuteAsync(typeof(MenuViewModel));
+
+            Assert.Contains(api.Paths, p => p.EndsWith("/Authentication/logout"));
+            Assert.False(PreferencesService.Instance.IsPolicyAcceptedForCop(company, CguTypeSdo.PrivacyPolicy));
         }
 
         [Fact]

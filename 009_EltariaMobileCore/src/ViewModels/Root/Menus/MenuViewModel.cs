@@ -406,7 +406,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Root.Menus
                 rootVm.IsBusy = true;
             }
 
-            await AuthenticationService.Instance.LogOff();
+            // The menu's entry passes the screen it is tapped from: the user's own sign-out. The
+            // sign-outs the app decides (no token, app inactive, logout message) pass none.
+            await AuthenticationService.Instance.LogOff(actionIsTriggeredByUser: viewModelFromType != null);
 
             SecurityService.Instance.SignOut();
 
