@@ -78,7 +78,7 @@ namespace Eltaria.Tests
         }
 
         [Fact]
-        public async Task MyApps_OpensOnTheFavorites_AndAStarAddsOrRemovesTheFavorite()
+        public async Task MyApps_OpensOnTheFavorites_AndAStarAddsOrRemovesTheAppThere()
         {
             Guid mail = Guid.NewGuid(), wiki = Guid.NewGuid();
             using var api = new FakeWebApi()
@@ -91,13 +91,14 @@ namespace Eltaria.Tests
             Assert.Equal(MyAppsCategoryType.Favorite, myApps.SelectedCategory.CategoryType);
             Assert.Equal(new[] { mail }, myApps.Apps.Select(a => a.Id));
 
-            var all = myApps.AppsMainCategories.Single(c => c.CategoryType == MyAppsCategoryType.All).CategoryAppList;
-            all.Single(a => a.Id == wiki).ClickOnFavoriteCommand.Execute();
-            all.Single(a => a.Id == mail).ClickOnFavoriteCommand.Execute();
+            // The stars are tapped in the All tab's list; the Favourites tab's list follows at once.
+            await myApps.UpdateByCategoryCommand.ExecuteAsync(myApps.AppsMainCategories.Single(c => c.CategoryType == MyAppsCategoryType.All));
+            myApps.Apps.Single(a => a.Id == wiki).ClickOnFavoriteCommand.Execute();
+            myApps.Apps.Single(a => a.Id == mail).ClickOnFavoriteCommand.Execute();
 
             await Until(() => api.Paths.Count(p => p.EndsWith("/Favorite")) == 2);
-            Assert.True(all.Single(a => a.Id == wiki).IsFavorite);
-            Assert.False(all.Single(a => a.Id == mail).IsFavorite);
+            var favorites = myApps.AppsMainCategories.Single(c => c.CategoryType == MyAppsCategoryType.Favorite).CategoryAppList;
+            await Until(() => favorites.Select(a => a.Id).SequenceEqual(new[] { wiki }));
         }
 
         [Fact]

@@ -47,6 +47,12 @@ namespace Eltaria.Mobile.Core.ViewModels.MyApps
                 return new MvxCommand(DoClickOnFavoriteCommand);
             }
         }
+
+        /// <summary>
+        /// Run after a star tap: the apps screen's RefreshListAfterFavoriteAction, which it hands to
+        /// the apps it shows.
+        /// </summary>
+        public IMvxAsyncCommand<MyAppsAppViewModel> FavoriteChangedCommand { get; set; }
         #endregion
 
         #region Props
@@ -164,6 +170,8 @@ namespace Eltaria.Mobile.Core.ViewModels.MyApps
                 MyAppsService.Instance.ResetCacheKeys();
                 await MyAppsService.Instance.RemoveFavoriteApp(Id);
             }
+
+            FavoriteChangedCommand?.Execute(this);
         }
 
         #endregion

@@ -88,6 +88,12 @@ public class MyAppsViewModel : BaseViewModel
         set
         {
             SetProperty(ref _apps, value);
+            // A star tapped in the list shown updates the other lists, Favourites among them.
+            foreach (var app in value.Safe())
+            {
+                app.FavoriteChangedCommand = RefreshListAfterFavoriteAction;
+            }
+
             RaisePropertyChanged(() => NoAppsAvailable);
         }
     }
