@@ -1,3 +1,4 @@
+using Eltaria.DataObject.Legal;
 using Eltaria.DataObject.QuietHours;
 using Eltaria.DataObject.User;
 using Eltaria.DataObject.User.Profile;
@@ -6,7 +7,9 @@ using Eltaria.Mobile.Client;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Models.Authentication;
 using Eltaria.Mobile.Core.CrossPlugins.PushNotifications;
+using Eltaria.Mobile.Core.Services.Preferences;
 using Eltaria.Mobile.Core.ViewModels.Home;
+using Eltaria.Mobile.Core.ViewModels.Invitations;
 using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels;
 using Eltaria.Mobile.Core.ViewModels.Leaderboard;
 using Eltaria.Mobile.Core.ViewModels.Notifications;
@@ -21,6 +24,7 @@ using System.Reflection;
 using Eltaria.Mobile.Core.ViewModels.Search;
 using Eltaria.Search.Models.Search;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 using Xunit;
 
@@ -59,6 +63,23 @@ namespace Eltaria.Tests
             Assert.Equal(Enumerable.Range(1, 19), menu.MenuEntries.Values.Select(e => e.Order).OrderBy(o => o));
             Assert.Equal("-", menu.MenuHeader.PositionLabel);
             Assert.False(menu.MenuHeader.DisplayRank);
+        }
+
+        [Fact]
+        public async Task Menu_TheUsersSignOutTellsTheServer_AndForgetsThePoliciesAccepted()
+        {
+            using var api = new FakeWebApi()
+                .Route("GET", "mobiles/config", new { Success = true, Config = new { IsActive = true } })
+                .Route("POST", "Authentication/logout", true);
+            var app = SignedIn(new CompanyParameters());
+            var company = PreferencesService.Instance.LastCompanyId = EltariaApp.Instance.CurrentCompany.Id;
+            PreferencesService.Instance.SetPolicyAcceptedForCop(company, CguTypeSdo.PrivacyPolicy, true);
+            var menu = await app.Open<MenuViewModel>();
+
+            await menu.SignOutCommand.ExecuteAsync(typeof(MenuViewModel));
+
+            Assert.Contains(api.Paths, p => p.EndsWith("/Authentication/logout"));
+            Assert.False(PreferencesService.Instance.IsPolicyAcceptedForCop(company, CguTypeSdo.PrivacyPolicy));
         }
 
         [Fact]
@@ -112,6 +133,23 @@ namespace Eltaria.Tests
             hub.CurrentMembersRequest.Page = 3;
             await hub.SearchCommand.ExecuteAsync("bob");
             Assert.Contains("page=1", api.Paths.Last(p => p.Contains("searchTerm=bob")));
+        }
+
+        [Fact]
+        public async Task Members_AnInvitationFromTheDirectoryIsSentThroughThePopup()
+        {
+            using var api = new FakeWebApi().Route("POST", "UserInvitations", new { Success = true, Message = "Invitation sent" });
+            var app = SignedIn(new CompanyParameters());
+            var hub = await app.Open<MembersHubViewModel>();
+
+            var popupClosed = hub.ShowSendInviteCommand.ExecuteAsync();
+            var popup = await app.WaitShown<SendInviteViewModel>();
+            popup.Email = "lea.moreau@eltaria.test";
+            await popup.SendInviteCommand.ExecuteAsync();
+            await popupClosed;
+
+            Assert.Equal("lea.moreau@eltaria.test", (string)JObject.Parse(api.Body("UserInvitations"))["Email"]);
+            Assert.Contains(app.Toasts, t => t.StringMessage == "Invitation sent");
         }
 
         [Fact]
