@@ -17,7 +17,8 @@ namespace Stubs.WebApi
     {
         // PushGroupKeySdo's numbers for the groups the hub makes itself; each connection is also in
         // its user's group, where PreKeyBundles tells of another user's new identity.
-        private const int UserGroup = 0, PostGroup = 2, ChallengeGroup = 7, ChatRoomGroup = 8;
+        public const int UserGroup = 0;
+        private const int PostGroup = 2, ChallengeGroup = 7, ChatRoomGroup = 8;
 
         // ChatMessageObjectType's numbers: the app's converter picks the payload's class by them.
         private const int MessageObject = 2, ListObject = 4, DeletedObject = 5, ConfirmedObject = 6, ReactionCreatedObject = 7,

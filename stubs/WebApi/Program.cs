@@ -14,7 +14,8 @@
 // Users (DATADIR/users.json) are told apart by the token their sign-in answer gave them (the
 // bearer of a request or the hub's access token), before that by their e-mail in the request.
 // The chat hub (ChatHub) relays for real, the end-to-end key bundles (PreKeyBundles) are kept
-// per user, and media uploads go to the stand-in as their blob store (Blobs).
+// per user, media uploads go to the stand-in as their blob store (Blobs), and the chat rooms
+// created are kept (Rooms).
 // Usage: dotnet run --project stubs/WebApi -- [DATADIR] (default: the data folder beside this file).
 using System.Text.Json;
 using Stubs.WebApi;
@@ -55,7 +56,7 @@ PreKeyBundles.Map(app);
 Blobs.Map(app, rootUri);
 // The hub and the key routes answer here, before the data folder's fallback below.
 // Every other request, whatever its method, is answered from the data folder.
-app.MapFallback("{*path}", async context =>
+RequestDelegate fromData = async context =>
 {
     var request = context.Request;
     var body = (string)context.Items["body"];
@@ -80,7 +81,9 @@ app.MapFallback("{*path}", async context =>
     // Addresses of the stand-in itself are written in the data at the default root.
     context.Response.ContentType = "application/json";
     await context.Response.WriteAsync((await File.ReadAllTextAsync(file)).Replace(Answers.DefaultRoot, rootUri.ToString()));
-});
+};
+Rooms.Map(app, fromData);
+app.MapFallback("{*path}", fromData);
 
 Console.WriteLine($"web API stand-in at {rootUri}, answering from {dataDir}");
 app.Run();
@@ -202,6 +205,9 @@ namespace Stubs.WebApi
                 return header["Bearer ".Length..].Trim();
             return context.Request.Query["access_token"].ToString();
         }
+
+        /// <summary>The user of that id.</summary>
+        public User ById(Guid id) => _users.FirstOrDefault(u => u.Id == id);
 
         /// <summary>The user whose token a request carries.</summary>
         public User ByToken(HttpContext context) =>
