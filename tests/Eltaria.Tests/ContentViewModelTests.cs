@@ -185,6 +185,27 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public async Task Like_OfAPost_IsSent_AndTurnsItsLikeOnWithOneMoreThumbsUp()
+        {
+            var like = new SocialPostButtonSdo(SocialNetworkNameSdo.eltaria, SocialButtonTypeSdo.Like, SocialButtonStateSdo.OFF, null, null, false);
+            var post = new EltariaPostSdo
+            {
+                Id = Guid.NewGuid(), CanHaveLikes = true, WallAvailableActions = new[] { like },
+                ReactionsCountPerType = new() { [PostAndCommentReactionTypeSdo.ThumbsUp] = 7 }
+            };
+            var block = new PostMoblockViewModel(post, null, typeof(NewsfeedViewModel));
+
+            var paths = await WebApiRootServer.ServeAsync(path => path.StartsWith($"{Api}/Actions/Like") ? "{\"Success\":true}" : null, async () =>
+            {
+                await block.SocialActionButtonsViewModel.LikeUnlikeCommand.ExecuteAsync();
+                await Until(() => like.State == SocialButtonStateSdo.ON);
+            });
+
+            Assert.Contains($"{Api}/Actions/Like", paths);
+            Assert.Equal((8, PostAndCommentReactionTypeSdo.ThumbsUp), (block.SocialActionButtonsViewModel.Reactions.ReactionNumber, post.MyReaction));
+        }
+
+        [Fact]
         public async Task Bookmark_Toggled_IsPostedThenDeleted_AndAnnounced()
         {
             var post = new EltariaPostSdo { Id = Guid.NewGuid() };
