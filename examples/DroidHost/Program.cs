@@ -18,8 +18,9 @@
 //                        permission: Allow, Deny), else a snackbar's action, else a button of the screen
 //   offer PATH           the file the user picks when the app next opens the file picker
 //   back                 presses back (a dialog on screen takes it first)
-//   menu                 prints the items of the side menu and the bottom bar on screen
-//   select TEXT|N        taps such an item
+//   menu                 prints the items of the side menu, the bottom bar and the top bar on screen
+//   select TEXT|N        taps such an item (a top-bar item by its title, else its id's name)
+//   search TEXT          types TEXT in the top bar's search box the app listens to, and submits it
 //   tap PATH[N]          taps the row of item N in the list view on screen showing the list at PATH
 //                        (for a row whose tap the Android view handles itself: tap Users[1])
 //   type PATH[N] TEXT    types TEXT in the text field of that row (where only the row's field takes it:
@@ -191,21 +192,29 @@ while ((line = Console.ReadLine()) != null)
                     .OnPushNotificationReceived(application, new Push(data));
                 break;
             case "menu":
-                // The side menu's and the bottom bar's items the screen shows.
+                // The side menu's, the bottom bar's and the top bar's items the screen shows.
                 foreach (var (item, i) in MenuItems().Select((m, i) => (m.item, i + 1)))
-                    Console.WriteLine($"  {i} \"{item.TitleFormatted}\"{(item.IsChecked ? " (checked)" : "")}");
+                    Console.WriteLine($"  {i} \"{ItemName(item)}\"{(item.IsChecked ? " (checked)" : "")}");
                 continue;
             case "select" when words.Length >= 2:
-                // A tap on a side menu's or bottom bar's item: its click listener, else the bar's
-                // selection.
+                // A tap on a side menu's, bottom bar's or top bar's item: its click listener (a top bar's
+                // goes on to the activity), else the bar's selection.
                 var items = MenuItems();
                 var (picked, bar) = int.TryParse(rest, out var m) && m >= 1 && m <= items.Count ? items[m - 1]
-                    : items.FirstOrDefault(i => string.Equals(i.item.TitleFormatted?.ToString(), rest, StringComparison.OrdinalIgnoreCase));
+                    : items.FirstOrDefault(i => string.Equals(ItemName(i.item), rest, StringComparison.OrdinalIgnoreCase));
                 if (picked == null)
                     throw new ArgumentException($"no menu item {rest}");
                 if (!(picked as Android.Views.MenuItem)?.PerformClick() ?? true)
                     if (bar != null)
                         bar.SelectedItemId = picked.ItemId;
+                break;
+            case "search" when words.Length >= 2:
+                // Typed in the top bar's search box the app listens to, then submitted (its listener gets both).
+                var topBar = stack.LastOrDefault()?.TopBarMenu;
+                var box = Enumerable.Range(0, topBar?.Size() ?? 0).Select(topBar.GetItem).Select(i => i.ActionView)
+                    .OfType<AndroidX.AppCompat.Widget.SearchView>().FirstOrDefault(s => s.HasQueryListener)
+                    ?? throw new ArgumentException("no search box in the top bar");
+                box.SetQuery(rest, true);
                 break;
             case "tap" when words.Length == 2:
                 RowShowing(words[1]).PerformClick();
@@ -242,7 +251,7 @@ while ((line = Console.ReadLine()) != null)
                 (onPage ?? throw new ArgumentException($"no link {rest} on screen")).FollowLink(followed.url);
                 break;
             default:
-                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N | back | menu | select TEXT|N | tap PATH[N] | type PATH[N] TEXT | push KEY=VALUE ... | open [N] | link URL | offer PATH | follow TEXT|N | pick FILE ...");
+                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N | back | menu | select TEXT|N | search TEXT | tap PATH[N] | type PATH[N] TEXT | push KEY=VALUE ... | open [N] | link URL | offer PATH | follow TEXT|N | pick FILE ...");
                 continue;
         }
     }
@@ -488,20 +497,26 @@ void Settle()
 }
 
 // The visible items of the menus of the side menus (NavigationView) and bottom bars
-// (NavigationBarView) in the top activity's views, with the bar each belongs to.
+// (NavigationBarView) in the top activity's views, with the bar each belongs to, then of its top bar.
 List<(Android.Views.IMenuItem item, Google.Android.Material.Navigation.NavigationBarView bar)> MenuItems()
 {
+    var topBar = stack.LastOrDefault()?.TopBarMenu;
     return ScreenViews()
         .SelectMany(v => v switch
         {
             Google.Android.Material.Navigation.NavigationView side => Items(side.Menu).Select(i => (i, (Google.Android.Material.Navigation.NavigationBarView)null)),
             Google.Android.Material.Navigation.NavigationBarView bar => Items(bar.Menu).Select(i => (i, bar)),
             _ => Enumerable.Empty<(Android.Views.IMenuItem, Google.Android.Material.Navigation.NavigationBarView)>()
-        }).ToList();
+        }).Concat(topBar == null ? [] : Items(topBar).Select(i => (i, (Google.Android.Material.Navigation.NavigationBarView)null))).ToList();
 
     static IEnumerable<Android.Views.IMenuItem> Items(Android.Views.IMenu menu)
         => Enumerable.Range(0, menu.Size()).Select(menu.GetItem).Where(i => i.IsVisible);
 }
+
+// An item's title, else (a top-bar item the app names by id only) its id's name in the app's resources.
+static string ItemName(Android.Views.IMenuItem item) => item.TitleFormatted?.ToString()
+    ?? typeof(Resource.Id).GetFields().FirstOrDefault(f => f.IsLiteral && (int)f.GetRawConstantValue() == item.ItemId)?.Name
+    ?? item.ItemId.ToString();
 
 // The views on screen: the top activity's (and those it looked up) and those of its visible fragments
 // (a dialog's, a child's).

@@ -110,6 +110,21 @@ namespace Android.App
         public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
         public virtual bool OnMenuItemSelected(int featureId, IMenuItem item) => OnOptionsItemSelected(item);
+
+        Menu optionsMenu;
+        /// <summary>The top bar's (options) menu once built; a host lists and taps its items.</summary>
+        public IMenu TopBarMenu => optionsMenu;
+        /// <summary>Builds the top bar's menu anew, as Android does after the first resume: OnCreateOptionsMenu, then OnPrepareOptionsMenu.</summary>
+        public virtual void InvalidateOptionsMenu()
+        {
+            optionsMenu ??= new Menu(this, TopBarActionView, item => OnMenuItemSelected(0, item));
+            optionsMenu.Clear();
+            if (OnCreateOptionsMenu(optionsMenu))
+                OnPrepareOptionsMenu(optionsMenu);
+        }
+
+        /// <summary>The action view of a top-bar item no menu resource gives: a view holding the views looked up in it.</summary>
+        protected virtual View TopBarActionView() => new Android.Widget.FrameLayout(this);
         public virtual void OnCreateContextMenu(IContextMenu menu, View v, IContextMenuContextMenuInfo menuInfo) { }
         public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) => false;
         public virtual bool OnKeyUp(Keycode keyCode, KeyEvent e) => false;
@@ -126,7 +141,7 @@ namespace Android.App
                 case "Create": OnCreate(state); OnPostCreate(state); break;
                 case "Start": OnStart(); break;
                 case "Restart": OnRestart(); break;
-                case "Resume": OnResume(); OnPostResume(); break;
+                case "Resume": OnResume(); OnPostResume(); if (optionsMenu == null) InvalidateOptionsMenu(); break;
                 case "Pause": OnPause(); break;
                 case "Stop": OnStop(); break;
                 case "Destroy": OnDestroy(); break;

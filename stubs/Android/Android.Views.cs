@@ -945,14 +945,19 @@ namespace Android.Views
 
     public interface IMenuItemOnMenuItemClickListener : IJavaObject { bool OnMenuItemClick(IMenuItem item); }
 
-    /// <summary>A menu kept in memory: items keep what is set on them.</summary>
+    /// <summary>A menu kept in memory: items keep what is set on them. An activity's top-bar (options) menu also makes
+    /// and keeps, hidden until shown, the item of an id looked up that it lacks (no menu resource gives its items), with
+    /// the action view the activity gives such items; a tap on its items goes to the activity.</summary>
     public class Menu : Java.Lang.Object, IContextMenu, ISubMenu
     {
         readonly List<MenuItem> items = new List<MenuItem>();
         readonly Context context;
+        readonly Func<View> makeActionView;
+        internal readonly Func<IMenuItem, bool> Selected;
         public Menu(Context context) { this.context = context; }
+        internal Menu(Context context, Func<View> makeActionView, Func<IMenuItem, bool> selected) : this(context) { this.makeActionView = makeActionView; Selected = selected; }
         public IMenuItem Item { get; internal set; }
-        public IMenuItem Add(int groupId, int itemId, int order, string title) { var i = new MenuItem(context, groupId, itemId, order, title); items.Add(i); return i; }
+        public IMenuItem Add(int groupId, int itemId, int order, string title) { var i = new MenuItem(context, groupId, itemId, order, title) { Menu = this }; items.Add(i); return i; }
         public IMenuItem Add(string title) => Add(0, 0, 0, title);
         public IMenuItem Add(int titleRes) => Add(0, 0, 0, context?.GetString(titleRes));
         public IMenuItem Add(int groupId, int itemId, int order, int titleRes) => Add(groupId, itemId, order, context?.GetString(titleRes));
@@ -965,7 +970,7 @@ namespace Android.Views
                 var found = i.SubMenu?.FindItem(id);
                 if (found != null) return found;
             }
-            return null;
+            return makeActionView == null ? null : Add(0, id, 0, (string)null).SetVisible(false).SetActionView(makeActionView());
         }
         public IMenuItem GetItem(int index) => items[index];
         public int Size() => items.Count;
@@ -1010,8 +1015,9 @@ namespace Android.Views
         public IMenuItem SetIntent(Intent intent) { Intent = intent; return this; }
         public void SetShowAsAction(ShowAsAction actionEnum) { }
         public IMenuItem SetOnMenuItemClickListener(IMenuItemOnMenuItemClickListener menuItemClickListener) { clickListener = menuItemClickListener; return this; }
-        /// <summary>Clicks the item, as a tap on it does.</summary>
-        public bool PerformClick() => clickListener?.OnMenuItemClick(this) ?? false;
+        internal Menu Menu;
+        /// <summary>Clicks the item, as a tap on it does: its click listener, else the activity of its top-bar menu.</summary>
+        public bool PerformClick() => (clickListener?.OnMenuItemClick(this) ?? false) || (Menu?.Selected?.Invoke(this) ?? false);
     }
 
     [Register("android/view/MenuInflater", DoNotGenerateAcw = true)]

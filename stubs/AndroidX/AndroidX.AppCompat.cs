@@ -27,6 +27,10 @@ namespace AndroidX.AppCompat.App
 
         public virtual void SetSupportActionBar(Toolbar toolbar) => _actionBar = new ActionBar(toolbar);
 
+        /// <summary>The app reads a top-bar item's action view as a search box (its search items) or as a view holding
+        /// views (its counters): a search box serves both.</summary>
+        protected override View TopBarActionView() => new global::AndroidX.AppCompat.Widget.SearchView(this);
+
         /// <summary>What the drawer toggle reads of the activity: the theme's up indicator (none here).</summary>
         public virtual ActionBarDrawerToggle.IDelegate DrawerToggleDelegate { get; } = new ActionBarDrawerToggle.ThemeDelegate();
     }
@@ -178,6 +182,8 @@ namespace AndroidX.AppCompat.Widget
 
         public virtual void SetIconifiedByDefault(bool iconified) => IconifiedByDefault = iconified;
         public virtual void SetOnQueryTextListener(IOnQueryTextListener listener) => _queryListener = listener;
+        /// <summary>Whether the app listens to what is typed in it; a host types in such a box.</summary>
+        public bool HasQueryListener => _queryListener != null;
         public virtual void SetOnCloseListener(IOnCloseListener listener) => _closeListener = listener;
         public virtual void SetOnSearchClickListener(View.IOnClickListener listener) => _searchClickListener = listener;
 
