@@ -9,6 +9,10 @@ using MvvmCross;
 using MvvmCross.Platforms.Android;
 using MvvmCross.Presenters;
 using Renlaro.Eltaria.Mobile.Droid;
+using Renlaro.Eltaria.Mobile.Droid.Extensions;
+using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat;
+using Eltaria.Mobile.Core.ViewModels.Chat;
+using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.ViewModels.Competition;
 using Renlaro.Eltaria.Mobile.Droid.Views.Dialogs.Reactions;
 using Xunit;
@@ -54,6 +58,33 @@ namespace Eltaria.Tests
             var lovePage = (ChatReactionsDetailTabViewModel)((MvvmCross.Views.IMvxView)pages.GetItem(1)).ViewModel;
             await lovePage.InitializeTask;
             Assert.Equal(2, lovePage.Reactions.Count);
+        }
+
+        [Fact]
+        public async Task AddUsers_TheItemTheTopBarShowsOncePicked_CreatesTheRoomWithThePickedMember()
+        {
+            AppScreens.Start();
+            Eltaria.Mobile.Common.EltariaApp.Instance.CurrentCompanyParameters.FeaturesConfigurations.ChatMaxParticipantsPerRoom = 10;
+            var bob = Guid.NewGuid();
+            Task<ChatAddUsersViewModel.Result> created = null;
+            ChatAddUsersViewModel addUsers = null;
+            await ServeAsync(path => path.Contains("/MembersDirectory?")
+                ? $"{{\"Success\":true,\"PaginatedMembers\":[{{\"Item\":{{\"Type\":\"User\",\"Id\":\"{bob}\",\"Firstname\":\"Bob\"}}}}],\"PagingInfos\":{{}}}}" : "{\"Success\":true}", async () =>
+            {
+                created = NavigationService.Instance.Navigate<ChatAddUsersViewModel, ChatAddUsersViewModel.Navigation, ChatAddUsersViewModel.Result>(
+                    new ChatAddUsersViewModel.Navigation(new List<Guid>()));
+                addUsers = await AppScreens.WaitShown<ChatAddUsersViewModel>();
+            });
+            await addUsers.Members[0].SelectCommand.ExecuteAsync();
+
+            // The top bar as the screen formats it once a member is picked, and a tap on the item it shows.
+            var activity = new Android.App.Activity();
+            activity.InvalidateOptionsMenu();
+            activity.TopBarMenu.FormatEltariaMenu(activity, new EltariaActionBarBuilder().ShowNextLabel(addUsers.ShouldDisplayNextLabel).Build());
+            var shown = Enumerable.Range(0, activity.TopBarMenu.Size()).Select(activity.TopBarMenu.GetItem).Single(i => i.IsVisible);
+            new ChatAddUsersFragment { ViewModel = addUsers }.OnOptionsItemSelected(shown);
+
+            Assert.Equal(bob, Assert.Single((await created.WaitAsync(TimeSpan.FromSeconds(5))).Participants).Id);
         }
 
         private sealed class TopActivity : IMvxAndroidCurrentTopActivity

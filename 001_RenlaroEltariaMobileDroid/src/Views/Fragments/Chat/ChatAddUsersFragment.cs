@@ -325,7 +325,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
         {
             // The create room item runs its command and then continues; the method returns true
             // for every item, so no menu event reaches other handlers.
-            if (item.ItemId == Resource.Id.menu_create_room)
+            if (item.ItemId == Resource.Id.menuItem_NextLabel)
             {
                 ViewModel.CreateRoomCommand.Execute();
             }

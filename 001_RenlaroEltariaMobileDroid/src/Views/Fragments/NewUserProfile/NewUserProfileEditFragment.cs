@@ -218,7 +218,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile
 		/// </summary>
 		public override bool OnOptionsItemSelected(IMenuItem item)
 		{
-			if (item.ItemId == Resource.Id.action_save_user_profile)
+			if (item.ItemId == Resource.Id.menuItem_UserProfileSave)
 			{
 				ViewModel.SaveCommand.Execute();
 			}
