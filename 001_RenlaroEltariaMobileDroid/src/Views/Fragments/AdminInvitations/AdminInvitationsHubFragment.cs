@@ -267,11 +267,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminInvitations
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId == Resource.Id.nav_send_invite)
+            if (item.ItemId == Resource.Id.menuItem_NsvSendInviteLabel)
             {
                 ViewModel.ShowSendInviteCommand.Execute();
             }
-            else if (item.ItemId == Resource.Id.nav_edit_filter)
+            else if (item.ItemId == Resource.Id.menuItem_MembersFilters)
             {
                 ViewModel.ToggleInvitationsFiltersMenuCommand.Execute(null);
             }

@@ -293,13 +293,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Members
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId == Resource.Id.action_members_filters)
+            if (item.ItemId == Resource.Id.menuItem_MembersFilters)
             {
                 ViewModel.ToggleMembersFiltersMenuCommand.Execute(null);
                 return true;
             }
 
-            if (item.ItemId == Resource.Id.action_sort)
+            if (item.ItemId == Resource.Id.menuItem_Sort)
             {
                 ViewModel.ToggleSortingMenuCommand.Execute(null);
                 return true;
