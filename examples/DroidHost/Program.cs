@@ -138,8 +138,7 @@ while ((line = Console.ReadLine()) != null)
                 if (choices.Count == 0)
                     choices = ScreenViews().OfType<TextView>().Where(v => v.Visibility == Android.Views.ViewStates.Visible && v.Enabled && v.Clickable)
                         .Select(v => (text: v.Text, tap: (Action)(() => v.PerformClick()))).ToList();
-                var choice = int.TryParse(rest, out var number) && number >= 1 && number <= choices.Count ? choices[number - 1]
-                    : choices.FirstOrDefault(c => string.Equals(c.text, rest, StringComparison.OrdinalIgnoreCase));
+                var choice = Named(choices, rest, c => c.text);
                 (choice.tap ?? throw new ArgumentException($"nothing to press called {rest}"))();
                 break;
             case "back":
@@ -200,8 +199,7 @@ while ((line = Console.ReadLine()) != null)
                 // A tap on a side menu's, bottom bar's or top bar's item: its click listener (a top bar's
                 // goes on to the activity), else the bar's selection.
                 var items = MenuItems();
-                var (picked, bar) = int.TryParse(rest, out var m) && m >= 1 && m <= items.Count ? items[m - 1]
-                    : items.FirstOrDefault(i => string.Equals(ItemName(i.item), rest, StringComparison.OrdinalIgnoreCase));
+                var (picked, bar) = Named(items, rest, i => ItemName(i.item));
                 if (picked == null)
                     throw new ArgumentException($"no menu item {rest}");
                 if (!(picked as Android.Views.MenuItem)?.PerformClick() ?? true)
@@ -246,8 +244,7 @@ while ((line = Console.ReadLine()) != null)
             case "follow" when words.Length >= 2:
                 // A tap on a link of a web page on screen.
                 var links = WebPages().SelectMany(page => page.Links.Select(link => (page, link))).ToList();
-                var (onPage, followed) = int.TryParse(rest, out var l) && l >= 1 && l <= links.Count ? links[l - 1]
-                    : links.FirstOrDefault(k => string.Equals(k.link.text, rest, StringComparison.OrdinalIgnoreCase));
+                var (onPage, followed) = Named(links, rest, k => k.link.text);
                 (onPage ?? throw new ArgumentException($"no link {rest} on screen")).FollowLink(followed.url);
                 break;
             default:
@@ -512,6 +509,12 @@ List<(Android.Views.IMenuItem item, Google.Android.Material.Navigation.Navigatio
     static IEnumerable<Android.Views.IMenuItem> Items(Android.Views.IMenu menu)
         => Enumerable.Range(0, menu.Size()).Select(menu.GetItem).Where(i => i.IsVisible);
 }
+
+// The entry of a list on screen the user names: by its number (from 1), else by its text, case ignored;
+// the default when none is.
+static T Named<T>(List<T> entries, string rest, Func<T, string> text) =>
+    int.TryParse(rest, out var number) && number >= 1 && number <= entries.Count ? entries[number - 1]
+        : entries.FirstOrDefault(e => string.Equals(text(e), rest, StringComparison.OrdinalIgnoreCase));
 
 // An item's title, else (a top-bar item the app names by id only) its id's name in the app's resources.
 static string ItemName(Android.Views.IMenuItem item) => item.TitleFormatted?.ToString()
