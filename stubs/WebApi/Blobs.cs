@@ -21,8 +21,7 @@ namespace Stubs.WebApi
     {
         private const string Container = "blobs/chat";
 
-        // The data objects' property names as they stand.
-        private static readonly JsonSerializerOptions Pascal = new();
+        private static readonly FileExtensionContentTypeProvider ContentTypes = new();
 
         // Each blob's blocks put and not yet committed, and each committed blob, by path.
         private static readonly Dictionary<string, Dictionary<string, byte[]>> Blocks = new(StringComparer.OrdinalIgnoreCase);
@@ -32,13 +31,13 @@ namespace Stubs.WebApi
         {
             var container = new Uri(root, Container).ToString();
             app.MapGet("api/v1/Media/GetNewUploadInfos", () =>
-                Results.Json(new { Success = true, UploadInfos = new { ContainerEndpoint = container } }, Pascal));
-            app.MapPost("api/v1/Media/GetSasKey", async (HttpContext context) =>
+                Results.Json(new { Success = true, UploadInfos = new { ContainerEndpoint = container } }, Answers.Pascal));
+            app.MapPost("api/v1/Media/GetSasKey", (HttpContext context) =>
             {
-                var infos = await JsonSerializer.DeserializeAsync<JsonElement>(context.Request.Body);
+                var infos = JsonSerializer.Deserialize<JsonElement>((string)context.Items["body"]);
                 var endpoint = infos.GetProperty("MediaEndpoint").GetString();
                 return Results.Json(new { Success = true, UploadInfos = new { ContainerEndpoint = container, MediaEndpoint = endpoint, SasKey = endpoint + "?sig=stand-in" } },
-                    Pascal);
+                    Answers.Pascal);
             });
             app.MapPut("blobs/{**path}", async (HttpContext context, string path) =>
             {
@@ -60,16 +59,16 @@ namespace Stubs.WebApi
             });
             app.MapGet("blobs/{**path}", (string path) => Blob(path));
             app.MapGet("cdn/media/display/{media}/{size}", (string media) => Blob($"chat/{media}"));
-            app.MapPost("api/v1/Media/FinalizeMediaSubmission", async (HttpContext context) =>
+            app.MapPost("api/v1/Media/FinalizeMediaSubmission", (HttpContext context) =>
             {
-                var media = await JsonSerializer.DeserializeAsync<JsonElement>(context.Request.Body);
+                var media = JsonSerializer.Deserialize<JsonElement>((string)context.Items["body"]);
                 var name = media.GetProperty("TechnicalFileName").GetString();
-                new FileExtensionContentTypeProvider().TryGetContentType(name, out var type);
+                ContentTypes.TryGetContentType(name, out var type);
                 return Results.Json(new { Success = true, MediaUrl = $"{container}/{name}", Media = new { Id = media.GetProperty("MediaId").GetGuid(), Short = name, MimeType = type } },
-                    Pascal);
+                    Answers.Pascal);
             });
             app.MapGet("api/v1/Chat/Files/{media}/DownloadUrl", (string media) => Blob($"chat/{media}") is NotFound ? Results.NotFound()
-                : Results.Json(new { Success = true, DocumentDownloadUrl = $"{container}/{media}", DocumentViewUrl = $"{container}/{media}" }, Pascal));
+                : Results.Json(new { Success = true, DocumentDownloadUrl = $"{container}/{media}", DocumentViewUrl = $"{container}/{media}" }, Answers.Pascal));
         }
 
         /// <summary>The blob kept at the path, of the type its extension tells; 404 without one.</summary>
@@ -79,7 +78,7 @@ namespace Stubs.WebApi
             {
                 if (!Kept.TryGetValue(path, out var content))
                     return Results.NotFound();
-                return Results.Bytes(content, new FileExtensionContentTypeProvider().TryGetContentType(path, out var type) ? type : "application/octet-stream");
+                return Results.Bytes(content, ContentTypes.TryGetContentType(path, out var type) ? type : "application/octet-stream");
             }
         }
     }

@@ -28,9 +28,6 @@ namespace Stubs.WebApi
 
         private readonly Dictionary<Guid, Kept> _kept = new();
 
-        // The data objects' own property names.
-        private static readonly JsonSerializerOptions Pascal = new();
-
         public static void Map(WebApplication app)
         {
             var users = app.Services.GetRequiredService<Users>();
@@ -41,7 +38,7 @@ namespace Stubs.WebApi
             {
                 if (users.ByToken(context) is not { } user)
                     return Results.Unauthorized();
-                var request = await JsonSerializer.DeserializeAsync<PreKeyBundleRequest>(context.Request.Body, JsonSerializerOptions.Web);
+                var request = JsonSerializer.Deserialize<PreKeyBundleRequest>((string)context.Items["body"], JsonSerializerOptions.Web);
                 var bundles = request?.Bundles ?? new List<PreKeyBundleSdo>();
                 var others = new List<Guid>();
                 lock (keys._kept)
@@ -67,7 +64,7 @@ namespace Stubs.WebApi
                 }
 
                 // ControllerResponsePcl.
-                return Results.Json(new { Success = true, Code = 0, Message = "" }, Pascal);
+                return Results.Json(new { Success = true, Code = 0, Message = "" }, Answers.Pascal);
             });
 
             app.MapGet("api/v1/e2ee/preKeyBundles/{name}", (HttpContext context, string name) =>
@@ -78,7 +75,7 @@ namespace Stubs.WebApi
                 {
                     if (!Guid.TryParse(name, out var id) || !keys._kept.TryGetValue(id, out var kept) || kept.Bundles.Count == 0)
                         return Results.NotFound();
-                    return Results.Json(new { Bundle = kept.Bundles.Dequeue() }, Pascal);
+                    return Results.Json(new { Bundle = kept.Bundles.Dequeue() }, Answers.Pascal);
                 }
             });
 
@@ -89,7 +86,7 @@ namespace Stubs.WebApi
                 if (users.ByToken(context) is not { } user)
                     return Results.Unauthorized();
                 lock (keys._kept)
-                    return Results.Json(new { Identity = keys._kept.GetValueOrDefault(user.Id)?.IdentityKey ?? Array.Empty<byte>() }, Pascal);
+                    return Results.Json(new { Identity = keys._kept.GetValueOrDefault(user.Id)?.IdentityKey ?? Array.Empty<byte>() }, Answers.Pascal);
             });
         }
     }

@@ -97,6 +97,9 @@ namespace Stubs.WebApi
     {
         public const string DefaultRoot = "http://127.0.0.1:5080/";
 
+        /// <summary>The answers' property names as the data objects have them (the app's client reads them so).</summary>
+        public static readonly JsonSerializerOptions Pascal = new();
+
         /// <summary>
         /// The path a request's answer is filed under: the web API's "api/v1/" is left out, at the
         /// start or after the root's first folder (the functions' "functions/api/v1/...").

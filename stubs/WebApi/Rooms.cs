@@ -22,9 +22,6 @@ namespace Stubs.WebApi
 
         private static readonly Dictionary<Guid, Room> Made = new();
 
-        // The data objects' property names as they stand.
-        private static readonly JsonSerializerOptions Pascal = new();
-
         public static void Map(WebApplication app, RequestDelegate fromData)
         {
             app.MapPost("api/v1/Chat/Rooms", async (HttpContext context, Users users, IHubContext<ChatHub> hub) =>
@@ -43,14 +40,15 @@ namespace Stubs.WebApi
                     request.AcknowledgmentId, RoomId = room.Id, CompanyId = Guid.Empty, UserId = creator.Id, RoomName = room.Name,
                     room.ConversationType, OtherParticipantId = other, room.EncryptionType
                 };
-                Console.WriteLine($"HUB {creator.Name} ChatRoomCreated {JsonSerializer.Serialize(created, Pascal)}");
+                var payload = JsonSerializer.Serialize(created, Answers.Pascal);
+                Console.WriteLine($"HUB {creator.Name} ChatRoomCreated {payload}");
                 foreach (var member in members)
-                    await hub.Clients.Group(ChatHub.GroupName(ChatHub.UserGroup, member.Id)).SendAsync("receiveMessage", "ChatRoomCreated", JsonSerializer.Serialize(created, Pascal));
+                    await hub.Clients.Group(ChatHub.GroupName(ChatHub.UserGroup, member.Id)).SendAsync("receiveMessage", "ChatRoomCreated", payload);
                 return Results.Json(new
                 {
                     Success = true,
                     Room = new { room.Id, room.Name, CreationDate = DateTime.UtcNow, IsUpToDate = true, room.ConversationType, OtherParticipantId = other, HasJoined = true, room.EncryptionType }
-                }, Pascal);
+                }, Answers.Pascal);
             });
             app.MapGet("api/v1/Chat/Rooms/{id:guid}", (HttpContext context, Guid id) => Answer(context, fromData, id, room => new
             {
@@ -75,7 +73,7 @@ namespace Stubs.WebApi
             Room room;
             lock (Made)
                 Made.TryGetValue(id, out room);
-            return room == null ? fromData(context) : Results.Json(answer(room), Pascal).ExecuteAsync(context);
+            return room == null ? fromData(context) : Results.Json(answer(room), Answers.Pascal).ExecuteAsync(context);
         }
     }
 }
