@@ -238,9 +238,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
         #region ActionBar Events
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            // The chat menu item opens the language selection screen; every item returns true, so
-            // none is passed on to the base class.
-            if (item.ItemId == Resource.Id.chat)
+            // The send-invite item the screen shows opens the language selection screen; every item
+            // returns true, so none is passed on to the base class.
+            if (item.ItemId == Resource.Id.menuItem_NsvSendInviteLabel)
             {
                 ViewModel.ShowSelectLanguagesCommand.Execute();
             }
