@@ -1,6 +1,8 @@
+using Eltaria.DataObject.CompanyPage;
 using Eltaria.DataObject.Post;
 using Eltaria.DataObject.Post.Share;
 using Eltaria.DataObject.ShareCMS;
+using Eltaria.DataObject.Social.SocialNetwork;
 using Eltaria.DataObject.SocialNetwork;
 using Eltaria.DataObject.User.Profile;
 using Eltaria.Mobile.Common;
@@ -9,6 +11,8 @@ using Eltaria.Mobile.Core.Extensions;
 using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.MessageBus.Messages.SocialActions;
 using Eltaria.DataObject.User;
+using Eltaria.DataObject.WebAPI.ApiResponses.User.Content;
+using Eltaria.Mobile.Core.CrossPlugins.Image;
 using Eltaria.Mobile.Core.Services.Posts;
 using Eltaria.Mobile.Core.Services.Preferences;
 using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels;
@@ -21,7 +25,12 @@ using Eltaria.Mobile.Core.ViewModels.Share.SubViewModels;
 using Eltaria.Mobile.Core.ViewModels.Share.Teams;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
 using Eltaria.Mobile.Core.ViewModels.Bookmarks;
+using Eltaria.Mobile.Core.ViewModels.Ugc;
+using Eltaria.Mobile.Core.ViewModels.UserPublishing;
+using Eltaria.Mobile.Core.ViewModels.UserPublishing.Details;
+using MvvmCross;
 using Newtonsoft.Json;
+using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.ImageGallery;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Share;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 using Xunit;
@@ -31,8 +40,9 @@ namespace Eltaria.Tests
 {
     /// <summary>
     /// A post's detail and its share to other networks (the chooser, the pickers of a schedule,
-    /// Teams, a website, comments on LinkedIn) through their screens, as the app's setup joins them
-    /// (ViewModelHost), against the web API on this machine (FakeWebApi).
+    /// Teams, a website, comments on LinkedIn), and publishing on a company's Facebook page, through
+    /// their screens, as the app's setup joins them (ViewModelHost), against the web API on this
+    /// machine (FakeWebApi).
     /// </summary>
     [Collection("WebApiRoot")]
     public class PostShareTests : IDisposable
@@ -131,6 +141,31 @@ namespace Eltaria.Tests
             await chooser.NetworkClickedCommand.ExecuteAsync(chooser.OtherShareButtons.Single(b => b.Type == SocialButtonTypeSdo.Comment));
 
             await _host.WaitShown<ExternalCommentsViewModel>();
+        }
+
+        [Fact]
+        public async Task FacebookFromTheContentChooser_SharedNow_IsSentToThePickedCompanyPage()
+        {
+            EltariaApp.Instance.UserSocialConnectionsStatus = new UserSocialConnectionsStatusSdo { IsFacebookConnected = true };
+            EltariaApp.Instance.CurrentUserProfile.CompanyPages = new() { ["facebook"] = new()
+            {
+                new CompanyPageLightSdo { Id = "page-1", AccountType = UserAccountTypeSdo.CompanyPage },
+                new CompanyPageLightSdo { Id = "page-2", AccountType = UserAccountTypeSdo.CompanyPage }
+            } };
+            Mvx.IoCProvider.RegisterSingleton<IImageGalleryClient>(new ImageGalleryClient());
+            using var api = new FakeWebApi().Route("POST", "UserPublishing", new { Success = true });
+            var chooser = await _host.Open<UgcChooserViewModel, UgcChooserViewModel.Navigation>(new(new CreateContentInfosSdo { DisplayFacebook = true }));
+
+            chooser.NetworkChoices.Single().ClickCommand.Execute(null);
+            var facebook = await _host.WaitShown<FacebookPublishingViewModel>();
+            facebook.SetFacebookUserPageCommand.Execute(facebook.FacebookPages[1]);
+            facebook.Comment = "Our new office opens Monday";
+            _ = facebook.ShowNextStepsCommand.ExecuteAsync();
+            await (await _host.WaitShown<UserPublishingNextStepsViewModel>()).ShareNowCommand.ExecuteAsync();
+
+            await Until(() => facebook.DidSubmit);
+            var sent = JsonConvert.DeserializeObject<Dictionary<string, object>>(api.Body($"{Api}/UserPublishing"));
+            Assert.Equal(("Our new office opens Monday", "page-2"), ((string)sent["Comment"], (string)sent["TargetUserAccount"]));
         }
 
         // The signed-in user and company are given back as other tests' hosts left them.
