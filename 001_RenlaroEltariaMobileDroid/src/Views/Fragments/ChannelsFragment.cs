@@ -110,7 +110,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
         /// </summary>
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-			if (item.ItemId == Resource.Id.menu_my_eltaria)
+			if (item.ItemId == Resource.Id.menuItem_EditMyEltaria)
 				ViewModel.EditMyEltariaCommand.Execute(false);
 
 			return true;

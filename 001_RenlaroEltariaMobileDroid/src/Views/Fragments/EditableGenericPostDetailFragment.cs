@@ -193,11 +193,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId == Resource.Id.delete)
+            if (item.ItemId == Resource.Id.menuItem_ShareOrDelete)
             {
                 ((GenericPostDetailViewModel) ViewModel).DeletePostCommand.Execute();
             }
-            else if (item.ItemId == Resource.Id.archive)
+            else if (item.ItemId == Resource.Id.menuItem_ArchiveLabel)
             {
                 ((GenericPostDetailViewModel) ViewModel).ArchivePostCommand.Execute();
             }

@@ -168,14 +168,14 @@ public class MyUserRequestsFragment : FragmentBase<MyUserRequestsViewModel>
     public override bool OnMenuItemSelected(IMenuItem item)
     {
         // Filter button
-        if (item.ItemId == Resource.Id.main_action_filter)
+        if (item.ItemId == Resource.Id.menuItem_Facets)
         {
             // Runs the page's own toggleFilters function. The null-conditional covers a menu click
             // after the web view has been released.
             _webview?.EvaluateJavascript("toggleFilters();", null);
         }
         // Creation button
-        else if (item.ItemId == Resource.Id.main_action_send_invite)
+        else if (item.ItemId == Resource.Id.menuItem_NsvSendInviteLabel)
         {
             ViewModel.GoToCreationCommand.Execute();
         }

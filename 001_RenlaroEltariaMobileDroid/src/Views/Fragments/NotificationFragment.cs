@@ -149,7 +149,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 			// This one toolbar item toggles between two states. The first press enters selection
 			// mode and shows a check; the second press leaves selection mode and deletes whatever
 			// is checked.
-			if(item.ItemId == Resource.Id.refreshNotificationsIcon)
+			if(item.ItemId == Resource.Id.menuItem_ShareOrDelete)
 				
 			{
 				var notificationsToDelete = new List<Guid>();

@@ -70,7 +70,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminContent
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId == Resource.Id.nav_validate)
+            if (item.ItemId == Resource.Id.menuItem_UgcSend)
             {
                 ViewModel.ConfirmQuickValidationCommand.Execute();
             }

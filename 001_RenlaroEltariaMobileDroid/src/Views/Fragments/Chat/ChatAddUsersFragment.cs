@@ -329,7 +329,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             {
                 ViewModel.CreateRoomCommand.Execute();
             }
-            if (item.ItemId == Resource.Id.menu_sort)
+            if (item.ItemId == Resource.Id.menuItem_Sort)
             {
                 ViewModel.ToggleSortingMenuCommand.Execute();
                 return true;

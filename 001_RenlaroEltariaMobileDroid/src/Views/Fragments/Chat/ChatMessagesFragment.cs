@@ -1018,12 +1018,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId == Resource.Id.menu_eltaria_delete_btn)
+            if (item.ItemId == Resource.Id.menuItem_ShareOrDelete)
             {
                 ViewModel?.DeleteMessagesCommand.Execute();
             }
 
-            if (item.ItemId == Resource.Id.menu_eltaria_chat_info_btn)
+            if (item.ItemId == Resource.Id.menuItem_ChatInfoLabel)
             {
                 ViewModel?.ShowRoomDetailCommand.Execute();
             }

@@ -178,7 +178,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
             // Every menu item is reported as handled, even when it is not the create group action.
-            if (item.ItemId == Resource.Id.action_create_group)
+            if (item.ItemId == Resource.Id.menuItem_CreateGroupLabel)
             {
                 ViewModel?.CreateNewGroupCommand.Execute();
             }

@@ -180,7 +180,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId == Resource.Id.menu_item_add_server)
+            if (item.ItemId == Resource.Id.menuItem_CreateGroupLabel)
             {
                 ViewModel?.CreateNewGroupCommand.Execute();
             }

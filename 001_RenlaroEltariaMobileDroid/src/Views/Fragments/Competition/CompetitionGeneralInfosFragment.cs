@@ -278,13 +278,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Competition
         /// </summary>
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId == Resource.Id.bar_refresh)
+            if (item.ItemId == Resource.Id.menuItem_Refresh)
             {
                 // The refresh task is not awaited, so this handler returns before the data reload
                 // finishes.
                 ViewModel?.RefreshCommand.ExecuteAsync();
             }
-            if (item.ItemId == Resource.Id.menu_info)
+            if (item.ItemId == Resource.Id.menuItem_CloseLabel)
             {
                 ViewModel?.ShowInfosCommand.Execute();            
             }

@@ -460,13 +460,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Competition
 		/// </summary>
 		public override bool OnOptionsItemSelected(IMenuItem item)
 		{
-			if (item.ItemId == Resource.Id.refresh)
+			if (item.ItemId == Resource.Id.menuItem_Refresh)
 			{
 				// The refresh runs without being awaited, so the menu returns straight away. This
 				// line has no null check on ViewModel, unlike the info command below.
 				ViewModel.RefreshCommand.ExecuteAsync();
 			}
-			if (item.ItemId == Resource.Id.action_info)
+			if (item.ItemId == Resource.Id.menuItem_CloseLabel)
 			{
 				ViewModel?.ShowInfosCommand.Execute();
 			}

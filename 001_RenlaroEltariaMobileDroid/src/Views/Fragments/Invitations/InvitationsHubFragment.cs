@@ -312,10 +312,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Invitations
         {
             switch (item.ItemId)
             {
-                case Resource.Id.send_invite:
+                case Resource.Id.menuItem_NsvSendInviteLabel:
                     ViewModel.ShowSendInviteCommand.Execute();
                     break;
-                case Resource.Id.invitations_filters:
+                case Resource.Id.menuItem_MembersFilters:
                     ViewModel.ToggleInvitationsFiltersMenuCommand.Execute();
                     break;
             }

@@ -107,7 +107,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.MyContents
 		/// </summary>
 		public override bool OnOptionsItemSelected(IMenuItem item)
 		{
-			if (item.ItemId != Resource.Id.actionFacets)
+			if (item.ItemId != Resource.Id.menuItem_Facets)
 			{
 				return true;
 			}

@@ -450,7 +450,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId == Resource.Id.menu_share)
+            if (item.ItemId == Resource.Id.menuItem_NsvSendToChatLabel)
             {
                 ViewModel?.ShowShareLinkCommand.Execute();
             }

@@ -283,7 +283,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Search
 
         public override bool OnMenuItemSelected(IMenuItem item)
         {
-            if (item.ItemId == Resource.Id.action_show_filters)
+            if (item.ItemId == Resource.Id.menuItem_Facets)
             {
                 ViewModel?.ToggleFacetsMenu();
             }

@@ -150,7 +150,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Settings
         {
             // Save runs only when there are unsaved changes and no other operation is busy, which
             // blocks double submission by repeated taps.
-            if (item.ItemId == Resource.Id.save_button && ViewModel.HasConfigurationChanged && !ViewModel.IsBusy)
+            if (item.ItemId == Resource.Id.menuItem_UserProfileSave && ViewModel.HasConfigurationChanged && !ViewModel.IsBusy)
             { 
                 ViewModel.SaveCommand.Execute();
             }

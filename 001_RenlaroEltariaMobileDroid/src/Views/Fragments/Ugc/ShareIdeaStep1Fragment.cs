@@ -101,7 +101,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId == Resource.Id.ugc_send)
+            if (item.ItemId == Resource.Id.menuItem_UgcSend)
             {
                 // The returned task is not awaited, so exceptions from the next-step command are
                 // not seen here.

@@ -117,7 +117,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
         /// </summary>
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId != Resource.Id.menu_entry_next && item.ItemId != Resource.Id.txt_next)
+            if (item.ItemId != Resource.Id.menuItem_UgcNext && item.ItemId != Resource.Id.txt_next)
             {
                 return true;
             }

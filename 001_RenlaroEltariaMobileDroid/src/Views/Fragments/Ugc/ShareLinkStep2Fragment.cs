@@ -96,7 +96,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId == Resource.Id.ugc_send)
+            if (item.ItemId == Resource.Id.menuItem_UgcSend)
             {
                 // Runs the submit command only when the send item is tapped.
                 ViewModel.SubmitCommand.Execute();

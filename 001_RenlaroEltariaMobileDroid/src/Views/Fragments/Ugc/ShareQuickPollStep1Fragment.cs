@@ -97,7 +97,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId == Resource.Id.ugc_send)
+            if (item.ItemId == Resource.Id.menuItem_UgcSend)
             {
                 ViewModel.ShowNextStepCommand.ExecuteAsync();
             }

@@ -256,22 +256,22 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
         /// </summary>
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId != Resource.Id.menu_entry_next && item.ItemId != Resource.Id.txt_next && item.ItemId != Resource.Id.menu_entry_remove && item.ItemId != Resource.Id.menu_entry_upload_media_selected)
+            if (item.ItemId != Resource.Id.menuItem_UgcNext && item.ItemId != Resource.Id.txt_next && item.ItemId != Resource.Id.menuItem_ShareOrDelete && item.ItemId != Resource.Id.menuItem_EnableSelection)
             {
                 return true;
 
             }
 
-            if (item.ItemId == Resource.Id.menu_entry_next || item.ItemId == Resource.Id.txt_next)
+            if (item.ItemId == Resource.Id.menuItem_UgcNext || item.ItemId == Resource.Id.txt_next)
             {
                 ViewModel.ShowNextStepCommand.ExecuteAsync();
             }
 
-            if (item.ItemId == Resource.Id.menu_entry_remove)
+            if (item.ItemId == Resource.Id.menuItem_ShareOrDelete)
             {
                 ViewModel.RemoveSelectedMediasCommand.Execute();
             }
-            if (item.ItemId == Resource.Id.menu_entry_upload_media_selected)
+            if (item.ItemId == Resource.Id.menuItem_EnableSelection)
             {
                 // Entering selection mode raises IsSelecting, which rebuilds the toolbar through
                 // the property handler.

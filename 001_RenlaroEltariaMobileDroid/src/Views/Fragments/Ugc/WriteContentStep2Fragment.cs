@@ -84,11 +84,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
         }
         
         /// <summary>
-        /// Only the next entry triggers submission; every item is still reported as handled.
+        /// Only the send entry triggers submission; every item is still reported as handled.
         /// </summary>
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId != Resource.Id.menu_entry_next)
+            if (item.ItemId != Resource.Id.menuItem_UgcSend)
             {
                 return true;
             }

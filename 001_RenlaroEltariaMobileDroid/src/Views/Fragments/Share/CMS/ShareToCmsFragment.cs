@@ -375,7 +375,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.CMS
         /// </summary>
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId == Resource.Id.menu_cms_share_delete)
+            if (item.ItemId == Resource.Id.menuItem_ShareOrDelete)
             {
                 ViewModel.DeleteScheduleCommand.Execute(null);
             }

@@ -389,7 +389,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.CreatedContent
 
 		public override bool OnOptionsItemSelected(IMenuItem item)
 		{
-			if (item.ItemId == Resource.Id.menu_entry_delete_post)
+			if (item.ItemId == Resource.Id.menuItem_ShareOrDelete)
 			{
 				ViewModel.DeleteScheduleCommand.Execute(null);
 			}

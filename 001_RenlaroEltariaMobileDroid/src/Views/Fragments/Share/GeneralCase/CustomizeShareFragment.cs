@@ -416,7 +416,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.GeneralCase
         {
             switch (item.ItemId)
             {
-                case Resource.Id.action_delete_schedule:
+                case Resource.Id.menuItem_ShareOrDelete:
                     // Deleting a schedule is left to the view model command.
                     this.ViewModel.DeleteScheduleCommand.Execute(null);
                     break;

@@ -398,7 +398,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.Teams
 
         public override bool OnMenuItemSelected(IMenuItem item)
         {
-            if (item.ItemId == Resource.Id.app_bar_delete_button)
+            if (item.ItemId == Resource.Id.menuItem_ShareOrDelete)
             {
                 // The delete command is fired without being awaited.
                 ViewModel.DeleteScheduleCommand.Execute(null);

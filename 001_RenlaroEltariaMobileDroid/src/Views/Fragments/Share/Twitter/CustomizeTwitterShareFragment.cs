@@ -399,7 +399,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.Twitter
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item.ItemId == Resource.Id.itemDeleteShare)
+            if (item.ItemId == Resource.Id.menuItem_ShareOrDelete)
             {
                 ViewModel.DeleteScheduleCommand.Execute(null);
             }
