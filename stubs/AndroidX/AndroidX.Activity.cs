@@ -1,8 +1,12 @@
 // Stands in for AndroidX Activity (AndroidX.Activity): the component activity and its back-press
 // dispatcher. The dispatcher hands a back press to the last enabled callback added, or else, as the
 // fragment manager's callback (the first added) does on Android, pops the fragment back stack, or
-// else to the activity's own back handling.
+// else to the activity's own back handling. As AndroidX's menu host, the activity keeps its menu
+// providers: each added or removed invalidates the top-bar menu, rebuilt once the screen has started
+// (the activity's menu, then each provider's); a tapped item the activity does not take goes to them
+// in turn; a provider added with a lifecycle owner leaves when that owner is destroyed.
 using Android.Runtime;
+using Android.Views;
 
 namespace AndroidX.Activity
 {
@@ -24,9 +28,45 @@ namespace AndroidX.Activity
         public override void OnBackPressed() => OnBackPressedDispatcher.OnBackPressed();
 
         readonly List<global::AndroidX.Core.View.IMenuProvider> _menuProviders = new();
-        public void AddMenuProvider(global::AndroidX.Core.View.IMenuProvider provider) => _menuProviders.Add(provider);
-        public void AddMenuProvider(global::AndroidX.Core.View.IMenuProvider provider, global::AndroidX.Lifecycle.ILifecycleOwner owner) => AddMenuProvider(provider);
-        public void RemoveMenuProvider(global::AndroidX.Core.View.IMenuProvider provider) => _menuProviders.Remove(provider);
+        bool _menuInvalidated;
+        /// <summary>Fragment transactions running; the menu a provider invalidated is rebuilt once the outermost ends.</summary>
+        internal int RunningTransactions;
+
+        /// <summary>A provider added invalidates the top-bar menu; it is rebuilt once the screen has started.</summary>
+        public void AddMenuProvider(global::AndroidX.Core.View.IMenuProvider provider)
+        {
+            _menuProviders.Add(provider);
+            _menuInvalidated = true;
+        }
+
+        /// <summary>The provider leaves when the owner (a fragment's view) is destroyed.</summary>
+        public void AddMenuProvider(global::AndroidX.Core.View.IMenuProvider provider, global::AndroidX.Lifecycle.ILifecycleOwner owner)
+        {
+            AddMenuProvider(provider);
+            owner.Lifecycle.OnDestroyed(() => RemoveMenuProvider(provider));
+        }
+
+        public void RemoveMenuProvider(global::AndroidX.Core.View.IMenuProvider provider) => _menuInvalidated |= _menuProviders.Remove(provider);
+
+        /// <summary>Rebuilds the top-bar menu if a provider came or left since it was built, as Android does on its next frame.</summary>
+        internal void RebuildInvalidatedMenu()
+        {
+            if (_menuInvalidated && TopBarMenu != null)
+                InvalidateOptionsMenu();
+        }
+
+        /// <summary>The activity's OnCreateOptionsMenu and OnPrepareOptionsMenu, then each provider's OnCreateMenu.</summary>
+        public override void InvalidateOptionsMenu()
+        {
+            _menuInvalidated = false;
+            base.InvalidateOptionsMenu();
+            foreach (var provider in _menuProviders.ToList())
+                provider.OnCreateMenu(TopBarMenu, MenuInflater);
+        }
+
+        /// <summary>A tapped item goes to the activity's OnOptionsItemSelected, then to the providers until one takes it.</summary>
+        public override bool OnMenuItemSelected(int featureId, IMenuItem item)
+            => base.OnMenuItemSelected(featureId, item) || featureId == 0 && _menuProviders.ToList().Any(p => p.OnMenuItemSelected(item));
     }
 
     public class OnBackPressedDispatcher : Java.Lang.Object

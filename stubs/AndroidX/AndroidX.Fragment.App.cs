@@ -2,8 +2,10 @@
 // that hosts them, the fragment manager with its transactions and back stack, and pager adapters.
 // There is no screen: a committed transaction records which fragments are added under which tag and
 // container, and the back stack keeps its entries; as on Android, a fragment added is taken through
-// its life cycle (attached, created, its view made, started, resumed) and one removed back out; a pager
-// adapter adds the fragment of each page the pager makes.
+// its life cycle (attached, created, its view made, started, resumed) and one removed back out (the
+// life cycle of its view, ViewLifecycleOwner's, ends with the view); once a transaction or a pop ends,
+// the host rebuilds the top-bar menu its menu providers invalidated; a pager adapter adds the fragment
+// of each page the pager makes.
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -62,7 +64,20 @@ namespace AndroidX.Fragment.App
         public virtual bool UserVisibleHint { get; set; } = true;
         public virtual Resources Resources => RequireContext().Resources;
         public virtual global::AndroidX.Lifecycle.Lifecycle Lifecycle { get; } = new global::AndroidX.Lifecycle.Lifecycle();
-        public virtual global::AndroidX.Lifecycle.ILifecycleOwner ViewLifecycleOwner => this;
+        ViewOwner _viewLifecycleOwner;
+        /// <summary>The life cycle of the fragment's view: destroyed with the view, a new one for the next view.</summary>
+        public virtual global::AndroidX.Lifecycle.ILifecycleOwner ViewLifecycleOwner => _viewLifecycleOwner ??= new ViewOwner();
+
+        internal void DestroyViewLifecycle()
+        {
+            _viewLifecycleOwner?.Lifecycle.Destroy();
+            _viewLifecycleOwner = null;
+        }
+
+        sealed class ViewOwner : global::AndroidX.Lifecycle.ILifecycleOwner
+        {
+            public global::AndroidX.Lifecycle.Lifecycle Lifecycle { get; } = new global::AndroidX.Lifecycle.Lifecycle();
+        }
         public LayoutInflater LayoutInflater => LayoutInflater.From(RequireContext());
 
         public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.IllegalStateException($"Fragment {this} not attached to an activity.");
@@ -193,13 +208,26 @@ namespace AndroidX.Fragment.App
             return true;
         }
 
-        void Pop(int from)
+        void Pop(int from) => Execute(() =>
         {
             for (var i = BackStack.Count - 1; i >= from; i--)
             {
                 BackStack[i].Reverse();
                 BackStack.RemoveAt(i);
             }
+        });
+
+        /// <summary>
+        /// Runs a transaction's steps; once the outermost ends, the host rebuilds the top-bar menu its
+        /// screens' menu providers invalidated, as Android does on its next frame, after they started.
+        /// </summary>
+        internal void Execute(Action steps)
+        {
+            var host = Host ?? Parent?.Host;
+            if (host == null) { steps(); return; }
+            host.RunningTransactions++;
+            try { steps(); }
+            finally { if (--host.RunningTransactions == 0) host.RebuildInvalidatedMenu(); }
         }
 
         internal void Committed(BackStackRecord record)
@@ -266,6 +294,7 @@ namespace AndroidX.Fragment.App
             {
                 fragment.OnPause();
                 fragment.OnStop();
+                fragment.DestroyViewLifecycle();
                 fragment.OnDestroyView();
                 fragment.View = null;
                 if (!destroy) return;
@@ -371,7 +400,7 @@ namespace AndroidX.Fragment.App
         {
             if (_committed) throw new Java.Lang.IllegalStateException("commit already called");
             _committed = true;
-            foreach (var a in _apply) a();
+            _manager.Execute(() => { foreach (var a in _apply) a(); });
             _manager.Committed(this);
             return Id;
         }
