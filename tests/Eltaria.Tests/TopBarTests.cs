@@ -1,20 +1,31 @@
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using Android.App;
+using Eltaria.Mobile.Client;
+using Eltaria.Mobile.Common;
+using Eltaria.Mobile.Common.Models.Authentication;
+using Eltaria.Mobile.Core.CrossPlugins.PushNotifications;
 using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.ViewModels.Calendar;
+using Eltaria.Mobile.Core.ViewModels.Notifications;
 using Eltaria.Mobile.Core.ViewModels.Root;
 using MvvmCross;
 using MvvmCross.Platforms.Android;
 using MvvmCross.Presenters;
 using MvvmCross.Views;
 using Renlaro.Eltaria.Mobile.Droid;
+using Renlaro.Eltaria.Mobile.Droid.Extensions;
+using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
+using Renlaro.Eltaria.Mobile.Droid.Views.Fragments;
+using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 using Xunit;
 
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// The root screen's top bar as the screens shown in it make it, through their menu providers.
+    /// The top bar of the root screen: the items its screens show, shown by their menu providers or
+    /// formatted by the screens, and what a tap on them does.
     /// </summary>
     [Collection("WebApiRoot")]
     public class TopBarTests
@@ -30,11 +41,10 @@ namespace Eltaria.Tests
             root.DrawerLayout = root.FindViewById<AndroidX.DrawerLayout.Widget.DrawerLayout>(Resource.Id.drawer_layout);
             root.InitDrawerMenu();
             root.InvalidateOptionsMenu();
-
-            CalendarViewModel calendar = null;
             // Today's post in the calendar the server gives.
             var today = "{\"Success\":true,\"CalendarItems\":[{\"Date\":\"" + DateTime.UtcNow.ToString("yyyy-MM-dd") + "T00:00:00Z\",\"ItemCount\":1,\"Items\":[{\"TileType\":\"CalendarUgc\","
                 + "\"State\":\"published\",\"Tile\":{\"Type\":\"InternalNews\",\"PostId\":\"" + Guid.NewGuid() + "\",\"Texts\":{\"Title\":\"Lyon\"}}}]}]}";
+            CalendarViewModel calendar = null;
             await WebApiRootServer.ServeAsync(path => path.Contains("/Calendar?") ? today : null, async () =>
             {
                 await NavigationService.Instance.Navigate<CalendarViewModel>();
@@ -42,12 +52,47 @@ namespace Eltaria.Tests
                 await calendar.InitializeTask;
             });
 
-            var item = (Android.Views.MenuItem)root.TopBarMenu.FindItem(Resource.Id.optionsMenuTimelineType);
-            Assert.True(item.IsVisible);
-            item.PerformClick();
+            // The item its menu provider shows, tapped: the activity leaves it to the providers.
+            var timeline = (Android.Views.MenuItem)root.TopBarMenu.FindItem(Resource.Id.optionsMenuTimelineType);
+            Assert.True(timeline.IsVisible);
+            timeline.PerformClick();
             Assert.Equal(CalendarViewModel.DisplayModeEnum.Timeline, calendar.DisplayMode);
-            item.PerformClick();
+            timeline.PerformClick();
             Assert.Equal(CalendarViewModel.DisplayModeEnum.Calendar, calendar.DisplayMode);
+        }
+
+        [Fact]
+        public async Task Notifications_TheDeleteItem_EntersSelection_ThenDeletesTheCheckedOnes_AndNothingWhenNoneIs()
+        {
+            var (first, second) = (Guid.NewGuid(), Guid.NewGuid());
+            using var api = new FakeWebApi()
+                .Route("GET", "Notifications?", new[] { first, second }.Select(id => new { Id = id, NotificationClickAction = new { ClickAction = "TryOpenLink" } }))
+                .Route("POST", "Notifications/ArchiveList", new { Success = true });
+            var app = ViewModelHost.Start();
+            EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken = new MobileToken { AccessToken = "t", Expires = DateTime.UtcNow.AddHours(1) };
+            EltariaApp.Instance.CurrentCompany = new Company { Id = Guid.NewGuid() };
+            EltariaApp.Instance.CurrentCompanyParameters = new CompanyParameters();
+            if (!Mvx.IoCProvider.CanResolve<IBadgeIconClient>())
+                Mvx.IoCProvider.RegisterSingleton(DispatchProxy.Create<IBadgeIconClient, ContentViewModelTests.IdleClient>());
+            var list = await app.Open<NotificationsViewModel>();
+
+            // The top bar as the screen formats it, and taps on the item it shows.
+            var activity = new Activity();
+            activity.InvalidateOptionsMenu();
+            activity.TopBarMenu.FormatEltariaMenu(activity, new EltariaActionBarBuilder().ShowShareDeleteButton(true).Build());
+            var delete = Enumerable.Range(0, activity.TopBarMenu.Size()).Select(activity.TopBarMenu.GetItem).Single(i => i.IsVisible);
+            var screen = new NotificationFragment { ViewModel = list };
+            screen.OnOptionsItemSelected(delete);
+            Assert.True(list.IsSelecting);
+            screen.OnOptionsItemSelected(delete);
+            screen.OnOptionsItemSelected(delete);
+            list.Notifications[0].IsSelected = list.Notifications[1].IsSelected = true;
+            screen.OnOptionsItemSelected(delete);
+
+            await ViewModelHost.Until(() => api.Paths.Any(p => p.Contains("ArchiveList")));
+            Assert.Single(api.Paths, p => p.Contains("ArchiveList"));
+            Assert.Contains(first.ToString(), api.Body("ArchiveList"));
+            Assert.Contains(second.ToString(), api.Body("ArchiveList"));
         }
 
         private sealed class TopActivity : IMvxAndroidCurrentTopActivity
