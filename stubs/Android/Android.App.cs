@@ -114,11 +114,12 @@ namespace Android.App
         Menu optionsMenu;
         /// <summary>The top bar's (options) menu once built; a host lists and taps its items.</summary>
         public IMenu TopBarMenu => optionsMenu;
-        /// <summary>Builds the top bar's menu anew, as Android does after the first resume: OnCreateOptionsMenu, then OnPrepareOptionsMenu.</summary>
+        /// <summary>Builds the top bar's menu, as Android does after the first resume and on each invalidation:
+        /// OnCreateOptionsMenu, then OnPrepareOptionsMenu. No menu resource gives its items anew, so the items the app
+        /// looked up keep what it set on them (those a screen showed when it started stay shown).</summary>
         public virtual void InvalidateOptionsMenu()
         {
             optionsMenu ??= new Menu(this, TopBarActionView, item => OnMenuItemSelected(0, item));
-            optionsMenu.Clear();
             if (OnCreateOptionsMenu(optionsMenu))
                 OnPrepareOptionsMenu(optionsMenu);
         }
