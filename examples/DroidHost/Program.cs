@@ -15,7 +15,15 @@
 //                        text, converted to the command's parameter type
 //   show PATH            prints the object at PATH (a list's items, an item's properties and commands)
 //   press TEXT|N         taps a button or row of the dialog on screen (Android's own asking for a
-//                        permission: Allow, Deny), else a snackbar's action, else a button of the screen
+//                        permission: Allow, Deny), else a view of a popup (by its text, else its id's name;
+//                        a tap beside the popups touches them outside first), else a snackbar's action, else
+//                        on the screen a button, what a list draws under a swiped row, or a view by its id's
+//                        name (press likeButton)
+//   hold PATH[N]|NAME    long-presses the row of item N of the list on screen showing PATH (hold Comments[1]),
+//                        else a view of the screen by its id's name (hold likeButton)
+//   swipe PATH[N] left|right  swipes that row: the list's item touch helper moves it as its callback lets it
+//   drag PATH[N] M       drags that row to the place of the row of item M
+//   scroll PATH          scrolls the list on screen showing PATH to its end (scroll Moblocks)
 //   offer PATH           the file the user picks when the app next opens the file picker
 //   back                 presses back (a dialog on screen takes it first)
 //   menu                 prints the items of the side menu, the bottom bar and the top bar on screen
@@ -73,6 +81,7 @@ var activeNotifications = new HashSet<Notification>();
 var answeredPermissions = new Dictionary<Activity, int>();
 var outsidePicks = new List<(Activity caller, int requestCode, Intent intent)>();
 var pausedForPermission = new HashSet<Activity>();
+Dictionary<int, string> idNames = null;
 
 // What a layout of the app gives a view that the app's code reads (nothing reads the app's layout
 // files here): the media picker's album label carries a drop-down arrow at its end, which it tints, a
@@ -95,6 +104,22 @@ Android.Views.LayoutInflater.Layouts[Resource.Layout.media_picker_activity] = co
     return root;
 };
 
+// What the layouts of these screens bind (MvxBind ItemsSource) the lists the gestures reach to: the list of
+// an id in the screen's view shows its view model's list. The layouts are not in the first commit, so the
+// host binds such a list in the screen's binding context once it is shown, as inflating its layout would.
+var layoutLists = new Dictionary<Type, (int id, string path)>
+{
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.HomeFragment)] = (Resource.Id.recyclerView, "Moblocks"),
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Search.SearchFragment)] = (Resource.Id.activity_search_recyclerView, "PostsList"),
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NotificationFragment)] = (Resource.Id.notificationsView, "Notifications"),
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AlertsFragment)] = (Resource.Id.alert_item_list, "Alerts"),
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Activities.SelectPreferedLanguagesActivity)] = (Resource.Id.selectPreferedLanguagesRecyclerView, "UserContentLanguages"),
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.MyContents.MyContentsFragment)] = (Resource.Id.recyclerView, "Posts"),
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminContent.AdminContentFragment)] = (Resource.Id.recyclerView, "PostGroups"),
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc.WriteContentStep1Fragment)] = (Resource.Id.medias_recycler_view, "ImageFiles"),
+};
+var layoutBound = new HashSet<Android.Views.View>();
+
 var application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
 application.OnCreate();
 Start(new Intent(application, typeof(SplashScreen)).SetAction(Intent.ActionMain).AddCategory(Intent.CategoryLauncher));
@@ -110,6 +135,8 @@ while ((line = Console.ReadLine()) != null)
         continue;
     var rest = line.Trim()[words[0].Length..].Trim();
     Console.WriteLine($"> {line.Trim()}");
+    // What the user does runs on Android's main thread, which has a synchronization context.
+    SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
     try
     {
         switch (words[0])
@@ -130,14 +157,21 @@ while ((line = Console.ReadLine()) != null)
                 PrintObject(ValueAt(words[1], out _, out _));
                 continue;
             case "press" when words.Length >= 2:
-                // A tap on Android's asking for a permission, on what the dialog on top shows, else on a
-                // snackbar's action, else on a button of the screen.
-                var choices = PermissionChoices() ?? Dialogs().Select(d => Choices(d.dialog, d.owner)).LastOrDefault()
-                    ?? Enumerable.Reverse(Snapshot(Snackbar.Shown)).Where(b => b.IsShown && b.ActionText != null)
-                        .Select(b => (text: b.ActionText, tap: (Action)b.PerformAction)).ToList();
+                // A tap on Android's asking for a permission, on what the dialog on top shows, on a popup's
+                // view (a tap beside the popups touches them outside), else on a snackbar's action, else on the
+                // screen: a button, what a list draws under a swiped row, a view by its id's name.
+                var choices = PermissionChoices() ?? Dialogs().Select(d => Choices(d.dialog, d.owner)).LastOrDefault();
+                if (choices == null && Named(PopupChoices(), rest, c => c.text).tap != null)
+                    choices = PopupChoices();
+                else if (choices == null)
+                    TouchBesidePopups();
+                choices ??= Enumerable.Reverse(Snapshot(Snackbar.Shown)).Where(b => b.IsShown && b.ActionText != null)
+                    .Select(b => (text: b.ActionText, tap: (Action)b.PerformAction)).ToList();
                 if (choices.Count == 0)
                     choices = ScreenViews().OfType<TextView>().Where(v => v.Visibility == Android.Views.ViewStates.Visible && v.Enabled && v.Clickable)
-                        .Select(v => (text: v.Text, tap: (Action)(() => v.PerformClick()))).ToList();
+                        .Select(v => (text: v.Text, tap: (Action)(() => v.PerformClick()))).Concat(DrawnUnderRows())
+                        .Concat(ScreenViews().Where(v => v.IsShown && IdName(v.Id) != null).Select(v => (text: IdName(v.Id), tap: (Action)(() => v.PerformClick()))))
+                        .ToList();
                 var choice = Named(choices, rest, c => c.text);
                 (choice.tap ?? throw new ArgumentException($"nothing to press called {rest}"))();
                 break;
@@ -215,10 +249,38 @@ while ((line = Console.ReadLine()) != null)
                 box.SetQuery(rest, true);
                 break;
             case "tap" when words.Length == 2:
-                RowShowing(words[1]).PerformClick();
+                RowShowing(words[1]).row.ItemView.PerformClick();
+                break;
+            case "hold" when words.Length == 2:
+                // A long press (half a second) on a row of a list on screen, else on a view of the screen by its
+                // id's name: its long-click listeners. The popups over the screen are touched outside first.
+                TouchBesidePopups();
+                Thread.Sleep(500);
+                var held = words[1].EndsWith(']') ? RowShowing(words[1]).row.ItemView
+                    : ScreenViews().FirstOrDefault(v => v.IsShown && IdName(v.Id) == words[1]) ?? throw new ArgumentException($"no view {words[1]} on screen");
+                held.PerformLongClick();
+                break;
+            case "swipe" when words.Length == 3:
+                // A swipe of a row across its list: the list's item touch helper moves it as its callback lets it.
+                var (swipedList, swiped) = RowShowing(words[1]);
+                var direction = words[2] == "left" ? AndroidX.RecyclerView.Widget.ItemTouchHelper.Left
+                    : words[2] == "right" ? AndroidX.RecyclerView.Widget.ItemTouchHelper.Right : throw new ArgumentException("swipe left or right");
+                if (!swipedList.Swipe(swiped, direction))
+                    Console.WriteLine("(the row doesn't move)");
+                break;
+            case "drag" when words.Length == 3:
+                // A drag of a row to another's place: the list's item touch helper moves it as its callback lets it.
+                var to = RowShowing(Regex.Replace(words[1], @"\[\d+\]$", $"[{words[2]}]")).row.AdapterPosition;
+                var (draggedList, dragged) = RowShowing(words[1]);
+                if (!draggedList.Drag(dragged, to))
+                    Console.WriteLine("(the row doesn't move)");
+                break;
+            case "scroll" when words.Length == 2:
+                // A scroll of a list on screen to its end: its scroll listeners are told.
+                ListShowing(words[1]).ScrollToEnd();
                 break;
             case "type" when words.Length == 3:
-                var typedRow = RowShowing(words[1]);
+                var typedRow = RowShowing(words[1]).row.ItemView;
                 typedRow.Descendants().Prepend(typedRow).OfType<EditText>().First().Text = words[2];
                 break;
             case "open":
@@ -248,13 +310,14 @@ while ((line = Console.ReadLine()) != null)
                 (onPage ?? throw new ArgumentException($"no link {rest} on screen")).FollowLink(followed.url);
                 break;
             default:
-                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N | back | menu | select TEXT|N | search TEXT | tap PATH[N] | type PATH[N] TEXT | push KEY=VALUE ... | open [N] | link URL | offer PATH | follow TEXT|N | pick FILE ...");
+                Console.WriteLine("? set PATH VALUE | run PATH [PARAMETER] | show PATH | press TEXT|N|NAME | hold PATH[N]|NAME | swipe PATH[N] left|right | drag PATH[N] M | scroll PATH | back | menu | select TEXT|N | search TEXT | tap PATH[N] | type PATH[N] TEXT | push KEY=VALUE ... | open [N] | link URL | offer PATH | follow TEXT|N | pick FILE ...");
                 continue;
         }
     }
     catch (Exception ex)
     {
         Console.WriteLine($"error: {(ex is TargetInvocationException { InnerException: { } inner } ? inner : ex).Message}");
+        if (Environment.GetEnvironmentVariable("V32_TRACE") != null) Console.WriteLine(ex);
     }
 
     Settle();
@@ -517,9 +580,11 @@ static T Named<T>(List<T> entries, string rest, Func<T, string> text) =>
         : entries.FirstOrDefault(e => string.Equals(text(e), rest, StringComparison.OrdinalIgnoreCase));
 
 // An item's title, else (a top-bar item the app names by id only) its id's name in the app's resources.
-static string ItemName(Android.Views.IMenuItem item) => item.TitleFormatted?.ToString()
-    ?? typeof(Resource.Id).GetFields().FirstOrDefault(f => f.IsLiteral && (int)f.GetRawConstantValue() == item.ItemId)?.Name
-    ?? item.ItemId.ToString();
+string ItemName(Android.Views.IMenuItem item) => item.TitleFormatted?.ToString() ?? IdName(item.ItemId) ?? item.ItemId.ToString();
+
+// The name of an id in the app's resources.
+string IdName(int id) => (idNames ??= typeof(Resource.Id).GetFields().Where(f => f.IsLiteral).GroupBy(f => (int)f.GetRawConstantValue())
+    .ToDictionary(g => g.Key, g => g.First().Name)).GetValueOrDefault(id);
 
 // The views on screen: the top activity's (and those it looked up) and those of its visible fragments
 // (a dialog's, a child's).
@@ -534,27 +599,103 @@ List<Android.Views.View> ScreenViews()
     return roots.Where(v => v != null).SelectMany(v => v.Descendants().Prepend(v)).Distinct().ToList();
 }
 
-// The row on screen showing item N of the list at PATH (PATH[N]): the list view showing that list (an
-// MvvmCross list's items source, else a list its adapter holds) lays out its rows, as on screen (an
-// MvvmCross list shows them as its children).
-Android.Views.View RowShowing(string pathAndIndex)
+// The list view on screen showing the list at PATH (an MvvmCross list's items source, else a list its adapter
+// holds), its rows laid out, as on screen.
+AndroidX.RecyclerView.Widget.RecyclerView ListShowing(string path)
 {
-    var row = Regex.Match(pathAndIndex, @"^(.+)\[(\d+)\]$");
-    if (!row.Success)
-        throw new ArgumentException($"{pathAndIndex} names no list item");
-    var items = ValueAt(row.Groups[1].Value, out _, out _);
-    var index = int.Parse(row.Groups[2].Value);
+    BindLayoutLists();
+    var items = ValueAt(path, out _, out _);
     bool Shows(AndroidX.RecyclerView.Widget.RecyclerView list) => list is MvvmCross.DroidX.RecyclerView.MvxRecyclerView mvx
         ? ReferenceEquals(mvx.ItemsSource, items)
         : list.GetAdapter() is { } a && a.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Any(f => ReferenceEquals(f.GetValue(a), items));
     var listView = ScreenViews().OfType<AndroidX.RecyclerView.Widget.RecyclerView>().FirstOrDefault(Shows)
-        ?? throw new ArgumentException($"no list on screen shows {row.Groups[1].Value}");
-    if (listView is MvvmCross.DroidX.RecyclerView.MvxRecyclerView shown)
+        ?? throw new ArgumentException($"no list on screen shows {path}");
+    LayOut(listView);
+    return listView;
+}
+
+// The row on screen showing item N of the list at PATH (PATH[N]), with its list: row N of the list showing
+// PATH, else (an item of a list of sections, of a list's item) the row whose holder shows that item.
+(AndroidX.RecyclerView.Widget.RecyclerView list, AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder row) RowShowing(string pathAndIndex)
+{
+    var row = Regex.Match(pathAndIndex, @"^(.+)\[(\d+)\]$");
+    if (!row.Success)
+        throw new ArgumentException($"{pathAndIndex} names no list item");
+    var index = int.Parse(row.Groups[2].Value);
+    try
     {
-        shown.ShowItems();
-        return shown.GetChildAt(index) ?? throw new ArgumentException($"no row {index}");
+        var listView = ListShowing(row.Groups[1].Value);
+        return (listView, listView.FindViewHolderForAdapterPosition(index) ?? throw new ArgumentException($"no row {index}"));
     }
-    return listView.LayOutItems().ElementAtOrDefault(index)?.ItemView ?? throw new ArgumentException($"no row {index}");
+    catch (ArgumentException) when (ValueAt(pathAndIndex, out _, out _) is { } item)
+    {
+        static bool HolderShows(object holder, object item)
+        {
+            if (holder is MvvmCross.DroidX.RecyclerView.IMvxRecyclerViewHolder h && ReferenceEquals(h.DataContext, item))
+                return true;
+            for (var type = holder.GetType(); type != typeof(AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder); type = type.BaseType)
+                if (type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Any(f => ReferenceEquals(f.GetValue(holder), item)))
+                    return true;
+            return false;
+        }
+
+        return ScreenViews().OfType<AndroidX.RecyclerView.Widget.RecyclerView>().Where(l => l.IsShown)
+            .SelectMany(l => LayOut(l).Where(h => HolderShows(h, item)).Select(h => (l, h))).FirstOrDefault() is var (list, holder) && holder != null
+            ? (list, holder) : throw new ArgumentException($"no row on screen shows {pathAndIndex}");
+    }
+}
+
+// Binds the lists of the screens shown that their layouts bind (layoutLists), once each.
+void BindLayoutLists()
+{
+    static IEnumerable<Fragment> All(FragmentManager manager) => manager.Fragments.SelectMany(f => All(f.ChildFragmentManager).Prepend(f));
+    var top = stack.LastOrDefault();
+    var owners = top is FragmentActivity host ? All(host.SupportFragmentManager).Cast<object>().Prepend(top) : new object[] { top };
+    foreach (var owner in owners)
+        if (owner is MvvmCross.Binding.BindingContext.IMvxBindingContextOwner { BindingContext: { } context } && layoutLists.TryGetValue(owner.GetType(), out var bound)
+            && ((owner as Fragment)?.View?.FindViewById<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>(bound.id) ?? (owner as Activity)?.FindViewById<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>(bound.id)) is { } list
+            && layoutBound.Add(list))
+            context.RegisterBinding(list, new MvvmCross.Binding.Bindings.MvxFullBinding(list, new MvvmCross.Binding.Bindings.MvxBindingDescription { TargetName = "ItemsSource", SourcePath = bound.path }));
+}
+
+// Lays out a list's rows as on screen (an MvvmCross list shows them as its children); its rows' holders.
+static List<AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder> LayOut(AndroidX.RecyclerView.Widget.RecyclerView list)
+{
+    if (list is MvvmCross.DroidX.RecyclerView.MvxRecyclerView shown)
+        shown.ShowItems();
+    else
+        list.LayOutItems();
+    return Enumerable.Range(0, list.GetAdapter()?.ItemCount ?? 0).Select(list.FindViewHolderForAdapterPosition).Where(h => h != null).ToList();
+}
+
+// What the lists on screen draw under their swiped rows (the buttons their item touch callbacks draw),
+// each with a tap where its text is drawn, through the list's touches (a finger down, then up).
+List<(string text, Action tap)> DrawnUnderRows()
+{
+    var drawn = new List<(string, Action)>();
+    foreach (var list in ScreenViews().OfType<AndroidX.RecyclerView.Widget.RecyclerView>().Where(l => l.IsShown))
+    {
+        var canvas = new TextCanvas();
+        list.Draw(canvas);
+        drawn.AddRange(canvas.Texts.Select(t => (t.text, (Action)(() =>
+        {
+            list.DispatchTouchEvent(new Android.Views.MotionEvent(Android.Views.MotionEventActions.Down, t.x, t.y));
+            list.DispatchTouchEvent(new Android.Views.MotionEvent(Android.Views.MotionEventActions.Up, t.x, t.y));
+        }))));
+    }
+    return drawn;
+}
+
+// The views of the popups showing that take a tap (by their text, else their id's name), each with its tap.
+List<(string text, Action tap)> PopupChoices() => Snapshot(PopupWindow.Showing).Where(p => p.ContentView != null)
+    .SelectMany(p => p.ContentView.Descendants().Prepend(p.ContentView)).Where(v => v.IsShown && v.Clickable)
+    .Select(v => (text: (v as TextView)?.Text is { Length: > 0 } text ? text : IdName(v.Id), tap: (Action)(() => v.PerformClick()))).ToList();
+
+// A touch beside the popups showing: each is touched outside.
+void TouchBesidePopups()
+{
+    foreach (var popup in Snapshot(PopupWindow.Showing))
+        popup.TouchOutside();
 }
 
 // The web views on screen that show a page.
@@ -746,6 +887,11 @@ void PrintShown()
         Console.WriteLine($"  press: {string.Join(", ", Choices(dialog, owner).Select((c, i) => $"{i + 1} {Show(c.text)}"))}");
     }
 
+    var popupChoices = PopupChoices();
+    if (popupChoices.Count > 0)
+        Console.WriteLine($"popup: press: {string.Join(", ", popupChoices.Select((c, i) => $"{i + 1} {Show(c.text)}"))}");
+    foreach (var (text, _) in DrawnUnderRows())
+        Console.WriteLine($"under a swiped row: {Show(text)}");
     foreach (var toast in Unseen("toast", Toast.Shown))
         Console.WriteLine($"toast: {Show(toast.Text)}");
     foreach (var bar in Unseen("snackbar", Snackbar.Shown))
@@ -833,6 +979,13 @@ static string Show(object value)
         _ => value.ToString()
     };
     return text.Length > 120 ? text[..117] + "..." : text.Replace('\n', ' ');
+}
+
+// A canvas that keeps the texts drawn on it, each where a finger taps it (its middle).
+sealed class TextCanvas : Android.Graphics.Canvas
+{
+    public List<(string text, float x, float y)> Texts { get; } = new();
+    public override void DrawText(string text, float x, float y, Android.Graphics.Paint paint) => Texts.Add((text, x + paint.MeasureText(text) / 2, y - paint.TextSize / 2));
 }
 
 // A push as the hub's messaging service hands it to the app's listener.

@@ -253,7 +253,7 @@ namespace Android.Views
         readonly List<IOnLayoutChangeListener> layoutChangeListeners = new List<IOnLayoutChangeListener>();
         public virtual void AddOnLayoutChangeListener(IOnLayoutChangeListener listener) => layoutChangeListeners.Add(listener);
         public virtual void RemoveOnLayoutChangeListener(IOnLayoutChangeListener listener) => layoutChangeListeners.Remove(listener);
-        public virtual bool CallOnClick() { clickListener?.OnClick(this); Click?.Invoke(this, EventArgs.Empty); return clickListener != null || Click != null; }
+        public virtual bool CallOnClick() { clickListener?.OnClick(this); click?.Invoke(this, EventArgs.Empty); return clickListener != null || click != null; }
         public virtual int[] OnCreateDrawableState(int extraSpace) => new int[extraSpace];
         protected static int[] MergeDrawableStates(int[] baseState, int[] additionalState)
         {
@@ -270,9 +270,12 @@ namespace Android.Views
         public virtual void SetOnLongClickListener(IOnLongClickListener l) { longClickListener = l; LongClickable = true; }
         public virtual void SetOnTouchListener(IOnTouchListener l) => touchListener = l;
 
-        // Events: raised by the matching Perform/Dispatch methods.
-        public event EventHandler Click;
-        public event EventHandler<LongClickEventArgs> LongClick;
+        // Events: raised by the matching Perform/Dispatch methods; a click or long-click handler makes the view
+        // clickable or long-clickable, as its listener does.
+        EventHandler click;
+        EventHandler<LongClickEventArgs> longClick;
+        public event EventHandler Click { add { click += value; Clickable = true; } remove => click -= value; }
+        public event EventHandler<LongClickEventArgs> LongClick { add { longClick += value; LongClickable = true; } remove => longClick -= value; }
         public event EventHandler<TouchEventArgs> Touch;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
         public event EventHandler<KeyEventArgs> KeyPress;
@@ -285,8 +288,8 @@ namespace Android.Views
         {
             if (!Enabled) return false;
             clickListener?.OnClick(this);
-            Click?.Invoke(this, EventArgs.Empty);
-            return clickListener != null || Click != null;
+            click?.Invoke(this, EventArgs.Empty);
+            return clickListener != null || click != null;
         }
 
         public virtual bool PerformLongClick()
@@ -294,7 +297,7 @@ namespace Android.Views
             if (!Enabled) return false;
             bool handled = longClickListener?.OnLongClick(this) ?? false;
             var args = new LongClickEventArgs(true);
-            if (LongClick != null) { LongClick(this, args); handled |= args.Handled; }
+            if (longClick != null) { longClick(this, args); handled |= args.Handled; }
             return handled;
         }
 

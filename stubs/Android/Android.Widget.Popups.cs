@@ -1,5 +1,6 @@
 // Stands in for the Android platform: pop-up windows, video view, media controller, pickers and the action menu view
-// (Android.Widget). They keep what is set on them and tell their listeners when shown, dismissed or changed.
+// (Android.Widget). They keep what is set on them and tell their listeners when shown, dismissed or changed; the
+// pop-up windows showing are kept (PopupWindow.Showing), and a touch outside one goes to its touch interceptor.
 using Android.Content;
 using Android.Graphics.Drawables;
 using Android.Runtime;
@@ -11,7 +12,10 @@ namespace Android.Widget
     [Register("android/widget/PopupWindow", DoNotGenerateAcw = true)]
     public partial class PopupWindow : Java.Lang.Object
     {
+        /// <summary>The pop-up windows showing, in the order shown.</summary>
+        public static readonly List<PopupWindow> Showing = new List<PopupWindow>();
         IOnDismissListener dismissListener;
+        View.IOnTouchListener touchInterceptor;
         public PopupWindow() { }
         public PopupWindow(Context context) { }
         public PopupWindow(Context context, IAttributeSet attrs) { }
@@ -33,7 +37,13 @@ namespace Android.Widget
         public virtual SoftInput SoftInputMode { get; set; }
         public virtual void SetBackgroundDrawable(Drawable background) => BackgroundDrawable = background;
         public virtual void SetOnDismissListener(IOnDismissListener onDismissListener) => dismissListener = onDismissListener;
-        public virtual void SetTouchInterceptor(View.IOnTouchListener l) { }
+        public virtual void SetTouchInterceptor(View.IOnTouchListener l) => touchInterceptor = l;
+        /// <summary>A touch outside the window: its touch interceptor gets it first, else an outside-touchable window is dismissed.</summary>
+        public void TouchOutside()
+        {
+            if (touchInterceptor?.OnTouch(ContentView, new MotionEvent(MotionEventActions.Outside, 0, 0)) != true && OutsideTouchable)
+                Dismiss();
+        }
         public virtual void ShowAsDropDown(View anchor) => Show();
         public virtual void ShowAsDropDown(View anchor, int xoff, int yoff) => Show();
         public virtual void ShowAsDropDown(View anchor, int xoff, int yoff, GravityFlags gravity) => Show();
@@ -42,11 +52,17 @@ namespace Android.Widget
         public virtual void Update(int width, int height) { Width = width; Height = height; }
         public virtual void Update(int x, int y, int width, int height) { Width = width; Height = height; }
         public virtual void Update(View anchor, int xoff, int yoff, int width, int height) { Width = width; Height = height; }
-        void Show() { IsShowing = true; ContentView?.Attach(true); }
+        void Show()
+        {
+            IsShowing = true;
+            ContentView?.Attach(true);
+            lock (Showing) if (!Showing.Contains(this)) Showing.Add(this);
+        }
         public virtual void Dismiss()
         {
             if (!IsShowing) return;
             IsShowing = false;
+            lock (Showing) Showing.Remove(this);
             ContentView?.Attach(false);
             dismissListener?.OnDismiss();
             DismissEvent?.Invoke(this, EventArgs.Empty);

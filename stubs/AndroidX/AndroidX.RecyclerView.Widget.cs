@@ -1,8 +1,10 @@
 // Stands in for AndroidX RecyclerView (AndroidX.RecyclerView.Widget): the list view, its adapter,
-// holders, layout managers, decorations, scroll listeners and swipe helper. There is no screen, so
-// nothing is drawn: the view keeps its adapter and layout manager, the adapter tells its observers
-// when data changes, a host may lay out its rows (LayOutItems), and a method with nothing of its own to
-// compute returns its default.
+// holders, layout managers, decorations, scroll listeners and item touch helper. There is no screen:
+// the view keeps its adapter and layout manager, the adapter tells its observers when data changes
+// (the list keeps its rows' positions with it), a host may lay out its rows (LayOutItems: each 200 dp
+// along a list as large as the screen, nothing being measured), draw the list (its decorations draw),
+// scroll it to its end (ScrollToEnd) and swipe or drag a row (Swipe, Drag: the item touch helper
+// attached runs its callback), and a method with nothing of its own to compute returns its default.
 using Android.Content;
 using Android.Graphics;
 using Android.Runtime;
@@ -17,6 +19,7 @@ namespace AndroidX.RecyclerView.Widget
     {
         public const int NoPosition = -1;
         public const int ScrollStateIdle = 0;
+        public const int ScrollStateDragging = 1;
         public const int Horizontal = 0;
         public const int Vertical = 1;
 
@@ -25,18 +28,22 @@ namespace AndroidX.RecyclerView.Widget
         RecycledViewPool _pool;
         Adapter _adapter;
         LayoutManager _layout;
+        List<ViewHolder> _shown = new List<ViewHolder>();
+        readonly PositionsObserver _positions;
 
-        public RecyclerView(Context context) : base(context) { }
-        public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public RecyclerView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
-        protected RecyclerView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+        public RecyclerView(Context context) : base(context) { _positions = new PositionsObserver(this); }
+        public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs) { _positions = new PositionsObserver(this); }
+        public RecyclerView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { _positions = new PositionsObserver(this); }
+        protected RecyclerView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { _positions = new PositionsObserver(this); }
 
         public virtual Adapter GetAdapter() => _adapter;
         public virtual void SetAdapter(Adapter adapter)
         {
+            _adapter?.UnregisterAdapterDataObserver(_positions);
             _adapter?.OnDetachedFromRecyclerView(this);
             _adapter = adapter;
             adapter?.OnAttachedToRecyclerView(this);
+            adapter?.RegisterAdapterDataObserver(_positions);
         }
         public virtual void SwapAdapter(Adapter adapter, bool removeAndRecycleExistingViews) => SetAdapter(adapter);
 
@@ -81,11 +88,12 @@ namespace AndroidX.RecyclerView.Widget
 
         /// <summary>
         /// Lays out the list's rows as Android draws those on screen, for a host to look at and tap: a holder
-        /// made and bound for each item, its positions set.
+        /// made and bound for each item, its positions set, its view placed after the one before.
         /// </summary>
         public IReadOnlyList<ViewHolder> LayOutItems()
         {
             var holders = new List<ViewHolder>();
+            var across = _layout is LinearLayoutManager { Orientation: LinearLayoutManager.Horizontal };
             for (var i = 0; i < (_adapter?.ItemCount ?? 0); i++)
             {
                 var type = _adapter.GetItemViewType(i);
@@ -95,15 +103,68 @@ namespace AndroidX.RecyclerView.Widget
                 holder.ItemViewType = type;
                 holder.AdapterPosition = holder.BindingAdapterPosition = holder.LayoutPosition = holder.Position = i;
                 _adapter.OnBindViewHolder(holder, i);
+                var view = holder.ItemView;
+                (view.Left, view.Top) = across ? (i * RowSize, 0) : (0, i * RowSize);
+                (view.Right, view.Bottom) = across ? (view.Left + RowSize, Size(false)) : (Size(true), view.Top + RowSize);
                 holders.Add(holder);
             }
+            _shown = holders;
             return holders;
         }
 
-        public virtual ViewHolder FindViewHolderForAdapterPosition(int position) => null;
-        public virtual int GetChildAdapterPosition(View child) => NoPosition;
-        public virtual int GetChildLayoutPosition(View child) => NoPosition;
+        /// <summary>Whether its rows are laid out; the size of a row along the list, and of the list (as large as the screen unless laid out).</summary>
+        internal bool LaidOut => _shown.Count > 0;
+        internal int RowSize => (int)(200 * Resources.DisplayMetrics.Density);
+        internal int Size(bool across) => across ? (Width > 0 ? Width : Resources.DisplayMetrics.WidthPixels) : (Height > 0 ? Height : Resources.DisplayMetrics.HeightPixels);
+        internal bool Shows(ViewHolder holder) => _shown.Contains(holder) && holder.AdapterPosition != NoPosition;
+
+        public virtual ViewHolder FindViewHolderForAdapterPosition(int position) => _shown.FirstOrDefault(h => h.AdapterPosition == position);
+        public virtual int GetChildAdapterPosition(View child) => _shown.FirstOrDefault(h => h.ItemView == child)?.AdapterPosition ?? NoPosition;
+        public virtual int GetChildLayoutPosition(View child) => GetChildAdapterPosition(child);
         public virtual View FindChildViewUnder(float x, float y) => null;
+
+        /// <summary>Draws the list: its decorations draw under its rows (an item touch helper draws the rows it moves).</summary>
+        protected override void OnDraw(Canvas c)
+        {
+            foreach (var decoration in _decorations.ToArray()) decoration.OnDraw(c, this, new State { ItemCount = _adapter?.ItemCount ?? 0 });
+        }
+
+        /// <summary>
+        /// A user's scroll of the list to its end, as a finger drags it: the scroll state goes to dragging, the
+        /// layout manager shows the last rows and the scroll listeners are told how far it moved (nothing when
+        /// its rows fit on the screen), then it comes to rest.
+        /// </summary>
+        public void ScrollToEnd()
+        {
+            OnScrollStateChanged(ScrollStateDragging);
+            var moved = _layout?.ScrollToEnd() ?? 0;
+            if (moved != 0)
+                OnScrolled(_layout.CanScrollHorizontally() ? moved : 0, _layout.CanScrollHorizontally() ? 0 : moved);
+            OnScrollStateChanged(ScrollStateIdle);
+        }
+
+        /// <summary>A user's swipe of a row (ItemTouchHelper.Left or Right): the first item touch helper attached that lets it go that way takes it.</summary>
+        public bool Swipe(ViewHolder row, int direction) => _decorations.OfType<ItemTouchHelper>().ToList().Any(h => h.Swipe(row, direction));
+
+        /// <summary>A user's drag of a row to another's place: the first item touch helper attached that lets it move takes it.</summary>
+        public bool Drag(ViewHolder row, int to) => _decorations.OfType<ItemTouchHelper>().ToList().Any(h => h.Drag(row, to));
+
+        /// <summary>Keeps the rows' positions with the adapter's changes, as Android does until its next layout: a removed row has none.</summary>
+        sealed class PositionsObserver : AdapterDataObserver
+        {
+            readonly RecyclerView _list;
+            public PositionsObserver(RecyclerView list) { _list = list; }
+            void Offset(Func<int, int> position)
+            {
+                foreach (var h in _list._shown) h.AdapterPosition = h.BindingAdapterPosition = h.LayoutPosition = h.Position = h.AdapterPosition == NoPosition ? NoPosition : position(h.AdapterPosition);
+            }
+            public override void OnChanged() => Offset(_ => NoPosition);
+            public override void OnItemRangeChanged(int positionStart, int itemCount) { }
+            public override void OnItemRangeInserted(int positionStart, int itemCount) => Offset(p => p >= positionStart ? p + itemCount : p);
+            public override void OnItemRangeRemoved(int positionStart, int itemCount) => Offset(p => p < positionStart ? p : p < positionStart + itemCount ? NoPosition : p - itemCount);
+            public override void OnItemRangeMoved(int fromPosition, int toPosition, int itemCount)
+                => Offset(p => p == fromPosition ? toPosition : fromPosition < toPosition && p > fromPosition && p <= toPosition ? p - 1 : toPosition < fromPosition && p >= toPosition && p < fromPosition ? p + 1 : p);
+        }
 
 
         public class State : Java.Lang.Object
@@ -243,7 +304,9 @@ namespace AndroidX.RecyclerView.Widget
             public virtual int PaddingTop => RecyclerView?.PaddingTop ?? 0;
             public virtual int PaddingBottom => RecyclerView?.PaddingBottom ?? 0;
             public virtual View GetChildAt(int index) => null;
-            public virtual View FindViewByPosition(int position) => null;
+            public virtual View FindViewByPosition(int position) => RecyclerView?.FindViewHolderForAdapterPosition(position)?.ItemView;
+            /// <summary>Scrolls to show its last rows, as a user's scroll to the end; how far it moved, in pixels.</summary>
+            internal virtual int ScrollToEnd() => 0;
             public virtual int GetPosition(View view) => NoPosition;
             public virtual void ScrollToPosition(int position) { }
             public virtual void SmoothScrollToPosition(RecyclerView recyclerView, State state, int position) => ScrollToPosition(position);
@@ -289,10 +352,31 @@ namespace AndroidX.RecyclerView.Widget
 
         /// <summary>The position last scrolled to, while it is one the adapter has.</summary>
         int First => _first >= 0 && _first < ItemCount ? _first : (ItemCount > 0 ? 0 : RecyclerView.NoPosition);
+        /// <summary>
+        /// The rows shown from there: as many as the list holds once laid out (the last maybe in part, or only
+        /// those shown whole), before that the one scrolled to.
+        /// </summary>
+        int Last(bool whole)
+        {
+            if (First < 0 || RecyclerView?.LaidOut != true)
+                return First;
+            var rows = (double)RecyclerView.Size(Orientation == Horizontal) / RecyclerView.RowSize;
+            return Math.Max(First, Math.Min(ItemCount, First + (int)(whole ? Math.Floor(rows) : Math.Ceiling(rows))) - 1);
+        }
         public virtual int FindFirstVisibleItemPosition() => First;
         public virtual int FindFirstCompletelyVisibleItemPosition() => First;
-        public virtual int FindLastVisibleItemPosition() => First;
-        public virtual int FindLastCompletelyVisibleItemPosition() => First;
+        public virtual int FindLastVisibleItemPosition() => Last(false);
+        public virtual int FindLastCompletelyVisibleItemPosition() => Last(true);
+        public override int ChildCount => First < 0 ? 0 : Last(false) - First + 1;
+
+        internal override int ScrollToEnd()
+        {
+            var from = First;
+            if (from < 0 || RecyclerView?.LaidOut != true)
+                return 0;
+            _first = Math.Max(0, ItemCount - (Last(true) - First + 1));
+            return (First - from) * RecyclerView.RowSize;
+        }
     }
 
     public class GridLayoutManager : LinearLayoutManager
@@ -376,6 +460,8 @@ namespace AndroidX.RecyclerView.Widget
 
         readonly Callback _callback;
         RecyclerView _attached;
+        /// <summary>The rows swiped out, drawn where they went until the list lets them go.</summary>
+        readonly List<(RecyclerView.ViewHolder row, float dX)> _swiped = new List<(RecyclerView.ViewHolder, float)>();
 
         public ItemTouchHelper(Callback callback) { _callback = callback; }
 
@@ -387,7 +473,91 @@ namespace AndroidX.RecyclerView.Widget
             recyclerView?.AddItemDecoration(this);
         }
 
-        public virtual void StartDrag(RecyclerView.ViewHolder viewHolder) { }
+        /// <summary>A drag the app starts (its row's handle touched): the row is picked up, if its callback lets it be dragged.</summary>
+        public virtual void StartDrag(RecyclerView.ViewHolder viewHolder)
+        {
+            if (Flags(viewHolder, ActionStateDrag) != 0)
+                _callback.OnSelectedChanged(viewHolder, ActionStateDrag);
+        }
+
+        /// <summary>The directions the callback lets the row move in an action state, Start and End read as Left and Right.</summary>
+        int Flags(RecyclerView.ViewHolder row, int actionState)
+        {
+            var flags = _callback.GetMovementFlags(_attached, row);
+            var relative = flags & 0x303030;
+            return ((flags & ~relative) | (relative >> 2)) >> (actionState * 8) & 0xFF;
+        }
+
+        /// <summary>
+        /// A swipe of a row (Left or Right) the callback lets it make, as a finger flings it: picked up, moved
+        /// half across (drawn by the callback), let go fast enough to escape or past the callback's threshold, it
+        /// goes out and the callback is told it was swiped; else it comes back.
+        /// </summary>
+        internal bool Swipe(RecyclerView.ViewHolder row, int direction)
+        {
+            if (_attached == null || (Flags(row, ActionStateSwipe) & direction) == 0)
+                return false;
+            var width = _attached.Size(true) * (direction == Left ? -1 : 1);
+            var density = _attached.Resources.DisplayMetrics.Density;
+            _callback.OnSelectedChanged(row, ActionStateSwipe);
+            foreach (var part in new[] { 0.25f, 0.5f })
+                _callback.OnChildDraw(new Canvas(), _attached, row, width * part, 0, ActionStateSwipe, true);
+            // The finger crossed half the row in a tenth of a second.
+            var velocity = Math.Min(Math.Abs(width) * 5f, _callback.GetSwipeVelocityThreshold(800 * density));
+            var gone = velocity >= _callback.GetSwipeEscapeVelocity(120 * density) || Math.Abs(width * 0.5f) > Math.Abs(width) * _callback.GetSwipeThreshold(row);
+            _callback.OnSelectedChanged(null, ActionStateIdle);
+            _callback.OnChildDraw(new Canvas(), _attached, row, gone ? width : 0, 0, ActionStateSwipe, false);
+            if (!gone)
+            {
+                _callback.ClearView(_attached, row);
+                return true;
+            }
+            _swiped.Add((row, width));
+            _callback.OnSwiped(row, direction);
+            return true;
+        }
+
+        /// <summary>
+        /// A drag of a row to another's place, the way the callback lets it go: picked up by a long press (the
+        /// callback's default), moved over each row on the way, which the callback is asked to let it take; it
+        /// stops where it is refused, then is let go.
+        /// </summary>
+        internal bool Drag(RecyclerView.ViewHolder row, int to)
+        {
+            // Toward the list's start (up or left) or its end.
+            var way = to < row.AdapterPosition ? Up | Left : Down | Right;
+            if (_attached == null || (Flags(row, ActionStateDrag) & way) == 0)
+                return false;
+            _callback.OnSelectedChanged(row, ActionStateDrag);
+            while (row.AdapterPosition != to)
+            {
+                var next = row.AdapterPosition + Math.Sign(to - row.AdapterPosition);
+                var target = _attached.FindViewHolderForAdapterPosition(next);
+                if (target == null)
+                    break;
+                _callback.OnChildDraw(new Canvas(), _attached, row, target.ItemView.Left - row.ItemView.Left, target.ItemView.Top - row.ItemView.Top, ActionStateDrag, true);
+                if (!_callback.OnMove(_attached, row, target) || row.AdapterPosition != next)
+                    break;
+            }
+            _callback.OnSelectedChanged(null, ActionStateIdle);
+            _callback.ClearView(_attached, row);
+            return true;
+        }
+
+        /// <summary>Draws the rows swiped out where they went, through the callback; those the list no longer shows are let go.</summary>
+        public override void OnDraw(Canvas c, RecyclerView parent, RecyclerView.State state)
+        {
+            foreach (var (row, dX) in _swiped.ToList())
+            {
+                if (parent.Shows(row))
+                {
+                    _callback.OnChildDraw(c, parent, row, dX, 0, ActionStateSwipe, false);
+                    continue;
+                }
+                _swiped.Remove((row, dX));
+                _callback.ClearView(parent, row);
+            }
+        }
 
         public abstract class Callback : Java.Lang.Object
         {
@@ -399,20 +569,32 @@ namespace AndroidX.RecyclerView.Widget
             public virtual float GetSwipeThreshold(RecyclerView.ViewHolder viewHolder) => 0.5f;
             public virtual float GetSwipeEscapeVelocity(float defaultValue) => defaultValue;
             public virtual float GetSwipeVelocityThreshold(float defaultValue) => defaultValue;
-            public virtual void OnChildDraw(Canvas c, RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder, float dX, float dY, int actionState, bool isCurrentlyActive) { }
+            /// <summary>By default the row follows the finger.</summary>
+            public virtual void OnChildDraw(Canvas c, RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder, float dX, float dY, int actionState, bool isCurrentlyActive)
+            {
+                viewHolder.ItemView.TranslationX = dX;
+                viewHolder.ItemView.TranslationY = dY;
+            }
             public virtual int GetMovementFlags(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) => 0;
             public virtual void OnSelectedChanged(RecyclerView.ViewHolder viewHolder, int actionState) { }
-            public virtual void ClearView(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) { }
+            /// <summary>By default the row is put back in its place.</summary>
+            public virtual void ClearView(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder)
+            {
+                viewHolder.ItemView.TranslationX = 0;
+                viewHolder.ItemView.TranslationY = 0;
+            }
             /// <summary>One byte of directions per action state (idle, swipe, drag), as Android packs them.</summary>
             public static int MakeMovementFlags(int dragFlags, int swipeFlags) => (swipeFlags | dragFlags) | (swipeFlags << 8) | (dragFlags << 16);
         }
 
         public abstract class SimpleCallback : Callback
         {
-            protected SimpleCallback(int dragDirs, int swipeDirs) { DefaultSwipeDirs = swipeDirs; }
+            protected SimpleCallback(int dragDirs, int swipeDirs) { DefaultDragDirs = dragDirs; DefaultSwipeDirs = swipeDirs; }
             protected SimpleCallback(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+            int DefaultDragDirs { get; }
             int DefaultSwipeDirs { get; }
             public virtual int GetSwipeDirs(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) => DefaultSwipeDirs;
+            public override int GetMovementFlags(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) => MakeMovementFlags(DefaultDragDirs, GetSwipeDirs(recyclerView, viewHolder));
         }
     }
 
