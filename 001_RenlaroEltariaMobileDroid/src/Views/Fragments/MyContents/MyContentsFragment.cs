@@ -211,13 +211,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.MyContents
 			_fab.FormatFab();
 
 			var recyclerView = view.FindViewById<RecyclerView>(Resource.Id.recyclerView);
-			// Swipe buttons are keyed by section: only the section whose key is the integer value
-			// of PostSocStateSdo.UNPUBLISHED gets a delete button, and within it only items in
-			// DRAFT or NEED_REFORMULATING state can be swiped.
+			// Swipe buttons are keyed by swipe direction: a left swipe shows the delete button, and
+			// only items in DRAFT or NEED_REFORMULATING state can be swiped.
 			new ItemTouchHelper(new MvxSectionedRecyclerViewItemTouchHelper<MyContentItemViewModel>(Context, recyclerView, new Dictionary<int, List<UnderlyingButton<MyContentItemViewModel>>>
 			{
 				{
-					(int) PostSocStateSdo.UNPUBLISHED, new List<UnderlyingButton<MyContentItemViewModel>>
+					ItemTouchHelper.Left, new List<UnderlyingButton<MyContentItemViewModel>>
 					{
 						new UnderlyingButton<MyContentItemViewModel>(MyContent.TxtDeleteBtn, Resource.Color.warning,
 							DeleteButtonClicked)
