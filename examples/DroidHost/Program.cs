@@ -95,6 +95,36 @@ Android.Views.LayoutInflater.Layouts[Resource.Layout.fragment_write_content_step
         root.AddView(new TextView(context) { Id = id, Background = new Android.Graphics.Drawables.GradientDrawable() });
     return root;
 };
+// The like button's layout lays out its label in a row beside its icon.
+Android.Views.LayoutInflater.Layouts[Resource.Layout.LikeControl] = context =>
+{
+    var row = new LinearLayout(context) { Id = Resource.Id.social_button_container };
+    row.AddView(new ImageView(context) { Id = Resource.Id.img_icon }, new LinearLayout.LayoutParams(-2, -2));
+    row.AddView(new TextView(context) { Id = Resource.Id.lbl_description }, new LinearLayout.LayoutParams(-2, -2));
+    return row;
+};
+// The lists of my contents and of the moderation are lists of sections in their layouts, each with its header's
+// layout and its items' template selector.
+foreach (var (layout, header, items) in new (int, int, Func<MvvmCross.DroidX.RecyclerView.ItemTemplates.IMvxTemplateSelector>)[]
+         {
+             (Resource.Layout.fragment_my_contents, Resource.Layout.item_section_header_my_content, () => new Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector.MyContentsTemplateSelector()),
+             (Resource.Layout.fragment_admin_content, Resource.Layout.header_section_title, () => new Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector.AdminContentPostTemplateSelector()),
+         })
+    Android.Views.LayoutInflater.Layouts[layout] = context =>
+    {
+        var list = new Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.MvxSectionedRecyclerView(context, null) { Id = Resource.Id.recyclerView, ItemTemplateSelector = items() };
+        ((Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.SectionedRecyclerAdapter.MvxSectionedRecyclerAdapter)list.Adapter).HeaderTemplateId = header;
+        var root = new FrameLayout(context);
+        root.AddView(list);
+        return root;
+    };
+// An incoming chat message's layout lays out the space under a message it answers in its constraint layout.
+Android.Views.LayoutInflater.Layouts[Resource.Layout.chat_message_item_incoming] = context =>
+{
+    var root = new AndroidX.ConstraintLayout.Widget.ConstraintLayout(context);
+    root.AddView(new Space(context) { Id = Resource.Id.answerSpace }, new AndroidX.ConstraintLayout.Widget.ConstraintLayout.LayoutParams(-1, 0));
+    return root;
+};
 Android.Views.LayoutInflater.Layouts[Resource.Layout.media_picker_activity] = context =>
 {
     var label = new TextView(context) { Id = Resource.Id.button_album_spinner };
@@ -104,11 +134,13 @@ Android.Views.LayoutInflater.Layouts[Resource.Layout.media_picker_activity] = co
     return root;
 };
 
-// What the layouts of these screens bind (MvxBind ItemsSource) the lists the gestures reach to: the list of
-// an id in the screen's view shows its view model's list. The layouts are not in the first commit, so the
-// host binds such a list in the screen's binding context once it is shown, as inflating its layout would.
+// What the layouts of these screens give the lists the gestures reach: the list of an id in the screen's view
+// shows its view model's list (MvxBind ItemsSource), or has a layout manager (the chat's messages, the newest
+// first, at the bottom). The layouts are not in the first commit, so the host binds such a list in the screen's
+// binding context, or gives it its layout manager, once the screen shows it, as inflating its layout would.
 var layoutLists = new Dictionary<Type, (int id, string path)>
 {
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat.ChatMessagesFragment)] = (Resource.Id.messages, null),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.HomeFragment)] = (Resource.Id.recyclerView, "Moblocks"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Search.SearchFragment)] = (Resource.Id.activity_search_recyclerView, "PostsList"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NotificationFragment)] = (Resource.Id.notificationsView, "Notifications"),
@@ -117,6 +149,7 @@ var layoutLists = new Dictionary<Type, (int id, string path)>
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.MyContents.MyContentsFragment)] = (Resource.Id.recyclerView, "Posts"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminContent.AdminContentFragment)] = (Resource.Id.recyclerView, "PostGroups"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc.WriteContentStep1Fragment)] = (Resource.Id.medias_recycler_view, "ImageFiles"),
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.PostDetailV2CommentsFragment)] = (Resource.Id.commentsRecylerView, "Comments"),
 };
 var layoutBound = new HashSet<Android.Views.View>();
 
@@ -317,7 +350,6 @@ while ((line = Console.ReadLine()) != null)
     catch (Exception ex)
     {
         Console.WriteLine($"error: {(ex is TargetInvocationException { InnerException: { } inner } ? inner : ex).Message}");
-        if (Environment.GetEnvironmentVariable("V32_TRACE") != null) Console.WriteLine(ex);
     }
 
     Settle();
@@ -554,6 +586,8 @@ void Settle()
 
         quiet = started.Count + finished.Count > 0 ? 0 : quiet + 1;
     }
+
+    BindLayoutLists();
 }
 
 // The visible items of the menus of the side menus (NavigationView) and bottom bars
@@ -600,7 +634,7 @@ List<Android.Views.View> ScreenViews()
 }
 
 // The list view on screen showing the list at PATH (an MvvmCross list's items source, else a list its adapter
-// holds), its rows laid out, as on screen.
+// holds).
 AndroidX.RecyclerView.Widget.RecyclerView ListShowing(string path)
 {
     BindLayoutLists();
@@ -610,12 +644,12 @@ AndroidX.RecyclerView.Widget.RecyclerView ListShowing(string path)
         : list.GetAdapter() is { } a && a.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Any(f => ReferenceEquals(f.GetValue(a), items));
     var listView = ScreenViews().OfType<AndroidX.RecyclerView.Widget.RecyclerView>().FirstOrDefault(Shows)
         ?? throw new ArgumentException($"no list on screen shows {path}");
-    LayOut(listView);
     return listView;
 }
 
-// The row on screen showing item N of the list at PATH (PATH[N]), with its list: row N of the list showing
-// PATH, else (an item of a list of sections, of a list's item) the row whose holder shows that item.
+// The row on screen showing item N of the list at PATH (PATH[N]), with its list, laid out as on screen: row N
+// of the list showing PATH, else (an item of a list of sections, of a list's item) the row whose holder shows
+// that item.
 (AndroidX.RecyclerView.Widget.RecyclerView list, AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder row) RowShowing(string pathAndIndex)
 {
     var row = Regex.Match(pathAndIndex, @"^(.+)\[(\d+)\]$");
@@ -625,7 +659,7 @@ AndroidX.RecyclerView.Widget.RecyclerView ListShowing(string path)
     try
     {
         var listView = ListShowing(row.Groups[1].Value);
-        return (listView, listView.FindViewHolderForAdapterPosition(index) ?? throw new ArgumentException($"no row {index}"));
+        return (listView, LayOut(listView).FirstOrDefault(h => h.AdapterPosition == index) ?? throw new ArgumentException($"no row {index}"));
     }
     catch (ArgumentException) when (ValueAt(pathAndIndex, out _, out _) is { } item)
     {
@@ -645,7 +679,8 @@ AndroidX.RecyclerView.Widget.RecyclerView ListShowing(string path)
     }
 }
 
-// Binds the lists of the screens shown that their layouts bind (layoutLists), once each.
+// Binds the lists of the screens shown that their layouts bind, or gives them their layout manager
+// (layoutLists), once each.
 void BindLayoutLists()
 {
     static IEnumerable<Fragment> All(FragmentManager manager) => manager.Fragments.SelectMany(f => All(f.ChildFragmentManager).Prepend(f));
@@ -653,9 +688,14 @@ void BindLayoutLists()
     var owners = top is FragmentActivity host ? All(host.SupportFragmentManager).Cast<object>().Prepend(top) : new object[] { top };
     foreach (var owner in owners)
         if (owner is MvvmCross.Binding.BindingContext.IMvxBindingContextOwner { BindingContext: { } context } && layoutLists.TryGetValue(owner.GetType(), out var bound)
-            && ((owner as Fragment)?.View?.FindViewById<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>(bound.id) ?? (owner as Activity)?.FindViewById<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>(bound.id)) is { } list
+            && ((owner as Fragment)?.View?.FindViewById<AndroidX.RecyclerView.Widget.RecyclerView>(bound.id) ?? (owner as Activity)?.FindViewById<AndroidX.RecyclerView.Widget.RecyclerView>(bound.id)) is { } list
             && layoutBound.Add(list))
-            context.RegisterBinding(list, new MvvmCross.Binding.Bindings.MvxFullBinding(list, new MvvmCross.Binding.Bindings.MvxBindingDescription { TargetName = "ItemsSource", SourcePath = bound.path }));
+        {
+            if (bound.path == null)
+                list.SetLayoutManager(new AndroidX.RecyclerView.Widget.LinearLayoutManager(list.Context, AndroidX.RecyclerView.Widget.LinearLayoutManager.Vertical, true));
+            else
+                context.RegisterBinding(list, new MvvmCross.Binding.Bindings.MvxFullBinding(list, new MvvmCross.Binding.Bindings.MvxBindingDescription { TargetName = "ItemsSource", SourcePath = bound.path }));
+        }
 }
 
 // Lays out a list's rows as on screen (an MvvmCross list shows them as its children); its rows' holders.

@@ -647,7 +647,7 @@ namespace Android.Views
     [Register("android/view/LayoutInflater", DoNotGenerateAcw = true)]
     public partial class LayoutInflater : Java.Lang.Object
     {
-        /// <summary>What a layout id gives when inflated; a host may register its own. Without one, a layout gives an empty FrameLayout.</summary>
+        /// <summary>What a layout id gives when inflated; a host may register its own. Without one, a layout gives an empty FrameLayout (Android's simple list item, a TextView).</summary>
         public static readonly Dictionary<int, Func<Context, View>> Layouts = new Dictionary<int, Func<Context, View>>();
 
         public LayoutInflater(Context context) { Context = context; }
@@ -661,7 +661,7 @@ namespace Android.Views
         {
             Func<Context, View> make;
             lock (Layouts) Layouts.TryGetValue(resource, out make);
-            var view = make?.Invoke(Context) ?? new Android.Widget.FrameLayout(Context);
+            var view = make?.Invoke(Context) ?? (resource == Android.Resource.Layout.SimpleListItem1 ? new Android.Widget.TextView(Context) : new Android.Widget.FrameLayout(Context));
             view.LayoutParameters ??= new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
             if (root != null && attachToRoot)
             {

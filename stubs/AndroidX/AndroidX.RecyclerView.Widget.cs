@@ -29,6 +29,7 @@ namespace AndroidX.RecyclerView.Widget
         Adapter _adapter;
         LayoutManager _layout;
         List<ViewHolder> _shown = new List<ViewHolder>();
+        bool _scrolled;
         readonly PositionsObserver _positions;
 
         public RecyclerView(Context context) : base(context) { _positions = new PositionsObserver(this); }
@@ -112,8 +113,8 @@ namespace AndroidX.RecyclerView.Widget
             return holders;
         }
 
-        /// <summary>Whether its rows are laid out; the size of a row along the list, and of the list (as large as the screen unless laid out).</summary>
-        internal bool LaidOut => _shown.Count > 0;
+        /// <summary>Whether it is on screen (its rows laid out, or a user scrolled it); the size of a row along the list, and of the list (as large as the screen unless laid out).</summary>
+        internal bool OnScreen => _shown.Count > 0 || _scrolled;
         internal int RowSize => (int)(200 * Resources.DisplayMetrics.Density);
         internal int Size(bool across) => across ? (Width > 0 ? Width : Resources.DisplayMetrics.WidthPixels) : (Height > 0 ? Height : Resources.DisplayMetrics.HeightPixels);
         internal bool Shows(ViewHolder holder) => _shown.Contains(holder) && holder.AdapterPosition != NoPosition;
@@ -136,6 +137,7 @@ namespace AndroidX.RecyclerView.Widget
         /// </summary>
         public void ScrollToEnd()
         {
+            _scrolled = true;
             OnScrollStateChanged(ScrollStateDragging);
             var moved = _layout?.ScrollToEnd() ?? 0;
             if (moved != 0)
@@ -353,12 +355,12 @@ namespace AndroidX.RecyclerView.Widget
         /// <summary>The position last scrolled to, while it is one the adapter has.</summary>
         int First => _first >= 0 && _first < ItemCount ? _first : (ItemCount > 0 ? 0 : RecyclerView.NoPosition);
         /// <summary>
-        /// The rows shown from there: as many as the list holds once laid out (the last maybe in part, or only
+        /// The rows shown from there: as many as the list holds once on screen (the last maybe in part, or only
         /// those shown whole), before that the one scrolled to.
         /// </summary>
         int Last(bool whole)
         {
-            if (First < 0 || RecyclerView?.LaidOut != true)
+            if (First < 0 || RecyclerView?.OnScreen != true)
                 return First;
             var rows = (double)RecyclerView.Size(Orientation == Horizontal) / RecyclerView.RowSize;
             return Math.Max(First, Math.Min(ItemCount, First + (int)(whole ? Math.Floor(rows) : Math.Ceiling(rows))) - 1);
@@ -372,7 +374,7 @@ namespace AndroidX.RecyclerView.Widget
         internal override int ScrollToEnd()
         {
             var from = First;
-            if (from < 0 || RecyclerView?.LaidOut != true)
+            if (from < 0 || RecyclerView?.OnScreen != true)
                 return 0;
             _first = Math.Max(0, ItemCount - (Last(true) - First + 1));
             return (First - from) * RecyclerView.RowSize;
