@@ -1,0 +1,86 @@
+using System.Reflection;
+using Android.Widget;
+using AndroidX.Fragment.App;
+using AndroidX.RecyclerView.Widget;
+using Eltaria.DataObject.User;
+using Eltaria.DataObject.User.Profile;
+using Eltaria.Mobile.Client;
+using Eltaria.Mobile.Common;
+using Eltaria.Mobile.Common.Models.Authentication;
+using Eltaria.Mobile.Core.ViewModels.Ugc.MyContents;
+using Eltaria.Mobile.EmbeddedResources;
+using MvvmCross;
+using MvvmCross.Platforms.Android;
+using MvvmCross.Platforms.Android.Binding.ResourceHelpers;
+using Renlaro.Eltaria.Mobile.Droid;
+using Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector;
+using Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView;
+using Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.SectionedRecyclerAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.MyContents;
+using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
+using Xunit;
+
+namespace Eltaria.Tests
+{
+    /// <summary>
+    /// The steps of the jobs that only a gesture reaches, through the screens' own item touch callbacks.
+    /// </summary>
+    [Collection("WebApiRoot")]
+    public class GestureTests
+    {
+        [Fact]
+        public async Task MyContents_ADraftSwipedLeftShowsDeleteUnderIt_APublishedItemDoesNotMove()
+        {
+            object Item(string state, int daysAgo) => new { score = 1, document = new { DisplayDate = DateTime.UtcNow.AddDays(-daysAgo), State = state, Post = new { Id = Guid.NewGuid(), PostSocType = "V2" } } };
+            using var api = new FakeWebApi().Route("GET", "internal-content/mycontents", new { totalCount = 2, documents = new[] { Item("draft", 0), Item("published", 7) } });
+            var app = ViewModelHost.Start();
+            EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken = new MobileToken { AccessToken = "t", Expires = DateTime.UtcNow.AddHours(1) };
+            EltariaApp.Instance.CurrentCompany = new Company { Id = Guid.NewGuid() };
+            EltariaApp.Instance.CurrentCompanyParameters = new CompanyParameters();
+            EltariaApp.Instance.CurrentUserProfile = new UserProfileSdo { User = new UserSdo { Id = Guid.NewGuid() } };
+            Mvx.IoCProvider.RegisterSingleton<IMvxAppResourceTypeFinder>(new AppResources());
+            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidGlobals>(new Globals());
+            var contents = await app.Open<MyContentsViewModel>();
+
+            // The screen on an activity, its view as its layout makes it: a list of sections with its header's
+            // layout and its items' template selector, showing the screen's sections.
+            var screen = new MyContentsFragment { ViewModel = contents };
+            var host = new FragmentActivity();
+            host.SupportFragmentManager.BeginTransaction().Add(screen, "contents").Commit();
+            var list = new MvxSectionedRecyclerView(host, null) { Id = Resource.Id.recyclerView, ItemTemplateSelector = new MyContentsTemplateSelector() };
+            ((MvxSectionedRecyclerAdapter)list.Adapter).HeaderTemplateId = Resource.Layout.item_section_header_my_content;
+            var view = new FrameLayout(host);
+            view.AddView(list);
+            screen.OnViewCreated(view, null);
+            list.ItemsSource = contents.Posts;
+            list.ShowItems();
+
+            // Each day's header, then its item: the draft, then the published item.
+            Assert.False(list.Swipe(list.FindViewHolderForAdapterPosition(3), ItemTouchHelper.Left));
+            Assert.True(list.Swipe(list.FindViewHolderForAdapterPosition(1), ItemTouchHelper.Left));
+            var drawn = new TextCanvas();
+            list.Draw(drawn);
+            Assert.Equal(MyContent.TxtDeleteBtn, Assert.Single(drawn.Texts));
+        }
+
+        private sealed class AppResources : IMvxAppResourceTypeFinder
+        {
+            public Type Find() => typeof(Resource);
+        }
+
+        private sealed class Globals : IMvxAndroidGlobals
+        {
+            public string ExecutableNamespace => "Renlaro.Eltaria.Mobile.Droid";
+            public Assembly ExecutableAssembly => typeof(MainApplication).Assembly;
+            public Android.Content.Context ApplicationContext { get; } = new Android.App.Application();
+        }
+
+        /// <summary>Keeps the texts drawn on it.</summary>
+        private sealed class TextCanvas : Android.Graphics.Canvas
+        {
+            public List<string> Texts { get; } = new();
+
+            public override void DrawText(string text, float x, float y, Android.Graphics.Paint paint) => Texts.Add(text);
+        }
+    }
+}
