@@ -5,8 +5,9 @@
 // AndroidAppStart, which shows the first screen through its presenter.
 // Usage: DroidHost [DATADIR] (the app's data folder, ELTARIA_DATA_DIR, and the device's storage). It
 // prints the screen (the activity on top and the view model it shows, with its public properties; the
-// dialog over it with its buttons; toasts and snackbars shown, notifications posted, what opened
-// outside the app; the web pages shown: title, text, links), then
+// dialog over it with its buttons; the popups over it with their views; what its lists draw under a
+// swiped row; toasts and snackbars shown, notifications posted, what opened outside the app; the web
+// pages shown: title, text, links), then
 // reads lines from its standard input, each what a user does on that screen:
 //   set PATH VALUE       sets the property at PATH; for an object, a VALUE that is a path on screen is
 //                        the object there (a row picked in a list: set SelectedChannel Targets[1])
@@ -118,13 +119,20 @@ foreach (var (layout, header, items) in new (int, int, Func<MvvmCross.DroidX.Rec
         root.AddView(list);
         return root;
     };
-// An incoming chat message's layout lays out the space under a message it answers in its constraint layout.
-Android.Views.LayoutInflater.Layouts[Resource.Layout.chat_message_item_incoming] = context =>
-{
-    var root = new AndroidX.ConstraintLayout.Widget.ConstraintLayout(context);
-    root.AddView(new Space(context) { Id = Resource.Id.answerSpace }, new AndroidX.ConstraintLayout.Widget.ConstraintLayout.LayoutParams(-1, 0));
-    return root;
-};
+// An incoming chat message's layouts lay out the space under a message it answers in their constraint layout.
+foreach (var (layout, space) in new[]
+         {
+             (Resource.Layout.chat_message_item_incoming, Resource.Id.answerSpace),
+             (Resource.Layout.chat_message_item_incoming_image, Resource.Id.item_chat_detail_incoming_message_image_answer_space),
+             (Resource.Layout.chat_message_item_incoming_doc, Resource.Id.chat_document_answer_space),
+             (Resource.Layout.chat_message_item_incoming_audio, Resource.Id.chatIncomingMessageAudioAnswerSpace),
+         })
+    Android.Views.LayoutInflater.Layouts[layout] = context =>
+    {
+        var root = new AndroidX.ConstraintLayout.Widget.ConstraintLayout(context);
+        root.AddView(new Space(context) { Id = space }, new AndroidX.ConstraintLayout.Widget.ConstraintLayout.LayoutParams(-1, 0));
+        return root;
+    };
 Android.Views.LayoutInflater.Layouts[Resource.Layout.media_picker_activity] = context =>
 {
     var label = new TextView(context) { Id = Resource.Id.button_album_spinner };

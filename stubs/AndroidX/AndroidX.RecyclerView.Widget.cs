@@ -475,12 +475,7 @@ namespace AndroidX.RecyclerView.Widget
             recyclerView?.AddItemDecoration(this);
         }
 
-        /// <summary>A drag the app starts (its row's handle touched): the row is picked up, if its callback lets it be dragged.</summary>
-        public virtual void StartDrag(RecyclerView.ViewHolder viewHolder)
-        {
-            if (Flags(viewHolder, ActionStateDrag) != 0)
-                _callback.OnSelectedChanged(viewHolder, ActionStateDrag);
-        }
+        public virtual void StartDrag(RecyclerView.ViewHolder viewHolder) { }
 
         /// <summary>The directions the callback lets the row move in an action state, Start and End read as Left and Right.</summary>
         int Flags(RecyclerView.ViewHolder row, int actionState)
