@@ -253,7 +253,7 @@ namespace Android.Views
         readonly List<IOnLayoutChangeListener> layoutChangeListeners = new List<IOnLayoutChangeListener>();
         public virtual void AddOnLayoutChangeListener(IOnLayoutChangeListener listener) => layoutChangeListeners.Add(listener);
         public virtual void RemoveOnLayoutChangeListener(IOnLayoutChangeListener listener) => layoutChangeListeners.Remove(listener);
-        public virtual bool CallOnClick() { clickListener?.OnClick(this); Click?.Invoke(this, EventArgs.Empty); return clickListener != null || Click != null; }
+        public virtual bool CallOnClick() { clickListener?.OnClick(this); click?.Invoke(this, EventArgs.Empty); return clickListener != null || click != null; }
         public virtual int[] OnCreateDrawableState(int extraSpace) => new int[extraSpace];
         protected static int[] MergeDrawableStates(int[] baseState, int[] additionalState)
         {
@@ -270,9 +270,12 @@ namespace Android.Views
         public virtual void SetOnLongClickListener(IOnLongClickListener l) { longClickListener = l; LongClickable = true; }
         public virtual void SetOnTouchListener(IOnTouchListener l) => touchListener = l;
 
-        // Events: raised by the matching Perform/Dispatch methods.
-        public event EventHandler Click;
-        public event EventHandler<LongClickEventArgs> LongClick;
+        // Events: raised by the matching Perform/Dispatch methods; a click or long-click handler makes the view
+        // clickable or long-clickable, as its listener does.
+        EventHandler click;
+        EventHandler<LongClickEventArgs> longClick;
+        public event EventHandler Click { add { click += value; Clickable = true; } remove => click -= value; }
+        public event EventHandler<LongClickEventArgs> LongClick { add { longClick += value; LongClickable = true; } remove => longClick -= value; }
         public event EventHandler<TouchEventArgs> Touch;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
         public event EventHandler<KeyEventArgs> KeyPress;
@@ -285,8 +288,8 @@ namespace Android.Views
         {
             if (!Enabled) return false;
             clickListener?.OnClick(this);
-            Click?.Invoke(this, EventArgs.Empty);
-            return clickListener != null || Click != null;
+            click?.Invoke(this, EventArgs.Empty);
+            return clickListener != null || click != null;
         }
 
         public virtual bool PerformLongClick()
@@ -294,7 +297,7 @@ namespace Android.Views
             if (!Enabled) return false;
             bool handled = longClickListener?.OnLongClick(this) ?? false;
             var args = new LongClickEventArgs(true);
-            if (LongClick != null) { LongClick(this, args); handled |= args.Handled; }
+            if (longClick != null) { longClick(this, args); handled |= args.Handled; }
             return handled;
         }
 
@@ -644,7 +647,7 @@ namespace Android.Views
     [Register("android/view/LayoutInflater", DoNotGenerateAcw = true)]
     public partial class LayoutInflater : Java.Lang.Object
     {
-        /// <summary>What a layout id gives when inflated; a host may register its own. Without one, a layout gives an empty FrameLayout.</summary>
+        /// <summary>What a layout id gives when inflated; a host may register its own. Without one, a layout gives an empty FrameLayout (Android's simple list item, a TextView).</summary>
         public static readonly Dictionary<int, Func<Context, View>> Layouts = new Dictionary<int, Func<Context, View>>();
 
         public LayoutInflater(Context context) { Context = context; }
@@ -658,7 +661,7 @@ namespace Android.Views
         {
             Func<Context, View> make;
             lock (Layouts) Layouts.TryGetValue(resource, out make);
-            var view = make?.Invoke(Context) ?? new Android.Widget.FrameLayout(Context);
+            var view = make?.Invoke(Context) ?? (resource == Android.Resource.Layout.SimpleListItem1 ? new Android.Widget.TextView(Context) : new Android.Widget.FrameLayout(Context));
             view.LayoutParameters ??= new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
             if (root != null && attachToRoot)
             {
