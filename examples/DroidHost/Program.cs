@@ -202,8 +202,9 @@ while ((line = Console.ReadLine()) != null)
                 // view (a tap beside the popups touches them outside), else on a snackbar's action, else on the
                 // screen: a button, what a list draws under a swiped row, a view by its id's name.
                 var choices = PermissionChoices() ?? Dialogs().Select(d => Choices(d.dialog, d.owner)).LastOrDefault();
-                if (choices == null && Named(PopupChoices(), rest, c => c.text).tap != null)
-                    choices = PopupChoices();
+                var popupChoices = PopupChoices();
+                if (choices == null && Named(popupChoices, rest, c => c.text).tap != null)
+                    choices = popupChoices;
                 else if (choices == null)
                     TouchBesidePopups();
                 choices ??= Enumerable.Reverse(Snapshot(Snackbar.Shown)).Where(b => b.IsShown && b.ActionText != null)
@@ -691,9 +692,8 @@ AndroidX.RecyclerView.Widget.RecyclerView ListShowing(string path)
 // (layoutLists), once each.
 void BindLayoutLists()
 {
-    static IEnumerable<Fragment> All(FragmentManager manager) => manager.Fragments.SelectMany(f => All(f.ChildFragmentManager).Prepend(f));
     var top = stack.LastOrDefault();
-    var owners = top is FragmentActivity host ? All(host.SupportFragmentManager).Cast<object>().Prepend(top) : new object[] { top };
+    var owners = top is FragmentActivity host ? AllFragments(host.SupportFragmentManager).Cast<object>().Prepend(top) : new object[] { top };
     foreach (var owner in owners)
         if (owner is MvvmCross.Binding.BindingContext.IMvxBindingContextOwner { BindingContext: { } context } && layoutLists.TryGetValue(owner.GetType(), out var bound)
             && ((owner as Fragment)?.View?.FindViewById<AndroidX.RecyclerView.Widget.RecyclerView>(bound.id) ?? (owner as Activity)?.FindViewById<AndroidX.RecyclerView.Widget.RecyclerView>(bound.id)) is { } list
@@ -773,12 +773,14 @@ List<IMvxViewModel> ScreenViewModels()
     return viewModels;
 }
 
+// The fragments a manager holds, each followed by its children's.
+static IEnumerable<Fragment> AllFragments(FragmentManager manager) => manager.Fragments.SelectMany(f => AllFragments(f.ChildFragmentManager).Prepend(f));
+
 // The dialog fragments showing on the top activity, in the order added.
 List<DialogFragment> DialogFragments()
 {
-    static IEnumerable<Fragment> All(FragmentManager manager) => manager.Fragments.SelectMany(f => All(f.ChildFragmentManager).Prepend(f));
     return stack.LastOrDefault() is FragmentActivity host
-        ? All(host.SupportFragmentManager).OfType<DialogFragment>().Where(d => d.Dialog != null && !d.IsHidden).ToList()
+        ? AllFragments(host.SupportFragmentManager).OfType<DialogFragment>().Where(d => d.Dialog != null && !d.IsHidden).ToList()
         : new List<DialogFragment>();
 }
 

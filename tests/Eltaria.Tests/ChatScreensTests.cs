@@ -32,7 +32,7 @@ namespace Eltaria.Tests
         {
             AppScreens.Start();
             var host = new FragmentActivity();
-            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new TopActivity(host));
+            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new RootScreensTests.TopActivity(host));
             Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(new MvxEltariaViewPresenter(new[] { typeof(MainApplication).Assembly }));
             Guid roomId = Guid.NewGuid(), messageId = Guid.NewGuid();
             const string reactions = "[{\"Type\":0,\"Users\":[{\"Id\":\"" + "11111111-1111-1111-1111-111111111111" + "\"},{\"Id\":\"22222222-2222-2222-2222-222222222222\"}]},"
@@ -85,13 +85,6 @@ namespace Eltaria.Tests
             new ChatAddUsersFragment { ViewModel = addUsers }.OnOptionsItemSelected(shown);
 
             Assert.Equal(bob, Assert.Single((await created.WaitAsync(TimeSpan.FromSeconds(5))).Participants).Id);
-        }
-
-        private sealed class TopActivity : IMvxAndroidCurrentTopActivity
-        {
-            public TopActivity(Android.App.Activity activity) => Activity = activity;
-
-            public Android.App.Activity Activity { get; }
         }
     }
 }

@@ -122,7 +122,7 @@ namespace Eltaria.Tests
             public Type Find() => typeof(Resource);
         }
 
-        private sealed class TopActivity : IMvxAndroidCurrentTopActivity
+        internal sealed class TopActivity : IMvxAndroidCurrentTopActivity
         {
             public TopActivity(Activity activity) => Activity = activity;
 

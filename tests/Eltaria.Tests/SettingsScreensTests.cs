@@ -27,7 +27,7 @@ namespace Eltaria.Tests
             ViewModelHost.Start();
             // The root screen on top; its view model is only looked at for its type.
             var root = new RootActivity { ViewModel = (RootViewModel)RuntimeHelpers.GetUninitializedObject(typeof(RootViewModel)) };
-            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new TopActivity(root));
+            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new RootScreensTests.TopActivity(root));
             Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(new MvxEltariaViewPresenter(new[] { typeof(SettingsFragment).Assembly }));
 
             await NavigationService.Instance.Navigate<SettingsViewModel>();
@@ -35,13 +35,6 @@ namespace Eltaria.Tests
             var shown = Assert.Single(root.SupportFragmentManager.Fragments.OfType<SettingsFragment>());
             Assert.Equal(Resource.Id.content_frame, shown.Id);
             Assert.IsType<SettingsViewModel>(((IMvxView)shown).ViewModel);
-        }
-
-        private sealed class TopActivity : IMvxAndroidCurrentTopActivity
-        {
-            public TopActivity(Activity activity) => Activity = activity;
-
-            public Activity Activity { get; }
         }
     }
 }

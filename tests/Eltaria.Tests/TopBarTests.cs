@@ -35,7 +35,7 @@ namespace Eltaria.Tests
         {
             ViewModelHost.Start();
             var root = new RootActivity { ViewModel = (RootViewModel)RuntimeHelpers.GetUninitializedObject(typeof(RootViewModel)) };
-            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new TopActivity(root));
+            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new RootScreensTests.TopActivity(root));
             Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(new MvxEltariaViewPresenter(new[] { typeof(MvxEltariaViewPresenter).Assembly }));
             // The root screen as created: its drawer toggle, and its top bar after the first resume.
             root.DrawerLayout = root.FindViewById<AndroidX.DrawerLayout.Widget.DrawerLayout>(Resource.Id.drawer_layout);
@@ -93,13 +93,6 @@ namespace Eltaria.Tests
             Assert.Single(api.Paths, p => p.Contains("ArchiveList"));
             Assert.Contains(first.ToString(), api.Body("ArchiveList"));
             Assert.Contains(second.ToString(), api.Body("ArchiveList"));
-        }
-
-        private sealed class TopActivity : IMvxAndroidCurrentTopActivity
-        {
-            public TopActivity(Activity activity) => Activity = activity;
-
-            public Activity Activity { get; }
         }
     }
 }

@@ -36,7 +36,7 @@ namespace Eltaria.Tests
             ViewModelHost.Start();
             var root = new RootViewModel();
             var rootActivity = new RootActivity { ViewModel = root };
-            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new TopActivity(rootActivity));
+            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new RootScreensTests.TopActivity(rootActivity));
             Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(new MvxEltariaViewPresenter(new[] { typeof(MvxEltariaViewPresenter).Assembly }));
 
             try
@@ -107,13 +107,6 @@ namespace Eltaria.Tests
             public string ExecutableNamespace => "Renlaro.Eltaria.Mobile.Droid";
             public System.Reflection.Assembly ExecutableAssembly => typeof(MainApplication).Assembly;
             public Context ApplicationContext { get; } = new Application();
-        }
-
-        private sealed class TopActivity : IMvxAndroidCurrentTopActivity
-        {
-            public TopActivity(Activity activity) => Activity = activity;
-
-            public Activity Activity { get; }
         }
     }
 }
