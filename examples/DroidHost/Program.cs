@@ -158,6 +158,10 @@ var layoutLists = new Dictionary<Type, (int id, string path)>
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminContent.AdminContentFragment)] = (Resource.Id.recyclerView, "PostGroups"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc.WriteContentStep1Fragment)] = (Resource.Id.medias_recycler_view, "ImageFiles"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.PostDetailV2CommentsFragment)] = (Resource.Id.commentsRecylerView, "Comments"),
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Members.MembersHubFragment)] = (Resource.Id.recyclerView, "Members"),
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Invitations.InvitationsHubFragment)] = (Resource.Id.invitations_list, "Invitations"),
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminMembers.AdminMembersHubFragment)] = (2131230968, "Members"),
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminInvitations.AdminInvitationsHubFragment)] = (Resource.Id.InvitationsList, "Invitations"),
 };
 var layoutBound = new HashSet<Android.Views.View>();
 
