@@ -1,4 +1,5 @@
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
@@ -7,15 +8,22 @@ using Eltaria.DataObject.User.Profile;
 using Eltaria.Mobile.Client;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Models.Authentication;
+using Eltaria.Mobile.Core.Services.Navigation;
+using Eltaria.Mobile.Core.ViewModels.Members;
+using Eltaria.Mobile.Core.ViewModels.Root;
 using Eltaria.Mobile.Core.ViewModels.Ugc.MyContents;
 using Eltaria.Mobile.EmbeddedResources;
 using MvvmCross;
 using MvvmCross.Platforms.Android;
+using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.Platforms.Android.Binding.ResourceHelpers;
+using MvvmCross.Presenters;
 using Renlaro.Eltaria.Mobile.Droid;
 using Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector;
+using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.SectionedRecyclerAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Members;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.MyContents;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 using Xunit;
@@ -23,7 +31,7 @@ using Xunit;
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// The steps of the jobs that only a gesture reaches, through the screens' own item touch callbacks.
+    /// The steps of the jobs that only a gesture reaches, through the screens' own item touch callbacks and scroll listeners.
     /// </summary>
     [Collection("WebApiRoot")]
     public class GestureTests
@@ -61,6 +69,42 @@ namespace Eltaria.Tests
             var drawn = new TextCanvas();
             list.Draw(drawn);
             Assert.Equal(MyContent.TxtDeleteBtn, Assert.Single(drawn.Texts));
+        }
+
+        [Fact]
+        public async Task Members_AScrollToTheListsEndLoadsTheNextPageOnce()
+        {
+            object Page(int nextPage, params string[] names) => new { Success = true, PaginatedMembers = names.Select(n => new { Item = new { Type = "User", Id = Guid.NewGuid(), Firstname = n } }), PagingInfos = new { HasPaging = true, NextPage = nextPage, Total = 6 } };
+            using var api = new FakeWebApi()
+                .Route("GET", "MembersDirectory?page=2", Page(0, "Farid"))
+                .Route("GET", "MembersDirectory?", Page(2, "Alice", "Bob", "Carla", "Dora", "Erik"))
+                .Route("GET", "MembersDirectory/AvailableSortingCriterias", new { Success = true, DefaultSelectedSortingCriteria = new { Field = 1, Descending = true } })
+                .Route("GET", "MembersDirectory/AvailableFilters", new { Success = true, AvailableFilters = new object[0], DefaultSelectedFilters = new object[0] })
+                .Route("GET", "MembersDirectory/FieldSettings", new { Success = true, FieldSettings = new object[0] });
+            ViewModelHost.Start();
+            EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken = new MobileToken { AccessToken = "t", Expires = DateTime.UtcNow.AddHours(1) };
+            EltariaApp.Instance.CurrentCompanyParameters = new CompanyParameters();
+            var root = new RootActivity { ViewModel = (RootViewModel)RuntimeHelpers.GetUninitializedObject(typeof(RootViewModel)) };
+            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new RootScreensTests.TopActivity(root));
+            Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(new MvxEltariaViewPresenter(new[] { typeof(MvxEltariaViewPresenter).Assembly }));
+            root.DrawerLayout = root.FindViewById<AndroidX.DrawerLayout.Widget.DrawerLayout>(Resource.Id.drawer_layout);
+            root.InitDrawerMenu();
+            root.InvalidateOptionsMenu();
+
+            // The screen shown with its first page, its list showing the members as its layout binds them.
+            await NavigationService.Instance.Navigate<MembersHubViewModel>();
+            var screen = root.SupportFragmentManager.Fragments.OfType<MembersHubFragment>().Single();
+            await screen.ViewModel.InitializeTask;
+            var list = screen.View.FindViewById<MvxRecyclerView>(Resource.Id.recyclerView);
+            list.ItemsSource = screen.ViewModel.Members;
+
+            // Scrolled to its end, the screen's listener loads the next page; at the last page's end, nothing more.
+            list.ScrollToEnd();
+            for (var i = 0; i < 200 && screen.ViewModel.Members.Count < 6; i++)
+                await Task.Delay(25);
+            list.ScrollToEnd();
+            Assert.Equal("Farid", screen.ViewModel.Members[5].Member.Firstname);
+            Assert.Single(api.Paths, p => p.Contains("MembersDirectory?page=2"));
         }
 
         private sealed class AppResources : IMvxAppResourceTypeFinder
