@@ -14,8 +14,8 @@
 // Users (DATADIR/users.json) are told apart by the token their sign-in answer gave them (the
 // bearer of a request or the hub's access token), before that by their e-mail in the request.
 // The chat hub (ChatHub) relays for real, the end-to-end key bundles (PreKeyBundles) are kept
-// per user, media uploads go to the stand-in as their blob store (Blobs), and the chat rooms
-// created are kept (Rooms).
+// per user, media uploads go to the stand-in as their blob store (Blobs), the chat rooms
+// created are kept (Rooms), and so is the read-posts setting a user saves (Profiles).
 // Usage: dotnet run --project stubs/WebApi -- [DATADIR] (default: the data folder beside this file).
 using System.Text.Json;
 using Stubs.WebApi;
@@ -83,6 +83,7 @@ RequestDelegate fromData = async context =>
     await context.Response.WriteAsync((await File.ReadAllTextAsync(file)).Replace(Answers.DefaultRoot, rootUri.ToString()));
 };
 Rooms.Map(app, fromData);
+Profiles.Map(app, fromData);
 app.MapFallback("{*path}", fromData);
 
 Console.WriteLine($"web API stand-in at {rootUri}, answering from {dataDir}");
