@@ -153,6 +153,7 @@ var layoutLists = new Dictionary<Type, (int id, string path)>
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Search.SearchFragment)] = (Resource.Id.activity_search_recyclerView, "PostsList"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NotificationFragment)] = (Resource.Id.notificationsView, "Notifications"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AlertsFragment)] = (Resource.Id.alert_item_list, "Alerts"),
+    [typeof(SplashScreen).Assembly.GetType("Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Calendar.CalendarFragment")] = (Resource.Id.listView, "SelectedDateEvents"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Activities.SelectPreferedLanguagesActivity)] = (Resource.Id.selectPreferedLanguagesRecyclerView, "UserContentLanguages"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.MyContents.MyContentsFragment)] = (Resource.Id.recyclerView, "Posts"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminContent.AdminContentFragment)] = (Resource.Id.recyclerView, "PostGroups"),

@@ -1,16 +1,26 @@
+using System.Runtime.CompilerServices;
 using Eltaria.Mobile.Common.Configuration;
 using Eltaria.Mobile.Common.Models.ToastMessaging;
 using Eltaria.Mobile.Core.Services.Preferences;
+using Eltaria.Mobile.Core.ViewModels.Admin.AdminAlerts;
 using Eltaria.Mobile.Core.ViewModels.Admin.AdminContent;
 using Eltaria.Mobile.Core.ViewModels.Invitations;
+using Eltaria.Mobile.Core.ViewModels.Root;
+using MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
+using MvvmCross.Platforms.Android;
+using MvvmCross.Presenters;
 using Newtonsoft.Json.Linq;
+using Renlaro.Eltaria.Mobile.Droid;
+using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
+using Renlaro.Eltaria.Mobile.Droid.Views.Fragments;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiRequests.Ugc;
 using Xunit;
 
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// Moderation and invitations through their screens, as the app's setup joins them (ViewModelHost),
+    /// Moderation, alerts and invitations through their screens, as the app's setup joins them (ViewModelHost),
     /// against the web and search APIs on this machine (FakeWebApi).
     /// </summary>
     [Collection("WebApiRoot")]
@@ -46,6 +56,31 @@ namespace Eltaria.Tests
             Assert.Equal("Off topic", (string)refusal["Reason"]);
             Assert.Single(moderation.PostGroups);
             Assert.Contains(_host.Toasts, t => t.MessageType == ToastMessageType.Success);
+        }
+
+        [Fact]
+        public async Task Alerts_ScrolledToTheirEnd_LoadTheNextPageOnce()
+        {
+            static object Alert() => new { Actions = new[] { "Delete" }, Item = new { Id = Guid.NewGuid() } };
+            using var api = new FakeWebApi()
+                .Route("GET", "GlobalNotifications?page=2", new { Success = true, PaginatedList = new[] { Alert() }, PagingInfos = new { HasPaging = true, NextPage = 0 } })
+                .Route("GET", "GlobalNotifications?page=1", new { Success = true, PaginatedList = Enumerable.Range(0, 5).Select(_ => Alert()), PagingInfos = new { HasPaging = true, NextPage = 2 } });
+            var root = new RootActivity { ViewModel = (RootViewModel)RuntimeHelpers.GetUninitializedObject(typeof(RootViewModel)) };
+            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new RootScreensTests.TopActivity(root));
+            Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(new MvxEltariaViewPresenter(new[] { typeof(MvxEltariaViewPresenter).Assembly }));
+            root.DrawerLayout = root.FindViewById<AndroidX.DrawerLayout.Widget.DrawerLayout>(Resource.Id.drawer_layout);
+            root.InitDrawerMenu();
+            await Mvx.IoCProvider.Resolve<MvvmCross.Navigation.IMvxNavigationService>().Navigate<AlertsViewModel>();
+            var screen = root.SupportFragmentManager.Fragments.OfType<AlertsFragment>().Single();
+            await screen.ViewModel.InitializeTask;
+
+            // The list as its layout binds it, scrolled to its end twice: the screen's listener asks once.
+            var list = screen.View.FindViewById<MvxRecyclerView>(Resource.Id.alert_item_list);
+            list.ItemsSource = screen.ViewModel.Alerts;
+            list.ScrollToEnd();
+            await ViewModelHost.Until(() => screen.ViewModel.Alerts.Count == 6);
+            list.ScrollToEnd();
+            Assert.Single(api.Paths, p => p.Contains("page=2"));
         }
 
         [Fact]
