@@ -148,7 +148,9 @@ Android.Views.LayoutInflater.Layouts[Resource.Layout.media_picker_activity] = co
 // binding context, or gives it its layout manager, once the screen shows it, as inflating its layout would.
 var layoutLists = new Dictionary<Type, (int id, string path)>
 {
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat.ChatFragment)] = (Resource.Id.roomsRV, "Dialogs"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat.ChatMessagesFragment)] = (Resource.Id.messages, null),
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat.ChatAddUsersFragment)] = (Resource.Id.user_list, "Members"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.HomeFragment)] = (Resource.Id.recyclerView, "Moblocks"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Search.SearchFragment)] = (Resource.Id.activity_search_recyclerView, "PostsList"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NotificationFragment)] = (Resource.Id.notificationsView, "Notifications"),

@@ -307,7 +307,7 @@ namespace AndroidX.RecyclerView.Widget
             public virtual int PaddingBottom => RecyclerView?.PaddingBottom ?? 0;
             public virtual View GetChildAt(int index) => null;
             public virtual View FindViewByPosition(int position) => RecyclerView?.FindViewHolderForAdapterPosition(position)?.ItemView;
-            /// <summary>Scrolls to show its last rows, as a user's scroll to the end; how far it moved, in pixels.</summary>
+            /// <summary>Scrolls to show its last rows, as a user's scroll to the end; how far it moved, in pixels (less than 0 up or left, where a reversed layout has its end).</summary>
             internal virtual int ScrollToEnd() => 0;
             public virtual int GetPosition(View view) => NoPosition;
             public virtual void ScrollToPosition(int position) { }
@@ -377,7 +377,7 @@ namespace AndroidX.RecyclerView.Widget
             if (from < 0 || RecyclerView?.OnScreen != true)
                 return 0;
             _first = Math.Max(0, ItemCount - (Last(true) - First + 1));
-            return (First - from) * RecyclerView.RowSize;
+            return (First - from) * RecyclerView.RowSize * (ReverseLayout ? -1 : 1);
         }
     }
 

@@ -69,7 +69,8 @@ namespace Stubs.WebApi
         /// Joining a chat room, the caller gets ChatMessageListReceived (ChatMessageListPayloadSdo),
         /// the room's latest messages, as the app reads them on joining: those of the data folder's
         /// answer to GET Chat/Rooms/{id}/Messages (the user's own folder first), then the clear-text
-        /// ones sent since the stand-in started; those deleted since are left out.
+        /// ones sent since the stand-in started; those deleted since are left out. The answer's
+        /// continuation token goes with them (none: empty, no older page).
         /// </summary>
         public async Task JoinRoom(GroupRequest request)
         {
@@ -91,7 +92,7 @@ namespace Stubs.WebApi
             var list = Payload(ListObject, request.TargetedGroup, request.TargetedGroupId, Guid.NewGuid());
             list["Messages"] = messages;
             list["ListType"] = 0;
-            list["ContinuationToken"] = "";
+            list["ContinuationToken"] = answer != null && answer.RootElement.TryGetProperty("ContinuationToken", out var token) ? token.GetString() : "";
             await Clients.Caller.SendAsync("receiveMessage", "ChatMessageListReceived", JsonSerializer.Serialize(list, Json));
         }
 
