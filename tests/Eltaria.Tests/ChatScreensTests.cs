@@ -1,5 +1,7 @@
 using Android.Views;
+using Android.Widget;
 using AndroidX.Fragment.App;
+using AndroidX.RecyclerView.Widget;
 using AndroidX.ViewPager.Widget;
 using Eltaria.DataObject.Push;
 using Eltaria.Mobile.Core.Services.Navigation;
@@ -16,6 +18,7 @@ using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.ViewModels.Competition;
 using Renlaro.Eltaria.Mobile.Droid.Views.Dialogs.Reactions;
 using Xunit;
+using static Eltaria.Tests.ViewModelHost;
 using static Eltaria.Tests.WebApiRootServer;
 using ChatDialogMessageReactionDetailViewModel = Eltaria.Mobile.Core.ViewModels.Reactions.CustomReactionDetailViewModel;
 
@@ -85,6 +88,30 @@ namespace Eltaria.Tests
             new ChatAddUsersFragment { ViewModel = addUsers }.OnOptionsItemSelected(shown);
 
             Assert.Equal(bob, Assert.Single((await created.WaitAsync(TimeSpan.FromSeconds(5))).Participants).Id);
+        }
+
+        [Fact]
+        public async Task JoinGroup_AScrollToTheEndOfTheGroups_LoadsTheirNextPageOnce()
+        {
+            AppScreens.Start();
+            static string Groups(int count, int nextPage) => "{\"Success\":true,\"PagingInfos\":{\"HasPaging\":true,\"NextPage\":" + nextPage + "},\"PaginatedList\":["
+                + string.Join(",", Enumerable.Range(0, count).Select(_ => $"{{\"Id\":\"{Guid.NewGuid()}\",\"Name\":\"Group\",\"ConversationType\":1}}")) + "]}";
+            ChatJoinGroupViewModel join = null;
+            var paths = await ServeAsync(path => path.Contains("/Chat/Rooms/Audience?page=1") ? Groups(5, 2) : path.Contains("/Chat/Rooms/Audience?page=2") ? Groups(2, 0) : null, async () =>
+            {
+                join = await AppScreens.Open<ChatJoinGroupViewModel>();
+                // The screen's view as its layout makes it: its list, which the screen itself binds.
+                var view = new FrameLayout(new FragmentActivity());
+                view.AddView(new RecyclerView(view.Context) { Id = Resource.Id.recycler_view });
+                new ChatJoinGroupFragment { ViewModel = join }.OnViewCreated(view, null);
+                var list = view.FindViewById<RecyclerView>(Resource.Id.recycler_view);
+
+                list.ScrollToEnd();
+                await Until(() => join.Groups.Count == 7);
+                list.ScrollToEnd();
+            });
+
+            Assert.Single(paths, p => p.Contains("/Chat/Rooms/Audience?page=2"));
         }
     }
 }
