@@ -111,28 +111,37 @@ namespace MvvmCross.Binding.Bindings
             return true;
         }
 
-        /// <summary>Listens to every object along the path, so a change anywhere on it updates the target.</summary>
+        /// <summary>
+        /// Listens to every object along the path, so a change anywhere on it updates the target (one
+        /// thread at a time: the app raises changes from several).
+        /// </summary>
         private void Observe()
         {
-            Unobserve();
-            var current = _dataContext;
-            foreach (var name in MvxPropertyPath.Split(_description.SourcePath))
+            lock (_observed)
             {
-                if (current is INotifyPropertyChanged notifying)
+                Unobserve();
+                var current = _dataContext;
+                foreach (var name in MvxPropertyPath.Split(_description.SourcePath))
                 {
-                    notifying.PropertyChanged += OnSourcePropertyChanged;
-                    _observed.Add(notifying);
+                    if (current is INotifyPropertyChanged notifying)
+                    {
+                        notifying.PropertyChanged += OnSourcePropertyChanged;
+                        _observed.Add(notifying);
+                    }
+                    if (!MvxPropertyPath.TryGet(current, name, out current))
+                        break;
                 }
-                if (!MvxPropertyPath.TryGet(current, name, out current))
-                    break;
             }
         }
 
         private void Unobserve()
         {
-            foreach (var notifying in _observed)
-                notifying.PropertyChanged -= OnSourcePropertyChanged;
-            _observed.Clear();
+            lock (_observed)
+            {
+                foreach (var notifying in _observed)
+                    notifying.PropertyChanged -= OnSourcePropertyChanged;
+                _observed.Clear();
+            }
         }
 
         private static object ChangeType(object value, Type type)
