@@ -158,6 +158,8 @@ var layoutLists = new Dictionary<Type, (int id, string path)>
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminContent.AdminContentFragment)] = (Resource.Id.recyclerView, "PostGroups"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc.WriteContentStep1Fragment)] = (Resource.Id.medias_recycler_view, "ImageFiles"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.PostDetailV2CommentsFragment)] = (Resource.Id.commentsRecylerView, "Comments"),
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.ExternalComment.ExternalCommentFragment)] = (2131297375, "Comments"),
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.Teams.ShareTeamsFragment)] = (Resource.Id.targetsListView, "Targets"),
 };
 var layoutBound = new HashSet<Android.Views.View>();
 

@@ -883,11 +883,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
         }
 
         /// <summary>
-        /// Paging applies only to recent chats; team channels are loaded in one call.
+        /// Paging applies only to recent chats, while the last page gave a next page token; team
+        /// channels are loaded in one call.
         /// </summary>
         private Task DoLoadNextDatas()
         {
-            return IsRecentChatView
+            return IsRecentChatView && HasMoreDatas
                 ? GetRecentChats(true)
                 : Task.CompletedTask;
         }
