@@ -35,11 +35,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.Models
 
             if (recyclerView.GetLayoutManager() is LinearLayoutManager layoutManager)
             {
-                // Loading is requested when within 15 items of the end and dy is negative
-                // (scrolling up). For example, with 40 items this fires once the last visible
+                // Loading is requested when within 15 items of the end and scrolling toward it:
+                // dy is negative on a reversed list (scrolling up), positive on a list laid out
+                // from the top. For example, with 40 items this fires once the last visible
                 // position is 25 or higher. It can fire on every scroll event, so the action must
                 // tolerate repeated calls.
-                if (layoutManager.FindLastVisibleItemPosition() >= layoutManager.ItemCount - 15 && dy < 0)
+                if (layoutManager.FindLastVisibleItemPosition() >= layoutManager.ItemCount - 15 && (layoutManager.ReverseLayout ? dy < 0 : dy > 0))
                 {
                     _loadMoreAction?.Invoke();
                 }
