@@ -1,12 +1,16 @@
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
+using Eltaria.DataObject.Post;
 using Eltaria.DataObject.User;
 using Eltaria.DataObject.User.Profile;
 using Eltaria.Mobile.Client;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Models.Authentication;
+using Eltaria.Mobile.Core.ViewModels.PostDetailViewModels;
+using Eltaria.Mobile.Core.ViewModels.Root;
 using Eltaria.Mobile.Core.ViewModels.Ugc.MyContents;
 using Eltaria.Mobile.EmbeddedResources;
 using MvvmCross;
@@ -14,16 +18,19 @@ using MvvmCross.Platforms.Android;
 using MvvmCross.Platforms.Android.Binding.ResourceHelpers;
 using Renlaro.Eltaria.Mobile.Droid;
 using Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector;
+using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.SectionedRecyclerAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.MyContents;
+using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 using Xunit;
 
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// The steps of the jobs that only a gesture reaches, through the screens' own item touch callbacks.
+    /// The steps of the jobs that only a gesture reaches, through the screens' own item touch callbacks and
+    /// scroll listeners.
     /// </summary>
     [Collection("WebApiRoot")]
     public class GestureTests
@@ -61,6 +68,39 @@ namespace Eltaria.Tests
             var drawn = new TextCanvas();
             list.Draw(drawn);
             Assert.Equal(MyContent.TxtDeleteBtn, Assert.Single(drawn.Texts));
+        }
+
+        [Fact]
+        public async Task PostComments_ScrolledToTheirEnd_LoadTheirNextPageOnce()
+        {
+            object Comment(int n) => new { Id = Guid.NewGuid(), Text = $"Comment {n}", AuthorName = "Bob" };
+            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", CommentNumber = 7 };
+            using var api = new FakeWebApi()
+                .Route("GET", "page=2", new { AllComments = new[] { Comment(6), Comment(7) } })
+                .Route("GET", $"/Posts/{post.Id}/Comments", new { AllComments = Enumerable.Range(1, 5).Select(Comment) });
+            var app = ViewModelHost.Start();
+            EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken = new MobileToken { AccessToken = "t", Expires = DateTime.UtcNow.AddHours(1) };
+            EltariaApp.Instance.CurrentCompanyParameters = new CompanyParameters();
+            EltariaApp.Instance.CurrentUserProfile = new UserProfileSdo { User = new UserSdo { Id = Guid.NewGuid() } };
+            var comments = await app.Open<PostDetailV2CommentsViewModel, PostDetailV2CommentsViewModel.PostNavigation>(PostDetailV2CommentsViewModel.PostNavigation.Create(null, post, null));
+
+            // The screen on the root screen as created (its drawer toggle), its comments' list showing the screen's
+            // comments as its layout binds them.
+            var root = new RootActivity { ViewModel = (RootViewModel)RuntimeHelpers.GetUninitializedObject(typeof(RootViewModel)) };
+            root.DrawerLayout = root.FindViewById<AndroidX.DrawerLayout.Widget.DrawerLayout>(Resource.Id.drawer_layout);
+            root.InitDrawerMenu();
+            var screen = new PostDetailV2CommentsFragment { ViewModel = comments };
+            root.SupportFragmentManager.BeginTransaction().Add(screen, "comments").Commit();
+            var list = screen.View.FindViewById<CommentariesRecyclerView>(Resource.Id.commentsRecylerView);
+            list.ItemsSource = comments.Comments;
+            list.ShowItems();
+
+            list.ScrollToEnd();
+            await ViewModelHost.Until(() => comments.Comments.Count == 7);
+            list.ScrollToEnd();
+
+            Assert.Equal("Comment 7", comments.Comments[6].Message);
+            Assert.Single(api.Paths, p => p.Contains("page=2"));
         }
 
         private sealed class AppResources : IMvxAppResourceTypeFinder
