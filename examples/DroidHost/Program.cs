@@ -165,6 +165,8 @@ var layoutLists = new Dictionary<Type, (int id, string path)>
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Invitations.InvitationsHubFragment)] = (Resource.Id.invitations_list, "Invitations"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminMembers.AdminMembersHubFragment)] = (2131230968, "Members"),
     [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminInvitations.AdminInvitationsHubFragment)] = (Resource.Id.InvitationsList, "Invitations"),
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.ExternalComment.ExternalCommentFragment)] = (2131297375, "Comments"),
+    [typeof(Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.Teams.ShareTeamsFragment)] = (Resource.Id.targetsListView, "Targets"),
 };
 var layoutBound = new HashSet<Android.Views.View>();
 
