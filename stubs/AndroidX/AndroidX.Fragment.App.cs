@@ -3,7 +3,8 @@
 // There is no screen: a committed transaction records which fragments are added under which tag and
 // container, and the back stack keeps its entries; as on Android, a fragment added is taken through
 // its life cycle (attached, created, its view made, started, resumed) and one removed back out (the
-// life cycle of its view, ViewLifecycleOwner's, ends with the view); once a transaction or a pop ends,
+// life cycle of its view, ViewLifecycleOwner's, ends with the view), a child fragment no further than
+// its parent, after it on the way up and before it on the way down; once a transaction or a pop ends,
 // the host rebuilds the top-bar menu its menu providers invalidated; a pager adapter adds the fragment
 // of each page the pager makes.
 using Android.Content;
@@ -59,7 +60,9 @@ namespace AndroidX.Fragment.App
         public virtual bool IsDetached { get; internal set; }
         public virtual bool IsRemoving { get; internal set; }
         public virtual bool IsHidden { get; internal set; }
-        internal bool IsCreated { get; set; }
+        /// <summary>How far along its life cycle the fragment is: 0 (not created) up to Resumed.</summary>
+        internal int State { get; set; }
+        internal const int Created = 1, ViewCreated = 2, Started = 3, Resumed = 4;
         public virtual bool IsVisible => IsAdded && !IsHidden && View != null;
         public virtual bool UserVisibleHint { get; set; } = true;
         public virtual Resources Resources => RequireContext().Resources;
@@ -238,9 +241,8 @@ namespace AndroidX.Fragment.App
         }
 
         /// <summary>
-        /// Adds the fragment and, as Android does, takes it through its life cycle up to resumed: it
-        /// is attached and created (once), its view is made and handed back to it, then it starts
-        /// and resumes.
+        /// Adds the fragment and, as Android does, takes it through its life cycle up to resumed, a
+        /// child fragment no further than its parent is.
         /// </summary>
         internal void Attach(Fragment fragment, int containerId, string tag)
         {
@@ -252,20 +254,50 @@ namespace AndroidX.Fragment.App
             fragment.IsRemoving = false;
             if (Added.Contains(fragment)) return;
             Added.Add(fragment);
-            Run(fragment, () =>
+            MoveTo(fragment, Parent?.State ?? Fragment.Resumed);
+        }
+
+        /// <summary>
+        /// Takes the fragment up or down its life cycle to the state, as Android does: up, it is
+        /// attached and created, its view is made and handed back to it, then it starts and resumes,
+        /// its children following each step; down, its children go first, then it pauses, stops,
+        /// its view is destroyed (and the life cycle of its view, ViewLifecycleOwner's, ends) and
+        /// it is destroyed.
+        /// </summary>
+        static void MoveTo(Fragment fragment, int state) => Run(fragment, () =>
+        {
+            if (fragment.State < Fragment.Created && state >= Fragment.Created)
             {
-                if (!fragment.IsCreated)
-                {
-                    fragment.IsCreated = true;
-                    fragment.OnAttach(fragment.Host);
-                    fragment.OnCreate(null);
-                }
+                fragment.OnAttach(fragment.Host);
+                fragment.OnCreate(null);
+                Reach(fragment, Fragment.Created);
+            }
+            if (fragment.State < Fragment.ViewCreated && state >= Fragment.ViewCreated)
+            {
                 fragment.View = fragment.OnCreateView(LayoutInflater.From(fragment.Host), null, null);
                 if (fragment.View != null) fragment.OnViewCreated(fragment.View, null);
                 fragment.OnActivityCreated(null);
-                fragment.OnStart();
-                fragment.OnResume();
-            });
+                Reach(fragment, Fragment.ViewCreated);
+            }
+            if (fragment.State < Fragment.Started && state >= Fragment.Started) { fragment.OnStart(); Reach(fragment, Fragment.Started); }
+            if (fragment.State < Fragment.Resumed && state >= Fragment.Resumed) { fragment.OnResume(); Reach(fragment, Fragment.Resumed); }
+            if (fragment.State >= Fragment.Resumed && state < Fragment.Resumed) { Reach(fragment, Fragment.Started); fragment.OnPause(); }
+            if (fragment.State >= Fragment.Started && state < Fragment.Started) { Reach(fragment, Fragment.ViewCreated); fragment.OnStop(); }
+            if (fragment.State >= Fragment.ViewCreated && state < Fragment.ViewCreated)
+            {
+                Reach(fragment, Fragment.Created);
+                fragment.DestroyViewLifecycle();
+                fragment.OnDestroyView();
+                fragment.View = null;
+            }
+            if (fragment.State >= Fragment.Created && state < Fragment.Created) { Reach(fragment, 0); fragment.OnDestroy(); }
+        });
+
+        /// <summary>The fragment is at the state, and its children go there too.</summary>
+        static void Reach(Fragment fragment, int state)
+        {
+            fragment.State = state;
+            foreach (var child in fragment.ChildFragmentManager.Added.ToList()) MoveTo(child, state);
         }
 
         /// <summary>
@@ -290,17 +322,7 @@ namespace AndroidX.Fragment.App
         {
             fragment.IsAdded = false;
             if (!Added.Remove(fragment)) return;
-            Run(fragment, () =>
-            {
-                fragment.OnPause();
-                fragment.OnStop();
-                fragment.DestroyViewLifecycle();
-                fragment.OnDestroyView();
-                fragment.View = null;
-                if (!destroy) return;
-                fragment.IsCreated = false;
-                fragment.OnDestroy();
-            });
+            MoveTo(fragment, destroy ? 0 : Fragment.Created);
         }
 
         public const int PopBackStackInclusive = 1;

@@ -1,12 +1,14 @@
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Android.App;
+using Eltaria.DataObject.Competition;
 using Eltaria.Mobile.Client;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Models.Authentication;
 using Eltaria.Mobile.Core.CrossPlugins.PushNotifications;
 using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.ViewModels.Calendar;
+using Eltaria.Mobile.Core.ViewModels.Competition;
 using Eltaria.Mobile.Core.ViewModels.Notifications;
 using Eltaria.Mobile.Core.ViewModels.Root;
 using MvvmCross;
@@ -59,6 +61,32 @@ namespace Eltaria.Tests
             Assert.Equal(CalendarViewModel.DisplayModeEnum.Timeline, calendar.DisplayMode);
             timeline.PerformClick();
             Assert.Equal(CalendarViewModel.DisplayModeEnum.Calendar, calendar.DisplayMode);
+        }
+
+        [Fact]
+        public async Task Competition_ThePredictionsPageItems_AreShownAgainAfterBackFromAMatch()
+        {
+            ViewModelHost.Start();
+            var root = new RootActivity { ViewModel = (RootViewModel)RuntimeHelpers.GetUninitializedObject(typeof(RootViewModel)) };
+            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new RootScreensTests.TopActivity(root));
+            Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(new MvxEltariaViewPresenter(new[] { typeof(MvxEltariaViewPresenter).Assembly }));
+            root.DrawerLayout = root.FindViewById<AndroidX.DrawerLayout.Widget.DrawerLayout>(Resource.Id.drawer_layout);
+            root.InitDrawerMenu();
+            root.InvalidateOptionsMenu();
+            var refresh = root.TopBarMenu.FindItem(Resource.Id.menuItem_Refresh);
+
+            await WebApiRootServer.ServeAsync(path => path.Contains("/Competitions/Current") ? "{\"Success\":true}" : null, async () =>
+            {
+                // The competition, its predictions page's item shown once it is loaded, then a match's detail over it.
+                await NavigationService.Instance.Navigate<CompetitionLeaderboardViewModel, CompetitionLeaderboardViewModel.Navigation>(new CompetitionLeaderboardViewModel.Navigation());
+                await ViewModelHost.Until(() => refresh.IsVisible);
+                await NavigationService.Instance.Navigate<CompetitionMatchDetailViewModel, CompetitionMatchDetailViewModel.Navigation>(
+                    new CompetitionMatchDetailViewModel.Navigation { Match = new PostSocMatchSdo { Match = new MatchSdo { MatchId = Guid.NewGuid() } } });
+            });
+            Assert.False(refresh.IsVisible);
+
+            root.OnBackPressed();
+            Assert.True(refresh.IsVisible);
         }
 
         [Fact]
