@@ -65,11 +65,7 @@ namespace Eltaria.Tests
             using var api = new FakeWebApi()
                 .Route("GET", "GlobalNotifications?page=2", new { Success = true, PaginatedList = new[] { Alert() }, PagingInfos = new { HasPaging = true, NextPage = 0 } })
                 .Route("GET", "GlobalNotifications?page=1", new { Success = true, PaginatedList = Enumerable.Range(0, 5).Select(_ => Alert()), PagingInfos = new { HasPaging = true, NextPage = 2 } });
-            var root = new RootActivity { ViewModel = (RootViewModel)RuntimeHelpers.GetUninitializedObject(typeof(RootViewModel)) };
-            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new RootScreensTests.TopActivity(root));
-            Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(new MvxEltariaViewPresenter(new[] { typeof(MvxEltariaViewPresenter).Assembly }));
-            root.DrawerLayout = root.FindViewById<AndroidX.DrawerLayout.Widget.DrawerLayout>(Resource.Id.drawer_layout);
-            root.InitDrawerMenu();
+            var root = RootScreensTests.ShownRoot();
             await Mvx.IoCProvider.Resolve<MvvmCross.Navigation.IMvxNavigationService>().Navigate<AlertsViewModel>();
             var screen = root.SupportFragmentManager.Fragments.OfType<AlertsFragment>().Single();
             await screen.ViewModel.InitializeTask;

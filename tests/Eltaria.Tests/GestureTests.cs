@@ -87,12 +87,7 @@ namespace Eltaria.Tests
             ViewModelHost.Start();
             EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken = new MobileToken { AccessToken = "t", Expires = DateTime.UtcNow.AddHours(1) };
             EltariaApp.Instance.CurrentCompanyParameters = new CompanyParameters();
-            var root = new RootActivity { ViewModel = (RootViewModel)RuntimeHelpers.GetUninitializedObject(typeof(RootViewModel)) };
-            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new RootScreensTests.TopActivity(root));
-            Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(new MvxEltariaViewPresenter(new[] { typeof(MvxEltariaViewPresenter).Assembly }));
-            root.DrawerLayout = root.FindViewById<AndroidX.DrawerLayout.Widget.DrawerLayout>(Resource.Id.drawer_layout);
-            root.InitDrawerMenu();
-            root.InvalidateOptionsMenu();
+            var root = RootScreensTests.ShownRoot();
 
             // The screen shown with its first page, its list showing the members as its layout binds them.
             await NavigationService.Instance.Navigate<MembersHubViewModel>();

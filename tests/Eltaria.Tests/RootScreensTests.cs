@@ -122,6 +122,21 @@ namespace Eltaria.Tests
             public Type Find() => typeof(Resource);
         }
 
+        /// <summary>
+        /// The root screen on top, as created: the app's presenter shows its screens in it, its drawer
+        /// toggle is made and its top bar built after its first resume.
+        /// </summary>
+        internal static RootActivity ShownRoot()
+        {
+            var root = new RootActivity { ViewModel = (RootViewModel)RuntimeHelpers.GetUninitializedObject(typeof(RootViewModel)) };
+            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new TopActivity(root));
+            Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(new MvxEltariaViewPresenter(new[] { typeof(MvxEltariaViewPresenter).Assembly }));
+            root.DrawerLayout = root.FindViewById<AndroidX.DrawerLayout.Widget.DrawerLayout>(Resource.Id.drawer_layout);
+            root.InitDrawerMenu();
+            root.InvalidateOptionsMenu();
+            return root;
+        }
+
         internal sealed class TopActivity : IMvxAndroidCurrentTopActivity
         {
             public TopActivity(Activity activity) => Activity = activity;

@@ -36,13 +36,7 @@ namespace Eltaria.Tests
         public async Task Calendar_ItsTimelineItem_SwitchesToTheTimelineAndBack()
         {
             ViewModelHost.Start();
-            var root = new RootActivity { ViewModel = (RootViewModel)RuntimeHelpers.GetUninitializedObject(typeof(RootViewModel)) };
-            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new RootScreensTests.TopActivity(root));
-            Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(new MvxEltariaViewPresenter(new[] { typeof(MvxEltariaViewPresenter).Assembly }));
-            // The root screen as created: its drawer toggle, and its top bar after the first resume.
-            root.DrawerLayout = root.FindViewById<AndroidX.DrawerLayout.Widget.DrawerLayout>(Resource.Id.drawer_layout);
-            root.InitDrawerMenu();
-            root.InvalidateOptionsMenu();
+            var root = RootScreensTests.ShownRoot();
             // Today's post in the calendar the server gives.
             var today = "{\"Success\":true,\"CalendarItems\":[{\"Date\":\"" + DateTime.UtcNow.ToString("yyyy-MM-dd") + "T00:00:00Z\",\"ItemCount\":1,\"Items\":[{\"TileType\":\"CalendarUgc\","
                 + "\"State\":\"published\",\"Tile\":{\"Type\":\"InternalNews\",\"PostId\":\"" + Guid.NewGuid() + "\",\"Texts\":{\"Title\":\"Lyon\"}}}]}]}";
@@ -67,12 +61,7 @@ namespace Eltaria.Tests
         public async Task Competition_ThePredictionsPageItems_AreShownAgainAfterBackFromAMatch()
         {
             ViewModelHost.Start();
-            var root = new RootActivity { ViewModel = (RootViewModel)RuntimeHelpers.GetUninitializedObject(typeof(RootViewModel)) };
-            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new RootScreensTests.TopActivity(root));
-            Mvx.IoCProvider.RegisterSingleton<IMvxViewPresenter>(new MvxEltariaViewPresenter(new[] { typeof(MvxEltariaViewPresenter).Assembly }));
-            root.DrawerLayout = root.FindViewById<AndroidX.DrawerLayout.Widget.DrawerLayout>(Resource.Id.drawer_layout);
-            root.InitDrawerMenu();
-            root.InvalidateOptionsMenu();
+            var root = RootScreensTests.ShownRoot();
             var refresh = root.TopBarMenu.FindItem(Resource.Id.menuItem_Refresh);
 
             await WebApiRootServer.ServeAsync(path => path.Contains("/Competitions/Current") ? "{\"Success\":true}" : null, async () =>
