@@ -119,11 +119,9 @@ namespace Eltaria.Tests
             EltariaApp.Instance.CurrentUserProfile = new UserProfileSdo { User = new UserSdo { Id = Guid.NewGuid() } };
             var comments = await app.Open<PostDetailV2CommentsViewModel, PostDetailV2CommentsViewModel.PostNavigation>(PostDetailV2CommentsViewModel.PostNavigation.Create(null, post, null));
 
-            // The screen on the root screen as created (its drawer toggle), its comments' list showing the screen's
-            // comments as its layout binds them.
-            var root = new RootActivity { ViewModel = (RootViewModel)RuntimeHelpers.GetUninitializedObject(typeof(RootViewModel)) };
-            root.DrawerLayout = root.FindViewById<AndroidX.DrawerLayout.Widget.DrawerLayout>(Resource.Id.drawer_layout);
-            root.InitDrawerMenu();
+            // The screen on the root screen as created, its comments' list showing the screen's comments as its
+            // layout binds them.
+            var root = RootScreensTests.ShownRoot();
             var screen = new PostDetailV2CommentsFragment { ViewModel = comments };
             root.SupportFragmentManager.BeginTransaction().Add(screen, "comments").Commit();
             var list = screen.View.FindViewById<CommentariesRecyclerView>(Resource.Id.commentsRecylerView);
