@@ -3,7 +3,14 @@ using Eltaria.Mobile.Common.Configuration;
 using Eltaria.Mobile.Common.Models.ToastMessaging;
 using Eltaria.Mobile.Core.Services.Preferences;
 using Eltaria.Mobile.Core.ViewModels.Admin.AdminAlerts;
+using Eltaria.DataObject.Post.Detail.Blocks;
+using Eltaria.DataObject.User;
+using Eltaria.DataObject.User.Profile;
+using Eltaria.Mobile.Client;
+using Eltaria.Mobile.Common;
+using Eltaria.Mobile.Common.Models.Authentication;
 using Eltaria.Mobile.Core.ViewModels.Admin.AdminContent;
+using Eltaria.Mobile.Core.ViewModels.Edit;
 using Eltaria.Mobile.Core.ViewModels.Invitations;
 using Eltaria.Mobile.Core.ViewModels.Root;
 using MvvmCross;
@@ -56,6 +63,27 @@ namespace Eltaria.Tests
             Assert.Equal("Off topic", (string)refusal["Reason"]);
             Assert.Single(moderation.PostGroups);
             Assert.Contains(_host.Toasts, t => t.MessageType == ToastMessageType.Success);
+        }
+
+        [Fact]
+        public async Task Moderation_APostOpened_ShowsItsTitleAndTheTextOfItsInternalContent()
+        {
+            var id = Guid.NewGuid();
+            using var api = new FakeWebApi()
+                .Route("GET", "/search/internal-content/manage", new { totalCount = 1, documents = new[] { new { document = new { Id = id, CreateAt = new DateTime(2026, 12, 7, 9, 0, 0, DateTimeKind.Utc), Title = "Bike racks", Text = "More racks", PostSocType = "V2", ChannelIds = new Guid[0] }, score = 1 } } })
+                .Route("GET", $"{Api}/Posts/GetInternalContentPost?postId={id}", new { PostId = id, LongDescWithMentions = "More racks", Medias = new object[0] })
+                .Route("GET", $"{Api}/Users/CreateContentInfos", new { UgcSettings = new { Normal = new { AvailableChannels = new object[0], CategoriesAllowedByChannel = new { } } } });
+            // The edit screen hands the signed-in user's token to its players.
+            EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken = new MobileToken { AccessToken = "t", Expires = DateTime.UtcNow.AddHours(1) };
+            EltariaApp.Instance.CurrentUserProfile = new UserProfileSdo { User = new UserSdo { Id = Guid.NewGuid() } };
+            var moderation = await _host.Open<AdminContentViewModel, AdminContentViewModel.Navigation>(new(Guid.Empty));
+
+            _ = moderation.ShowPostCommand.ExecuteAsync(moderation.PostGroups[0].Posts[0]);
+            var edit = await _host.WaitShown<EditDetailViewModel>();
+            await ViewModelHost.Until(() => edit.Blocks?.Count == 2);
+
+            Assert.Equal("Bike racks", ((EltariaPostDetailTitleBlockSdo)edit.Blocks[0].Block).Title);
+            Assert.Equal("More racks", ((EltariaPostDetailRichTextBlockSdo)edit.Blocks[1].Block).Text);
         }
 
         [Fact]
