@@ -46,15 +46,18 @@ namespace Eltaria.Tests
                 await NavigationService.Instance.Navigate<CalendarViewModel>();
                 calendar = root.SupportFragmentManager.Fragments.OfType<IMvxView>().Select(v => v.ViewModel).OfType<CalendarViewModel>().Single();
                 await calendar.InitializeTask;
-            });
 
-            // The item its menu provider shows, tapped: the activity leaves it to the providers.
-            var timeline = (Android.Views.MenuItem)root.TopBarMenu.FindItem(Resource.Id.optionsMenuTimelineType);
-            Assert.True(timeline.IsVisible);
-            timeline.PerformClick();
-            Assert.Equal(CalendarViewModel.DisplayModeEnum.Timeline, calendar.DisplayMode);
-            timeline.PerformClick();
-            Assert.Equal(CalendarViewModel.DisplayModeEnum.Calendar, calendar.DisplayMode);
+                // The item its menu provider shows, tapped: the activity leaves it to the providers.
+                var timeline = (Android.Views.MenuItem)root.TopBarMenu.FindItem(Resource.Id.optionsMenuTimelineType);
+                Assert.True(timeline.IsVisible);
+                timeline.PerformClick();
+                Assert.Equal(CalendarViewModel.DisplayModeEnum.Timeline, calendar.DisplayMode);
+                // The timeline loads the weeks around the day, one after another, while the server is here.
+                for (var quiet = 0; quiet < 20; quiet = calendar.IsLoadingDay ? 0 : quiet + 1)
+                    await Task.Delay(25);
+                timeline.PerformClick();
+                Assert.Equal(CalendarViewModel.DisplayModeEnum.Calendar, calendar.DisplayMode);
+            });
         }
 
         [Fact]

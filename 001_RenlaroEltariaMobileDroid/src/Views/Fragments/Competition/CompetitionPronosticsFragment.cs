@@ -391,8 +391,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Competition
 				// not yet over.
 				var matchId = ViewModel?.Nav.Parent.Nav.MatchId;
 				// The lookups below exist only on the sectioned adapter. This also returns when
-				// OnDestroyView has already set the adapter to null.
-				if (_matchGroups.Adapter is not MvxSectionedRecyclerAdapter sectionAdapter) return;
+				// OnDestroyView has already cleared the list and its adapter.
+				if (_matchGroups?.Adapter is not MvxSectionedRecyclerAdapter sectionAdapter) return;
 				if (matchId is { } id  && id != Guid.Empty &&
 				    sectionAdapter.TryGetItemPosition(
 					    o => o is MatchPrognosisViewModel m && m.MatchId == id, out var position))
@@ -440,7 +440,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Competition
 				if (Context is null) return;
 				var smoothScroller = new SmoothScroller(Context);
 
-				if (_matchGroups.Adapter is not MvxSectionedRecyclerAdapter sectionAdapter) return;
+				if (_matchGroups?.Adapter is not MvxSectionedRecyclerAdapter sectionAdapter) return;
 
 				if (sectionAdapter.TryGetSectionPosition(
 					    o => o is MatchGroupViewModel m
