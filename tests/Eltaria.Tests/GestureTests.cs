@@ -1,5 +1,4 @@
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
@@ -12,17 +11,14 @@ using Eltaria.Mobile.Common.Models.Authentication;
 using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.ViewModels.Members;
 using Eltaria.Mobile.Core.ViewModels.PostDetailViewModels;
-using Eltaria.Mobile.Core.ViewModels.Root;
 using Eltaria.Mobile.Core.ViewModels.Ugc.MyContents;
 using Eltaria.Mobile.EmbeddedResources;
 using MvvmCross;
 using MvvmCross.Platforms.Android;
 using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.Platforms.Android.Binding.ResourceHelpers;
-using MvvmCross.Presenters;
 using Renlaro.Eltaria.Mobile.Droid;
 using Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector;
-using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.SectionedRecyclerAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Members;
@@ -98,8 +94,7 @@ namespace Eltaria.Tests
 
             // Scrolled to its end, the screen's listener loads the next page; at the last page's end, nothing more.
             list.ScrollToEnd();
-            for (var i = 0; i < 200 && screen.ViewModel.Members.Count < 6; i++)
-                await Task.Delay(25);
+            await ViewModelHost.Until(() => screen.ViewModel.Members.Count >= 6);
             list.ScrollToEnd();
             Assert.Equal("Farid", screen.ViewModel.Members[5].Member.Firstname);
             Assert.Single(api.Paths, p => p.Contains("MembersDirectory?page=2"));

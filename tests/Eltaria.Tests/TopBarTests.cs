@@ -1,5 +1,4 @@
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using Android.App;
 using Eltaria.DataObject.Competition;
 using Eltaria.Mobile.Client;
@@ -13,7 +12,6 @@ using Eltaria.Mobile.Core.ViewModels.Notifications;
 using Eltaria.Mobile.Core.ViewModels.Root;
 using MvvmCross;
 using MvvmCross.Platforms.Android;
-using MvvmCross.Presenters;
 using MvvmCross.Views;
 using Renlaro.Eltaria.Mobile.Droid;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
