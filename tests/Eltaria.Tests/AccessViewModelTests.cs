@@ -132,13 +132,14 @@ namespace Eltaria.Tests
     /// <summary>
     /// The web API on this machine, at GlobalConfiguration's root: answers a request with the JSON of
     /// the first route whose method matches and whose path holds the route's part, else 404, and
-    /// keeps each request's body by path.
+    /// keeps each request's body by path. Disposed, it first ends the answers it has begun.
     /// </summary>
     internal sealed class FakeWebApi : IDisposable
     {
         private readonly HttpListener _listener = new();
         private readonly List<(string Method, string Path, string Json, int Status)> _routes = new();
         private readonly List<(string Path, string Body)> _requests = new();
+        private int _answering;
 
         public FakeWebApi()
         {
@@ -174,6 +175,7 @@ namespace Eltaria.Tests
                 HttpListenerContext context;
                 try { context = await _listener.GetContextAsync(); }
                 catch (Exception) { return; }
+                Interlocked.Increment(ref _answering);
                 var path = Uri.UnescapeDataString(context.Request.Url.PathAndQuery);
                 using (var reader = new StreamReader(context.Request.InputStream))
                 {
@@ -187,10 +189,15 @@ namespace Eltaria.Tests
                 var bytes = Encoding.UTF8.GetBytes(route.Json ?? "");
                 await context.Response.OutputStream.WriteAsync(bytes);
                 context.Response.Close();
+                Interlocked.Decrement(ref _answering);
             }
         }
 
-        public void Dispose() => _listener.Close();
+        public void Dispose()
+        {
+            SpinWait.SpinUntil(() => Volatile.Read(ref _answering) == 0, TimeSpan.FromSeconds(5));
+            _listener.Close();
+        }
     }
 
     /// <summary>

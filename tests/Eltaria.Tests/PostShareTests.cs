@@ -64,11 +64,12 @@ namespace Eltaria.Tests
         public async Task PostDetail_OfAUserPost_OpensTheDetailScreen()
         {
             var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Our hackathon", PostSocType = PostSocTypeSdo.usc };
-            using var api = new FakeWebApi();
+            using var api = new FakeWebApi().Route("POST", "Actions/Click", new { Success = true });
 
             _ = PostDetailService.Instance.ShowDetail(PostDetailNavigation.Create(new PostMoblockViewModel(post, null, typeof(NewsfeedViewModel)), new BookmarkViewModel(post)), _ => { }, false, CancellationToken.None);
 
             Assert.Equal(post.Id, (await _host.WaitShown<PostDetailV2ViewModel>()).ThePostMoblock.Post.Id);
+            await Until(() => api.Paths.Any(p => p.Contains("Actions/Click")));
         }
 
         [Fact]

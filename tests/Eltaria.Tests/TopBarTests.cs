@@ -85,7 +85,7 @@ namespace Eltaria.Tests
             var (first, second) = (Guid.NewGuid(), Guid.NewGuid());
             using var api = new FakeWebApi()
                 .Route("GET", "Notifications?", new[] { first, second }.Select(id => new { Id = id, NotificationClickAction = new { ClickAction = "TryOpenLink" } }))
-                .Route("POST", "Notifications/ArchiveList", new { Success = true });
+                .Route("POST", "Notifications/ArchiveList", new { Succeeded = true });
             var app = ViewModelHost.Start();
             EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken = new MobileToken { AccessToken = "t", Expires = DateTime.UtcNow.AddHours(1) };
             EltariaApp.Instance.CurrentCompany = new Company { Id = Guid.NewGuid() };

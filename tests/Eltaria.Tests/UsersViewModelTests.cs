@@ -160,7 +160,7 @@ namespace Eltaria.Tests
                 Documents = new[] { new { Document = new { Id = Guid.NewGuid(), Title = "Annual results" } } },
                 Facets = new Dictionary<string, object[]> { ["categories"] = new object[] { new { Name = "News", Filter = "c1", Count = 1 } } },
                 TotalCount = 1,
-            });
+            }).Route("POST", "Channels/PostChannelActivity", new { Success = true });
             var app = SignedIn(new CompanyParameters());
 
             var search = await app.Open<SearchViewModel, SearchViewModel.Navigation>(new SearchViewModel.Navigation { SearchTerm = "annual" });
@@ -173,6 +173,8 @@ namespace Eltaria.Tests
 
             await search.FacetsViewModel.AddFilter("categories", news);
             Assert.Empty(search.FacetsViewModel.SelectedFilters);
+            // The search's tracking is answered before the test ends, so it is not sent again later.
+            await Until(() => api.Body("Channels/PostChannelActivity"));
         }
 
         [Fact]
@@ -213,7 +215,7 @@ namespace Eltaria.Tests
             };
             using var api = new FakeWebApi()
                 .Route("GET", "Notifications?", new[] { Notification(unread, "Spring challenge", true), Notification(read, "Kudos", false) })
-                .Route("POST", "Notifications/SetRead", new { Success = true });
+                .Route("POST", "Notifications/SetRead", new { Succeeded = true });
             var app = SignedIn(new CompanyParameters());
             if (!Mvx.IoCProvider.CanResolve<IBadgeIconClient>())
                 Mvx.IoCProvider.RegisterSingleton(DispatchProxy.Create<IBadgeIconClient, ContentViewModelTests.IdleClient>());
