@@ -247,6 +247,19 @@ namespace Eltaria.Tests
             Assert.True(condition());
         }
 
+        /// <summary>
+        /// Waits, up to 5 seconds, until the count of requests has stayed the same for 300 ms: what
+        /// the app still sends after a job, its other screens' reloads among them, has come and been
+        /// answered before the server goes.
+        /// </summary>
+        public static async Task Settled(Func<int> requests)
+        {
+            for (int i = 0, quiet = 0, last = -1; i < 200 && quiet < 12; i++, quiet = requests() == last ? quiet + 1 : 0, last = requests())
+            {
+                await Task.Delay(25);
+            }
+        }
+
         /// <summary>Opens the screen through the navigation service and waits for its initialization.</summary>
         public async Task<TViewModel> Open<TViewModel>() where TViewModel : IMvxViewModel
         {

@@ -302,9 +302,10 @@ namespace Eltaria.Tests
             var shares = new List<ShareMessage>();
             using var token = EltariaMvxMessenger.Instance.Subscribe<ShareMessage>(m => shares.Add(m));
 
-            var shared = 0;
+            var (shared, asked) = (0, 0);
             var paths = await WebApiRootServer.ServeAsync(path =>
             {
+                Interlocked.Increment(ref asked);
                 if (!path.StartsWith($"{Api}/Actions/Share"))
                 {
                     return null;
@@ -318,6 +319,7 @@ namespace Eltaria.Tests
                 viewModel.Comment = "Proud of the team";
                 await viewModel.PostCommand.ExecuteAsync();
                 await Until(() => Volatile.Read(ref shared) == 1);
+                await Settled(() => Volatile.Read(ref asked));
             });
 
             Assert.Contains($"{Api}/Actions/Share", paths);
@@ -391,8 +393,9 @@ namespace Eltaria.Tests
 
                 viewModel.SetDate(DateTime.Now.AddDays(2));
                 await viewModel.SetTime(new TimeSpan(10, 0, 0));
-                // Once scheduled, the post is read again for its schedule.
-                await Until(() => paths.Count == 2);
+                // Once scheduled, the post is read again for its schedule, then its share details.
+                await Until(() => paths.Count >= 2);
+                await Settled(() => { lock (paths) return paths.Count; });
             });
 
             var planned = Assert.Single(shares).ScheduleInfos;

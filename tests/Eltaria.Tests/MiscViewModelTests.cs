@@ -135,6 +135,7 @@ namespace Eltaria.Tests
             try
             {
                 await changeCompany.ChangeCompanyCommand.ExecuteAsync(changeCompany.Companies[0]);
+                await Settled(() => api.Paths.Count);
 
                 Assert.Equal($"\"{other}\"", api.Body("/UserProfiles/ChangeOrg"));
                 Assert.Contains($"{Api}/Users/newToken?newCompanyId={other}", api.Paths);

@@ -77,6 +77,7 @@ namespace Eltaria.Tests
             var menu = await app.Open<MenuViewModel>();
 
             await menu.SignOutCommand.ExecuteAsync(typeof(MenuViewModel));
+            await ViewModelHost.Settled(() => api.Paths.Count);
 
             Assert.Contains(api.Paths, p => p.EndsWith("/Authentication/logout"));
             Assert.False(PreferencesService.Instance.IsPolicyAcceptedForCop(company, CguTypeSdo.PrivacyPolicy));

@@ -49,6 +49,7 @@ namespace Eltaria.Tests
             EltariaApiSecurity.Instance.Initialize(Guid.Empty, DeviceName.Droid);
 
             var paths = new List<string>();
+            var answered = 0;
             var served = Task.Run(async () =>
             {
                 while (paths.Count < maxRequests)
@@ -75,6 +76,7 @@ namespace Eltaria.Tests
                     var bytes = Encoding.UTF8.GetBytes(body);
                     await context.Response.OutputStream.WriteAsync(bytes);
                     context.Response.Close();
+                    Interlocked.Increment(ref answered);
                 }
             });
 
@@ -84,6 +86,8 @@ namespace Eltaria.Tests
                 await served.WaitAsync(TimeSpan.FromSeconds(10));
             }
 
+            // The answers begun are ended first, so no request is left without one.
+            SpinWait.SpinUntil(() => { lock (paths) return Volatile.Read(ref answered) == paths.Count; }, TimeSpan.FromSeconds(5));
             listener.Stop();
             lock (paths)
             {
