@@ -960,27 +960,31 @@ namespace Android.Views
         public Menu(Context context) { this.context = context; }
         internal Menu(Context context, Func<View> makeActionView, Func<IMenuItem, bool> selected) : this(context) { this.makeActionView = makeActionView; Selected = selected; }
         public IMenuItem Item { get; internal set; }
-        public IMenuItem Add(int groupId, int itemId, int order, string title) { var i = new MenuItem(context, groupId, itemId, order, title) { Menu = this }; items.Add(i); return i; }
+        public IMenuItem Add(int groupId, int itemId, int order, string title) { var i = new MenuItem(context, groupId, itemId, order, title) { Menu = this }; lock (items) items.Add(i); return i; }
         public IMenuItem Add(string title) => Add(0, 0, 0, title);
         public IMenuItem Add(int titleRes) => Add(0, 0, 0, context?.GetString(titleRes));
         public IMenuItem Add(int groupId, int itemId, int order, int titleRes) => Add(groupId, itemId, order, context?.GetString(titleRes));
         public ISubMenu AddSubMenu(string title) { var item = (MenuItem)Add(title); var sub = new Menu(context) { Item = item }; item.SubMenu = sub; return sub; }
+        /// <summary>The app's screens reach the top bar from the threads their loads end on, so the items are kept under a lock.</summary>
         public IMenuItem FindItem(int id)
         {
-            foreach (var i in items)
+            lock (items)
             {
-                if (i.ItemId == id) return i;
-                var found = i.SubMenu?.FindItem(id);
-                if (found != null) return found;
+                foreach (var i in items)
+                {
+                    if (i.ItemId == id) return i;
+                    var found = i.SubMenu?.FindItem(id);
+                    if (found != null) return found;
+                }
+                return makeActionView == null ? null : Add(0, id, 0, (string)null).SetVisible(false).SetActionView(makeActionView());
             }
-            return makeActionView == null ? null : Add(0, id, 0, (string)null).SetVisible(false).SetActionView(makeActionView());
         }
-        public IMenuItem GetItem(int index) => items[index];
-        public int Size() => items.Count;
-        public void Clear() => items.Clear();
-        public void RemoveItem(int id) => items.RemoveAll(i => i.ItemId == id);
-        public bool HasVisibleItems => items.Any(i => i.IsVisible);
-        public void SetGroupVisible(int group, bool visible) { foreach (var i in items.Where(i => i.GroupId == group)) i.SetVisible(visible); }
+        public IMenuItem GetItem(int index) { lock (items) return items[index]; }
+        public int Size() { lock (items) return items.Count; }
+        public void Clear() { lock (items) items.Clear(); }
+        public void RemoveItem(int id) { lock (items) items.RemoveAll(i => i.ItemId == id); }
+        public bool HasVisibleItems { get { lock (items) return items.Any(i => i.IsVisible); } }
+        public void SetGroupVisible(int group, bool visible) { lock (items) foreach (var i in items.Where(i => i.GroupId == group)) i.SetVisible(visible); }
         public IContextMenu SetHeaderTitle(string title) => this;
     }
 
