@@ -254,9 +254,12 @@ namespace Eltaria.Tests
         /// </summary>
         public static async Task Settled(Func<int> requests)
         {
-            for (int i = 0, quiet = 0, last = -1; i < 200 && quiet < 12; i++, quiet = requests() == last ? quiet + 1 : 0, last = requests())
+            for (int i = 0, quiet = 0, last = -1; i < 200 && quiet < 12; i++)
             {
                 await Task.Delay(25);
+                var count = requests();
+                quiet = count == last ? quiet + 1 : 0;
+                last = count;
             }
         }
 
