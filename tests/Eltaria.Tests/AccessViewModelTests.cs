@@ -187,6 +187,7 @@ namespace Eltaria.Tests
                 context.Response.StatusCode = route.Json == null ? 404 : route.Status;
                 context.Response.ContentType = "application/json";
                 var bytes = Encoding.UTF8.GetBytes(route.Json ?? "");
+                context.Response.ContentLength64 = bytes.Length;
                 await context.Response.OutputStream.WriteAsync(bytes);
                 context.Response.Close();
                 Interlocked.Decrement(ref _answering);

@@ -74,6 +74,7 @@ namespace Eltaria.Tests
                     context.Response.StatusCode = (int)status;
                     context.Response.StatusDescription = reason;
                     var bytes = Encoding.UTF8.GetBytes(body);
+                    context.Response.ContentLength64 = bytes.Length;
                     await context.Response.OutputStream.WriteAsync(bytes);
                     context.Response.Close();
                     Interlocked.Increment(ref answered);
