@@ -104,7 +104,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Internal.Entity
             MaxSelectable = 1;
             MaxImageSelectable = 0;
             MaxVideoSelectable = 0;
-            MinVideoSelectable = 1;
+            MinSelectable = 1;
             MinImageSelectable = 0;
             MinVideoSelectable = 0;
             Capture = false;
