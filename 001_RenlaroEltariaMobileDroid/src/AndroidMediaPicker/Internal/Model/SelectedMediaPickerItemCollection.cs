@@ -275,7 +275,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Internal.Model
                         {
                             maxLimitError = string.Format(global::Eltaria.Mobile.EmbeddedResources.AndroidMediaPickerStrings.TxtErrorMixBothOverCountPluralLabel, imageMaxCount, videoMaxCount);
                         }
-                        else if (imageMaxCount < 1 && videoMaxCount < 1)
+                        else if (imageMaxCount == 1 && videoMaxCount == 1)
                         {
                             maxLimitError = string.Format(global::Eltaria.Mobile.EmbeddedResources.AndroidMediaPickerStrings.TxtErrorMixBothOverCountLabel, imageMaxCount, videoMaxCount);
                         }
@@ -309,7 +309,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Internal.Model
                         {
                             maxLimitError = string.Format(global::Eltaria.Mobile.EmbeddedResources.AndroidMediaPickerStrings.TxtErrorMixBothOverCountPluralLabel, imageMaxCount, videoMaxCount);
                         }
-                        else if (imageMaxCount < 1 && videoMaxCount < 1)
+                        else if (imageMaxCount == 1 && videoMaxCount == 1)
                         {
                             maxLimitError = string.Format(global::Eltaria.Mobile.EmbeddedResources.AndroidMediaPickerStrings.TxtErrorMixBothOverCountLabel, imageMaxCount, videoMaxCount);
                         }
