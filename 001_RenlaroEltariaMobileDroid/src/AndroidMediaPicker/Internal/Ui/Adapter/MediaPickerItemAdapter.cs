@@ -391,7 +391,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Internal.Ui.Adapter
 
         /// <summary>
         /// Recomputes check state for the visible rows only, without a full rebind. Rows are read
-        /// as local items. Nothing happens when no row is visible (-1).
+        /// according to the adapter's source. Nothing happens when no row is visible (-1).
         /// </summary>
         public void RefreshSelection()
         {
@@ -411,7 +411,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Internal.Ui.Adapter
                 {
                     if (cursor.MoveToPosition(i))
                     {
-                        SetCheckStatus(LocalMediaPickerItem.ValueOf(cursor), holder.MediaGrid);
+                        IMediaPickerItem item = _isLocalMediaPicker
+                            ? (IMediaPickerItem)LocalMediaPickerItem.ValueOf(cursor)
+                            : ParcelableAvailableMedia.ValueOf(cursor);
+                        SetCheckStatus(item, holder.MediaGrid);
                     }
                 }
             }
