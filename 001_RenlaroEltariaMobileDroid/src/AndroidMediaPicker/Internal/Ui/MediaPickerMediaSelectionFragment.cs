@@ -256,13 +256,15 @@ namespace Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Internal.Ui
                 var selectionSpec = SelectionSpec.GetInstance();
                 var item = LocalMediaPickerItem.ValueOf(cursor);
                 // When capture is on, the first row with id -42 is treated as the capture entry,
-                // so the image after it becomes current. If that row is the only one, MoveToNext
-                // fails and ValueOf reads an invalid position.
+                // so the image after it becomes current. If that row is the only one, no current
+                // image is set.
                 if (selectionSpec.Capture && item.Id == -42L)
                 {
-                    cursor.MoveToNext();
-                    item = LocalMediaPickerItem.ValueOf(cursor);
-                    activity.SetCurrentLocalImage(item);
+                    if (cursor.MoveToNext())
+                    {
+                        item = LocalMediaPickerItem.ValueOf(cursor);
+                        activity.SetCurrentLocalImage(item);
+                    }
                 }
                 else
                 {
