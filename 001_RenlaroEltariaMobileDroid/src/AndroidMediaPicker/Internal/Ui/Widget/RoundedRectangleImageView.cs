@@ -45,8 +45,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Internal.Ui.Widget
             base.OnMeasure(widthMeasureSpec, heightMeasureSpec);
 
             _rectF.Set(0, 0, MeasuredWidth, MeasuredHeight);
-            // AddRoundRect adds to the path and never resets it. Every measure pass adds another
-            // outline, and an earlier larger size stays inside the clip.
+            // AddRoundRect adds to the path and never resets it. The path is reset first so
+            // only the outline for the current size is kept.
+            _roundedRectPath.Reset();
             _roundedRectPath.AddRoundRect(_rectF, _radius, _radius, Path.Direction.Cw);
         }
 
