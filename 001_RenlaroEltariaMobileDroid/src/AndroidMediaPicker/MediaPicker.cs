@@ -312,7 +312,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker
                 throw new System.Exception("already set MinImageSelectable and MinVideoSelectable");
             }
 
-            _selectionSpec.MaxSelectable = minSelectable;
+            _selectionSpec.MinSelectable = minSelectable;
             return this;
         }
 
@@ -343,7 +343,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker
                 throw new System.Exception("min selectable must be greater than or equal to zero");
             }
 
-            _selectionSpec.MaxSelectable = -1;
+            _selectionSpec.MinSelectable = -1;
             _selectionSpec.MinImageSelectable = minImageSelectable;
             _selectionSpec.MinVideoSelectable = minVideoSelectable;
             return this;
