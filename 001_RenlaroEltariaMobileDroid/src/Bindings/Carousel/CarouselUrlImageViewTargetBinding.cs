@@ -33,6 +33,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Carousel
                 }
                 else
                 {
+                    target.ClearColorFilter();
+                    target.SetBackgroundResource(0);
                     GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context).Load(value).Into(target);
                 }
             }
