@@ -13,6 +13,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Chat
     /// </summary>
     public class ChatBottomBarVisibilityViewTargetBinding : MvxAndroidTargetBinding<View, CopyActionParameters>
     {
+        private TranslateAnimation _hideAnimation;
+
         public ChatBottomBarVisibilityViewTargetBinding(View target) : base(target)
         {
         }
@@ -28,6 +30,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Chat
                     // Slides down by the view's own height, so the bar leaves the screen fully
                     // before it is hidden.
                     var translateAnimation = new TranslateAnimation(0f, 0f, 0f, target.Height);
+                    _hideAnimation = translateAnimation;
                     translateAnimation.Duration = 200;
                     // The listener sets Gone at the end; without it the bar would snap back after
                     // the animation and stay visible.
@@ -37,6 +40,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Chat
             }
             else
             {
+                if (_hideAnimation != null && target.Animation == _hideAnimation)
+                {
+                    _hideAnimation.SetAnimationListener(null);
+                    target.ClearAnimation();
+                    target.Visibility = ViewStates.Gone;
+                }
+                _hideAnimation = null;
                 // Visibility is set before the animation starts, because a Gone view would not
                 // draw the slide.
                 if (target.Visibility == ViewStates.Gone)
