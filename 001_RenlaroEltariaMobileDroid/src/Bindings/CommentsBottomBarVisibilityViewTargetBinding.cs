@@ -64,6 +64,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
             }
             else
             {
+                if (target.Animation != null && !target.Animation.HasEnded)
+                {
+                    target.Animation.SetAnimationListener(null);
+                    target.ClearAnimation();
+                }
                 if (target.Visibility == ViewStates.Gone)
                 {
                     // Made Visible before animating, otherwise the slide-in would not be drawn.
