@@ -4,11 +4,13 @@ using Android.Text.Style;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
+using Eltaria.DataObject.Post;
 using Eltaria.Mobile.Common.Utilities.TextParsers.Models.Strong;
 using Eltaria.Mobile.EmbeddedResources;
 using MvvmCross.Converters;
 using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.UI;
+using Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView;
 using Renlaro.Eltaria.Mobile.Droid.Bindings.MvxRecyclerView;
 using Renlaro.Eltaria.Mobile.Droid.Converters;
 using Renlaro.Eltaria.Mobile.Droid.TextParsers.Strong;
@@ -119,6 +121,19 @@ namespace Eltaria.Tests
             binding.SetValue("GridLayoutManager:three");
             binding.SetValue("Grid LayoutManager:3");
             Assert.Same(linear, list.GetLayoutManager());
+        }
+
+        [Fact]
+        public void AccountIconBinding_ShowsTheIconAgainOnARowThatHidItForAPostWithoutPicture()
+        {
+            var icon = new ImageView(new Android.Content.ContextWrapper(null));
+            var binding = new AccountIconImageViewTargetBinding(icon);
+
+            binding.SetValue(new EltariaPostSdo());
+            Assert.Equal(ViewStates.Gone, icon.Visibility);
+
+            binding.SetValue(new EltariaPostSdo { AccountProfilePicture = "https://cdn.eltaria.test/alice.png" });
+            Assert.Equal(ViewStates.Visible, icon.Visibility);
         }
     }
 }

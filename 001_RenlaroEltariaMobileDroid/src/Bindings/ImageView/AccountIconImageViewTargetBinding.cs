@@ -30,6 +30,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                 return;
             }
 
+            imageView.Visibility = Android.Views.ViewStates.Visible;
+
             // A trusted post always shows the badge icon, whatever profile picture it carries.
             if (publication.State.HasValue && publication.State.Value == PostSocStateSdo.Trusted)
             {
@@ -50,8 +52,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
             }
             else
             {
-                // Nothing here makes the view visible again, so a recycled view stays gone after a
-                // later value with a picture.
+                // The view is made visible again above, so a recycled view shows for a later value
+                // with a picture.
                 imageView.Visibility = Android.Views.ViewStates.Gone;
             }
         }
