@@ -58,6 +58,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                     target.Visibility = Android.Views.ViewStates.Visible;
                 }
             }
+            else
+            {
+                target.Visibility = Android.Views.ViewStates.Gone;
+            }
         }
     }
 }
