@@ -26,6 +26,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                     // old content.
                     if (!bitmap.IsRecycled)
                     {
+                        GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context).Clear(target);
                         target.SetImageBitmap(bitmap);
                     }
                 }
