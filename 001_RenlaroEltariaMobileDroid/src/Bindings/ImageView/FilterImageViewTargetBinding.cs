@@ -127,6 +127,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                         var channel = EltariaApp.Instance.UserChannels.FirstOrDefault(c => c.Id == channelId);
                         if(channel != null)
                         {
+                            target.Visibility = ViewStates.Visible;
+                            target.ClearColorFilter();
                             GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context)
                                 .Load(channel.ChannelPictureUrl)
                                 .Into(target);
@@ -138,6 +140,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                     // "Facebooksquare", so the resource name has to match the enum spelling.
                     if (Enum.TryParse(value.Filter.ToString(), true, out SocialNetworkNameSdo socialNetworkTarget))
                     {
+                        target.Visibility = ViewStates.Visible;
+                        target.ClearColorFilter();
                         GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context)
                             .Load($"{socialNetworkTarget}square".ToDrawableResourceId())
                             .Into(target);
