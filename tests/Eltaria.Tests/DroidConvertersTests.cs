@@ -135,5 +135,13 @@ namespace Eltaria.Tests
             binding.SetValue(new EltariaPostSdo { AccountProfilePicture = "https://cdn.eltaria.test/alice.png" });
             Assert.Equal(ViewStates.Visible, icon.Visibility);
         }
+
+        [Fact]
+        public void NetworkIconBinding_TakesTheDefaultIconForANameWithoutDrawable()
+        {
+            var binding = new TintedWhiteLocalImageViewTargetBinding(new ImageView(new Android.Content.ContextWrapper(null)));
+
+            Assert.Null(Record.Exception(() => binding.SetValue("social_unknown_network")));
+        }
     }
 }

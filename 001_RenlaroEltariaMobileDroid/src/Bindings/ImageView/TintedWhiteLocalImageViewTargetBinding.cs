@@ -25,8 +25,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
             if (target != null && !string.IsNullOrEmpty(value))
             {
                 // Reflection on the generated resource class; a name with no matching field makes
-                // GetField return null and this line throws.
-                int resourceId = (int)typeof(Resource.Drawable).GetField(value).GetValue(null);
+                // GetField return null and the id becomes zero.
+                int resourceId = (int)(typeof(Resource.Drawable).GetField(value)?.GetValue(null) ?? 0);
 
                 // Guards a zero or negative id by falling back to the default network icon.
                 if (resourceId <= 0)
