@@ -57,7 +57,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                                              // GradientDrawable. Changing that resource to another
                                              // drawable type makes the cast throw.
                                              target.SetBackgroundResource(Resource.Drawable.circle);
-                                             var gradientDrawableBackground = (GradientDrawable)target.Background;
+                                             var gradientDrawableBackground = (GradientDrawable)target.Background.Mutate();
                                              gradientDrawableBackground.SetColor(Extensions.SocialNetworkNameSdoExtensions.GetSocialNetworkColor(value.SocialNetwork()));
                                              target.Context.WithCurrentFragmentOrDefaultContext().Load(value.SocialNetwork().ToDrawable()).Into(target);
                                          }, () =>
@@ -73,7 +73,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                                      .Listener(new GlideRequestListener(() =>
                                      {
                                          target.SetBackgroundResource(Resource.Drawable.circle);
-                                         var gradientDrawableBackground = (GradientDrawable)target.Background;
+                                         var gradientDrawableBackground = (GradientDrawable)target.Background.Mutate();
                                          gradientDrawableBackground.SetColor(Extensions.SocialNetworkNameSdoExtensions.GetSocialNetworkColor(value.SocialNetwork()));
                                          target.Context.WithCurrentFragmentOrDefaultContext().Load(value.SocialNetwork().ToDrawable()).Into(target);
                                      }, () =>
@@ -86,7 +86,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
             // Fallback when there is no profile picture: the network logo on a circle filled with
             // that network's colour.
             target.SetBackgroundResource(Resource.Drawable.circle);
-            var gradientDrawableBackgroundFallback = (GradientDrawable)target.Background;
+            var gradientDrawableBackgroundFallback = (GradientDrawable)target.Background.Mutate();
             gradientDrawableBackgroundFallback.SetColor(Extensions.SocialNetworkNameSdoExtensions.GetSocialNetworkColor(value.SocialNetwork()));
             target.Context.WithCurrentFragmentOrDefaultContext().Load(value.SocialNetwork().ToDrawable()).Into(target);
         }

@@ -28,7 +28,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                 if (value.DisplayMode == UserImageViewModel.UserImageMode.NetworkDefault)
                 {
                     target.SetBackgroundResource(Resource.Color.shape_publishernetwork_image);
-                    ((GradientDrawable)target.Background).SetColor(value.SourceNetwork.GetSocialNetworkColor());
+                    ((GradientDrawable)target.Background.Mutate()).SetColor(value.SourceNetwork.GetSocialNetworkColor());
                     GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context).Load(value.SourceNetwork.ToDrawable()).Into(target);
                 }
                 else
@@ -43,7 +43,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                             // First listener callback: swap in the network logo on its coloured
                             // round instead of the remote picture.
                             target.SetBackgroundResource(Resource.Color.shape_publishernetwork_image);
-                            ((GradientDrawable)target.Background).SetColor(value.SourceNetwork.GetSocialNetworkColor());
+                            ((GradientDrawable)target.Background.Mutate()).SetColor(value.SourceNetwork.GetSocialNetworkColor());
                             GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context).Load(value.SourceNetwork.ToDrawable()).Into(target);
                         },
                             () =>
@@ -57,7 +57,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                         GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context).Load(value.Url).Apply(new RequestOptions().CircleCrop()).Listener(new GlideRequestListener(() =>
                         {
                             target.SetBackgroundResource(Resource.Color.shape_publishernetwork_image);
-                            ((GradientDrawable)target.Background).SetColor(value.SourceNetwork.GetSocialNetworkColor());
+                            ((GradientDrawable)target.Background.Mutate()).SetColor(value.SourceNetwork.GetSocialNetworkColor());
                             GlideHelper.WithCurrentFragmentOrDefaultContext(target.Context).Load(value.SourceNetwork.ToDrawable()).Into(target);
                         },
                             () =>

@@ -52,7 +52,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                         // callback, so a load that never reaches it keeps the previous look.
                         target.SetBackgroundResource(Resource.Color.shape_publishernetwork_image);
                         target.SetColorFilter(Color.White, PorterDuff.Mode.SrcIn);
-                        ((GradientDrawable)target.Background).SetColor(GetNtwColor(value));
+                        ((GradientDrawable)target.Background.Mutate()).SetColor(GetNtwColor(value));
                     }))
                 .Into(target);
             }

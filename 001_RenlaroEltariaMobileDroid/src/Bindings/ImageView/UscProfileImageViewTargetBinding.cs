@@ -76,7 +76,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
 
                     // The cast below needs the circle drawable to be a GradientDrawable.
                     imageview.SetBackgroundResource(Resource.Drawable.circle);
-                    var gradientDrawableBackground = (GradientDrawable)imageview.Background;
+                    var gradientDrawableBackground = (GradientDrawable)imageview.Background.Mutate();
                     gradientDrawableBackground.SetColor(postSdo.SocialNetwork().GetSocialNetworkColor());
                     imageview.Context.WithCurrentFragmentOrDefaultContext().Load(postSdo.SocialNetwork().ToDrawable()).Into(imageview);
                     return;
@@ -98,7 +98,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                     }
 
                     imageview.SetBackgroundResource(Resource.Drawable.circle);
-                    var gradientDrawableBackground = (GradientDrawable)imageview.Background;
+                    var gradientDrawableBackground = (GradientDrawable)imageview.Background.Mutate();
                     gradientDrawableBackground.SetColor(postSdo.SocialNetwork().GetSocialNetworkColor());
                     imageview.Context.WithCurrentFragmentOrDefaultContext().Load(postSdo.SocialNetwork().ToDrawable()).Into(imageview);
                     return;
@@ -115,7 +115,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
             }
 
             imageview.SetBackgroundResource(Resource.Drawable.circle);
-            var gradientDrawableBackgroundDefault = (GradientDrawable)imageview.Background;
+            var gradientDrawableBackgroundDefault = (GradientDrawable)imageview.Background.Mutate();
             gradientDrawableBackgroundDefault.SetColor(postSdo.SocialNetwork().GetSocialNetworkColor());
             imageview.Context.WithCurrentFragmentOrDefaultContext().Load(postSdo.SocialNetwork().ToDrawable()).Into(imageview);
         }
