@@ -59,10 +59,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
                 // scale.
                 target.SetTextSize(ComplexUnitType.Pt, 6);
                 // The background must be set first: the cast below expects the rounded_corners
-                // drawable to be a GradientDrawable, and recolouring it tints that shared shape
-                // instead of replacing it.
+                // drawable to be a GradientDrawable, and recolouring it tints this view's own
+                // mutated copy of that shape instead of replacing it.
                 target.SetBackgroundResource("rounded_corners".ToDrawableResourceId());
-                ((GradientDrawable)target.Background).SetColor((int)color);
+                ((GradientDrawable)target.Background.Mutate()).SetColor((int)color);
             }
         }
     }
