@@ -36,9 +36,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
 
                 Color color = new Color(ContextCompat.GetColor(AndroidService.Instance.Context, value.ToColorResourceId()));
                 SpannableString spannableString = new SpannableString(target.Text);
-                // The span ends one character before the text length, so the last character has no
-                // background.
-                spannableString.SetSpan(new PaddingBackgroundColorSpan(color, size * (int)density), 0, spannableString.Length() - 1, SpanTypes.ExclusiveExclusive);
+                // The span covers the whole text, so every character has the background.
+                spannableString.SetSpan(new PaddingBackgroundColorSpan(color, size * (int)density), 0, spannableString.Length(), SpanTypes.ExclusiveExclusive);
                 target.SetText(spannableString, Android.Widget.TextView.BufferType.Spannable);
             }
         }
