@@ -39,7 +39,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
                 }
                 else
                 {
-                    textView.SetTypeface(textView.Typeface, TypefaceStyle.Normal);
+                    textView.SetTypeface(Typeface.Create(textView.Typeface, TypefaceStyle.Normal), TypefaceStyle.Normal);
                 }
             }
         }
