@@ -45,7 +45,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
                     // A fresh drawable is fetched, so colouring it does not carry over from an
                     // earlier bind.
                     target.Background = ContextCompat.GetDrawable(target.Context, Resource.Drawable.template_item_tag);
-                    var drawable = (GradientDrawable) target.Background;
+                    var drawable = (GradientDrawable) target.Background.Mutate();
 
                     Color postSocStateBackgroundColor;
                     switch (postSocState)
@@ -100,7 +100,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
 
                         target.Text = categoryLightSdo.Name;
 
-                        var drawable = (GradientDrawable) target.Background;
+                        var drawable = (GradientDrawable) target.Background.Mutate();
                         if (categoryLightSdo.BgColor.IsNotNullOrWhiteSpace())
                         {
                             // Same styling as the category tag: a 2-pixel border in BgColor, with
