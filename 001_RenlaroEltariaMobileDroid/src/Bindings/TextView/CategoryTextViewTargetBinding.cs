@@ -42,7 +42,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
 
             target.Text = value.Name;
 
-            var drawable = (GradientDrawable)target.Background;
+            var drawable = (GradientDrawable)target.Background.Mutate();
             if (value.BgColor.IsNotNullOrWhiteSpace())
             {
                 drawable.SetStroke(2, Color.ParseColor(value.BgColor));

@@ -39,7 +39,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.TextView
                     target.SetBackgroundResource(Resource.Drawable.tagelement_background);
                     // This cast needs tagelement_background to resolve to a GradientDrawable; any
                     // other drawable type throws InvalidCastException.
-                    var bgShape = (GradientDrawable)target.Background;
+                    var bgShape = (GradientDrawable)target.Background.Mutate();
 
                     if (value.IsCategory)
                     {
