@@ -27,11 +27,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.VideoEnabledWebView
                 //Transform Url
                 DisplayMetrics metrics = AndroidService.Instance.DisplayMetrics;
                 // Width in density-independent pixels, for example 1080 px at density 2.625 gives
-                // about 411.43 dp. The number is formatted with the current culture, so its
-                // decimal separator follows the device locale.
+                // about 411.43 dp. The number is formatted with the invariant culture, so its
+                // decimal separator is always a period.
                 float dpWidth = metrics.WidthPixels / metrics.Density;
                 string url =
-                    value.Replace("{VIDEO_WIDTH}", dpWidth.ToString(CultureInfo.CurrentCulture));
+                    value.Replace("{VIDEO_WIDTH}", dpWidth.ToString(CultureInfo.InvariantCulture));
 
                 // Only the first-level placeholder {VIDEO_WIDTH} is replaced; a URL without it is
                 // loaded unchanged.
