@@ -101,8 +101,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 
             // A negative y offset lifts the popup above the anchor by the anchor height, the
             // popup's measured height and the bubble padding. For example, with an anchor of 120,
-            // content of 90, and paddings of 8 and 8, the offset is -226. MeasuredHeight is 0
-            // until the content has been measured once.
+            // content of 90, and paddings of 8 and 8, the offset is -226. The content is measured
+            // first so that MeasuredHeight is known on the first showing too.
+            int unspecified = View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified);
+            this.ContentView.Measure(unspecified, unspecified);
             this.ShowAsDropDown(anchor, 0, -(anchor.Height + this.ContentView.MeasuredHeight + verticalOffset), gravity);
         }
 
