@@ -195,11 +195,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                     AudioWaveRecyclerAdapter waveAdapter = new AudioWaveRecyclerAdapter(AudioWave, true);
                     waveAdapter.SetSourceData(ViewModel.PlayerViewModel.SoundWaveData);
                     AudioWave.SetAdapter(waveAdapter);
+                    AudioWave.Visibility = ViewStates.Visible;
                 }
                 else
                 {
-                    // This sets Gone but nothing here sets Visible again, so a reused row keeps
-                    // the wave hidden.
+                    // This sets Gone; the branch above sets Visible again for a reused row.
                     AudioWave.Visibility = ViewStates.Gone;
                 }
             }
@@ -327,6 +327,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             ViewModel.Reactions.PropertyChanged -= ReactionsChanged;
             ViewModel.PropertyChanged -= PropertyChanged;
             ViewModel.PlayerViewModel.PropertyChanged -= PlayerPropertyChanged;
+            if (ViewModel.PlayerViewModel.PlayingSoundWaveData != null)
+                ViewModel.PlayerViewModel.PlayingSoundWaveData.CollectionChanged -= UpdateWave;
         }
 
         public ConstraintLayout RootLayout { get; set; }
