@@ -129,8 +129,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 
         /// <summary>
         /// Subscribes before drawing, so a change raised while the row is being filled still
-        /// reaches the views. The order of the Bind calls matters: BindFilename runs after
-        /// BindUsername and sets the same Username visibility, so the last writer decides.
+        /// reaches the views. BindUsername sets the sender name's visibility and BindFilename the
+        /// file name.
         /// </summary>
         public void Bind(ChatDialogMessageViewModel message)
         {
@@ -292,21 +292,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
         }
 
         /// <summary>
-        /// Despite its name, this toggles Username rather than FileName. FileName.Text is only
-        /// written when there is no reply, so a recycled row showing a reply keeps the file name of
-        /// the message it displayed before.
+        /// The file name is written for every message, reply or not, so a recycled row never
+        /// shows the file name of the message it displayed before.
         /// </summary>
         private void BindFilename(ChatDialogMessageViewModel message)
         {
-            if (message.OriginalMessage == null)
-            {
-                Username.Visibility = ViewStates.Visible;
-                FileName.Text = message.FileInfos.Filename;
-            }
-            else
-            {
-                Username.Visibility = ViewStates.Gone;
-            }
+            FileName.Text = message.FileInfos.Filename;
         }
 
         private void BindTime(string createdAtLabel)
