@@ -337,7 +337,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                 var marginText = (int)Math.Round(8 * ItemView.Context.Resources.DisplayMetrics.Density);
                 constraintSet.Connect(LinkPreview.Id, ConstraintSet.Top, Text.Id, ConstraintSet.Bottom, marginText);
                 constraintSet.ApplyTo(RootLayout);
-                _chatMessageParser.SetValue(Text, message.Text);
+                Text.Text = message.Text;
                 Text.Visibility = ViewStates.Visible;
             }
         }

@@ -273,7 +273,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                 constraint.Connect(LinkPreview.Id, (int)ConstraintSet.Top, Text.Id, (int)ConstraintSet.Bottom, bottomMargin);
                 constraint.ApplyTo(RootLayout);
 
-                _chatMessageParser.SetValue(Text, message.Text);
+                Text.Text = message.Text;
                 Text.Visibility = ViewStates.Visible;
             }
         }

@@ -236,7 +236,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
                 var margin = (int)Math.Round(ItemView.Context.Resources.DisplayMetrics.Density * 8.0f);
                 layoutSet.Connect(_linkPreviewView.Id, ConstraintSet.Top, _textView.Id, ConstraintSet.Bottom, margin);
                 layoutSet.ApplyTo(_rootLayout);
-                _chatMessageParser.SetValue(_textView, message.Text);
+                _textView.Text = message.Text;
                 _textView.Visibility = ViewStates.Visible;
             }
         }

@@ -233,7 +233,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
 
                 constraintSet.ApplyTo(_rootLayout);
 
-                _chatMessageParser.SetValue(_textView, message.Text);
+                _textView.Text = message.Text;
                 _textView.Visibility = ViewStates.Visible;
             }
         }
