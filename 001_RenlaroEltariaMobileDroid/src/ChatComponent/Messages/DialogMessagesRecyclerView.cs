@@ -81,15 +81,21 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             
             var newAdapter = (DialogMessagesRecyclerViewAdapter)adapter;
             
-            newAdapter.Style = _style;
-            newAdapter.SetRecyclerView(this);
-            newAdapter.SetDefaultElementAccessors(new MessageDefaultElementAccessors());
+            if (newAdapter != null)
+            {
+                newAdapter.Style = _style;
+                newAdapter.SetRecyclerView(this);
+                newAdapter.SetDefaultElementAccessors(new MessageDefaultElementAccessors());
+            }
             
             // The sticky-header decoration reads from one adapter, so it is rebuilt for each new
             // adapter. Removing a null decoration on the first swap is tolerated by RecyclerView.
             RemoveItemDecoration(_stickyHeaderDecoration);
-            _stickyHeaderDecoration = new ChatStickyHeaderItemDecoration(newAdapter);
-            AddItemDecoration(_stickyHeaderDecoration);
+            _stickyHeaderDecoration = newAdapter != null ? new ChatStickyHeaderItemDecoration(newAdapter) : null;
+            if (_stickyHeaderDecoration != null)
+            {
+                AddItemDecoration(_stickyHeaderDecoration);
+            }
             
             base.SwapAdapter(adapter, removeAndRecycleExistingViews);
             
