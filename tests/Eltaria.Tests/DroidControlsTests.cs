@@ -44,6 +44,21 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public void ChatList_DropsARemovedDayWithItsHeader_AndEmptiesWhenTheDaysAreCleared()
+        {
+            var days = new System.Collections.ObjectModel.ObservableCollection<IMessageGroup> { Day(Message("a1"), Message("a2")), Day(Message("b1")) };
+            var adapter = new DialogMessagesRecyclerViewAdapter(days);
+
+            days.RemoveAt(0);
+            Assert.Collection(adapter.Messages,
+                m => Assert.Equal("b1", ((MessageItem)m).Message.Text),
+                m => Assert.Same(days[0], ((HeaderMessageItem)m).MessageGroup));
+
+            days.Clear();
+            Assert.Empty(adapter.Messages);
+        }
+
+        [Fact]
         public void SectionedList_FlattensSections_HeaderFirstThenTheSectionsObjects()
         {
             var first = new Section("Read", "r1", "r2", "r3");

@@ -1009,6 +1009,17 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             text.LinksClickable = true;
         }
 
+        List<BaseMessageItem> BuildFlatList()
+        {
+            var rebuilt = new List<BaseMessageItem>();
+            foreach (var section in _source.Safe())
+            {
+                rebuilt.AddRange(section.Items.Select(m => new MessageItem(m)));
+                rebuilt.Add(new HeaderMessageItem(section));
+            }
+            return rebuilt;
+        }
+
         /// <summary>
         /// Mirrors changes in the grouped source onto the flat Messages list and notifies
         /// RecyclerView. Only single-item adds and removes are handled, and batches are ignored.
@@ -1047,7 +1058,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                                     msgPosition++;
                                     Messages.Safe().Insert(msgPosition, new HeaderMessageItem(newGroup));
 
-                                    NotifyItemRangeInserted(groupCount, newGroup.Count);
+                                    NotifyItemRangeInserted(groupCount + 1, groupMessages.Count + 1);
                                 }
                                 else
                                 {
@@ -1064,7 +1075,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                                         Messages.Safe().Insert(0, item);
                                     }
 
-                                    NotifyItemRangeInserted(e.NewStartingIndex, e.NewItems.Count + 1);
+                                    NotifyItemRangeInserted(0, groupMessages.Count + 1);
 
                                     // Scroll requests go out through the app messenger, not
                                     // straight to the view.
@@ -1130,10 +1141,23 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                         }
                         break;
 
-                    // Messages is not changed, so replaced entries rebind from the existing flat
-                    // items.
+                    // Replaced messages are swapped in at their flat position. A replaced group
+                    // rebuilds the flat list from the source.
                     case NotifyCollectionChangedAction.Replace:
                         var startIndex = e.NewStartingIndex;
+                        if (e.NewItems.OfType<IMessageGroup>().Any())
+                        {
+                            Messages = BuildFlatList();
+                            NotifyDataSetChanged();
+                            break;
+                        }
+                        for (int i = 0; i < e.NewItems.Count; ++i)
+                        {
+                            if (e.NewItems[i] is IMessage replacedMessage)
+                            {
+                                Messages[startIndex + i] = new MessageItem(replacedMessage);
+                            }
+                        }
                         NotifyItemRangeChanged(startIndex, e.NewItems.Count);
                         break;
 
@@ -1141,13 +1165,15 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                         if (e.OldItems.Count == 1)
                         {
                             var oldItem = e.OldItems[0];
-                            if (oldItem is IMessageGroup)
+                            if (oldItem is IMessageGroup removedGroup)
                             {
-                                // Removing a group drops two entries from OldStartingIndex, the
-                                // single group count plus one. The start index comes from the
-                                // grouped source and is used directly as a flat position.
-                                Messages.RemoveRange(e.OldStartingIndex, e.OldItems.Count + 1);
-                                NotifyItemRangeRemoved(e.OldStartingIndex, e.OldItems.Count + 1);
+                                // Removing a group drops its messages and its header. The flat
+                                // range runs from just after the previous header to this group's
+                                // header.
+                                var headerIndex = Messages.FindIndex(m => m is HeaderMessageItem h && h.MessageGroup == removedGroup);
+                                var groupStart = Messages.Take(headerIndex).ToList().FindLastIndex(m => m is HeaderMessageItem) + 1;
+                                Messages.RemoveRange(groupStart, headerIndex - groupStart + 1);
+                                NotifyItemRangeRemoved(groupStart, headerIndex - groupStart + 1);
                             }
                             else if (oldItem is IMessage)
                             {
@@ -1157,8 +1183,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                         }
                         break;
 
-                    // Reset only redraws. Messages is not rebuilt from the source here.
+                    // Reset rebuilds Messages from the source and redraws.
                     case NotifyCollectionChangedAction.Reset:
+                        Messages = BuildFlatList();
                         NotifyDataSetChanged();
                         break;
                 }
