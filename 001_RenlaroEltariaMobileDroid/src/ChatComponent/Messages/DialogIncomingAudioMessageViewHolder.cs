@@ -110,9 +110,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             // Always starts with the play icon; the real state is applied only when PlayerState
             // next changes or the button is tapped.
             BindPlayButton(Resource.Drawable.play_square_outlined);
-            // This dereferences PlayerViewModel without the null check used above, so a message
-            // bound here must have a player.
-            BindDuration(message.PlayerViewModel.MediaDuration);
+            // PlayerViewModel may be null, like the check above allows; the duration is then empty.
+            BindDuration(message.PlayerViewModel?.MediaDuration);
             BindTime(message.CreatedAtLabel);
             BindUserImage(message.User.ImageUrl);
             BindUsername(message);
@@ -317,8 +316,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
         }
 
         /// <summary>
-        /// Removes every handler Bind added. It dereferences PlayerViewModel without a null check,
-        /// so Bind and this method assume the message has a player.
+        /// Removes every handler Bind added, the player's only when the message has one.
         /// </summary>
         public void OnRecycled()
         {
@@ -326,6 +324,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             ViewModel.Reactions.AllReactions.CollectionChanged -= ReactionsCollectionChanged;
             ViewModel.Reactions.PropertyChanged -= ReactionsChanged;
             ViewModel.PropertyChanged -= PropertyChanged;
+            if (ViewModel.PlayerViewModel == null)
+                return;
             ViewModel.PlayerViewModel.PropertyChanged -= PlayerPropertyChanged;
             if (ViewModel.PlayerViewModel.PlayingSoundWaveData != null)
                 ViewModel.PlayerViewModel.PlayingSoundWaveData.CollectionChanged -= UpdateWave;

@@ -89,8 +89,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             ViewModel.Reactions.AllReactions.CollectionChanged += ReactionsCollectionChanged;
             ViewModel.Reactions.PropertyChanged += ReactionsChanged;
             ViewModel.PropertyChanged += PropertyChanged;
-            // PlayerViewModel is checked here, but BindDuration just below reads it
-            // unconditionally, so a message without a player fails there.
+            // PlayerViewModel may be null; BindDuration just below then gets no duration.
             if (ViewModel.PlayerViewModel != null)
             {
                 ViewModel.PlayerViewModel.PropertyChanged += PlayerPropertyChanged;
@@ -99,7 +98,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             // A fresh bind always starts on the play icon, whatever the player is doing; a later
             // PlayerState change updates it.
             BindPlayButton(Resource.Drawable.ic_play);
-            BindDuration(message.PlayerViewModel.MediaDuration);
+            BindDuration(message.PlayerViewModel?.MediaDuration);
             // Acknowledgment runs before the failed icon; the two visibilities are exact
             // opposites, driven by the same flag.
             BindAcknownledgmentIcon(message.Id, message.SendingFailed);
