@@ -152,6 +152,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 
         private void BindProgress(ChatDialogMessageViewModel message)
         {
+            ProgressBarLayout.Visibility = ViewStates.Invisible;
+
             if (message.IsUploading)
             {
                 // The bar is made visible only for a known, non-zero size. The percentage is still
