@@ -127,13 +127,17 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 
         private void BindProgress(ChatDialogMessageViewModel message)
         {
-            // The bar is only shown here and never hidden, so a reused holder can keep a visible
-            // bar from its previous message until IsUploading changes.
+            // The bar is shown while uploading and hidden otherwise, so a reused holder does not
+            // keep a visible bar from its previous message.
             if (message.IsUploading)
             {
                 ProgressBarLayout.Visibility = ViewStates.Visible;
                 ProgressBarUpload.Progress = message.ProgressPercentage;
                 ProgressValue.Text = message.ProgressPercentage.ToString() + "%";
+            }
+            else
+            {
+                ProgressBarLayout.Visibility = ViewStates.Invisible;
             }
         }
 
