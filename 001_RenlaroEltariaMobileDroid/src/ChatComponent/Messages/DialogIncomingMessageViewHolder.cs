@@ -45,6 +45,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
         private AndroidChatMessageParserComponent _chatMessageParser;
         private UserRoundedUrlImageViewTargetBinding _userImageBinder;
         private IChatMessageClickListener _clickListener;
+        private LinkPreviewViewModel _boundLinkPreview;
 
         public ConstraintLayout RootLayout { get; set; }
 
@@ -156,9 +157,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             
             ViewModel.PropertyChanged += PropertyChanged;
 
-            // LinkPreview is read only once here. If the message later swaps in a new preview
-            // object, it gets no subscription, and OnRecycled unsubscribes from whichever object
-            // is current then.
+            // A preview object swapped in later takes over this subscription in PropertyChanged.
+            _boundLinkPreview = ViewModel.LinkPreview;
             if (ViewModel.LinkPreview != null)
             {
                 ViewModel.LinkPreview.PropertyChanged += LinkPreviewChanged;
@@ -415,6 +415,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             
             if (e.PropertyName == nameof(ViewModel.LinkPreview))
             {
+                if (_boundLinkPreview != null)
+                    _boundLinkPreview.PropertyChanged -= LinkPreviewChanged;
+                _boundLinkPreview = ViewModel.LinkPreview;
+                if (_boundLinkPreview != null)
+                    _boundLinkPreview.PropertyChanged += LinkPreviewChanged;
                 BindLinkPreview(ViewModel);
                 BindTime(ViewModel.CreatedAtLabel, ViewModel.LinkPreview);
             }
@@ -438,10 +443,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
         public void OnRecycled()
         {
             Answer.OnRecycled();
-            if (ViewModel.LinkPreview != null)
+            if (_boundLinkPreview != null)
             {
-                ViewModel.LinkPreview.PropertyChanged -= LinkPreviewChanged;
+                _boundLinkPreview.PropertyChanged -= LinkPreviewChanged;
             }
+            _boundLinkPreview = null;
             ViewModel.Reactions.AllReactions.CollectionChanged -= ReactionsCollectionChanged;
             ViewModel.Reactions.PropertyChanged -= ReactionsChanged;
             ViewModel.PropertyChanged -= PropertyChanged;

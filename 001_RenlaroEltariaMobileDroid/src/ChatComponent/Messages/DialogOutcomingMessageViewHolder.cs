@@ -48,6 +48,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
         private TextParsers.Chat.AndroidChatMessageParserComponent _chatMessageParser;
         private ChatAcknowledgmentImageViewTargetBinding _acknowledgmentImageBinder;
         private IChatMessageClickListener _clickListener;
+        private LinkPreviewViewModel _boundLinkPreview;
 
         /// <summary>
         /// Runtime constructor used when the managed peer is recreated for an existing Java object;
@@ -132,6 +133,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             ViewModel.PropertyChanged += PropertyChanged;
             // The preview handler is attached only when a preview exists; OnRecycled checks the
             // same condition before detaching.
+            _boundLinkPreview = ViewModel.LinkPreview;
             if (ViewModel.LinkPreview != null)
                 ViewModel.LinkPreview.PropertyChanged += LinkPreviewChanged;
 
@@ -302,7 +304,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
         /// </summary>
         public void BindSendingFailedIcon(bool sendingFailed, LinkPreviewViewModel linkPreview)
         {
-            if (linkPreview != null)
+            if (linkPreview != null && !linkPreview.IsEmpty)
             {
                 SendingFailedIcon.Visibility = ViewStates.Gone;
                 LinkPreview.BindSendingFailedIcon(sendingFailed);
@@ -396,10 +398,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             if (e.PropertyName == "Reactions")
                 BindReactions(ViewModel.Reactions);
 
-            // A new preview object is not subscribed for its own changes here; only the one
-            // present at Bind gets LinkPreviewChanged.
+            // A new preview object takes over the LinkPreviewChanged subscription from the old one.
             if (e.PropertyName == "LinkPreview")
             {
+                if (_boundLinkPreview != null)
+                    _boundLinkPreview.PropertyChanged -= LinkPreviewChanged;
+                _boundLinkPreview = ViewModel.LinkPreview;
+                if (_boundLinkPreview != null)
+                    _boundLinkPreview.PropertyChanged += LinkPreviewChanged;
                 BindLinkPreview(ViewModel);
                 BindTime(ViewModel.CreatedAtLabel, ViewModel.LinkPreview);
                 BindSendingFailedIcon(ViewModel.SendingFailed, ViewModel.LinkPreview);
@@ -446,8 +452,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
         public void OnRecycled()
         {
             Answer.OnRecycled();
-            if (ViewModel.LinkPreview != null)
-                ViewModel.LinkPreview.PropertyChanged -= LinkPreviewChanged;
+            if (_boundLinkPreview != null)
+                _boundLinkPreview.PropertyChanged -= LinkPreviewChanged;
+            _boundLinkPreview = null;
             ViewModel.Reactions.AllReactions.CollectionChanged -= ReactionsCollectionChanged;
             ViewModel.Reactions.PropertyChanged -= ReactionsChanged;
             ViewModel.PropertyChanged -= PropertyChanged;
