@@ -42,7 +42,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 
         /// <summary>
         /// Must run after inflation and before recording events arrive, since both handlers use the
-        /// views found here. Each call subscribes to the record client events again.
+        /// views found here. Each call subscribes to the record client events, replacing any
+        /// earlier subscription of this view.
         /// </summary>
         public void Initialize()
         {
@@ -59,9 +60,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             // Hides the waveform bars from accessibility services.
             _audioWaveView.ImportantForAccessibility = ImportantForAccessibility.NoHideDescendants;
 
-            var crossAudioRecord = (ChatAudioRecordClient)XService.Instance.ChatAudioRecordClient;
-            crossAudioRecord.RecordSamplesUpdated += UpdateSamples;
-            crossAudioRecord.TimeElapsed += UpdateTimerView;
+            SubscribeRecordEvents();
 
             _currentSampleNumber = 0;
             // Shows "0:00", or "0:00 / limit", before the first elapsed tick.
@@ -112,6 +111,32 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 
             var adapter = (AudioWaveRecyclerAdapter)_audioWaveView.GetAdapter();
             adapter.ClearData();
+        }
+
+        private void SubscribeRecordEvents()
+        {
+            var crossAudioRecord = (ChatAudioRecordClient)XService.Instance.ChatAudioRecordClient;
+            crossAudioRecord.RecordSamplesUpdated -= UpdateSamples;
+            crossAudioRecord.TimeElapsed -= UpdateTimerView;
+            crossAudioRecord.RecordSamplesUpdated += UpdateSamples;
+            crossAudioRecord.TimeElapsed += UpdateTimerView;
+        }
+
+        protected override void OnAttachedToWindow()
+        {
+            base.OnAttachedToWindow();
+            if (_timerView != null)
+            {
+                SubscribeRecordEvents();
+            }
+        }
+
+        protected override void OnDetachedFromWindow()
+        {
+            var crossAudioRecord = (ChatAudioRecordClient)XService.Instance.ChatAudioRecordClient;
+            crossAudioRecord.RecordSamplesUpdated -= UpdateSamples;
+            crossAudioRecord.TimeElapsed -= UpdateTimerView;
+            base.OnDetachedFromWindow();
         }
 
         /// <summary>
