@@ -88,7 +88,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
 				_acknowledgmentIcon.Visibility = state == BaseMessageViewModel.State.Sent ? ViewStates.Gone : ViewStates.Visible;
 				_acknowledgmentImageBinder.SetValue(messageId);
 
-				AnimateBlinkView(state == BaseMessageViewModel.State.Sent);
+				AnimateBlinkView(state != BaseMessageViewModel.State.Sent);
 				BindSendingFailedIcon(state == BaseMessageViewModel.State.Failed);
 			}
 		}
