@@ -80,12 +80,15 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
 		/// </summary>
 		public virtual void Bind(ChatDialogMessageViewModel message)
 		{
+			// Detaches this holder and its subclass from the message bound before, when it is
+			// rebound without being recycled.
+			OnRecycled();
 			_viewModel = message;
 
 			if (_viewModel.Reactions != null)
 			{
-				// These subscriptions are made on every Bind. They are balanced only by
-				// OnRecycled, which detaches them from the same _viewModel.
+				// These subscriptions are made on every Bind. They are balanced by OnRecycled,
+				// which also runs at the start of the next Bind.
 				_viewModel.Reactions.AllReactions.CollectionChanged += ReactionsCollectionChanged;
 				_viewModel.Reactions.PropertyChanged += ReactionsChanged;
 			}

@@ -63,8 +63,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
         {
             base.Bind(message);
 
-            // Neither subscription detaches first, so rebinding the same view model stacks
-            // handlers until OnRecycled.
+            // OnRecycled removes both subscriptions; base.Bind runs it before a rebind too.
             if (_viewModel.Image != null)
             {
                 _viewModel.Image.PropertyChanged += ImagePropertyChanged;

@@ -83,8 +83,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
         public override void Bind(ChatDialogMessageViewModel message)
         {
             base.Bind(message);
-            // These subscriptions are paired with the unsubscribes in OnRecycled; a row that is
-            // bound again without being recycled gets a second handler.
+            // These subscriptions are paired with the unsubscribes in OnRecycled, which base.Bind
+            // also runs before a rebind.
             _viewModel.PropertyChanged += PropertyChanged;
             if (_viewModel.Image != null)
             {
