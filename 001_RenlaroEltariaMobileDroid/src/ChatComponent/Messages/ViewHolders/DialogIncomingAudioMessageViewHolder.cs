@@ -27,6 +27,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
         private TextView _audioDurationView;
         private RecyclerView _audioWaveView;
         private ImageButton _playButton;
+        private System.Collections.Specialized.INotifyCollectionChanged? _waveData;
 
         protected override CopyMessageActionType CopyMessageActionType => CopyMessageActionType.Sigle;
 
@@ -121,6 +122,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
             {
                 if (_viewModel.PlayerViewModel.SoundWaveData != null)
                 {
+                    _audioWaveView.Visibility = ViewStates.Visible;
                     var adapter = new AudioWaveRecyclerAdapter(_audioWaveView, true);
 
                     adapter.SetSourceData(_viewModel.PlayerViewModel.SoundWaveData);
@@ -129,8 +131,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
                 }
                 else
                 {
-                    // Once hidden, the waveform is never made visible again by this class, so a
-                    // later message with wave data shown in this holder keeps it hidden.
+                    // Hidden here; a later message with wave data shown in this holder makes it
+                    // visible again.
                     _audioWaveView.Visibility = ViewStates.Gone;
                 }
             }
@@ -171,8 +173,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
             {
                 (_audioWaveView.GetAdapter() as AudioWaveRecyclerAdapter)?.UpdateData(new(_viewModel.PlayerViewModel?.PlayingSoundWaveData!));
 
-                _viewModel.PlayerViewModel.PlayingSoundWaveData.CollectionChanged -= UpdateWave;
-                _viewModel.PlayerViewModel.PlayingSoundWaveData.CollectionChanged += UpdateWave;
+                if (_waveData != null)
+                    _waveData.CollectionChanged -= UpdateWave;
+                _waveData = _viewModel.PlayerViewModel.PlayingSoundWaveData;
+                _waveData.CollectionChanged += UpdateWave;
             }
         }
 
@@ -220,8 +224,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
         }
 
         /// <summary>
-        /// Only the player subscription is removed here; the waveform collection handler stays
-        /// attached to that collection.
+        /// Removes the player subscription and the waveform collection handler.
         /// </summary>
         public override void OnRecycled()
         {
@@ -230,6 +233,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
             if (_viewModel?.PlayerViewModel != null)
             {
                 _viewModel.PlayerViewModel.PropertyChanged -= PlayerPropertyChanged;
+            }
+
+            if (_waveData != null)
+            {
+                _waveData.CollectionChanged -= UpdateWave;
+                _waveData = null;
             }
         }
 
