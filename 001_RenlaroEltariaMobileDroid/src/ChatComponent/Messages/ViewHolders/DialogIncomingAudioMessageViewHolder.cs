@@ -94,9 +94,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
             }
 
             BindPlayButton(Resource.Drawable.ic_play);
-            // PlayerViewModel is read here without the null check used above, so an audio message
-            // is expected to always carry one.
-            BindDuration(message.PlayerViewModel.MediaDuration);
+            // PlayerViewModel is read here with the null check used above.
+            BindDuration(message.PlayerViewModel?.MediaDuration);
             BindAudioWave();
         }
 

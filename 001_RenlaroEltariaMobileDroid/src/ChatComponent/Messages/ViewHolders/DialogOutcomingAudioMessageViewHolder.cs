@@ -91,8 +91,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
             // Every bind starts with the play icon; the pause icon appears only after a Playing
             // state change arrives.
             BindPlayButton(Resource.Drawable.ic_play);
-            // Reads PlayerViewModel without a null check, unlike the subscription just above.
-            BindDuration(message.PlayerViewModel.MediaDuration);
+            // Reads PlayerViewModel with a null check, like the subscription just above.
+            BindDuration(message.PlayerViewModel?.MediaDuration);
             BindAudioWave();
         }
 
