@@ -119,6 +119,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
         private async void BindEltariaMedia(string imageUrl)
         {
             Bitmap? mediumImage = null;
+            var boundMessage = _viewModel;
 
             if (imageUrl.IsNotNullOrWhiteSpace())
             {
@@ -140,6 +141,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
                 });
             }
 
+            // A row rebound to another message meanwhile drops this bitmap.
+            if (!ReferenceEquals(boundMessage, _viewModel)) return;
             BindBitmap(mediumImage);
         }
 

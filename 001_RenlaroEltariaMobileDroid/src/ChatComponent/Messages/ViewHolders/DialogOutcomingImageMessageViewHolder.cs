@@ -149,6 +149,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
             {
                 // Submit().Get() blocks until the bitmap is ready, so it runs on a worker thread;
                 // any failure becomes null, which BindBitmap shows as the error image.
+                var boundMessage = _viewModel;
                 var image = await System.Threading.Tasks.Task.Run(() =>
                 {
                     try
@@ -161,7 +162,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
                     }
                 });
                 // Runs after the await on the captured context; if the row has since been rebound,
-                // this bitmap can land on a different message.
+                // this bitmap is dropped.
+                if (!ReferenceEquals(boundMessage, _viewModel)) return;
                 BindBitmap(image);
             }
             else
@@ -189,6 +191,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
 
         private void BindLocalImage(Android.Net.Uri uri)
         {
+            var boundMessage = _viewModel;
             // Posting defers the load until the view is attached to a window.
             _imageView.Post(async () => 
             {
@@ -205,6 +208,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
                     }
                 });
 
+                if (!ReferenceEquals(boundMessage, _viewModel)) return;
                 BindBitmap(image);
             });
         }
