@@ -37,6 +37,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
         RoundedFrameLayout _roundedLayout;
         TextView _textView;
         ChatLinkPreviewView _linkPreviewView;
+        INotifyPropertyChanged _subscribedLinkPreview;
 
         AndroidChatMessageParserComponent _chatMessageParser;
 
@@ -120,9 +121,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
         {
             base.Bind(message);
 
-            // These subscriptions are removed in OnRecycled; a holder that is rebound without
-            // being recycled keeps its earlier handlers.
+            // These subscriptions are removed in OnRecycled, which base.Bind also runs before a
+            // rebind.
             _viewModel.PropertyChanged += PropertyChanged;
+            _subscribedLinkPreview = _viewModel.LinkPreview;
             if (_viewModel.LinkPreview != null)
             {
                 _viewModel.LinkPreview.PropertyChanged += LinkPreviewChanged;
@@ -268,10 +270,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
     
         void PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // A replaced preview object is rebound, but LinkPreviewChanged stays attached to the
-            // previous instance.
+            // A replaced preview object is rebound, and LinkPreviewChanged moves to it.
             if (e.PropertyName == nameof(_viewModel.LinkPreview))
             {
+                if (_subscribedLinkPreview != null)
+                    _subscribedLinkPreview.PropertyChanged -= LinkPreviewChanged;
+                _subscribedLinkPreview = _viewModel.LinkPreview;
+                if (_subscribedLinkPreview != null)
+                    _subscribedLinkPreview.PropertyChanged += LinkPreviewChanged;
                 BindLinkPreview(_viewModel);
             }
         }

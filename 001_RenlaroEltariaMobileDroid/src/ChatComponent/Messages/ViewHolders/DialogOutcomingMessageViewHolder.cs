@@ -33,6 +33,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
 
         // Link Preview
         ChatLinkPreviewView _linkPreviewView;
+        INotifyPropertyChanged _subscribedLinkPreview;
 
         /// <summary>
         /// Copy from the long-press menu takes the message text.
@@ -116,9 +117,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
         {
             base.Bind(message);
 
-            // These handlers stay subscribed until OnRecycled removes them; a new Bind without a
-            // recycle in between would subscribe them again.
+            // These handlers stay subscribed until OnRecycled removes them; base.Bind runs it
+            // before a rebind too.
             _viewModel.PropertyChanged += PropertyChanged;
+            _subscribedLinkPreview = _viewModel.LinkPreview;
             if (_viewModel.LinkPreview != null)
             {
                 _viewModel.LinkPreview.PropertyChanged += LinkPreviewChanged;
@@ -277,6 +279,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
             switch (e.PropertyName)
             {
                 case nameof(ChatDialogMessageViewModel.LinkPreview):
+                    if (_subscribedLinkPreview != null)
+                        _subscribedLinkPreview.PropertyChanged -= LinkPreviewChanged;
+                    _subscribedLinkPreview = _viewModel.LinkPreview;
+                    if (_subscribedLinkPreview != null)
+                        _subscribedLinkPreview.PropertyChanged += LinkPreviewChanged;
                     BindLinkPreview(_viewModel);
                     break;
             }
