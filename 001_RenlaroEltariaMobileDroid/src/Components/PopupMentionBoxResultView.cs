@@ -123,7 +123,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Components
                 }
                 else
                 {
-                    Update(_editText, 0, -(_editText.Height + ContentView.Height), ViewGroup.LayoutParams.MatchParent, (int)height);
+                    Update(_editText, 0, 0, ViewGroup.LayoutParams.MatchParent, (int)height);
                 }
             }
         }
