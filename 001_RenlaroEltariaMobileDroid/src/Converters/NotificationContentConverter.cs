@@ -27,12 +27,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
             string title = (string)converter.Convert(value.Title, targetType, parameter, culture);
             string content = (string)converter.Convert(value.Content, targetType, parameter, culture);
             SpannableString notificationString;
-            // With no usable title only the content is shown, and the span covers title.Length
-            // characters of it.
+            // With no usable title only the content is shown, and the span covers none of it.
             if (title.IsNullOrWhiteSpace())
             {
                 notificationString = new SpannableString(content);
-                notificationString.SetSpan(new RelativeSizeSpan(1.2f), 0, title.Length, SpanTypes.InclusiveInclusive);
+                notificationString.SetSpan(new RelativeSizeSpan(1.2f), 0, 0, SpanTypes.InclusiveInclusive);
             }
             else if (content.IsNotNullOrWhiteSpace())
             {
