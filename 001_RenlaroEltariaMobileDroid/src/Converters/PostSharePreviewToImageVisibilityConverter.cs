@@ -17,8 +17,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
     {
         protected override MvxVisibility Convert(PostSharePreviewViewModel value, object parameter, CultureInfo culture)
         {
-            // A null view model throws here; a blank URL counts as missing.
-            if (value.ImageUrl.IsNullOrWhiteSpace())
+            // A null view model or a blank URL counts as missing.
+            if (value == null || value.ImageUrl.IsNullOrWhiteSpace())
             {
                 return MvxVisibility.Collapsed;
             }
