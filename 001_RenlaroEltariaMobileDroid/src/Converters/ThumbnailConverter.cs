@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Threading.Tasks;
 using Android.Graphics.Drawables;
 using Java.Net;
 using MvvmCross.Converters;
@@ -24,7 +25,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
             try
             {
                 var imageUrl = new URL(url);
-                return Drawable.CreateFromStream(imageUrl.OpenStream(), "src");
+                return Task.Run(() => Drawable.CreateFromStream(imageUrl.OpenStream(), "src")).Result;
             }
             catch (Exception)
             {
