@@ -171,9 +171,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
         /// </summary>
         private void ResetRecording()
         {
-            // Assumes a recording has started, since _stopwatch and _timer are only set by
+            // Does nothing unless a recording is running; _stopwatch and _timer are only set by
             // StartRecording.
-            if (_recorder != null)
+            if (_recorder != null && _stopwatch != null && _stopwatch.IsRunning)
             {
                 _stopwatch.Stop();
                 _recorder.Stop();
