@@ -33,6 +33,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
         private List<int> _soundSamples;
         private string _fileName;
         private string _filePath;
+        private bool _isRecording;
+        private bool _maxDurationReached;
 
         public Type ViewModelSourceType { get; set; }
 
@@ -71,6 +73,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
             try
             {
                 _soundSamples = new List<int>();
+                _maxDurationReached = false;
                 _recorder.Reset();
                 // MediaRecorder needs source, output format, encoder and output file set in this
                 // order before Prepare, or it throws.
@@ -105,6 +108,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
                 _timer = new System.Timers.Timer { Interval = 100, Enabled = true };
                 _timer.Elapsed += Timer_RecordElapsed;
                 _timer.Start();
+                _isRecording = true;
 
                 State = AudioSessionState.Recording;
 
@@ -156,10 +160,15 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
         /// </summary>
         private void ResetRecording()
         {
-            if (_recorder != null)
+            if (_recorder != null && _isRecording)
             {
+                _isRecording = false;
                 _stopwatch.Stop();
-                _recorder.Stop();
+                if (!_maxDurationReached)
+                {
+                    _recorder.Stop();
+                }
+                _maxDurationReached = false;
                 _elapsedTime = _stopwatch.Elapsed;
 
                 _stopwatch.Reset();
@@ -239,14 +248,16 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
         }
 
         /// <summary>
-        /// When the company limit is reached the recording is paused, not stopped, so the user can
-        /// still send or delete it.
+        /// When the company limit is reached the recorder stops itself; only the timing is halted
+        /// here, so the user can still send or delete it.
         /// </summary>
         public void OnInfo(MediaRecorder mr, MediaRecorderInfo what, int extra)
         {
             if (what == MediaRecorderInfo.MaxDurationReached)
             {
-                PauseRecording();
+                _maxDurationReached = true;
+                _stopwatch.Stop();
+                _timer.Stop();
             }
         }
     }
