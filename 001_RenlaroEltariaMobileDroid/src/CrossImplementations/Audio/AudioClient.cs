@@ -332,6 +332,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
                 _playingChatMessage.PlayerState = ChatAudioPlayerViewModel.State.AwaitingPlay;
                 State = AudioSessionState.Paused;
                 _player.Reset();
+                _player.Release();
                 _player = null;
                 _playTimer.Stop();
                 _playTimer.Dispose();

@@ -159,6 +159,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
                 State = AudioSessionState.Paused;
 
                 _player.Reset();
+                _player.Release();
 
                 // The player is dropped here, so the next StartPlayer creates a new one.
                 _player = null;
@@ -213,7 +214,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
         {
             if (_player != null)
             {
-                // Only the play timer is stopped here; the sample timer keeps running.
+                // Both the play timer and the sample timer are stopped here.
                 _playingChatMessage = null;
 
                 _player.Pause();
@@ -225,6 +226,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Audio
                     _playTimer.Dispose();
                     _playTimer = null;
                 }
+
+                _sampleTimer?.Stop();
+                _sampleTimer?.Dispose();
+                _sampleTimer = null;
             }
         }
     }
