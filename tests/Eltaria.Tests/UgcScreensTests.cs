@@ -8,6 +8,7 @@ using Eltaria.Mobile.Core.CrossPlugins.Upload;
 using Eltaria.Mobile.Core.ViewModels.Upload;
 using Newtonsoft.Json;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Upload;
+using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Eltaria.DataObject.Media;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Enums;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Media;
@@ -95,6 +96,32 @@ namespace Eltaria.Tests
                 Assert.Equal((image.PrepareUploadDatas.MediaId, "lunch", 13L), (finalized.MediaId, finalized.OriginalFileName, finalized.FileSize));
                 // The post is submitted with the ids of its media's descriptions.
                 Assert.Equal(image.PrepareUploadDatas.MediaId, image.MediaDescription.MediaId);
+            }
+            finally
+            {
+                ContextWrapper.DataDirectory = device;
+            }
+        }
+
+        [Fact]
+        public void SharedVideo_WhoseMetadataGivesNoSize_IsStillReadAsAVideo()
+        {
+            // The device holds a video whose metadata the retriever can't read.
+            var device = ContextWrapper.DataDirectory;
+            ContextWrapper.DataDirectory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            var video = Path.Combine(Android.OS.Environment.ExternalStorageDirectory.AbsolutePath, "DCIM", "party.mp4");
+            Directory.CreateDirectory(Path.GetDirectoryName(video));
+            File.WriteAllText(video, "video bytes");
+            ViewModelHost.Start();
+            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidGlobals>(new Globals());
+            try
+            {
+                var media = new Application().ContentResolver.Query(MediaStore.Files.GetContentUri("external"), new[] { "_id" }, null, null, null);
+                media.MoveToFirst();
+                var shared = ContentUris.WithAppendedId(MediaStore.Files.GetContentUri("external"), media.GetLong(0));
+
+                var infos = Assert.Single(new Application().GetMediaInfosFromContentUris(new[] { shared }));
+                Assert.Equal((MediaCenterType.video, "party", 0L), (infos.MediaType, infos.Filename, infos.Duration));
             }
             finally
             {

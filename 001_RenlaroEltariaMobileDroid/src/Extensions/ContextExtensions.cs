@@ -585,16 +585,16 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
                     long duration;
 
                     // For video, the metadata retriever is used instead of cursor columns;
-                    // long.Parse throws if any key is missing, ending the whole call.
+                    // a missing or unreadable key gives 0.
                     if (MimeType.IsVideo(mimeType))
                     {
                         var metaDataExtractor = new MediaMetadataRetriever();
                         metaDataExtractor.SetDataSource(AndroidService.Instance.Context, contentUri);
 
-                        width = long.Parse(metaDataExtractor.ExtractMetadata(MetadataKey.VideoWidth));
-                        height = long.Parse(metaDataExtractor.ExtractMetadata(MetadataKey.VideoHeight));
-                        orientation = long.Parse(metaDataExtractor.ExtractMetadata(MetadataKey.VideoRotation));
-                        duration = long.Parse(metaDataExtractor.ExtractMetadata(MetadataKey.Duration));
+                        long.TryParse(metaDataExtractor.ExtractMetadata(MetadataKey.VideoWidth), out width);
+                        long.TryParse(metaDataExtractor.ExtractMetadata(MetadataKey.VideoHeight), out height);
+                        long.TryParse(metaDataExtractor.ExtractMetadata(MetadataKey.VideoRotation), out orientation);
+                        long.TryParse(metaDataExtractor.ExtractMetadata(MetadataKey.Duration), out duration);
                     }
                     else
                     {
