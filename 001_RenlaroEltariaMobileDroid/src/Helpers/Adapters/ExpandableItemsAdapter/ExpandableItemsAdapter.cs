@@ -66,12 +66,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.ExpandableItemsAdapter
                 {
                     itemHolder.ExpandableLayout.Visibility = ViewStates.Visible;
                     // -180 turns the indicator half a turn for the expanded item; 0 restores it.
-                    itemHolder.RotableLayout.Rotation = -180;
+                    if (itemHolder.RotableLayout != null) itemHolder.RotableLayout.Rotation = -180;
                 }
                 else
                 {
                     itemHolder.ExpandableLayout.Visibility = ViewStates.Gone;
-                    itemHolder.RotableLayout.Rotation = 0;
+                    if (itemHolder.RotableLayout != null) itemHolder.RotableLayout.Rotation = 0;
                 }
 
                 if (isSelected)
