@@ -94,9 +94,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.ExpandableItemsAdapter
         }
 
         /// <summary>
-        /// When collapsed the list reports one item, so only the first row is laid out.
+        /// When collapsed the list reports at most one item, so only the first row is laid out.
         /// </summary>
-        public override int ItemCount => shouldShow ? base.ItemCount : 1;
+        public override int ItemCount => shouldShow ? base.ItemCount : Math.Min(1, base.ItemCount);
 
         public override void NotifyDataSetChanged(NotifyCollectionChangedEventArgs e)
         {
