@@ -88,7 +88,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.HomeFragmentAdapter
                 return;
             }
 
-            if (viewModel != null && viewModel.MediasViewModels.Any())
+            if (viewModel != null && viewModel.MediasViewModels.Safe().Any())
             {
                 imageView.Visibility = ViewStates.Visible;
                 var firstMedia = viewModel.MediasViewModels.FirstOrDefault();

@@ -302,7 +302,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters
                         var post = posts.ElementAt(position);
                         if (post is PostMoblockViewModel postViewModel)
                         {
-                            if (postViewModel != null && postViewModel.MediasViewModels.Any())
+                            if (postViewModel != null && postViewModel.MediasViewModels.Safe().Any())
                             {
                                 imageView.Visibility = ViewStates.Visible;
                                 var media = postViewModel.MediasViewModels.FirstOrDefault();
