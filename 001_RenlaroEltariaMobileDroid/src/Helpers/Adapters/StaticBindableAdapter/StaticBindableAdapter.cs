@@ -106,7 +106,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter
                         }
 
                         var voteButton = holder.ItemView.FindViewById<TextView>(Resource.Id.post_poll_cell_vote_btn);
-                        ThemeHelper.FormatTextViewAsButton(voteButton, c.PollTextColor.ToAndroidColor(),c.PollColor.ToAndroidColor());
+                        if (c.PollColor != null && c.PollTextColor != null)
+                        {
+                            ThemeHelper.FormatTextViewAsButton(voteButton, c.PollTextColor.ToAndroidColor(),c.PollColor.ToAndroidColor());
+                        }
                         voteButton.Text = c.PollButtonText;
                     }
                     else if (c.PostType == PostSocTypeSdo.idea)
