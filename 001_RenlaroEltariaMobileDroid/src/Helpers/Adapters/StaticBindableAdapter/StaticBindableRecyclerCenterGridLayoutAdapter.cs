@@ -44,6 +44,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter
 
                 holder.ItemView.LayoutParameters = layoutParams;
             }
+            else if (holder.ItemView.LayoutParameters is GridLayoutManager.LayoutParams fullRowParams)
+            {
+                fullRowParams.LeftMargin = 0;
+                fullRowParams.RightMargin = 0;
+
+                holder.ItemView.LayoutParameters = fullRowParams;
+            }
 
             // Do the binding thing
             base.OnBindViewHolder(holder, position);
