@@ -29,11 +29,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.GlideTargets
 
 #pragma warning disable CS0672 // Le membre se substitue à un membre obsolète
         /// <summary>
-        /// Nothing is cleared here; the last icon set stays on the menu item.
+        /// The icon is replaced by the given placeholder, which may be null.
         /// </summary>
         public override void OnLoadCleared(Drawable p0)
 #pragma warning restore CS0672 // Le membre se substitue à un membre obsolète
         {
+            _menuItem.SetIcon(p0);
         }
 
 #pragma warning disable CS0672 // Le membre se substitue à un membre obsolète
