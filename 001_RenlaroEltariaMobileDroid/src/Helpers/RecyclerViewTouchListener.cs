@@ -21,17 +21,17 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
         }
 
         /// <summary>
-        /// These return values decide when OnClick fires. The detector reports true for down,
-        /// scroll, fling and tap-up, and each true triggers OnClick.
+        /// These return values decide when OnClick fires. The detector reports down, scroll and
+        /// fling as false and tap-up as true, and each true triggers OnClick.
         /// </summary>
         public bool OnDown(MotionEvent e)
         {
-            return true;
+            return false;
         }
 
         public bool OnFling(MotionEvent e1, MotionEvent e2, float velocityX, float velocityY)
         {
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
 
         public bool OnScroll(MotionEvent e1, MotionEvent e2, float distanceX, float distanceY)
         {
-            return true;
+            return false;
         }
 
         public void OnShowPress(MotionEvent e)
