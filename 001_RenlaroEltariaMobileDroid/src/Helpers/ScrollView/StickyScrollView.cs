@@ -45,6 +45,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.ScrollView
 
         public StickyScrollView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
+            var resourceProvider = new ResourceProvider(context, attrs, Resource.Styleable.StickyScrollView);
+            _stickyScrollPresenter = new StickyScrollPresenter(this, resourceProvider);
+            ViewTreeObserver.AddOnGlobalLayoutListener(this);
         }
 
         /// <summary>
