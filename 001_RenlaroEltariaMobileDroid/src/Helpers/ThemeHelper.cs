@@ -1704,8 +1704,10 @@ pre code, pre tt {
                  $"border-left: 4px solid {blockquoteColor}" +
                  "; } ";
             var tableColor = ThemeService.Instance.UseDarkMode == true ? "#333333" : "#cccccc";
+            var tableColorBgOdd = ThemeService.Instance.UseDarkMode == true ? postBackgroundColor : "white";
             s += "table tr { " +
                  $"border-top: 1px solid {tableColor}" +
+                 $"; background-color: {tableColorBgOdd}" +
                  "; }";
             // Even table rows get #070707 in dark mode so the striping is still visible against a
             // dark body, where the base #f8f8f8 would stand out as near-white bands.
