@@ -40,7 +40,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Listeners
             {
                 var firstVisibleItemPosition = layoutManager.FindFirstVisibleItemPosition();
                 var firstItem = (recyclerView.GetAdapter() as CalendarEventAdapter)?.GetItem(firstVisibleItemPosition) as CalendarDayViewModel;
-                var firstItemDate = firstItem.Date;
+                var firstItemDate = firstItem?.Date ?? _currentFirstDate;
                 // The day callback fires only when the first visible item moves to a different
                 // day, not on every scroll event.
                 if (!firstItemDate.EqualsDay(_currentFirstDate))
