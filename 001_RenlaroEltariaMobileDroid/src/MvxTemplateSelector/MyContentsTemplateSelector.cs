@@ -47,8 +47,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
                     }
             }
 
-            // int.MinValue is not a layout id, so unmatched types do not resolve to a real layout.
-            return int.MinValue;
+            // Unmatched types are shown with the not-published layout.
+            return Resource.Layout.item_my_contents_not_published;
         }
     }
 }
