@@ -54,9 +54,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
                         return Resource.Layout.item_post_image;
                     if (viewModel.Post.PostSocSubType == PostSocSubtypeSdo.MediaVideoYoutube)
                         return Resource.Layout.item_post_video;
-                    // Media subtypes other than image and YouTube video return int.MaxValue, which
-                    // is then used as a layout id.
-                    return int.MaxValue;
+                    // Media subtypes other than image and YouTube video get the text card.
+                    return Resource.Layout.item_post_text;
                 case PostSocTypeSdo.ContentRecipe:
                     return Resource.Layout.moblock_card_recipe;
                 case PostSocTypeSdo.ContentTvShow:
@@ -68,8 +67,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
                     return Resource.Layout.moblock_card_match_prediction;
             }
 
-            // Unlisted soc types also fall through to int.MaxValue.
-            return int.MaxValue;
+            // Unlisted soc types also fall back to the text card.
+            return Resource.Layout.item_post_text;
         }
     }
 }
