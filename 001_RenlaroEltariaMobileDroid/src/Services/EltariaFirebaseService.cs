@@ -106,13 +106,17 @@ namespace Renlaro.Eltaria.Mobile.Droid.Services
 
         public static void UnregisterFromServer(Android.Content.Context context)
         {
-            // Same hub comparison as in registration; only one of the two hubs is unregistered
+            // Same hub comparison as in registration; when the hubs differ, both are unregistered
             // here.
             if (NotificationHubService.NotificationHubName != AzureNotifHub.NotificationHubName ||
                 NotificationHubService.NotificationHubConnectionString != AzureNotifHub.ListenConnectionString)
             {
                 try
                 {
+                    using (var configuredHub = new NotificationHub(NotificationHubService.NotificationHubName, NotificationHubService.NotificationHubConnectionString, context))
+                    {
+                        configuredHub.Unregister();
+                    }
                     using (var veltaLixNotifHub = new NotificationHub(AzureNotifHub.NotificationHubName, AzureNotifHub.ListenConnectionString, context))
                     {
                         veltaLixNotifHub.Unregister();
@@ -178,9 +182,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Services
                 {
                     if (acknowledgeOnReceiveString.IsNotNullOrWhiteSpace())
                     {
-                        // TryParse's return value overwrites the parsed value, so "false" still
-                        // yields true; only unparsable text gives false.
-                        acknowledgeOnReceive = bool.TryParse(acknowledgeOnReceiveString, out acknowledgeOnReceive);
+                        // The parsed value is used; unparsable text gives false.
+                        bool.TryParse(acknowledgeOnReceiveString, out acknowledgeOnReceive);
                         if (acknowledgeOnReceive)
                         {
                             // The process may be started only by the push, so device, version,
