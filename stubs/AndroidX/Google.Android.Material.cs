@@ -341,6 +341,7 @@ namespace Google.Android.Material.Snackbar
         }
 
         public virtual Snackbar AddCallback(Callback callback) { _callbacks.Add(callback); return this; }
+        public virtual Snackbar RemoveCallback(Callback callback) { _callbacks.Remove(callback); return this; }
 
         public virtual void Show()
         {

@@ -67,6 +67,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Services
                     // once; the new snackbar is then not queued, so it is never shown.
                     if (ShouldDismissSnackbar(type))
                     {
+                        _currentSnackbar.Snackbar.RemoveCallback(this);
                         _currentSnackbar.Snackbar.Dismiss();
                         // The explicit call advances the queue now instead of waiting for the
                         // asynchronous dismiss callback.
