@@ -82,7 +82,7 @@ namespace Eltaria.Tests
         }
 
         [Fact]
-        public void StrongText_ShowsTheTextWithoutTags_BoldWhereTheTagsWere_AndBlankKeepsTheText()
+        public void StrongText_ShowsTheTextWithoutTags_BoldWhereTheTagsWere_AndBlankClearsTheText()
         {
             var textView = new TextView((Android.Content.Context)null);
             var binding = new AndroidStrongParserComponent(textView, new StrongTextParser());
@@ -97,7 +97,7 @@ namespace Eltaria.Tests
             Assert.Equal(new[] { (6, 9), (10, 15) }, bold.Select(s => (text.GetSpanStart(s), text.GetSpanEnd(s))).OrderBy(r => r.Item1));
 
             binding.SetValue("   ");
-            Assert.Equal("Hello big world!", textView.Text);
+            Assert.Equal("", textView.Text);
 
             // Without tags the text is shown as it came.
             binding.SetValue("plain");

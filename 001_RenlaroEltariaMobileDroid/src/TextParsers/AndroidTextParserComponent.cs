@@ -33,8 +33,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.TextParsers
         }
 
         /// <summary>
-        /// Null, empty or whitespace values skip the update, so the TextView keeps whatever text it
-        /// already had.
+        /// Null, empty or whitespace values skip the parser and clear the TextView's text.
         /// </summary>
         protected override bool ShouldSkipSetValueForViewSpecificReasons(TextView target, string value)
         {
@@ -43,6 +42,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.TextParsers
                 return false;
             }
 
+            target.Text = string.Empty;
             return true;
         }
 
