@@ -1247,7 +1247,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
             {
                 // The Facebook SDK callback manager gets first chance at every result.
                 if (EltariaTools.Instance.FacebookCallbackManager.CallbackManager.OnActivityResult(requestCode,
-                    requestCode, data))
+                    (int)resultCode, data))
                 {
                     return;
                 }
