@@ -15,6 +15,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Adapters
     {
         private readonly LayoutInflater _layoutInflater;
         private readonly IList<CategoryLightSdo> _categories;
+        private readonly HashSet<CategoryLightSdo> _checkedCategories = new HashSet<CategoryLightSdo>();
 
         /// <summary>
         /// Resource id 0 is passed because GetView inflates its own layout.
@@ -26,7 +27,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Adapters
         }
 
         /// <summary>
-        /// Only toggles the row's checked mark; no selection list is kept in the adapter.
+        /// Toggles the checked mark of the clicked category; the checked categories are kept in the adapter.
         /// </summary>
         public void OnItemClick(global::Android.Widget.AdapterView parent, View view, int position, long id)
         {
@@ -38,7 +39,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Adapters
             }
             
             
-            viewHolder.Name.Checked = !viewHolder.Name.Checked;
+            var category = this._categories[position];
+            if (!_checkedCategories.Remove(category))
+            {
+                _checkedCategories.Add(category);
+            }
+            viewHolder.Name.Checked = _checkedCategories.Contains(category);
         }
 
         public override View GetView(int position, View convertView, ViewGroup parent)
@@ -62,6 +68,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Adapters
             if (viewHolder != null)
 			{
                 viewHolder.Name.Text = category.Name;
+                viewHolder.Name.Checked = _checkedCategories.Contains(category);
             }
 
             return convertView;
