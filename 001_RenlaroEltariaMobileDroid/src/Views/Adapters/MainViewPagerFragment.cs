@@ -16,7 +16,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Adapters
 
             // View must be set before the fragment is shown, because the page's layout comes
             // entirely from this delegate.
-            return View(inflater, container, savedInstanceState);
+            return View?.Invoke(inflater, container, savedInstanceState);
         }
 
         /// <summary>
