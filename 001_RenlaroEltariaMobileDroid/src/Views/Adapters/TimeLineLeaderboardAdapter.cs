@@ -23,13 +23,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Adapters
     internal partial class TimeLineLeaderboardAdapter: ArrayAdapter<LeaderboardUserSdo>, IMvxAdapter
     {
         /// <summary>
-        /// Counts rows as they are bound, cycling from 1 to _maxUsers; it sets which side a row
-        /// uses, not the list position.
+        /// Added to a row's list position plus one to set which side the row uses; the fragment
+        /// raises it by one for a board of even size.
         /// </summary>
         public int PositionCount;
         private readonly RequestManager _glide;
 
-        private readonly int _maxUsers;
         private TextView _leftFirstName;
         private RelativeLayout _leftInfos;
         private CardView _leftInfosCardView;
@@ -61,13 +60,6 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Adapters
         public TimeLineLeaderboardAdapter(Context context, IList<LeaderboardUserSdo> users, RequestManager glide) : base(context, 0, users)
         {
             _glide = glide;
-            if (users != null)
-            {
-                // Captured once; later changes to the list's length do not change the cycle length
-                // of PositionCount.
-                _maxUsers = users.Count;
-            }
-
             _users = users;
         }
 
@@ -174,21 +166,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Adapters
             _rightInfos.Background = ContextCompat.GetDrawable(Context, Resource.Drawable.bubble_room);
             _leftInfos.Background = ContextCompat.GetDrawable(Context, Resource.Drawable.bubble_room);
 
-            // Because sides follow bind order rather than position, scrolling back or rebinding a
-            // row can put a user on the other side. With 3 users, binds go 1,2,3,1,2, so the
-            // fourth bind is odd and right-side.
-            if (PositionCount < _maxUsers)
-            {
-                PositionCount++;
-            }
-            else
-            {
-                PositionCount = 1;
-            }
+            // Sides follow the list position, so scrolling back or rebinding a row keeps each
+            // user on the same side.
+            var side = position + 1 + PositionCount;
 
             // Even counts show the left card and odd counts the right, giving the alternating
             // timeline.
-            if (PositionCount % 2 == 0)
+            if (side % 2 == 0)
             {
                 _rightInfos.Visibility = ViewStates.Gone;
                 _rightInfosCardView.Visibility = ViewStates.Gone;
