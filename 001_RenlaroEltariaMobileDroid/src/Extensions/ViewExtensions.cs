@@ -153,6 +153,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
         {
             var animation = AnimationUtils.LoadAnimation(view.Context, Android.Resource.Animation.FadeIn);
             animation.Duration = duration;
+            view.Visibility = ViewStates.Visible;
             animation.SetAnimationListener(new FadeAnimationListener(view, true));
             view.StartAnimation(animation);
         }

@@ -95,6 +95,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Animations
         {
             var anim = AnimationUtils.LoadAnimation(view.Context, Android.Resource.Animation.FadeIn);
             anim.Duration = duration;
+            view.Visibility = ViewStates.Visible;
             anim.SetAnimationListener(new FadeAnimationListener(view, true));
             view.StartAnimation(anim);
         }
