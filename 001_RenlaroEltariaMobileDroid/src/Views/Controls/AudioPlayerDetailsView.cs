@@ -192,16 +192,15 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls
 
         void BindTrackInfos()
         {
-            // CurrentItem is dereferenced without a null check, so this must only run while a
-            // track is set.
-            if (!_title.Text.Equals(ViewModel.CurrentItem.Name))
+            // A null current item clears the title and subtitle.
+            if (!_title.Text.Equals(ViewModel.CurrentItem?.Name))
             {
-                _title.Text = ViewModel.CurrentItem.Name;
+                _title.Text = ViewModel.CurrentItem?.Name;
             }
 
-            if (!_subtitle.Text.Equals(ViewModel.CurrentItem.SocialAccountName))
+            if (!_subtitle.Text.Equals(ViewModel.CurrentItem?.SocialAccountName))
             {
-                _subtitle.Text = ViewModel.CurrentItem.SocialAccountName;
+                _subtitle.Text = ViewModel.CurrentItem?.SocialAccountName;
             }
         }
 
