@@ -41,7 +41,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Carousel
                     {
                         return false;
                     }
-                    return true;
+                    break;
             }
 
             return base.OnInterceptTouchEvent(ev);
