@@ -38,8 +38,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Carousel
         }
 
         /// <summary>
-        /// NotifyOnScrollStateIdle is declared, but only NotifyOnScroll triggers a notification
-        /// here.
+        /// NotifyOnScroll notifies while scrolling; NotifyOnScrollStateIdle notifies once the
+        /// scrolling has stopped.
         /// </summary>
         public enum NotificationBehaviour {
             NotifyOnScroll,
@@ -53,6 +53,15 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Carousel
         public override void OnScrolled(RecyclerView recyclerView, int dx, int dy)
         {
             if(_notificationBehaviour == NotificationBehaviour.NotifyOnScroll)
+            {
+                NotifySnapPositionChange(recyclerView);
+            }
+        }
+
+        public override void OnScrollStateChanged(RecyclerView recyclerView, int newState)
+        {
+            if(_notificationBehaviour == NotificationBehaviour.NotifyOnScrollStateIdle
+               && newState == RecyclerView.ScrollStateIdle)
             {
                 NotifySnapPositionChange(recyclerView);
             }
