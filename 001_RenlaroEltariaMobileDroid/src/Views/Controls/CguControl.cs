@@ -364,6 +364,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls
                 return;
             }
 
+            holder.Accept.Click -= AcceptClicked;
+            holder.Decline.Click -= DeclineClicked;
+            holder.CompanyPoliciesCheckBoxText.Click -= CompanyPoliciesTextClicked;
+            holder.PlatformPoliciesCheckBoxText.Click -= PlateformPoliciesTextClicked;
             holder.Accept.Click += AcceptClicked;
             holder.Decline.Click += DeclineClicked;
             holder.CompanyPoliciesCheckBoxText.Click += CompanyPoliciesTextClicked;
