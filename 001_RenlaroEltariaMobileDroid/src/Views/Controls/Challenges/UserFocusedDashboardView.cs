@@ -19,6 +19,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Challenges
     {
         object _cachedDataContext;
         bool _isAttachedToWindow;
+        ChallengeUserFocusedDashboardTypeSdo? _contentType;
 
         public UserFocusedDashboardView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
@@ -63,8 +64,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Challenges
                     // The layout is rebuilt only when the dashboard type changes; the same type
                     // keeps the inflated content and just rebinds it. The cast throws if either
                     // value is not a UserFocusedDashboardViewModel.
-                    if (AndroidBindingContext.DataContext != null && value != null &&
-                        ((UserFocusedDashboardViewModel)AndroidBindingContext.DataContext).UserFocusedDashboard.Type != ((UserFocusedDashboardViewModel)value).UserFocusedDashboard.Type)
+                    if ((AndroidBindingContext.DataContext != null || Content != null) && value != null &&
+                        _contentType != ((UserFocusedDashboardViewModel)value).UserFocusedDashboard.Type)
                     {
                         // The DataContext is set before ChooseUserFocusedDashboard, because that
                         // method reads ViewModel to pick the layout.
@@ -112,6 +113,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Challenges
                 {
                     throw new Exception($"The DataContext must be of type {typeof(ChallengeUserFocusedDashboardSdo)}");
                 }
+
+                _contentType = viewModel.UserFocusedDashboard.Type;
 
                 switch (viewModel.UserFocusedDashboard.Type)
                 {
