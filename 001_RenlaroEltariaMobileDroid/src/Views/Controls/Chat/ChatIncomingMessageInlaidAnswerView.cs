@@ -47,6 +47,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 	{
 		object _cachedDataContext;
 		bool _isAttachedToWindow;
+		Action _unsubscribeLinkPreview;
 
 		public ChatIncomingMessageInlaidAnswerView(Context context, IAttributeSet attrs)
 			: base(context, attrs)
@@ -97,7 +98,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 				{
 					AndroidBindingContext.DataContext = value;
 					if (value == null)
+					{
+						UnsubscribeLinkPreview();
 						return;
+					}
 					Bind();
 				}
 				else
@@ -256,10 +260,15 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 		void Bind()
 		{
 			var viewModel = ViewModel as ChatDialogMessageViewModel;
+			UnsubscribeLinkPreview();
 			if (viewModel.OriginalMessage.LinkPreview != null)
 			{
-				viewModel.OriginalMessage.LinkPreview.PropertyChanged += LinkPreviewChanged;
+				var linkPreview = viewModel.OriginalMessage.LinkPreview;
+				linkPreview.PropertyChanged += LinkPreviewChanged;
+				_unsubscribeLinkPreview = () => linkPreview.PropertyChanged -= LinkPreviewChanged;
 			}
+
+			Content.FindViewById<LinearLayout>(Resource.Id.layoutFileReply).Visibility = ViewStates.Gone;
 
 			var messageReplyByUsername = Content.FindViewById<TextView>(Resource.Id.messageReplyByUsername);
 			var ivMessageReplyImage = Content.FindViewById<ImageView>(Resource.Id.ivMessageReplyImage);
@@ -568,9 +577,19 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 			incomingLinkPreviewView.Bind(message.OriginalMessage, true);
 		}
 
+		void UnsubscribeLinkPreview()
+		{
+			_unsubscribeLinkPreview?.Invoke();
+			_unsubscribeLinkPreview = null;
+		}
+
 		void LinkPreviewChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
 		{
 			var viewModel = ViewModel as ChatDialogMessageViewModel;
+			if (viewModel == null)
+			{
+				return;
+			}
 			var incomingLinkPreviewView = Content.FindViewById<ChatLinkPreviewView>(Resource.Id.incomingLinkPreviewView);
 
 			// Preview changes arriving while the preview is empty or removed are ignored.
