@@ -93,6 +93,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
                 // OnAttachedToWindow restores it.
                 if (_isAttachedToWindow)
                 {
+                    if (ViewModel?.OriginalMessage?.LinkPreview != null)
+                    {
+                        ViewModel.OriginalMessage.LinkPreview.PropertyChanged -= LinkPreviewChanged;
+                    }
+
                     AndroidBindingContext.DataContext = value;
 
                     if (value != null)
@@ -375,6 +380,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
             // Subscribes so the text and preview can be redrawn once the preview finishes loading.
             if (ViewModel.OriginalMessage?.LinkPreview != null)
             {
+                ViewModel.OriginalMessage.LinkPreview.PropertyChanged -= LinkPreviewChanged;
                 ViewModel.OriginalMessage.LinkPreview.PropertyChanged += LinkPreviewChanged;
             }
 
@@ -397,6 +403,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
                 }
             }
 
+            SetDocVisibility(false);
             BindText();
             BindImage();
             BindLinkPreview();
