@@ -46,6 +46,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
     {
         private object _cachedDataContext;
         private bool _isAttachedToWindow;
+        private System.ComponentModel.INotifyPropertyChanged _subscribedLinkPreview;
 
         public ChatOutcomingMessageInlaidAnswerView(Context context, IAttributeSet attrs)
             : base(context, attrs)
@@ -276,17 +277,26 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
         }
 
         /// <summary>
-        /// Bind assumes ViewModel is a ChatDialogMessageViewModel. Each call adds another
-        /// PropertyChanged handler to the preview and never removes the earlier ones.
+        /// Bind assumes ViewModel is a ChatDialogMessageViewModel. Each call removes the
+        /// PropertyChanged handler from the previously bound preview before adding it to the current one.
         /// </summary>
         private void Bind()
         {
             var viewModel = ViewModel as ChatDialogMessageViewModel;
 
+            if (_subscribedLinkPreview != null)
+            {
+                _subscribedLinkPreview.PropertyChanged -= this.LinkPreviewChanged;
+                _subscribedLinkPreview = null;
+            }
+
             if (viewModel.OriginalMessage.LinkPreview != null)
             {
-                viewModel.OriginalMessage.LinkPreview.PropertyChanged += this.LinkPreviewChanged;
+                _subscribedLinkPreview = viewModel.OriginalMessage.LinkPreview;
+                _subscribedLinkPreview.PropertyChanged += this.LinkPreviewChanged;
             }
+
+            Content.FindViewById<LinearLayout>(Resource.Id.ChatMessageFileContainer).Visibility = ViewStates.Gone;
 
             var replyAuthor = Content.FindViewById<TextView>(Resource.Id.OutcomingReplyAuthorLabel);
             var image = Content.FindViewById<ImageView>(Resource.Id.OutcomingReplyImage);
@@ -613,9 +623,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
         private void LinkPreviewChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             var viewModel = ViewModel as ChatDialogMessageViewModel;
-            var linkPreview = Content.FindViewById<ChatLinkPreviewView>(Resource.Id.OutcomingChatMessageLinkPreview);
+            var linkPreview = Content.FindViewById<ChatLinkPreviewView>(Resource.Id.OutcomingReplyLinkPreview);
 
-            if (viewModel.OriginalMessage.LinkPreview == null || viewModel.OriginalMessage.LinkPreview.IsEmpty)
+            if (viewModel?.OriginalMessage.LinkPreview == null || viewModel.OriginalMessage.LinkPreview.IsEmpty)
             {
                 return;
             }
