@@ -121,6 +121,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
                 // sent. The animation is cleared and alpha reset, so the pulse cannot leave the
                 // button faded.
                 SendButton.Enabled = !messageSent;
+                SendButtonLabel.Text = ChatStrings.TxtChatShareLinkSendLabel;
                 RoundedSendLayout.ClearAnimation();
                 RoundedSendLayout.Alpha = 1f;
             }
