@@ -18,7 +18,7 @@ using Android.Content;
 
 namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls
 {
-    [Register("renlaro.eltaria.mobile.droid.views.controls.CommentsBottomBarView")]
+    [Register("renlaro.eltaria.mobile.droid.views.controls.CommentsBottomBarFragment")]
     public class CommentsBottomBarFragment :  BottomSheetFragmentBase<PostDetailV2CommentsActionsViewModel>
     {
 
