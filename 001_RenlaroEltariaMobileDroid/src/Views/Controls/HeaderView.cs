@@ -136,6 +136,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls
         {
             // Kept across the detach so reattaching brings back the same data context.
             _cachedDataContext = AndroidBindingContext.DataContext;
+            AndroidBindingContext.DataContext = null;
 
             base.OnDetachedFromWindow();
 
