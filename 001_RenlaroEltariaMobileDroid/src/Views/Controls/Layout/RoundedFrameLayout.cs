@@ -42,7 +42,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Layout
             var attributes =
                 context.ObtainStyledAttributes(attrs, Resource.Styleable.RoundedConstraintLayout);
 
-            // Pixel size, later fed to ApplyDimension as dips, so the density is applied twice.
+            // Pixel size, later fed to ApplyDimension as pixels, so the density is applied once.
             _cornerRadius = attributes
                 .GetDimensionPixelSize(
                     Resource.Styleable.RoundedConstraintLayout_cornerRadius, 0);
@@ -70,7 +70,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Layout
         private void ResetPath()
         {
             var radius = TypedValue.ApplyDimension(
-                ComplexUnitType.Dip, _cornerRadius, this.Context.Resources.DisplayMetrics);
+                ComplexUnitType.Px, _cornerRadius, this.Context.Resources.DisplayMetrics);
             _path.Reset();
             _path.AddRoundRect(_rectF, radius, radius, Path.Direction.Cw);
             _path.Close();
