@@ -40,12 +40,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls {
         }
 
         /// <summary>
-        /// Runs on construction and again on every PodiumList assignment, so each assignment
-        /// inflates view_podium into this layout once more.
+        /// Runs on construction and again on every PodiumList assignment; view_podium is
+        /// inflated into this layout only the first time.
         /// </summary>
         void Init() {
-            var inflater = (LayoutInflater?)Context?.GetSystemService(Context.LayoutInflaterService);
-            inflater?.Inflate(Resource.Layout.view_podium, this, true);
+            if (FindViewById<TextView>(Resource.Id.step1) == null) {
+                var inflater = (LayoutInflater?)Context?.GetSystemService(Context.LayoutInflaterService);
+                inflater?.Inflate(Resource.Layout.view_podium, this, true);
+            }
 
             SetBackgroundResource(Resource.Drawable.bkg_cell);
             SetBackgroundColor(ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
