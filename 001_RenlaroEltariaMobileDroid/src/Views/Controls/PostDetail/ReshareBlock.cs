@@ -71,6 +71,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.PostDetail
         {
             if (reshare == null) return;
 
+            RestoreViews();
+
             var linkData = reshare.LinkData;
             var userData = reshare.UserData;
 
@@ -132,6 +134,25 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.PostDetail
 
             // The logo is tinted with the theme color, so its own colors are replaced.
             imageView.SetColorFilter(ThemeService.Instance.PostSocialNetworkIconColor.ToAndroidColor());
+        }
+
+        private void RestoreViews()
+        {
+            if (_name != null) return;
+
+            _name = FindViewById<TextView>(Resource.Id.text_name);
+            _text = FindViewById<TextView>(Resource.Id.text_text);
+            _comment = FindViewById<TextView>(Resource.Id.text_comment);
+            _image = FindViewById<ImageView>(Resource.Id.image_reshare);
+            _imageBinding = new UrlImageViewTargetBinding(_image);
+        }
+
+        protected override void OnAttachedToWindow()
+        {
+            base.OnAttachedToWindow();
+            RestoreViews();
+            if (_imageUrl.IsNotNullOrEmpty())
+                SetOnClickListener(this);
         }
 
         protected override void OnDetachedFromWindow()
