@@ -53,6 +53,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls
         {
             var container = FindViewById<LinearLayout>(Resource.Id.container);
             container.LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, _progressBarHeight);
+            Visibility = ViewStates.Visible;
             // Width is only known after layout, so the segments are built in OnGlobalLayout rather
             // than here.
             container.ViewTreeObserver.AddOnGlobalLayoutListener(this);
@@ -68,8 +69,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls
             // views.
             container.RemoveAllViews();
 
-            // A count of 0 or 1, or a negative progress, hides the control, and nothing here makes
-            // it visible again.
+            // A count of 0 or 1, or a negative progress, hides the control until Init shows it
+            // again.
             if (ProgressValue >= 0 && SegmentCount > 1)
             {
                 if (SegmentCount <= 20)
