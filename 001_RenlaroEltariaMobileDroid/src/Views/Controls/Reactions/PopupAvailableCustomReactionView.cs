@@ -199,10 +199,21 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Reactions
             if (ContentView == null || post == null)
                 return;
 
+            ResetReactionBackgrounds();
+
             // With no current reaction, no button is highlighted.
             if(post.MyReactionType != null)
             {
                 InitMyReactionBackground(post.MyReactionType.Value);
+            }
+        }
+
+        private void ResetReactionBackgrounds()
+        {
+            foreach (var button in new[] { GetLoveReaction(), GetLaughReaction(), GetSadReaction(), GetSurprisedReaction(), GetThumbsUpReaction(), GetThinkingReaction(), GetClappingReaction() })
+            {
+                if (button != null)
+                    button.Background = null;
             }
         }
 
