@@ -93,8 +93,10 @@ namespace Android.Widget
         public virtual PaintFlags PaintFlags { get; set; }
         public virtual Color HighlightColor { get; private set; }
         public virtual void SetHighlightColor(Color color) => HighlightColor = color;
-        public virtual void SetWidth(int pixels) { MinimumWidth = pixels; }
-        public virtual void SetHeight(int pixels) { MinimumHeight = pixels; }
+        public virtual int MinWidth { get; set; }
+        public virtual int MinHeight { get; set; }
+        public virtual void SetWidth(int pixels) { MinimumWidth = MinWidth = pixels; }
+        public virtual void SetHeight(int pixels) { MinimumHeight = MinHeight = pixels; }
         public virtual TextPaintHolder Paint => new TextPaintHolder(this);
         public virtual bool TextIsSelectable { get; set; }
         public virtual void SetTextAppearance(int resId) { }

@@ -48,8 +48,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.TextViews
             var dimension = Height > Width ? Height : Width;
             var radius = dimension / 2;
             // Requests a square size for the next layout. The current canvas keeps its size.
-            SetHeight(dimension);
-            SetWidth(dimension);
+            if (MinHeight != dimension || MinWidth != dimension)
+            {
+                SetHeight(dimension);
+                SetWidth(dimension);
+            }
 
             // The stroke-colour disc is drawn first, then a solid disc smaller by the stroke width
             // covers it and leaves a ring. The text is drawn last, on top.
