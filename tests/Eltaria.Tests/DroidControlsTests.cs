@@ -1,10 +1,14 @@
 using Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels;
 using Eltaria.Mobile.Core.ViewModels.Chat.Interfaces;
 using Eltaria.Mobile.Core.MvvmCrossElements;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions;
+using Eltaria.DataObject.Post;
+using MvvmCross.ViewModels;
 using Renlaro.Eltaria.Mobile.Droid;
 using Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages;
 using Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.Models;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.SectionedRecyclerAdapter;
+using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall;
 using Xunit;
 
 namespace Eltaria.Tests
@@ -71,6 +75,42 @@ namespace Eltaria.Tests
             Assert.Equal("r3", adapter.GetItem(3));
             Assert.Same(second, adapter.GetItem(4));
             Assert.Equal("u1", adapter.GetItem(5));
+        }
+
+        [Fact]
+        public async Task PostActions_TheFirstReactionOnAPostWithNone_ShowsItsReactionsSummary()
+        {
+            MvvmCross.Mvx.IoCProvider.RegisterSingleton<MvvmCross.Platforms.Android.Binding.ResourceHelpers.IMvxAppResourceTypeFinder>(new AppResources());
+            // The like, comment and share buttons' layouts lay out their label in a row, for this test only.
+            var layouts = new[] { Resource.Layout.LikeControl, Resource.Layout.CommentControl, Resource.Layout.ShareControl };
+            foreach (var layout in layouts)
+                Android.Views.LayoutInflater.Layouts[layout] = context =>
+                {
+                    var row = new Android.Widget.LinearLayout(context) { Id = Resource.Id.social_button_container };
+                    row.AddView(new Android.Widget.TextView(context) { Id = Resource.Id.lbl_description }, new Android.Widget.LinearLayout.LayoutParams(-2, -2));
+                    return row;
+                };
+            try
+            {
+                var reactions = new ReactionsViewModel { AllReactions = new MvxObservableCollection<ReactionViewModel>() };
+                var actions = new SocialActionsV2View(new Renlaro.Eltaria.Mobile.Droid.Views.Activities.RootActivity(), null);
+                actions.BindReactions(reactions);
+                Assert.Equal(Android.Views.ViewStates.Gone, actions.ReactionsView.Visibility);
+
+                await reactions.UpdateReactionCommand.ExecuteAsync(PostAndCommentReactionTypeSdo.ThumbsUp);
+
+                Assert.Equal(Android.Views.ViewStates.Visible, actions.ReactionsView.Visibility);
+            }
+            finally
+            {
+                foreach (var layout in layouts)
+                    Android.Views.LayoutInflater.Layouts.Remove(layout);
+            }
+        }
+
+        private sealed class AppResources : MvvmCross.Platforms.Android.Binding.ResourceHelpers.IMvxAppResourceTypeFinder
+        {
+            public Type Find() => typeof(Resource);
         }
 
         private sealed class Section : Eltaria.Mobile.Core.ViewModels.ISectionViewModel

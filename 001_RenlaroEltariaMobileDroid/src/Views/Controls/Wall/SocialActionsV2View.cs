@@ -197,21 +197,27 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall
 
         public void BindReactions(ReactionsViewModel reactions)
         {
+            // Unsubscribing first keeps repeated calls, including those from
+            // ReactionsCollectionChanged, from stacking duplicate handlers on the same
+            // view model, and stops a previous view model from rebinding this view.
+            if (this.Reactions != null)
+            {
+                this.Reactions.AllReactions.CollectionChanged -= this.ReactionsCollectionChanged;
+                this.Reactions.PropertyChanged -= this.ReactionsChanged;
+            }
+
+            this.Reactions = reactions;
+            if (this.Reactions != null)
+            {
+                this.Reactions.AllReactions.CollectionChanged += this.ReactionsCollectionChanged;
+                this.Reactions.PropertyChanged += this.ReactionsChanged;
+            }
+
             // An empty or missing reaction set hides the summary instead of showing an empty row.
             if (reactions != null && reactions.AllReactions.Any())
             {
                 if (reactions.ShouldShowReactionView)
                 {
-                    this.Reactions = reactions;
-                    // Unsubscribing first keeps repeated calls, including those from
-                    // ReactionsCollectionChanged, from stacking duplicate handlers on the same
-                    // view model.
-                    this.Reactions.AllReactions.CollectionChanged -= this.ReactionsCollectionChanged;
-                    this.Reactions.AllReactions.CollectionChanged += this.ReactionsCollectionChanged;
-
-                    this.Reactions.PropertyChanged -= this.ReactionsChanged;
-                    this.Reactions.PropertyChanged += this.ReactionsChanged;
-
                     // The style is set before binding so the reactions render with the current
                     // colors from the first draw.
                     this.ReactionsView.SetDefaultReactionStyle(this.ReactionsTextColor, this.ReactionsBackgroundColor, this.ReactionStroke);
