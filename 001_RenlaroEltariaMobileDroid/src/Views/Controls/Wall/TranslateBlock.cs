@@ -52,8 +52,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall
         protected TranslateBlock(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
         {
             // The handle-based constructor does not create AndroidBindingContext or Content, so
-            // Initialize here relies on them being set elsewhere.
-            Initialize();
+            // Initialize here runs only when Content has been set.
+            if (Content != null) Initialize();
         }
 
         protected IMvxAndroidBindingContext AndroidBindingContext { get; }
