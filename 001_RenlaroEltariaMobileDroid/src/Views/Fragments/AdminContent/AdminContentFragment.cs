@@ -91,7 +91,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminContent
             var recyclerView = (RecyclerView) View.FindViewById<MvxRecyclerView>(Resource.Id.recyclerView);
 
             var backToTopButton = View.FindViewById<FrameLayout>(Resource.Id.frameSouldLoadMoreButton);
+            backToTopButton.Click -= BackToTopButtonClicked;
             backToTopButton.Click += BackToTopButtonClicked;
+            
+            if (_scrollListener != null)
+                recyclerView?.RemoveOnScrollListener(_scrollListener);
             
             // The listener receives the back-to-top button and runs the view model's next-page
             // command when loading more is due.
