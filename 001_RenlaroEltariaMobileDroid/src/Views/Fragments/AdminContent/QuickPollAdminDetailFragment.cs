@@ -54,13 +54,16 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminContent
 
         private void ViewModelOnPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {            
-            // Answers can arrive after the adapter was built, so the adapter is told to redraw;
+            // Answers can arrive after the adapter was built, so a new adapter is built on the new list;
             // before InitLayout there is no adapter and nothing to do.
             if (e.PropertyName == nameof(ViewModel.Answers))
             {
                 //Answers have been update later, so we update the adapter dataset
-                if (_adapter != null)                
-                    _adapter.NotifyDataSetChanged();
+                if (_adapter != null)
+                {
+                    _adapter = new QuickPollAnswerAdapter(ViewModel.Answers);
+                    AnswersRecyclerView.SetAdapter(_adapter);
+                }
             }
         }
 
@@ -117,8 +120,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminContent
 
             AnswersRecyclerView = View.FindViewById<MvxRecyclerView>(Resource.Id.answer_list);
             AnswersRecyclerView.AddItemDecoration(new VerticalSpaceItemDecoration(10));
-            // The adapter gets the Answers list as it is now; a later Answers change only triggers
-            // NotifyDataSetChanged on this adapter.
+            // The adapter gets the Answers list as it is now; a later Answers change replaces
+            // this adapter with one built on the new list.
             _adapter = new QuickPollAnswerAdapter(ViewModel.Answers);
             AnswersRecyclerView.SetAdapter(_adapter);
 
