@@ -84,6 +84,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 			// The scroll listener is added on every resume and removed on every stop, so returning
 			// to the screen never stacks two listeners.
 			var recyclerView = View.FindViewById<MvxRecyclerView>(Resource.Id.alert_item_list) as RecyclerView;
+			if (_scrollListener != null)
+				recyclerView?.RemoveOnScrollListener(_scrollListener);
 			// Loads the next page of alerts when the list nears its end.
 			_scrollListener = new LoadMoreMembersOnScrollListener(async () =>
 			{

@@ -71,8 +71,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminInvitations
             var recyclerView = (RecyclerView) View.FindViewById<MvxRecyclerView>(Resource.Id.InvitationsList);
             var goUpButton = View.FindViewById<ImageView>(Resource.Id.goTop);
 
+            goUpButton.Click -= BackToTopButtonClicked;
             goUpButton.Click += BackToTopButtonClicked;
 
+            if (_scrollListener != null)
+                recyclerView?.RemoveOnScrollListener(_scrollListener);
             // Scrolling near the end asks the view model for the next page, and the listener also
             // receives the go-to-top button.
             _scrollListener = new LoadMoreMembersOnScrollListener(() => { ViewModel.LoadNextInvitationsCommand.Execute(); }, goUpButton);

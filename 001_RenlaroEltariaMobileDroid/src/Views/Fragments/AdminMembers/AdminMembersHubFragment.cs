@@ -57,9 +57,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminMembers
             var goUpButton = View.FindViewById<ImageView>(2131230966);
             // Click and scroll handlers are attached here and detached in OnStop; both must stay
             // paired so returns to the screen do not stack handlers.
+            goUpButton.Click -= BackToTopButtonClicked;
             goUpButton.Click += BackToTopButtonClicked;
             // A new listener is created on each resume; OnStop removes the one stored in
-            // _scrollListener, so the field must not be replaced in between.
+            // _scrollListener, so any earlier one is removed before the field is replaced.
+            if (_scrollListener != null)
+            {
+                recyclerView?.RemoveOnScrollListener(_scrollListener);
+            }
             _scrollListener =
                 new LoadMoreMembersOnScrollListener(() => ViewModel.LoadNextMembersCommand.Execute(), goUpButton);
 

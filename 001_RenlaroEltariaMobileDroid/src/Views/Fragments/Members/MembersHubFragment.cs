@@ -90,6 +90,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Members
         public override void OnResume()
         {
             var recyclerView = View.FindViewById<RecyclerView>(Resource.Id.recyclerView);
+            if (_scrollListener != null)
+                recyclerView?.RemoveOnScrollListener(_scrollListener);
             _scrollListener = new LoadMoreMembersOnScrollListener(() => { ViewModel.LoadNextMembersCommand.Execute(); });
             recyclerView?.AddOnScrollListener(_scrollListener);
 
