@@ -1,3 +1,4 @@
+using Android.Widget;
 using Eltaria.Calendar.CalendarItemSdo;
 using Eltaria.DataObject.Challenges;
 using Eltaria.DataObject.Competition;
@@ -12,7 +13,9 @@ using Eltaria.DataObject.WallOfFame;
 using Eltaria.DataObject.WallOfFame.Api;
 using Eltaria.DataObject.WallOfFame.Home;
 using Eltaria.DataObject.WebAPI.ApiResponses.Calendar;
+using Eltaria.Mobile.Client;
 using Eltaria.Mobile.Common;
+using Eltaria.Mobile.Common.Models.Authentication;
 using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.ViewModels.Badges;
 using Eltaria.Mobile.Core.ViewModels.Calendar;
@@ -22,6 +25,7 @@ using Eltaria.Mobile.Core.ViewModels.Competition.SubViewModels;
 using Eltaria.Mobile.Core.ViewModels.Forest;
 using Eltaria.Mobile.Core.ViewModels.Kudos;
 using Newtonsoft.Json;
+using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Badges;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses.Challenge;
 using Xunit;
 using static Eltaria.Tests.WebApiRootServer;
@@ -125,6 +129,24 @@ namespace Eltaria.Tests
 
             Assert.Equal("Top sharers", Assert.Single(wall.WallOfFames).WofName);
             Assert.Equal("Wall of fame", wall.WofTitle);
+        }
+
+        [Fact]
+        public async Task Badges_WithNoBadgeWonYet_ShowTheEmptyStateUnderTheListsTitle()
+        {
+            ViewModelHost.Start();
+            EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken = new MobileToken { AccessToken = "t", Expires = DateTime.UtcNow.AddHours(1) };
+            EltariaApp.Instance.CurrentCompanyParameters.IsBadgeEnabled = true;
+            using var api = new FakeWebApi().Route("GET", "/Badges/List", new { Success = true, FrontLists = new[] { new { ListTitle = "Unlocked", BadgeListByCategory = new object[0] }, new { ListTitle = "To unlock", BadgeListByCategory = new object[0] } } });
+            var root = RootScreensTests.ShownRoot();
+
+            // The screen shown, its lists loaded with no badge in either: the empty state takes the first list's title.
+            await NavigationService.Instance.Navigate<BadgesViewModel>();
+            var screen = root.SupportFragmentManager.Fragments.OfType<BadgeFragment>().Single();
+            await ViewModelHost.Until(() => screen.ViewModel.Badges != null);
+
+            Assert.True(screen.ViewModel.HasNoBadge);
+            Assert.Equal("Unlocked", screen.View.FindViewById<TextView>(2131233737).Text);
         }
 
         [Fact]

@@ -72,13 +72,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Badges
         void ViewModelOnPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs propertyChangedEventArgs)
         {
             // When HasNoBadge changes, the empty-state title is copied from the first badge group;
-            // with no groups the text becomes null. ElementAt(0) throws on an empty but non-null
-            // list.
+            // with no groups, or an empty list, the text becomes null.
             if (propertyChangedEventArgs.PropertyName == nameof(ViewModel.HasNoBadge))
             {
-                // _noBadgeTitle is never assigned here, so this line needs it set before the event
-                // fires.
-                _noBadgeTitle.Text = ViewModel.Badges?.ToList().ElementAt(0)?.Title;
+                // _noBadgeTitle is set by InitLayout, when the view is made.
+                _noBadgeTitle.Text = ViewModel.Badges?.ToList().FirstOrDefault()?.Title;
             }
         }
 
@@ -121,7 +119,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Badges
 
         private void InitLayout()
         {
-            ThemeHelper.FormatViewText(_view.FindViewById<TextView>(2131233737), Android.Graphics.TypefaceStyle.Italic, 15f);
+            _noBadgeTitle = _view.FindViewById<TextView>(2131233737);
+            ThemeHelper.FormatViewText(_noBadgeTitle, Android.Graphics.TypefaceStyle.Italic, 15f);
             View.FindViewById<ImageView>(2131233738).SetColorFilter(ThemeService.Instance.ViewsForegroundAlternateColor.ToAndroidColor());
             // Outer list of category rows; each row is styled through the static binding set keyed
             // by its item layout.
