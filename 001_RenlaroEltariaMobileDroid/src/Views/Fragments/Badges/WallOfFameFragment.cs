@@ -87,6 +87,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Badges
 
         void ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            if (View == null)
+                return;
+
             // A theme change repaints the screen and passes the new theme to the existing adapter,
             // so the rows change too.
             if (e.PropertyName == nameof(ViewModel.WofTheme))
