@@ -85,6 +85,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Badges
         {            
             if (e.PropertyName == "WofTheme")
             {
+                if (View == null || _list == null) return;
                 InitTheme();
                 InitList();
             }
