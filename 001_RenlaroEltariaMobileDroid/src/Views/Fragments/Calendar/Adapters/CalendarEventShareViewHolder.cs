@@ -165,6 +165,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Calendar.Adapters
                 }
                 else
                 {
+                    postImage.SetImageDrawable(null);
                     postImage.Visibility = ViewStates.Gone;
                 }
             }
