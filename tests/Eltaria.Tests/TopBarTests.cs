@@ -11,10 +11,12 @@ using Eltaria.Mobile.Core.ViewModels.Competition;
 using Eltaria.Mobile.Core.ViewModels.Notifications;
 using Eltaria.Mobile.Core.ViewModels.Root;
 using MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.Platforms.Android;
 using MvvmCross.Views;
 using Renlaro.Eltaria.Mobile.Droid;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
+using Renlaro.Eltaria.Mobile.Droid.Fragments.Calendar;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments;
@@ -55,6 +57,41 @@ namespace Eltaria.Tests
                     await Task.Delay(25);
                 timeline.PerformClick();
                 Assert.Equal(CalendarViewModel.DisplayModeEnum.Calendar, calendar.DisplayMode);
+            });
+        }
+
+        [Fact]
+        public async Task Calendar_ADayTappedAfterTheTimelineWasScrolled_BringsTheTimelineToThatDay()
+        {
+            ViewModelHost.Start();
+            var root = RootScreensTests.ShownRoot();
+            var today = "{\"Success\":true,\"CalendarItems\":[{\"Date\":\"" + DateTime.UtcNow.ToString("yyyy-MM-dd") + "T00:00:00Z\",\"ItemCount\":1,\"Items\":[{\"TileType\":\"CalendarUgc\","
+                + "\"State\":\"published\",\"Tile\":{\"Type\":\"InternalNews\",\"PostId\":\"" + Guid.NewGuid() + "\",\"Texts\":{\"Title\":\"Lyon\"}}}]}]}";
+            var asked = 0;
+            await WebApiRootServer.ServeAsync(path => { Interlocked.Increment(ref asked); return path.Contains("/Calendar?") ? today : null; }, async () =>
+            {
+                await NavigationService.Instance.Navigate<CalendarViewModel>();
+                var screen = root.SupportFragmentManager.Fragments.OfType<IMvxView>().Single(v => v.ViewModel is CalendarViewModel);
+                var calendar = (CalendarViewModel)screen.ViewModel;
+                await calendar.InitializeTask;
+                ((Android.Views.MenuItem)root.TopBarMenu.FindItem(Resource.Id.optionsMenuTimelineType)).PerformClick();
+                for (var quiet = 0; quiet < 20; quiet = calendar.IsLoadingDay ? 0 : quiet + 1)
+                    await Task.Delay(25);
+
+                // The timeline as its layout makes it, scrolled by the user to its end, then today tapped in the week strip.
+                var list = ((AndroidX.Fragment.App.Fragment)screen).View.FindViewById<MvxRecyclerView>(Resource.Id.listView);
+                list.SetLayoutManager(new CatchExceptionLinearLayoutManager(root));
+                list.ItemsSource = calendar.SelectedDateEvents;
+                list.ScrollToEnd();
+                screen.GetType().GetMethod("OnWeekDayClicked").Invoke(screen, new object[] { Org.Threeten.BP.LocalDate.Now() });
+
+                var todayPosition = ((CalendarEventAdapter)list.GetAdapter()).GetCurrentDatePosition();
+                Assert.NotEqual(-1, todayPosition);
+                Assert.Equal(todayPosition, ((AndroidX.RecyclerView.Widget.LinearLayoutManager)list.GetLayoutManager()).FindFirstVisibleItemPosition());
+                // The weeks the scrolls load are answered before the server stops.
+                for (var quiet = 0; quiet < 20; quiet = calendar.IsLoadingDay ? 0 : quiet + 1)
+                    await Task.Delay(25);
+                await ViewModelHost.Settled(() => Volatile.Read(ref asked));
             });
         }
 

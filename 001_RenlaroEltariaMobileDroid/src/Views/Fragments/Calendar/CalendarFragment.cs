@@ -378,6 +378,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Calendar
                     ((WeekDayBinder)_weekCalendarView.DayBinder).UpdateSelectedDate(date.ToLocalDate(), WeekDayPosition.RangeDate);
                 }
                 
+                isAutoScrolling = false;
                 _eventsList.AddOnScrollListener(_scrollListener);
             }
         }
