@@ -126,7 +126,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Challenges
         {
             if (propertyChangedEventArgs.PropertyName == nameof(ChallengeDetailViewModel.ChallengeDetail))
             {
-                if (ViewModel.ChallengeDetail == null)
+                if (ViewModel.ChallengeDetail == null || _view == null)
                     return;
 
                 SetSupportActionBarTitle();
