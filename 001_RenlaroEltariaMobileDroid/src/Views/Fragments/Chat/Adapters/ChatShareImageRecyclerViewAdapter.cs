@@ -345,6 +345,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat.Adapters
             vh.Bind(user);
         }
 
+        private int MembersStartPosition()
+        {
+            var start = 2;
+            if (_viewModel.PrivateRooms.Safe().Any()) start += _viewModel.PrivateRooms.Safe().Count() + 1;
+            if (_viewModel.PublicRooms.Safe().Any()) start += _viewModel.PublicRooms.Safe().Count() + 1;
+            return start;
+        }
+
         /// <summary>
         /// Must be called when the owning view is destroyed, so that both subscriptions made in the
         /// constructor are released.
@@ -365,10 +373,17 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat.Adapters
                 switch (e.Action)
                 {
                     case System.Collections.Specialized.NotifyCollectionChangedAction.Add:
-                        // The range passed on is taken from the collection's own indices as
-                        // reported in the event.
-                        var start = e.NewStartingIndex;
-                        NotifyItemRangeInserted(start, e.NewItems.Count);
+                        // The range passed on is the collection's indices shifted to adapter
+                        // positions, including the heading when the section first appears.
+                        var start = MembersStartPosition() + e.NewStartingIndex;
+                        if (_viewModel.Members.Safe().Count() == e.NewItems.Count)
+                        {
+                            NotifyItemRangeInserted(start - 1, e.NewItems.Count + 1);
+                        }
+                        else
+                        {
+                            NotifyItemRangeInserted(start, e.NewItems.Count);
+                        }
 
                         break;
 
@@ -391,8 +406,15 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat.Adapters
                         break;
 
                     case System.Collections.Specialized.NotifyCollectionChangedAction.Remove:
-                        var removeStart = e.OldStartingIndex;
-                        NotifyItemRangeRemoved(removeStart, e.OldItems.Count);
+                        var removeStart = MembersStartPosition() + e.OldStartingIndex;
+                        if (_viewModel.Members.Safe().Any())
+                        {
+                            NotifyItemRangeRemoved(removeStart, e.OldItems.Count);
+                        }
+                        else
+                        {
+                            NotifyItemRangeRemoved(removeStart - 1, e.OldItems.Count + 1);
+                        }
 
                         break;
 
@@ -415,8 +437,15 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat.Adapters
                 switch (e.Action)
                 {
                     case System.Collections.Specialized.NotifyCollectionChangedAction.Add:
-                        var start = e.NewStartingIndex;
-                        NotifyItemRangeInserted(start, e.NewItems.Count);
+                        var start = 2 + e.NewStartingIndex;
+                        if (_viewModel.PrivateRooms.Safe().Count() == e.NewItems.Count)
+                        {
+                            NotifyItemRangeInserted(start - 1, e.NewItems.Count + 1);
+                        }
+                        else
+                        {
+                            NotifyItemRangeInserted(start, e.NewItems.Count);
+                        }
                         break;
 
                     case System.Collections.Specialized.NotifyCollectionChangedAction.Move:
@@ -436,8 +465,15 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat.Adapters
                         break;
 
                     case System.Collections.Specialized.NotifyCollectionChangedAction.Remove:
-                        var removeStart = e.OldStartingIndex;
-                        NotifyItemRangeRemoved(removeStart, e.OldItems.Count);
+                        var removeStart = 2 + e.OldStartingIndex;
+                        if (_viewModel.PrivateRooms.Safe().Any())
+                        {
+                            NotifyItemRangeRemoved(removeStart, e.OldItems.Count);
+                        }
+                        else
+                        {
+                            NotifyItemRangeRemoved(removeStart - 1, e.OldItems.Count + 1);
+                        }
 
                         break;
 
