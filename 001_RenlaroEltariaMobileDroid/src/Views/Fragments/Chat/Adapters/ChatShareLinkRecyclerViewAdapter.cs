@@ -61,6 +61,7 @@ public class ChatShareLinkRecyclerViewAdapter : RecyclerView.Adapter
         _viewModel = viewModel;
         _viewModel.Members.CollectionChanged += OnMembersCollectionChanged;
         _viewModel.PrivateRooms.CollectionChanged += OnDialogsCollectionChanged;
+        _viewModel.PublicRooms.CollectionChanged += OnPublicRoomsCollectionChanged;
         _clickListener = clickListener;
     }
 
@@ -375,11 +376,17 @@ public class ChatShareLinkRecyclerViewAdapter : RecyclerView.Adapter
     {
         _viewModel.Members.CollectionChanged -= OnMembersCollectionChanged;
         _viewModel.PrivateRooms.CollectionChanged -= OnDialogsCollectionChanged;
+        _viewModel.PublicRooms.CollectionChanged -= OnPublicRoomsCollectionChanged;
     }
 
     #endregion
     
     #region CollectionChanged Callbacks
+
+    private void OnPublicRoomsCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+    {
+        NotifyDataSetChanged();
+    }
     
     private void OnMembersCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
     {
@@ -387,29 +394,33 @@ public class ChatShareLinkRecyclerViewAdapter : RecyclerView.Adapter
         // not propagate into the code that changed the collection.
         try
         {
+            // Member rows are the last rows of the list.
+            int membersStart = ItemCount - _viewModel.Members.Safe().Count;
             switch (e.Action)
             {
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Add:
                     int newStartingIndex = e.NewStartingIndex;
-                    NotifyItemRangeInserted(newStartingIndex, e.NewItems.Count);
+                    int addedHeaderRows = _viewModel.Members.Safe().Count == e.NewItems.Count ? 1 : 0;
+                    NotifyItemRangeInserted(membersStart + newStartingIndex - addedHeaderRows, e.NewItems.Count + addedHeaderRows);
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Move:
                     // Each moved item is reported on its own, pairing old and new indices by
                     // offset within the moved block.
                     for (int num = 0; num < e.NewItems.Count; num++)
                     {
-                        var oldIndex = e.OldStartingIndex + num;
-                        var newIndex = e.NewStartingIndex + num;
+                        var oldIndex = membersStart + e.OldStartingIndex + num;
+                        var newIndex = membersStart + e.NewStartingIndex + num;
                         NotifyItemMoved(oldIndex, newIndex);
                     }
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Replace:
                     int startingIndex = e.NewStartingIndex;
-                    NotifyItemRangeChanged(startingIndex, e.NewItems.Count);
+                    NotifyItemRangeChanged(membersStart + startingIndex, e.NewItems.Count);
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Remove:
                     int oldStartingIndex = e.OldStartingIndex;
-                    NotifyItemRangeRemoved(oldStartingIndex, e.OldItems.Count); 
+                    int removedHeaderRows = _viewModel.Members.Safe().Any() ? 0 : 1;
+                    NotifyItemRangeRemoved(membersStart + oldStartingIndex, e.OldItems.Count + removedHeaderRows); 
                     break;
                 // Reset carries no item ranges, so the whole list is refreshed.
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Reset:
@@ -432,23 +443,25 @@ public class ChatShareLinkRecyclerViewAdapter : RecyclerView.Adapter
             {
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Add:
                     int newStartingIndex = e.NewStartingIndex;
-                    NotifyItemRangeInserted(newStartingIndex, e.NewItems.Count);
+                    int addedHeaderRows = _viewModel.PrivateRooms.Safe().Count == e.NewItems.Count ? 1 : 0;
+                    NotifyItemRangeInserted(4 + newStartingIndex - addedHeaderRows, e.NewItems.Count + addedHeaderRows);
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Move:
                     for (int num = 0; num < e.NewItems.Count; num++)
                     {
-                        var oldIndex = e.OldStartingIndex + num;
-                        var newIndex = e.NewStartingIndex + num;
+                        var oldIndex = 4 + e.OldStartingIndex + num;
+                        var newIndex = 4 + e.NewStartingIndex + num;
                         NotifyItemMoved(oldIndex, newIndex);
                     }
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Replace:
                     int startingIndex = e.NewStartingIndex;
-                    NotifyItemRangeChanged(startingIndex, e.NewItems.Count);
+                    NotifyItemRangeChanged(4 + startingIndex, e.NewItems.Count);
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Remove:
                     int oldStartingIndex = e.OldStartingIndex;
-                    NotifyItemRangeRemoved(oldStartingIndex, e.OldItems.Count); 
+                    int removedHeaderRows = _viewModel.PrivateRooms.Safe().Any() ? 0 : 1;
+                    NotifyItemRangeRemoved(4 + oldStartingIndex - removedHeaderRows, e.OldItems.Count + removedHeaderRows); 
                     break;
                 // Reset carries no item ranges, so the whole list is refreshed.
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Reset:
