@@ -131,6 +131,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             // one is attached while the screen is visible.
             var recyclerView = View.FindViewById<MvxRecyclerView>(Resource.Id.user_list);
 
+            if (_scrollListener != null)
+                recyclerView?.RemoveOnScrollListener(_scrollListener);
             _scrollListener = new LoadMoreMembersOnScrollListener(() =>
             {
                 ViewModel.LoadNextMembersCommand.Execute();

@@ -136,6 +136,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
         {
             // A new listener is made on every resume and removed in OnStop, so each visible period
             // has exactly one listener attached.
+            if (_scrollListener != null)
+                _recyclerView?.RemoveOnScrollListener(_scrollListener);
             _scrollListener = new LoadMoreMembersOnScrollListener(() => ViewModel.LoadNextRoomsCommand.Execute());
             _recyclerView?.AddOnScrollListener(_scrollListener);
 
@@ -146,7 +148,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
         {
             base.OnStop();
             // Removal happens in OnStop, but the listener was added in OnResume, so a pause
-            // without a stop leaves the old listener attached when the next resume adds another.
+            // without a stop leaves the old listener attached until the next resume removes it.
             _recyclerView?.RemoveOnScrollListener(_scrollListener);
         }
 
