@@ -21,7 +21,14 @@ namespace Android.App
 
         /// <summary>The application's context: the first Application made in this process.</summary>
         public static Context Context { get => context; set => context = value; }
-        public static Handler SynchronizationContext => new Handler(Looper.MainLooper);
+        /// <summary>The main thread's synchronization context: what it is given runs on the main looper.</summary>
+        public static System.Threading.SynchronizationContext SynchronizationContext { get; } = new MainLooperSynchronizationContext();
+
+        sealed class MainLooperSynchronizationContext : System.Threading.SynchronizationContext
+        {
+            public override void Post(System.Threading.SendOrPostCallback d, object state) => Looper.MainLooper.Post(() => d(state));
+        }
+
         public override Context ApplicationContext => this;
 
         public virtual void OnCreate() { }

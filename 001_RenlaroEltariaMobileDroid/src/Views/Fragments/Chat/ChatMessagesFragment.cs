@@ -71,8 +71,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
         /// </summary>
         private ChatMessagesOnScrollListener _scrollListener;
         /// <summary>
-        /// Rx subscription made in OnCreate and disposed in OnDestroy. It is not marshalled to the
-        /// main thread, so its handler must not assume it runs on the UI thread.
+        /// Rx subscription made in OnCreate and disposed in OnDestroy. It is observed on the main
+        /// thread, so its handler runs on the UI thread.
         /// </summary>
         private IDisposable _chatMessageReceivedToken;
         private MvxSubscriptionToken _scrollToBottomToken;
@@ -567,6 +567,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             base.OnCreate(savedInstanceState);
 
             _chatMessageReceivedToken = ChatMessageBus.Instance.ChatMessageReceivedObservable
+                .ObserveOn(global::Android.App.Application.SynchronizationContext)
                 .Subscribe(ChatMessageReceived);
 
             EltariaMvxMessenger.Instance.SubscribeOnMainThread<ScrollToBottomMessage>(ref _scrollToBottomToken, ScrollToBottomMessageReceived);
@@ -591,6 +592,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
                 // Runs on a thread pool thread to keep the UI thread free. Execution resumes here
                 // once the join is done.
                 await Task.Run(() => ViewModel.JoinRoom());
+
+                if (_messages == null)
+                {
+                    return;
+                }
             }
 
             if (ViewModel != null && ViewModel.GroupedMessages != null)
@@ -603,7 +609,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             }
 
             // The reactions popup needs an adapter's style. If no messages were bound yet,
-            // _reactionsPopup stays null.
+            // _reactionsPopup stays null until a message is long-clicked.
             var recyclerViewAdapter = _messages.GetAdapter() as DialogMessagesRecyclerViewAdapter;
 
             if (recyclerViewAdapter != null)
@@ -624,7 +630,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
 
             // Mentions are set up only for rooms with more than one participant, and only for
             // Competition rooms or non-one-to-one MiningSensor rooms.
-            if (ViewModel != null && ViewModel.Participants.Safe().Count > 1)
+            if (ViewModel != null && ViewModel.Participants.Safe().Count > 1 && !_isMentionBoxInitialized)
             {
                 if (ViewModel.RoomKey == PushGroupKeySdo.CompetitionRoom
                     || (ViewModel.RoomKey == PushGroupKeySdo.ChatRoom && ViewModel.ConversationType != RoomConversationTypeSdo.OneToOne))
@@ -863,6 +869,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
         public override void OnStop()
         {
             base.OnStop();
+
+            ((RootActivity)Activity)?.UnlockDrawerMenu();
         }
 
         public override void OnPause()
@@ -939,6 +947,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             if (messages.GetAdapter() is DialogMessagesRecyclerViewAdapter recyclerViewAdapter && recyclerViewAdapter.TryGetItemPosition(o => (o is MessageItem message1) && message1.Message.Id == message.Parameters.SelectedMessage.Id, out var position))
             {
                 ViewModel.BottomBarViewModel.SetSelectedCopyActionCommand.Execute(message.Parameters);
+                if (_reactionsPopup == null)
+                {
+                    _reactionsPopup = new AvailableReactionsView(Context, recyclerViewAdapter.Style);
+                    _reactionsPopup.SetOnDismissListener(this);
+                    _reactionsPopup.SetReactionClickedListener(this);
+                }
                 var messageView = messages.GetLayoutManager().FindViewByPosition(position);
                 _reactionsPopup.Show(Context, messageView, message.Parameters.SelectedMessage);
             }
@@ -978,6 +992,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
 
             if (messages.GetAdapter() is DialogMessagesRecyclerViewAdapter recyclerViewAdapter && recyclerViewAdapter.TryGetItemPosition(o => (o is MessageItem message1) && message1.Message.Id == message.ChatMessage.Id, out var position))
             {
+                if (_reactionsPopup == null)
+                {
+                    _reactionsPopup = new AvailableReactionsView(Context, recyclerViewAdapter.Style);
+                    _reactionsPopup.SetOnDismissListener(this);
+                    _reactionsPopup.SetReactionClickedListener(this);
+                }
                 var messageView = messages.GetLayoutManager().FindViewByPosition(position);
                 _reactionsPopup.Show(Context, messageView, message.ChatMessage);
             }
