@@ -53,7 +53,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             // current list in place.
             if (e.PropertyName == nameof(ViewModel.HasLoaded))
             {
-                if (ViewModel.HasLoaded)
+                if (ViewModel.HasLoaded && _recyclerView != null)
                 {
                     ChatShareImageRecyclerViewAdapter adapter = new ChatShareImageRecyclerViewAdapter(ViewModel, this);
                     // Setup here mirrors OnViewCreated; only one of the two runs for a given load,
