@@ -36,8 +36,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
         protected override int SelectedMenuEntryId => "MenuEntryChat".GetMenuEntryViewId();
 
         /// <summary>
-        /// The handler stays attached until OnDestroy, so a HasLoaded change that arrives while no
-        /// view exists runs against a null recycler view.
+        /// The handler stays attached until OnDestroy, so a HasLoaded change may arrive while no
+        /// view exists; the handler then leaves configuration to OnViewCreated.
         /// </summary>
         public override void OnViewModelSet()
         {
@@ -49,7 +49,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             // Covers data that finishes loading after the view is created; OnViewCreated covers
             // data that was already loaded. Each path adds a new decoration and scroll listener,
             // so if both run on one view the spacing and paging calls are doubled.
-            if (e.PropertyName == nameof(ViewModel.HasLoaded) && ViewModel.HasLoaded)
+            if (e.PropertyName == nameof(ViewModel.HasLoaded) && ViewModel.HasLoaded && _recyclerView != null)
             {
                 ChatShareLinkRecyclerViewAdapter adapter = new ChatShareLinkRecyclerViewAdapter(ViewModel, this);
                 _recyclerView.SetLayoutManager(new CatchExceptionLinearLayoutManager(Context));
