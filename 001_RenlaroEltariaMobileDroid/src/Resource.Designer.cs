@@ -3074,6 +3074,15 @@ namespace _Microsoft.Android.Resource.Designer
             public const int MenuEntryAdminInvitations = 0x7f0a0f44;
             public const int MenuEntryAlerts = 0x7f0a0f45;
             public const int MenuEntryHideAdmin = 0x7f0a0f46;
+            public const int partial_element1 = 0x7f0a0f47;
+            public const int partial_element11 = 0x7f0a0f48;
+            public const int partial_element12 = 0x7f0a0f49;
+            public const int partial_element13 = 0x7f0a0f4a;
+            public const int partial_element14 = 0x7f0a0f4b;
+            public const int partial_element2 = 0x7f0a0f4c;
+            public const int partial_element3 = 0x7f0a0f4d;
+            public const int partial_element5 = 0x7f0a0f4e;
+            public const int partial_element6 = 0x7f0a0f4f;
         }
         public static partial class Integer
         {
@@ -3634,15 +3643,6 @@ namespace _Microsoft.Android.Resource.Designer
             public const int newsfeed_ucsitem = 0x7f0d0216;
             public const int notification_item = 0x7f0d0217;
             public const int partial_competition_info_rule = 0x7f0d0218;
-            public const int partial_element1 = 0x7f0d0219;
-            public const int partial_element11 = 0x7f0d021a;
-            public const int partial_element12 = 0x7f0d021b;
-            public const int partial_element13 = 0x7f0d021c;
-            public const int partial_element14 = 0x7f0d021d;
-            public const int partial_element2 = 0x7f0d021e;
-            public const int partial_element3 = 0x7f0d021f;
-            public const int partial_element5 = 0x7f0d0220;
-            public const int partial_element6 = 0x7f0d0221;
             public const int partial_post_share_preview_image = 0x7f0d0222;
             public const int policy_recyclerview_item = 0x7f0d0223;
             public const int popup_available_custom_reactions = 0x7f0d0224;

@@ -207,56 +207,56 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Competition
 			var res = new Dictionary<int, StaticBindingSet>();
 			var staticBindingSetElement_1 = new StaticBindingSet();
 
-			staticBindingSetElement_1.Bind<View>(Resource.Layout.partial_element5)
+			staticBindingSetElement_1.Bind<View>(Resource.Id.partial_element5)
 									 .Do((v) => 
 									 {
                                          v.SetBackgroundColor(ThemeService.Instance.ViewsForegroundAlternateColor.ToAndroidColor());
 
                                      });
 
-            staticBindingSetElement_1.Bind<View>(Resource.Layout.partial_element6)
+            staticBindingSetElement_1.Bind<View>(Resource.Id.partial_element6)
                                       .Do((v) =>
                                       {
                                           v.SetBackgroundColor(ThemeService.Instance.ViewsForegroundAlternateColor.ToAndroidColor());
                                       });
 
-            staticBindingSetElement_1.Bind<View>(Resource.Layout.partial_element1)
+            staticBindingSetElement_1.Bind<View>(Resource.Id.partial_element1)
                                       .Do((v) =>
                                       {
                                           v.SetBackgroundColor(ThemeService.Instance.ViewsForegroundAlternateColor.ToAndroidColor());
                                       });
 
-			staticBindingSetElement_1.Bind<View>(Resource.Layout.partial_element2)
+			staticBindingSetElement_1.Bind<View>(Resource.Id.partial_element2)
 									.Do((v) =>
 									{
                                         v.SetBackgroundColor(ThemeService.Instance.ViewsForegroundAlternateColor.ToAndroidColor());
                                     });
 
-            staticBindingSetElement_1.Bind<View>(Resource.Layout.partial_element3)
+            staticBindingSetElement_1.Bind<View>(Resource.Id.partial_element3)
                                     .Do((v) =>
                                     {
                                         v.SetBackgroundColor(ThemeService.Instance.ViewsForegroundAlternateColor.ToAndroidColor());
                                     });
 
-            staticBindingSetElement_1.Bind<TextView>(Resource.Layout.partial_element11)
+            staticBindingSetElement_1.Bind<TextView>(Resource.Id.partial_element11)
                                      .Do((TextView textView) =>
                                      {
                                          textView.FormatViewText();
                                      });
 
-            staticBindingSetElement_1.Bind<TextView>(Resource.Layout.partial_element13)
+            staticBindingSetElement_1.Bind<TextView>(Resource.Id.partial_element13)
                                      .Do((TextView textView) =>
                                      {
                                          textView.FormatViewText();
                                      });
 
-            staticBindingSetElement_1.Bind<TextView>(Resource.Layout.partial_element12)
+            staticBindingSetElement_1.Bind<TextView>(Resource.Id.partial_element12)
                                      .Do((TextView textView) =>
                                      {
                                          textView.FormatViewText();
                                      });
 
-            staticBindingSetElement_1.Bind<TextView>(Resource.Layout.partial_element14)
+            staticBindingSetElement_1.Bind<TextView>(Resource.Id.partial_element14)
                                      .Do((TextView textView) =>
                                      {
                                          textView.FormatViewText();
