@@ -145,18 +145,23 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Competition
             base.OnCreate(savedInstanceState);
 
             AppLogger.Instance.TrackView(this);
-            // The handler runs on a thread pool thread but changes the tab and pager views. The
+            // The handler runs on the main thread, as it changes the tab and pager views. The
             // token is released in OnDestroy.
-            EltariaMvxMessenger.Instance.SubscribeOnThreadPoolThread<GoToFanzoneTabMessage>(ref _goToFanzoneTabToken, GoToFanzoneTabMessageReceived);
+            EltariaMvxMessenger.Instance.SubscribeOnMainThread<GoToFanzoneTabMessage>(ref _goToFanzoneTabToken, GoToFanzoneTabMessageReceived);
         }
 
         /// <summary>
         /// Index 2 is the fan chat only when the chat tab is visible. Without a chat the adapter
-        /// has two pages, and this index is out of range. It also relies on SetupTabs having run,
-        /// since _tabLayout and _viewPager are null before that.
+        /// has two pages, so the message is ignored, as it is before SetupTabs has run, since
+        /// _tabLayout and _viewPager are null before that.
         /// </summary>
         private void GoToFanzoneTabMessageReceived(GoToFanzoneTabMessage message)
         {
+            if (null == _tabLayout || null == _viewPager?.Adapter || _viewPager.Adapter.Count <= 2)
+            {
+                return;
+            }
+
             _tabLayout.SmoothScrollingEnabled = true;
             _tabLayout.SetScrollPosition(2, 0, true);
             _viewPager.CurrentItem = 2;
@@ -364,8 +369,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Competition
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
             // The pager is null before the tabs are set up or after ClearTabs, so a menu item
-            // arriving then would fail here.
-            var pagerAdapter = _viewPager.Adapter as MvxViewPagerFragmentAdapter;
+            // arriving then goes to the base handling.
+            var pagerAdapter = _viewPager?.Adapter as MvxViewPagerFragmentAdapter;
             if (null != pagerAdapter)
             {
                 foreach (var index in Enumerable.Range(0, pagerAdapter.Count))
