@@ -21,9 +21,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Competition
             var layoutManager = (LinearLayoutManager)recyclerView.GetLayoutManager();
             var firsPosition = layoutManager.FindFirstVisibleItemPosition();
             var view = layoutManager.FindViewByPosition(firsPosition);
-            // Pull-to-refresh is enabled only when item 0 is the first visible item and its top
-            // edge is flush with the list top. Any scroll away from that position disables it.
-            if (view.Top == 0 && firsPosition == 0)
+            // Pull-to-refresh is enabled when no item is laid out, or when item 0 is the first visible
+            // item and its top edge is flush with the list top. Any scroll away from that position disables it.
+            if (firsPosition == RecyclerView.NoPosition || (view != null && view.Top == 0 && firsPosition == 0))
             {
                 refresher.Enabled = true;
             }
