@@ -193,8 +193,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.DocumentRepository
             {
                 _progress = progress;
                 _rootActivity = activity;
-                _activityNonVideoView = parent;
-                _activityVideoView = content;
+                _activityVideoView = parent;
+                _activityNonVideoView = content;
             }
 
             public override void OnProgressChanged(WebView view, int newProgress)
