@@ -98,7 +98,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 
         private void ViewModelPropertyChangedImpl(object sender, System.ComponentModel.PropertyChangedEventArgs propertyChangedEventArgs)
         {
-            if (propertyChangedEventArgs.PropertyName == nameof(ViewModel.ThePost))
+            if (propertyChangedEventArgs.PropertyName == nameof(ViewModel.ThePost) && _view != null)
             {
                 LoadImages(_view);
             }
@@ -161,7 +161,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 
             webView.SetWebChromeClient(videoPlayerChromeClient);
 
-            var provider = ViewModel.ThePost.EmbedMediaPlayers?.FirstOrDefault()?.Provider;
+            var provider = ViewModel.ThePost?.EmbedMediaPlayers?.FirstOrDefault()?.Provider;
             webView.SetWebViewClient(new VideoPlayerWebViewClient(provider, ViewModel.VideoPlayerParams?.Select(p => p.Item2).ToList()));
 
             webView.AddJavascriptInterface(new VideoPlayerJavascriptInterface(Activity, ViewModel, webView, nonVideoLayout, provider), "androidPublicInterface");
