@@ -467,7 +467,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 			InitPodcastPlayButton(view);
 
 			// Title
-			if (ViewModel.ThePost.PostSocType != PostSocTypeSdo.PODCAST_EPISODE &&
+			if (ViewModel.ThePost != null &&
+				ViewModel.ThePost.PostSocType != PostSocTypeSdo.PODCAST_EPISODE &&
 				ViewModel.ThePost.PostSocType != PostSocTypeSdo.RADIO_SHOW &&
 				!string.IsNullOrEmpty(ViewModel.PostContent?.Title))
 			{
