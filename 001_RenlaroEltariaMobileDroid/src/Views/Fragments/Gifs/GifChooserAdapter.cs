@@ -115,7 +115,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Gifs
                         {
                             var oldItem = e.OldItems[i];
                             var newItem = e.NewItems[i];
-                            NotifyItemMoved(list.GetPosition(oldItem), list.GetPosition(newItem));
+                            NotifyItemMoved(e.OldStartingIndex + i, e.NewStartingIndex + i);
                         }
                         break;
 
