@@ -210,6 +210,7 @@ namespace AndroidX.AppCompat.Widget
             public QueryTextSubmitEventArgs(bool handled, string query) { Handled = handled; NewText = query; }
             public bool Handled { get; set; }
             public string NewText { get; }
+            public string Query => NewText;
         }
 
         public interface IOnQueryTextListener : IJavaObject

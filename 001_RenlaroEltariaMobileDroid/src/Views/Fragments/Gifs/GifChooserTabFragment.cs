@@ -98,7 +98,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Gifs
         private void SearchGif(object sender, SearchView.QueryTextSubmitEventArgs e)
         {
             _searchView.ClearFocus();
-            ViewModel.SearchForGifCommand.Execute(e.NewText);
+            ViewModel.SearchForGifCommand.Execute(e.Query);
 
         }
 
@@ -170,6 +170,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Gifs
         {
             // The position comes from the holder's adapter position, which matches the index in
             // Gifs.
+            if (position < 0 || position >= ViewModel.Gifs.Count())
+            {
+                return;
+            }
             GifItemSdo item = ViewModel.Gifs.ElementAt(position);
             ViewModel.SetSelectedGifCommand.Execute(item);
         }

@@ -94,7 +94,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Notifications
         public void OnSettingClicked(int adapterPosition)
         {
             // Uses the position passed by the holder, which is read at tap time, so the lookup
-            // matches the current item order.
+            // matches the current item order; a holder that has no position (-1) is ignored.
+            if (adapterPosition < 0)
+                return;
             var item = _items.ElementAt(adapterPosition);
             item.ToggleCommand.Execute();
         }

@@ -63,6 +63,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Settings
 
         public void OnSettingClicked(int adapterPosition)
         {
+            if (adapterPosition < 0)
+                return;
             _items.ElementAt(adapterPosition).ToggleCommand.Execute();
         }
     }
