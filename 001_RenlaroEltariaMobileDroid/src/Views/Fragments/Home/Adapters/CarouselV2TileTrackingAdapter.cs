@@ -124,10 +124,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters
                     break;
                 case Resource.Layout.viewholder_pinned_post_multi_image_eltaria:
                     // The media grid is bound only when the post has more than one media item;
-                    // otherwise it keeps what the layout or an earlier bind set.
+                    // otherwise it is hidden.
                     if ((item as PostMoblockViewModel)?.Medias?.Medias?.Count > 1)
                     {
                         BindShowMoreImageView(holder, position, viewType);
+                    }
+                    else if (holder.ItemView.FindViewById<ShowMoreImageGridLayoutView>(GetShowMoreViewId(viewType)) is { } showMoreGridLayout)
+                    {
+                        showMoreGridLayout.Visibility = Android.Views.ViewStates.Gone;
                     }
                     (bindableViewHolder as PinnedPostMultiImageViewHolder)?.Bind();
                     break;
