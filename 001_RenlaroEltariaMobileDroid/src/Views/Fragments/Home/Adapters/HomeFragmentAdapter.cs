@@ -241,9 +241,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters
                     if (postDk.MediasPdf.Count > 1 && postDk.IsPdfNativeIncluded)
                     {
                         list.Adapter = new StaticBindableRecyclerAdapter(BindingContext, GetStaticBinding());
-                        // Each rebind adds another decoration to the same list, so a recycled
-                        // holder that binds a multi-PDF post again carries one more indicator
-                        // decoration each time.
+                        list.Visibility = ViewStates.Visible;
+                        // Any indicator decoration left from an earlier bind is removed first, so a
+                        // recycled holder carries a single indicator decoration.
+                        for (var i = list.ItemDecorationCount - 1; i >= 0; i--)
+                        {
+                            if (list.GetItemDecorationAt(i) is Renlaro.Eltaria.Mobile.Droid.Views.Controls.Carousel.LinePagerIndicatorDecoration)
+                                list.RemoveItemDecorationAt(i);
+                        }
                         list.AddItemDecoration(new Renlaro.Eltaria.Mobile.Droid.Views.Controls.Carousel.LinePagerIndicatorDecoration(false));
                         // Detaching first clears the single shared snap helper from whichever
                         // carousel list it was last attached to, since one helper can serve only
