@@ -61,7 +61,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Adapters.NewsfeedAdapter
                     ? Resource.Drawable.patten_00_dark
                     : Resource.Drawable.patten_00_light;
                 
-                // Clears a pending load from the previous post before the new request starts.
+                // Clears the view's earlier load; a submitted load of the previous post is left
+                // unpainted by the callbacks below.
                 GlideHelper.WithCurrentFragmentOrDefaultContext(_image.Context)
                     .Clear(_image);
 
@@ -79,11 +80,15 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Adapters.NewsfeedAdapter
                     .Placeholder(placeHolderImage)
                     .Listener(new GlideRequestListenerObject(() =>
                     {
+                        if (!ReferenceEquals(DataContext, item))
+                            return;
                         ErrorProcess();
                     }, new Action<object?>((obj) =>
                         {
                             try
                             {
+                                if (!ReferenceEquals(DataContext, item))
+                                    return;
                                 if (obj == null)
                                 {
                                     ErrorProcess();

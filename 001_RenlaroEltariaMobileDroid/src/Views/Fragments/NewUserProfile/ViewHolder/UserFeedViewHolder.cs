@@ -47,12 +47,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile.ViewHolder
         #region --> Glide <--
 
         /// <summary>
-        /// Resets recycled state before loading: clears the pending Glide request, hides the image
+        /// Resets recycled state before loading: clears the view's Glide load, hides the image
         /// and gradient, and shows the placeholder so a reused card never briefly shows the
-        /// previous image.
+        /// previous image; a load finishing after a rebind is not painted.
         /// </summary>
         protected void Bind(string imageUrl)
         {
+            var dataContext = DataContext;
             try
             {
                 if (_audioButton != null)
@@ -82,12 +83,16 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile.ViewHolder
                             .Placeholder(defaultImage)
                             .Listener(new GlideRequestListenerObject(delegate
                             {
+                                if (!ReferenceEquals(DataContext, dataContext))
+                                    return;
                                 AppLogger.Instance.TrackException(new ArgumentNullException("GlideRequestListenerWallV2 - UserFeed - Didn't load image"));
                                 ErrorProcess();
                             }, delegate (object obj)
                             {
                                 try
                                 {
+                                    if (!ReferenceEquals(DataContext, dataContext))
+                                        return;
                                     if (obj != null)
                                     {
                                         Bitmap bmp = obj.GetBitmapForCell();

@@ -140,11 +140,17 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.PostDetailV
                             .Placeholder(noPicturePlaceholderId)
                             .Listener(new GlideRequestListenerObject(
                                 () => {
+                                    if (!ReferenceEquals(DataContext, postItemDetail)) {
+                                        return;
+                                    }
                                     AppLogger.Instance.TrackException(new ArgumentNullException("GlideRequestListenerWallV2 - Details V2 - Didn't load image"));
                                     ErrorProcess();
                                 },
                                 obj => {
                                     try {
+                                        if (!ReferenceEquals(DataContext, postItemDetail)) {
+                                            return;
+                                        }
                                         if (obj != null) {
                                             Bitmap bmp = obj.GetBitmapForCell();
 
@@ -248,7 +254,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.PostDetailV
 
         void SetGradientsVisibility(ViewStates visibility)
         {
-            _gradient.Visibility = visibility;
+            if (_gradient != null) {
+                _gradient.Visibility = visibility;
+            }
         }
 
         /// <summary>

@@ -221,8 +221,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.ViewHolders
                         // Load Image Wall Post
                         if (_gradient != null)
                         {
-                            // Clearing the pending request first stops a recycled holder's earlier
-                            // load from finishing into this post's image.
+                            // Clearing the view first drops its earlier Into load; a submitted load
+                            // of an earlier post is left unpainted by the callbacks below.
                             GlideHelper.WithCurrentFragmentOrDefaultContext(_image.Context).Clear(_image);
                             _gradient.SetBackgroundColor(Color.Transparent);
                             _middleGradient.SetBackgroundColor(Color.Transparent);
@@ -241,6 +241,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.ViewHolders
                                 .Placeholder(defaultImage)
                                 .Listener(new GlideRequestListenerObject(() =>
                                 {
+                                    if (!ReferenceEquals(DataContext, context))
+                                        return;
                                     AppLogger.Instance.TrackException(new ArgumentNullException("GlideRequestListenerWallV2 - Default V2 - Didn't load image"));
                                     ErrorProcess();
                                 },
@@ -248,6 +250,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.ViewHolders
                                 {
                                     try
                                     {
+                                        if (!ReferenceEquals(DataContext, context))
+                                            return;
                                         if(obj != null){
                                             var bitmap = obj.GetBitmapForCell();
 
