@@ -116,6 +116,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.ViewHolders
                         _separatorLabel.Visibility = tileModel.Post.IsAdminContent() ? ViewStates.Gone : ViewStates.Visible;
                     }
 
+                    if (_userImage != null) {
+                        _userImage.Visibility = ViewStates.Visible;
+                    }
+
                     // Show/hide objects for live
                     if (tileModel.IsLive) {
                         // Live posts hide author details even when the admin check above showed
