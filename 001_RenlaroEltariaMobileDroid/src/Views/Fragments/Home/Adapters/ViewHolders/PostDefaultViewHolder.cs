@@ -267,6 +267,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.ViewHolders
                                                 _gradient.Background = ThemeHelper.GetDetailledGradientFromColor(GradientColor, .7, 0.4, 0);
                                                 _middleGradient.Background = ThemeHelper.GetDetailledGradientFromColor(GradientColor, 1, 0.9, 0.7);
                                                 _footerGradient.Background = ThemeHelper.GetDetailledGradientFromColor(GradientColor, 1, 1, 1);
+                                                if (_image.LayoutParameters.Height == 0)
+                                                {
+                                                    ResizeMainImage(toZeroHeight: false);
+                                                }
                                                 if (_shouldResizeHeight)
                                                 {
                                                     // A square card: the height is set to the parent's
