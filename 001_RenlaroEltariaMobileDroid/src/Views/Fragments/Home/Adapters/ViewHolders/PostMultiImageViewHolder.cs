@@ -84,8 +84,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.ViewHolders
                 if (model.MediasPdf.Count > 1 && model.IsPdfNativeIncluded)
                 {
                     _pdfRecyclerView.Adapter = new StaticBindableRecyclerAdapter(BindingContext as IMvxAndroidBindingContext, GetStaticBinding());
-                    // Adds a new indicator decoration on each bind that reaches this branch.
-                    _pdfRecyclerView.AddItemDecoration(new LinePagerIndicatorDecoration(false));
+                    // Adds the indicator decoration only once per holder.
+                    if (_pdfRecyclerView.ItemDecorationCount == 0)
+                        _pdfRecyclerView.AddItemDecoration(new LinePagerIndicatorDecoration(false));
                     // Detaching first lets the helper be attached again on a rebind; attaching a
                     // helper to a second view while still attached throws.
                     _pagerSnapHelper.AttachToRecyclerView(null);
@@ -94,6 +95,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.ViewHolders
                     ThemeHelper.FormatPdfIndicator(_pdfIcon);
 
                     _pdfIcon.Visibility = ViewStates.Visible;
+                    _pdfRecyclerView.Visibility = ViewStates.Visible;
                     // The carousel replaces the image grid, so both are never shown together.
                     _imageMore.Visibility = ViewStates.Gone;
                 }
@@ -101,6 +103,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.ViewHolders
                 {
                     _pdfIcon.Visibility = ViewStates.Gone;
                     _pdfRecyclerView.Visibility = ViewStates.Gone;
+                    _imageMore.Visibility = ViewStates.Visible;
                 }
             }
             catch (System.Exception ex)
