@@ -69,7 +69,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Invitations
             var recyclerView = View.FindViewById<MvxRecyclerView>(Resource.Id.invitations_list);
             var backToTopButton = View.FindViewById<ImageView>(Resource.Id.back_to_top);
 
+            backToTopButton.Click -= BackToTopButtonClicked;
             backToTopButton.Click += BackToTopButtonClicked;
+            if (_scrollListener != null)
+            {
+                recyclerView?.RemoveOnScrollListener(_scrollListener);
+            }
             // The listener asks the view model for the next page while scrolling and is also given
             // the back-to-top button.
             _scrollListener = new LoadMoreMembersOnScrollListener(() => ViewModel.LoadNextInvitationsCommand.Execute(), backToTopButton);
