@@ -396,7 +396,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.MyContents
 			var recyclerView = (RecyclerView)View.FindViewById<MvxRecyclerView>(Resource.Id.recyclerView);
 			var btnTop = View.FindViewById<FrameLayout>(Resource.Id.btnTopFrame);
 
+			btnTop.Click -= BackToTopButtonClicked;
 			btnTop.Click += BackToTopButtonClicked;
+
+			if (_scrollListener != null)
+			{
+				recyclerView?.RemoveOnScrollListener(_scrollListener);
+			}
 
 			// The listener runs the view model's next-page command as it asks for more, and is
 			// also handed the back-to-top frame.
