@@ -117,6 +117,20 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public void UserRequests_ThePageHidingItsFilterButton_LeavesTheNewRequestItemShown()
+        {
+            ViewModelHost.Start();
+            var root = RootScreensTests.ShownRoot();
+            // The bridge the screen hands its page, called as the page's script calls it.
+            var bridge = Activator.CreateInstance(typeof(MyUserRequestsFragment).GetNestedType("MyUserRequestsJavascriptInterface", BindingFlags.NonPublic), root, null, null);
+            bridge.GetType().GetMethod("UserRequestListDisplayFilterButton").Invoke(bridge, null);
+            bridge.GetType().GetMethod("UserRequestListHideFilterButton").Invoke(bridge, null);
+
+            Assert.False(root.TopBarMenu.FindItem(Resource.Id.menuItem_Facets).IsVisible);
+            Assert.True(root.TopBarMenu.FindItem(Resource.Id.menuItem_NsvSendInviteLabel).IsVisible);
+        }
+
+        [Fact]
         public async Task Notifications_TheDeleteItem_EntersSelection_ThenDeletesTheCheckedOnes_AndNothingWhenNoneIs()
         {
             var (first, second) = (Guid.NewGuid(), Guid.NewGuid());

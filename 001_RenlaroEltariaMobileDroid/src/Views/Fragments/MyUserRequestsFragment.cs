@@ -282,9 +282,10 @@ public class MyUserRequestsFragment : FragmentBase<MyUserRequestsViewModel>
             if (_context is RootActivity rootActivity)
                 rootActivity.RunOnUiThread(() =>
                 {
-                    // HideAll also removes the new-request button that OnCreateMenu shows.
+                    // HideAll also removes the new-request button that OnCreateMenu shows, so it is listed again.
                     var actionBar = new EltariaActionBarBuilder()
                         .HideAll()
+                        .ShowSendInviteButton()
                         .Build();
 
                     rootActivity.FormatEltariaMenu(actionBar);
