@@ -106,7 +106,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile.Adapter
                             var btnVote = cardView.FindViewById<TextView>(Resource.Id.btnNewsFeedPollAction);
                             // The vote button's text colour is the poll background colour, so the
                             // button reads as inverted against the card.
-                            ThemeHelper.FormatTextViewAsButton(btnVote, ((socialmediaPost.Post.PollInfos as global::Eltaria.DataObject.Post.Questionnaire.EltariaPostQuestionnaireSdo).ButtonColor).ToAndroidColor(), socialmediaPost.PollColor.ToAndroidColor());
+                            if (socialmediaPost.PollColor != null)
+                            {
+                                ThemeHelper.FormatTextViewAsButton(btnVote, ((socialmediaPost.Post.PollInfos as global::Eltaria.DataObject.Post.Questionnaire.EltariaPostQuestionnaireSdo).ButtonColor).ToAndroidColor(), socialmediaPost.PollColor.ToAndroidColor());
+                            }
                             btnVote.Text = (socialmediaPost.Post.PollInfos as global::Eltaria.DataObject.Post.Questionnaire.EltariaPostQuestionnaireSdo).ButtonText;
                         }
                         else if (socialmediaPost.SubType == PostSocTypeSdo.Nudge)
