@@ -53,7 +53,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile
             // current view as it is.
             if(e.PropertyName == nameof(ViewModel.ShouldInitBonuslyView))
             {
-                if (ViewModel.ShouldInitBonuslyView)
+                if (ViewModel.ShouldInitBonuslyView && View != null)
                 {
                     InitPointsView();
                 }
