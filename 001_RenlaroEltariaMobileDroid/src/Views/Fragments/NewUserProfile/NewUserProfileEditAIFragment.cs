@@ -83,11 +83,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile
         }
 
         /// <summary>
-        /// Keeps the spinners in step with view model changes; assumes View is not null, since
-        /// FindViewById is called on it without a check.
+        /// Keeps the spinners in step with view model changes; changes arriving while there is
+        /// no view are ignored.
         /// </summary>
         private void ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            if (View == null)
+                return;
             if (e.PropertyName == nameof(ViewModel.SaveNeeded))
             {
                 InitSaveButton();
