@@ -95,7 +95,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile
 		{
 			if (e.PropertyName == nameof(ViewModel.CurrentProfilePicture.Image))
 			{
-				View.Invalidate();
+				View?.Invalidate();
 			}
 		}
 
@@ -108,7 +108,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile
 
 			// When a save becomes needed, the top-bar button is shown only if the in-page save
 			// button is off screen. When no save is needed, the top-bar button is always hidden.
-			if (e.PropertyName == nameof(NewUserEditProfileViewModel.SaveNeeded))
+			if (e.PropertyName == nameof(NewUserEditProfileViewModel.SaveNeeded) && View != null)
 			{
 				if (ViewModel.SaveNeeded)
 				{
