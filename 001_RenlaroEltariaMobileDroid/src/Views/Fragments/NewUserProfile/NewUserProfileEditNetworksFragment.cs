@@ -124,7 +124,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile
 					// The background resource is reset before recolouring so each button starts
 					// from the shared rounded shape.
 					button.SetBackgroundResource(Resource.Drawable.border_radius_button);
-					var drawable = (GradientDrawable)button.Background;
+					var drawable = (GradientDrawable)button.Background.Mutate();
 					// Authorised-state button uses a fixed dark colour rather than a theme colour.
 					drawable.SetColor(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.colorBlackPrimaryLight));
 					// Disposes only the managed wrapper; the Java drawable stays attached as the
@@ -137,7 +137,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile
 				{
 					button.SetTextColor(ThemeService.Instance.ButtonsTextColor.ToAndroidColor());
 					button.SetBackgroundResource(Resource.Drawable.border_radius_button);
-					var drawable = (GradientDrawable)button.Background;
+					var drawable = (GradientDrawable)button.Background.Mutate();
 					// Unauthorised-state button uses the theme button colour, setting it apart
 					// from the authorised one.
 					drawable.SetColor(ThemeService.Instance.ButtonsColor.ToAndroidColor());
