@@ -61,7 +61,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile
             if(e.PropertyName == nameof(ViewModel.CurrentProfilePicture))
             {
                 // Forces a redraw after the profile picture changes.
-                View.Invalidate();
+                View?.Invalidate();
             }
         }
 
@@ -229,10 +229,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile
         {
             // An empty or null feed leaves the list untouched, so the visibility set in
             // SetNewsfeedVisibility never runs for a count of zero from this path.
-            if (ViewModel.UserFeedItems != null && ViewModel.UserFeedItems.Count > 0)
+            if (View != null && ViewModel.UserFeedItems != null && ViewModel.UserFeedItems.Count > 0)
             {
                 // Uses View rather than the captured _view. This runs from both InitLayout and the
-                // property changed handler, so the fragment's view must exist by then.
+                // property changed handler, and is skipped while the fragment has no view.
                 _newsfeed = View.FindViewById<MvxRecyclerView>(Resource.Id.newsfeed);
                 SetNewsfeedVisibility();
 
