@@ -116,7 +116,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 
         /// <summary>
         /// Can run more than once (from create and from each notification change): the item list is
-        /// rebuilt each time, but the click handler is added again on every run.
+        /// rebuilt each time, and the click handler is attached only once per list view.
         /// </summary>
         private void Initialisation()
         {
@@ -191,6 +191,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
             // scrolling layout under the header.
             Droid.Helpers.ListViewHelper.JustifyListViewHeight(listViewDetail, Activity.WindowManager.DefaultDisplay,
                 Resources.DisplayMetrics);
+            listViewDetail.ItemClick -= PostListOnItemClick;
             listViewDetail.ItemClick += PostListOnItemClick;
         }
 
