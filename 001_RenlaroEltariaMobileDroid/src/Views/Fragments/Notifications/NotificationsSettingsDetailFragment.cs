@@ -46,6 +46,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Notifications
         private RelativeLayout _dndDuringOptionLinearLayout;
         private ImageView _doNotDisturbDurationEditButton;
         private RecyclerView _notificationSettingsRV;
+        private System.Collections.Specialized.INotifyCollectionChanged _subscribedSettingsGroups;
         protected override int FragmentId
         {
             get
@@ -74,8 +75,17 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Notifications
         {
             if (e.PropertyName == nameof(ViewModel.SettingsGroups) && ViewModel?.SettingsGroups != null)
             {
+                if (_subscribedSettingsGroups != null)
+                {
+                    _subscribedSettingsGroups.CollectionChanged -= SettingsGroups_CollectionChanged;
+                }
                 ViewModel.SettingsGroups.CollectionChanged -= SettingsGroups_CollectionChanged;
                 ViewModel.SettingsGroups.CollectionChanged += SettingsGroups_CollectionChanged;
+                _subscribedSettingsGroups = ViewModel.SettingsGroups;
+                if (_notificationSettingsRV != null)
+                {
+                    _notificationSettingsRV.SetAdapter(new NotificationsSettingsFragmentAdapter(ViewModel.SettingsGroups));
+                }
                 return;
             }
             if (e.PropertyName == nameof(ViewModel.AreDndEnabled))
@@ -212,12 +222,16 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Notifications
                 _notificationSettingsRV = View.FindViewById<RecyclerView>(Resource.Id.notifications_rv);
                 _notificationSettingsRV.SetLayoutManager(new CatchExceptionLinearLayoutManager(Context));
                 _notificationSettingsRV.SetItemAnimator(null);
-                if (ViewModel != null && ViewModel.SettingsGroups.Any())
+                if (ViewModel != null)
                 {
                     ViewModel.SettingsGroups.CollectionChanged -= SettingsGroups_CollectionChanged;
                     ViewModel.SettingsGroups.CollectionChanged += SettingsGroups_CollectionChanged;
-                    var notificationsSettingsFragmentAdapter = new NotificationsSettingsFragmentAdapter(ViewModel.SettingsGroups);
-                    _notificationSettingsRV.SetAdapter(notificationsSettingsFragmentAdapter);
+                    _subscribedSettingsGroups = ViewModel.SettingsGroups;
+                    if (ViewModel.SettingsGroups.Any())
+                    {
+                        var notificationsSettingsFragmentAdapter = new NotificationsSettingsFragmentAdapter(ViewModel.SettingsGroups);
+                        _notificationSettingsRV.SetAdapter(notificationsSettingsFragmentAdapter);
+                    }
 
                 }
             }
