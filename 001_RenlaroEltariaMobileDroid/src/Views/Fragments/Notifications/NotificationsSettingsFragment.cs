@@ -106,11 +106,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Notifications
                 // With no item animator, replacing the adapter redraws rows without change
                 // animations.
                 _notificationSettingsRV.SetItemAnimator(null);
-                // An empty collection gets no adapter here; the first collection change sets one.
-                if (ViewModel != null && ViewModel.SettingsGroups.Any())
+                if (ViewModel != null)
                 {
                     ViewModel.SettingsGroups.CollectionChanged -= SettingsGroups_CollectionChanged;
                     ViewModel.SettingsGroups.CollectionChanged += SettingsGroups_CollectionChanged;
+                }
+                // An empty collection gets no adapter here; the first collection change sets one.
+                if (ViewModel != null && ViewModel.SettingsGroups.Any())
+                {
                     var notificationsSettingsFragmentAdapter = new NotificationsSettingsFragmentAdapter(ViewModel.SettingsGroups);
                     _notificationSettingsRV.SetAdapter(notificationsSettingsFragmentAdapter);
                 }
