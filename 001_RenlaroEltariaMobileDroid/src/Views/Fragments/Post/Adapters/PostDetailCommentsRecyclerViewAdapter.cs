@@ -204,13 +204,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.Adapters
                         break;
                     case System.Collections.Specialized.NotifyCollectionChangedAction.Move:
                         {   
-                            // Each moved item is located by its current index in the collection
+                            // Each moved item is located by its old and new starting index
                             // and notified individually.
                             foreach (var i in Enumerable.Range(0, e.NewItems.Count))
                             {
                                 var oldItem = e.OldItems[i];
                                 var newItem = e.NewItems[i];
-                                NotifyItemMoved(_comments.GetPosition(oldItem), _comments.GetPosition(newItem));
+                                NotifyItemMoved(e.OldStartingIndex + i, e.NewStartingIndex + i);
                             }
                         }
                         break;
