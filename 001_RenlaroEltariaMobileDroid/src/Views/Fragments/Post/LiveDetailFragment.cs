@@ -88,7 +88,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post
                 if (_liveUrl.Contains("live-external"))
                 {
                     // Open url in app if possible
-                    if (!EltariaTools.Instance.OpenMediaVideoInAppOrDefault(_activity, new global::Eltaria.Mobile.Core.ViewModels.Medias.EltariaMediaVideoViewModel() { VideoUrl = url }))
+                    if (!EltariaTools.Instance.OpenMediaVideoInAppOrDefault(_activity ?? view.Context as Activity, new global::Eltaria.Mobile.Core.ViewModels.Medias.EltariaMediaVideoViewModel() { VideoUrl = url }))
                     {
                         // Open url in browser
                         XService.Instance.WebBrowser.ShowWebPage(url);
@@ -407,7 +407,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post
             ViewModel.PropertyChanged += ViewModelOnPropertyChanged;
             // The message is delivered on a thread-pool thread, so any view work it triggers has
             // to be marshalled to the UI thread, as ShowCommentToast does.
-            EltariaMvxMessenger.Instance.SubscribeOnThreadPoolThread<ScrollViewToLastCommentMessage>(ref _srollViewMessageSubscription, ScrollViewMessageReceived);
+            EltariaMvxMessenger.Instance.SubscribeOnThreadPoolThread<ScrollViewToLastCommentMessage>(ref _srollViewMessageSubscription, message => Activity?.RunOnUiThread(() => ScrollViewMessageReceived(message)));
 
             base.OnResume();
         }
@@ -585,9 +585,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post
             _player.Settings.MediaPlaybackRequiresUserGesture = false;
             
             var url = ViewModel.LiveInfos.LiveUrl;
-            // The placeholder is filled with the dp width formatted in the current culture, so
-            // some locales write a decimal comma.
-            url = url.Replace("{VIDEO_WIDTH}", initialWidth.ToString(CultureInfo.CurrentCulture));
+            // The placeholder is filled with the dp width formatted in the invariant culture, so
+            // the decimal separator is always a dot.
+            url = url.Replace("{VIDEO_WIDTH}", initialWidth.ToString(CultureInfo.InvariantCulture));
             
             _player.LoadUrl(url);
         }
