@@ -80,7 +80,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post
             // A new Comments collection always gets a fresh adapter. The old adapter's events are
             // cleared first so it no longer calls into this fragment. SwapAdapter with false drops
             // the old view holders rather than recycling them into the new adapter.
-            if (e.PropertyName == nameof(ViewModel.Comments))
+            if (e.PropertyName == nameof(ViewModel.Comments) && _comments != null)
             {
                 var existingAdapter = (PostDetailCommentsRecyclerViewAdapter)_comments.GetAdapter();
                 existingAdapter?.ClearEvents();
@@ -124,6 +124,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post
             // MentionCleaned is unsubscribed here, but this file never subscribes it, so any
             // subscription must come from elsewhere.
             ViewModel.MentionsCleaned -= MentionCleaned;
+            ViewModel.PropertyChanged -= ViewModelPropertyChanged;
             // Calling OnBackPressed here lets MentionBox close any open suggestion popup when the
             // fragment is destroyed.
             MentionBox.Instance.OnBackPressed();
