@@ -25,6 +25,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.ViewHolders
         AndroidMentionParserComponent _mentionParser = null;
         UserRoundedUrlImageViewTargetBinding _userImageBinder = null;
         IPostDetailCommentsClickListener _clickListener = null;
+        float _defaultTextSize;
 
         public PostDetailCommentsCommentViewHolder(View itemView, IPostDetailCommentsClickListener clickListener) : base(itemView)
         {   
@@ -106,11 +107,18 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.ViewHolders
             _mentionParser.SetValue(comment);
             Text.Visibility = ViewStates.Visible;
 
-            // A comment made of a single emoji is shown at 40dp. This size is set only here and is
-            // never reset, so a recycled holder keeps the large size for later ordinary comments.
+            // A comment made of a single emoji is shown at 40dp. Other comments get the size the
+            // styled row had at its first bind back, since a recycled holder may still carry the
+            // large size.
+            if (_defaultTextSize == 0)
+                _defaultTextSize = Text.TextSize;
             if (comment.ContainsOneEmojiOnly())
             {
                 Text.SetTextSize(ComplexUnitType.Dip, 40);
+            }
+            else
+            {
+                Text.SetTextSize(ComplexUnitType.Px, _defaultTextSize);
             }
         }
 
