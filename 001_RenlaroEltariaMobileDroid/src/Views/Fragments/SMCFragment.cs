@@ -158,13 +158,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
             }
 
             /// <summary>
-            /// Precondition: a chooser must be pending, since _filePathCallback is null otherwise.
+            /// A result that arrives with no chooser pending is ignored, since _filePathCallback is null then.
             /// The callback is answered once and then cleared, because the WebView allows only one
             /// answer per request.
             /// </summary>
             public void SetFileChooserResult(FileChooserMessage message)
             {
-                _filePathCallback.OnReceiveValue(WebChromeClient.FileChooserParams.ParseResult((int) message.ResultCode, message.Intent));
+                _filePathCallback?.OnReceiveValue(WebChromeClient.FileChooserParams.ParseResult((int) message.ResultCode, message.Intent));
                 _filePathCallback = null;
             }
         }
