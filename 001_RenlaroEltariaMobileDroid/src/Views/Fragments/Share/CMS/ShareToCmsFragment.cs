@@ -285,7 +285,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.CMS
 
         private void SetLinkText()
         {
-            if (ViewModel != null)
+            if (ViewModel != null && View != null)
             {
                 View.FindViewById<RelativeLayout>(Resource.Id.share_to_cms_link_layout).Visibility =
                     string.IsNullOrEmpty(ViewModel.CmsLink) ? ViewStates.Gone : ViewStates.Visible;
