@@ -73,10 +73,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.CreatedContent
 
 		public override void OnDestroy()
 		{
-			// Without a view model there is nothing to unsubscribe from. Note that base.OnDestroy
-			// is skipped in that case.
+			// Without a view model there is nothing to unsubscribe from. Only base.OnDestroy
+			// runs in that case.
 			if (ViewModel == null)
 			{
+				base.OnDestroy();
 				return;
 			}
 			
@@ -117,7 +118,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.CreatedContent
 				((MvxActivity) Activity).SupportActionBar.SetHomeAsUpIndicator (Resource.Drawable.ic_back_arrow_1);
 			}
 
-			if (propertyChangedEventArgs.PropertyName == nameof(ViewModel.SelectedMedias))
+			if (propertyChangedEventArgs.PropertyName == nameof(ViewModel.SelectedMedias) && _selectedMedias != null)
 			{
 				_selectedMedias.Visibility = ViewStates.Visible;
 				if (ViewModel.SelectedMedias.Safe().Any())
@@ -277,13 +278,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.CreatedContent
 				_selectedMedias.SetAdapter(adapter);
 			}
 			// The snap helper and decoration are created once and reused across calls. The layout
-			// manager is replaced on every call, and the decoration is added again each time.
+			// manager is replaced on every call, and the decoration is removed and added again each time.
 			_pagerSnapHelper ??= new PagerSnapHelper();
 			_pagerDecoration ??= new LinePagerIndicatorDecoration(false);
 			// The layout is horizontal so that, with the pager snap helper, the carousel moves one
 			// media per swipe.
 			_selectedMedias.SetLayoutManager (new CatchExceptionLinearLayoutManager(Context, RecyclerView.Horizontal, false));
 			_pagerSnapHelper.AttachToRecyclerView(_selectedMedias);
+			_selectedMedias.RemoveItemDecoration(_pagerDecoration);
 			_selectedMedias.AddItemDecoration(_pagerDecoration);
 		}
 

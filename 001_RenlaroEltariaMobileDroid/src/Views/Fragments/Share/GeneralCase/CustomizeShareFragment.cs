@@ -333,6 +333,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.GeneralCase
             // which gives the swipe-by-page behaviour.
             _selectedMedias.SetLayoutManager(new CatchExceptionLinearLayoutManager(Context, LinearLayoutManager.Horizontal, false));
             _pagerSnapHelper.AttachToRecyclerView(_selectedMedias);
+            _selectedMedias.RemoveItemDecoration(_pagerDecoration);
             _selectedMedias.AddItemDecoration(_pagerDecoration);
         }
 
