@@ -80,7 +80,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.ExternalComment
             }
             else if (e.PropertyName == nameof(ViewModel.SelectedMedias))
             {
-                if (ViewModel.SelectedMedias != null)
+                if (ViewModel.SelectedMedias != null && View != null)
                 {
                     // The attachment adapter is rebuilt whenever the selection changes, and its
                     // handlers are wired again each time.
@@ -101,7 +101,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.ExternalComment
                         .UpdateSendBtnForMedias(ViewModel.SelectedMedias.Any());
                 }
             }
-            else if (e.PropertyName == nameof(ViewModel.ShouldShowImageBtn))
+            else if (e.PropertyName == nameof(ViewModel.ShouldShowImageBtn) && View != null)
             {
                 if (ViewModel.ShouldShowImageBtn)
                     View.FindViewById<MessageInput>(2131297374).ShowImageButton();
