@@ -78,13 +78,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.ExternalComment.Vie
            
 
 #pragma warning disable 618
-            // Unlike the guarded block above, these calls assume all three labels exist in the
+            // Like the guarded block above, these calls skip labels that are missing from the
             // layout.
-            replyButton.FormatViewText(TypefaceStyle.Normal, 12);
-            showMoreButton.FormatViewText(TypefaceStyle.Normal, 12);
-            deleteButton.FormatViewText(TypefaceStyle.Normal, 12);
-            deleteButton.Background = ThemeHelper.GetRadiusCornerDrawable(
-                new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.redColor)), 4);
+            replyButton?.FormatViewText(TypefaceStyle.Normal, 12);
+            showMoreButton?.FormatViewText(TypefaceStyle.Normal, 12);
+            deleteButton?.FormatViewText(TypefaceStyle.Normal, 12);
+            if (deleteButton != null)
+                deleteButton.Background = ThemeHelper.GetRadiusCornerDrawable(
+                    new Color(ContextCompat.GetColor(AndroidService.Instance.Context, Resource.Color.redColor)), 4);
 
             var externalCommentImageView = ItemView.FindViewById<ImageView>(Resource.Id.externalCommentProfileImageView);
             // Added once per holder, which is once per created view, so the handler never stacks
