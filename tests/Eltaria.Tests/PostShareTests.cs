@@ -13,6 +13,7 @@ using Eltaria.Mobile.Core.MessageBus.Messages.SocialActions;
 using Eltaria.DataObject.User;
 using Eltaria.DataObject.WebAPI.ApiResponses.User.Content;
 using Eltaria.Mobile.Core.CrossPlugins.Image;
+using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.Services.Posts;
 using Eltaria.Mobile.Core.Services.Preferences;
 using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels;
@@ -21,6 +22,7 @@ using Eltaria.Mobile.Core.ViewModels.PostDetailViewers;
 using Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.PostV2;
 using Eltaria.Mobile.Core.ViewModels.Share.CMS;
 using Eltaria.Mobile.Core.ViewModels.Share.ExternalComment;
+using Eltaria.Mobile.Core.ViewModels.Share.GeneralCase;
 using Eltaria.Mobile.Core.ViewModels.Share.SubViewModels;
 using Eltaria.Mobile.Core.ViewModels.Share.Teams;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
@@ -29,6 +31,9 @@ using Eltaria.Mobile.Core.ViewModels.Ugc;
 using Eltaria.Mobile.Core.ViewModels.UserPublishing;
 using Eltaria.Mobile.Core.ViewModels.UserPublishing.Details;
 using MvvmCross;
+using MvvmCross.Views;
+using Renlaro.Eltaria.Mobile.Droid;
+using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Newtonsoft.Json;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.ImageGallery;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Share;
@@ -103,6 +108,24 @@ namespace Eltaria.Tests
 
             await Until(() => teams.Targets.Count == 1);
             Assert.Equal("Bob", teams.Targets[0].Name);
+        }
+
+        [Fact]
+        public async Task ScheduledShare_KeepsItsDeleteItem_WhileTheCommentIsEdited()
+        {
+            var root = RootScreensTests.ShownRoot();
+            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", CreatedContentDescriptions = new List<CreatedContentDescriptionSdo>(), WallIsScheduledOn = new() };
+            var details = new MobileShareDetailSdo { ShareableMedias = new(), Schedules = new() { new ShareDetailSchedulingInfosSdo { SchedulingDate = DateTime.UtcNow.AddDays(3), TargettedAccount = "myAccount" } } };
+            using var api = new FakeWebApi();
+            await NavigationService.Instance.Navigate<CustomizeShareViewModel, CustomizeShareViewModel.Navigation>(new CustomizeShareViewModel.Navigation(JsonConvert.SerializeObject(post),
+                JsonConvert.SerializeObject(details), null, SocialNetworkNameSdo.linkedin, false, false, typeof(NewsfeedViewModel), null));
+            var share = root.SupportFragmentManager.Fragments.OfType<IMvxView>().Select(v => v.ViewModel).OfType<CustomizeShareViewModel>().Single();
+            // The delete item, as the screen's start shows it for a scheduled share.
+            root.FormatEltariaMenu(new EltariaActionBarBuilder().ShowShareDeleteButton(true).Build());
+
+            share.Comment = "See you there";
+
+            Assert.True(root.TopBarMenu.FindItem(Resource.Id.menuItem_ShareOrDelete).IsVisible);
         }
 
         [Fact]

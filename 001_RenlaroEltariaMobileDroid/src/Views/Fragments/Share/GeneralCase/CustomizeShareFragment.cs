@@ -102,11 +102,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.GeneralCase
                     var formattedActionBar = new EltariaActionBarBuilder().ShowShareDeleteButton(true).Build();
                     ((RootActivity)Activity).FormatEltariaMenu(formattedActionBar);
                 }
-            }
-            else
-            {
-                var formattedActionBar = new EltariaActionBarBuilder().HideAll().Build();
-                ((RootActivity)Activity).FormatEltariaMenu(formattedActionBar);
+                else
+                {
+                    var formattedActionBar = new EltariaActionBarBuilder().HideAll().Build();
+                    ((RootActivity)Activity).FormatEltariaMenu(formattedActionBar);
+                }
             }
 
             // The first step shows a cross instead of a back arrow. OnStart applies the same rule
@@ -116,7 +116,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.GeneralCase
                 ((MvxActivity)Activity).SupportActionBar.SetHomeAsUpIndicator(Resource.Drawable.action_cross);
             }
 
-            if (propertyChangedEventArgs.PropertyName == nameof(ViewModel.SelectedMedias))
+            if (propertyChangedEventArgs.PropertyName == nameof(ViewModel.SelectedMedias) && _selectedMedias != null)
             {
                 // Made visible up front; the empty branch below hides it again, together with the
                 // album.
