@@ -410,6 +410,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.Teams
 
         private void InitTeamSpinner()
         {
+            if (View == null)
+                return;
             var teamsSpinner = View.FindViewById<MvxSpinner>(Resource.Id.teamsSpinner);
             // This method runs on every related property change, so handlers are removed before
             // being added to keep exactly one subscription.
@@ -472,6 +474,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.Teams
 
         private void InitChannelSpinner()
         {
+            if (View == null)
+                return;
             var channelsSpinner = View.FindViewById<MvxSpinner>(Resource.Id.channelsSpinner);
             channelsSpinner.ItemSelected -= ChannelSpinner_ItemSelected;
             channelsSpinner.ItemSelected += ChannelSpinner_ItemSelected;
