@@ -109,7 +109,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.Twitter
             // that point, and the init flag keeps it a no-op if it already ran.
             if (propertyChangedEventArgs.PropertyName == nameof(ViewModel.ShareDetails))
             {
-                if (ViewModel.ShareDetails != null && ViewModel.ShareDetails.AreMentionsEnabled)
+                if (_view != null && ViewModel.ShareDetails != null && ViewModel.ShareDetails.AreMentionsEnabled)
                 {
                     InitTwitterMentionBox(_view);
                 }
