@@ -38,13 +38,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
         protected override int SelectedMenuEntryId => "MenuEntryHome".GetMenuEntryViewId();
 
         /// <summary>
-        /// Subscribed here and removed in OnDestroyView, which keeps the view model from calling
+        /// Subscribed here and in OnViewCreated, and removed in OnDestroyView, which keeps the view model from calling
         /// into a destroyed view.
         /// </summary>
         public override void OnViewModelSet()
         {
             if (ViewModel != null)
             {
+                ViewModel.PropertyChanged -= ViewModelOnPropertyChanged;
                 ViewModel.PropertyChanged += ViewModelOnPropertyChanged;
             }
         }
@@ -117,6 +118,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
 
             if (view == null)
                 return;
+
+            if (ViewModel != null)
+            {
+                ViewModel.PropertyChanged -= ViewModelOnPropertyChanged;
+                ViewModel.PropertyChanged += ViewModelOnPropertyChanged;
+            }
 
             InitLayout();
         }
