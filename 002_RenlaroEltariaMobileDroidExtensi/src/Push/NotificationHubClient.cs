@@ -50,11 +50,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extension.Push
             // logger.
             var thread = new System.Threading.Thread(async () =>
             {
-                // With no tags the hub registration is dropped; note this also clears
-                // PushManager.PushTags, so AddTags below receives null.
+                var tags = PushManager.PushTags;
+                // With no tags the hub registration is dropped and the hub is not started again.
                 if (PushManager.PushTags == null ||
                 PushManager.PushTags.Count == 0)
+                {
                     await UnregisterHub();
+                    return;
+                }
 
                 // A changed hub name or connection string means the old registration points
                 // elsewhere, so it is cleared before starting again.
@@ -67,7 +70,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extension.Push
                     NotificationHub.Start(AndroidService.Instance.CurrentTopActivity.Activity.Application, NotificationHubService.NotificationHubName, NotificationHubService.NotificationHubConnectionString);
                     // Tags are replaced rather than merged so removed tags stop matching.
                     NotificationHub.ClearTags();
-                    NotificationHub.AddTags(PushManager.PushTags);
+                    NotificationHub.AddTags(tags);
 
                 }
                 catch (Exception ex)
@@ -102,7 +105,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extension.Push
             {
                 // Local tag state is cleared even when offline, so the next Register starts from
                 // the app's tags again.
-                EltariaApp.Instance.NotificationHubTags = PushManager.PushTags = null;
+                PushManager.PushTags = null;
                 if (!ResilienceService.Instance.IsConnected)
                     return Task.CompletedTask;
                 NotificationHub.ClearTags();
