@@ -124,7 +124,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Shared.Push
             {
                 try
                 {
-                    return JsonConvert.DeserializeObject<List<string>>(Preferences.Get("pushtagslist_setting", string.Empty));
+                    return JsonConvert.DeserializeObject<List<string>>(Preferences.Get("pushtagslist_setting", string.Empty)) ?? new List<string>();
                 }
                 catch
                 {
