@@ -53,8 +53,7 @@ namespace Eltaria.Tests
                 timeline.PerformClick();
                 Assert.Equal(CalendarViewModel.DisplayModeEnum.Timeline, calendar.DisplayMode);
                 // The timeline loads the weeks around the day, one after another, while the server is here.
-                for (var quiet = 0; quiet < 20; quiet = calendar.IsLoadingDay ? 0 : quiet + 1)
-                    await Task.Delay(25);
+                await LoadsEnded(calendar);
                 timeline.PerformClick();
                 Assert.Equal(CalendarViewModel.DisplayModeEnum.Calendar, calendar.DisplayMode);
             });
@@ -75,8 +74,7 @@ namespace Eltaria.Tests
                 var calendar = (CalendarViewModel)screen.ViewModel;
                 await calendar.InitializeTask;
                 ((Android.Views.MenuItem)root.TopBarMenu.FindItem(Resource.Id.optionsMenuTimelineType)).PerformClick();
-                for (var quiet = 0; quiet < 20; quiet = calendar.IsLoadingDay ? 0 : quiet + 1)
-                    await Task.Delay(25);
+                await LoadsEnded(calendar);
 
                 // The timeline as its layout makes it, scrolled by the user to its end, then today tapped in the week strip.
                 var list = ((AndroidX.Fragment.App.Fragment)screen).View.FindViewById<MvxRecyclerView>(Resource.Id.listView);
@@ -89,8 +87,7 @@ namespace Eltaria.Tests
                 Assert.NotEqual(-1, todayPosition);
                 Assert.Equal(todayPosition, ((AndroidX.RecyclerView.Widget.LinearLayoutManager)list.GetLayoutManager()).FindFirstVisibleItemPosition());
                 // The weeks the scrolls load are answered before the server stops.
-                for (var quiet = 0; quiet < 20; quiet = calendar.IsLoadingDay ? 0 : quiet + 1)
-                    await Task.Delay(25);
+                await LoadsEnded(calendar);
                 await ViewModelHost.Settled(() => Volatile.Read(ref asked));
             });
         }
@@ -162,6 +159,13 @@ namespace Eltaria.Tests
             Assert.Single(api.Paths, p => p.Contains("ArchiveList"));
             Assert.Contains(first.ToString(), api.Body("ArchiveList"));
             Assert.Contains(second.ToString(), api.Body("ArchiveList"));
+        }
+
+        /// <summary>Waits until the calendar has not been loading a day for half a second.</summary>
+        private static async Task LoadsEnded(CalendarViewModel calendar)
+        {
+            for (var quiet = 0; quiet < 20; quiet = calendar.IsLoadingDay ? 0 : quiet + 1)
+                await Task.Delay(25);
         }
     }
 }

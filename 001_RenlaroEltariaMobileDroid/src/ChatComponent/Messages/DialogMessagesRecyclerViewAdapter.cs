@@ -91,17 +91,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
         /// </summary>
         public DialogMessagesRecyclerViewAdapter(IEnumerable<IMessageGroup> groups)
         {
-            var itemDataContextWithHeaders = new List<BaseMessageItem>();
-
-            foreach (var section in groups.Safe())
-            {
-                itemDataContextWithHeaders.AddRange(section.Items.Select(
-                    m => new MessageItem(m)));
-                itemDataContextWithHeaders.Add(new HeaderMessageItem(section));
-            }
-
             _source = groups;
-            Messages = itemDataContextWithHeaders;
+            Messages = BuildFlatList();
 
             // Live updates are only received when the source raises collection events. A plain
             // enumerable is shown once and never refreshed.

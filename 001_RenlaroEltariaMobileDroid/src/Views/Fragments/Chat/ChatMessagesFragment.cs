@@ -614,9 +614,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
 
             if (recyclerViewAdapter != null)
             {
-                _reactionsPopup = new AvailableReactionsView(Context, recyclerViewAdapter.Style);
-                _reactionsPopup.SetOnDismissListener(this);
-                _reactionsPopup.SetReactionClickedListener(this);
+                _reactionsPopup = NewReactionsPopup(recyclerViewAdapter);
             }
 
             // The listener's callback loads older messages, which the list requests while
@@ -927,6 +925,15 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             }
         }
 
+        /// <summary>The reactions popup in the messages' style, answering this fragment.</summary>
+        private AvailableReactionsView NewReactionsPopup(DialogMessagesRecyclerViewAdapter adapter)
+        {
+            var popup = new AvailableReactionsView(Context, adapter.Style);
+            popup.SetOnDismissListener(this);
+            popup.SetReactionClickedListener(this);
+            return popup;
+        }
+
         private void ChatMessageLongClickedMessageReceived(
             ChatMessageLongClickedMessage message)
         {
@@ -947,12 +954,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
             if (messages.GetAdapter() is DialogMessagesRecyclerViewAdapter recyclerViewAdapter && recyclerViewAdapter.TryGetItemPosition(o => (o is MessageItem message1) && message1.Message.Id == message.Parameters.SelectedMessage.Id, out var position))
             {
                 ViewModel.BottomBarViewModel.SetSelectedCopyActionCommand.Execute(message.Parameters);
-                if (_reactionsPopup == null)
-                {
-                    _reactionsPopup = new AvailableReactionsView(Context, recyclerViewAdapter.Style);
-                    _reactionsPopup.SetOnDismissListener(this);
-                    _reactionsPopup.SetReactionClickedListener(this);
-                }
+                _reactionsPopup ??= NewReactionsPopup(recyclerViewAdapter);
                 var messageView = messages.GetLayoutManager().FindViewByPosition(position);
                 _reactionsPopup.Show(Context, messageView, message.Parameters.SelectedMessage);
             }
@@ -992,12 +994,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
 
             if (messages.GetAdapter() is DialogMessagesRecyclerViewAdapter recyclerViewAdapter && recyclerViewAdapter.TryGetItemPosition(o => (o is MessageItem message1) && message1.Message.Id == message.ChatMessage.Id, out var position))
             {
-                if (_reactionsPopup == null)
-                {
-                    _reactionsPopup = new AvailableReactionsView(Context, recyclerViewAdapter.Style);
-                    _reactionsPopup.SetOnDismissListener(this);
-                    _reactionsPopup.SetReactionClickedListener(this);
-                }
+                _reactionsPopup ??= NewReactionsPopup(recyclerViewAdapter);
                 var messageView = messages.GetLayoutManager().FindViewByPosition(position);
                 _reactionsPopup.Show(Context, messageView, message.ChatMessage);
             }
