@@ -177,7 +177,7 @@ namespace Eltaria.DataObject.Badge
             }
             return !string.IsNullOrWhiteSpace(ImageSmall) && !string.IsNullOrWhiteSpace(ImageLarge)
                 && !string.IsNullOrWhiteSpace(ImageSmallOff) && !string.IsNullOrWhiteSpace(ImageLargeOff)
-                && Points >= 0 && BadgeCriteriaContentList.All(item => item.IsValid());
+                && Points >= 0 && GetBadgeCriteriaContentList().All(item => item.IsValid());
         }
         public string GetDescription(string culture)
         {
