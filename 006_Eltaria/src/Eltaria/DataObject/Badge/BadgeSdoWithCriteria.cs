@@ -133,8 +133,8 @@ namespace Eltaria.DataObject.Badge
             // Starting at -1 lets a first threshold of 0 pass, while negative thresholds fail.
             var previousValue = -1;
 
-            // The list must not be empty, because FirstOrDefault would return null here.
-            var isMinValue = list.FirstOrDefault().IsMinValue;
+            // An empty list has no first item, so the ordering then defaults to descending.
+            var isMinValue = list.FirstOrDefault()?.IsMinValue ?? false;
 
             var autoCriterias = list.Where(item => item.IsAutoCriteria);
 
