@@ -14,9 +14,9 @@ public class ChatRoomParticipantSdo
     public DateTime? LastLeaveDate { get; set; }
     public DateTime? LastJoinDate { get; set; }
     /// <summary>
-    /// False when either date is null, since lifted comparisons with null give false. A participant
-    /// who joined but never left therefore counts as not connected.
+    /// False when the join date is null. A participant who joined but never left counts as connected;
+    /// otherwise the last join must be later than the last leave.
     /// </summary>
-    public bool IsConnected => LastJoinDate > LastLeaveDate;
+    public bool IsConnected => LastJoinDate.HasValue && (!LastLeaveDate.HasValue || LastJoinDate > LastLeaveDate);
     public byte[] IdentityKey { get; set; }
 }
