@@ -131,7 +131,7 @@ namespace Eltaria.DataObject.Competition
                 // A predicted winner missing from Participants counts as wrong rather than
                 // unknown.
                 if (res == null) return false;
-                return res.Participation.Result == MatchResultTypeSdo.Win;
+                return res.Participation?.Result == MatchResultTypeSdo.Win;
             }
             else
             {
