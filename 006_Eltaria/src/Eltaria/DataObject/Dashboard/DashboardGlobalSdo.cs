@@ -111,18 +111,17 @@ namespace Eltaria.DataObject.Dashboard
                     BeginDate = UtcNowDate.AddDays(-6);
                     EndDate = UtcNowDate.AddDays(1).AddSeconds(-1);
 
-                    // ConvertTimeToUtc here uses the local machine zone rather than timeZoneInfo,
-                    // because CompanyNowDate has Unspecified kind.
-                    TimezonedBeginDate = TimeZoneInfo.ConvertTimeToUtc(CompanyNowDate).AddDays(-6);
-                    TimezonedEndDate = TimeZoneInfo.ConvertTimeToUtc((CompanyNowDate.AddDays(1).AddSeconds(-1)));
+                    // ConvertTimeToUtc here uses the company zone given by timeZoneInfo.
+                    TimezonedBeginDate = TimeZoneInfo.ConvertTimeToUtc(CompanyNowDate, timeZoneInfo).AddDays(-6);
+                    TimezonedEndDate = TimeZoneInfo.ConvertTimeToUtc((CompanyNowDate.AddDays(1).AddSeconds(-1)), timeZoneInfo);
                     break;
                 case DashboardLimitSdo.last30days:
                     // AddMonths clamps to the month end, so 31 March gives 28 or 29 February.
                     BeginDate = UtcNowDate.AddMonths(-1);
                     EndDate = UtcNowDate.AddDays(1).AddSeconds(-1);
 
-                    TimezonedBeginDate = TimeZoneInfo.ConvertTimeToUtc(CompanyNowDate.AddMonths(-1));
-                    TimezonedEndDate = TimeZoneInfo.ConvertTimeToUtc((CompanyNowDate.AddDays(1).AddSeconds(-1)));
+                    TimezonedBeginDate = TimeZoneInfo.ConvertTimeToUtc(CompanyNowDate.AddMonths(-1), timeZoneInfo);
+                    TimezonedEndDate = TimeZoneInfo.ConvertTimeToUtc((CompanyNowDate.AddDays(1).AddSeconds(-1)), timeZoneInfo);
                     break;
                 case DashboardLimitSdo.last6months:
                     // Six whole months before the current one, plus the current month up to its
@@ -130,8 +129,8 @@ namespace Eltaria.DataObject.Dashboard
                     BeginDate = new DateTime(UtcNowDate.Year, UtcNowDate.Month, 1).AddMonths(-6);
                     EndDate = new DateTime(UtcNowDate.Year, UtcNowDate.Month, 1).AddMonths(1).AddSeconds(-1);
 
-                    TimezonedBeginDate = TimeZoneInfo.ConvertTimeToUtc(new DateTime(CompanyNowDate.Year, CompanyNowDate.Month, 1).AddMonths(-6));
-                    TimezonedEndDate = TimeZoneInfo.ConvertTimeToUtc((new DateTime(CompanyNowDate.Year, CompanyNowDate.Month, 1).AddMonths(1).AddSeconds(-1)));
+                    TimezonedBeginDate = TimeZoneInfo.ConvertTimeToUtc(new DateTime(CompanyNowDate.Year, CompanyNowDate.Month, 1).AddMonths(-6), timeZoneInfo);
+                    TimezonedEndDate = TimeZoneInfo.ConvertTimeToUtc((new DateTime(CompanyNowDate.Year, CompanyNowDate.Month, 1).AddMonths(1).AddSeconds(-1)), timeZoneInfo);
                     break;
                 case DashboardLimitSdo.last12months:
                     // Same as the six-month case with twelve earlier months, so thirteen calendar
@@ -139,8 +138,8 @@ namespace Eltaria.DataObject.Dashboard
                     BeginDate = new DateTime(UtcNowDate.Year, UtcNowDate.Month, 1).AddMonths(-12);
                     EndDate = new DateTime(UtcNowDate.Year, UtcNowDate.Month, 1).AddMonths(1).AddSeconds(-1);
 
-                    TimezonedBeginDate = TimeZoneInfo.ConvertTimeToUtc(new DateTime(CompanyNowDate.Year, CompanyNowDate.Month, 1).AddMonths(-12));
-                    TimezonedEndDate = TimeZoneInfo.ConvertTimeToUtc((new DateTime(CompanyNowDate.Year, CompanyNowDate.Month, 1).AddMonths(1).AddSeconds(-1)));
+                    TimezonedBeginDate = TimeZoneInfo.ConvertTimeToUtc(new DateTime(CompanyNowDate.Year, CompanyNowDate.Month, 1).AddMonths(-12), timeZoneInfo);
+                    TimezonedEndDate = TimeZoneInfo.ConvertTimeToUtc((new DateTime(CompanyNowDate.Year, CompanyNowDate.Month, 1).AddMonths(1).AddSeconds(-1)), timeZoneInfo);
                     break;
                 default:
                     break;
