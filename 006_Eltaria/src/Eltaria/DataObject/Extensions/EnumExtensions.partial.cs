@@ -115,7 +115,7 @@ namespace Eltaria.DataObject.Extensions
                                                 ?.GetCustomAttributes(typeof(System.ComponentModel.DataAnnotations.DisplayAttribute), true)
                                                 ?.Cast<System.ComponentModel.DataAnnotations.DisplayAttribute>()
                                                 ?.FirstOrDefault()
-                                                ?.Order ?? 99;
+                                                ?.GetOrder() ?? 99;
         }
     }
 }
