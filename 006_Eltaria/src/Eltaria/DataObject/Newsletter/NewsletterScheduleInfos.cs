@@ -48,6 +48,7 @@ public class NewsletterPeriodicityInfosSdo : IValidModel
 
     public static bool IsMonthScheduleValid(int month, int weekOfMonth, int dayOfMonth, List<DayOfWeek>? dayOfWeekList)
     {
+        if (month <= 0) return false;
         if (!Enum.IsDefined(typeof(WeekOfMonthSdo), weekOfMonth)) return false;
 
         // Day means a fixed day number of the month, so it takes a day but no weekday;
