@@ -53,6 +53,7 @@ namespace Eltaria.DataObject.Post.FlashPoll
                 CompanyId = CompanyId,
                 IsFinished = IsFinished,
                 CompetitionType = CompetitionType,
+                PictureUrl = PictureUrl,
                 Question = Question?.Clone()
             };
         }
