@@ -167,6 +167,7 @@ namespace Eltaria.DataObject.Post.Live
                 LiveBeginDate = LiveBeginDate,
                 LiveEndDate = LiveEndDate,
                 HasReplay = HasReplay,
+                DisableChat = DisableChat,
                 LiveState = LiveState,
                 ProviderName = ProviderName,
                 LiveStreamInfos = LiveStreamInfos,
