@@ -31,7 +31,7 @@ namespace Eltaria.DataObject.Post.PostSoc
         /// Compares the tile type and all five texts by ordinal string equality. Two nulls count as
         /// equal.
         /// </summary>
-        public bool Equals(object obj)
+        public override bool Equals(object obj)
         {
             if (!(obj is PostSocContentTileSdo candidate)) return false;
             return PscTileType == candidate.PscTileType &&
@@ -40,6 +40,11 @@ namespace Eltaria.DataObject.Post.PostSoc
                    Text == candidate.Text &&
                    Button == candidate.Button &&
                    Notif == candidate.Notif;
+        }
+
+        public override int GetHashCode()
+        {
+            return (PscTileType, Header, Title, Text, Button, Notif).GetHashCode();
         }
 
         /// <summary>
