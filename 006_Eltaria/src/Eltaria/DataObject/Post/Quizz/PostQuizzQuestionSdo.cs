@@ -43,6 +43,7 @@ namespace Eltaria.DataObject.Post.Quizz
                 LinkId = LinkId,
                 NbAuthorizedAnswers = NbAuthorizedAnswers,
                 NbAuthorizedAnswersSecondary = NbAuthorizedAnswersSecondary,
+                QuestionType = QuestionType,
                 AnswerType = AnswerType,
                 AnswerList = AnswerList?.Select(a => a.Clone()),
                 Text = Text,
