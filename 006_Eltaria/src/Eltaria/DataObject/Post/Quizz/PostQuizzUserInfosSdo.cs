@@ -46,14 +46,22 @@ namespace Eltaria.DataObject.Post.Quizz
                 QuestionNb = QuestionNb,
                 NbQuestions = NbQuestions,
                 NbPoints = NbPoints,
+                NbGoodAnswers = NbGoodAnswers,
                 BackgroundImage = BackgroundImage,
                 BackgroundColor = BackgroundColor,
+                HeaderColor = HeaderColor,
+                TextColor = TextColor,
+                DescriptionColor = DescriptionColor,
+                ButtonColor = ButtonColor,
+                ButtonTextColor = ButtonTextColor,
                 Title = Title,
                 RewardText = RewardText,
                 RewardType = RewardType,
                 Badge = (BadgeLightSdo)Badge?.Clone(),
                 IsPollNoResult = IsPollNoResult,
-                CompetitionType = CompetitionType
+                IsAnonymousStats = IsAnonymousStats,
+                CompetitionType = CompetitionType,
+                PostSocType = PostSocType
             };
         }
     }
