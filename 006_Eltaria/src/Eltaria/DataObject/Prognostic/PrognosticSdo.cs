@@ -81,9 +81,9 @@ namespace Eltaria.DataObject.Prognostic
                     return prognostics.All(p => p.IsValid(isDrawPossible));
 
                 case MatchPrognosisTypeSdo.Score:
-                    // This rejects the set only when no participant has exactly one entry. With
-                    // participants A and B and one entry for A, the set passes this check.
-                    if (participantIds.All(patId => prognostics.Count(p => p.ParticipantId == patId) != 1))
+                    // This rejects the set when any participant lacks exactly one entry. With
+                    // participants A and B and one entry for A, the set fails this check.
+                    if (participantIds.Any(patId => prognostics.Count(p => p.ParticipantId == patId) != 1))
                     {
                         return false;
                     }
@@ -109,10 +109,17 @@ namespace Eltaria.DataObject.Prognostic
                     }
                     else
                     {
-                        // When a draw is possible, only an all-draw set with equal scores is
-                        // accepted. For example, 1 and 1 passes, while 2 and 1 is rejected even
-                        // when one side wins.
-                        return prognostics.All(p => p.Type == MatchResultTypeSdo.Draw && prognostics.All(otherProno => otherProno.Score.Value == p.Score.Value));
+                        // When a draw is possible, an all-draw set needs equal scores, while a set
+                        // with exactly one winner needs the winner's score above each other entry's.
+                        if (prognostics.All(p => p.Type == MatchResultTypeSdo.Draw))
+                        {
+                            return prognostics.All(p => prognostics.All(otherProno => otherProno.Score.Value == p.Score.Value));
+                        }
+                        if (prognostics.Count(p => p.Type == MatchResultTypeSdo.Win) == 1)
+                        {
+                            return prognostics.Where(p => p.Type != MatchResultTypeSdo.Win).All(loser => prognostics.First(p => p.Type == MatchResultTypeSdo.Win).Score.Value > loser.Score.Value);
+                        }
+                        return false;
                     }
 
                 default:
