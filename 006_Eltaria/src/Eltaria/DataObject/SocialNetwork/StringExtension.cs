@@ -35,13 +35,12 @@ namespace Eltaria.DataObject.SocialNetwork
 
         /// <summary>
         /// Compares against ToShortName with ordinal, case-sensitive equality. With no match,
-        /// FirstOrDefault returns the enum's zero value, not null, because the sequence is of the
-        /// non-nullable type.
+        /// FirstOrDefault returns null, because the sequence is of the nullable type.
         /// </summary>
         public static SocialNetworkNameSdo? ToSocialNetworkNameEnumFromShortName(this string shortName)
         {
-            return Enum.GetValues(typeof(SocialNetworkNameSdo)).Cast<SocialNetworkNameSdo>()
-                .FirstOrDefault(val => val.ToShortName().Equals(shortName));
+            return Enum.GetValues(typeof(SocialNetworkNameSdo)).Cast<SocialNetworkNameSdo?>()
+                .FirstOrDefault(val => val.Value.ToShortName().Equals(shortName));
         }
 
         public static bool IsNetworkTypeAnISocialNetwork(this string networkType)
