@@ -168,11 +168,15 @@ namespace Eltaria.DataObject.StatsV2.Request
                 {
                     Group1 = Group1 == DimensionFilter.GroupSegmentation
                         ? DimensionFilter.CurrentGroupSegmentation
-                        : Group1;
+                        : Group1 == DimensionFilter.GroupSegmentation2
+                            ? DimensionFilter.CurrentGroupSegmentation2
+                            : Group1;
 
                     Group2 = Group2 == DimensionFilter.GroupSegmentation2
                         ? DimensionFilter.CurrentGroupSegmentation2
-                        : Group2;
+                        : Group2 == DimensionFilter.GroupSegmentation
+                            ? DimensionFilter.CurrentGroupSegmentation
+                            : Group2;
 
                     if (Filters.ContainsKey(DimensionFilter.Group))
                     {
