@@ -29,7 +29,7 @@ namespace Eltaria.DataObject.User.OAuth
 
             // Values are upper-cased first and TryParse is case-sensitive here, so only upper-case
             // enum names match. UNKNOWN is refused even though it parses.
-            if (authorizedValues.Any(s => !Enum.TryParse(s, out APIOAuthScopeEnum val) || val == APIOAuthScopeEnum.UNKNOWN))
+            if (authorizedValues.Any(s => !Enum.TryParse(s, out APIOAuthScopeEnum val) || !Enum.IsDefined(typeof(APIOAuthScopeEnum), val) || val == APIOAuthScopeEnum.UNKNOWN))
             {
                 throw new Exception("Unknown scope");
             }
@@ -53,7 +53,7 @@ namespace Eltaria.DataObject.User.OAuth
                 throw new Exception("No scope");
             }
 
-            if (authorizedValues.Any(s => !Enum.TryParse(s, out APIOAuthScopeEnum val) || val == APIOAuthScopeEnum.UNKNOWN))
+            if (authorizedValues.Any(s => !Enum.TryParse(s, out APIOAuthScopeEnum val) || !Enum.IsDefined(typeof(APIOAuthScopeEnum), val) || val == APIOAuthScopeEnum.UNKNOWN))
             {
                 throw new Exception("Unknown scope");
             }
