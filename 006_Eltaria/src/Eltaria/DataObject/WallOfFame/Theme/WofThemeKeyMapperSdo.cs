@@ -91,8 +91,8 @@ namespace Eltaria.DataObject.WallOfFame.Theme
                     res.MainBackColor = theoColorHexa("#19b5fe");
                     res.MainTextColor = whiteColor;
                     res.CardBackColor = whiteColor;
-                    // Card text here is white, the same as the white card background.
-                    res.CardTextColor = whiteColor;
+                    // Card text here is black on the white card background.
+                    res.CardTextColor = blackColor;
                     res.PodiumRowBackColor = theoColorHexa("#19b5fe");
                     res.PodiumRowTextColor = whiteColor;
                     break;
