@@ -12,7 +12,7 @@ namespace Eltaria.DataObject.WebAPI.ApiRequests.Streams
         /// <summary>
         /// Min 1
         /// </summary>
-        [Range(1, 100)]
+        [Range(1, int.MaxValue)]
         public int Page { get; set; } = 1;
 
         /// <summary>
