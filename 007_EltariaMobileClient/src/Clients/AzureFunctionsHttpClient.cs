@@ -35,6 +35,7 @@ public class AzureFunctionsHttpClient
 
     public async Task<T> PostAsync<T>(string methodPath, object objectToPost)
     {
+        var isApiError = false;
         try
         {
             if (!EltariaClient.Instance.IsClientConnected)
@@ -72,6 +73,7 @@ public class AzureFunctionsHttpClient
                 return resultContent;
             }
 
+            isApiError = true;
             switch (result.StatusCode)
             {
                 case System.Net.HttpStatusCode.NoContent:
@@ -91,7 +93,7 @@ public class AzureFunctionsHttpClient
                     );
             }
         }
-        catch (Exception ex)
+        catch (Exception ex) when (!isApiError)
         {
             AppLogger.Instance.TrackException("AzureFunctionsHttpClient MakePostContent " + methodPath, ex);
             return default;
