@@ -58,12 +58,6 @@ public class CommonHttpClientBuilder
                         return sslPolicyErrors == SslPolicyErrors.None;
                     }
 
-                    // Cache / Only validate the first time
-                    if (_cachedAllowedRequests.Contains(message.RequestUri.AbsolutePath))
-                    {
-                        return true;
-                    }
-
                     // Check if we have a certificate
                     if (certificate == null)
                     {
@@ -96,6 +90,13 @@ public class CommonHttpClientBuilder
                         return false;
                     }
 
+                    // Cache / Only validate the first time
+                    var cacheKey = message.RequestUri.AbsolutePath + "|" + certificate.GetCertHashString();
+                    if (_cachedAllowedRequests.Contains(cacheKey))
+                    {
+                        return true;
+                    }
+
                     // Validate the Public Key in the list
                     var publicKey = certificate.GetPublicKeyString().Replace("\n", "").Replace("\r", "");
                     var isValid = !string.IsNullOrWhiteSpace(publicKey);
@@ -105,7 +106,7 @@ public class CommonHttpClientBuilder
 
                         if (isValid)
                         {
-                            _cachedAllowedRequests.Add(message.RequestUri.AbsolutePath);
+                            _cachedAllowedRequests.Add(cacheKey);
                         }
                         else
                         {
