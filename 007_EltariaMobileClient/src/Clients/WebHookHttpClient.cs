@@ -69,12 +69,11 @@ namespace Eltaria.Mobile.Client.Clients
                             RequestUri = new Uri(ApplicationSettingsManager.IntegrityAzureFunctionsRootUrl + methodPath),
                             Content = new StringContent(jsonString, Encoding.UTF8, "application/json")
                         };
-                        // Any response is deserialized whatever its status code, so an error body
-                        // that does not fit T either throws into the catch below or yields a
-                        // partial object.
+                        // Only a response with a success status code is deserialized; an error
+                        // status falls through to default(T).
                         var response = await client.SendAsync(request);
 
-                        if (response != null)
+                        if (response != null && response.IsSuccessStatusCode)
                         {
                             return JsonConvert.DeserializeObject<T>(await response.Content.ReadAsStringAsync());
                         }
