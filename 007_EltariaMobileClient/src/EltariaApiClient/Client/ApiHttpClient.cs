@@ -87,9 +87,8 @@ namespace Eltaria.Mobile.Client.EltariaApiClient.Client
 
             catch (HttpRequestException e)
             {
-                // This throws if the exception has no InnerException, and then the
-                // NullReferenceException escapes the handler.
-                var isSecurityException = e.InnerException.GetType() == typeof(AuthenticationException);
+                // An exception with no InnerException is treated as not a security exception.
+                var isSecurityException = e.InnerException?.GetType() == typeof(AuthenticationException);
                 EltariaApiErrorCodeHelper.LogException(e, "GET", methodPath, queryParameters);
                 return default(T);
 
@@ -173,7 +172,7 @@ namespace Eltaria.Mobile.Client.EltariaApiClient.Client
             }
             catch (HttpRequestException e)
             {
-                var isSecurityException = e.InnerException.GetType() == typeof(AuthenticationException);
+                var isSecurityException = e.InnerException?.GetType() == typeof(AuthenticationException);
                 EltariaApiErrorCodeHelper.LogException(e, "DELETE", methodPath, queryParameters);
                 return default(T);
             }
@@ -244,8 +243,8 @@ namespace Eltaria.Mobile.Client.EltariaApiClient.Client
             catch (HttpRequestException e)
             {
                 // Only TLS authentication failures are logged; other request failures return
-                // default(T) without a trace, and a null InnerException throws here.
-                if (e.InnerException.GetType() == typeof(AuthenticationException))
+                // default(T) without a trace, including one with a null InnerException.
+                if (e.InnerException?.GetType() == typeof(AuthenticationException))
                 {
                     EltariaApiErrorCodeHelper.LogException(e, "POST", methodPath, objectToPost);
                 }
@@ -323,7 +322,7 @@ namespace Eltaria.Mobile.Client.EltariaApiClient.Client
 
             catch (HttpRequestException e)
             {
-                var isSecurityException = e.InnerException.GetType() == typeof(AuthenticationException);
+                var isSecurityException = e.InnerException?.GetType() == typeof(AuthenticationException);
                 EltariaApiErrorCodeHelper.LogException(e, "PUT", methodPath, objectToPut);
                 return default(T);
 
@@ -409,7 +408,7 @@ namespace Eltaria.Mobile.Client.EltariaApiClient.Client
 
             catch (HttpRequestException e)
             {
-                if (e.InnerException.GetType() == typeof(AuthenticationException))
+                if (e.InnerException?.GetType() == typeof(AuthenticationException))
                 {
                     EltariaApiErrorCodeHelper.LogException(e, "POST", methodPath, request);
                 }
