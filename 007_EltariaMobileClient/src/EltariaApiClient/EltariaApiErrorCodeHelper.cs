@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Http;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Errors;
 using Eltaria.Mobile.Common.Models.SocialActions;
@@ -52,14 +53,9 @@ namespace Eltaria.Mobile.Client.EltariaApiClient
                 try
                 {
                     // Takes the text between the first '(' and the next ')'. For example, "code
-                    // 404 (NotFound)." gives "NotFound". A message with no '(' throws here and is
-                    // caught below as UnknownError.
-                    var httpStatusCode = exception.Message.Split('(', ')')[1];
-
-                    if (string.IsNullOrEmpty(httpStatusCode))
-                    {
-                        return ApiErrorCode.UnknownError;
-                    }
+                    // 404 (NotFound)." gives "NotFound". A message with no '(' has no code and
+                    // goes on to the name resolution check.
+                    var httpStatusCode = exception.Message.Split('(', ')').ElementAtOrDefault(1);
 
                     var apiErrorCode = httpStatusCode.ToEnumSafe<ApiErrorCode>();
 

@@ -5,6 +5,7 @@ using Renlaro.ZalreTix.WebAPI.Entities.PCL.Errors;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Eltaria.Mobile.Client.Clients.ExceptionHandling
 {
@@ -67,14 +68,9 @@ namespace Eltaria.Mobile.Client.Clients.ExceptionHandling
             try
             {
                 // Takes the text between the first '(' and ')', e.g. "Failed (Forbidden)" gives
-                // "Forbidden". A message without '(' has no index 1, and the resulting exception
-                // falls through to Unknown.
-                var errorContent = exception.Message.Split('(', ')')[1];
-
-                if (string.IsNullOrEmpty(errorContent))
-                {
-                    return ApiErrorCode.UnknownError;
-                }
+                // "Forbidden". A message without '(' has no code and goes on to the name
+                // resolution check.
+                var errorContent = exception.Message.Split('(', ')').ElementAtOrDefault(1);
 
                 var apiError = errorContent.ToEnumSafe<ApiErrorCode>();
 
