@@ -13,7 +13,7 @@ namespace Eltaria.Mobile.Client.EltariaApiClient.Extensions
         {
             var sb = new StringBuilder();
             sb.Append("isPrivate=" + request.IsPrivate);
-            sb.Append("&message=" + request.Message);
+            sb.Append("&message=" + System.Uri.EscapeDataString(request.Message ?? string.Empty));
 
             var dictionary = new Dictionary<string, string> { { string.Empty, sb.ToString() } };
             return dictionary;
