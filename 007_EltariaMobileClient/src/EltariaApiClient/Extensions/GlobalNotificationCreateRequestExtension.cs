@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using Eltaria.DataObject.WebAPI.ApiRequests.Notifications.Global;
 
@@ -8,15 +10,15 @@ namespace Eltaria.Mobile.Client.EltariaApiClient.Extensions
     {
         /// <summary>
         /// The audience key is written only when AudienceId has a value, and the dates are
-        /// concatenated as their string form. isMandatory comes last as "True" or "False".
+        /// concatenated as their invariant string form. isMandatory comes last as "True" or "False".
         /// </summary>
         public static Dictionary<string, string> AsQueryParameters(this CreateGlobalNotificationRequest request)
         {
             var sb = new StringBuilder();
-            sb.Append("notificationText=" + request.NotificationText);
-            sb.Append("&notificationTitle=" + request.NotificationTitle);
-            sb.Append("&startDate=" + request.StartDate);
-            sb.Append("&endDate=" + request.EndDate);
+            sb.Append("notificationText=" + Uri.EscapeDataString(request.NotificationText ?? string.Empty));
+            sb.Append("&notificationTitle=" + Uri.EscapeDataString(request.NotificationTitle ?? string.Empty));
+            sb.Append("&startDate=" + Uri.EscapeDataString(Convert.ToString(request.StartDate, CultureInfo.InvariantCulture) ?? string.Empty));
+            sb.Append("&endDate=" + Uri.EscapeDataString(Convert.ToString(request.EndDate, CultureInfo.InvariantCulture) ?? string.Empty));
 
             if(request.AudienceId.HasValue)
                 sb.Append($"&audianceId=" + request.AudienceId.Value);
