@@ -4,7 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Eltaria.DataObject.Post;
 using Eltaria.DataObject.Post.MyContent;
-using Eltaria.Mobile.Client.Events.HttpClientEvents;
+using static Eltaria.Mobile.Client.Events.HttpClientEvents;
 using Eltaria.Mobile.Client.EltariaApiClient;
 using Eltaria.Mobile.Client.EltariaApiClient.Client;
 using Eltaria.Mobile.Client.EltariaSearchClient.Models;
