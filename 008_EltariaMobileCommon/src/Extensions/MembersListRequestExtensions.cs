@@ -19,7 +19,7 @@ namespace Eltaria.Mobile.Common.Extensions
 
             if (!string.IsNullOrWhiteSpace(request.SearchTerm))
             {
-                strBuilder.Append("&searchTerm=" + request.SearchTerm);
+                strBuilder.Append("&searchTerm=" + Uri.EscapeDataString(request.SearchTerm));
             }
 
             // Both the sort field and its direction are sent only as a pair, and only when Sorting

@@ -16,7 +16,7 @@ namespace Eltaria.Mobile.Client.Extensions.Invitations
 
             if (request.SearchQuery.IsNotNullOrWhiteSpace())
             {
-                result.Add("searchQuery", request.SearchQuery);
+                result.Add("searchQuery", Uri.EscapeDataString(request.SearchQuery));
             }
 
             foreach (var filter in request.Filters.Safe())

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Search.Models.ModelBinding;
@@ -11,35 +12,40 @@ namespace Eltaria.Mobile.Client.Extensions.Search
         public static string AsQueryParameters(this SearchRequestModelBinding query)
         {
             var builder = new StringBuilder();
-            builder.Append("term=" + query.Term);
+            builder.Append("term=" + Encode(query.Term));
             builder.Append("&page=" + query.Page);
-            builder.Append("&order=" + query.Order);
+            builder.Append("&order=" + Encode(query.Order));
             builder.Append("&count=" + query.Count);
-            builder.Append("&formatter=" + query.Formatter);
+            builder.Append("&formatter=" + Encode(query.Formatter));
 
             foreach (var facet in query.Facets.Safe())
             {
-                builder.Append("&facets[]=" + facet);
+                builder.Append("&facets[]=" + Encode(facet));
             }
 
             foreach (var filter in query.Filters.Safe())
             {
                 if (!filter.Value.IsStringArray())
                 {
-                    builder.Append("&filters[" + query.Filters.IndexOf(filter) + "][name]=" + filter.Name);
-                    builder.Append("&filters[" + query.Filters.IndexOf(filter) + "][value]=" + filter.Value);
+                    builder.Append("&filters[" + query.Filters.IndexOf(filter) + "][name]=" + Encode(filter.Name));
+                    builder.Append("&filters[" + query.Filters.IndexOf(filter) + "][value]=" + Encode(filter.Value));
                 }
                 else
                 {
                     foreach (var subFilter in ((string[])filter.Value))
                     {
-                        builder.Append("&filters[" + query.Filters.IndexOf(filter) + "][name]=" + filter.Name);
-                        builder.Append("&filters[" + query.Filters.IndexOf(filter) + "][value]=" + subFilter);
+                        builder.Append("&filters[" + query.Filters.IndexOf(filter) + "][name]=" + Encode(filter.Name));
+                        builder.Append("&filters[" + query.Filters.IndexOf(filter) + "][value]=" + Encode(subFilter));
                     }
                 }
             }
 
             return builder.ToString();
+        }
+
+        private static string Encode(object value)
+        {
+            return value == null ? string.Empty : Uri.EscapeDataString(value.ToString());
         }
 
         public static Dictionary<string, string> AsQueryParameters(this ExternalSearchFilterRequest request) 
