@@ -555,7 +555,7 @@ namespace Eltaria.Mobile.Common.Extensions
             SharePopinDisplayParamsSdo displayInfos = post.GetDisplayParamsOrDefault(targetedNetwork);
             // Post-as-your-own is on by default only when nothing is scheduled yet for this
             // network; a saved schedule overrides it.
-            return infos == null && displayInfos.PayoOn;
+            return infos == null && displayInfos != null && displayInfos.PayoOn;
         }
 
         #endregion
