@@ -24,7 +24,7 @@ namespace Eltaria.Mobile.Common.Extensions
                 return false;
             }
 
-            return source.Value.Equals(target.Value);
+            return object.Equals(source.Value, target.Value);
         }
     }
 }
