@@ -115,9 +115,14 @@ namespace Eltaria.Mobile.Common.Utilities
 					synch.EndMessageLoop();
 				}
 			}, null);
-			synch.BeginMessageLoop();
-
-			SynchronizationContext.SetSynchronizationContext(oldContext);
+			try
+			{
+				synch.BeginMessageLoop();
+			}
+			finally
+			{
+				SynchronizationContext.SetSynchronizationContext(oldContext);
+			}
 		}
 
 		public static T RunSync<T>(Func<Task<T>> task)
@@ -141,9 +146,14 @@ namespace Eltaria.Mobile.Common.Utilities
 					synch.EndMessageLoop();
 				}
 			}, null);
-			synch.BeginMessageLoop();
-
-			SynchronizationContext.SetSynchronizationContext(oldContext);
+			try
+			{
+				synch.BeginMessageLoop();
+			}
+			finally
+			{
+				SynchronizationContext.SetSynchronizationContext(oldContext);
+			}
 			return ret;
 
 		}
