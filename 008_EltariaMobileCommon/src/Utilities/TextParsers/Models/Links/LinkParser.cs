@@ -29,7 +29,7 @@ namespace Eltaria.Mobile.Common.Utilities.TextParsers.Models.Links
 				while (match.Success)
 				{
 					string Link = match.Groups[1].Value;
-					int startIndex = newString.ToString().IndexOf(match.Value);
+					int startIndex = match.Index;
 					parsedLinkInfos.Add(new ParsedLinkInfos
 					{
 						StartIndex = startIndex,
