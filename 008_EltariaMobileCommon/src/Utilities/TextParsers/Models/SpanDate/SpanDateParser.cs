@@ -18,7 +18,7 @@ namespace Eltaria.Mobile.Common.Utilities.TextParsers.Models.SpanDate
 		{
 			// The class attribute must come last, directly before the closing bracket, in single
 			// or double quotes.
-			var pattern = "<span.*?class=['\"]date['\"]>(.*?)</span>";
+			var pattern = "<span[^>]*?class=['\"]date['\"]>(.*?)</span>";
 			var rg = new Regex(pattern);
 			Match match = rg.Match(text);
 			if (match.Success)
