@@ -518,14 +518,8 @@ namespace Eltaria.Mobile.Core.Controls.MentionBox
 
 		private async Task SearchTerm(int count = MaxResultNumberForSearch)
 		{
-			if (_cancellationTokenSource == null || _cancellationTokenSource.IsCancellationRequested)
-			{
-				_cancellationTokenSource = new CancellationTokenSource();
-			}
-			else
-			{
-				_cancellationTokenSource.Cancel();
-			}
+			_cancellationTokenSource?.Cancel();
+			_cancellationTokenSource = new CancellationTokenSource();
 
 			try
 			{
