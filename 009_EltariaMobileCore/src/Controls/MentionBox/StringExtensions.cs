@@ -79,7 +79,7 @@ namespace Eltaria.Mobile.Core.Controls.MentionBox
 			if (!string.IsNullOrWhiteSpace(textToParse))
 			{
 				var parser = new MentionParser();
-				textToParse.Replace("&nbsp;", " ");
+				textToParse = textToParse.Replace("&nbsp;", " ");
 
 				if (noRichText)
 				{
