@@ -71,7 +71,7 @@ namespace Eltaria.Mobile.Core.CrossPlugins.Upload
             var prepareUploadTask = PrepareUploadAsync(getExtensionTask.Result, ct)
                 .ContinueWith(t => (InitialResult: t.Result, NextTask: GetStream(resizeImageTask.Result.Image)),
                     TaskContinuationOptions.AttachedToParent | TaskContinuationOptions.NotOnFaulted | TaskContinuationOptions.NotOnCanceled)
-                .ContinueWith(t => UploadStreamFromBlob(new UploadRequest(t.Result.InitialResult.MediaUploadInfos, t.Result.NextTask.Result, t.Result.InitialResult.FileType,
+                .ContinueWith(t => t.Result.InitialResult == null ? DiscardStreamAsync(t.Result.NextTask.Result, mediaInfos.Filename).Result : UploadStreamFromBlob(new UploadRequest(t.Result.InitialResult.MediaUploadInfos, t.Result.NextTask.Result, t.Result.InitialResult.FileType,
                         t.Result.InitialResult.MediaId, t.Result.InitialResult.TechnicalFilename, mediaInfos.Filename, mediaInfos.MimeType, uploadType, acknowledgmentId), ct).Result,
                     TaskContinuationOptions.AttachedToParent | TaskContinuationOptions.NotOnFaulted | TaskContinuationOptions.NotOnCanceled);
 
@@ -88,6 +88,9 @@ namespace Eltaria.Mobile.Core.CrossPlugins.Upload
 
             await Task.WhenAll(getStreamTask, prepareUploadTask);
 
+            if (prepareUploadTask.Result == null)
+                return await DiscardStreamAsync(getStreamTask.Result, mediaInfos.Filename);
+
             return await UploadStreamFromBlob(new UploadRequest(prepareUploadTask.Result.MediaUploadInfos, getStreamTask.Result, prepareUploadTask.Result.FileType,
                 prepareUploadTask.Result.MediaId, prepareUploadTask.Result.TechnicalFilename, mediaInfos.Filename, mediaInfos.MimeType, type), ct);
         }
@@ -98,6 +101,9 @@ namespace Eltaria.Mobile.Core.CrossPlugins.Upload
             var prepareUploadTask = PrepareUploadAsync(fileInfos.Extension, ct);
 
             await Task.WhenAll(getStreamTask, prepareUploadTask);
+
+            if (prepareUploadTask.Result == null)
+                return await DiscardStreamAsync(getStreamTask.Result, fileInfos.Filename);
 
             return await UploadStreamFromBlob(new UploadRequest(prepareUploadTask.Result.MediaUploadInfos, getStreamTask.Result, prepareUploadTask.Result.FileType, prepareUploadTask.Result.MediaId,
                 prepareUploadTask.Result.TechnicalFilename, fileInfos.Filename, fileInfos.MimeType, type, acknowledgmentId), ct);
@@ -224,7 +230,7 @@ namespace Eltaria.Mobile.Core.CrossPlugins.Upload
 
             var sasKeyReq = await Task.Run(() =>  Services.Resilience.RetryPolicyHelper.GetStandardWithFallback<SasKeyResponse>(nbRetries: 3, delayBetweenRetries: 5).ExecuteAsync(() => MediaService.Instance.GetSasKeyAsync(uploadInfos.UploadInfos))).ConfigureAwait(false);
 
-            if (!sasKeyReq.Success || sasKeyReq.UploadInfos == null)
+            if (sasKeyReq == null || !sasKeyReq.Success || sasKeyReq.UploadInfos == null)
                 return null;
 
             Console.WriteLine($"UGC - Prepare upload done");
@@ -327,7 +333,7 @@ namespace Eltaria.Mobile.Core.CrossPlugins.Upload
         {
             try
             {
-                await Task.Run(() => Services.Resilience.RetryPolicyHelper.GetStandard(nbRetries: 3, delayBetweenRetries: 5).ExecuteAsync(() => blob.StageBlockAsync(block.BlockId, block.Stream))).ConfigureAwait(false);
+                await Task.Run(() => Services.Resilience.RetryPolicyHelper.GetStandard(nbRetries: 3, delayBetweenRetries: 5).ExecuteAsync(() => { block.Stream.Position = 0; return blob.StageBlockAsync(block.BlockId, block.Stream); })).ConfigureAwait(false);
 
                 if (uploadRequest.UploadType == UploadType.Ugc)
                 {
@@ -347,6 +353,16 @@ namespace Eltaria.Mobile.Core.CrossPlugins.Upload
                 AppLogger.Instance.TrackException("PutBlockFromChunkAsync", ex);
                 throw;
             }
+        }
+
+        /// <summary>
+        /// Disposes a stream whose upload could not be prepared and cleans its temporary files.
+        /// </summary>
+        private async Task<UploadTaskResult> DiscardStreamAsync(Stream stream, string originalFilename)
+        {
+            stream?.Dispose();
+            await CleanTemporaryFiles(originalFilename);
+            return null;
         }
 
         public virtual Task<List<PublishUgcMessage>> MakeUGCMessagesCacheCompatible(List<PublishUgcMessage> message)
