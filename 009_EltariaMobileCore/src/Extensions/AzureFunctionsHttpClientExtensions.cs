@@ -43,6 +43,8 @@ public static class AzureFunctionsHttpClientExtensions
             if (!ResilienceService.Instance.IsConnected)
             {
                 observer.OnNext(new TResult { IsSuccess = false, Request = request, Response = null });
+                observer.OnCompleted();
+                return System.Reactive.Disposables.Disposable.Empty;
             }
             
             try
