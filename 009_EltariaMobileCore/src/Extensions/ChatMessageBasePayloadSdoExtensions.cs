@@ -48,7 +48,7 @@ namespace Eltaria.Mobile.Core.Extensions
             // first appear in the input, before the sort below, so indices need not follow the
             // final order.
             var groupedMessagesViewModels = messages.Safe()
-                .GroupBy(m => m.Date.Date.ToLocalTime())
+                .GroupBy(m => m.Date.ToLocalTime().Date)
                 .Select(g =>
                         new ChatDialogGroupedMessagesViewModel
                         {
