@@ -201,7 +201,7 @@ namespace Eltaria.Mobile.Core.Extensions
                         }, ct);
 
                 if (!(postShareDetails?.ShareData is MobileShareDetailSdo data))
-                    return true;
+                    return false;
 
                 EltariaMvxMessenger.Instance.Publish(new ShareLoadingMessage(post, post.Id, false));
 
@@ -299,12 +299,11 @@ namespace Eltaria.Mobile.Core.Extensions
 
                                     if(min > 0)
                                     {
+                                        // A cancelled (null) or empty pick ends the share, as in
+                                        // ProcessCmsShare.
                                         if(selectedMediaList == null || !selectedMediaList.Any())
                                         {
-                                            if(selectedMediaList.Count > min && selectedMediaList.Count < max)
-                                            {
-                                                return false;
-                                            }
+                                            return true;
                                         }
                                     }
                                 }
@@ -415,7 +414,8 @@ namespace Eltaria.Mobile.Core.Extensions
             else if(medias.Count > 1 && mediaKey != null)
             {
                 var selectedMedia = postShareDetails.ShareData.ShareableMedias.FirstOrDefault(m => m.Key == mediaKey);
-                postShareDetails.ShareData.TileData.Image = ImageCdnService.GetMediaUrlFromShortId(selectedMedia.Short, Eltaria.DataObject.Media.MediaSize.Tribune);
+                if (selectedMedia != null)
+                    postShareDetails.ShareData.TileData.Image = ImageCdnService.GetMediaUrlFromShortId(selectedMedia.Short, Eltaria.DataObject.Media.MediaSize.Tribune);
             }
 
             var data = postShareDetails.ShareData as MobileShareDetailSdo;
@@ -480,13 +480,12 @@ namespace Eltaria.Mobile.Core.Extensions
         public static IEnumerable<AdminContentItemGroupViewModel> ToModerationPostGroupViewModels(
             this IEnumerable<EltariaPostSdo> posts, AdminContentViewModel parentViewModel)
         {
-            // The date is truncated before the local conversion, so posts group by the calendar
-            // day stored in CreateAt, not the local day. For example, a UTC post at 23:30 stays in
-            // its UTC day even where local time has already passed midnight. Days come newest
-            // first, and items within a day are sorted by Date descending.
+            // The time is converted to local before the date is truncated, so posts group by the
+            // local calendar day. Days come newest first, and items within a day are sorted by
+            // Date descending.
             return new ObservableCollection<AdminContentItemGroupViewModel>(
                         posts.Safe().Select(p => p.ToModerationPostViewModel(parentViewModel)).ToList()
-                            .GroupBy(vm => vm.Post.CreateAt.Date.ToLocalTime())
+                            .GroupBy(vm => vm.Post.CreateAt.ToLocalTime().Date)
                                 .OrderByDescending(g => g.Key)
                                 .Select(g => new AdminContentItemGroupViewModel(g.Key,
                                                                             g.ToList().OrderByDescending(p => p.Date),
@@ -599,12 +598,12 @@ namespace Eltaria.Mobile.Core.Extensions
         public static SectionedObservableCollection<MyContentItemGroupViewModel> ToMyContentItemViewModels(
             this ICollection<MyContentPostSdo> posts, MyContentsViewModel parent)
         {
-            // Same grouping rule as the moderation list. DisplayDate.Date is taken before
-            // ToLocalTime, so the stored calendar day decides the section. Sections and items are
-            // both newest first.
+            // Same grouping rule as the moderation list. DisplayDate is converted with
+            // ToLocalTime before the date is taken, so the local calendar day decides the section.
+            // Sections and items are both newest first.
             return new SectionedObservableCollection<MyContentItemGroupViewModel>(
                         posts.Safe().Select(p => p.ToMyContentItemViewModel(parent)).ToList()
-                            .GroupBy(vm => vm.DisplayDate.Date.ToLocalTime())
+                            .GroupBy(vm => vm.DisplayDate.ToLocalTime().Date)
                                 .OrderByDescending(g => g.Key)
                                 .Select(g => new MyContentItemGroupViewModel(g.Key,
                                         g.ToList()
@@ -624,7 +623,7 @@ namespace Eltaria.Mobile.Core.Extensions
         {
             return new SectionedObservableCollection<MyContentItemGroupViewModel>(
                         messages.Safe().Select(p => p.ToMyContentItemViewModel(parent)).ToList()
-                            .GroupBy(vm => vm.DisplayDate.Date.ToLocalTime())
+                            .GroupBy(vm => vm.DisplayDate.ToLocalTime().Date)
                                 .OrderByDescending(g => g.Key)
                                 .Select(g => new MyContentItemGroupViewModel(g.Key,
                                         g.ToList()
