@@ -20,7 +20,7 @@ namespace Eltaria.Mobile.Core.Extensions
         public static IList<NewsfeedItemViewModel> ToViewModels(this IList<NewsFeedItemExtended> items)
         {
             return new MvxObservableCollection<NewsfeedItemViewModel>(
-                items.Select(n => n.ToViewModel()).ToList().Safe());
+                items.Safe().Select(n => n.ToViewModel()).ToList());
         }
 
         public static NewsfeedItemViewModel ToViewModel(this NewsFeedItemExtended item)
@@ -49,7 +49,7 @@ namespace Eltaria.Mobile.Core.Extensions
         {
             // In the detail view, or with no recipient data, the single-recipient label is used
             // with ":" in place of a name.
-            if (isDetail || kudosAttribution == null || kudosAttribution.Recipients == null)
+            if (isDetail || kudosAttribution == null || kudosAttribution.Recipients == null || kudosAttribution.Recipients.Count == 0)
             {
                 return string.Format(Res.NewsFeed.TxtNewsfeedKudosToUserLabel, sender, ":");
             }
@@ -145,7 +145,7 @@ namespace Eltaria.Mobile.Core.Extensions
             if (maxShowedUsers == 0)
             {
                 return string.Format(Res.NewsFeed.TxtNewsfeedKudosToUserAndManyLabel,
-                    sender, recipients.FirstOrDefault().FullName, numberOfOtherUsers);
+                    sender, recipients.FirstOrDefault().FullName, numberOfOtherUsers - 1);
             }
 
             // E.g. 6 recipients and maxShowedUsers 3 give "A, B, C" and a count of 3.
