@@ -89,11 +89,18 @@ public static class ObservableExtensions
                         
                         // The full bag is stored even when nothing was added, so the cached copy
                         // follows the bag's contents.
-                        await TaskDispatcher.Instance.Run(endpoint, ct => 
-                            CacheService.Instance.StoreObjectAsync(
-                                    bag.ToList(), 
-                                    bagCacheKey)
-                            ).ConfigureAwait(false);
+                        try
+                        {
+                            await TaskDispatcher.Instance.Run(endpoint, ct => 
+                                CacheService.Instance.StoreObjectAsync(
+                                        bag.ToList(), 
+                                        bagCacheKey)
+                                ).ConfigureAwait(false);
+                        }
+                        catch (Exception exception)
+                        {
+                            AppLogger.Instance.TrackException(exception);
+                        }
                     }
 
                     // Each result is followed by OnCompleted, so subscribers only ever get the
@@ -103,9 +110,9 @@ public static class ObservableExtensions
                 },
                 exception =>
                 {
-                    // Source errors are only logged. The observer gets neither OnError nor
-                    // OnCompleted.
+                    // Source errors are logged and passed on to the observer.
                     AppLogger.Instance.TrackException(exception);
+                    observer.OnError(exception);
                 });
             
             // Disposing the returned subscription does not unsubscribe from the source.
@@ -161,11 +168,18 @@ public static class ObservableExtensions
                             bag.Add(result.Request);
                         }
                         
-                        await TaskDispatcher.Instance.Run(endpoint, ct => 
-                            CacheService.Instance.StoreObjectAsync(
-                                    bag.ToList(), 
-                                    bagCacheKey)
-                            ).ConfigureAwait(false);
+                        try
+                        {
+                            await TaskDispatcher.Instance.Run(endpoint, ct => 
+                                CacheService.Instance.StoreObjectAsync(
+                                        bag.ToList(), 
+                                        bagCacheKey)
+                                ).ConfigureAwait(false);
+                        }
+                        catch (Exception exception)
+                        {
+                            AppLogger.Instance.TrackException(exception);
+                        }
                     }
 
                     observer.OnNext(result);
@@ -174,6 +188,7 @@ public static class ObservableExtensions
                 exception =>
                 {
                     AppLogger.Instance.TrackException(exception);
+                    observer.OnError(exception);
                 });
             
             return Disposable.Empty;
@@ -316,9 +331,9 @@ public static class ObservableExtensions
                 exception =>
                 {
                     AppLogger.Instance.TrackException(new Exception("Observable.WithCache from - Failed to get from API", exception));
-                    // An API error is only surfaced when there was no cached value. Otherwise the
+                    // An API error is only surfaced when no cached value was emitted. Otherwise the
                     // cached value stands.
-                    if (cachedItem == null)
+                    if (cachedItem == null || returnMode == GetRequestReturnMode.ApiOnly)
                     {
                         observer.OnError(exception);
                         observer.OnCompleted();
