@@ -47,7 +47,7 @@ namespace Eltaria.Mobile.Core.Extensions
         public static List<UserFeedViewModel> ToViewModels(this IEnumerable<UserFeedItemSdo> items, string username, Guid userId)
         {
             return new List<UserFeedViewModel>(
-                items.Select(i => i.ToViewModel(username, userId)).ToList().Safe());
+                items.Safe().Select(i => i.ToViewModel(username, userId)).ToList());
         }
     }
 }

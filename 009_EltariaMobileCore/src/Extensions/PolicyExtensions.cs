@@ -14,7 +14,7 @@ public static class PolicyExtensions
     public static IList<PolicyViewModel> ToViewModels(this IList<PoliciesItemInfosSdo> policiesItem)
     {
         // OrderBy is stable, so policies with an equal FooterOrder keep their input order.
-        var viewModels = policiesItem.Select(p => p.ToViewModel()).Safe().OrderBy(p => p.FooterOrder).ToList();
+        var viewModels = policiesItem.Safe().Select(p => p.ToViewModel()).OrderBy(p => p.FooterOrder).ToList();
         
         return new List<PolicyViewModel>(viewModels);
     }

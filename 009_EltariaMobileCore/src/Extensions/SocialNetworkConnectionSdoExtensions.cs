@@ -19,7 +19,7 @@ namespace Eltaria.Mobile.Core.Extensions
             NewUserProfileEditNetworksViewModel parent)
         {
             // The list is built once here, so each connection maps to exactly one view model.
-            var viewModels = connections.Select<SocialNetworkConnectionSdo, SocialNetworkConnectionViewModel>(sc => sc.ToViewModel(parent)).Safe().ToList();
+            var viewModels = connections.Safe().Select<SocialNetworkConnectionSdo, SocialNetworkConnectionViewModel>(sc => sc.ToViewModel(parent)).ToList();
             return new ObservableCollection<SocialNetworkConnectionViewModel>(viewModels);
         }
 
