@@ -20,7 +20,7 @@ namespace Eltaria.Mobile.Core.Helpers
                 return defaultValue;
             }
 
-            var divisionComments = 19 / countComments;
+            var divisionComments = countComments / 19;
             if (divisionComments > 0)
             {
                 return divisionComments;
