@@ -87,6 +87,7 @@ public class ChatBottomBarViewModel : MvxViewModel
             // A null selection is cleared after 200 ms instead of at once. Each action command
             // disposes this timer before reading SelectedCopyAction, so a tap that lands inside
             // that window still acts on the selected message.
+            _closeBottomBarTimer?.Dispose();
             _closeBottomBarTimer =
                 Observable.Interval(TimeSpan.FromMilliseconds(200))
                     .Subscribe(ClearSelectedCopyAction);
