@@ -108,11 +108,21 @@ namespace Eltaria.Mobile.Core.Resilience
 
             if (_tasks != null)
             {
-                // Faulted entries and those still WaitingForActivation are dropped, so WhenAll
+                // Faulted, cancelled and still WaitingForActivation entries are dropped, so WhenAll
                 // waits only on the remaining tasks.
-                _tasks.RemoveAll(t => t is { Task: { Status: TaskStatus.Faulted or TaskStatus.WaitingForActivation } });
-                await Task.WhenAll(_tasks.Select(t => t?.Task).Safe().ToList());
-                _tasks.Clear();
+                _tasks.RemoveAll(t => t is { Task: { Status: TaskStatus.Faulted or TaskStatus.Canceled or TaskStatus.WaitingForActivation } });
+                try
+                {
+                    // A task still running above can end cancelled while WhenAll waits.
+                    await Task.WhenAll(_tasks.Select(t => t?.Task).Safe().ToList());
+                }
+                catch (OperationCanceledException)
+                {
+                }
+                finally
+                {
+                    _tasks.Clear();
+                }
             }
         }
     }
