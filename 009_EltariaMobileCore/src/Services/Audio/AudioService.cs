@@ -149,18 +149,19 @@ namespace Eltaria.Mobile.Core.Services.Audio
                 return;
             }
 
-            // Rotates forward and requires a flagged file at Order 0. With orders 0,1,2,
-            // decrementing gives -1,0,1 and the playing file moves to max, giving 2,0,1, so the
-            // old second file plays.
+            // Rotates forward from the flagged file, or from the file at Order 0 when none is
+            // flagged. With orders 0,1,2, decrementing gives -1,0,1 and that file moves to max,
+            // giving 2,0,1, so the old second file plays.
             var max = Playlist.Any() ? Playlist.Max(f => f.Order) : 0;
+            var current = _currentlyPlayingFile ?? Playlist.FirstOrDefault(f => f.Order == 0);
 
             foreach (var f in Playlist)
             {
                 f.Order--;
             }
 
-            _currentlyPlayingFile.Order = max;
-            _currentlyPlayingFile.IsCurrentlyPlaying = false;
+            current.Order = max;
+            current.IsCurrentlyPlaying = false;
             var f1 = Playlist.FirstOrDefault(f => f.Order == 0);
             f1.IsCurrentlyPlaying = true;
 
@@ -186,7 +187,10 @@ namespace Eltaria.Mobile.Core.Services.Audio
 
             var max = Playlist.Any() ? Playlist.Max(f => f.Order) - 1 : 0;
 
-            _currentlyPlayingFile.IsCurrentlyPlaying = false;
+            if (_currentlyPlayingFile != null)
+            {
+                _currentlyPlayingFile.IsCurrentlyPlaying = false;
+            }
             var f1 = Playlist.ElementAt(max);
             f1.Order = 0;
             f1.IsCurrentlyPlaying = true;
@@ -203,7 +207,10 @@ namespace Eltaria.Mobile.Core.Services.Audio
                 return;
             }
 
-            _currentlyPlayingFile.IsCurrentlyPlaying = false;
+            if (_currentlyPlayingFile != null)
+            {
+                _currentlyPlayingFile.IsCurrentlyPlaying = false;
+            }
             // Matched by Url, so when Urls repeat, the first match plays.
             var f = Playlist.FirstOrDefault(f1 => f1.Url == file.Url);
             f.IsCurrentlyPlaying = true;
@@ -285,7 +292,7 @@ namespace Eltaria.Mobile.Core.Services.Audio
             }
             // Moves the appended file back. A file deleted at index 2 of 4 gives (2,1), i.e.
             // Move(3,2), so it returns to index 2.
-            ChangeFilePosition(Playlist.Count - 2, _lastDeletedIndex - 1);
+            ChangeFilePosition(Playlist.Count - 2, Math.Min(_lastDeletedIndex, Playlist.Count - 1) - 1);
             PlaylistUpdated?.Invoke(this, Playlist);
         }
     }
