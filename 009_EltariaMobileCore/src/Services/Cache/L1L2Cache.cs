@@ -24,8 +24,8 @@ namespace Eltaria.Mobile.Core.Services.Cache
         }
 
         /// <summary>
-        /// An L2 hit is copied into L1 for the time left before the L2 entry would expire, so both
-        /// levels age out together.
+        /// An L2 hit is copied into L1 for the whole minutes left before the L2 entry would expire,
+        /// so both levels age out together. With less than a minute left it is not copied.
         /// </summary>
         public async Task<T> GetObjectAsync<T>(string key, [CallerMemberName] string caller = "") where T : class
         {
@@ -44,7 +44,11 @@ namespace Eltaria.Mobile.Core.Services.Cache
             // Example: created 40 minutes ago with a 60-minute duration gives 20 minutes in L1.
             // The int cast truncates TotalMinutes, so 20.9 becomes 20.
             var timeSpanToL2Expiration = await ComputeTimeSpanToL2Expiration<T>(key, cachedObject);
-            await _l1.StoreObjectAsync(cachedObject, key, (int)timeSpanToL2Expiration.TotalMinutes);
+            var minutesToL2Expiration = (int)timeSpanToL2Expiration.TotalMinutes;
+            if (minutesToL2Expiration > 0)
+            {
+                await _l1.StoreObjectAsync(cachedObject, key, minutesToL2Expiration);
+            }
 
             return cachedObject;
         }
@@ -61,10 +65,10 @@ namespace Eltaria.Mobile.Core.Services.Cache
         {
             try
             {
-                // Any exception from L1, including a failed cast or a null value, falls through to
-                // L2.
+                // Any exception from L1, including a failed cast, falls through to L2, and so does a
+                // null or default value.
                 var value = await _l1.GetValueAsync<T>(key);
-                if (!value.Equals(default) && value != null)
+                if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(value, default) && value != null)
                 {
                     return value;
                 }
