@@ -194,10 +194,10 @@ public class ChannelsService
         try
         {
             var result = await GetAllChannelsAsync(_maxChannelsCount, insertGlobalChannels, includeNotInAudience, CancellationToken.None, forceRefresh);
-            if (result != null)
+            if (result != null && insertGlobalChannels)
             {
-                // Every successful load, whatever its flags, replaces the in-memory list that all
-                // lookups search.
+                // Only a successful load that includes the global channels replaces the in-memory
+                // list that all lookups search.
                 _channelsList = result.Channels.Safe().ToList();
             }
             return result;
