@@ -105,8 +105,8 @@ namespace Eltaria.Mobile.Core.Services.Context
             // Cancel all pending tasks, the environment will change
             DisableForegroundLoadUserContext = true;
             // The flag is raised before cancelling so that no foreground context load starts while
-            // the environment is being swapped. It is reset only once LoadCompanyContext has run.
-            // The early returns on a failed cache clear, ChangeOrg or token request leave it set.
+            // the environment is being swapped. It is reset once LoadCompanyContext has run.
+            // The early returns on a failed cache clear, ChangeOrg or token request reset it too.
             await TaskDispatcher.Instance.CancelAll();
 
             // Clear All cache
@@ -122,7 +122,11 @@ namespace Eltaria.Mobile.Core.Services.Context
                     company.Id);
             }
 
-            if (!cacheCleared) return false;
+            if (!cacheCleared)
+            {
+                DisableForegroundLoadUserContext = false;
+                return false;
+            }
 
             //Request new token
             var headers = new List<KeyValuePair<string, string>>
@@ -136,6 +140,7 @@ namespace Eltaria.Mobile.Core.Services.Context
             // company and token are left as they were.
             if (token == null)
             {
+                DisableForegroundLoadUserContext = false;
                 return false;
             }
 
