@@ -59,7 +59,7 @@ namespace Eltaria.Mobile.Core.Services.ExternalActivation.Handlers
 
         /// <summary>
         /// Does nothing while signed out. A true activation event is published before any work, and
-        /// a false one before showing the detail or after an exception.
+        /// a false one before showing the detail, when nothing is shown, or after an exception.
         /// </summary>
         public async override Task Process(string message, CancellationToken ct)
         {
@@ -84,6 +84,7 @@ namespace Eltaria.Mobile.Core.Services.ExternalActivation.Handlers
                     // toast is ignored rather than opened in the wrong company.
                     if (WhatsUpService.Instance.IsDisplayingWhatsUpPopup && WhatsUpService.Instance.HasMustRead)
                     {
+                        EltariaMvxMessenger.Instance.Publish(new MvxExternalActivationEvent(this, false));
                         return;
                     }
 
@@ -145,6 +146,10 @@ namespace Eltaria.Mobile.Core.Services.ExternalActivation.Handlers
                     // the detail is shown.
                     EltariaMvxMessenger.Instance.Publish(new MvxExternalActivationEvent(this, false));
                     await NotificationDetailService.Instance.ShowDetail(notification, ct);
+                }
+                else
+                {
+                    EltariaMvxMessenger.Instance.Publish(new MvxExternalActivationEvent(this, false));
                 }
             }
             catch (Exception ex)
