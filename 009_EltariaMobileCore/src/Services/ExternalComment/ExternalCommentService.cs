@@ -53,8 +53,8 @@ public class ExternalCommentService
 
     public async Task<ListExternalCommentsResponseSdo?> GetListPostExternalComments(Guid postId, CancellationToken ct, int page, bool forceRefresh = false)
     {
-        // ClearCache removes entries whose key contains the post-level key (root, postId), so that
-        // key has to stay contained in the page keys built here.
+        // ClearCache removes entries whose key contains both the root and postId, so both have to
+        // stay in the page keys built here.
         var cacheKey = CacheService.Instance.ComputeCacheKey(RootCacheKey, postId.ToString(), page.ToString());
         if (!forceRefresh)
         {
@@ -152,15 +152,15 @@ public class ExternalCommentService
     #endregion
     
     /// <summary>
-    /// A null or empty commentId clears every entry matching the post-level key. Otherwise the key
-    /// also carries commentId, which narrows the clear to that comment's entries.
+    /// A null or empty commentId clears every entry holding the root and postId. Otherwise the
+    /// entry must also hold commentId, which narrows the clear to that comment's entries.
     /// </summary>
     private Task ClearCache(Guid postId, string? commentId = null)
     {
         if (commentId.IsNullOrEmpty())
-            return CacheService.Instance.ClearCacheThatContainsKeys([CacheService.Instance.ComputeCacheKey(RootCacheKey, postId.ToString())]);
+            return CacheService.Instance.ClearCacheThatContainsKeys([RootCacheKey, postId.ToString()]);
 
-        return CacheService.Instance.ClearCacheThatContainsKeys([CacheService.Instance.ComputeCacheKey(RootCacheKey, postId.ToString(), commentId)]);
+        return CacheService.Instance.ClearCacheThatContainsKeys([RootCacheKey, postId.ToString(), commentId]);
     }
 
 }
