@@ -81,7 +81,7 @@ internal class AdminInvitationsService : ServiceBase
         var response = await WebApiHttpClient.Instance
             .GetAsync<InvitationListResponse>(RootCacheKey, ct, queryParams);
         // An empty page returns null, the same as a failed call, and is never cached.
-        if (!response.Success || !response.PaginatedList.Any()) return null;
+        if (response == null || !response.Success || !response.PaginatedList.Any()) return null;
         await CacheService.Instance.StoreObjectAsync(response, cacheKey, CacheDurationInMn.MidDay,
             nameof(GetAllListAsync));
 
@@ -115,7 +115,7 @@ internal class AdminInvitationsService : ServiceBase
             await WebApiHttpClient.Instance
                 .GetAsync<InvitationSettingsResponse>($"AdminInvitations/Settings", ct);
         // A failed response or one without Settings returns null and is not cached.
-        if (!response.Success || response.Settings == null) return null;
+        if (response == null || !response.Success || response.Settings == null) return null;
         await CacheService.Instance.StoreObjectAsync(response, cacheKey, CacheDurationInMn.MidDay,
             nameof(GetInvitationSettings));
 
@@ -151,7 +151,7 @@ internal class AdminInvitationsService : ServiceBase
     /// </summary>
     private async Task ClearCache()
     {
-        foreach (var cacheKey in CacheKeysList)
+        foreach (var cacheKey in CacheKeysList.ToList())
             await CacheService.Instance.ClearCacheAsync(cacheKey);
     }
 }

@@ -19,6 +19,7 @@ namespace Eltaria.Mobile.Core.Services.Invitations {
         private const string RootCacheKey = "UserInvitations";
         private static UserInvitationsService _instance;
         private static readonly object Instancelock = new object();
+        private readonly object _cacheKeysLock = new object();
 
         /// <summary>
         /// Double-checked lock. The outer null test skips locking once the instance exists. The
@@ -70,8 +71,10 @@ namespace Eltaria.Mobile.Core.Services.Invitations {
             }
             var cacheKey = CacheService.Instance.ComputeCacheKey(RootCacheKey, keySuffix);
             // The Contains check keeps each key in the list once, so ClearCache clears it once.
-            if (CacheKeysList != null && !CacheKeysList.Contains(cacheKey)) {
-                CacheKeysList.Add(cacheKey);
+            lock (_cacheKeysLock) {
+                if (CacheKeysList != null && !CacheKeysList.Contains(cacheKey)) {
+                    CacheKeysList.Add(cacheKey);
+                }
             }
             // forceRefresh skips only the cache read. A successful response still overwrites the
             // cached entry.
@@ -115,7 +118,7 @@ namespace Eltaria.Mobile.Core.Services.Invitations {
                 if (cachedResult != null) return cachedResult;
             }
             var response = await WebApiHttpClient.Instance.GetAsync<InvitationSettingsResponse>($"UserInvitations/Settings", ct);
-            if (!response.Success || response.Settings == null) {
+            if (response == null || !response.Success || response.Settings == null) {
                 return null;
             }
 
@@ -132,7 +135,7 @@ namespace Eltaria.Mobile.Core.Services.Invitations {
                 if (cachedResult != null) return cachedResult;
             }
             var response = await WebApiHttpClient.Instance.GetAsync<AvailableInvitationsFiltersResponse>($"UserInvitations/AvailableFilters", ct);
-            if (!response.Success || !response.AvailableFilters.Any()) {
+            if (response == null || !response.Success || !response.AvailableFilters.Any()) {
                 return null;
             }
 
@@ -140,7 +143,11 @@ namespace Eltaria.Mobile.Core.Services.Invitations {
             return response;
         }
         private async Task ClearCache() {
-            foreach (var cacheKey in CacheKeysList) {
+            List<string> keys;
+            lock (_cacheKeysLock) {
+                keys = CacheKeysList.ToList();
+            }
+            foreach (var cacheKey in keys) {
                 await CacheService.Instance.ClearCacheAsync(cacheKey);
             }
         }

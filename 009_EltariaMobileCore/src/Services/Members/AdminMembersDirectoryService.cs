@@ -172,7 +172,7 @@ internal class AdminMembersDirectoryService
     /// </summary>
     private async Task ClearCache()
     {
-        foreach (var couponKeys in CacheKeysList)
+        foreach (var couponKeys in CacheKeysList.ToList())
             await CacheService.Instance.ClearCacheAsync(couponKeys);
     }
     #endregion
