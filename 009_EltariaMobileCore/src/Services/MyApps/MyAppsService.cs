@@ -29,6 +29,11 @@ internal class MyAppsService
     private static readonly object Instancelock = new object();
 
     /// <summary>
+    /// Latest cache reset started by ResetCacheKeys; list reads wait for it before using the cache.
+    /// </summary>
+    private Task _pendingReset = Task.CompletedTask;
+
+    /// <summary>
     /// Singleton instance
     /// </summary>
     private static MyAppsService _instance;
@@ -93,6 +98,7 @@ internal class MyAppsService
 
         if (!forceRefresh)
         {
+            await _pendingReset;
             MyAppsByCategoryFrontListResponsePcl cachedResponse = await CacheService.Instance.GetObjectAsync<MyAppsByCategoryFrontListResponsePcl>(cacheKey, nameof(GetAppsList));
 
             if (cachedResponse is not null)
@@ -119,6 +125,7 @@ internal class MyAppsService
 
         if (!forceRefresh)
         {
+            await _pendingReset;
             MyAppsFrontListResponsePcl cachedResponse = await CacheService.Instance.GetObjectAsync<MyAppsFrontListResponsePcl>(cacheKey, nameof(GetAllAppsList));
 
             if (cachedResponse is not null)
@@ -154,10 +161,23 @@ internal class MyAppsService
     /// </summary>
     public async void ResetCacheKeys()
     {
-        string _appListCacheKey = CacheService.Instance.ComputeCacheKey(RootCacheKey, "List");
-        await CacheService.Instance.ClearCacheAsync(_appListCacheKey);
-        string _appListAllCacheKey = CacheService.Instance.ComputeCacheKey(RootCacheKey, "ListAll");
-        await CacheService.Instance.ClearCacheAsync(_appListAllCacheKey);
+        _pendingReset = ClearListCacheKeysAsync();
+        await _pendingReset;
+    }
+
+    private async Task ClearListCacheKeysAsync()
+    {
+        try
+        {
+            string _appListCacheKey = CacheService.Instance.ComputeCacheKey(RootCacheKey, "List");
+            await CacheService.Instance.ClearCacheAsync(_appListCacheKey);
+            string _appListAllCacheKey = CacheService.Instance.ComputeCacheKey(RootCacheKey, "ListAll");
+            await CacheService.Instance.ClearCacheAsync(_appListAllCacheKey);
+        }
+        catch (System.Exception ex)
+        {
+            AppLogger.Instance.TrackException(ex);
+        }
     }
 
 
