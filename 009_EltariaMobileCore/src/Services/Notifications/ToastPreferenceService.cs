@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiRequests.ToastPreference;
@@ -89,7 +90,7 @@ internal class ToastPreferenceService : ServiceBase
 
     /// <summary>
     /// Returns at once and runs the PUT on the thread pool, so the caller never learns whether it
-    /// succeeded. Only the list cache is cleared. Entries cached by Get stay until they expire.
+    /// succeeded. On success, the list cache and the entries cached by Get are cleared.
     /// </summary>
     public void Update(ToastPreferenceUpdateRequest request)
     {
@@ -99,12 +100,17 @@ internal class ToastPreferenceService : ServiceBase
             if (response.Success)
             {
                 await CacheService.Instance.ClearCacheAsync(ListKey);
+                foreach (ToastPreferenceTypeSdo type in Enum.GetValues(typeof(ToastPreferenceTypeSdo)))
+                {
+                    await CacheService.Instance.ClearCacheAsync(CacheService.Instance.ComputeCacheKey(RootCacheKey, "Get", type.ToString()));
+                }
             }
         }).ConfigureAwait(false);
     }
     
     /// <summary>
-    /// Same flow as Update, but against the mail preference endpoint.
+    /// Same PUT flow as Update, but against the mail preference endpoint. Only the list cache is
+    /// cleared, since the entries cached by Get hold no mail preference.
     /// </summary>
     public void UpdateMailPreference(MailPreferenceUpdateRequest request)
     {
