@@ -5,6 +5,7 @@ using System.Reactive.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Eltaria.Mobile.Common.Extensions;
+using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.Services.MoblockCache.CacheDescriptors;
 using Eltaria.Mobile.Core.Services.Cache;
 using Eltaria.Mobile.Core.Services.Posts.Models;
@@ -45,32 +46,39 @@ namespace Eltaria.Mobile.Core.Services.Posts.Extensions
                         return;
                     }
 
-                    var tasks = new List<Task>();
-
-                    // Posts are stored in parallel, and all of them are stored before the
-                    // descriptor, so keys saved in the descriptor refer to posts already in the
-                    // cache.
-                    foreach (var moblockPost in cacheRequest.Response.Posts.Safe())
+                    try
                     {
-                        tasks.Add(MoblockCacheService.Instance.StorePostInCache(moblockPost));
+                        var tasks = new List<Task>();
+
+                        // Posts are stored in parallel, and all of them are stored before the
+                        // descriptor, so keys saved in the descriptor refer to posts already in the
+                        // cache.
+                        foreach (var moblockPost in cacheRequest.Response.Posts.Safe())
+                        {
+                            tasks.Add(MoblockCacheService.Instance.StorePostInCache(moblockPost));
+                        }
+
+                        await Task.WhenAll(tasks).ConfigureAwait(false);
+
+                        // Only the first wall descriptor is updated. Keys are appended, not replaced,
+                        // so the list grows page by page.
+                        var wallMoblockDescriptor = cacheRequest.MoblockListDescriptor.MoblockDescriptors.Safe().OfType<WallMoblockDescriptor>().FirstOrDefault();
+
+                        if (wallMoblockDescriptor?.PostListDescriptor != null && cacheRequest.Response != null)
+                        {
+                            wallMoblockDescriptor.PostListDescriptor.PostsKeys.AddRange(cacheRequest.Response.Posts.Safe().Select(p => p.Id));
+
+                            wallMoblockDescriptor.PostListDescriptor.ContinuationToken = cacheRequest.Response.ContinuationToken ?? string.Empty;
+                        }
+
+                        // The whole list descriptor is saved under the caller's cacheKey with
+                        // CacheDurationInMn.None.
+                        await CacheService.Instance.StoreObjectAsync(cacheRequest.MoblockListDescriptor, cacheKey, CacheDurationInMn.None, "StoreNewPostsInCache").ConfigureAwait(false);
                     }
-
-                    await Task.WhenAll(tasks).ConfigureAwait(false);
-
-                    // Only the first wall descriptor is updated. Keys are appended, not replaced,
-                    // so the list grows page by page.
-                    var wallMoblockDescriptor = cacheRequest.MoblockListDescriptor.MoblockDescriptors.Safe().OfType<WallMoblockDescriptor>().FirstOrDefault();
-
-                    if (wallMoblockDescriptor?.PostListDescriptor != null && cacheRequest.Response != null)
+                    catch (Exception ex)
                     {
-                        wallMoblockDescriptor.PostListDescriptor.PostsKeys.AddRange(cacheRequest.Response.Posts.Safe().Select(p => p.Id));
-
-                        wallMoblockDescriptor.PostListDescriptor.ContinuationToken = cacheRequest.Response.ContinuationToken ?? string.Empty;
+                        AppLogger.Instance.TrackException(ex);
                     }
-
-                    // The whole list descriptor is saved under the caller's cacheKey with
-                    // CacheDurationInMn.None.
-                    await CacheService.Instance.StoreObjectAsync(cacheRequest.MoblockListDescriptor, cacheKey, CacheDurationInMn.None, "StoreNewPostsInCache").ConfigureAwait(false);
 
                     return;
                 }, observer.OnError, observer.OnCompleted);
