@@ -93,6 +93,7 @@ public class LoadPostRequest : MvxNotifyPropertyChanged, ICloneable
 		{
 			ChannelName = ChannelName,
 			PostPinFilter = PostPinFilter,
+			IsHomePage = IsHomePage,
 			PostListDescriptor = PostListDescriptor?.Clone() as PostsListDescriptor
 		};
 	}
