@@ -268,7 +268,7 @@ internal class MoblockService : ServiceBase
             CancellationToken.None,
             GetChannelContentEndpoint(request.ChannelType, request.ChannelId),
             20,
-            continuationToken: request.PostListDescriptor.ContinuationToken,
+            continuationToken: request.PostListDescriptor?.ContinuationToken,
             pinFilter: request.PostPinFilter)
             .ConfigureAwait(false);
         
