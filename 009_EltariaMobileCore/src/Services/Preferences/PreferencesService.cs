@@ -133,7 +133,7 @@ public class PreferencesService
 		{
 			try
 			{
-				return JsonConvert.DeserializeObject<List<string>>(GetString("pushtagslist_setting", string.Empty));
+				return JsonConvert.DeserializeObject<List<string>>(GetString("pushtagslist_setting", string.Empty)) ?? new List<string>();
 			}
 			catch (Exception)
 			{
