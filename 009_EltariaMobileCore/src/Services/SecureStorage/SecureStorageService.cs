@@ -52,8 +52,8 @@ namespace Eltaria.Mobile.Core.Services.SecureStorage
                 //Migration to new format
                 if (kev.IsNotNullOrEmpty())
                 {
+                    SaveSecuredAsync(key, kev).GetAwaiter().GetResult();
                     CrossPlugins.XService.Instance.LegacySecureStorage.Remove(key);
-                    SaveSecuredAsync(key, kev);
                 }
 
                 return Task.Run(async () =>
