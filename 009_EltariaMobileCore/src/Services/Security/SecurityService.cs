@@ -126,6 +126,8 @@ namespace Eltaria.Mobile.Core.Services.Security
                 //check here that device is secured before going to the next check
                 if (!result.IsDeviceSafe)
                 {
+                    if (result.IntegrityPolicyMode == AppIntegrityPolicyMode.Lock)
+                        _lastCheckedCompanyId = Guid.Empty;
                     AppLogger.Instance.TrackEvent("Device Integrity", new Dictionary<string, string>()
                         {
                             {"ErrorCode", result.SecurityCheckResult?.ErrorCode.ToString()},
@@ -141,7 +143,10 @@ namespace Eltaria.Mobile.Core.Services.Security
                     {"DeviceIsSafe", result.IsDeviceSafe.ToString()},
                     {"DeviceIsRooted", result.IsDeviceRooted.ToString()},
                 });
-                return await CheckHarmfulAppsAsync();
+                var harmfulResult = await CheckHarmfulAppsAsync();
+                if (!harmfulResult.IsDeviceSafe && harmfulResult.IntegrityPolicyMode == AppIntegrityPolicyMode.Lock)
+                    _lastCheckedCompanyId = Guid.Empty;
+                return harmfulResult;
             }
             catch (Exception e)
             {
