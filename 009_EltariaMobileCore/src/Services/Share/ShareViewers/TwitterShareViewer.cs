@@ -43,8 +43,8 @@ namespace Eltaria.Mobile.Core.Services.Share.ShareViewers
                 { 
 					var selectedMediasDisplayMode = shareMultipleMediasShareOptionSdo.MediasDisplayModes.FirstOrDefault(d => d.Selected);
 
-					var max = selectedMediasDisplayMode.TargetNetworkName == targetNetwork ? selectedMediasDisplayMode.MaxMedias : shareMultipleMediasShareOptionSdo.MaxMedias;
-					var min = selectedMediasDisplayMode.TargetNetworkName == targetNetwork ? selectedMediasDisplayMode.MinMedias : shareMultipleMediasShareOptionSdo.MinMedias;
+					var max = selectedMediasDisplayMode?.TargetNetworkName == targetNetwork ? selectedMediasDisplayMode.MaxMedias : shareMultipleMediasShareOptionSdo.MaxMedias;
+					var min = selectedMediasDisplayMode?.TargetNetworkName == targetNetwork ? selectedMediasDisplayMode.MinMedias : shareMultipleMediasShareOptionSdo.MinMedias;
 					enabledMedias = await CheckAvailableMedias(shareMultipleMediasShareOptionSdo.ShareableMedias, min, max);
 					if (enabledMedias == null || !enabledMedias.Any()) //no medias selected
 						return;
