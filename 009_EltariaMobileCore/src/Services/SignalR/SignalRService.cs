@@ -51,6 +51,7 @@ namespace Eltaria.Mobile.Core.Services.SignalR
         private bool _isPaused = false;
         private bool _isIosExtension = false;
         private bool _isRetrying = false;
+        private bool _isStopped = false;
         private SignalService _signalService;
         private SignalProtocolStorage _signalProtocolStorage;
         private MvxSubscriptionToken _connectSubscriptionToken;
@@ -448,15 +449,22 @@ namespace Eltaria.Mobile.Core.Services.SignalR
                 return;
             }
 
-            switch (order.OrderType)
+            try
             {
-                case SignalRConnectOrderType.Connect:
-                    await Connect(order.FromIosExtension).ConfigureAwait(false);
-                    break;
+                switch (order.OrderType)
+                {
+                    case SignalRConnectOrderType.Connect:
+                        await Connect(order.FromIosExtension).ConfigureAwait(false);
+                        break;
 
-                case SignalRConnectOrderType.Disconnect:
-                    await Disconnect().ConfigureAwait(false);
-                    break;
+                    case SignalRConnectOrderType.Disconnect:
+                        await Disconnect().ConfigureAwait(false);
+                        break;
+                }
+            }
+            catch (Exception e)
+            {
+                AppLogger.Instance.TrackException(e);
             }
         }
 
@@ -477,6 +485,7 @@ namespace Eltaria.Mobile.Core.Services.SignalR
             if (_connection == null || _connection.State != HubConnectionState.Disconnected)
                 return;
 
+            _isStopped = false;
             await _connection.StartWithRetryAsync();
             await ConnectionReconnected(_connection?.ConnectionId);
             AppLogger.Instance.DebugLog("SignalR Connected");
@@ -489,6 +498,7 @@ namespace Eltaria.Mobile.Core.Services.SignalR
 
             if (_connection != null && _connection.State == HubConnectionState.Disconnected)
             {
+                _isStopped = false;
                 await _connection.StartWithRetryAsync();
                 await ConnectionReconnected(_connection.ConnectionId);
             }
@@ -516,6 +526,7 @@ namespace Eltaria.Mobile.Core.Services.SignalR
 
                 await Task.WhenAll(new List<Task>() { DisconnectPosts(), DisconnectRooms() });
 
+                _isStopped = true;
                 await _connection?.StopAsync();
             }
         }
@@ -556,7 +567,7 @@ namespace Eltaria.Mobile.Core.Services.SignalR
 
         private async Task ConnectionClosed(Exception arg)
         {
-            if (_isPaused)
+            if (_isPaused || _isStopped)
             {
                 return;
             }
@@ -603,7 +614,10 @@ namespace Eltaria.Mobile.Core.Services.SignalR
             try
             {
                 if (_connection != null)
+                {
+                    _isStopped = true;
                     await _connection.StopAsync();
+                }
             }
             catch (Exception e)
             {
@@ -917,11 +931,14 @@ namespace Eltaria.Mobile.Core.Services.SignalR
         {
             try
             {
-                SignalRRoomInfos join = _joinedRoomInfos.FirstOrDefault(p => p.GroupKey == groupKey && p.RoomId == roomId);
-                if (join == null)
+                lock (_joinedRoomInfos)
                 {
-                    _joinedRoomInfos.Add(new SignalRRoomInfos(groupKey, roomId, encryptionType));
-                    return true;
+                    SignalRRoomInfos join = _joinedRoomInfos.FirstOrDefault(p => p.GroupKey == groupKey && p.RoomId == roomId);
+                    if (join == null)
+                    {
+                        _joinedRoomInfos.Add(new SignalRRoomInfos(groupKey, roomId, encryptionType));
+                        return true;
+                    }
                 }
             }
             catch (Exception e)
@@ -943,7 +960,10 @@ namespace Eltaria.Mobile.Core.Services.SignalR
 
                 foreach (SignalRRoomInfos joinRoom in _joinedRoomInfos.ToList())
                 {
-                    _joinedRoomInfos.Remove(joinRoom);
+                    lock (_joinedRoomInfos)
+                    {
+                        _joinedRoomInfos.Remove(joinRoom);
+                    }
 
                     tasks.Add(JoinRoom(joinRoom.GroupKey, joinRoom.RoomId, joinRoom.EncryptionType));
                 }
