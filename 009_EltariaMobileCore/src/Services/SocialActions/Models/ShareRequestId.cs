@@ -24,12 +24,16 @@ public class ShareRequestId
 
     public static bool operator ==(ShareRequestId a, ShareRequestId b)
     {
+        if (ReferenceEquals(a, b))
+            return true;
+        if (a is null || b is null)
+            return false;
         return a.PostId == b.PostId && a.TargetNetwork == b.TargetNetwork;
     }
 
     public static bool operator !=(ShareRequestId a, ShareRequestId b)
     {
-        return a.PostId != b.PostId || a.TargetNetwork != b.TargetNetwork;
+        return !(a == b);
     }
 
     public override bool Equals(object obj)
