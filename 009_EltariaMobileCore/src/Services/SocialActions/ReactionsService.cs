@@ -79,10 +79,9 @@ public class ReactionsService : ServiceBase, IResilientService
 
     public async Task Flush()
     {
+        await Initialize().ConfigureAwait(false);
         await Task.WhenAll(new List<Task>()
         {
-            LoadNotProcessedLikesList(),
-            LoadNotProcessedUnlikesList(),
             FlushNotProcessedLikesList(),
             FlushNotProcessedUnlikesList()
         }).ConfigureAwait(false);
@@ -129,7 +128,7 @@ public class ReactionsService : ServiceBase, IResilientService
             var result = await Like(request);
             // A resend that comes back without success refreshes the post and reports that the
             // like was undone.
-            if (result != null && !result.Response.Success)
+            if (result != null && result.Response?.Success != true)
             {
                 await UpdatePostOnNoSuccess(request.ObjectToPost.PostId, true, request.ObjectToPost.TargetNetworkType, request.ObjectToPost.LikeType).ConfigureAwait(false);
             }
@@ -155,7 +154,7 @@ public class ReactionsService : ServiceBase, IResilientService
         Task.Run(async () =>
         {
             var result = await Unlike(request);
-            if (result != null && !result.Response.Success)
+            if (result != null && result.Response?.Success != true)
             {
                 // An unlike request holds no network or reaction type, so EchoBoost and a null
                 // reaction are reported.
