@@ -341,11 +341,14 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                 // of the post's share details and assets.
                 if (postIsScheduled || message.PostShareMode == PostShareModePCL.ADD_TO_QUEUE)
                 {
-                    message.ScheduledInfo.Id = apiResult.ScheduleId;
+                    if (message.ScheduledInfo is not null)
+                    {
+                        message.ScheduledInfo.Id = apiResult.ScheduleId;
+                    }
 
                     await Core.Services.Posts.PostService.Instance.GetShareDetails(new PostShareDetailRequestPcl
                     {
-                        PotId = post.Id,
+                        PotId = message.PostId,
                         TargetNetwork = message.TargetNetworkType
                     }, CancellationToken.None, forceRefresh: true);
                 }
