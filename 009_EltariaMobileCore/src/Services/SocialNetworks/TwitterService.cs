@@ -144,17 +144,19 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
         /// </summary>
         public async Task<bool> SendToTwitterAsync(EltariaPostSdo? post = null)
         {
-            if (post != null)
+            if (post == null)
             {
-                post.SetPostShareMode(SocialNetworkNameSdo.twitter,
-                                      null,
-                                      PostShareModePCL.ShareOnTwitter);
-
-                post.WallAvailableActions.ToList().FirstOrDefault(a => a.Network == SocialNetworkNameSdo.twitter && a.Type == SocialButtonTypeSdo.Share)!.State =
-                    SocialButtonStateSdo.ON;
-
-                await SocialActionUpdaterService.Instance.UpdatePostAfterSocialActionAsync(post);
+                return false;
             }
+
+            post.SetPostShareMode(SocialNetworkNameSdo.twitter,
+                                  null,
+                                  PostShareModePCL.ShareOnTwitter);
+
+            post.WallAvailableActions.ToList().FirstOrDefault(a => a.Network == SocialNetworkNameSdo.twitter && a.Type == SocialButtonTypeSdo.Share)!.State =
+                SocialButtonStateSdo.ON;
+
+            await SocialActionUpdaterService.Instance.UpdatePostAfterSocialActionAsync(post);
 
             EltariaMvxMessenger.Instance.Publish(new ShareDoneMessage(this)
                                                    {
