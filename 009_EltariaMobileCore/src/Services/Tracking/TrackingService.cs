@@ -194,13 +194,18 @@ namespace Eltaria.Mobile.Core.Services.Tracking
                 // Unlike the other senders, this one returns the observable without subscribing to
                 // it. Nothing is posted until the caller subscribes. Flush does subscribe, and
                 // callers must do the same.
-                return SimpleWebApiHttpClient.Instance.ResilientPost<TrackChannelRequest, TrackChannelResult, ChannelActivity, ControllerResponsePcl>(RetryPolicyHelper.FormatPath("/Channels/PostChannelActivity", request.TryCount), request: request).ConfigResilienceBag<TrackChannelRequest, TrackChannelResult, ChannelActivity, ControllerResponsePcl>("/Channels/PostChannelActivity", _notProcessedChannelActivityListCacheKey, _notProcessedChannelActivityList);
+                return TrackChannel(request);
             }
             catch (Exception e)
             {
                 AppLogger.Instance.TrackException(e);
                 return Observable.Empty<TrackChannelResult>();
             }
+        }
+
+        private IObservable<TrackChannelResult> TrackChannel(TrackChannelRequest request)
+        {
+            return SimpleWebApiHttpClient.Instance.ResilientPost<TrackChannelRequest, TrackChannelResult, ChannelActivity, ControllerResponsePcl>(RetryPolicyHelper.FormatPath("/Channels/PostChannelActivity", request.TryCount), request: request).ConfigResilienceBag<TrackChannelRequest, TrackChannelResult, ChannelActivity, ControllerResponsePcl>("/Channels/PostChannelActivity", _notProcessedChannelActivityListCacheKey, _notProcessedChannelActivityList);
         }
 
         private void SetChannelTracker(Guid? channelId)
@@ -236,12 +241,9 @@ namespace Eltaria.Mobile.Core.Services.Tracking
                 // every Flush method below.
                 if (_notProcessedChannelActivityList.TryTake(out var request) && request.TryCount <= 3)
                 {
-                    // Resending goes through TrackChannel, so it has side effects. It overwrites
-                    // ChannelNavigationTracker and stamps the current UTC date rather than the
-                    // original one. For MyEltaria, News and Buzz it takes the id from the current
-                    // company, not the stored ChannelId. The stored TryCount is not copied into
-                    // the new request.
-                    TrackChannel(request.Type, request.ObjectToPost.ChannelId).Subscribe();
+                    // The stored request is resent as it is, keeping its ChannelId, its date and
+                    // its TryCount, and leaving ChannelNavigationTracker untouched.
+                    TrackChannel(request).Subscribe();
                 }
             }
 
