@@ -355,7 +355,21 @@ namespace Eltaria.Mobile.Core.Services.Ugc
 
                     ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, EmbeddedResources.Ugc.TxtFailedPreviousContentRetryMessage, MvxMsgToast.ToastLength.Indefinite);
 
-                    if (await PrepareMediasForUpload(message, async () => { await ProcessAfterUpload(false, message); }))
+                    if (HasNoMediaToPrepare(message))
+                    {
+                        // From ProcessAfterUpload the failed attempt still holds the queue, so the
+                        // post is queued and started once that attempt is settled. From a flush
+                        // it is published at once.
+                        if (!IsProcessingQueue)
+                        {
+                            await PublishUgcMessage(message);
+                        }
+                        else if (!ProcessUgcQueue.Any(m => m.MessageId == message.MessageId))
+                        {
+                            ProcessUgcQueue.Add(message);
+                        }
+                    }
+                    else if (await PrepareMediasForUpload(message, async () => { await ProcessAfterUpload(false, message); }))
                     {
                         await PublishUgcMessage(message);
                     }
@@ -417,7 +431,7 @@ namespace Eltaria.Mobile.Core.Services.Ugc
             {
                 ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, EmbeddedResources.Ugc.TxtFailedPreviousContentRetryMessage, MvxMsgToast.ToastLength.Indefinite);
 
-                if (await PrepareMediasForUpload(message, async () => { await ProcessAfterUpload(false, message); }))
+                if (HasNoMediaToPrepare(message) || await PrepareMediasForUpload(message, async () => { await ProcessAfterUpload(false, message); }))
                 {
                     await PublishUgcMessage(message);
                 }
@@ -505,6 +519,14 @@ namespace Eltaria.Mobile.Core.Services.Ugc
 
             return true;
         }
+
+        /// <summary>
+        /// Ideas and quick polls carry no media, so they skip PrepareMediasForUpload.
+        /// </summary>
+        private static bool HasNoMediaToPrepare(PublishUgcMessage msg)
+        {
+            return msg.PublishType == UgcPublishType.idea || msg.PublishType == UgcPublishType.quickpoll;
+        }
         #endregion
 
         #region UGC Publications
@@ -573,7 +595,7 @@ namespace Eltaria.Mobile.Core.Services.Ugc
                             {
                                 message.RetryCount += 1;
                             }
-                            else if (await PrepareMediasForUpload(message, async () => { await ProcessAfterUpload(false, message); }) == false)
+                            else if (!HasNoMediaToPrepare(message) && await PrepareMediasForUpload(message, async () => { await ProcessAfterUpload(false, message); }) == false)
                             {
                                 IsProcessingQueue = false;
                                 return;
@@ -759,8 +781,11 @@ namespace Eltaria.Mobile.Core.Services.Ugc
                     }
                     // The previous instance is zeroed before it is replaced, so anything still
                     // holding it shows no progress. The new one starts at 0 against the file size.
-                    UploadProgressViewModel.TotalBytesToUpload = 0;
-                    UploadProgressViewModel.UploadedBytes = 0;
+                    if (UploadProgressViewModel != null)
+                    {
+                        UploadProgressViewModel.TotalBytesToUpload = 0;
+                        UploadProgressViewModel.UploadedBytes = 0;
+                    }
                     UploadProgressViewModel = new UploadProgressViewModel(0);
                     UploadProgressViewModel.TotalBytesToUpload = media.MediaDescription.FileSize;
 
@@ -847,8 +872,11 @@ namespace Eltaria.Mobile.Core.Services.Ugc
 
             try
             {
-                UploadProgressViewModel.TotalBytesToUpload = 0;
-                UploadProgressViewModel.UploadedBytes = 0;
+                if (UploadProgressViewModel != null)
+                {
+                    UploadProgressViewModel.TotalBytesToUpload = 0;
+                    UploadProgressViewModel.UploadedBytes = 0;
+                }
                 UploadProgressViewModel = new UploadProgressViewModel(0);
                 _maxImagesToProcess = 0;
 
@@ -1019,22 +1047,30 @@ namespace Eltaria.Mobile.Core.Services.Ugc
 
                 try
                 {
+                    bool finalizeFailed = false;
+                    Action finalizeFailAction = () => { finalizeFailed = true; failAction.Invoke(); };
                     Console.WriteLine("UGC - Finalize Ugc creation started");
+                    // The Task<T> overload awaits the finalization, so finalizeFailed is read only
+                    // after it has settled.
                     await XService.Instance.UploadClient.DoTaskInBackground(async () =>
                     {
-                        await FinalizeMediaUgcSuccessUpload(message, mediaContent, failAction);
-                    }, failAction);
+                        await FinalizeMediaUgcSuccessUpload(message, mediaContent, finalizeFailAction);
+                        return true;
+                    }, finalizeFailAction);
                     Console.WriteLine("UGC - Finalize Ugc creation ended");
 
-                    successAction.Invoke(result);
-
-                    UserPhotoVideoContentCreationSdo mediaPost = message.NewUgcContent as UserPhotoVideoContentCreationSdo;
-
-                    var notificationImage = !message.IsVideo ? message.Images?.FirstOrDefault() : message.Video?.Thumbnail;
-
-                    if (mediaPost?.Contents != null && notificationImage != null)
+                    if (!finalizeFailed)
                     {
-                        await XService.Instance.UploadClient.SendLocalUgcNotification(mediaPost.Contents.FirstOrDefault()?.Title, EmbeddedResources.Ugc.TxtSuccessMessage, notificationImage);
+                        successAction.Invoke(result);
+
+                        UserPhotoVideoContentCreationSdo mediaPost = message.NewUgcContent as UserPhotoVideoContentCreationSdo;
+
+                        var notificationImage = !message.IsVideo ? message.Images?.FirstOrDefault() : message.Video?.Thumbnail;
+
+                        if (mediaPost?.Contents != null && notificationImage != null)
+                        {
+                            await XService.Instance.UploadClient.SendLocalUgcNotification(mediaPost.Contents.FirstOrDefault()?.Title, EmbeddedResources.Ugc.TxtSuccessMessage, notificationImage);
+                        }
                     }
                 }
                 catch (Exception ex)
@@ -1165,8 +1201,8 @@ namespace Eltaria.Mobile.Core.Services.Ugc
         /// <summary>
         /// Attaches the uploaded media's id and URL (null without media) to the first localized
         /// content and submits the link. Progress goes to 95% first; 100% and the finished report
-        /// follow only when an image was uploaded. A non-success response only records its message
-        /// in _errorMessage.
+        /// follow only when an image was uploaded. A non-success response records its message in
+        /// _errorMessage and invokes failAction.
         /// </summary>
         public async Task FinalizeLinkUgcSuccessUpload(PublishUgcMessage message, UploadImageViewModel media, UserExternalContentCreationSdo content, Action<UploadTaskResult> successAction, Action failAction)
         {
@@ -1228,6 +1264,7 @@ namespace Eltaria.Mobile.Core.Services.Ugc
                         else
                         {
                             _errorMessage = response?.Message;
+                            failAction.Invoke();
                         }
                     }
                 }
@@ -1299,6 +1336,7 @@ namespace Eltaria.Mobile.Core.Services.Ugc
                     SetExceptionState(message);
 
                     _errorMessage = response?.Message;
+                    failAction.Invoke();
                 }
             }
             catch (Exception ex)
@@ -1516,8 +1554,8 @@ namespace Eltaria.Mobile.Core.Services.Ugc
         #region Retries
 
         /// <summary>
-        /// Does nothing while a post is in flight or being created. The two reloads and the retry
-        /// flush are started together, not one after another.
+        /// Does nothing while a post is in flight or being created. The two reloads run together,
+        /// and the retry flush starts after they finish.
         /// </summary>
         public async Task Flush()
         {
@@ -1528,9 +1566,9 @@ namespace Eltaria.Mobile.Core.Services.Ugc
             await Task.WhenAll(new List<Task>
             {
                 LoadFailedUgcPublicationsList(),
-                LoadNotProcessedUgcPublicationsList(),
-                FlushNotProcessedUgcPublications()
+                LoadNotProcessedUgcPublicationsList()
             }).ConfigureAwait(false);
+            await FlushNotProcessedUgcPublications().ConfigureAwait(false);
         }
 
         /// <summary>
