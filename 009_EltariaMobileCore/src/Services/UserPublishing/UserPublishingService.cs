@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading;
 using System.Threading.Tasks;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiRequests.UserPublishing;
@@ -49,11 +50,11 @@ namespace Eltaria.Mobile.Core.Services.UserPublishing
 
 public Task<UserPublishingListResponsePcl> GetSubmitedPostsList(UserPublishingListRequestPcl userPublishingListRequest,CancellationToken ct)
 {
-    // Both values use parameterless ToString(), so their query text follows each type's default
-    // formatting.
+    // maxDate is formatted with the invariant culture; filterType uses parameterless ToString(),
+    // so its query text follows the type's default formatting.
     var requestParams = new List<KeyValuePair<string, string>>
     {
-        new KeyValuePair<string, string>("maxDate", userPublishingListRequest.MaxDate.ToString()),
+        new KeyValuePair<string, string>("maxDate", Convert.ToString(userPublishingListRequest.MaxDate, CultureInfo.InvariantCulture)),
         new KeyValuePair<string, string>("filterType",
             userPublishingListRequest.FilterType.ToString()),
     };
