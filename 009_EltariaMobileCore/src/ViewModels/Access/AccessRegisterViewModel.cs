@@ -348,7 +348,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             {
                 this._password2 = value;
                 // PasswordsAreSame is recomputed only here, from the current Password1.
-                // IsFormIsValid reads this flag rather than comparing the two fields again.
+                // IsFormIsValid compares the two fields directly rather than reading this flag.
                 this.PasswordsAreSame = this.Password1 == this._password2;
                 this.RaisePropertyChanged<string>((Expression<Func<string>>)(() => this.Password2));
             }
@@ -2107,8 +2107,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     return flag = false;
                 }
             }
-            // Compares through PasswordsAreSame, which the Password2 setter maintains.
-            if (this.IsShowPassword && !this.PasswordsAreSame)
+            // Compares the current values of both password fields.
+            if (this.IsShowPassword && this.Password1 != this.Password2)
             {
                 ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.CoreAccessPasswordNoMatch, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                 return flag = false;
