@@ -175,6 +175,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 {
                     ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.WrongOrUnauthorizedRegistrationParameters);
                     LogException(new Exception(response.SignupValidationStatus.ToString()), new Dictionary<string, string> { { "Login", login } });
+                    OnAuthenticationBusyEvent(this, new AuthenticationEvents.AuthenticationBusyEvent(false));
                     return;
                 }
 
@@ -366,6 +367,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             }
             catch (Exception e)
             {
+                OnAuthenticationBusyEvent(this, new AuthenticationEvents.AuthenticationBusyEvent(false));
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.InternalError);
                 LogException(e);
             }
         }
@@ -440,7 +443,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             if (response != null)
             {
                 var email = await AuthenticationService.Instance.GetStoredOriginalSsoEmail();
-                await ManageRegisterResponseAsync(response, provider, email, ct, OpenEltariaHelper.Instance.OpenEltariaCode);
+                await ManageRegisterResponseAsync(response, provider, email, ct, registrationKey, OpenEltariaHelper.Instance.OpenEltariaCode);
                 return true;
             }
             else
