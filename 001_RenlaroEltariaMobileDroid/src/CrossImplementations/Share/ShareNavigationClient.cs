@@ -83,7 +83,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Share
                     RootViewModel = sender
                 });
 
-                if (returnObject != null && returnObject.Value != default)
+                if (returnObject != null)
                 {
                     await sender.SetTime(returnObject.Value);
                 }

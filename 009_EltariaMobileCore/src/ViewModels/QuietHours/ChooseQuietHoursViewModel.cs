@@ -300,16 +300,15 @@ namespace Eltaria.Mobile.Core.ViewModels.QuietHours
             var time = (await NavigationService.Instance.Navigate<NewTimePickerViewModel, NewTimePickerViewModel.Navigation, NavigationResults.TimeSpanResult>(new NewTimePickerViewModel.Navigation
             {
                 InitialTime = BeginTime
-            }))?.Value ?? default;
+            }))?.Value;
 
-            // A zero TimeSpan is taken to mean the picker was dismissed. This also means 00:00 can
-            // never be chosen as a time.
-            if (time == default(TimeSpan))
+            // No result means the picker was dismissed.
+            if (time == null)
             {
                 return;
             }
 
-            BeginTime = time;
+            BeginTime = time.Value;
         }
 
         public IMvxAsyncCommand ShowEndTimePickerCommand => new MvxAsyncCommand(ShowEndTimePicker);
@@ -324,14 +323,14 @@ namespace Eltaria.Mobile.Core.ViewModels.QuietHours
             var time = (await NavigationService.Instance.Navigate<NewTimePickerViewModel, NewTimePickerViewModel.Navigation, NavigationResults.TimeSpanResult>(new NewTimePickerViewModel.Navigation
             {
                 InitialTime = EndTime
-            }))?.Value ?? default;
+            }))?.Value;
 
-            if (time == default(TimeSpan))
+            if (time == null)
             {
                 return;
             }
 
-            EndTime = time;
+            EndTime = time.Value;
         }
 
         public IMvxCommand<QuietHoursDayInfoViewModel> DayClickedCommand => new MvxCommand<QuietHoursDayInfoViewModel>(DayClicked);

@@ -97,8 +97,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc
         }
 
         /// <summary>
-        /// Returns default(DateTime) if either picker is dismissed or returns its default. A time
-        /// of 00:00:00 equals default(TimeSpan), so it also gives default.
+        /// Returns default(DateTime) if either picker is dismissed or the date picker returns its
+        /// default.
         /// </summary>
         public static async Task<DateTime> ShowDateTimePickers(DateTime initialDate, TimeSpan initialTime, bool onlyDate = false)
         {
@@ -121,8 +121,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc
                             InitialTime = initialTime,
                         });
 
-                    if (timeResult != null &&
-                        timeResult.Value != default(TimeSpan))
+                    if (timeResult != null)
                     {
                         DateTime calendarDate = dateResult.Value;
                         TimeSpan time = timeResult.Value;

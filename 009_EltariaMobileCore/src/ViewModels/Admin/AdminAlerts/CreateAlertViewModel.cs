@@ -77,7 +77,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminAlerts
         /*****************************************************
          ***********************Custom Properties*************
          ***************************************************/
-        public bool CanSend => !string.IsNullOrWhiteSpace(Title) && !string.IsNullOrWhiteSpace(AlertText) && BeginDate != DateTime.MinValue && EndDate != DateTime.MinValue && EndDate > DateTime.UtcNow && EndDate > BeginDate;
+        public bool CanSend => !string.IsNullOrWhiteSpace(Title) && !string.IsNullOrWhiteSpace(AlertText) && BeginDate != DateTime.MinValue && EndDate != DateTime.MinValue && EndDate > DateTime.Now && EndDate > BeginDate;
 
         public FilterRuleSdo SelectedAudience
         {
@@ -297,7 +297,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminAlerts
                 // The defaults make the end time one day after the begin time, for example 10:00
                 // today to 10:00 tomorrow. That way the date conditions in CanSend hold as soon as
                 // the screen opens.
-                BeginDate = DateTime.UtcNow;
+                BeginDate = DateTime.Now;
                 EndDate = BeginDate.AddDays(1);
 
                 // A company parameter controls whether SMS is offered at all. DoLoadEstimation
@@ -545,7 +545,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminAlerts
                     InitialTime = curTime
                 });
 
-                if (time == null || time.Value == default)
+                if (time == null)
                 {
                     return;
                 }
@@ -595,7 +595,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminAlerts
                     InitialTime = curTime
                 });
 
-                if (time == null || time.Value == default)
+                if (time == null)
                 {
                     return;
                 }

@@ -9,8 +9,8 @@ using System.Threading.Tasks;
 namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers
 {
     /// <summary>
-    /// Closes with a TimeSpanResult. Cancel returns TimeSpan.Zero, the same value as confirming
-    /// 00:00, so callers cannot tell the two apart.
+    /// Closes with a TimeSpanResult. Cancel closes with no result, so a confirmed 00:00 is kept
+    /// apart from a cancel.
     /// </summary>
     public class NewTimePickerViewModel : BaseViewModel<NewTimePickerViewModel.Navigation, TimeSpanResult>
     {
@@ -74,7 +74,7 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers
 
         private Task DoCancel()
         {
-            return NavigationService.Instance.Close(this, new TimeSpanResult(new TimeSpan()));
+            return NavigationService.Instance.Close(this, null);
         }
 
 

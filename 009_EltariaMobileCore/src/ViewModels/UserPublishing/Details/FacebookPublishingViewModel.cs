@@ -411,7 +411,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                                 {
                                     InitialTime = currentTimeSpan
                                 });
-                        if (timeSpanResult?.Value == default)
+                        if (timeSpanResult == null)
                         {
                             IsSubmitting = false;
                             return;
