@@ -527,15 +527,14 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminContent
             var dateResult = await NavigationService.Instance.Navigate<NewDatePickerViewModel, NewDatePickerViewModel.Navigation, NavigationResults.DateTimeResult>(new NewDatePickerViewModel.Navigation { InitialDate = currentDate.Date });
             // A result holding the default value means the picker was dismissed, and the date is
             // kept.
-            if (dateResult != null && dateResult.Value == default)
+            if (dateResult == null || dateResult.Value == default)
             {
                 return;
             }
-            // A picked time of exactly midnight equals the default TimeSpan, so it is handled like
-            // a dismissed picker and the date is left unchanged. The same applies to the other
-            // pickers.
+            // A dismissed time picker gives no result and the date is left unchanged. The same
+            // applies to the other pickers.
             var timeResult = await NavigationService.Instance.Navigate<NewTimePickerViewModel, NewTimePickerViewModel.Navigation, NavigationResults.TimeSpanResult>(new NewTimePickerViewModel.Navigation { InitialTime = initialTime });
-            if (timeResult != null && timeResult.Value == default)
+            if (timeResult == null)
             {
                 return;
             }
@@ -555,12 +554,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminContent
             var currentDate = BeginDate;
             var initialTime = BeginDate.TimeOfDay;
             var dateResult = await NavigationService.Instance.Navigate<NewDatePickerViewModel, NewDatePickerViewModel.Navigation, NavigationResults.DateTimeResult>(new NewDatePickerViewModel.Navigation { InitialDate = currentDate.Date });
-            if (dateResult != null && dateResult.Value == default)
+            if (dateResult == null || dateResult.Value == default)
             {
                 return;
             }
             var timeResult = await NavigationService.Instance.Navigate<NewTimePickerViewModel, NewTimePickerViewModel.Navigation, NavigationResults.TimeSpanResult>(new NewTimePickerViewModel.Navigation { InitialTime = initialTime });
-            if (timeResult != null && timeResult.Value == default)
+            if (timeResult == null)
             {
                 return;
             }
@@ -587,12 +586,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminContent
             var currentDate = EndDate > BeginDate ? EndDate : BeginDate.AddMinutes(15);
             var initialTime = currentDate.TimeOfDay;
             var dateResult = await NavigationService.Instance.Navigate<NewDatePickerViewModel, NewDatePickerViewModel.Navigation, NavigationResults.DateTimeResult>(new NewDatePickerViewModel.Navigation { InitialDate = currentDate.Date });
-            if (dateResult != null && dateResult.Value == default)
+            if (dateResult == null || dateResult.Value == default)
             {
                 return;
             }
             var timeResult = await NavigationService.Instance.Navigate<NewTimePickerViewModel, NewTimePickerViewModel.Navigation, NavigationResults.TimeSpanResult>(new NewTimePickerViewModel.Navigation { InitialTime = initialTime });
-            if (timeResult != null && timeResult.Value == default)
+            if (timeResult == null)
             {
                 return;
             }
