@@ -394,6 +394,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminContent
             }
             catch (Exception ex)
             {
+                NextPageIsLoading = false;
                 ManageViewModelException(ex);
             }
             finally
