@@ -80,7 +80,7 @@ public class AdminMemberItemViewModel : MvxNotifyPropertyChanged, IExpandableIte
 
     public bool IsPublicProfileButtonVisible => EltariaApp.Instance.CurrentCompanyParameters.IsUserDetailPageEnabled;
 
-    public bool IsExpandable => (IsActivateButtonVisible || IsRevokeAdminButtonVisible || IsPromoteAdminButtonVisible || IsPublicProfileButtonVisible);
+    public bool IsExpandable => (IsActivateButtonVisible || IsDisableButtonVisible || IsRevokeAdminButtonVisible || IsPromoteAdminButtonVisible || IsPublicProfileButtonVisible);
 
 
     /// <summary>
@@ -226,6 +226,8 @@ public class AdminMemberItemViewModel : MvxNotifyPropertyChanged, IExpandableIte
         catch (Exception ex)
         {
             AppLogger.Instance.TrackException(ex);
+            IsAdmin = Member.IsAdmin;
+            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, MembersStrings.TxtToggleUserAdminErrorLabel);
         }
     }
 
@@ -269,6 +271,8 @@ public class AdminMemberItemViewModel : MvxNotifyPropertyChanged, IExpandableIte
         catch (Exception ex)
         {
             AppLogger.Instance.TrackException(ex);
+            IsDisabled = Member.IsDisabled;
+            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, MembersStrings.TxtToggleUserActivationErrorLabel);
         }
     }
 
