@@ -60,7 +60,7 @@ public class AppIntegrityAlertViewModel : BaseViewModel<AppIntegrityAlertViewMod
 
     public override void ViewAppeared()
     {
-        base.ViewDisappeared();
+        base.ViewAppeared();
         
         DoViewAppeared();
     }

@@ -59,8 +59,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Companies
 
         public override void ViewAppeared()
         {
+            base.ViewAppeared();
             this.IsBottomNavigationVisible(true);
-            base.ViewDisappeared();
         }
         #endregion
 

@@ -85,7 +85,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Competition
 		{
 			this.IsBottomNavigationVisible(false);
 
-			base.ViewDisappeared();
+			base.ViewAppeared();
 		}
 
         public override void ViewDisappeared()
