@@ -9,7 +9,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Audio
 {
     /// <summary>
     /// Base for screens that mirror the shared player. They subscribe to player events on
-    /// initialize and unsubscribe when the view disappears.
+    /// initialize and when the view appears, and unsubscribe when the view disappears.
     /// </summary>
     public abstract class BaseGlobalPlayerViewModel<TParam> : BaseViewModel<TParam> where TParam : class
     {
@@ -26,12 +26,22 @@ namespace Eltaria.Mobile.Core.ViewModels.Audio
             return InitializeLogic();
         }
 
+        public override void ViewAppeared()
+        {
+            base.ViewAppeared();
+
+            // Removing first keeps a single subscription when the view appears right after initialize.
+            UnregisterEvents();
+            RegisterEvents();
+            SetCurrentItem(XService.Instance.GlobalPlayerClient.GetCurrentGlobalPlayerItem());
+        }
+
         public override void ViewDisappeared()
         {
             base.ViewDisappeared();
 
-            // Handlers are added only in InitializeLogic, so after this the view gets no further
-            // player updates.
+            // Handlers are added again in ViewAppeared, so the view gets no player updates until
+            // it appears again.
             CloseView();
         }
 

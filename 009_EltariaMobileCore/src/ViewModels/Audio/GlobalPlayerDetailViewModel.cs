@@ -66,6 +66,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Audio
             return Task.CompletedTask;
         }
 
+        public override void ViewAppeared()
+        {
+            base.ViewAppeared();
+
+            UpdatePlaylistRelatedValues();
+        }
+
         protected override void RegisterEvents()
         {
             base.RegisterEvents();
