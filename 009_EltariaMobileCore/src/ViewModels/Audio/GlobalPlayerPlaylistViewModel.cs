@@ -10,8 +10,8 @@ using Eltaria.Mobile.EmbeddedResources;
 namespace Eltaria.Mobile.Core.ViewModels.Audio
 {
     /// <summary>
-    /// Shows the playlist as section 0 "now playing" and section 1 "up next". Sections are matched
-    /// by position and title.
+    /// Shows the playlist as section 0 "now playing" and section 1 "up next". The up-next section
+    /// is matched by title, as it sits at index 0 while nothing is playing.
     /// </summary>
     public class GlobalPlayerPlaylistViewModel : BaseViewModel
     {
@@ -29,6 +29,14 @@ namespace Eltaria.Mobile.Core.ViewModels.Audio
         public override Task Initialize()
         {
             return InitializeLogic();
+        }
+
+        public override void ViewAppeared()
+        {
+            base.ViewAppeared();
+
+            RegisterEvents();
+            SetupPlaylist(AudioService.Instance.Playlist);
         }
 
         public override void ViewDisappeared()
@@ -102,7 +110,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Audio
                 }
                 else
                 {
-                    Playlist.Add(new PlaylistSection
+                    Playlist.Insert(0, new PlaylistSection
                     {
                         SectionTitle = GlobalPlayer.TxtCurrentlyPlayingTitle,
                         Items = currentlyCollection
@@ -116,9 +124,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Audio
             // When nothing is up next, an existing up-next section is left unchanged.
             if (nextUpItems.Any())
             {
-                if (Playlist.Any() && Playlist.Count > 1 && Playlist.ElementAt(1)?.SectionTitle == GlobalPlayer.TxtIncomingTitle)
+                var nextUpSection = Playlist.FirstOrDefault(s => s?.SectionTitle == GlobalPlayer.TxtIncomingTitle);
+                if (nextUpSection != null)
                 {
-                    Playlist.ElementAt(1).Items = new SocObservableCollection<AudioFileViewModel>(nextUpItems);
+                    nextUpSection.Items = new SocObservableCollection<AudioFileViewModel>(nextUpItems);
                 }
                 else
                 {
@@ -143,11 +152,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Audio
         private void DoDeleteItem(AudioFileViewModel vm)
         {
             // update UI
-            if (Playlist.Count > 1)
+            if (Playlist.Any())
             {
-                // Only index 1 is edited locally, as that is where up-next items sit when
+                // The up-next section is found by title, as its index depends on whether
                 // something is playing.
-                var section = Playlist.ElementAt(1);
+                var section = Playlist.FirstOrDefault(s => s?.SectionTitle == GlobalPlayer.TxtIncomingTitle);
 
                 if (section is not null)
                 {
