@@ -28,7 +28,7 @@ public class BadgesViewModel : BaseViewModel
 
     public override void ViewAppeared() {
         this.IsBottomNavigationVisible(false);
-        base.ViewDisappeared();
+        base.ViewAppeared();
     }
     
     #endregion
