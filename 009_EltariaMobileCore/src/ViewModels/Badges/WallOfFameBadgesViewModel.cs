@@ -382,10 +382,11 @@ public class WallOfFameBadgesViewModel : BaseViewModel<WallOfFameBadgesViewModel
                 default, 
                 default, 
                 IsInitialCall: false);
-            // A null or empty result leaves the previous items on screen.
-            if (wofBadges != null && wofBadges.WofItems is not null && wofBadges.WofItems.Any())
+            // A null result leaves the previous items on screen.
+            if (wofBadges != null)
             {
-                WofItems = wofBadges.WofItems.ToViewModels(this).ToList();
+                WofItems = wofBadges.WofItems?.ToViewModels(this).ToList() ?? new List<WofBadgeItemViewModel>();
+                ShouldDisplayNoContentLabel = !WofItems.Any();
             }
         }
         catch (Exception ex)
