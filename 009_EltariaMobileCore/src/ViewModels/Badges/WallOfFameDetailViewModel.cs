@@ -342,6 +342,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Badges
 
                 if (WofBadgeDetail != null)
                 {
+                    if (WofBadgeDetail.FeatureSettings != null)
+                    {
+                        ShouldDisplayRank = WofBadgeDetail.FeatureSettings.DisplayUserRank;
+                    }
+
                     if (WofBadgeDetail.WofItem != null)
                     {
                         // Zero participants uses the no-participant text, one uses the singular
