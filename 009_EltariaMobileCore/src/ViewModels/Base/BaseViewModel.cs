@@ -306,6 +306,7 @@ public class BaseViewModel : MvxViewModel, IIsLoadingViewModel
         // other reasons.
         if (viewFinishing)
         {
+            AuthenticationHelper.Instance.OnAuthenticationBusyEvent -= OnAuthenticationBusyEvent;
             CancelTasks();
         }
     }
@@ -363,10 +364,7 @@ public class BaseViewModel : MvxViewModel, IIsLoadingViewModel
 
     protected void ToastReceived(MvxMsgToast message)
     {
-        if (EltariaApp.Instance.CurrentDevice.IsDroid)
-        {
-            ToastMessage = message;
-        }
+        ToastMessage = message;
     }
 
     /// <summary>
