@@ -48,15 +48,17 @@ namespace Eltaria.Mobile.Core.ViewModels.Calendar
                 DisplayMode = CalendarViewModel.DisplayModeEnum.Calendar;
 
                 await InitEvents();
-
-                IsLoading = false;
-                this.IsBusy(false);
             }
             catch (Exception ex)
             {
                 // Errors are logged and not rethrown, so Initialize completes even when loading
                 // fails.
                 AppLogger.Instance.TrackException(ex);
+            }
+            finally
+            {
+                IsLoading = false;
+                this.IsBusy(false);
             }
         }
         private async Task InitEvents()
