@@ -184,13 +184,20 @@ public class CalendarViewModel : CalendarSubViewModel
                 CalendarDayViewModel currentDay = null;
                 if (item.Event?.ShareVm != null)
                 {
-                    // Matches the existing slot by the item's scheduled time first, then falls
-                    // back to the first row with the same date. Unmatched items are not inserted.
+                    // Matches the existing slot by the item's scheduled time first. Failing that,
+                    // SetupDay places an item with an event, and others take the first row with
+                    // the same date.
                     currentDay = SelectedDateEvents.FirstOrDefault(d => d.Event?.ShareVm?.ScheduledTime == item.Event?.ShareVm?.ScheduledTime);
                 }
                 else if (item.Event?.UGCVm != null)
                 {
                     currentDay = SelectedDateEvents.FirstOrDefault(d => d.Event?.UGCVm?.ScheduledTime == item.Event?.UGCVm?.ScheduledTime);
+                }
+
+                if (currentDay == null && item.Event != null)
+                {
+                    SetupDay(item);
+                    continue;
                 }
 
                 if (currentDay == null)
@@ -318,24 +325,24 @@ public class CalendarViewModel : CalendarSubViewModel
             var vms = await CalendarItemsToViewmodels(result, CancelShareCommand);
 
             // New items are appended when their month is after the last entry's month and
-            // prepended when it is before the first entry's month; otherwise Events is replaced by
-            // them.
+            // prepended when it is before the first entry's month; otherwise they are merged into
+            // Events in date order.
             if (Events.Safe().Any())
             {
-                if (Events.Safe().LastOrDefault().Date.Month < date.Month)
+                if (Events.Safe().LastOrDefault().Date < new DateTime(date.Year, date.Month, 1))
                 {
                     Events.AddRange(vms);
                 }
                 else if (Events.Safe().Any())
                 {
-                    if (Events.Safe().FirstOrDefault().Date.Month > date.Month)
+                    if (Events.Safe().FirstOrDefault().Date >= new DateTime(date.Year, date.Month, 1).AddMonths(1))
                     {
                         vms.AddRange(Events);
                         Events = vms;
                     }
                     else
                     {
-                        Events = vms;
+                        Events = new MvxObservableCollection<CalendarDayViewModel>(Events.Concat(vms).OrderBy(s => s.Date));
                     }
                 }
             }
@@ -373,20 +380,20 @@ public class CalendarViewModel : CalendarSubViewModel
             {
                 if (Events.Safe().Any())
                 {
-                    if (Events.Safe().LastOrDefault().Date.Month <= date.Month)
+                    if (Events.Safe().LastOrDefault().Date < vms.First().Date)
                     {
                         Events.AddRange(vms);
                     }
                     else if (Events.Safe().Any())
                     {
-                        if (Events.Safe().FirstOrDefault().Date.Month >= date.Month)
+                        if (Events.Safe().FirstOrDefault().Date > vms.Last().Date)
                         {
                             vms.AddRange(Events);
                             Events = new MvxObservableCollection<CalendarDayViewModel>(vms);
                         }
                         else
                         {
-                            Events = new MvxObservableCollection<CalendarDayViewModel>(vms);
+                            Events = new MvxObservableCollection<CalendarDayViewModel>(Events.Concat(vms).OrderBy(s => s.Date));
                         }
                     }
                 }
@@ -440,14 +447,16 @@ public class CalendarViewModel : CalendarSubViewModel
     }
 
     /// <summary>
-    /// Nothing changes unless the user confirms. The share is looked up in Events by its EventId.
+    /// Nothing changes unless the user confirms. The share is looked up in Events, then in
+    /// SelectedDateEvents, by its EventId.
     /// </summary>
     public async Task DoRemoveScheduledShare(Guid eventId)
     {
         if (!(await NavigationService.Instance.Navigate<GenericConfirmRemoveViewModel, GenericConfirmRemoveViewModel.Navigation, NavigationResults.BoolResult>(new GenericConfirmRemoveViewModel.Navigation(Eltaria.Mobile.EmbeddedResources.Calendar.TxtCancelConfirmLabel, Eltaria.Mobile.EmbeddedResources.Ui.TxtConfirmYesLabel, Ui.TxtConfirmNoLabel, false, true), null, default)).Value)
             return;
 
-        var elementToRemove = Events.FirstOrDefault(s => s.Event?.ShareVm?.EventId == eventId);
+        var elementToRemove = Events.FirstOrDefault(s => s.Event?.ShareVm?.EventId == eventId)
+            ?? SelectedDateEvents.Safe().FirstOrDefault(s => s.Event?.ShareVm?.EventId == eventId);
         if (elementToRemove != null && elementToRemove.Event != null)
         {
             var post = await PostService.Instance.GetByIdAsync(elementToRemove.Event.PostId, CancellationToken);
@@ -668,14 +677,16 @@ public class CalendarViewModel : CalendarSubViewModel
                 CurrentlySelectedDate = DateTime.Now.ToUniversalTime();
                 await DoSelectDate(DateTime.Now.ToUniversalTime());
             }
-
-            IsInit = false;
-            IsLoading = false;
-            this.IsBusy(false);
         }
         catch (Exception ex)
         {
             AppLogger.Instance.TrackException(ex);
+        }
+        finally
+        {
+            IsInit = false;
+            IsLoading = false;
+            this.IsBusy(false);
         }
     }
 
@@ -723,7 +734,7 @@ public class CalendarViewModel : CalendarSubViewModel
     {
         var timeLineEvents = new MvxObservableCollection<CalendarDayViewModel>();
         var result = await CalendarService.Instance.GetCalendarForWeek(date, FirstDayOfWeek, CancellationToken);
-        var weekDays = CalendarHelper.GetAllDaysOfWeek(date, DayOfWeek.Monday).ToList();
+        var weekDays = CalendarHelper.GetAllDaysOfWeek(date, FirstDayOfWeek).ToList();
         MvxObservableCollection<CalendarDayViewModel> vms = new MvxObservableCollection<CalendarDayViewModel>();
 
         if (result != null && result.Any())
