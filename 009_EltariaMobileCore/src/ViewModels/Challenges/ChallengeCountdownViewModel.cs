@@ -81,9 +81,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Challenges
             var hr = timeSpan.Hours;
             var day = timeSpan.Days;
             
-            // A negative seconds component means the target has passed; every field then shows
+            // A negative span means the target has passed; every field then shows
             // "00".
-            if (sec < 0)
+            if (timeSpan < TimeSpan.Zero)
             {
                 Seconds = ConvertNumber(0);
                 Minutes = ConvertNumber(0);
