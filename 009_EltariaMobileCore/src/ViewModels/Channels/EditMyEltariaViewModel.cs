@@ -301,48 +301,64 @@ namespace Eltaria.Mobile.Core.ViewModels.Channels
             IsLoading = true;
             var handled = false;
 
-            if (channel is ShowMoreButtonChannelItemViewModel showMoreItem)
+            try
             {
-                handled = true;
-
-                if (CompanyChannelsVisibleCollection != null && CompanyChannelsVisibleCollection.Contains(showMoreItem))
+                if (channel is ShowMoreButtonChannelItemViewModel showMoreItem)
                 {
-                    CompanyChannelsVisibleCollection.Remove(showMoreItem);
-                }
+                    handled = true;
 
-                var response = await ChannelsService.Instance.GetAll(false, true);
-                // If the full list is null, the button has already been removed and the shown
-                // channels stay as they were.
-                _allChannels = response.Channels?.ToChannelItemViewModels();
-
-                if (_allChannels == null)
-                {
-                    IsLoading = false;
-                    return false;
-                }
-
-                // ToList is required: the selections, including unsaved toggles, must be captured
-                // before Clear empties the collection.
-                IEnumerable<BaseChannelItemViewModel> preselectedChannels =
-                    CompanyChannelsVisibleCollection.Where(ch => ch.IsInMyEltaria).ToList();
-
-                CompanyChannelsVisibleCollection.Clear();
-                CompanyChannelsVisibleCollection.AddRange(_allChannels);
-
-                // This only turns selections on. A channel already selected in the fetched list
-                // stays selected.
-                foreach (var ch in CompanyChannelsVisibleCollection)
-                {
-                    if (preselectedChannels != null && preselectedChannels.Any(c => c.Channel.Id == ch.Channel.Id))
+                    if (CompanyChannelsVisibleCollection != null && CompanyChannelsVisibleCollection.Contains(showMoreItem))
                     {
-                        ch.IsInMyEltaria = true;
-                        ch.Channel.IsInMyEltaria = true;
+                        CompanyChannelsVisibleCollection.Remove(showMoreItem);
                     }
+
+                    var response = await ChannelsService.Instance.GetAll(false, true);
+                    // If the full list is null, the button has already been removed and the shown
+                    // channels stay as they were.
+                    _allChannels = response.Channels?.ToChannelItemViewModels();
+
+                    if (_allChannels == null)
+                    {
+                        IsLoading = false;
+                        return false;
+                    }
+
+                    // ToList is required: the selections, including unsaved toggles, must be
+                    // captured before Clear empties the collection.
+                    IEnumerable<BaseChannelItemViewModel> preselectedChannels =
+                        CompanyChannelsVisibleCollection.Where(ch => ch.IsInMyEltaria).ToList();
+
+                    CompanyChannelsVisibleCollection.Clear();
+                    CompanyChannelsVisibleCollection.AddRange(_allChannels);
+
+                    // This only turns selections on. A channel already selected in the fetched list
+                    // stays selected.
+                    foreach (var ch in CompanyChannelsVisibleCollection)
+                    {
+                        if (preselectedChannels != null && preselectedChannels.Any(c => c.Channel.Id == ch.Channel.Id))
+                        {
+                            ch.IsInMyEltaria = true;
+                            ch.Channel.IsInMyEltaria = true;
+                        }
+                    }
+                    // The collection instance is unchanged, so the change is raised explicitly.
+                    await RaisePropertyChanged(() => CompanyChannelsVisibleCollection);
                 }
-                // The collection instance is unchanged, so the change is raised explicitly.
-                await RaisePropertyChanged(() => CompanyChannelsVisibleCollection);
             }
-            IsLoading = false;
+            catch (Exception ex)
+            {
+                // Put the show-more item back so the full list can be requested again.
+                if (channel is ShowMoreButtonChannelItemViewModel item && CompanyChannelsVisibleCollection != null && !CompanyChannelsVisibleCollection.Contains(item))
+                {
+                    CompanyChannelsVisibleCollection.Add(item);
+                }
+                handled = false;
+                ManageViewModelException(ex);
+            }
+            finally
+            {
+                IsLoading = false;
+            }
             return handled;
         }
 
