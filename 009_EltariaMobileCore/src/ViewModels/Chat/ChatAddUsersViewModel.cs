@@ -83,12 +83,9 @@ public class ChatAddUsersViewModel : BaseViewModel<ChatAddUsersViewModel.Navigat
                     : Participants;
             }
 
-            // Runs without being awaited, so the setter returns before the members' enabled state
-            // is updated.
-            Task.Run(async () =>
-            {
-                await SetUsersSelectStateAsync();
-            });
+            // Runs without being awaited, so the setter may return before every member's enabled
+            // state is updated.
+            _ = SetUsersSelectStateAsync();
         }
     }
 
@@ -362,12 +359,13 @@ public class ChatAddUsersViewModel : BaseViewModel<ChatAddUsersViewModel.Navigat
         {
             IsLoading = true;
             await LoadMembers();
-            IsLoading = false;
         }
         catch (Exception e)
         {
             ManageViewModelException(e);
         }
+
+        IsLoading = false;
     }
 
     private void ToggleSortingMenu()
@@ -426,7 +424,7 @@ public class ChatAddUsersViewModel : BaseViewModel<ChatAddUsersViewModel.Navigat
     private async Task SetUsersSelectStateAsync()
     {
         // Members are updated one after another with the encryption flag and the number of picks.
-        foreach (var member in Members.Safe())
+        foreach (var member in Members.Safe().ToList())
         {
             await member.SetIsEnabled(IsEncrypted, Participants.Safe().Count());
         }
@@ -535,13 +533,14 @@ public class ChatAddUsersViewModel : BaseViewModel<ChatAddUsersViewModel.Navigat
         {
             CurrentMembersRequest.Page = MembersPagingInfos.NextPage;
             IsLoadingNext = true;
+            var members = Members;
 
             try
             {
                 var currentMembershipList =
                     await MembersDirectoryService.Instance.MembersList(CancellationToken, CurrentMembersRequest);
 
-                if (currentMembershipList?.Success ?? false)
+                if ((currentMembershipList?.Success ?? false) && ReferenceEquals(members, Members))
                 {
                     var currentParticipantsAndCurrentUser = Nav?.Participants.Safe()
                         .Union(new List<Guid>() { EltariaApp.Instance.CurrentUserProfile.User.Id });
