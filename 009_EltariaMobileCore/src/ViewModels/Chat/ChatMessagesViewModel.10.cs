@@ -200,6 +200,7 @@ public partial class ChatMessagesViewModel : BaseViewModel<ChatMessagesViewModel
         // Both the screen state and the returned Result are updated before participants are
         // reloaded.
         HasUserLeft = message.Result.HasUserLeft;
+        Result ??= new ChatRoomDetailViewModel.Result(RoomId);
         Result.HasUserLeft = message.Result.HasUserLeft;
         await LoadParticipants(true);
     }
