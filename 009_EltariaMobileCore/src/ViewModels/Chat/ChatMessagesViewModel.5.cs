@@ -343,7 +343,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
         /// </summary>
         public async Task LeaveRoom()
         {
-            if (RoomId == Guid.Empty || this.Result.HasUserLeft || PreventRoomLeave)
+            if (RoomId == Guid.Empty || (this.Result?.HasUserLeft ?? false) || PreventRoomLeave)
             {
                 return;
             }
