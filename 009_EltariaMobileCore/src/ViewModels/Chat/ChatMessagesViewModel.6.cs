@@ -159,7 +159,7 @@ public partial class ChatMessagesViewModel : Base.BaseViewModel<ChatMessagesView
                 messageViewModel.IsLastMessage = false;
             }
 
-            RemoveAnswersIfExist(realChatMessageViewModel.Id, realChatMessageViewModel.DeleterId, realChatMessageViewModel.DeletionType, realChatMessageViewModel.DeleterName);
+            RemoveAnswersIfExist(realChatMessageViewModel.Id, messageViewModel.DeleterId, messageViewModel.DeletionType, messageViewModel.DeleterName);
         }
 
         SetupLastMessage();
