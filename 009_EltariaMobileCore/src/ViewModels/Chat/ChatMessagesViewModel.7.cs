@@ -176,8 +176,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 
         /// <summary>
         /// In each group, five or more system messages are replaced by one expandable entry. Four
-        /// stay as they are. With seven, seven items are removed from the first system message's
-        /// position and one entry goes in.
+        /// stay as they are. With seven, the seven are removed and one entry goes in at the first
+        /// one's position.
         /// </summary>
         private void ManageSystemMessages()
         {
@@ -191,10 +191,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 
                 if (systemMessages.Any() && systemMessages.Count >= 5)
                 {
-                    // RemoveRange assumes the collected system messages sit in one unbroken run
-                    // starting here.
+                    // Each collected system message is removed on its own, so ordinary messages
+                    // between them stay in place.
                     var index = m.Messages.IndexOf(systemMessages.FirstOrDefault());
-                    m.Messages.RemoveRange(index, systemMessages.Count);
+                    foreach (var sm in systemMessages)
+                    {
+                        m.Messages.Remove(sm);
+                    }
                     // The entry shows the text and local time of the last collected message. It
                     // stays the last message if any member was.
                     m.Messages.Insert(index, new GroupedSystemMessageViewModel()
