@@ -93,7 +93,7 @@ public partial class ChatMessagesViewModel :
                     // new group at 1.
                     sectionIndex = sectionIndex - 1 >= 0 ? sectionIndex - 1 : 0;
                 }
-                else if (messageViewModel.CreatedAt.Date.ToLocalTime() < ((IEnumerable<ChatDialogGroupedMessagesViewModel>)GroupedMessages).LastOrDefault()?.Date.Date)
+                else if (messageViewModel.CreatedAt.ToLocalTime().Date < ((IEnumerable<ChatDialogGroupedMessagesViewModel>)GroupedMessages).LastOrDefault()?.Date.Date)
                 {
                     sectionIndex = GroupedMessages.Count;
                 }
@@ -105,7 +105,7 @@ public partial class ChatMessagesViewModel :
                 {
                     SectionIndex = sectionIndex
                 };
-                newGroup.Date = messageViewModel.CreatedAt.Date.ToLocalTime();
+                newGroup.Date = messageViewModel.CreatedAt.ToLocalTime().Date;
                 newGroup.Messages = new SocObservableCollection<ChatDialogMessageViewModel>(new List<ChatDialogMessageViewModel> { messageViewModel });
                 if (GroupedMessages == null)
                 {

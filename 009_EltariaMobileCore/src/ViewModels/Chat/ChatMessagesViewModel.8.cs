@@ -184,7 +184,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 // day plus one the day before give two sections, the first holding 17:00 then
                 // 09:00.
                 this.GroupedMessages = new SectionedObservableCollection<ChatDialogGroupedMessagesViewModel>(
-                    messagesViewModels.Safe().GroupBy(m => m.CreatedAt.Date.ToLocalTime()).OrderByDescending(m => m.Key)
+                    messagesViewModels.Safe().GroupBy(m => m.CreatedAt.ToLocalTime().Date).OrderByDescending(m => m.Key)
                     .Select(g =>
                         new ChatDialogGroupedMessagesViewModel()
                         {

@@ -184,7 +184,7 @@ public partial class ChatMessagesViewModel
         public ChatDialogMessageViewModel messageViewModel;
         public ChatMessagesViewModel ViewModel;
 
-        private DateTime Day => messageViewModel.CreatedAt.Date.ToLocalTime().Date;
+        private DateTime Day => messageViewModel.CreatedAt.ToLocalTime().Date;
 
         /// <summary>
         /// The same message: same server Id, or, before the server gave one, same AcknowledgmentId.
