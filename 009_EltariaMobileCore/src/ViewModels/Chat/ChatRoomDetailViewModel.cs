@@ -673,6 +673,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 if (RoomPicture == null || RoomPicture.MediaDescription == null)
                 {
                     ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, ChatStrings.TxtChatRoomImageUpdatedFailed);
+                    IsUploadInProgress = false;
                     return;
                 }
 
@@ -715,6 +716,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
             }
             catch (Exception e)
             {
+                IsUploadInProgress = false;
                 ManageViewModelException(e);
             }
         }
@@ -827,13 +829,14 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                             _result = new Result(addUsersResponse.Room.Id);
                         }
 
+                        _result.RoomId = addUsersResponse.Room.Id;
                         _result.HasRoomChanged = true;
                         _result.RoomName = addUsersResponse.Room.Name;
                         _result.IsMuted = IsMuted;
 
                         await Close();
                     }
-                    else
+                    else if (addUsersResponse.IsSuccess())
                     {
                         var newParticipants = addUsersResult.Participants.Safe().ToViewModels();
                         Participants.AddRange(newParticipants);
@@ -947,25 +950,30 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 }
                 else
                 {
-                    // IsMuted still holds the requested state here, so the toast names the action
-                    // that failed before the value is reverted.
-                    if (IsMuted)
-                    {
-                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, ChatStrings.TxtChatMuteRoomEnabledFailed);
-                    }
-                    else
-                    {
-                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, ChatStrings.TxtChatMuteRoomDisabledFailed);
-                    }
-
-                    IsMuted = !IsMuted;
+                    RevertFailedMute();
                 }
             }
             catch (Exception e)
             {
                 ManageViewModelException(e);
+                RevertFailedMute();
+            }
+        }
+
+        private void RevertFailedMute()
+        {
+            // IsMuted still holds the requested state here, so the toast names the action that
+            // failed before the value is reverted.
+            if (IsMuted)
+            {
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, ChatStrings.TxtChatMuteRoomEnabledFailed);
+            }
+            else
+            {
                 ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, ChatStrings.TxtChatMuteRoomDisabledFailed);
             }
+
+            IsMuted = !IsMuted;
         }
 
         /// <summary>
@@ -980,7 +988,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 
             // The boolean flags select which options the chooser shows.
             var getMediaTypeResult = await NavigationService.Instance.Navigate<MediaChooserViewModel, MediaChooserViewModel.Navigation, MediaTypeNavigationResult>(new MediaChooserViewModel.Navigation(false, true, false, false, true));
-            switch (getMediaTypeResult.Value)
+            switch (getMediaTypeResult?.Value)
             {
                 case MediaType.TakePicture:
                     TakePictureCommand.Execute();
@@ -1059,8 +1067,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     {
                         _result = new Result(RoomId);
                         _result.RoomName = RoomName;
-                        _result.RoomPictureUrl = RoomPicture.Image as string;
+                        _result.RoomPictureUrl = RoomPicture?.Image as string;
                         _result.MediaShortId = Nav.MediaShortId;
+                        _result.IsMuted = IsMuted;
                     }
 
                     if (participantActions.RemovedUser)
