@@ -313,15 +313,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 
         private void DoViewCreated()
         {
-            // Once disposed in ViewDestroy, a CompositeDisposable disposes anything added to it
-            // immediately, so a later ViewCreated on this same instance gets no live subscription.
             _chatMessageBusDisposable.Add(ChatMessageBus.Instance.UserLeftRoomObservable.Subscribe(UserLeftRoomMessageReceived));
         }
 
 
         private void DoViewDestroy()
         {
-            _chatMessageBusDisposable.Dispose();
+            _chatMessageBusDisposable.Clear();
         }
 
         private async Task InitializeLogic()
@@ -405,7 +403,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 
                 // Recomputed even when the room was not in the list, so the flag always reflects
                 // the current contents.
-                ThereAreNoRooms = !PrivateRooms.Any();
+                ThereAreNoRooms = !PrivateRooms.Safe().Any();
             }
         }
 
@@ -532,6 +530,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     this.HasUploadedImage = await this.ImageFile.UploadAsync(CancellationToken, UploadType.Chat, false);
                 }
                 
+                if (!HasUploadedImage)
+                {
+                    return;
+                }
+
                 // The room is joined only for this one send and left right after it, so sharing to
                 // several rooms does not leave the connection in each of them. The join has to
                 // come before SendMessage.
@@ -568,8 +571,6 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 room.MessageSent = messageSent;
                 
                 await SignalRService.Instance.LeaveRoom(room.GroupKey, room.Id, room.RoomEncryptionType);
-                
-                room.IsSendingMessage = false;
             }
             catch (Exception e)
             {
@@ -580,6 +581,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     {"ViewModel", this.GetType().Name}
                 };
                 ManageViewModelException(e, additionnalData);
+            }
+            finally
+            {
+                room.IsSendingMessage = false;
             }
         }
 
@@ -627,13 +632,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                         }
                     };
 
-                    await Task.Run(() =>
+                    var shareResponse = await Task.Run(() =>
                     {
                         return ChatService.Instance.Share(shareRequest);
                     });
                     
                     user.IsSendingMessage = false;
-                    user.MessageSent = true;
+                    user.MessageSent = shareResponse.IsSuccess();
                 }
             }
             catch (Exception e)
@@ -704,6 +709,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 // the current list untouched.
                 var users = await SearchService.Instance.UserSearch(CancellationToken, searchTerm);
                 this.Members = new SocObservableCollection<ChatShareUserItemViewModel>(users);
+                this.MembersPagingInfos = null;
             }
             catch (OperationCanceledException)
             {
@@ -761,6 +767,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
             }
             catch (Exception e)
             {
+                this.IsLoadingNextMembers = false;
                 ManageViewModelException(e);
             }
         }
