@@ -248,7 +248,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
         {
             // Ends the user-left-room subscription with the view, so room updates stop reaching
             // this view model.
-            _chatMessageBusDisposable.Dispose();
+            _chatMessageBusDisposable.Clear();
         }
 
         private async Task InitializeLogic()
@@ -467,14 +467,18 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     }
                 };
 
-                var messageSent = await SignalRService.Instance.SendMessage(message, EltariaApp.Instance.CurrentUserProfile.User.Id);
+                bool messageSent;
+                try
+                {
+                    messageSent = await SignalRService.Instance.SendMessage(message, EltariaApp.Instance.CurrentUserProfile.User.Id);
+                }
+                finally
+                {
+                    await SignalRService.Instance.LeaveRoom(room.GroupKey, room.Id, room.RoomEncryptionType);
+                }
 
                 // MessageSent reflects the value SendMessage returned.
                 room.MessageSent = messageSent;
-
-                await SignalRService.Instance.LeaveRoom(room.GroupKey, room.Id, room.RoomEncryptionType);
-
-                room.IsSendingMessage = false;
             }
             catch (Exception ex)
             {
@@ -482,6 +486,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 {
                     { "RoomId", room.Id.ToString() }, { "ViewModel", GetType().Name }
                 });
+            }
+            finally
+            {
+                room.IsSendingMessage = false;
             }
         }
 
@@ -509,7 +517,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 var result = await Task.Run(() => ChatService.Instance.Share(shareLinkRequest));
 
                 user.IsSendingMessage = false;
-                user.MessageSent = true;
+                user.MessageSent = result.IsSuccess();
             }
             catch (Exception ex)
             {
@@ -577,6 +585,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                 var result = await SearchService.Instance.UserSearch(CancellationToken, searchTerm, 50);
 
                 Members = new SocObservableCollection<ChatShareUserItemViewModel>(result);
+                MembersPagingInfos = null;
             }
             catch (OperationCanceledException)
             {
@@ -625,6 +634,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
             }
             catch (Exception e)
             {
+                IsLoadingNextMembers = false;
                 ManageViewModelException(e);
             }
         }
