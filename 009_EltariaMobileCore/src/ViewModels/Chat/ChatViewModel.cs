@@ -221,8 +221,8 @@ public class ChatViewModel
 
     private void DoViewDestroy()
     {
-        _signalRMessageBusDisposable.Dispose();
-        _chatMessageBusDisposable.Dispose();
+        _signalRMessageBusDisposable.Clear();
+        _chatMessageBusDisposable.Clear();
     }
     #endregion
     #region Private methods
@@ -651,10 +651,10 @@ public class ChatViewModel
                     dialog.IsCreating = false;
                     dialog.Id = response.Room.Id;
                     dialog.IsUpToDate = true;
-                    dialog.MediaShortId = roomResult.MediaShortId;
-                    dialog.Name = roomResult.RoomName;
-                    dialog.IsMuted = roomResult.IsMuted;
-                    dialog.RoomEncryptionType = roomResult.EncryptionType;
+                    dialog.MediaShortId = roomResult?.MediaShortId ?? dialog.MediaShortId;
+                    dialog.Name = roomResult?.RoomName ?? dialog.Name;
+                    dialog.IsMuted = roomResult?.IsMuted ?? dialog.IsMuted;
+                    dialog.RoomEncryptionType = roomResult?.EncryptionType ?? dialog.RoomEncryptionType;
                     if (roomResult?.LastMessage != null)
                     {
                         dialog.LastMessage = roomResult?.LastMessage;
@@ -667,12 +667,12 @@ public class ChatViewModel
                     var dial = createRoomRequest.ToChatDialogViewModel();
                     dial.ConversationType = response.Room.ConversationType;
                     dial.RoomEncryptionType = response.Room.EncryptionType;
-                    dial.MediaShortId = roomResult.MediaShortId;
+                    dial.MediaShortId = roomResult?.MediaShortId ?? response.Room.MediaShortId;
                     dial.OtherParticipantId = response.Room.OtherParticipantId;
                     dial.IsCreating = false;
-                    dial.Name = roomResult.RoomName;
+                    dial.Name = roomResult?.RoomName ?? response.Room.Name;
                     dial.Id = response.Room.Id;
-                    dial.DialogPictureUrl = ImageCdnService.Instance.GetChatRoomImage(response.Room.ConversationType, roomResult.MediaShortId, response.Room.OtherParticipantId);
+                    dial.DialogPictureUrl = ImageCdnService.Instance.GetChatRoomImage(response.Room.ConversationType, dial.MediaShortId, response.Room.OtherParticipantId);
                     dial.AcknowledgmentId = createRoomRequest.AcknowledgmentId;
                     dial.IsUpToDate = true;
                     if (roomResult?.LastMessage is ChatDialogMessageViewModel lastMessageObject)
@@ -735,6 +735,7 @@ public class ChatViewModel
         }
         catch(Exception ex)
         {
+            IsLoadingNext = false;
             ManageViewModelException(ex);
         }
     }
