@@ -73,6 +73,8 @@ public class ChatGiphyViewModel
 
     #region Fine
 
+    private int _searchVersion;
+
     private Navigation _nav { get; set; }
     protected override void PrepareImpl(Navigation parameter)
     {
@@ -107,6 +109,7 @@ public class ChatGiphyViewModel
     /// </summary>
     private async void SearchGifs(string term)
     {
+        int version = ++_searchVersion;
         HasLoadedGifs = false;
         ShouldDisplayNoMatchesLabel = false;
         GifSearchResponsePcl response = await ChatService.Instance.SearchForGifs(CancellationToken,
@@ -115,6 +118,10 @@ public class ChatGiphyViewModel
                 Term = term
             }
         );
+        if (version != _searchVersion)
+        {
+            return;
+        }
         // This is set true even when the request fails. In that case Gifs keeps the previous
         // results and the no-matches label stays hidden.
         HasLoadedGifs = true;
