@@ -567,7 +567,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
 
                     List<ChannelSdo> channelsList = new List<ChannelSdo>();
 
-                    channelsList = ugcSettings?.AvailableChannels?.Safe().OrderBy(ch => ch.Name).ToList();
+                    channelsList = ugcSettings?.AvailableChannels?.Safe().OrderBy(ch => ch.Name).ToList() ?? new List<ChannelSdo>();
 
                     // Only the post channels found in the available list stay selected, ordered by
                     // channel name.
@@ -863,7 +863,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
 
                     // Selected categories that are no longer offered are removed from the
                     // selection.
-                    SelectedCategories.RemoveAll(c => !Categories.Contains(c.Category));
+                    SelectedCategories = SelectedCategories.Safe().Where(c => Categories.Contains(c.Category)).ToList();
 
                     if (SelectedCategories.Any())
                     {
@@ -938,9 +938,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
                 InitialTime = initialTime
             });
 
-            // A time of exactly 00:00:00 equals default(TimeSpan) and is handled like a cancelled
-            // picker.
-            if (timeResult == null || timeResult.Value == default(TimeSpan)) return;
+            if (timeResult == null) return;
 
             var dateTimeResult = dateResult.Value;
 
@@ -970,8 +968,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
                 InitialTime = initialTime
             });
 
-            // As with the start time, a 00:00:00 result is handled like a cancelled picker.
-            if (timeResult == null || timeResult.Value == default(TimeSpan)) return;
+            if (timeResult == null) return;
 
             var dateTimeResult = dateResult.Value;
 
@@ -987,7 +984,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
 
         /// <summary>
         /// Asks for confirmation only when DidUpdateDatas reports a change. MentionBox is a shared
-        /// instance and is cleaned up on every path through Close.
+        /// instance and is cleaned up whenever Close leaves the screen.
         /// </summary>
         public override async Task Close()
         {
@@ -1002,13 +999,14 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
                 if (result?.Value ?? false)
                 {
                     await BackCommand.ExecuteAsync();
+                    MentionBox.Instance.Cleanup();
                 }
             }
             else
             {
                 await BackCommand.ExecuteAsync();
+                MentionBox.Instance.Cleanup();
             }
-            MentionBox.Instance.Cleanup();
 
         }
 
@@ -1241,7 +1239,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
                         allMedias.Add(Post.MainVideo.MedId);
                     }
 
-                    allMedias.AddRange(Post.MediaList.Select(i => i.Image.MediaId));
+                    allMedias.AddRange(Post.MediaList.Safe().Where(i => i?.Image != null).Select(i => i.Image.MediaId));
 
                     localizedUserExternalContent.MediaIds = allMedias.ToArray();
                     
