@@ -93,7 +93,7 @@ public class FailedUGCsViewModel : MvxViewModel
 
         if (item is not null)
         {
-            item.Video = obj.UgcMessage.Video;
+            item.Video = obj.UgcMessage?.Video ?? item.PublishMessage.Video;
         }
     }
 
@@ -116,7 +116,7 @@ public class FailedUGCsViewModel : MvxViewModel
 
     private void OnUpdateUGCsNotProcessedMessageReceived(UpdateUGCsNotProcessedMessage obj)
     {
-        var item = Contents.FirstOrDefault(c => c.PublishMessage.MessageId == obj.UgcMessage.MessageId);
+        var item = Contents?.FirstOrDefault(c => c.PublishMessage.MessageId == obj.UgcMessage.MessageId);
 
         switch (obj.UgcMessageState)
         {
@@ -127,7 +127,9 @@ public class FailedUGCsViewModel : MvxViewModel
                 item.IsQueued = false;
                 break;
             case UpdateUGCsNotProcessedMessage.State.Added:
+                Contents ??= new MvxObservableCollection<FailedUgcItemViewModel>();
                 Contents.Add(MessageToItemConversion(obj.UgcMessage));
+                HasContents = Contents.Any();
                 break;
             case UpdateUGCsNotProcessedMessage.State.Removed:
                 if (item is null)
