@@ -150,7 +150,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Forest
                 InitDone = true;
 
                 // The empty view depends on both lists, whichever one is currently displayed.
-                if (!_forest.Planters.Any() && !_forest.MyTrees.Any())
+                if (!_forest.Planters.Safe().Any() && !_forest.MyTrees.Safe().Any())
                 {
                     ShouldShowEmptyView = true;
                     ShouldShowForestView = false;
@@ -304,6 +304,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Forest
             }
             catch (Exception exception)
             {
+                if (IsLoadingNext)
+                {
+                    IsLoadingNext = false;
+                    _currentTreesPage--;
+                }
+
                 ManageViewModelException(exception);
             }
         }
@@ -353,6 +359,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Forest
             }
             catch (Exception exception)
             {
+                if (IsLoadingNext)
+                {
+                    IsLoadingNext = false;
+                    _currentPlantersPage--;
+                }
+
                 ManageViewModelException(exception);
             }
         }
