@@ -41,6 +41,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
     {
         private List<TagElementViewModel> _categories;
         private MvxObservableCollection<TagElementViewModel> _channels;
+        private IMvxAsyncCommand<CategoryLightSdo> _showCategoryCommand;
 
         /// <summary>
         /// MvvmCross calls Prepare before Initialize, so _nav is already set here.
@@ -52,7 +53,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
         /// </summary>
         public IMvxCommand<TagElementViewModel> ShowChannelCommand => new MvxCommand<TagElementViewModel>(DoShowChannel);
 
-        public IMvxAsyncCommand<CategoryLightSdo> ShowCategoryCommand { get; set; }
+        public IMvxAsyncCommand<CategoryLightSdo> ShowCategoryCommand
+        {
+            get => _showCategoryCommand;
+            set => SetProperty(ref _showCategoryCommand, value);
+        }
 
         public List<TagElementViewModel> Categories
         {
@@ -77,7 +82,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
                 // Categories come straight from the post. Channels need a lookup by id.
                 Categories = _nav.PostVm.Post.CategoryList.Select(c => new TagElementViewModel(c)).ToList();
                 var channels = await ChannelsService.Instance.ListByIds(_nav.PostVm.Post.ChannelIds);
-                IEnumerable<TagElementViewModel> chvm = channels?.Select(c => new TagElementViewModel(c));
+                IEnumerable<TagElementViewModel> chvm = channels?.Select(c => new TagElementViewModel(c)) ?? Enumerable.Empty<TagElementViewModel>();
                 Channels = new MvxObservableCollection<TagElementViewModel>(chvm);
                 // Reuses the post's own command, so opening a category here behaves the same as
                 // from the post.
