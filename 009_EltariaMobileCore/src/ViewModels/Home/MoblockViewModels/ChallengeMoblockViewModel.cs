@@ -32,7 +32,7 @@ public class ChallengeMoblockViewModel : MoblockViewModel
             
         // A blank or whitespace challenge name falls back to the generic gamification title.
         Title = challengeMoblock.ChallengeRank.ChallengeName.IsNullOrWhiteSpace() ? Moblocks.TxtGamificationTitle : challengeMoblock.ChallengeRank.ChallengeName;
-        ChallengeId = Guid.Empty;
+        ChallengeId = challengeMoblock.ChallengeRank.ChallengeId;
            
     }
     #endregion
