@@ -208,6 +208,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Invitations
             var lastActionDate = invitation.CreateDate;
             if (invitation.AcceptedDate != null)
                 lastActionDate = invitation.AcceptedDate.Value;
+            lastActionDate = lastActionDate.ToLocalTime();
 
             Id = invitation.Id;
             Email = invitation.TargettedUserEmail;
@@ -290,7 +291,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Invitations
                     ToastMessagingService.Instance.SendToast(this, ToastMessageType.Success, response.Message,
                         MvxMsgToast.ToastLength.Long);
                     // On success the row is updated locally instead of reloading the list.
-                    LastActionDate = DateTime.UtcNow;
+                    LastActionDate = DateTime.Now;
                     // The format gives short weekday, day, abbreviated month and 24-hour time.
                     // This is not the "f" pattern used in the constructor.
                     LastActionDateLabel = LastActionDate.ToString("ddd d MMM HH:mm");
