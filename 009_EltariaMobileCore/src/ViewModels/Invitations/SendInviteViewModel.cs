@@ -168,11 +168,14 @@ namespace Eltaria.Mobile.Core.ViewModels.Invitations
                     await NavigationService.Instance.Close(this, new NavigationResults.BoolResult(false));
                     ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, request.Message, MvxMsgToast.ToastLength.Long);
                 }
-                else if (request.Message.IsNotNullOrWhiteSpace())
+                else
                 {
                     // Closing with true makes the invitation screen reload its list.
                     await NavigationService.Instance.Close(this, new NavigationResults.BoolResult(true));
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, request.Message, MvxMsgToast.ToastLength.Long);
+                    if (request.Message.IsNotNullOrWhiteSpace())
+                    {
+                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, request.Message, MvxMsgToast.ToastLength.Long);
+                    }
                 }
 
                 IsLoading = false;
