@@ -77,7 +77,7 @@ public class EltariaMediaListViewModel : MvxNotifyPropertyChanged
     [LogThisMethod]
     public EltariaMediaListViewModel(IEnumerable<MediaGalleryItemSdo> medias, string defaultUrl, MediaSize size)
     {
-        Medias = new ObservableCollection<EltariaMediaViewModel>(medias.ToMediaImageViewModels(size));
+        Medias = new ObservableCollection<EltariaMediaViewModel>(medias.Safe().ToMediaImageViewModels(size));
         // This is the count minus one, clamped at zero below. For example, 4 items give 3 and
         // "+3", while 1 or 0 items give 0 and an empty label.
         RemainingCount = Medias.Safe().Count - 1;
@@ -102,7 +102,7 @@ public class EltariaMediaListViewModel : MvxNotifyPropertyChanged
     {
         var mediaVm = new List<EltariaMediaViewModel>();
         // The input is listed once here so the OfType passes below read the same items.
-        var sdoMedias = medias as IList<MediaGalleryItemSdo> ?? medias.ToList();
+        var sdoMedias = medias as IList<MediaGalleryItemSdo> ?? medias?.ToList() ?? new List<MediaGalleryItemSdo>();
         var video = sdoMedias.Safe().OfType<MediaGalleryVideoItemSdo>().FirstOrDefault();
         var meddiaPlayer = embeddedMediaPlayers.Safe().FirstOrDefault();
         if (video is not null)
@@ -120,7 +120,7 @@ public class EltariaMediaListViewModel : MvxNotifyPropertyChanged
             {
                 EltariaMediaVideoViewModel videoVm = new()
                 {
-                    ThumbnaiUrl = image?.Image,
+                    ThumbnaiUrl = image?.Image?.Url,
                     VideoUrl = meddiaPlayer.EmbedUrl,
                     Type = EltariaMediaGalleryItemType.Video,
                     Provider = meddiaPlayer.Provider
@@ -141,6 +141,7 @@ public class EltariaMediaListViewModel : MvxNotifyPropertyChanged
         RemainingCountLabel = RemainingCount > 0 ? $"+{RemainingCount}" : string.Empty;
         var mainEltariaMediaViewModel = Medias.Safe().FirstOrDefault();
         MainImageUrl = GetImageUrl(mainEltariaMediaViewModel, defaultUrl);
+        MainEltariaMediaViewModel = mainEltariaMediaViewModel;
         Size = size;
     }
 
@@ -156,7 +157,7 @@ public class EltariaMediaListViewModel : MvxNotifyPropertyChanged
         MediaSize size)
     {
         var mediaVm = new List<EltariaMediaViewModel>();
-        var sdoMedias = medias as IList<MediaGalleryItemSdo> ?? medias.ToList();
+        var sdoMedias = medias as IList<MediaGalleryItemSdo> ?? medias?.ToList() ?? new List<MediaGalleryItemSdo>();
         var video = sdoMedias.Safe().OfType<MediaGalleryVideoItemSdo>().FirstOrDefault();
         var meddiaPlayer = nativeMediaPlayers.Safe().FirstOrDefault();
         if (video is not null)
