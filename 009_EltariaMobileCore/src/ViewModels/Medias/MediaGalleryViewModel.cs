@@ -249,11 +249,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Medias
                         // An angle of 0 means no rotation, so no entry is recorded for it.
                         if (image.MediaDescription != null && image.MediaDescription.Attributes.ImageRotationAngle != 0)
                         {                            
-                            // The key is the image's position in MediasFromGallery. IndexOf
-                            // returns the first match, and Add throws on a repeated key, which
-                            // ends initialization in the catch below.
+                            // The key is the image's position in Medias, one past its position in
+                            // MediasFromGallery when a video comes first. IndexOf returns the
+                            // first match, and Add throws on a repeated key, which ends
+                            // initialization in the catch below.
                             _indexAndTransformations.Add(
-                                Nav.MediasFromGallery.IndexOf(image), 
+                                Nav.MediasFromGallery.IndexOf(image) + (Nav.Video != null ? 1 : 0), 
                                 new MediaTransformation(MediaTransformationType.Rotation, image.MediaDescription.Attributes.ImageRotationAngle, image.Image)
                             );
                         }
