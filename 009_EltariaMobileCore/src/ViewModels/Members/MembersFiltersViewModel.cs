@@ -127,19 +127,17 @@ public class MembersFiltersViewModel : BaseViewModel
     /// <summary>
     /// The menu is closed before the hub reloads with the filters built up here.
     /// </summary>
-    private Task DoLoadMembers()
+    private async Task DoLoadMembers()
     {
         try
         {
             Parent.FiltersMenuVisibility = false;
-            return Parent.LoadMembers();
+            await Parent.LoadMembers();
         }
         catch (Exception ex)
         {
             this.ManageViewModelException(ex);
         }
-
-        return Task.CompletedTask;
     }
     #endregion
 }
