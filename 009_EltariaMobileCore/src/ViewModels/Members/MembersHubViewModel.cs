@@ -44,8 +44,8 @@ public class MembersHubViewModel : BaseViewModel, IMembersHubViewModel
 
     public override void ViewAppeared()
     {
+        base.ViewAppeared();
         this.IsBottomNavigationVisible();
-        base.ViewDisappeared();
     }
 
     public override Task Initialize()
@@ -221,7 +221,7 @@ public class MembersHubViewModel : BaseViewModel, IMembersHubViewModel
         {
             // On Android the sort is copied from the selected criterion just before each load, so
             // the request carries what the sorting menu last selected.
-            CurrentMembersRequest.Sorting = (SortingCriteriasViewModel?.SelectedSortingCriteria.MemberSort == null
+            CurrentMembersRequest.Sorting = (SortingCriteriasViewModel?.SelectedSortingCriteria?.MemberSort == null
                         ? null
                         : SortingCriteriasViewModel?.SelectedSortingCriteria?.MemberSort);
         }
@@ -310,24 +310,27 @@ public class MembersHubViewModel : BaseViewModel, IMembersHubViewModel
         }
     }
 
-    private Task DoRefresh()
+    private async Task DoRefresh()
     {
         if (!ResilienceService.Instance.IsConnected)
         {
-            return Task.CompletedTask;
+            return;
         }
         try
         {
             CurrentMembersRequest.Page = 1;
             // Only pull-to-refresh passes forceRefresh, and every other load leaves it false.
             // Count is not reset here, so the page size last set on the request stays.
-            return LoadMembers(true);
+            await LoadMembers(true);
         }
         catch (Exception ex)
         {
             this.ManageViewModelException(ex);
         }
-        return Task.CompletedTask;
+        finally
+        {
+            IsLoading = false;
+        }
     }
 
     private Task DoShowSendInvite()
