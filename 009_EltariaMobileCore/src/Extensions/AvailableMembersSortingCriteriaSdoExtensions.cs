@@ -20,10 +20,10 @@ public static class AvailableMembersSortingCriteriaSdoExtensions
     {
         // Only Field and Descending are compared, through an anonymous-type key. A match returns
         // the caller's own default instance, keeping its state. Others are new and built with
-        // false. defaultSelectedSortingCriteria must not be null.
+        // false, as are all of them when defaultSelectedSortingCriteria is null.
         var comparer = new GenericComparer<MembersSortValueSdo>(i => new {i.Field, i.Descending });
 
-        return comparer.Equals(sortingCriteria, defaultSelectedSortingCriteria.MemberSort)
+        return defaultSelectedSortingCriteria != null && comparer.Equals(sortingCriteria, defaultSelectedSortingCriteria.MemberSort)
             ? defaultSelectedSortingCriteria
             : new MembersSortingViewModel(sortingCriteria.Field, sortingCriteria.Descending, false);
     }

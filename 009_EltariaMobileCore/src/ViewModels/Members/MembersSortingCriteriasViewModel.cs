@@ -77,7 +77,7 @@ public class MembersSortingCriteriasViewModel : BaseViewModel
         CurrentMembersRequest.Sorting = defaultSelectedSortingCriteria;
         // The selected entry is a new viewmodel built from the default and marked as selected. The
         // items in SortingCriterias are built against it so that the matching one starts checked.
-        SelectedSortingCriteria = new MembersSortingViewModel(defaultSelectedSortingCriteria.Field, defaultSelectedSortingCriteria.Descending, true);
+        SelectedSortingCriteria = defaultSelectedSortingCriteria == null ? null : new MembersSortingViewModel(defaultSelectedSortingCriteria.Field, defaultSelectedSortingCriteria.Descending, true);
         Parent = parent;
         SortingCriterias = new ObservableCollection<MembersSortingViewModel>(availableSortingCriterias.ToViewModels(this, SelectedSortingCriteria));
     }
@@ -94,7 +94,7 @@ public class MembersSortingCriteriasViewModel : BaseViewModel
     /// on it and reloads. Picking the criterion that is already selected does nothing, and the menu
     /// stays open.
     /// </summary>
-    private Task DoChangeSortingCriteria(MembersSortingViewModel sortingCriteria)
+    private async Task DoChangeSortingCriteria(MembersSortingViewModel sortingCriteria)
     {
         // With nothing selected yet, there is no previous item to uncheck.
         if (SelectedSortingCriteria == null)
@@ -107,15 +107,15 @@ public class MembersSortingCriteriasViewModel : BaseViewModel
             Parent!.SortingMenuVisibility = false;
             try
             {
-                return Parent.LoadMembers();
+                await Parent.LoadMembers();
             }
             catch (Exception ex)
             {
                 this.ManageViewModelException(ex);
             }
-            return Task.CompletedTask;
+            return;
         }
-        // The comparison uses IsSameAs because SelectedSortingCriteria starts as an instance
+        // The comparison uses IsSameAs because SelectedSortingCriteria may be an instance
         // separate from the list items. The old item is unchecked first so only one shows as
         // selected.
         if (SelectedSortingCriteria.MemberSort.IsSameAs(sortingCriteria.MemberSort) != true)
@@ -129,16 +129,13 @@ public class MembersSortingCriteriasViewModel : BaseViewModel
             Parent!.SortingMenuVisibility = false;
             try
             {
-                return Parent!.LoadMembers();
+                await Parent!.LoadMembers();
             }
             catch (Exception ex)
             {
                 this.ManageViewModelException(ex);
             }
-            return Task.CompletedTask;
         }
-
-        return Task.CompletedTask;
     }
     #endregion
 }
