@@ -306,7 +306,7 @@ public class MyAppsViewModel : BaseViewModel
             }
 
             // Recent is fetched again so it reflects the latest opens. Other tabs show the list
-            // held by the category passed in.
+            // held by the selected category.
             if (SelectedCategory.CategoryType == MyAppsCategoryType.Recent)
             {
                 var appList = await MyAppsService.Instance.GetRecents(CancellationToken, true);
@@ -314,7 +314,7 @@ public class MyAppsViewModel : BaseViewModel
             }
             else 
             { 
-                Apps = new MvxObservableCollection<MyAppsAppViewModel>(category.CategoryAppList.ToList());
+                Apps = new MvxObservableCollection<MyAppsAppViewModel>(SelectedCategory.CategoryAppList.ToList());
             }
         }
         catch (Exception e)
@@ -405,7 +405,7 @@ public class MyAppsViewModel : BaseViewModel
                             if (SelectedCategory.CategoryType == MyAppsCategoryType.Favorite && 
                                 appInSelectedCat is not null)
                             {
-                                cat.CategoryAppList?.Remove(updatedApp);
+                                cat.CategoryAppList?.Remove(cat.CategoryAppList.FirstOrDefault(app => app.Id == updatedApp?.Id));
                                 // The selected category and the Favourites tab now share one list
                                 // instance.
                                 SelectedCategory.CategoryAppList = cat.CategoryAppList;
