@@ -54,6 +54,7 @@ using Eltaria.Mobile.EmbeddedResources;
 using UgcRes = Eltaria.Mobile.EmbeddedResources.Ugc;
 using UserRes = Eltaria.Mobile.EmbeddedResources.User;
 using Eltaria.Mobile.Client.Clients.ExceptionHandling;
+using Renlaro.ZalreTix.WebAPI.Entities.PCL.Errors;
 
 namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
 {
@@ -955,7 +956,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
             var result = await NavigationService.Instance.Navigate<MediaChooserViewModel, MediaChooserViewModel.Navigation, MediaTypeNavigationResult>(new MediaChooserViewModel.Navigation(isPost: false,
                 hasPictures: true));
 
-            switch (result.Value)
+            switch (result?.Value)
             {
                 case MediaType.TakePicture:
                     TakePictureCommand.Execute();
@@ -2049,7 +2050,10 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                 IsBusy = IsLoading = true;
 
                 if (!SaveNeeded || CompanyUserRegistrationInfos == null)
+                {
+                    IsBusy = IsLoading = false;
                     return;
+                }
 
                 // CanSavePhoneNumber is set by InitPhoneNumber, InitUserProfileFields and
                 // UpdateAndValidatePhoneNumber.
@@ -2195,6 +2199,16 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                         }
 
                     }
+                }
+                else
+                {
+                    ToastMessagingService.Instance.SendToast(
+                        this,
+                        ToastMessageType.Error,
+                        ApiErrorCode.UnknownError,
+                        MvxMsgToast.ToastLength.Long);
+                    IsBusy = IsLoading = false;
+                    return;
                 }
 
                 AppLogger.Instance.TrackEvent("UserProfileSaved");
@@ -2390,6 +2404,11 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                         }
                     }
                 }
+            }
+            else if (CurrentUserProfile.User.UserSettings != null)
+            {
+                // The mobile field is hidden, so the stored full number is kept as it is.
+                CurrentUserProfile.User.UserSettings.PhoneNumber = CurrentUserProfile.PhoneNumber ?? string.Empty;
             }
 
             if (BiographyFieldSetting != null)
