@@ -376,24 +376,22 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile
             }
         }
 
-        public Task DoRequestDataDownload()
+        public async Task DoRequestDataDownload()
         {
+            bool couldSendDownloadRequest = CanSendDownloadRequest;
+            bool wasDataDownloadInProgress = IsDataDownloadInProgress;
             try
             {
                 CanSendDownloadRequest = false;
                 IsDataDownloadInProgress = true;
-                return UserService.Instance.MyDataRequestDownload();
+                await UserService.Instance.MyDataRequestDownload();
             }
             catch (Exception ex)
             {
                 AppLogger.Instance.TrackException(ex);
 
-                return Task.CompletedTask;
-            }
-            finally
-            {
-                CanSendDownloadRequest = true;
-                IsDataDownloadInProgress = false;
+                CanSendDownloadRequest = couldSendDownloadRequest;
+                IsDataDownloadInProgress = wasDataDownloadInProgress;
             }
         }
 
@@ -417,6 +415,8 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile
 
         public async Task DoRequestDeleteAccount()
         {
+            bool hadPendingDeletionRequest = HasPendingDeletionRequest;
+            bool couldSendDeletionRequest = CanSendDeletionRequest;
             try
             {
                 //Display confirmatino dialog
@@ -446,11 +446,9 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile
             catch (Exception ex)
             {
                 AppLogger.Instance.TrackException(ex);
-            }
-            finally
-            {
-                HasPendingDeletionRequest = false;
-                CanSendDeletionRequest = true;
+
+                HasPendingDeletionRequest = hadPendingDeletionRequest;
+                CanSendDeletionRequest = couldSendDeletionRequest;
             }
         }
         #endregion
