@@ -231,6 +231,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Sections
                 TextBonuslyPointsLimit = "/" + MaxPoints;
                 SocialNetworkBonuslyConfigs.AddRange(bonuslyConfig.SocialNetworkBonuslyConfigs.ToList());
                 OthersSocialNetworkBonuslyConfigs.AddRange(bonuslyConfig.OtherNetworkBonuslyConfigs.ToList());
+                RaisePropertyChanged(() => ShowOthersConfigsRulesSection);
 
                 ConfigTitle = bonuslyConfig.ConfigsDescriptions.Name;
                 ConfidDesc = bonuslyConfig.ConfigsDescriptions.Description;
