@@ -294,6 +294,10 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Sections
 
                     await ShareService.Instance.SaveAISharePreferences(addOrUpdateUserAiPreferencesRequest);
 
+                    InitialDefaultAICulture = DefaultAICulture;
+                    InitialDefaultToneId = DefaultToneId;
+                    InitialUserAIDescription = UserAIDescription;
+
                     // SaveNeeded is cleared only after the request returns. If the request throws,
                     // it stays true and Save can be run again.
                     SaveNeeded = IsBusy = IsLoading = false;
@@ -305,6 +309,9 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Sections
             {
                 // Failures are only logged. The user gets no toast in this case.
                 AppLogger.Instance.TrackException(ex);
+            }
+            finally
+            {
                 IsBusy = IsLoading = false;
             }
         }
