@@ -156,7 +156,8 @@ public class ShareUserFeedViewModel : UserFeedViewModel
 
             ImageUrl = post.GetImageUrl(TabMediaSize.FeedShare);
 
-            PostTitle = !string.IsNullOrEmpty(post?.WallTitle()) ? post.WallTitle() : post.WallText();
+            if (SubType != PostSocTypeSdo.WallPost)
+                PostTitle = !string.IsNullOrEmpty(post?.WallTitle()) ? post.WallTitle() : post.WallText();
 
             UserImageUrl = ImageCdnService.Instance
                 .GetUserProfileImage(userId, MediaSize.Medium);
