@@ -205,7 +205,7 @@ public class ProfileMySocialActivityViewModel : BaseViewModel
 
                 // Tick spacing follows the largest raw value, including negatives that the chart
                 // shows as 0. For example, 250 gives 50, 60 gives 20, 25 gives 12, and 9 gives 1.
-                int? max = SocialActivity.ActionLineChart?.Data?.Max();
+                int? max = SocialActivity.ActionLineChart?.Data?.DefaultIfEmpty().Max();
 
                 if (max >= 100)
                 {
