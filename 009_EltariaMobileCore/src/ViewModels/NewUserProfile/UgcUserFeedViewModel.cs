@@ -100,11 +100,11 @@ public class UgcUserFeedViewModel : UserFeedViewModel
         DateLabel = item.CreatedAt.TimeAgoLocal();
 
         // On a mention, the avatar and name come from the post's creator and author rather than
-        // the profile user. This path needs item.Post to be non-null.
+        // the profile user. Without a post there is no avatar.
         if (item.Type == UserFeedItemTypeSdo.Mention)
         {
-            UserImageUrl = ImageCdnService.Instance.GetUserProfileImage(item.Post.PostSocCreatorId, MediaSize.Medium);
-            UserName = !string.IsNullOrEmpty(item.DelegateUsrFullName) ? item.DelegateUsrFullName : item.Post.PostSocAuthor;
+            UserImageUrl = item.Post != null ? ImageCdnService.Instance.GetUserProfileImage(item.Post.PostSocCreatorId, MediaSize.Medium) : null;
+            UserName = !string.IsNullOrEmpty(item.DelegateUsrFullName) ? item.DelegateUsrFullName : item.Post?.PostSocAuthor;
             PublishedLabel = $"{string.Format(EmbeddedResources.User.TxtUgcMentionLabel, UserName)} • {DateLabel}";
         }
         else
