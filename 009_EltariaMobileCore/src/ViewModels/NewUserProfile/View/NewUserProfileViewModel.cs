@@ -1975,9 +1975,10 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
                     GroupsFieldSetting = groupsFieldSetting;
                     
                     // Rebuilt from empty on every run. Each top-level group with at least one
-                    // selected group adds "TopLevel > " and its selected names, with "\n" between
-                    // top-level entries. For example, T1 holding G1 and T2 holding G2 give "T1 >
-                    // G1\nT2 > G2". Top-level groups with nothing selected add nothing.
+                    // selected group adds "TopLevel > " and its selected names, joined by ", ", with
+                    // "\n" between top-level entries. For example, T1 holding G1 and G3 and T2
+                    // holding G2 give "T1 > G1, G3\nT2 > G2". Top-level groups with nothing selected
+                    // add nothing.
                     GroupsSummary = string.Empty;
 
                     IEnumerable<HierarchicalGroupSdo> companyGroups = await ProfileGroupsService.Instance.GetUserGroups(false);
@@ -2003,10 +2004,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.View
                                 GroupsSummary += $"{companyUserRegistrationInfoViewModel.TopLevelGroupName} > ";
                             }
                             
-                            foreach (var selectedRegistrationGroupViewModel in companyUserRegistrationInfoViewModel.SelectedGroups)
-                            {
-                                GroupsSummary += selectedRegistrationGroupViewModel.Group.Name;
-                            }
+                            GroupsSummary += string.Join(", ", companyUserRegistrationInfoViewModel.SelectedGroups.Select(g => g.Group.Name));
                         }
                     }
                 }
