@@ -144,9 +144,9 @@ public class NewsFeedPostItemViewModel : NewsfeedItemViewModel
                 PollButtonText = item.Metadatas.FirstOrDefault(meta => meta.Key == NewsFeedItemMetadataKeySdo.ButtonText).Value?.ToString();
             }
 
-            IsVideo = (bool)item.Metadatas.FirstOrDefault(meta => meta.Key == NewsFeedItemMetadataKeySdo.IsVideo).Value;
+            IsVideo = (bool?)item.Metadatas.FirstOrDefault(meta => meta.Key == NewsFeedItemMetadataKeySdo.IsVideo).Value ?? false;
 
-            IsAudio = (bool)item.Metadatas.FirstOrDefault(meta => meta.Key == NewsFeedItemMetadataKeySdo.IsAudio).Value;
+            IsAudio = (bool?)item.Metadatas.FirstOrDefault(meta => meta.Key == NewsFeedItemMetadataKeySdo.IsAudio).Value ?? false;
         }
 
         // PostId comes from the click action metadata, not from the item. A missing or unparsable
