@@ -133,6 +133,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Notifications
                     }
                 }
 
+                DndNeedToBeActivatedToDisplayExistingConfig = false;
                 RaisePropertyChanged(() => AreDndEnabled);
             }
         }
@@ -173,6 +174,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Notifications
             catch (Exception e)
             {
                 AppLogger.Instance.TrackException(e);
+                IsLoading = false;
             }
 
             return;
