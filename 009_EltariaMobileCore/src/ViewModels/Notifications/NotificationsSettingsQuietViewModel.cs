@@ -35,6 +35,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Notifications
         private ObservableCollection<QuietHoursDayInfoViewModel> _dayInfos;
         private TimeSpan _beginTime;
         private TimeSpan _endTime;
+        private List<DayOfWeek> _storedQuietDays;
 
         private bool _canModifyConfig;
         private bool _areQuietHoursEnabled;
@@ -172,6 +173,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Notifications
             {
                 var _ = await QuietHoursService.Instance.GetConfiguration();
                 var conf = _?.Configuration;
+                _storedQuietDays = conf?.QuietDays?.ToList();
 
                 // Stays empty when the server returns no configuration, so no day chips are shown.
                 DayInfos = new ObservableCollection<QuietHoursDayInfoViewModel>();
@@ -280,10 +282,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Notifications
             }
             else
             {
-                var _ = Task.Run(async () => await QuietHoursService.Instance.GetConfiguration()).Result;
-                var conf = _?.Configuration;
-
-                var days = conf?.QuietDays;
+                var days = _storedQuietDays;
 
                 if (days != null && days.Any())
                 {
@@ -337,6 +336,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Notifications
                 {
                     Configuration = conf
                 });
+                _storedQuietDays = conf.QuietDays?.ToList();
             }
             catch (Exception ex)
             {
@@ -363,8 +363,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Notifications
                 InitialTime = BeginTime,
             });
 
-            // A cancelled picker or a result of 00:00 leaves the time unchanged.
-            if (time == null || time.Value == default) return;
+            // A cancelled picker leaves the time unchanged.
+            if (time == null) return;
 
             BeginTime = time.Value;
         }
@@ -378,7 +378,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Notifications
                 InitialTime = EndTime,
             });
 
-            if (time == null || time.Value == default) return;
+            if (time == null) return;
 
             EndTime = time.Value;
         }
