@@ -258,7 +258,7 @@ public class NotificationsViewModel : BaseViewModel
                 NotificationItemViewModel item = Notifications.FirstOrDefault(n => n.Notification.Id == i);
                 if (item == null)
                 {
-                    return;
+                    continue;
                 }
 
                 Notifications.Remove(item);
