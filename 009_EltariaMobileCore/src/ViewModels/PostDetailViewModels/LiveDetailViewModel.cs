@@ -469,8 +469,8 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
             {
                 // A pending optimistic comment is recognised only by same author, identical text
                 // and IsCommentLoading still set, because its Id is a local random Guid. The text
-                // compared is the raw payload, not the HTML-decoded one stored in the new comment.
-                if (vm.CommentPost.AuthorId == message.CommentPayload.Creator.Id && vm.Message == message.CommentPayload.Text && vm.IsCommentLoading)
+                // compared is the HTML-decoded one stored in the new comment.
+                if (vm.CommentPost.AuthorId == message.CommentPayload.Creator.Id && vm.Message == commentToInsert.Text && vm.IsCommentLoading)
                 {
                     indexToUpdate = Comments.IndexOf(vm);
                     isAlreadyInserted = true;
@@ -1042,7 +1042,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
 					mustOpenImageChooser,
 					false,
 					mustOpenFileChooser,
-					false))).Value;
+					false)))?.Value ?? MediaType.Cancel;
 			}
 			else if (mustOpenFileChooser)
 			{
