@@ -66,9 +66,9 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
 
         public MediaFileViewModel(InternalContentPostMediaExtended media)
         {
-            // A non-null IconUrl takes precedence, so for this source DownLoadUrl can hold the
-            // icon address rather than the file's download address.
-            DownLoadUrl = media.IconUrl ?? media.DownloadUrl;
+            // DownLoadUrl holds the file's download address, as it does for the other source,
+            // never the icon address.
+            DownLoadUrl = media.DownloadUrl;
             Type = MediaTypeToSocialItemType(media.MediaType);
             Title = media.FileName;
             MedId = media.MedId;
