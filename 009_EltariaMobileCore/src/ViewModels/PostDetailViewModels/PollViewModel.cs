@@ -193,8 +193,15 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
             }
 
             // The result is discarded. Awaiting the call means subscribers get RefreshPostMessage
-            // only after the reload has completed.
-            await PostService.Instance.GetByIdAsync(ThePostMoblock.Post.Id, CancellationToken, true);
+            // only after the reload has ended, failed or not.
+            try
+            {
+                await PostService.Instance.GetByIdAsync(ThePostMoblock.Post.Id, CancellationToken, true);
+            }
+            catch (Exception e)
+            {
+                ManageViewModelException(e);
+            }
 
             EltariaMvxMessenger.Instance.Publish(new RefreshPostMessage(this, ThePostMoblock.Post.Id));
 

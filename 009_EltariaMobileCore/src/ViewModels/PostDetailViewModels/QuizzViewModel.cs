@@ -86,7 +86,14 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
 
             ThePostMoblock.Post.SetQuizzFinished();
 
-            await PostService.Instance.GetByIdAsync(ThePostMoblock.Post.Id, CancellationToken, true);
+            try
+            {
+                await PostService.Instance.GetByIdAsync(ThePostMoblock.Post.Id, CancellationToken, true);
+            }
+            catch (Exception e)
+            {
+                ManageViewModelException(e);
+            }
 
             EltariaMvxMessenger.Instance.Publish(new RefreshPostMessage(this, ThePostMoblock.Post.Id));
 
