@@ -1491,7 +1491,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.PostV2
                 var channelsTagLight = channels?.ToTagElementViewModels()?.ToList();
                 var categoriesTagLight = post.Categories?.Select(t => t.ToCategoryLightSdo())?.ToTagElementViewModels()?.ToList();
                 // Channel tags come first, followed by category tags.
-                Tags = channelsTagLight.Concat(categoriesTagLight).ToList(); 
+                Tags = channelsTagLight.Safe().Concat(categoriesTagLight.Safe()).ToList(); 
                 HasTags = Tags?.Any() == true;
                 await RaisePropertyChanged(() => Tags);
 
