@@ -142,9 +142,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Preloading
 
 			MobileAppConfigSdo appConfig = await MobileApplicationService.Instance.GetAppConfigAsync();
 
-			// This redirect does not check the device type, and it ends startup before anything
+			// This redirect applies to iOS devices only, and it ends startup before anything
 			// else runs.
-			if (appConfig?.IosRedirectNewApp == true)
+			if (appConfig?.IosRedirectNewApp == true && EltariaApp.Instance.CurrentDevice?.IsIos == true)
 			{
 				await MobileApplicationService.Instance.ManageNewAppRedirection((string)appConfig.IosRedirectNewAppUrl);
 
@@ -252,7 +252,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Preloading
 		{
 			if (EltariaApp.Instance.CurrentDevice != null)
 			{
-				Task<MobileToken> token = Task.FromResult(new MobileToken());
+				Task<MobileToken> token = Task.FromResult(EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken);
 				// Secure storage is read only when no token is in memory, and the read runs off
 				// the calling thread.
 				if (null == EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken)
