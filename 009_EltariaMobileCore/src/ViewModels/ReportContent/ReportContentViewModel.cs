@@ -125,14 +125,21 @@ namespace Eltaria.Mobile.Core.ViewModels.ReportContent
 
             if (UserId != Guid.Empty)
             {
-                var user = await UserService.Instance.GetUserDetailAsync(UserId, UserDetailPageSectionKeySdo.General.ToString("D"), CancellationToken);
-                if (user != null)
+                try
                 {
-                    UserName = user.SectionDetailGeneral.DisplayName;
-                    IsBlocked = user.SectionDetailGeneral.IsBlocked;
-                    // A user already reported on the server opens the screen directly in the
-                    // thanks state.
-                    HasReported = user.SectionDetailGeneral.IsReported;
+                    var user = await UserService.Instance.GetUserDetailAsync(UserId, UserDetailPageSectionKeySdo.General.ToString("D"), CancellationToken);
+                    if (user != null)
+                    {
+                        UserName = user.SectionDetailGeneral.DisplayName;
+                        IsBlocked = user.SectionDetailGeneral.IsBlocked;
+                        // A user already reported on the server opens the screen directly in the
+                        // thanks state.
+                        HasReported = user.SectionDetailGeneral.IsReported;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    ManageViewModelException(ex);
                 }
             }
 
@@ -216,9 +223,12 @@ namespace Eltaria.Mobile.Core.ViewModels.ReportContent
 
         async Task DoHideContent()
         {
-            // IsBlocked is the state loaded in PrepareImpl; it is not updated here from the
-            // result.
+            // IsBlocked is the current state; it is updated here after a successful call.
             var operSuccess = await ReportContentService.Instance.TryBlockUser(CancellationToken, UserId, UserName, IsBlocked);
+            if (operSuccess)
+            {
+                IsBlocked = !IsBlocked;
+            }
             // On Android the screen closes only after a successful call; on failure it stays open.
             if (EltariaApp.Instance.CurrentDevice.IsDroid && operSuccess)
             {
