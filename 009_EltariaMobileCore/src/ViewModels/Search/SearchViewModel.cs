@@ -781,6 +781,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Search
             {
                 IsBusy = IsLoading = true;
                 CurrentSearchTerm = searchTerm;
+                SelectedExternalFacet = null;
                 PostsList = new MvxObservableCollection<MoblockViewModel>();
                 FacetsViewModel = new FacetsViewModel(this, new Dictionary<string, IList<FacetResult>>(), new Dictionary<string, FacetResult>());
                 
@@ -1181,9 +1182,16 @@ namespace Eltaria.Mobile.Core.ViewModels.Search
 
         private async void OnProvider(MvxSocialNetworksUpdateMessage authorization)
         {
-            if (authorization.IsSuccess())
+            try
             {
-                await LoadExternalFacets(CurrentSearchTerm);
+                if (authorization.IsSuccess())
+                {
+                    await LoadExternalFacets(CurrentSearchTerm);
+                }
+            }
+            catch (Exception e)
+            {
+                ManageViewModelException(e);
             }
         }
 
