@@ -811,18 +811,20 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
             var previousMode = SelectedDisplayMode;
 
             SelectedDisplayMode = SelectedDisplayMode.GetOtherMode(MediaDisplayModes);
+            previousMode.Selected = false;
+            SelectedDisplayMode.Selected = true;
 
             if (ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias) is ShareMultipleMediasShareOptionSdo shareMultipleMedias)
             {
                 shareMultipleMedias.MediasDisplayModes = MediaDisplayModes;
             }
 
-            if (SelectedMedias.Count > previousMode.MaxMedias)
+            if (SelectedMedias.Count > SelectedDisplayMode.MaxMedias)
             {
-                SelectedMedias.RemoveRange(previousMode.MaxMedias, SelectedMedias.Count - previousMode.MaxMedias);
+                SelectedMedias.RemoveRange(SelectedDisplayMode.MaxMedias, SelectedMedias.Count - SelectedDisplayMode.MaxMedias);
                 return Task.CompletedTask;
             }
-            if (SelectedMedias.Count < previousMode.MinMedias)
+            if (SelectedMedias.Count < SelectedDisplayMode.MinMedias)
             {
                 return DoSelectMediasCommand();
             }
@@ -1115,11 +1117,16 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
                 {
                     IsLoading = true;
 
-                    var approve = await ModerationHelper.CheckModerationShareComment(Comment);
+                    try
+                    {
+                        var approve = await ModerationHelper.CheckModerationShareComment(Comment);
 
-                    IsLoading = false;
-
-                    return approve;
+                        return approve;
+                    }
+                    finally
+                    {
+                        IsLoading = false;
+                    }
                 }
             }
 
@@ -1210,9 +1217,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
                 else
                 {
                     var firstAccount = socialAccounts.FirstOrDefault();
-                    UserPicture = firstAccount.AccountPictureUrl;
-                    Username = firstAccount.Text;
-                    CompanyPageId = firstAccount.Id;
+                    UserPicture = firstAccount?.AccountPictureUrl;
+                    Username = firstAccount?.Text;
+                    CompanyPageId = firstAccount?.Id;
                 }
 
                 ShouldShowFacebookDefault = TargetNetwork == SocialNetworkNameSdo.facebook && (EltariaApp.Instance.CurrentCompanyParameters.IsFacebookShareMode2018 || !EltariaApp.Instance.CurrentCompanyParameters.IsFacebookCompanyPagePermissionGranted);
