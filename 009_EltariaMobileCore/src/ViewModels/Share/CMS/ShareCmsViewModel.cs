@@ -151,7 +151,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.CMS
         /// </summary>
         private void InitData(FrontShareCmsSdo cms)
         {
-            IsConsentDone = cms.IsConsentDone;
+            _isConsentDone = cms.IsConsentDone;
             Name = cms.Name;
             IsConsentRequired = cms.IsConsentRequired;
             Id = cms.ScsId;
