@@ -168,7 +168,7 @@ public class ShareToCmsViewModel : CustomizeShareOldBaseViewModel<ShareToCmsView
 		PreviewData = parameter.PrevisuDataSdo;
 		// A site is usable when it needs no consent or its consent is done. The picker is offered
 		// only when two or more sites are usable.
-		CanSelectCms = parameter.CmsList.Where(cms => (cms.IsConsentDone && cms.IsConsentRequired) || !cms.IsConsentRequired).Count() > 1;
+		CanSelectCms = parameter.CmsList.Where(IsUsable).Count() > 1;
 
 		ScheduleInfos = parameter.ScheduleInfos;
 		ShareDetails = parameter.ShareDetails;
@@ -177,18 +177,25 @@ public class ShareToCmsViewModel : CustomizeShareOldBaseViewModel<ShareToCmsView
 		// A schedule made for this preview's content selects the site it targets. Otherwise the
 		// first usable site is chosen.
 		var currentSchedule = ScheduleInfos?.FirstOrDefault(s => s.SchedulePscId == PreviewData.PostSocContentId);
+		var firstUsableCms = parameter.CmsList.FirstOrDefault(IsUsable);
 		if (currentSchedule != null)
 		{
-			SelectedCms = parameter.CmsList.FirstOrDefault(cms => (cms.IsConsentDone && cms.IsConsentRequired || !cms.IsConsentRequired) && cms.Id.ToString() == currentSchedule.TargettedAccount);
+			SelectedCms = parameter.CmsList.FirstOrDefault(cms => IsUsable(cms) && cms.Id.ToString() == currentSchedule.TargettedAccount)
+				?? firstUsableCms;
 		}
 		else
 		{
-			SelectedCms = parameter.CmsList.FirstOrDefault(cms => (cms.IsConsentDone && cms.IsConsentRequired) || !cms.IsConsentRequired);
+			SelectedCms = firstUsableCms;
 		}
 
 		// CmsList must contain at least one usable site, otherwise SelectedCms is null here.
 		CmsLink = SelectedCms.WebSiteLink;
 	}
+
+	/// <summary>
+	/// A site is usable when it needs no consent or its consent is done.
+	/// </summary>
+	private static bool IsUsable(ShareCmsViewModel cms) => (cms.IsConsentDone && cms.IsConsentRequired) || !cms.IsConsentRequired;
 
 	private Task InitializeLogic()
 	{
@@ -216,12 +223,15 @@ public class ShareToCmsViewModel : CustomizeShareOldBaseViewModel<ShareToCmsView
 	{
 		DisplayedScheduleInfo = ScheduleInfos?.FirstOrDefault(s => s.TargettedAccount == SelectedCms.Id.ToString());
 
-		// On first load with no schedule for this site, the first schedule and its site are shown
-		// instead. After a user pick, the chosen site is kept.
+		// On first load with no schedule for this site, the first schedule for a usable site and
+		// that site are shown instead. After a user pick, the chosen site is kept.
 		if (DisplayedScheduleInfo == null && (ScheduleInfos?.Any() ?? false) && !selectedCmsChanged)
 		{
-			DisplayedScheduleInfo = ScheduleInfos?.FirstOrDefault();
-			SelectedCms = Nav.CmsList.FirstOrDefault(c => c.Id.ToString() == DisplayedScheduleInfo.TargettedAccount);
+			DisplayedScheduleInfo = ScheduleInfos?.FirstOrDefault(s => Nav.CmsList.Any(c => IsUsable(c) && c.Id.ToString() == s.TargettedAccount));
+			if (DisplayedScheduleInfo != null)
+			{
+				SelectedCms = Nav.CmsList.FirstOrDefault(c => IsUsable(c) && c.Id.ToString() == DisplayedScheduleInfo.TargettedAccount);
+			}
 		}
 		
 		// Schedules are stored in UTC and shown in local time. ScheduleShareMessage converts back.
@@ -254,7 +264,7 @@ public class ShareToCmsViewModel : CustomizeShareOldBaseViewModel<ShareToCmsView
 			return;
 		}
 
-		var result = await NavigationService.Instance.Navigate<CMSSelectorViewModel, CMSSelectorViewModel.Navigation, ShareCmsViewModel>(new CMSSelectorViewModel.Navigation(Nav.CmsList.Where(cms => (cms.IsConsentDone && cms.IsConsentRequired) || !cms.IsConsentRequired).ToList()));
+		var result = await NavigationService.Instance.Navigate<CMSSelectorViewModel, CMSSelectorViewModel.Navigation, ShareCmsViewModel>(new CMSSelectorViewModel.Navigation(Nav.CmsList.Where(IsUsable).ToList()));
 		if (result == null)
 		{
 			return;
