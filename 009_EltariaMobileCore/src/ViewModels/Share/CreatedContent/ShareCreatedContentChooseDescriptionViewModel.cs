@@ -334,9 +334,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.CreatedContent
 						// When none of the pages is the user's own account, the first stored page
 						// becomes the default.
 						var firstCompany = currentCompanyPages.FirstOrDefault();
-						UserPicture     = firstCompany.AccountPictureUrl;
-						Username        = firstCompany.Text;
-						CompanyPageId   = firstCompany.Id;
+						UserPicture     = firstCompany?.AccountPictureUrl;
+						Username        = firstCompany?.Text;
+						CompanyPageId   = firstCompany?.Id;
 					}
 
 					// The condition here is checked again in DoDescriptionClickCommand and
