@@ -229,6 +229,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ExternalComment
 
                     if (string.IsNullOrEmpty(result))
                     {
+                        IsLoading = IsBusy = false;
                         return;
                     }
 
@@ -283,6 +284,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ExternalComment
                     Nav.ParentExtComment.SubComments.Insert(0, extActorViewModel);
 
                     Nav.ParentExtComment.TotalFirstLevelSubComments++;
+                    _totalCommentsCount++;
 
                     _hasChanges = true;
                     await RaisePropertyChanged(() => SubComments);
@@ -325,10 +327,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ExternalComment
 
         private async Task DoLoadNextComments()
         {
-            // The count includes the parent row at index 0. _totalCommentsCount is set only by a
-            // page-1 load, so later pages and new replies do not change it.
+            // The parent row at index 0 is not counted. _totalCommentsCount is set by a page-1
+            // load and grows with each reply added on this screen.
             if (IsLoadingNext ||
-                SubComments.Safe().Count >= _totalCommentsCount)
+                SubComments.Safe().Count - 1 >= _totalCommentsCount)
             {
                 // No more data, leave
                 return;
