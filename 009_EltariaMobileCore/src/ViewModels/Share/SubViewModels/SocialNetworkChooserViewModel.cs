@@ -111,9 +111,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
         /// <inheritdoc />
         public override Task Initialize()
         {
-            // Subscribed before the first build. The handler runs on a thread-pool thread, not the
-            // UI thread.
-            EltariaMvxMessenger.Instance.SubscribeOnThreadPoolThread<MvxSocialNetworksUpdateMessage>(ref _refreshDataToken, ReloadData);
+            // Subscribed before the first build. The handler runs on the UI thread.
+            EltariaMvxMessenger.Instance.SubscribeOnMainThread<MvxSocialNetworksUpdateMessage>(ref _refreshDataToken, ReloadData);
 
             return InitializeLogic();
         }
@@ -340,7 +339,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.SubViewModels
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread for each MvxSocialNetworksUpdateMessage. The button build
+        /// Runs on the UI thread for each MvxSocialNetworksUpdateMessage. The button build
         /// in InitializeShareButtonsStates runs synchronously up to its optional Close, so the four
         /// collections are already rebuilt when the await below resumes.
         /// </summary>
