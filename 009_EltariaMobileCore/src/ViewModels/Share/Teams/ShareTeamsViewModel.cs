@@ -120,9 +120,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
             {
                 // A null or empty name falls back to the prompt label.
                 SelectedTeamName = string.IsNullOrEmpty(value?.Name) ? TeamsSelectionateLabel : value?.Name;
-                // Picking a team resets the channel label only. SelectedChannel itself is not
-                // cleared here.
+                // Picking a team resets the channel label and clears SelectedChannel.
                 SelectedChannelName = ChannelsSelectionateLabel;
+                SelectedChannel = null;
 
                 SetProperty(ref _selectedTeam, value);
                 RaisePropertyChanged(() => IsShareButtonEnabled);
@@ -333,7 +333,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
 
                 // Drops schedules whose date is before the current time, so only pending ones can
                 // be displayed or edited.
-                ShareDetails.Schedules?.RemoveAll(s => s.SchedulingDate < DateTime.Now);
+                ShareDetails.Schedules?.RemoveAll(s => s.SchedulingDate < DateTime.UtcNow);
                 ScheduleInfos = ShareDetails.Schedules?.ToList();
                 // "myAccount" is the account key used when no company page was given. Schedules
                 // are matched to the account by this value.
@@ -349,7 +349,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
                     // A pending schedule's own medias replace any medias passed in Nav.
                     SelectedMedias = DisplayedScheduleInfo.NativeSharingInfos?.MediasToShare?.ToUploadImageViewModels()
                         .ToList();
-                    ShouldSendMedias = true;
+                    ShouldSendMedias = SelectedMedias != null;
                 }
 
                 // The link preview and attached medias are exclusive. The preview is built only
