@@ -113,8 +113,8 @@ public class
             AvailableTags = ShareDetails.CommentTags;
                 
             // Past schedules are removed from ShareDetails.Schedules in place, so the caller's
-            // share details lose them too. The cutoff is the device's local clock.
-            ShareDetails.Schedules?.RemoveAll(s => s.SchedulingDate < DateTime.Now);
+            // share details lose them too. The cutoff is the current UTC time.
+            ShareDetails.Schedules?.RemoveAll(s => s.SchedulingDate < DateTime.UtcNow);
             // ToList copies the list, so later edits to ShareDetails.Schedules do not change
             // ScheduleInfos. The schedule objects themselves are still shared.
             ScheduleInfos = ShareDetails.Schedules?.ToList();

@@ -71,7 +71,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
         // Schedules whose date has already passed are removed from ShareDetails itself, so only
         // future schedules can be picked up below. A null Schedules list leaves ScheduleInfos
         // null.
-        this.ShareDetails.Schedules?.RemoveAll(s => s.SchedulingDate < DateTime.Now);
+        this.ShareDetails.Schedules?.RemoveAll(s => s.SchedulingDate < DateTime.UtcNow);
         this.ScheduleInfos = this.ShareDetails.Schedules?.ToList() ?? null;
 
         if (this.ShareDetails.ShareableVideo != null)
@@ -119,7 +119,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
         if (this.DisplayedScheduleInfo != null)
         {
             this.SelectedMedias = this.DisplayedScheduleInfo.NativeSharingInfos?.MediasToShare?.ToUploadImageViewModels().ToList();
-            this.ShouldSendMedias = true;
+            this.ShouldSendMedias = this.SelectedMedias != null;
         }
 
         // UpdatePostPreview runs last and may overwrite ShouldSendMedias. It sets it to true when

@@ -176,7 +176,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
                 // below. Later lookups by account therefore never select a schedule whose date has
                 // already gone.
                 this.ShareDetails.Schedules
-                    ?.RemoveAll(s => s.SchedulingDate < DateTime.Now);
+                    ?.RemoveAll(s => s.SchedulingDate < DateTime.UtcNow);
                 // ScheduleInfos is a separate list, so later changes to it do not affect
                 // ShareDetails.Schedules. DoShowCompanyPages searches this list again when the
                 // account changes.
@@ -192,13 +192,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
 
                 this.IsFirstStep = this.Nav.IsFirstStep;
                 // An existing schedule for this account replaces any medias passed in Nav. If that
-                // schedule has no MediasToShare, SelectedMedias becomes null while
-                // ShouldSendMedias is still set.
+                // schedule has no MediasToShare, SelectedMedias becomes null and
+                // ShouldSendMedias is not set.
                 if (this.DisplayedScheduleInfo != null)
                 {
                     var files = this.DisplayedScheduleInfo.NativeSharingInfos?.MediasToShare;
                     this.SelectedMedias = files?.ToUploadImageViewModels().ToList();
-                    this.ShouldSendMedias = true;
+                    this.ShouldSendMedias = this.SelectedMedias != null;
                 }
 
                 // The preview card and medias exclude each other. The preview shows only when
