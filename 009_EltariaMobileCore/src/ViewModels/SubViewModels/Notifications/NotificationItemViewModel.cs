@@ -63,8 +63,8 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Notifications
           else if (notification.TypeNotif == Eltaria.DataObject.Notifications.Notification.NotificationType.Campaign)
           {
             // A null color in the metadata falls back to the theme's primary colors.
-            notification.CampaignBackgroundColor = notification.Metadatas["cmp_color_header"] != null ? notification.Metadatas["cmp_color_header"] : ThemeService.Instance.PrimaryBackgroundColor;
-            notification.CampaignTextColor = notification.Metadatas["cmp_color_text"] != null ? notification.Metadatas["cmp_color_text"] : ThemeService.Instance.PrimaryForegroundColor;
+            notification.CampaignBackgroundColor = notification.Metadatas != null && notification.Metadatas.ContainsKey("cmp_color_header") && notification.Metadatas["cmp_color_header"] != null ? notification.Metadatas["cmp_color_header"] : ThemeService.Instance.PrimaryBackgroundColor;
+            notification.CampaignTextColor = notification.Metadatas != null && notification.Metadatas.ContainsKey("cmp_color_text") && notification.Metadatas["cmp_color_text"] != null ? notification.Metadatas["cmp_color_text"] : ThemeService.Instance.PrimaryForegroundColor;
           }
         }
         
