@@ -52,6 +52,8 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions
                 RaisePropertyChanged(() => LastThreeReactions);
                 RaisePropertyChanged(() => ReactionNumber);
                 RaisePropertyChanged(() => HasReactions);
+                RaisePropertyChanged(() => ReactionNumberLabel);
+                RaisePropertyChanged(() => ShouldShowReactionView);
                 RaisePropertyChanged(() => ShouldShowReactionButton);
             }
         }
@@ -72,6 +74,7 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions
                 // DidReact is derived from this value, so it is raised alongside.
                 SetProperty(ref _myReactionType, value);
                 RaisePropertyChanged(() => DidReact);
+                RaisePropertyChanged(() => ShouldShowReactionButton);
             }
         }
     }
