@@ -76,20 +76,18 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.UserPublishing
         #endregion
 
         #region Private methods
-        private Task InitializeLogic()
+        private async Task InitializeLogic()
         {
-            // This catch sees only exceptions thrown before SetNetworkInfos first awaits; later
-            // ones surface through the returned task.
+            // This catch sees exceptions thrown anywhere in SetNetworkInfos, including after
+            // it first awaits.
             try
             {
-                return SetNetworkInfos();
+                await SetNetworkInfos();
             }
             catch (Exception ex)
             {
                 ManageViewModelException(ex);
             }
-
-            return Task.CompletedTask;
         }
 
         private async Task SetNetworkInfos()
