@@ -493,7 +493,7 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Wall
             IsMatchInProgress = !post.MatchInfos.IsMatchResultSet && post.MatchInfos.Match.BeginDate <= DateTime.UtcNow;
 
             // A score that has not been reported yet is shown as 0.
-            ScoreLabel = $"{post.MatchInfos.Participants[0].Participation.Score ?? 0} - {post.MatchInfos.Participants[1].Participation.Score ?? 0}";
+            ScoreLabel = $"{post.MatchInfos.Participants[0].Participation?.Score ?? 0} - {post.MatchInfos.Participants[1].Participation?.Score ?? 0}";
             // BeginDate is compared with DateTime.UtcNow elsewhere, so it is treated as UTC and
             // converted to local time only for display. "t" is the short time pattern and "M" is
             // the month-day pattern of the current UI culture.
@@ -511,7 +511,7 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Wall
         {
             try
             {
-                // These placeholders are used only when the post does not have exactly three
+                // These placeholders are used only when the post has neither two nor three
                 // answers. They are not attached to Post, so increments on them are not kept.
                 List<PrognosticAnswerSdo> prognosticateAnswers = new List<PrognosticAnswerSdo>
                 {
@@ -529,6 +529,10 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Wall
                     // those updated counts.
                     prognosticateAnswers = Post.MatchInfos.PrognosisAnswers;
                     totalUsers = prognosticateAnswers[0].Users + prognosticateAnswers[1].Users + prognosticateAnswers[2].Users;
+                }
+                else if (Post.MatchInfos.PrognosisAnswers.Count == 2)
+                {
+                    prognosticateAnswers = WithDrawPlaceholder(Post.MatchInfos.PrognosisAnswers, out totalUsers);
                 }
 
                 var prognostic = new PrognosticSdo();
@@ -574,21 +578,42 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Wall
                 Post.MatchInfos.MyPrognosis = prognosticList;
 
                 // Counts, flags and labels are updated before the server call. If
-                // PrognosticateAsync throws, the exception is only logged and none of this local
-                // state is put back.
+                // PrognosticateAsync fails or throws, the pick is removed again locally through
+                // DoChangePrognosis and any exception is logged.
                 IsPrognosisDone = true;
                 // Update the UI
                 CanSubmitPrognosis = false;
 
-                await CompetitionForecastService.Instance.PrognosticateAsync(MatchId, new PrognosticateRequestPcl
+                var saved = false;
+                try
                 {
-                    Prognostics = prognosticList
-                });
+                    saved = (await CompetitionForecastService.Instance.PrognosticateAsync(MatchId, new PrognosticateRequestPcl
+                    {
+                        Prognostics = prognosticList
+                    }))?.Success == true;
+                }
+                finally
+                {
+                    if (!saved)
+                    {
+                        DoChangePrognosis();
+                    }
+                }
             }
             catch (Exception e)
             {
                 AppLogger.Instance.TrackException(e);
             }
+        }
+
+        /// <summary>
+        /// Lays out two answers as [first, empty draw, second], the three-answer order, and gives
+        /// their total users.
+        /// </summary>
+        private static List<PrognosticAnswerSdo> WithDrawPlaceholder(List<PrognosticAnswerSdo> answers, out int totalUsers)
+        {
+            totalUsers = answers[0].Users + answers[1].Users;
+            return new List<PrognosticAnswerSdo> { answers[0], new PrognosticAnswerSdo(), answers[1] };
         }
 
         /// <summary>
@@ -638,6 +663,10 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Wall
                 {
                     prognosticateAnswers = Post.MatchInfos.PrognosisAnswers;
                     totalUsers = prognosticateAnswers[0].Users + prognosticateAnswers[1].Users + prognosticateAnswers[2].Users;
+                }
+                else if (Post.MatchInfos.PrognosisAnswers.Count == 2)
+                {
+                    prognosticateAnswers = WithDrawPlaceholder(Post.MatchInfos.PrognosisAnswers, out totalUsers);
                 }
 
                 // This removes the current user's previous pick from the total, matching the
