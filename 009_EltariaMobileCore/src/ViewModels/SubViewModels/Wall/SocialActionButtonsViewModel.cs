@@ -83,6 +83,7 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Wall
 				RaisePropertyChanged(() => ShouldShowCommentsNumber);
 				RaisePropertyChanged(() => HasLikesOrComments);
 				RaisePropertyChanged(() => CommentsNumberLabelFullString);
+				RaisePropertyChanged(() => CommentsNumberLabelDetailFullString);
 			}
 		}
 		public int LikeNumber { get => _likeNumber; set { SetProperty(ref _likeNumber, value); RaisePropertyChanged(() => HasLikesOrComments); } }
