@@ -372,7 +372,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
         {
             var mediaTypeToShow = await Eltaria.Mobile.Core.Services.Navigation.NavigationService.Instance.Navigate<MediaChooserViewModel, MediaChooserViewModel.Navigation, MediaTypeNavigationResult>(
                                                                                                                                                            new MediaChooserViewModel.Navigation(this.ShouldDisplayVideoButton, this.ShouldDisplayAddPictureButton));
-            switch (mediaTypeToShow.Value)
+            switch (mediaTypeToShow?.Value)
             {
                 case MediaType.TakePicture:
                     this.TakePictureCommand.Execute();
@@ -527,12 +527,16 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
                         }
                         else
                         {
-                            this.ImageFiles.Safe().Remove(this.ImageFiles.ElementAt(deletionResult.DeletedMediaIndex - 1));
+                            var deletedImage = this.ImageFiles.ElementAt(deletionResult.DeletedMediaIndex - 1);
+                            this.ImageFiles.Safe().Remove(deletedImage);
+                            this.RemoveFromNavMedias(deletedImage);
                         }
                     }
                     else
                     {
-                        this.ImageFiles.Safe().Remove(this.ImageFiles.ElementAt(deletionResult.DeletedMediaIndex));
+                        var deletedImage = this.ImageFiles.ElementAt(deletionResult.DeletedMediaIndex);
+                        this.ImageFiles.Safe().Remove(deletedImage);
+                        this.RemoveFromNavMedias(deletedImage);
                     }
 
                     this.SetAddMediasLabel();
@@ -555,6 +559,16 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
                         this.ImageFiles.Safe().ElementAt(mediaTransformation.Key - offset).Image = mediaTransformation.Value.ResultingMedia;
                     }
                 }
+            }
+        }
+
+        private void RemoveFromNavMedias(UploadImageViewModel imageViewModel)
+        {
+            if (this.Nav?.MediaInfos != null)
+            {
+                var medias = this.Nav.MediaInfos.ToList();
+                medias.Remove(imageViewModel.MediaInfos);
+                this.Nav.MediaInfos = medias;
             }
         }
 
@@ -740,13 +754,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
             this.Title = this._currentUgcDraftModel?.Title?.Length >= 150
                 ? this._currentUgcDraftModel.Title.Substring(0, 149)
                 : this._currentUgcDraftModel?.Title;
-            // Content is assigned before the draft's mentions are put back into MentionBox, so the
-            // setter works with the mentions MentionBox already holds.
-            this.Content = this._currentUgcDraftModel.Content;
+            // The draft's mentions are put back into MentionBox before Content is assigned, so the
+            // setter works with the restored mentions.
             if (this._currentUgcDraftModel.UserMentions != null)
             {
                 MentionBox.Instance.UserMentions = this._currentUgcDraftModel.UserMentions;
             }
+            this.Content = this._currentUgcDraftModel.Content;
 
             // Android opens the passed medias here. Other platforms open them in DoViewAppeared.
             if (EltariaApp.Instance.CurrentDevice.IsDroid && Nav != null && Nav.MediaInfos.Safe().Any())
