@@ -66,8 +66,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
 
         public override void ViewDestroy(bool viewFinishing = true)
         {
-            DoViewDestroy();
-            base.ViewDestroy();
+            DoViewDestroy(viewFinishing);
+            base.ViewDestroy(viewFinishing);
         }
 
         public override void ViewDisappearing()
@@ -184,12 +184,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
         }
 
         /// <summary>
-        /// On Android the channel handler is detached when the view is destroyed. On iOS the same
-        /// happens when it disappears.
+        /// On Android the channel handler is detached when the finishing view is destroyed, not on
+        /// a rotation, where the view model lives on. On iOS the same happens when it disappears.
         /// </summary>
-        private void DoViewDestroy()
+        private void DoViewDestroy(bool viewFinishing)
         {
-            if (EltariaApp.Instance.CurrentDevice.IsDroid)
+            if (viewFinishing && EltariaApp.Instance.CurrentDevice.IsDroid)
                 if (SuggestChannelsViewModel != null && SuggestCategoriesViewModel != null)
                     SuggestChannelsViewModel.PropertyChanged -= SuggestChannelsViewModelOnPropertyChanged;
         }
@@ -284,7 +284,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
                 if (ugcSettings != null)
                 {
                     var channels = new ObservableCollection<ChannelSdo>(ugcSettings?.AvailableChannels.Safe().OrderBy(ch => ch.Name));
+                    SuggestChannelsViewModel.PropertyChanged -= SuggestChannelsViewModelOnPropertyChanged;
                     SuggestChannelsViewModel = new SuggestChannelsViewModel(channels, Nav.FailedUgc.Channels);
+                    SuggestChannelsViewModel.PropertyChanged += SuggestChannelsViewModelOnPropertyChanged;
                 }
 
                 SuggestCategoriesViewModel = new SuggestCategoriesViewModel(type, Nav.FailedUgc.Categories);
