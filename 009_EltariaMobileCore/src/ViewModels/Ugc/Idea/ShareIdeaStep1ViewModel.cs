@@ -418,13 +418,13 @@ public class ShareIdeaStep1ViewModel : BaseViewModel<ShareIdeaStep1ViewModel.Nav
 
             UserProfileImageUrl = EltariaApp.Instance.CurrentUserProfile.User.PhotoUrl;
             UserProfileName = EltariaApp.Instance.CurrentUserProfile.User.DisplayName;
-            // The setter reads the mention cache as it stands now. The draft's mentions are copied
-            // into the cache only after this line.
-            Content = _currentUgcDraftModel.Content;
+            // The setter reads the mention cache as it stands now, so the draft's mentions are
+            // copied into the cache before this assignment.
             if (_currentUgcDraftModel.UserMentions != null)
             {
                 MentionBox.Instance.UserMentions = _currentUgcDraftModel.UserMentions;
             }
+            Content = _currentUgcDraftModel.Content;
 
             // A retry replaces the draft's text, channels, categories and dates with those of the
             // failed submission.
@@ -435,7 +435,9 @@ public class ShareIdeaStep1ViewModel : BaseViewModel<ShareIdeaStep1ViewModel.Nav
                 {
                     var ugcSettings = infos.UgcSettings?.FirstOrDefault(s => s.Key == CreateContentUgcTypeSdo.Idea).Value;
 
+                    SuggestChannelsViewModel.PropertyChanged -= SuggestChannelsViewModelOnPropertyChanged;
                     SuggestChannelsViewModel = new SuggestChannelsViewModel(ugcSettings.AvailableChannels, Nav.FailedUgc.Channels);
+                    SuggestChannelsViewModel.PropertyChanged += SuggestChannelsViewModelOnPropertyChanged;
                 }
 
                 SuggestCategoriesViewModel =
@@ -593,6 +595,7 @@ public class ShareIdeaStep1ViewModel : BaseViewModel<ShareIdeaStep1ViewModel.Nav
         }
         catch (Exception ex)
         {
+            IsLoading = false;
             ManageViewModelException(ex);
 
             // iOS gets a short toast and other platforms a long one.
