@@ -748,7 +748,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.Base;
             if (hasSelectedPictures || (hasSelectedPictures && hasSelectedFiles))
             {
                 var result = await NavigationService.Instance.Navigate<MediaChooserViewModel, MediaChooserViewModel.Navigation, MediaTypeNavigationResult>(new MediaChooserViewModel.Navigation(isPost: false, hasPictures: hasSelectedPictures, hasVideos: false, hasFiles: hasSelectedFiles));
-                mediaTypeToSend = result.Value;
+                mediaTypeToSend = result?.Value ?? MediaType.Cancel;
             }
             else if (hasSelectedFiles)
             {

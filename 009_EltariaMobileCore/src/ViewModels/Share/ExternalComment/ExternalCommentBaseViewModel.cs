@@ -163,7 +163,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ExternalComment
             {
                 var mediaTypeResult = await NavigationService.Instance.Navigate<MediaChooserViewModel, MediaChooserViewModel.Navigation, MediaTypeNavigationResult>(
                     new MediaChooserViewModel.Navigation(false, isFiltered, false, false, false));
-                type = mediaTypeResult.Value;
+                type = mediaTypeResult?.Value ?? MediaType.Cancel;
             }
 
             switch (type)

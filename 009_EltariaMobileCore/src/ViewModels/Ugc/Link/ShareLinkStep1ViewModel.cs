@@ -555,7 +555,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Link
                 .Navigate<MediaChooserViewModel, MediaChooserViewModel.Navigation, MediaTypeNavigationResult>(
                     new MediaChooserViewModel.Navigation(false, true, false, false, false));
 
-            switch (chooserResult.Value)
+            switch (chooserResult?.Value)
             {
                 case MediaType.TakePicture:
                     TakePictureCommand.Execute();
