@@ -260,7 +260,16 @@ public class ShareLinkStep2ViewModel : BaseViewModel<ShareLinkStep2ViewModel.Nav
                 var settings =
                     createContentInfosSdo.UgcSettings
                         ?.FirstOrDefault(s => s.Key == CreateContentUgcTypeSdo.Eltaria).Value;
+                if (EltariaApp.Instance.CurrentDevice.Os != DeviceName.Browser)
+                {
+                    SuggestChannelsViewModel.PropertyChanged -= SuggestChannelsViewModelOnPropertyChanged;
+                }
+
                 SuggestChannelsViewModel = new SuggestChannelsViewModel(settings.AvailableChannels, Nav.FailedUgc.Channels);
+                if (EltariaApp.Instance.CurrentDevice.Os != DeviceName.Browser)
+                {
+                    SuggestChannelsViewModel.PropertyChanged += SuggestChannelsViewModelOnPropertyChanged;
+                }
             }
             SuggestCategoriesViewModel = new SuggestCategoriesViewModel(CreateContentUgcTypeSdo.Eltaria, Nav.FailedUgc.Categories);
             if (Nav.FailedUgc.PublicationDateStart is not null)
@@ -397,9 +406,9 @@ public class ShareLinkStep2ViewModel : BaseViewModel<ShareLinkStep2ViewModel.Nav
             {
                 if (await UgcService.Instance.IsUgcLimitReachedAsync(ct: CancellationToken))
                 {
-                    // Only a publish-now choice is stopped by the limit; a bookmark choice goes
-                    // through.
-                    if (bookmarkChoice.Value == UgcChoice.PublishNow || bookmarkChoice == null)
+                    // A publish-now choice, or no choice when the bookmark channel is disabled, is
+                    // stopped by the limit; a bookmark choice goes through.
+                    if (bookmarkChoice == null || bookmarkChoice.Value == UgcChoice.PublishNow || bookmarkChoice.Value == UgcChoice.Cancel)
                     {
                         UgcHelper.ShowUgcLimitReachedToast(this);
                         IsLoading = false;
