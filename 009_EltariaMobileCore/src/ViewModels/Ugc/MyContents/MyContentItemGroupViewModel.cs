@@ -125,10 +125,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.MyContents
                 return;
             }
 
-            // The result is matched to a post in this group by id. If no post matches, none of the
-            // actions below are applied.
+            // The result is matched to a post in this group by id. If no post matches a non-empty
+            // id, none of the actions below are applied.
             var post = Posts?.FirstOrDefault(p => p.Post?.Id == postResult.PostId);
-            if (post == null)
+            if (post == null && postResult.PostId != Guid.Empty)
             {
                 return;
             }

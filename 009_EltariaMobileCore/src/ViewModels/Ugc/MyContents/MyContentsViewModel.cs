@@ -270,8 +270,8 @@ public class MyContentsViewModel : BaseViewModel, IFacetMenuViewModel
         }
 
         MyContentItemViewModel post = Posts.Safe().SelectMany(p => p.Posts).FirstOrDefault(p => p.Post.Id == postResult.PostId);
-        // If the post is no longer listed, every later action is ignored.
-        if (post == null)
+        // If the post is no longer listed, every later action is ignored, unless the id is empty.
+        if (post == null && postResult.PostId != Guid.Empty)
         {
             return;
         }
