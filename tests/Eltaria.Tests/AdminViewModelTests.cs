@@ -11,6 +11,7 @@ using Eltaria.Mobile.Core.ViewModels.Admin.AdminAlerts;
 using Eltaria.Mobile.Core.ViewModels.Admin.AdminContent;
 using Eltaria.Mobile.Core.ViewModels.Edit;
 using Eltaria.Mobile.Core.ViewModels.Invitations;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
 using MvvmCross;
 using MvvmCross.DroidX.RecyclerView;
 using Newtonsoft.Json.Linq;
@@ -100,6 +101,23 @@ namespace Eltaria.Tests
             await ViewModelHost.Until(() => screen.ViewModel.Alerts.Count == 6);
             list.ScrollToEnd();
             Assert.Single(api.Paths, p => p.Contains("page=2"));
+        }
+
+        [Fact]
+        public async Task AlertCreation_AnEndPickedAtMidnight_IsKept()
+        {
+            using var api = new FakeWebApi();
+            var create = await _host.Open<CreateAlertViewModel, CreateAlertViewModel.Navigation>(new(typeof(AlertsViewModel)));
+
+            _ = create.ShowEndDateTimePickerCommand.ExecuteAsync();
+            var datePicker = await _host.WaitShown<NewDatePickerViewModel>();
+            datePicker.Date = new DateTime(2026, 12, 21);
+            await datePicker.ConfirmCommand.ExecuteAsync();
+            var timePicker = await _host.WaitShown<NewTimePickerViewModel>();
+            timePicker.Time = TimeSpan.Zero;
+            await timePicker.ConfirmCommand.ExecuteAsync();
+
+            await ViewModelHost.Until(() => create.EndDate == new DateTime(2026, 12, 21));
         }
 
         [Fact]

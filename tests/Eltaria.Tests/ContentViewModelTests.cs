@@ -164,6 +164,18 @@ namespace Eltaria.Tests
                 comment => Assert.Equal("Nice", Assert.IsType<NewsFeedCommentItemViewModel>(comment).CommentText),
                 kudos => Assert.Equal("Team spirit", Assert.IsType<NewsFeedKudosItemViewModel>(kudos).KudosName));
         }
+
+        [Fact]
+        public async Task Newsfeed_ShowsAPost_WhoseMetadataHoldsOnlyItsType()
+        {
+            const string feed = "[{\"Type\":\"NewsFeedPostItem\",\"Content\":\"Launch\",\"AuthorFullName\":\"Ann\",\"Metadatas\":{\"PostSocType\":1}}]";
+            var viewModel = new NewsfeedViewModel();
+
+            await WebApiRootServer.ServeAsync(path => path.StartsWith($"{Api}/NewsFeed") ? feed : null, viewModel.Initialize);
+
+            var post = Assert.IsType<NewsFeedPostItemViewModel>(Assert.Single(viewModel.NewsFeed));
+            Assert.Equal(("Launch", false, false), (post.PostTitle, post.IsVideo, post.IsAudio));
+        }
         [Fact]
         public async Task Reactions_OfAPost_AreGroupedByType_AfterAnAllGroup()
         {
@@ -292,6 +304,25 @@ namespace Eltaria.Tests
             Assert.Contains(paths, p => p.StartsWith(comments + "?") && p.Contains("page=1"));
             Assert.Contains(comments, paths);
             Assert.Equal(new[] { "Nice work", "First!" }, viewModel.Comments.Select(c => c.Message));
+        }
+
+        [Fact]
+        public async Task Comments_ScrolledPastTwoPages_AskForTheThirdPage()
+        {
+            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", CommentNumber = 60 };
+            var viewModel = new PostDetailV2CommentsViewModel();
+            viewModel.Prepare(PostDetailV2CommentsViewModel.PostNavigation.Create(null, post, null));
+            var comments = $"{Api}/Posts/{post.Id}/Comments";
+            var page = "{\"AllComments\":[" + string.Join(",", Enumerable.Range(0, 20).Select(_ => "{\"Id\":\"" + Guid.NewGuid() + "\",\"Text\":\"Hi\"}")) + "]}";
+
+            var paths = await WebApiRootServer.ServeAsync(path => path.StartsWith(comments + "?") ? page : null, async () =>
+            {
+                await viewModel.Initialize();
+                await viewModel.LoadNextCommentsCommand.ExecuteAsync();
+                await viewModel.LoadNextCommentsCommand.ExecuteAsync();
+            });
+
+            Assert.Contains(paths, p => p.StartsWith(comments + "?") && p.Contains("page=3"));
         }
 
         [Fact]

@@ -1,3 +1,7 @@
+using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
+using Eltaria.Mobile.Common.Models.Cache;
+using Eltaria.Mobile.Core.Extensions;
 using Eltaria.Mobile.Core.Services.PhoneNumbers;
 using Eltaria.Mobile.Core.Services.Resilience;
 using Eltaria.Mobile.Core.Services.SignalProtocol;
@@ -28,6 +32,17 @@ namespace Eltaria.Tests
             await Assert.ThrowsAsync<HttpRequestException>(() => RetryPolicyHelper.GetStandard(1, 0)
                 .ExecuteAsync(() => { tries++; throw new HttpRequestException("server down"); }));
             Assert.Equal(2, tries);
+        }
+
+        [Fact]
+        public async Task ApiOnlyRead_WithACachedValue_EndsWithTheApisError()
+        {
+            var read = Observable.Throw<string>(new HttpRequestException("server down"))
+                .WithCache("test", _ => Task.FromResult("cached"), (_, _) => Task.CompletedTask, returnMode: GetRequestReturnMode.ApiOnly);
+
+            var error = await Record.ExceptionAsync(() => read.Timeout(TimeSpan.FromSeconds(5)).ToTask());
+
+            Assert.Equal("server down", error?.Message);
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using Eltaria.DataObject.Challenges.Restrictions;
+using Eltaria.DataObject.Chat;
 using Eltaria.DataObject.Common.PatchRequest;
+using Eltaria.DataObject.Competition;
 using Eltaria.DataObject.Content.PatchRequestBuilders;
 using Eltaria.DataObject.Content.UserContent;
 using Eltaria.DataObject.Invitation.MailDates;
@@ -7,7 +9,9 @@ using Eltaria.DataObject.JsonConverters.Invitations;
 using Eltaria.DataObject.Moblock;
 using Eltaria.DataObject.Moblock.JsonConverters;
 using Eltaria.DataObject.NewsFeed;
+using Eltaria.DataObject.Prognostic;
 using Eltaria.DataObject.User.DetailPage.Sections.UserFeed;
+using Eltaria.DataObject.WallOfFame.Theme;
 using Newtonsoft.Json;
 using Xunit;
 
@@ -123,6 +127,34 @@ namespace Eltaria.Tests
             answers.ReplaceAnswersByLanguage("fr", new[] { "A" });
             Assert.Throws<InvalidOperationException>(() => answers.AddAnswerByLanguage("fr", "B"));
             answers.AddAnswerByLanguage("en", "B");
+        }
+
+        [Fact]
+        public void ChatParticipant_WhoJoinedAndNeverLeft_IsConnected()
+        {
+            Assert.True(new ChatRoomParticipantSdo { LastJoinDate = DateTime.UtcNow }.IsConnected);
+            Assert.False(new ChatRoomParticipantSdo { LastJoinDate = DateTime.UtcNow.AddHours(-1), LastLeaveDate = DateTime.UtcNow }.IsConnected);
+        }
+
+        [Fact]
+        public void MatchPick_IsNotGood_WhileThePickedWinnerHasNoParticipationYet()
+        {
+            var winner = Guid.NewGuid();
+            var match = new PostSocMatchSdo
+            {
+                Participants = new List<MatchCompetitorSdo> { new MatchCompetitorSdo { Participant = new ParticipantSdo { PatId = winner } } },
+                MyPrognosis = new List<PrognosticSdo> { new PrognosticSdo { ParticipantId = winner, Type = MatchResultTypeSdo.Win } }
+            };
+
+            Assert.False(match.IsMyPrognosisGood);
+        }
+
+        [Fact]
+        public void WallOfFameDiagonalBlueTheme_CardTextDiffersFromTheCardBackground()
+        {
+            var theme = WofThemeKeyMapperSdo.GetTheme("diagonal-blue", new WofThemeMappingParamsSdo { GetColorFromHexaFunc = System.Drawing.ColorTranslator.FromHtml });
+
+            Assert.NotEqual(theme.CardBackColor, theme.CardTextColor);
         }
     }
 }

@@ -6,6 +6,7 @@ using Eltaria.DataObject.Content.Tiles;
 using Eltaria.DataObject.Content.Tiles.WrappedTiles;
 using Eltaria.DataObject.Forest;
 using Eltaria.DataObject.Kudos;
+using Eltaria.DataObject.Moblock;
 using Eltaria.DataObject.Post;
 using Eltaria.DataObject.Prognostic;
 using Eltaria.DataObject.User.Ugc;
@@ -23,6 +24,7 @@ using Eltaria.Mobile.Core.ViewModels.Challenges;
 using Eltaria.Mobile.Core.ViewModels.Competition;
 using Eltaria.Mobile.Core.ViewModels.Competition.SubViewModels;
 using Eltaria.Mobile.Core.ViewModels.Forest;
+using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels;
 using Eltaria.Mobile.Core.ViewModels.Kudos;
 using Newtonsoft.Json;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Badges;
@@ -181,6 +183,15 @@ namespace Eltaria.Tests
             Assert.True(tile.UserChoiceIsParticipant1);
             Assert.Equal(new[] { (home, MatchResultTypeSdo.Participant, 2), (away, MatchResultTypeSdo.Loss, 2) },
                 match.MyPrognosis.Select(p => (p.ParticipantId.Value, p.Type, p.Score.Value)));
+        }
+
+        [Fact]
+        public void Challenges_TheHomesChallengeBlock_OpensItsOwnChallenge()
+        {
+            var id = Guid.NewGuid();
+            var block = new ChallengeMoblockViewModel(new ChallengeMoblockSdo { ChallengeRank = new ChallengeRankSdo { ChallengeId = id, ChallengeName = "Step count" } });
+
+            Assert.Equal(id, block.ChallengeId);
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using Eltaria.DataObject.User.MembersDirectory;
+using Eltaria.Mobile.Client.Extensions.Search;
 using Eltaria.Mobile.Common.Extensions;
+using Eltaria.Search.Models.ModelBinding;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiRequests.Users;
 using Xunit;
 
@@ -30,6 +32,14 @@ namespace Eltaria.Tests
                 + "&filters[0][type]=0&filters[0][value]=g1&filters[1][type]=1&filters[1][subType]=1",
                 Assert.Single(query).Value);
             Assert.Equal("page=1&count=50", new MembersListRequest().AsQueryParameters()[string.Empty]);
+        }
+
+        [Fact]
+        public void SearchQuery_SendsATermWithAnAmpersandWhole()
+        {
+            var query = new SearchRequestModelBinding { Term = "R&D", Page = 1, Count = 20 }.AsQueryParameters();
+
+            Assert.StartsWith("term=R%26D&page=1&", query);
         }
     }
 }

@@ -102,6 +102,25 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public async Task MyApps_ARefresh_ShowsTheSelectedTabsNewList()
+        {
+            Guid mail = Guid.NewGuid(), wiki = Guid.NewGuid();
+            var api = new FakeWebApi()
+                .Route("GET", $"{Api}/MyApps/ListAll", new { Success = true, AppList = new object[] { new { Id = mail, IsFavorite = true }, new { Id = wiki } } })
+                .Route("GET", $"{Api}/MyApps", new { Success = true });
+            var myApps = await _host.Open<MyAppsViewModel>();
+            api.Dispose();
+
+            using var refreshed = new FakeWebApi()
+                .Route("GET", $"{Api}/MyApps/ListAll", new { Success = true, AppList = new object[] { new { Id = mail, IsFavorite = true }, new { Id = wiki, IsFavorite = true } } })
+                .Route("GET", $"{Api}/MyApps", new { Success = true });
+            await myApps.RefreshCommand.ExecuteAsync();
+
+            Assert.Equal(MyAppsCategoryType.Favorite, myApps.SelectedCategory.CategoryType);
+            Assert.Equal(new[] { mail, wiki }, myApps.Apps.Select(a => a.Id));
+        }
+
+        [Fact]
         public async Task MyApps_ASearchFromTheFavorites_ShowsWhatItFoundUnderAll()
         {
             Guid mail = Guid.NewGuid(), wiki = Guid.NewGuid();
@@ -223,6 +242,28 @@ namespace Eltaria.Tests
 
                 var warned = await CheckWith(AppIntegrityPolicyMode.Warning);
                 Assert.Equal((true, true, true), (warned.ShowExitButton, warned.ShowContinueButton, warned.ShowDoNotDisplayAnymore));
+            }
+            finally
+            {
+                EltariaApp.Instance.CurrentUserProfile = null;
+            }
+        }
+
+        [Fact]
+        public async Task AppIntegrity_ALockedOutUser_IsLockedOutAgainOnTheNextCheck()
+        {
+            var ioc = MvxIoCProvider.Initialize();
+            ioc.RegisterSingleton<IMvxAndroidGlobals>(new Globals());
+            ioc.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new TopActivity());
+            ioc.RegisterSingleton<ISecurityClient>(new SecurityClient());
+            var security = new SecurityService { CurrentIntegrityPolicy = new AppIntegrityPolicy { HarmfulAppsPolicy = AppIntegrityPolicyMode.Lock } };
+            EltariaApp.Instance.CurrentCompany = new Company { Id = Guid.NewGuid() };
+            EltariaApp.Instance.CurrentUserProfile = new UserProfileSdo { User = new UserSdo() };
+            try
+            {
+                Assert.False((await security.RequestIntegrityCheck()).IsDeviceSafe);
+                // The home checks again each time it starts, in the same company.
+                Assert.False((await security.RequestIntegrityCheck()).IsDeviceSafe);
             }
             finally
             {

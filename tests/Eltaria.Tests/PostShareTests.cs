@@ -1,10 +1,15 @@
 using Eltaria.DataObject.CompanyPage;
+using Eltaria.DataObject.MicrosoftTeams;
+using Eltaria.DataObject.MicrosoftTeams.Enums;
 using Eltaria.DataObject.Post;
 using Eltaria.DataObject.Post.Share;
+using Eltaria.DataObject.Post.Share.ShareOption;
 using Eltaria.DataObject.ShareCMS;
 using Eltaria.DataObject.Social.SocialNetwork;
 using Eltaria.DataObject.SocialNetwork;
+using Eltaria.DataObject.SocialNetwork.Comment;
 using Eltaria.DataObject.User.Profile;
+using Eltaria.DataObject.WebAPI.ApiRequests.ExternalComments;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Configuration;
 using Eltaria.Mobile.Core.Extensions;
@@ -13,6 +18,7 @@ using Eltaria.Mobile.Core.MessageBus.Messages.SocialActions;
 using Eltaria.DataObject.User;
 using Eltaria.DataObject.WebAPI.ApiResponses.User.Content;
 using Eltaria.Mobile.Core.CrossPlugins.Image;
+using Eltaria.Mobile.Core.Services.ExternalComment;
 using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.Services.Posts;
 using Eltaria.Mobile.Core.Services.Preferences;
@@ -111,6 +117,41 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public async Task ShareToTeams_AnotherTeamPicked_DropsTheChannelOfTheFirstTeam()
+        {
+            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", CreatedContentDescriptions = new List<CreatedContentDescriptionSdo>(), WallIsScheduledOn = new() };
+            using var api = new FakeWebApi().Route("GET", "SocialNetwork/teams/teams",
+                new { Success = true, Teams = new[] { new { Id = "team-1", Name = "Sales" }, new { Id = "team-2", Name = "Support" } } });
+            var teams = await _host.Open<ShareTeamsViewModel, ShareTeamsViewModel.Navigation>(new(JsonConvert.SerializeObject(post),
+                JsonConvert.SerializeObject(new MobileShareDetailSdo()), null, SocialNetworkNameSdo.teams, typeof(NewsfeedViewModel), null));
+            await teams.GetTeamsCommand.ExecuteAsync();
+            teams.SelectedTeam = teams.Teams.Single(t => t.Id == "team-1");
+            teams.SelectedChannel = new MicrosoftTeamsShareTargetSdo("channel-1", "General", MicrosoftTeamsShareType.Channel);
+
+            teams.SelectedTeam = teams.Teams.Single(t => t.Id == "team-2");
+
+            Assert.Null(teams.SelectedChannel);
+            Assert.False(teams.IsShareButtonEnabled);
+        }
+
+        [Fact]
+        public async Task LinkedInReplies_BeyondTheFirstPage_AreLoadedOnScroll()
+        {
+            var postId = Guid.NewGuid();
+            var reply = new { Id = "r", Text = "Agreed", CreatedDateTime = DateTime.UtcNow };
+            using var api = new FakeWebApi()
+                .Route("GET", "page=2", new { Success = true, Comments = new[] { reply }, PagingInfos = new { Total = 3, NextPage = 0 } })
+                .Route("GET", "SubComments", new { Success = true, Comments = new[] { reply, reply }, PagingInfos = new { Total = 3, NextPage = 2 } });
+            var details = await _host.Open<ExternalCommentDetailsViewModel, ExternalCommentDetailsViewModel.Navigation>(new(postId, null,
+                new ExternalCommentItemViewModel(new ExternalCommentSdo { Id = "c-1", Key = "k-1", Text = "Great launch" }, null)));
+            await Until(() => details.SubComments?.Count == 3);
+
+            await details.LoadNextCommand.ExecuteAsync();
+
+            Assert.Equal(4, details.SubComments.Count);
+        }
+
+        [Fact]
         public async Task ScheduledShare_KeepsItsDeleteItem_WhileTheCommentIsEdited()
         {
             var root = RootScreensTests.ShownRoot();
@@ -126,6 +167,24 @@ namespace Eltaria.Tests
             share.Comment = "See you there";
 
             Assert.True(root.TopBarMenu.FindItem(Resource.Id.menuItem_ShareOrDelete).IsVisible);
+        }
+
+        [Fact]
+        public async Task ScheduledShareWithoutPictures_SavedWithANewComment_IsSent()
+        {
+            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", CreatedContentDescriptions = new List<CreatedContentDescriptionSdo>(), WallIsScheduledOn = new() };
+            var details = new MobileShareDetailSdo { ShareableMedias = new(), AvailableOptions = new() { new ShareMultipleMediasShareOptionSdo { ShareableMedias = new(), MediasDisplayModes = new() } },
+                Schedules = new() { new ShareDetailSchedulingInfosSdo { SchedulingDate = DateTime.UtcNow.AddDays(3), TargettedAccount = "myAccount" } } };
+            var shares = new List<ShareMessage>();
+            using var token = EltariaMvxMessenger.Instance.Subscribe<ShareMessage>(m => { lock (shares) { shares.Add(m); } });
+            using var api = new FakeWebApi();
+            var share = await _host.Open<CustomizeShareViewModel, CustomizeShareViewModel.Navigation>(new(JsonConvert.SerializeObject(post),
+                JsonConvert.SerializeObject(details), null, SocialNetworkNameSdo.linkedin, false, false, typeof(NewsfeedViewModel), null));
+            share.Comment = "Moved to the afternoon";
+
+            await share.SaveCommand.ExecuteAsync();
+
+            Assert.Equal("Moved to the afternoon", Assert.Single(shares).FormatedMessage);
         }
 
         [Fact]
@@ -190,6 +249,22 @@ namespace Eltaria.Tests
             await Until(() => facebook.DidSubmit);
             var sent = JsonConvert.DeserializeObject<Dictionary<string, object>>(api.Body($"{Api}/UserPublishing"));
             Assert.Equal(("Our new office opens Monday", "page-2"), ((string)sent["Comment"], (string)sent["TargetUserAccount"]));
+        }
+
+        [Fact]
+        public async Task LinkedInReplies_AfterAReply_AreReadAgainFromTheServer()
+        {
+            var post = Guid.NewGuid();
+            var comment = new ExternalCommentItemViewModel { Id = "c1", Key = "k1" };
+            using var api = new FakeWebApi()
+                .Route("GET", "ExternalComments/c1/SubComments", new { Success = true })
+                .Route("POST", "ExternalComments/c1/SubComments", new { Success = true });
+
+            await ExternalCommentService.Instance.GetListPostExternalSubComments(post, comment, 1, CancellationToken.None);
+            await ExternalCommentService.Instance.CreatePostExternalSubComments(post, "c1", new AddSubCommentRequest { Comment = "Thanks" });
+            await ExternalCommentService.Instance.GetListPostExternalSubComments(post, comment, 1, CancellationToken.None);
+
+            Assert.Equal(2, api.Paths.Count(p => p.Contains("SubComments?")));
         }
 
         // The signed-in user and company are given back as other tests' hosts left them.

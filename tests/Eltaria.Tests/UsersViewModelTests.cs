@@ -137,6 +137,24 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public async Task Members_WithNoDefaultSortFromTheServer_AreListedAndSortable()
+        {
+            using var api = new FakeWebApi()
+                .Route("GET", "MembersDirectory/AvailableSortingCriterias", new { Success = true, AvailableSortingCriterias = new[] { new { Field = 1, Descending = false } } })
+                .Route("GET", "MembersDirectory/AvailableFilters", new { Success = true, AvailableFilters = new object[0], DefaultSelectedFilters = new object[0] })
+                .Route("GET", "MembersDirectory/FieldSettings", new { Success = true, FieldSettings = new object[0] })
+                .Route("GET", "MembersDirectory", new { Success = true, PaginatedMembers = new[] { new { Item = new { Id = Guid.NewGuid(), FirstName = "Bob" } } } });
+            var app = SignedIn(new CompanyParameters());
+
+            var hub = await app.Open<MembersHubViewModel>();
+            Assert.Single(hub.Members);
+
+            var sorting = hub.SortingCriteriasViewModel;
+            await sorting.ChangeSortingCriteriaCommand.ExecuteAsync(sorting.SortingCriterias[0]);
+            Assert.True(sorting.SortingCriterias[0].IsSelected);
+        }
+
+        [Fact]
         public async Task Members_AnInvitationFromTheDirectoryIsSentThroughThePopup()
         {
             using var api = new FakeWebApi().Route("POST", "UserInvitations", new { Success = true, Message = "Invitation sent" });
@@ -151,6 +169,21 @@ namespace Eltaria.Tests
 
             Assert.Equal("lea.moreau@eltaria.test", (string)JObject.Parse(api.Body("UserInvitations"))["Email"]);
             Assert.Contains(app.Toasts, t => t.StringMessage == "Invitation sent");
+        }
+
+        [Fact]
+        public async Task Members_AnInvitationAcceptedWithNoMessage_ClosesThePopup()
+        {
+            using var api = new FakeWebApi().Route("POST", "UserInvitations", new { Success = true });
+            var app = SignedIn(new CompanyParameters());
+            var hub = await app.Open<MembersHubViewModel>();
+
+            var popupClosed = hub.ShowSendInviteCommand.ExecuteAsync();
+            var popup = await app.WaitShown<SendInviteViewModel>();
+            popup.Email = "lea.moreau@eltaria.test";
+            await popup.SendInviteCommand.ExecuteAsync();
+
+            Assert.Same(popupClosed, await Task.WhenAny(popupClosed, Task.Delay(5000)));
         }
 
         [Fact]
@@ -203,6 +236,24 @@ namespace Eltaria.Tests
             Assert.Equal((new TimeSpan(22, 0, 0), new TimeSpan(7, 0, 0)), (sent.QuietHoursStart, sent.QuietHoursEnd));
             Assert.Equal(new[] { DayOfWeek.Sunday, DayOfWeek.Saturday }.OrderBy(d => d), sent.QuietDays.OrderBy(d => d));
             Assert.False(screen.HasConfigurationChanged);
+        }
+
+        [Fact]
+        public async Task DoNotDisturb_LoadedOn_SwitchedOffThenOnAgain_IsSavedOnAgain()
+        {
+            using var api = new FakeWebApi()
+                .Route("GET", "QuietHours/Me", new { Success = true, Configuration = new { CanUserChangeValues = true, DoNotDisturbUntil = DateTime.UtcNow.AddHours(2) } })
+                .Route("PUT", "QuietHours/Me", new { Success = true });
+            var app = SignedIn(new CompanyParameters());
+            var screen = await app.Open<NotificationsSettingsDNDViewModel, NotificationsSettingsDNDViewModel.Navigation>(new());
+            Assert.True(screen.AreDndEnabled);
+
+            screen.AreDndEnabled = false;
+            await ViewModelHost.Until(() => api.Paths.Count(p => p.Contains("QuietHours/Me")) == 3);
+            screen.AreDndEnabled = true;
+
+            await ViewModelHost.Until(() => api.Paths.Count(p => p.Contains("QuietHours/Me")) == 5);
+            Assert.NotNull(JsonConvert.DeserializeObject<UpdateBody>(api.Body("QuietHours/Me")).Configuration.DoNotDisturbUntil);
         }
 
         [Fact]
