@@ -105,7 +105,7 @@ namespace Eltaria.Tests
         [Fact]
         public async Task ShareToTeams_OpensOnTheRecentChats()
         {
-            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", CreatedContentDescriptions = new List<CreatedContentDescriptionSdo>(), WallIsScheduledOn = new() };
+            var post = SharedPost();
             using var api = new FakeWebApi().Route("GET", "SocialNetwork/teams/recent-chats/search",
                 new { Success = true, Targets = new[] { new { Id = "chat-1", Name = "Bob", ShareType = "Users" } } });
 
@@ -119,7 +119,7 @@ namespace Eltaria.Tests
         [Fact]
         public async Task ShareToTeams_AnotherTeamPicked_DropsTheChannelOfTheFirstTeam()
         {
-            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", CreatedContentDescriptions = new List<CreatedContentDescriptionSdo>(), WallIsScheduledOn = new() };
+            var post = SharedPost();
             using var api = new FakeWebApi().Route("GET", "SocialNetwork/teams/teams",
                 new { Success = true, Teams = new[] { new { Id = "team-1", Name = "Sales" }, new { Id = "team-2", Name = "Support" } } });
             var teams = await _host.Open<ShareTeamsViewModel, ShareTeamsViewModel.Navigation>(new(JsonConvert.SerializeObject(post),
@@ -155,7 +155,7 @@ namespace Eltaria.Tests
         public async Task ScheduledShare_KeepsItsDeleteItem_WhileTheCommentIsEdited()
         {
             var root = RootScreensTests.ShownRoot();
-            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", CreatedContentDescriptions = new List<CreatedContentDescriptionSdo>(), WallIsScheduledOn = new() };
+            var post = SharedPost();
             var details = new MobileShareDetailSdo { ShareableMedias = new(), Schedules = new() { new ShareDetailSchedulingInfosSdo { SchedulingDate = DateTime.UtcNow.AddDays(3), TargettedAccount = "myAccount" } } };
             using var api = new FakeWebApi();
             await NavigationService.Instance.Navigate<CustomizeShareViewModel, CustomizeShareViewModel.Navigation>(new CustomizeShareViewModel.Navigation(JsonConvert.SerializeObject(post),
@@ -172,7 +172,7 @@ namespace Eltaria.Tests
         [Fact]
         public async Task ScheduledShareWithoutPictures_SavedWithANewComment_IsSent()
         {
-            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", CreatedContentDescriptions = new List<CreatedContentDescriptionSdo>(), WallIsScheduledOn = new() };
+            var post = SharedPost();
             var details = new MobileShareDetailSdo { ShareableMedias = new(), AvailableOptions = new() { new ShareMultipleMediasShareOptionSdo { ShareableMedias = new(), MediasDisplayModes = new() } },
                 Schedules = new() { new ShareDetailSchedulingInfosSdo { SchedulingDate = DateTime.UtcNow.AddDays(3), TargettedAccount = "myAccount" } } };
             var shares = new List<ShareMessage>();
@@ -190,7 +190,7 @@ namespace Eltaria.Tests
         [Fact]
         public async Task ShareToAWebsite_IsSentToTheCmsNetwork()
         {
-            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", CreatedContentDescriptions = new List<CreatedContentDescriptionSdo>(), WallIsScheduledOn = new() };
+            var post = SharedPost();
             var sites = new[] { new FrontShareCmsSdo { ScsId = Guid.NewGuid(), Name = "Company website" } }.ToViewModels().ToList();
             var shares = new List<ShareMessage>();
             using var token = EltariaMvxMessenger.Instance.Subscribe<ShareMessage>(m => { lock (shares) { shares.Add(m); } });
@@ -266,6 +266,9 @@ namespace Eltaria.Tests
 
             Assert.Equal(2, api.Paths.Count(p => p.Contains("SubComments?")));
         }
+
+        /// <summary>A post as the share screens receive it: no created-content descriptions, no schedule.</summary>
+        private static EltariaPostSdo SharedPost() => new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", CreatedContentDescriptions = new List<CreatedContentDescriptionSdo>(), WallIsScheduledOn = new() };
 
         // The signed-in user and company are given back as other tests' hosts left them.
         public void Dispose() => (EltariaApp.Instance.CurrentCompany, EltariaApp.Instance.CurrentCompanyParameters, EltariaApp.Instance.CurrentUserProfile, EltariaApp.Instance.UserSocialConnectionsStatus) = _app;
