@@ -67,7 +67,6 @@ namespace AndroidX.RecyclerView.Widget
         public virtual void AddItemDecoration(ItemDecoration decor, int index) => _decorations.Insert(index < 0 ? _decorations.Count : index, decor);
         public virtual void RemoveItemDecoration(ItemDecoration decor) => _decorations.Remove(decor);
         public virtual void RemoveItemDecorationAt(int index) => _decorations.RemoveAt(index);
-        public virtual ItemDecoration GetItemDecorationAt(int index) => _decorations[index];
 
         public virtual void AddOnScrollListener(OnScrollListener listener) => _scrollListeners.Add(listener);
         public virtual void RemoveOnScrollListener(OnScrollListener listener) => _scrollListeners.Remove(listener);

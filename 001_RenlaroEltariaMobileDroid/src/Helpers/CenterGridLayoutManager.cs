@@ -38,23 +38,16 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
 
         private void InitSpanSizeLookup()
         {
-            // With an even split every item takes a single span.
             var lastRowItemCount = ItemCount % SpanCount;
-
-            if (lastRowItemCount == 0)
-            {
-                SetSpanSizeLookup(new LayoutManagerSpanSizeLookup(SpanCount, ItemCount / SpanCount, 1, 1));
-                return;
-            }
 
             var fullRows = ItemCount / SpanCount;
             // Example with 3 spans and 7 items: 1 item in the last row, 2 full rows, full-row span
             // 1, last-row span 3.
-            var emptySpaces = SpanCount * lastRowItemCount;
             // Each full-row item takes a single span.
             var baseRowItemSpan = 1;
-            // The last-row items share the row width evenly.
-            var lastRowItemSpan = SpanCount / lastRowItemCount;
+            // The last-row items share the row width evenly; with an even split every item takes
+            // a single span.
+            var lastRowItemSpan = lastRowItemCount == 0 ? 1 : SpanCount / lastRowItemCount;
 
             SetSpanSizeLookup(new LayoutManagerSpanSizeLookup(SpanCount, fullRows, baseRowItemSpan, lastRowItemSpan));
         }

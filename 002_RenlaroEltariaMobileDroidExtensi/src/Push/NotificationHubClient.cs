@@ -52,8 +52,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extension.Push
             {
                 var tags = PushManager.PushTags;
                 // With no tags the hub registration is dropped and the hub is not started again.
-                if (PushManager.PushTags == null ||
-                PushManager.PushTags.Count == 0)
+                if (tags.Count == 0)
                 {
                     await UnregisterHub();
                     return;

@@ -28,6 +28,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls {
         List<LeaderboardUserSdo>? _podiumList;
 
         public PodiumView(Context context, IAttributeSet attrs) : base(context, attrs) {
+            var inflater = (LayoutInflater?)Context?.GetSystemService(Context.LayoutInflaterService);
+            inflater?.Inflate(Resource.Layout.view_podium, this, true);
             Init();
         }
 
@@ -40,14 +42,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls {
         }
 
         /// <summary>
-        /// Runs on construction and again on every PodiumList assignment; view_podium is
-        /// inflated into this layout only the first time.
+        /// Runs on construction, once view_podium is inflated into this layout, and again on
+        /// every PodiumList assignment.
         /// </summary>
         void Init() {
-            if (FindViewById<TextView>(Resource.Id.step1) == null) {
-                var inflater = (LayoutInflater?)Context?.GetSystemService(Context.LayoutInflaterService);
-                inflater?.Inflate(Resource.Layout.view_podium, this, true);
-            }
 
             SetBackgroundResource(Resource.Drawable.bkg_cell);
             SetBackgroundColor(ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());

@@ -55,12 +55,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.PostDetail
             // layout's id.
             Id = GenerateViewId();
 
-            _name = FindViewById<TextView>(Resource.Id.text_name);
-            _text = FindViewById<TextView>(Resource.Id.text_text);
-            _comment = FindViewById<TextView>(Resource.Id.text_comment);
-            _image = FindViewById<ImageView>(Resource.Id.image_reshare);
+            RestoreViews();
             _circleNetworkImage = FindViewById<CircleImageView>(Resource.Id.image_social_network);
-            _imageBinding = new UrlImageViewTargetBinding(_image);
 
             ThemeHelper.FormatViewText(_name, TypefaceStyle.Bold, 15);
             ThemeHelper.FormatViewText(_text, TypefaceStyle.Normal, 15);

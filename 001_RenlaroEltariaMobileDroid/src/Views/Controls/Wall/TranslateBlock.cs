@@ -52,8 +52,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall
         protected TranslateBlock(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
         {
             // The handle-based constructor does not create AndroidBindingContext or Content, so
-            // Initialize here runs only when Content has been set.
-            if (Content != null) Initialize();
+            // it does not Initialize.
         }
 
         protected IMvxAndroidBindingContext AndroidBindingContext { get; }

@@ -318,33 +318,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat.Adapters
         private void BindUser(RecyclerView.ViewHolder holder, int position)
         {
             var vh = (ViewHolders.ChatShareUserViewHolder)holder;
-            int index = 0;
-            if (_viewModel.PrivateRooms.Safe().Any())
-            {
-                if (_viewModel.PublicRooms.Safe().Any())
-                {
-                    // With 2 private and 3 public rooms the offset is 2 + 2 + 1 + 3 + 1 = 9, so
-                    // position 9 maps to the first member.
-                    index = 2 + _viewModel.PrivateRooms.Safe().Count() + 1 + _viewModel.PublicRooms.Safe().Count() + 1;
-                }
-                else
-                {
-                    index = 2 + _viewModel.PrivateRooms.Safe().Count() + 1;
-                }
-            }
-            else if (_viewModel.PublicRooms.Safe().Any())
-            {
-                index = 2 + _viewModel.PublicRooms.Safe().Count() + 1;
-            }
-            else
-            {
-                index = 2;
-            }
-
-            var user = _viewModel.Members.Safe().ElementAt(position - index);
+            var user = _viewModel.Members.Safe().ElementAt(position - MembersStartPosition());
             vh.Bind(user);
         }
 
+        // With 2 private and 3 public rooms the offset is 2 + 2 + 1 + 3 + 1 = 9, so position 9 maps
+        // to the first member.
         private int MembersStartPosition()
         {
             var start = 2;

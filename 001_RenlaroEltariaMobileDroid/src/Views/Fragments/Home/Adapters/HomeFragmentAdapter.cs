@@ -242,14 +242,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters
                     {
                         list.Adapter = new StaticBindableRecyclerAdapter(BindingContext, GetStaticBinding());
                         list.Visibility = ViewStates.Visible;
-                        // Any indicator decoration left from an earlier bind is removed first, so a
-                        // recycled holder carries a single indicator decoration.
-                        for (var i = list.ItemDecorationCount - 1; i >= 0; i--)
-                        {
-                            if (list.GetItemDecorationAt(i) is Renlaro.Eltaria.Mobile.Droid.Views.Controls.Carousel.LinePagerIndicatorDecoration)
-                                list.RemoveItemDecorationAt(i);
-                        }
-                        list.AddItemDecoration(new Renlaro.Eltaria.Mobile.Droid.Views.Controls.Carousel.LinePagerIndicatorDecoration(false));
+                        // The indicator decoration is added once, so a recycled holder carries a
+                        // single one.
+                        if (list.ItemDecorationCount == 0)
+                            list.AddItemDecoration(new Renlaro.Eltaria.Mobile.Droid.Views.Controls.Carousel.LinePagerIndicatorDecoration(false));
                         // Detaching first clears the single shared snap helper from whichever
                         // carousel list it was last attached to, since one helper can serve only
                         // one RecyclerView at a time and holders are reused across positions.
