@@ -18,7 +18,7 @@ namespace Eltaria.Mobile.Client.EltariaApiClient.Extensions
             sb.Append("&count=" + request.Count);
 
             if (request.SearchQuery.IsNotNullOrWhiteSpace())
-                sb.Append("&searchQuery=" + Uri.EscapeDataString(request.SearchQuery));
+                sb.Append("&searchQuery=" + request.SearchQuery);
 
             foreach (var filter in request.Filters.Safe())
             {

@@ -19,7 +19,7 @@ namespace Eltaria.Mobile.Client.EltariaApiClient.Extensions
             sb.Append("&count=" + request.Count);
 
             if (request.SearchTerm.IsNotNullOrWhiteSpace())
-                sb.Append("&searchTerm=" + Uri.EscapeDataString(request.SearchTerm));
+                sb.Append("&searchTerm=" + request.SearchTerm);
 
             if (request.Sorting != null)
             {

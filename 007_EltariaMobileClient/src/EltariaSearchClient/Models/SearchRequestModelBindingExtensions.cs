@@ -13,15 +13,15 @@ namespace Eltaria.Mobile.Client.EltariaSearchClient.Models
         public static string AsQueryParameters(this SearchRequestModelBinding query)
         {
             var sb = new StringBuilder();
-            sb.Append("term=" + Encode(query.Term));
+            sb.Append("term=" + query.Term);
             sb.Append("&page=" + query.Page);
-            sb.Append("&order=" + Encode(query.Order));
+            sb.Append("&order=" + query.Order);
             sb.Append("&count=" + query.Count);
-            sb.Append("&formatter=" + Encode(query.Formatter));
+            sb.Append("&formatter=" + query.Formatter);
 
             foreach (var facet in query.Facets.Safe())
             {
-                sb.Append("&facets[]=" + Encode(facet));
+                sb.Append("&facets[]=" + facet);
             }
 
             foreach (var filter in query.Filters.Safe())
@@ -31,25 +31,20 @@ namespace Eltaria.Mobile.Client.EltariaSearchClient.Models
                 // filters[2][name]=N&filters[2][value]=a&filters[2][name]=N&filters[2][value]=b.
                 if (!filter.Value.IsStringArray())
                 {
-                    sb.Append("&filters[" + query.Filters.IndexOf(filter) + "][name]=" + Encode(filter.Name));
-                    sb.Append("&filters[" + query.Filters.IndexOf(filter) + "][value]=" + Encode(filter.Value));
+                    sb.Append("&filters[" + query.Filters.IndexOf(filter) + "][name]=" + filter.Name);
+                    sb.Append("&filters[" + query.Filters.IndexOf(filter) + "][value]=" + filter.Value);
                 }
                 else
                 {
                     foreach (var item in (string[])filter.Value)
                     {
-                        sb.Append("&filters[" + query.Filters.IndexOf(filter) + "][name]=" + Encode(filter.Name));
-                        sb.Append("&filters[" + query.Filters.IndexOf(filter) + "][value]=" + Encode(item));
+                        sb.Append("&filters[" + query.Filters.IndexOf(filter) + "][name]=" + filter.Name);
+                        sb.Append("&filters[" + query.Filters.IndexOf(filter) + "][value]=" + item);
                     }
                 }
             }
 
             return sb.ToString();
-        }
-
-        private static string Encode(object value)
-        {
-            return value == null ? string.Empty : System.Uri.EscapeDataString(value.ToString());
         }
     }
 }
