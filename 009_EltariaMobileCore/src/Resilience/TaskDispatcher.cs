@@ -108,12 +108,13 @@ namespace Eltaria.Mobile.Core.Resilience
 
             if (_tasks != null)
             {
-                // Faulted, cancelled and still WaitingForActivation entries are dropped, so WhenAll
+                // Faulted entries and those still WaitingForActivation are dropped, so WhenAll
                 // waits only on the remaining tasks.
-                _tasks.RemoveAll(t => t is { Task: { Status: TaskStatus.Faulted or TaskStatus.Canceled or TaskStatus.WaitingForActivation } });
+                _tasks.RemoveAll(t => t is { Task: { Status: TaskStatus.Faulted or TaskStatus.WaitingForActivation } });
                 try
                 {
-                    // A task still running above can end cancelled while WhenAll waits.
+                    // A cancelled task, or one still running above that ends cancelled while WhenAll
+                    // waits, ends the wait here.
                     await Task.WhenAll(_tasks.Select(t => t?.Task).Safe().ToList());
                 }
                 catch (OperationCanceledException)

@@ -25,7 +25,6 @@ namespace Eltaria.Mobile.Common.Utilities.TextParsers.Models.Links
 			if (match.Success)
 			{
 				var parsedLinkInfos = new List<ParsedLinkInfos>();
-				var newString = new StringBuilder(text);
 				while (match.Success)
 				{
 					string Link = match.Groups[1].Value;
@@ -40,7 +39,7 @@ namespace Eltaria.Mobile.Common.Utilities.TextParsers.Models.Links
 				parsingResult = new LinkParsingResult
 				{
 					Links = parsedLinkInfos,
-					ParsedString = newString.ToString()
+					ParsedString = text
 				};
 				return true;
 			}
