@@ -51,7 +51,6 @@ using Eltaria.Mobile.Core.ViewModels.Ugc;
 using Eltaria.Mobile.Core.ViewModels.Upload;
 using Eltaria.Mobile.EmbeddedResources;
 using Eltaria.Mobile.Common;
-using Renlaro.ZalreTix.WebAPI.Entities.PCL.Errors;
 
 namespace Eltaria.Mobile.Core.ViewModels.User
 {
@@ -996,16 +995,9 @@ namespace Eltaria.Mobile.Core.ViewModels.User
                         }
                     }
                 }
-                else
-                {
-                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, ApiErrorCode.UnknownError, MvxMsgToast.ToastLength.Long);
-                    IsBusy = IsLoading = false;
-                    MvxViewModelExtensions.IsBusy(this, false);
-                    return;
-                }
 
-                // DidSave becomes true only when the server stored the settings; a refusal shows
-                // an error toast above.
+                // DidSave becomes true whenever no exception was thrown, including when the server
+                // reported failure.
                 DidSave = true;
             }
             catch (Exception exception)
