@@ -401,18 +401,6 @@ public class MyAppsViewModel : BaseViewModel
                         {
                             var appInSelectedCat = SelectedCategory.CategoryAppList
                                 ?.FirstOrDefault(app => app.Id == updatedApp?.Id);
-                            
-                            if (SelectedCategory.CategoryType == MyAppsCategoryType.Favorite && 
-                                appInSelectedCat is not null)
-                            {
-                                cat.CategoryAppList?.Remove(cat.CategoryAppList.FirstOrDefault(app => app.Id == updatedApp?.Id));
-                                // The selected category and the Favourites tab now share one list
-                                // instance.
-                                SelectedCategory.CategoryAppList = cat.CategoryAppList;
-                                Apps = new MvxObservableCollection<MyAppsAppViewModel>(SelectedCategory.CategoryAppList.ToList());
-                                // Already removed above, so the Id-based removal below is skipped.
-                                continue;
-                            }
 
                             var favApp = cat.CategoryAppList?
                                 .FirstOrDefault(app => app.Id == updatedApp?.Id);
@@ -420,6 +408,15 @@ public class MyAppsViewModel : BaseViewModel
                             if (favApp is not null)
                             {
                                 cat.CategoryAppList?.Remove(favApp);
+                            }
+
+                            if (SelectedCategory.CategoryType == MyAppsCategoryType.Favorite && 
+                                appInSelectedCat is not null)
+                            {
+                                // The selected category and the Favourites tab now share one list
+                                // instance.
+                                SelectedCategory.CategoryAppList = cat.CategoryAppList;
+                                Apps = new MvxObservableCollection<MyAppsAppViewModel>(SelectedCategory.CategoryAppList.ToList());
                             }
                         }
                     }

@@ -443,16 +443,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
             }
 
             this.RaisePropertyChanged(() => this.ImageFiles);
-            if (this.Nav?.MediaInfos != null)
-            {
-                // Nav.MediaInfos is rebuilt without the removed file. Otherwise DoViewAppeared on
-                // iOS would reopen that list and bring the image back. If nothing matches,
-                // removing null leaves the list unchanged.
-                var media = this.Nav.MediaInfos.FirstOrDefault(m => m == imageViewModel.MediaInfos);
-                var medias = this.Nav.MediaInfos.ToList();
-                medias.Remove(media);
-                this.Nav.MediaInfos = medias;
-            }
+            this.RemoveFromNavMedias(imageViewModel);
         }
 
         /// <summary>
@@ -566,6 +557,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.Article
         {
             if (this.Nav?.MediaInfos != null)
             {
+                // Nav.MediaInfos is rebuilt without the removed file. Otherwise DoViewAppeared on
+                // iOS would reopen that list and bring the image back. If nothing matches, the
+                // list is left unchanged.
                 var medias = this.Nav.MediaInfos.ToList();
                 medias.Remove(imageViewModel.MediaInfos);
                 this.Nav.MediaInfos = medias;
