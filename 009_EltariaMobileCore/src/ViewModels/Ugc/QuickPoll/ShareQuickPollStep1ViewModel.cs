@@ -580,8 +580,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
 									.FirstOrDefault(s => s.Key == CreateContentUgcTypeSdo.Poll)
 									.Value;
 
+							SuggestChannelsViewModel.PropertyChanged -= SuggestChannelsViewModelOnPropertyChanged;
 							SuggestChannelsViewModel = new SuggestChannelsViewModel(ugcSettings.AvailableChannels,
 								Nav.FailedUgc.Channels);
+							SuggestChannelsViewModel.PropertyChanged += SuggestChannelsViewModelOnPropertyChanged;
 						}
 
 						SuggestCategoriesViewModel = new SuggestCategoriesViewModel(CreateContentUgcTypeSdo.Poll, Nav.FailedUgc.Categories);
