@@ -281,7 +281,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Upload
             
             if(MediaInfos?.MediaType is MediaCenterType.video)
             {
-                resizedImage = await Task.Run(() => XService.Instance.UploadClient.OpenVideoThumbmail(MediaInfos)).ConfigureAwait(false);
+                resizedImage = await Task.Run(() => XService.Instance.UploadClient.OpenVideoThumbmail(MediaInfos));
             }
             else if(MediaInfos?.MediaType is MediaCenterType.picture)
             {
