@@ -384,7 +384,12 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile
             {
                 CanSendDownloadRequest = false;
                 IsDataDownloadInProgress = true;
-                await UserService.Instance.MyDataRequestDownload();
+                var result = await UserService.Instance.MyDataRequestDownload();
+                if (!result.IsSuccess())
+                {
+                    CanSendDownloadRequest = couldSendDownloadRequest;
+                    IsDataDownloadInProgress = wasDataDownloadInProgress;
+                }
             }
             catch (Exception ex)
             {
@@ -440,7 +445,12 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile
                     CanSendDeletionRequest = false;
                     WasLastDeletionRequestRefused = false;
 
-                    await UserService.Instance.MyDataRequestDeletion();
+                    var result = await UserService.Instance.MyDataRequestDeletion();
+                    if (!result.IsSuccess())
+                    {
+                        HasPendingDeletionRequest = hadPendingDeletionRequest;
+                        CanSendDeletionRequest = couldSendDeletionRequest;
+                    }
                 }
             }
             catch (Exception ex)

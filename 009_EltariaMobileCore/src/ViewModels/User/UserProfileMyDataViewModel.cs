@@ -192,11 +192,15 @@ namespace Eltaria.Mobile.Core.ViewModels.User
                 CanSendDownloadRequest = false;
                 IsDataDownloadInProgress = true;
                 var result = await UserService.Instance.MyDataRequestDownload();
+                if (!result.IsSuccess())
+                {
+                    CanSendDownloadRequest = true;
+                    IsDataDownloadInProgress = false;
+                }
             }
             catch (Exception ex)
             {
-                // Undo the optimistic state only on an exception. A call that returns normally
-                // leaves the screen showing a running export, whatever the result holds.
+                // Undo the optimistic state on an exception, as is done above for a failed result.
                 CanSendDownloadRequest = true;
                 IsDataDownloadInProgress = false;
                 AppLogger.Instance.TrackException(ex);
@@ -239,6 +243,11 @@ namespace Eltaria.Mobile.Core.ViewModels.User
                     CanSendDeletionRequest = false;
                     WasLastDeletionRequestRefused = false;
                     var result = await UserService.Instance.MyDataRequestDeletion();
+                    if (!result.IsSuccess())
+                    {
+                        HasPendingDeletionRequest = false;
+                        CanSendDeletionRequest = true;
+                    }
                 }
             }
             catch (Exception ex)
