@@ -1167,7 +1167,7 @@ namespace Eltaria.Mobile.Core.ViewModels.User
 
                 // Editing in the picker is allowed on Android and on iOS versions before 14.
                 var allowEdit = (EltariaApp.Instance.CurrentDevice.IsIos && !EltariaApp.Instance.CurrentDevice.IsMinimumIOS14) || EltariaApp.Instance.CurrentDevice.IsDroid;
-                XService.Instance.ImageGalleryClient.ShowImageGallery(typeof(UserProfileViewModel), false, allowEdit, false);
+                XService.Instance.ImageGalleryClient.ShowImageGallery(typeof(UserProfileViewModel), isVideo: false, takePicture: false, allowEdit: allowEdit);
             }
             catch (Exception e)
             {
