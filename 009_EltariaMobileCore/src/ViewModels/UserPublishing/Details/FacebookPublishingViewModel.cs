@@ -654,6 +654,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                         ImageFiles.Remove(i);
                     }
                 }
+                _uploadTasks.RemoveAll(t => t.IsCompleted);
             }
 
             // Cleared on every path, including a pick with an empty media list.
@@ -751,6 +752,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
                 if (editInfos.SubmittedUrl.IsNotNullOrWhiteSpace())
                 {
                     PreviewViewModel = new PostSharePreviewViewModel(editInfos.PreviewImageUrl, editInfos.PreviewTitle, editInfos.PreviewDescription);
+                    SubmittedUrl = editInfos.SubmittedUrl;
                     IsPreviewVisible = true;
                 }
 
@@ -822,6 +824,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserPublishing.Details
             // values.
             if (!await FinalizeMediaSubmission())
             {
+                this.IsBusy(false);
                 return;
             }
 
