@@ -22,6 +22,7 @@ using Eltaria.Mobile.Common.Extensions;
 using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.ViewModels.Ugc.MyContents.Results;
+using Microsoft.Maui.ApplicationModel;
 
 namespace Eltaria.Mobile.Core.ViewModels.WhatsUpPopup;
 
@@ -241,7 +242,7 @@ public class WhatsUpPopupViewModel : BaseViewModel<WhatsUpPopupViewModel.Navigat
 
         if (itemToRemove != null)
         {
-            Task.Run(() => DoRemoveItem(itemToRemove));
+            MainThread.InvokeOnMainThreadAsync(() => DoRemoveItem(itemToRemove));
         }
     }
 
