@@ -37,10 +37,9 @@ public class AndroidMediaPickerStrings
     public static string TxtErrorMixVideoOverCountPluralLabel => GetString(nameof(TxtErrorMixVideoOverCountPluralLabel));
     public static string TxtErrorMixBothOverCountPluralLabel => GetString(nameof(TxtErrorMixBothOverCountPluralLabel));
     /// <summary>
-    /// This property's key is TxtPhotoGridCaptureLabel, so it returns the same text as
-    /// TxtPhotoGridCaptureLabel.
+    /// This property's key is its own name, the singular form of the mixed over-count error.
     /// </summary>
-    public static string TxtErrorMixBothOverCountLabel => GetString(nameof(TxtPhotoGridCaptureLabel));
+    public static string TxtErrorMixBothOverCountLabel => GetString(nameof(TxtErrorMixBothOverCountLabel));
     public static string TxtVideoOverSizeLabel => GetString(nameof(TxtVideoOverSizeLabel));
 
     /// <summary>
