@@ -404,7 +404,7 @@ namespace Eltaria.Mobile.EmbeddedResources;
       {
           get
           {
-              return GetString("TxtChatMuteRoomDisabledSuccess");
+              return GetString("TxtChatMuteRoomDisabledFailed");
           }
       }
       public static string TxtChatRoomImageUpdatedSuccess
