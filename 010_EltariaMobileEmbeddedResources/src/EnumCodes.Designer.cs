@@ -8,6 +8,9 @@ public static class EnumCodes
         {
             return Eltaria.Mobile.EmbeddedResources.Strings.ApiError.ResourceManager.GetString(
                 apiErrorCode.ToString(),
+                System.Globalization.CultureInfo.CurrentCulture)
+                ?? Eltaria.Mobile.EmbeddedResources.Strings.ApiError.ResourceManager.GetString(
+                "UnknownError",
                 System.Globalization.CultureInfo.CurrentCulture);
         }
         catch
@@ -24,6 +27,9 @@ public static class EnumCodes
          {
              return Eltaria.Mobile.EmbeddedResources.Strings.CoreError.ResourceManager.GetString(
                  coreErrorCode.ToString(),
+                 System.Globalization.CultureInfo.CurrentCulture)
+                 ?? Eltaria.Mobile.EmbeddedResources.Strings.CoreError.ResourceManager.GetString(
+                 "CoreUnknow",
                  System.Globalization.CultureInfo.CurrentCulture);
          }
          catch
