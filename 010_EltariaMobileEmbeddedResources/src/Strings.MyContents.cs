@@ -52,10 +52,10 @@ namespace Eltaria.Mobile.EmbeddedResources
         public static string TxtDeletedDatePrefixLabel => GetString("TxtDeletedDatePrefixLabel");
         public static string TxtArchivedDatePrefixLabel => GetString("TxtArchivedDatePrefixLabel");
         /// <summary>
-        /// This property reads the key "TxtArchivedDatePrefixLabel", so it returns the same text as
-        /// TxtArchivedDatePrefixLabel.
+        /// This property reads the key "TxtNoTitleLabel", the label shown for content that has no
+        /// title.
         /// </summary>
-        public static string TxtNoTitleLabel => GetString("TxtArchivedDatePrefixLabel");
+        public static string TxtNoTitleLabel => GetString("TxtNoTitleLabel");
         /// <summary>
         /// The plural and singular failed-content button labels are separate keys. Callers choose
         /// between them by count.
