@@ -4,7 +4,7 @@ namespace Eltaria.Mobile.EmbeddedResources;
 
     /// <summary>
     /// Static wrapper over the Access resource set. Each property looks its text up on every read,
-    /// so a change of CurrentCulture shows up on the next access without any reset.
+    /// so a change of CurrentUICulture shows up on the next access without any reset.
     /// </summary>
     public static class Access
     {
@@ -14,19 +14,19 @@ namespace Eltaria.Mobile.EmbeddedResources;
         /// </summary>
         private static string GetString(string value)
         {
-            // CurrentCulture is read on each call, not captured once. A key absent for that
+            // CurrentUICulture is read on each call, not captured once. A key absent for that
             // culture falls back through parent cultures to the neutral resources; if the key is
             // absent everywhere, the result is null rather than an exception.
-            return Strings.Access.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+            return Strings.Access.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
         }
 
         /// <summary>
         /// These three texts are read from the CustomResources set rather than the Access set, so
         /// their keys have to exist there. Editing only the Access resources leaves them unchanged.
         /// </summary>
-        public static string TxtAccessLabel => CustomResources.ResourceManager.GetString(nameof(TxtAccessLabel), System.Globalization.CultureInfo.CurrentCulture);
-        public static string TxtAccessPlaceholder => CustomResources.ResourceManager.GetString(nameof(TxtAccessPlaceholder), System.Globalization.CultureInfo.CurrentCulture);
-        public static string TxtAccessHelpMessage => CustomResources.ResourceManager.GetString(nameof(TxtAccessHelpMessage), System.Globalization.CultureInfo.CurrentCulture);
+        public static string TxtAccessLabel => CustomResources.ResourceManager.GetString(nameof(TxtAccessLabel), System.Globalization.CultureInfo.CurrentUICulture);
+        public static string TxtAccessPlaceholder => CustomResources.ResourceManager.GetString(nameof(TxtAccessPlaceholder), System.Globalization.CultureInfo.CurrentUICulture);
+        public static string TxtAccessHelpMessage => CustomResources.ResourceManager.GetString(nameof(TxtAccessHelpMessage), System.Globalization.CultureInfo.CurrentUICulture);
         /// <summary>
         /// From this point on, texts come from the Access resource set through GetString.
         /// </summary>

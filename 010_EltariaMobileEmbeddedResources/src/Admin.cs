@@ -14,7 +14,7 @@ public static class Admin
     /// </summary>
     private static string GetString(string value)
     {
-        return Strings.Admin.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        return Strings.Admin.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
     }
 
     public static string TxtAdminContentRefuseButton => GetString(nameof(TxtAdminContentRefuseButton));

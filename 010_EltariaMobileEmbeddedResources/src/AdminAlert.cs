@@ -9,12 +9,12 @@ namespace Eltaria.Mobile.EmbeddedResources;
 public static class AdminAlert
 {
     /// <summary>
-    /// The key is the property name. Lookup uses CurrentCulture with the usual fallback to parent
+    /// The key is the property name. Lookup uses CurrentUICulture with the usual fallback to parent
     /// cultures, and returns null when no culture has the key.
     /// </summary>
     private static string GetString(string value)
     {
-        return Strings.AdminAlert.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        return Strings.AdminAlert.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
     }
 
     /// <summary>

@@ -9,12 +9,12 @@ namespace Eltaria.Mobile.EmbeddedResources;
 public class AndroidMediaPickerStrings
 {
     /// <summary>
-    /// The key is the property name. The lookup follows CurrentCulture on every read and returns
+    /// The key is the property name. The lookup follows CurrentUICulture on every read and returns
     /// null when the key is missing in every culture.
     /// </summary>
     private static string GetString(string value)
     {
-        return AndroidMediaPicker.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        return AndroidMediaPicker.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
     }
 
     public static string TxtAlbumNameAllLabel => GetString(nameof(TxtAlbumNameAllLabel));

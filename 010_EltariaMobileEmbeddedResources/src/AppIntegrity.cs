@@ -13,7 +13,7 @@ public static class AppIntegrity
     /// </summary>
     private static string GetString(string value)
     {
-        return Strings.AppIntegrity.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        return Strings.AppIntegrity.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
     }
 
     public static string TxtAlertTitle => GetString(nameof(TxtAlertTitle));

@@ -10,7 +10,7 @@ public static class Badges
 {
     private static string GetString(string value)
     {
-        return Strings.Badges.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        return Strings.Badges.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
     }
 
     public static string TxtNoBadgesLabel => GetString(nameof(TxtNoBadgesLabel));

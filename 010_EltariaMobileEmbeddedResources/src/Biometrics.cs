@@ -9,12 +9,12 @@ namespace Eltaria.Mobile.EmbeddedResources;
 public static class Biometrics
 {
     /// <summary>
-    /// The key is the property name. Lookup uses CurrentCulture with fallback and returns null when
-    /// the key exists in no culture.
+    /// The key is the property name. Lookup uses CurrentUICulture with fallback and returns null
+    /// when the key exists in no culture.
     /// </summary>
     private static string GetString(string value)
     {
-        return Strings.Biometrics.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        return Strings.Biometrics.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
     }
 
     /// <summary>

@@ -9,12 +9,12 @@ namespace Eltaria.Mobile.EmbeddedResources;
     public static class BookmarksStrings
     {
         /// <summary>
-        /// The key is the property name. Lookup follows CurrentCulture and returns null when the
+        /// The key is the property name. Lookup follows CurrentUICulture and returns null when the
         /// key is missing.
         /// </summary>
         private static string GetString(string value)
         {
-            return Strings.Bookmarks.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+            return Strings.Bookmarks.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
         }
 
         public static string TxtBookmarkAddedLabel => GetString(nameof(TxtBookmarkAddedLabel));

@@ -13,7 +13,7 @@ public static class Calendar
     /// </summary>
     private static string GetString(string value)
     {
-        return Strings.Calendar.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        return Strings.Calendar.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
     }
 
     public static string TxtUgcIdeaLabel => GetString(nameof(TxtUgcIdeaLabel));

@@ -12,7 +12,7 @@ namespace Eltaria.Mobile.EmbeddedResources;
         /// </summary>
         private static string GetString(string value)
         {
-            return Strings.Campaigns.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+            return Strings.Campaigns.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
         }
 
         public static string TxtCampaignDouble => GetString(nameof(TxtCampaignDouble));

@@ -10,7 +10,7 @@ namespace Eltaria.Mobile.EmbeddedResources;
     {
         private static string GetString(string value)
         {
-            return Cgu.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+            return Cgu.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
         }
 
         public static string TxtCguAccept => GetString(nameof(TxtCguAccept));

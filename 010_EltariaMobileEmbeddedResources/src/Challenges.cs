@@ -14,7 +14,7 @@ public static class Challenges
     /// </summary>
     private static string GetString(string value)
     {
-        return Strings.Challenges.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        return Strings.Challenges.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
     }
 
     public static string TxtCurrentChallengeTitle => GetString(nameof(TxtCurrentChallengeTitle));

@@ -8,16 +8,16 @@ public static class EnumCodes
         {
             return Eltaria.Mobile.EmbeddedResources.Strings.ApiError.ResourceManager.GetString(
                 apiErrorCode.ToString(),
-                System.Globalization.CultureInfo.CurrentCulture)
+                System.Globalization.CultureInfo.CurrentUICulture)
                 ?? Eltaria.Mobile.EmbeddedResources.Strings.ApiError.ResourceManager.GetString(
                 "UnknownError",
-                System.Globalization.CultureInfo.CurrentCulture);
+                System.Globalization.CultureInfo.CurrentUICulture);
         }
         catch
         {
             return Eltaria.Mobile.EmbeddedResources.Strings.ApiError.ResourceManager.GetString(
                 "UnknownError",
-                System.Globalization.CultureInfo.CurrentCulture);
+                System.Globalization.CultureInfo.CurrentUICulture);
         }
     }
     
@@ -27,16 +27,16 @@ public static class EnumCodes
          {
              return Eltaria.Mobile.EmbeddedResources.Strings.CoreError.ResourceManager.GetString(
                  coreErrorCode.ToString(),
-                 System.Globalization.CultureInfo.CurrentCulture)
+                 System.Globalization.CultureInfo.CurrentUICulture)
                  ?? Eltaria.Mobile.EmbeddedResources.Strings.CoreError.ResourceManager.GetString(
                  "CoreUnknow",
-                 System.Globalization.CultureInfo.CurrentCulture);
+                 System.Globalization.CultureInfo.CurrentUICulture);
          }
          catch
          {
              return Eltaria.Mobile.EmbeddedResources.Strings.CoreError.ResourceManager.GetString(
                  "CoreUnknow",
-                 System.Globalization.CultureInfo.CurrentCulture);
+                 System.Globalization.CultureInfo.CurrentUICulture);
          }
      }
      public static string GetCoreMessage(object coreMessageCode)
@@ -45,7 +45,7 @@ public static class EnumCodes
          {
              return Eltaria.Mobile.EmbeddedResources.Strings.CoreMessage.ResourceManager.GetString(
                  coreMessageCode.ToString(),
-                 System.Globalization.CultureInfo.CurrentCulture);
+                 System.Globalization.CultureInfo.CurrentUICulture);
          }
          catch
          {

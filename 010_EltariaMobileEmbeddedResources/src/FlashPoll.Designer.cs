@@ -7,7 +7,7 @@ namespace Eltaria.Mobile.EmbeddedResources;
           return Eltaria.Mobile.EmbeddedResources.Strings.FlashPolls
                   .ResourceManager.GetString(
                       value,
-                      System.Globalization.CultureInfo.CurrentCulture);
+                      System.Globalization.CultureInfo.CurrentUICulture);
       }
       public static string TxtVoteButton
       {

@@ -10,13 +10,13 @@ namespace Eltaria.Mobile.EmbeddedResources
     public static class Notifications
     {
         /// <summary>
-        /// The key is looked up in CultureInfo.CurrentCulture on every call, so a language change
+        /// The key is looked up in CultureInfo.CurrentUICulture on every call, so a language change
         /// applies at the next read and nothing is cached here. The "Strings." prefix is required:
         /// an unqualified "Notifications" would resolve to this class, which has no
         /// ResourceManager. ResourceManager.GetString returns null when the key exists in no
         /// culture, including the neutral one.
         /// </summary>
-        private static string GetString(string value) => Strings.Notifications.ResourceManager.GetString(value, CultureInfo.CurrentCulture);
+        private static string GetString(string value) => Strings.Notifications.ResourceManager.GetString(value, CultureInfo.CurrentUICulture);
 
         /// <summary>
         /// Every key comes from nameof, so renaming a property renames the resource key it reads.

@@ -13,7 +13,7 @@ namespace Eltaria.Mobile.EmbeddedResources
         /// "Strings." selects the generated Polls resources, not this class of the same name. The
         /// culture is read per access, and a key missing from every resource file gives null.
         /// </summary>
-        private static string GetString(string value) => Strings.Polls.ResourceManager.GetString(value, CultureInfo.CurrentCulture);
+        private static string GetString(string value) => Strings.Polls.ResourceManager.GetString(value, CultureInfo.CurrentUICulture);
 
         public static string TxtPollTitle => GetString(nameof(TxtPollTitle));
 

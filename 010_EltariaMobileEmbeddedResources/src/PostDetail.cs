@@ -14,7 +14,7 @@ namespace Eltaria.Mobile.EmbeddedResources
         /// this class. Unlike the other wrappers, this class is not static, yet it has only static
         /// members. Each read uses the current UI language.
         /// </summary>
-        private static string GetString(string value) => Strings.PostDetail.ResourceManager.GetString(value, CultureInfo.CurrentCulture);
+        private static string GetString(string value) => Strings.PostDetail.ResourceManager.GetString(value, CultureInfo.CurrentUICulture);
 
         public static string TxtCommentButtonLabel => GetString(nameof(TxtCommentButtonLabel));
 

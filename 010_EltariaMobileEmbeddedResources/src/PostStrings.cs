@@ -14,7 +14,7 @@ namespace Eltaria.Mobile.EmbeddedResources
         /// needed to avoid a name clash. The lookup uses the current culture and yields null for a
         /// key found in no resource file.
         /// </summary>
-        private static string GetString(string value) => Post.ResourceManager.GetString(value, CultureInfo.CurrentCulture);
+        private static string GetString(string value) => Post.ResourceManager.GetString(value, CultureInfo.CurrentUICulture);
 
         public static string TxtUscSubmittedByLabel => GetString(nameof(TxtUscSubmittedByLabel));
 

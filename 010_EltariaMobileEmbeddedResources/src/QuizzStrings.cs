@@ -13,7 +13,7 @@ namespace Eltaria.Mobile.EmbeddedResources
         /// Reads the Quizz resources in the current culture on every access. A key found in no
         /// resource file, the neutral one included, yields null.
         /// </summary>
-        private static string GetString(string value) => Quizz.ResourceManager.GetString(value, CultureInfo.CurrentCulture);
+        private static string GetString(string value) => Quizz.ResourceManager.GetString(value, CultureInfo.CurrentUICulture);
 
         public static string TxtQuizzTitle => GetString(nameof(TxtQuizzTitle));
 

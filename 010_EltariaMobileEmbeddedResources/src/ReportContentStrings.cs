@@ -14,7 +14,7 @@ namespace Eltaria.Mobile.EmbeddedResources
         /// The resource class is ReportContent and this class is ReportContentStrings, so the name
         /// is unambiguous. A key missing from every culture returns null; it does not throw.
         /// </summary>
-        private static string GetString(string value) => ReportContent.ResourceManager.GetString(value, CultureInfo.CurrentCulture);
+        private static string GetString(string value) => ReportContent.ResourceManager.GetString(value, CultureInfo.CurrentUICulture);
 
         /// <summary>
         /// Content and comment reports use separate keys for the button, success and failure texts.

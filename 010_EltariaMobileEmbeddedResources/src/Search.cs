@@ -14,7 +14,7 @@ namespace Eltaria.Mobile.EmbeddedResources
         /// the search view texts further down come from SearchView. A key placed in the wrong set
         /// returns null even if it exists in the other.
         /// </summary>
-        private static string GetFacetString(string value) => Facets.ResourceManager.GetString(value, CultureInfo.CurrentCulture);
+        private static string GetFacetString(string value) => Facets.ResourceManager.GetString(value, CultureInfo.CurrentUICulture);
 
         /// <summary>
         /// Each property passes its own name as the key, so the .resx entry name must match
@@ -83,7 +83,7 @@ namespace Eltaria.Mobile.EmbeddedResources
         /// A second lookup is needed because these keys live in SearchView. Using GetFacetString
         /// for them would look in Facets and return null.
         /// </summary>
-        private static string GetSearchString(string value) => SearchView.ResourceManager.GetString(value, CultureInfo.CurrentCulture);
+        private static string GetSearchString(string value) => SearchView.ResourceManager.GetString(value, CultureInfo.CurrentUICulture);
 
         public static string SearchPlaceHolder => GetSearchString(nameof(SearchPlaceHolder));
 

@@ -14,7 +14,7 @@ namespace Eltaria.Mobile.EmbeddedResources
         /// this class. Each read uses the current culture, so texts follow a language change
         /// without a restart of this class.
         /// </summary>
-        private static string GetString(string value) => Strings.Settings.ResourceManager.GetString(value, CultureInfo.CurrentCulture);
+        private static string GetString(string value) => Strings.Settings.ResourceManager.GetString(value, CultureInfo.CurrentUICulture);
 
         /// <summary>
         /// The key is derived from the property name with nameof. A rename must be mirrored in

@@ -14,7 +14,7 @@ namespace Eltaria.Mobile.EmbeddedResources
     public static class Share
     {
         /// <summary>
-        /// Looks up one key in the Share resource table for CultureInfo.CurrentCulture.
+        /// Looks up one key in the Share resource table for CultureInfo.CurrentUICulture.
         /// ResourceManager falls back from a specific culture to its parent culture and then to the
         /// neutral resources when an entry is absent. If no level holds the key, GetString returns
         /// null. The trailing ! only silences the nullable warning; it does not turn null into a
@@ -24,7 +24,7 @@ namespace Eltaria.Mobile.EmbeddedResources
         {
             // This is written as Strings.Share rather than Share. Inside this class, the bare name
             // Share would mean this class, which has no ResourceManager.
-            return Strings.Share.ResourceManager.GetString(value, CultureInfo.CurrentCulture)!;
+            return Strings.Share.ResourceManager.GetString(value, CultureInfo.CurrentUICulture)!;
         }
 
         public static string TwitterShareRepostLabel { get { return GetString(nameof(TwitterShareRepostLabel)); } }

@@ -18,7 +18,7 @@ namespace Eltaria.Mobile.EmbeddedResources
         /// </summary>
         static string GetString(string value)
         {
-            return Strings.ShareControl.ResourceManager.GetString(value, CultureInfo.CurrentCulture)!;
+            return Strings.ShareControl.ResourceManager.GetString(value, CultureInfo.CurrentUICulture)!;
         }
 
         public static string TxtComment { get { return GetString(nameof(TxtComment)); } }

@@ -2,7 +2,7 @@ namespace Eltaria.Mobile.EmbeddedResources
 {
     /// <summary>
     /// Each property reads its text from the Strings.Invitations resources on every access and
-    /// caches nothing. If CurrentCulture changes, the next read returns the new language. A value
+    /// caches nothing. If CurrentUICulture changes, the next read returns the new language. A value
     /// the UI already copied keeps the old language.
     /// </summary>
     public static class Invitations
@@ -12,7 +12,7 @@ namespace Eltaria.Mobile.EmbeddedResources
         /// the neutral resources. It returns null when no level has the key, so a renamed or
         /// missing key shows up as a null string at run time, not a build error.
         /// </summary>
-        private static string GetString(string value) => Strings.Invitations.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        private static string GetString(string value) => Strings.Invitations.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
 
         /// <summary>
         /// Each key is a string literal that must match an entry name in the resource file exactly,

@@ -6,7 +6,7 @@ namespace Eltaria.Mobile.EmbeddedResources
     /// </summary>
     public static class Kudos
     {
-        private static string GetString(string value) => Strings.Kudos.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        private static string GetString(string value) => Strings.Kudos.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
 
         public static string TxtKudosTitle => GetString("TxtKudosTitle");
         public static string TxtSendKudoTitleLabel => GetString("TxtSendKudoTitleLabel");

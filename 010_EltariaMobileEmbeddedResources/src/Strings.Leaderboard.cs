@@ -6,7 +6,7 @@ namespace Eltaria.Mobile.EmbeddedResources
     /// </summary>
     public static class LeaderboardStrings
     {
-        private static string GetString(string value) => Strings.Leaderboard.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        private static string GetString(string value) => Strings.Leaderboard.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
 
         /// <summary>
         /// Null when the key is missing from the Leaderboard resources for every culture level.

@@ -6,7 +6,7 @@ namespace Eltaria.Mobile.EmbeddedResources
     /// </summary>
     public static class LiveStrings
     {
-        private static string GetString(string value) => Strings.LiveStrings.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        private static string GetString(string value) => Strings.LiveStrings.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
 
         /// <summary>
         /// The three step labels are separate keys for the stages of a live event. The shown code

@@ -1,12 +1,12 @@
 namespace Eltaria.Mobile.EmbeddedResources
 {
     /// <summary>
-    /// Reads from the Strings.MembersStrings resources with CurrentCulture at the time of the call.
-    /// A missing key gives null.
+    /// Reads from the Strings.MembersStrings resources with CurrentUICulture at the time of the
+    /// call. A missing key gives null.
     /// </summary>
     public static class MembersStrings
     {
-        private static string GetString(string value) => Strings.MembersStrings.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        private static string GetString(string value) => Strings.MembersStrings.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
 
         public static string TxtMembersLoadingErrorLabel => GetString("TxtMembersLoadingErrorLabel");
         public static string TxtMembersTabLabel => GetString("TxtMembersTabLabel");

@@ -7,10 +7,10 @@ namespace Eltaria.Mobile.EmbeddedResources
     public static class MenuStrings
     {
         /// <summary>
-        /// The lookup falls back from CurrentCulture through its parent cultures to the neutral
+        /// The lookup falls back from CurrentUICulture through its parent cultures to the neutral
         /// resources, and returns null if none of them has the key.
         /// </summary>
-        private static string GetString(string value) => Strings.Menu.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        private static string GetString(string value) => Strings.Menu.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
 
         public static string MenuEntryHome => GetString("MenuEntryHome");
         public static string MenuEntryAbout => GetString("MenuEntryAbout");

@@ -6,7 +6,7 @@ namespace Eltaria.Mobile.EmbeddedResources
     /// </summary>
     public static class Moblocks
     {
-        private static string GetString(string value) => Strings.Moblocks.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        private static string GetString(string value) => Strings.Moblocks.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
 
         public static string TxtGamificationTitle => GetString("TxtGamificationTitle");
         public static string TxtChallengeTitle => GetString("TxtChallengeTitle");

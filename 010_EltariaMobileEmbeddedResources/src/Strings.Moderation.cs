@@ -6,7 +6,7 @@ namespace Eltaria.Mobile.EmbeddedResources
     /// </summary>
     public static class Moderation
     {
-        private static string GetString(string value) => Strings.Moderation.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture); 
+        private static string GetString(string value) => Strings.Moderation.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture); 
 
         /// <summary>
         /// The property is named TxtBadTerms, but the resource key is "TxtBadTermsLabel". Renaming

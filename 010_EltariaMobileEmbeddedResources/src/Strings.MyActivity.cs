@@ -2,11 +2,11 @@ namespace Eltaria.Mobile.EmbeddedResources
 {
     /// <summary>
     /// The class is named MySocialActivity, but it reads from Strings.MyActivity. Each access uses
-    /// CurrentCulture at that moment.
+    /// CurrentUICulture at that moment.
     /// </summary>
     public static class MySocialActivity
     {
-        private static string GetString(string value) => Strings.MyActivity.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        private static string GetString(string value) => Strings.MyActivity.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
 
         public static string TxtMyActivityTitle => GetString("TxtMyActivityTitle");
         public static string TxtLastActionsSectionLabel => GetString("TxtLastActionsSectionLabel");

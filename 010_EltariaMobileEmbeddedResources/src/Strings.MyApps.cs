@@ -6,7 +6,7 @@ namespace Eltaria.Mobile.EmbeddedResources
     /// </summary>
     public static class MyApps
     {
-        private static string GetString(string value) => Strings.MyApps.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        private static string GetString(string value) => Strings.MyApps.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
 
         public static string TxtNoAppsLabel => GetString("TxtNoAppsLabel");
         /// <summary>

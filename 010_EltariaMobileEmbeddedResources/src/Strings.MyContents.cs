@@ -7,10 +7,10 @@ namespace Eltaria.Mobile.EmbeddedResources
     public class MyContent
     {
         /// <summary>
-        /// The lookup uses CurrentCulture at call time and returns null when no culture level has
+        /// The lookup uses CurrentUICulture at call time and returns null when no culture level has
         /// the key.
         /// </summary>
-        private static string GetString(string value) => Strings.MyContents.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        private static string GetString(string value) => Strings.MyContents.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
 
         public static string TxtFilterButton => GetString("TxtFilterButton");
         public static string TxtDeleteConfirmLabel => GetString("TxtDeleteConfirmLabel");

@@ -5,7 +5,7 @@ namespace Eltaria.Mobile.EmbeddedResources
     /// </summary>
     public static class NewsFeed
     {
-        private static string GetString(string value) => Strings.Newsfeed.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentCulture);
+        private static string GetString(string value) => Strings.Newsfeed.ResourceManager.GetString(value, System.Globalization.CultureInfo.CurrentUICulture);
 
         public static string TxtNewsfeedEmptyLabel => GetString("TxtNewsfeedEmptyLabel");
         public static string TxtNewsfeedPublishedLabel => GetString("TxtNewsfeedPublishedLabel");

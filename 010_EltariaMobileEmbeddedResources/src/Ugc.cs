@@ -17,7 +17,7 @@ namespace Eltaria.Mobile.EmbeddedResources
         /// </summary>
         static string GetString(string value)
         {
-            return Submit.ResourceManager.GetString(value, CultureInfo.CurrentCulture)!;
+            return Submit.ResourceManager.GetString(value, CultureInfo.CurrentUICulture)!;
         }
         
         public static string TxtUgcExtensionSelector { get { return GetString(nameof(TxtUgcExtensionSelector)); } }

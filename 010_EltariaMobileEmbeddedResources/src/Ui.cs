@@ -5,7 +5,7 @@ namespace Eltaria.Mobile.EmbeddedResources
 {
 	/// <summary>
 	/// Every member re-reads its resource table on each access, so text follows
-	/// CultureInfo.CurrentCulture as it is when read. A cached copy would keep showing the language
+	/// CultureInfo.CurrentUICulture as it is when read. A cached copy would keep showing the language
 	/// in effect when it was taken.
 	/// </summary>
 	public static class Ui
@@ -16,7 +16,7 @@ namespace Eltaria.Mobile.EmbeddedResources
 		/// the default table. It returns null only when the key is absent from all of them, and
 		/// callers get that null unchanged.
 		/// </summary>
-		static string GetDateString (string value) => Eltaria.Mobile.EmbeddedResources.Strings.RelativeDate.ResourceManager.GetString (value, System.Globalization.CultureInfo.CurrentCulture);
+		static string GetDateString (string value) => Eltaria.Mobile.EmbeddedResources.Strings.RelativeDate.ResourceManager.GetString (value, System.Globalization.CultureInfo.CurrentUICulture);
 		
 		public static string OneDayAgo => GetDateString("OneDayAgo");
 		public static string OneHourAgo => GetDateString("OneHourAgo");
@@ -64,7 +64,7 @@ namespace Eltaria.Mobile.EmbeddedResources
 		/// This reads from a different table than GetDateString, so the same key can hold different
 		/// text in each.
 		/// </summary>
-		static string GetMiscString (string value) => Eltaria.Mobile.EmbeddedResources.Strings.Miscellaneous.ResourceManager.GetString (value, System.Globalization.CultureInfo.CurrentCulture);
+		static string GetMiscString (string value) => Eltaria.Mobile.EmbeddedResources.Strings.Miscellaneous.ResourceManager.GetString (value, System.Globalization.CultureInfo.CurrentUICulture);
 		
 		public static string TxtNotConnectedLabel => GetMiscString("TxtNotConnectedLabel");
 		public static string TxtWebAuthenticatorTitle => GetMiscString("TxtWebAuthenticatorTitle");

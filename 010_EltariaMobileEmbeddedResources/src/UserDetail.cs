@@ -13,7 +13,7 @@ namespace Eltaria.Mobile.EmbeddedResources
 		/// <summary>
 		/// The lookup is private, so only the keys listed below can be read from outside.
 		/// </summary>
-		private static string GetString(string value) => Eltaria.Mobile.EmbeddedResources.Strings.UserDetail.ResourceManager.GetString (value, System.Globalization.CultureInfo.CurrentCulture);
+		private static string GetString(string value) => Eltaria.Mobile.EmbeddedResources.Strings.UserDetail.ResourceManager.GetString (value, System.Globalization.CultureInfo.CurrentUICulture);
 		
 		public static string TxtUserBioTitle => GetString("TxtUserBioTitle");
 		public static string TxtUserNoBadgesLabel => GetString("TxtUserNoBadgesLabel");

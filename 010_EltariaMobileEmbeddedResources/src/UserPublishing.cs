@@ -10,7 +10,7 @@ namespace Eltaria.Mobile.EmbeddedResources
 	public static class UserPublishing
 	{
 
-		private static string GetString(string value) => Eltaria.Mobile.EmbeddedResources.Strings.UserPublish.ResourceManager.GetString (value, System.Globalization.CultureInfo.CurrentCulture);
+		private static string GetString(string value) => Eltaria.Mobile.EmbeddedResources.Strings.UserPublish.ResourceManager.GetString (value, System.Globalization.CultureInfo.CurrentUICulture);
 		
 		public static string TxtUserPublishingCancelBtn => GetString("TxtUserPublishingCancelBtn");
 		public static string TxtUserPublishingNetworkLabel => GetString("TxtUserPublishingNetworkLabel");

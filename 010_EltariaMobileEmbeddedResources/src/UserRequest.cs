@@ -10,7 +10,7 @@ namespace Eltaria.Mobile.EmbeddedResources
 	public static class UserRequest
 	{
 
-		public static string GetString(string value) => Eltaria.Mobile.EmbeddedResources.Strings.UserRequest.ResourceManager.GetString (value, System.Globalization.CultureInfo.CurrentCulture);
+		public static string GetString(string value) => Eltaria.Mobile.EmbeddedResources.Strings.UserRequest.ResourceManager.GetString (value, System.Globalization.CultureInfo.CurrentUICulture);
 
 		public static string GetTranslated (string value, System.Globalization.CultureInfo culture) => Eltaria.Mobile.EmbeddedResources.Strings.UserRequest.ResourceManager.GetString (value, culture);
 

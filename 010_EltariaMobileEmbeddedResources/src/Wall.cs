@@ -10,7 +10,7 @@ namespace Eltaria.Mobile.EmbeddedResources
 	public static class Wall
 	{
 
-		private static string GetString(string value) => Eltaria.Mobile.EmbeddedResources.Strings.Wall.ResourceManager.GetString (value, System.Globalization.CultureInfo.CurrentCulture);
+		private static string GetString(string value) => Eltaria.Mobile.EmbeddedResources.Strings.Wall.ResourceManager.GetString (value, System.Globalization.CultureInfo.CurrentUICulture);
 		
 		public static string TxtNoPost => GetString("TxtNoPost");
 		public static string TxtMyEltariaTitle => GetString("TxtMyEltariaTitle");

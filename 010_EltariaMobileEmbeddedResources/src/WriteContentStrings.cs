@@ -16,11 +16,8 @@ public static class WriteContentStrings
     /// </summary>
     private static string GetString(string value)
     {
-        // This passes CurrentCulture, the formatting culture, where the generated classes fall
-        // back to CurrentUICulture. The text language here therefore follows CurrentCulture, and
-        // changing only the UI culture has no effect on it. A key absent from every resource set
-        // yields null.
-        return WriteContent.ResourceManager.GetString(value, CultureInfo.CurrentCulture);
+        // A key absent from every resource set yields null.
+        return WriteContent.ResourceManager.GetString(value, CultureInfo.CurrentUICulture);
     }
 
 

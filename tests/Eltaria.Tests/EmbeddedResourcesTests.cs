@@ -12,10 +12,10 @@ namespace Eltaria.Tests
         [Fact]
         public void EveryResourceSet_LoadsItsNeutralTexts_AndCultureTextsOverrideThem()
         {
-            var saved = CultureInfo.CurrentCulture;
+            var saved = CultureInfo.CurrentUICulture;
             try
             {
-                CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+                CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
                 Assert.False(string.IsNullOrEmpty(Access.TxtAccessButton));
 
                 var sets = typeof(Access).Assembly.GetTypes()
@@ -30,13 +30,13 @@ namespace Eltaria.Tests
                 }
 
                 var neutral = ChatStrings.TxtConversationsLabel;
-                CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+                CultureInfo.CurrentUICulture = new CultureInfo("fr-FR");
                 Assert.NotEqual(neutral, ChatStrings.TxtConversationsLabel);
                 Assert.False(string.IsNullOrEmpty(ChatStrings.TxtConversationsLabel));
             }
             finally
             {
-                CultureInfo.CurrentCulture = saved;
+                CultureInfo.CurrentUICulture = saved;
             }
         }
 
