@@ -12,9 +12,9 @@ namespace Eltaria.Mobile.EmbeddedResources
 
 		/// <summary>
 		/// This uses the culture of the calling thread at the time of the call. Background threads
-		/// may carry a different CurrentCulture than the UI thread.
+		/// may carry a different CurrentUICulture than the UI thread.
 		/// </summary>
-		public static string GetString(string value) => Eltaria.Mobile.EmbeddedResources.Strings.UserProfile.ResourceManager.GetString (value, System.Globalization.CultureInfo.CurrentCulture);
+		public static string GetString(string value) => Eltaria.Mobile.EmbeddedResources.Strings.UserProfile.ResourceManager.GetString (value, System.Globalization.CultureInfo.CurrentUICulture);
 
 		/// <summary>
 		/// This uses the culture passed in instead of the current one, for example to show each
