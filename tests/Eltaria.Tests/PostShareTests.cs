@@ -1,3 +1,5 @@
+using Android.Provider;
+using Android.Content;
 using Eltaria.DataObject.CompanyPage;
 using Eltaria.DataObject.MicrosoftTeams;
 using Eltaria.DataObject.MicrosoftTeams.Enums;
@@ -14,10 +16,13 @@ using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Configuration;
 using Eltaria.Mobile.Core.Extensions;
 using Eltaria.Mobile.Core.Messenging;
+using Eltaria.Mobile.Core.Messenging.Loader;
 using Eltaria.Mobile.Core.MessageBus.Messages.SocialActions;
 using Eltaria.DataObject.User;
 using Eltaria.DataObject.WebAPI.ApiResponses.User.Content;
+using Eltaria.Mobile.Core.CrossPlugins;
 using Eltaria.Mobile.Core.CrossPlugins.Image;
+using Eltaria.Mobile.Core.CrossPlugins.Upload;
 using Eltaria.Mobile.Core.Services.ExternalComment;
 using Eltaria.Mobile.Core.Services.Navigation;
 using Eltaria.Mobile.Core.Services.Posts;
@@ -37,12 +42,15 @@ using Eltaria.Mobile.Core.ViewModels.Ugc;
 using Eltaria.Mobile.Core.ViewModels.UserPublishing;
 using Eltaria.Mobile.Core.ViewModels.UserPublishing.Details;
 using MvvmCross;
+using MvvmCross.Platforms.Android;
 using MvvmCross.Views;
 using Renlaro.Eltaria.Mobile.Droid;
 using Renlaro.Eltaria.Mobile.Droid.Helpers;
 using Newtonsoft.Json;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.ImageGallery;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Share;
+using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Upload;
+using Renlaro.ZalreTix.WebAPI.Entities.PCL.Enums;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 using Xunit;
 using static Eltaria.Tests.ViewModelHost;
@@ -249,6 +257,59 @@ namespace Eltaria.Tests
             await Until(() => facebook.DidSubmit);
             var sent = JsonConvert.DeserializeObject<Dictionary<string, object>>(api.Body($"{Api}/UserPublishing"));
             Assert.Equal(("Our new office opens Monday", "page-2"), ((string)sent["Comment"], (string)sent["TargetUserAccount"]));
+        }
+
+        [Fact]
+        public async Task FacebookPictures_AfterARefusedUpload_AreKept_AndARefusedFinalizationEndsTheBusyState()
+        {
+            // The device holds two pictures; the gallery's picks hand their content addresses.
+            var device = ContextWrapper.DataDirectory;
+            ContextWrapper.DataDirectory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            var dcim = Directory.CreateDirectory(Path.Combine(Android.OS.Environment.ExternalStorageDirectory.AbsolutePath, "DCIM")).FullName;
+            foreach (var name in new[] { "refused.png", "office.png" }) File.WriteAllText(Path.Combine(dcim, name), "picture bytes");
+            var pictures = new Dictionary<string, MediaInfos>();
+            var media = new Android.App.Application().ContentResolver.Query(MediaStore.Files.GetContentUri("external"), new[] { "_id", "_display_name" }, null, null, null);
+            while (media.MoveToNext())
+                pictures[media.GetString(1)] = new MediaInfos { OpenableData = ContentUris.WithAppendedId(MediaStore.Files.GetContentUri("external"), media.GetLong(0)), Filename = media.GetString(1), Extension = ".png", MediaType = MediaCenterType.picture };
+            var setup = new Setup();
+            setup.PlatformInitialize(new Android.App.Application());
+            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidGlobals>(setup);
+            Mvx.IoCProvider.RegisterSingleton<UploadClient>(new AndroidUploadClient());
+            Mvx.IoCProvider.RegisterSingleton<IImageGalleryClient>(new ImageGalleryClient());
+            EltariaApp.Instance.CurrentUserProfile.CompanyPages = new() { ["facebook"] = new() { new CompanyPageLightSdo { Id = "page-1", AccountType = UserAccountTypeSdo.CompanyPage } } };
+            var busy = new List<bool>();
+            try
+            {
+                var facebook = await _host.Open<FacebookPublishingViewModel, FacebookPublishingViewModel.Navigation>(new(false, Guid.Empty));
+                using var token = EltariaMvxMessenger.Instance.Subscribe<ChangeIsBusyMessage>(m => { if (m.Sender == facebook) lock (busy) busy.Add(m.IsBusy); });
+                // The server refuses the first picture's upload, then takes the second's and refuses its finalization.
+                using (new FakeWebApi().Route("GET", "/Media/GetNewUploadInfos", new { Success = false }))
+                {
+                    XService.Instance.ImageGalleryClient.RaiseMediasChosenFromGallery(new[] { pictures["refused.png"] });
+                    await Until(() => !facebook.IsUploadInProgress);
+                }
+                var root = GlobalConfiguration.WebApiRootUrl.TrimEnd('/');
+                using var api = new FakeWebApi()
+                    .Route("GET", "/Media/GetNewUploadInfos", new { Success = true, UploadInfos = new { ContainerEndpoint = root + "/blobs" } })
+                    .Route("POST", "/Media/GetSasKey", new { Success = true, UploadInfos = new { SasKey = root + "/blobs/office?sig=s" } })
+                    .Route("PUT", "/blobs/office", "", status: 201)
+                    .Route("POST", "/Media/FinalizeMediaSubmission", new { Success = false });
+                XService.Instance.ImageGalleryClient.RaiseMediasChosenFromGallery(new[] { pictures["office.png"] });
+                await Until(() => !facebook.IsUploadInProgress);
+                Assert.Equal("office.png", Assert.Single(facebook.ImageFiles).MediaInfos.Filename);
+
+                facebook.Comment = "Our new office opens Monday";
+                var sharing = facebook.ShowNextStepsCommand.ExecuteAsync();
+                await (await _host.WaitShown<UserPublishingNextStepsViewModel>()).ShareNowCommand.ExecuteAsync();
+                await sharing;
+
+                Assert.Contains(api.Paths, p => p.Contains("FinalizeMediaSubmission"));
+                Assert.Equal(new[] { true, false }, busy);
+            }
+            finally
+            {
+                ContextWrapper.DataDirectory = device;
+            }
         }
 
         [Fact]

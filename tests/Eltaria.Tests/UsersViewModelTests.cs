@@ -14,6 +14,7 @@ using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels;
 using Eltaria.Mobile.Core.ViewModels.Leaderboard;
 using Eltaria.Mobile.Core.ViewModels.Notifications;
 using Eltaria.Mobile.Core.ViewModels.Members;
+using Eltaria.Mobile.Core.ViewModels.NewUserProfile;
 using Eltaria.Mobile.Core.ViewModels.NewUserProfile.View;
 using Eltaria.Mobile.Core.ViewModels.QuietHours;
 using Eltaria.Mobile.Core.ViewModels.Root;
@@ -115,6 +116,22 @@ namespace Eltaria.Tests
 
             await app.WaitShown<NewUserProfileViewModel>();
             Assert.Contains($"/Users/{me}/detail/", Assert.Single(api.Paths, p => p.Contains("/detail/")));
+        }
+
+        [Fact]
+        public async Task MyData_ADownloadTheServerRefuses_CanBeAskedForAgain()
+        {
+            using var api = new FakeWebApi()
+                .Route("GET", "GdprRequest/Summary", new { })
+                .Route("POST", "GdprRequest/RequestDownloadData", new { Success = false });
+            var app = SignedIn(new CompanyParameters());
+            var data = await app.Open<NewUserProfileEditDatasViewModel>();
+            Assert.True(data.CanSendDownloadRequest);
+
+            await data.RequestDataDownloadCommand.ExecuteAsync();
+
+            Assert.Contains(api.Paths, p => p.Contains("RequestDownloadData"));
+            Assert.Equal((true, false), (data.CanSendDownloadRequest, data.IsDataDownloadInProgress));
         }
 
         [Fact]
