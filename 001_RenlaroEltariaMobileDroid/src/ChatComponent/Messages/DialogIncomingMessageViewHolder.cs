@@ -415,11 +415,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             
             if (e.PropertyName == nameof(ViewModel.LinkPreview))
             {
-                if (_boundLinkPreview != null)
-                    _boundLinkPreview.PropertyChanged -= LinkPreviewChanged;
-                _boundLinkPreview = ViewModel.LinkPreview;
-                if (_boundLinkPreview != null)
-                    _boundLinkPreview.PropertyChanged += LinkPreviewChanged;
+                PropertyChangedSubscription.Move(ref _boundLinkPreview, ViewModel.LinkPreview, LinkPreviewChanged);
                 BindLinkPreview(ViewModel);
                 BindTime(ViewModel.CreatedAtLabel, ViewModel.LinkPreview);
             }
@@ -443,11 +439,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
         public void OnRecycled()
         {
             Answer.OnRecycled();
-            if (_boundLinkPreview != null)
-            {
-                _boundLinkPreview.PropertyChanged -= LinkPreviewChanged;
-            }
-            _boundLinkPreview = null;
+            PropertyChangedSubscription.Move(ref _boundLinkPreview, null, LinkPreviewChanged);
             ViewModel.Reactions.AllReactions.CollectionChanged -= ReactionsCollectionChanged;
             ViewModel.Reactions.PropertyChanged -= ReactionsChanged;
             ViewModel.PropertyChanged -= PropertyChanged;

@@ -401,11 +401,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             // A new preview object takes over the LinkPreviewChanged subscription from the old one.
             if (e.PropertyName == "LinkPreview")
             {
-                if (_boundLinkPreview != null)
-                    _boundLinkPreview.PropertyChanged -= LinkPreviewChanged;
-                _boundLinkPreview = ViewModel.LinkPreview;
-                if (_boundLinkPreview != null)
-                    _boundLinkPreview.PropertyChanged += LinkPreviewChanged;
+                PropertyChangedSubscription.Move(ref _boundLinkPreview, ViewModel.LinkPreview, LinkPreviewChanged);
                 BindLinkPreview(ViewModel);
                 BindTime(ViewModel.CreatedAtLabel, ViewModel.LinkPreview);
                 BindSendingFailedIcon(ViewModel.SendingFailed, ViewModel.LinkPreview);
@@ -452,9 +448,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
         public void OnRecycled()
         {
             Answer.OnRecycled();
-            if (_boundLinkPreview != null)
-                _boundLinkPreview.PropertyChanged -= LinkPreviewChanged;
-            _boundLinkPreview = null;
+            PropertyChangedSubscription.Move(ref _boundLinkPreview, null, LinkPreviewChanged);
             ViewModel.Reactions.AllReactions.CollectionChanged -= ReactionsCollectionChanged;
             ViewModel.Reactions.PropertyChanged -= ReactionsChanged;
             ViewModel.PropertyChanged -= PropertyChanged;

@@ -273,11 +273,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
             // A replaced preview object is rebound, and LinkPreviewChanged moves to it.
             if (e.PropertyName == nameof(_viewModel.LinkPreview))
             {
-                if (_subscribedLinkPreview != null)
-                    _subscribedLinkPreview.PropertyChanged -= LinkPreviewChanged;
-                _subscribedLinkPreview = _viewModel.LinkPreview;
-                if (_subscribedLinkPreview != null)
-                    _subscribedLinkPreview.PropertyChanged += LinkPreviewChanged;
+                PropertyChangedSubscription.Move(ref _subscribedLinkPreview, _viewModel.LinkPreview, LinkPreviewChanged);
                 BindLinkPreview(_viewModel);
             }
         }

@@ -279,11 +279,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
             switch (e.PropertyName)
             {
                 case nameof(ChatDialogMessageViewModel.LinkPreview):
-                    if (_subscribedLinkPreview != null)
-                        _subscribedLinkPreview.PropertyChanged -= LinkPreviewChanged;
-                    _subscribedLinkPreview = _viewModel.LinkPreview;
-                    if (_subscribedLinkPreview != null)
-                        _subscribedLinkPreview.PropertyChanged += LinkPreviewChanged;
+                    PropertyChangedSubscription.Move(ref _subscribedLinkPreview, _viewModel.LinkPreview, LinkPreviewChanged);
                     BindLinkPreview(_viewModel);
                     break;
             }

@@ -47,7 +47,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 	{
 		object _cachedDataContext;
 		bool _isAttachedToWindow;
-		Action _unsubscribeLinkPreview;
+		System.ComponentModel.INotifyPropertyChanged _subscribedLinkPreview;
 
 		public ChatIncomingMessageInlaidAnswerView(Context context, IAttributeSet attrs)
 			: base(context, attrs)
@@ -99,7 +99,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 					AndroidBindingContext.DataContext = value;
 					if (value == null)
 					{
-						UnsubscribeLinkPreview();
+						PropertyChangedSubscription.Move(ref _subscribedLinkPreview, null, LinkPreviewChanged);
 						return;
 					}
 					Bind();
@@ -260,13 +260,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 		void Bind()
 		{
 			var viewModel = ViewModel as ChatDialogMessageViewModel;
-			UnsubscribeLinkPreview();
-			if (viewModel.OriginalMessage.LinkPreview != null)
-			{
-				var linkPreview = viewModel.OriginalMessage.LinkPreview;
-				linkPreview.PropertyChanged += LinkPreviewChanged;
-				_unsubscribeLinkPreview = () => linkPreview.PropertyChanged -= LinkPreviewChanged;
-			}
+			PropertyChangedSubscription.Move(ref _subscribedLinkPreview, viewModel.OriginalMessage.LinkPreview, LinkPreviewChanged);
 
 			Content.FindViewById<LinearLayout>(Resource.Id.layoutFileReply).Visibility = ViewStates.Gone;
 
@@ -575,12 +569,6 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 			}
 
 			incomingLinkPreviewView.Bind(message.OriginalMessage, true);
-		}
-
-		void UnsubscribeLinkPreview()
-		{
-			_unsubscribeLinkPreview?.Invoke();
-			_unsubscribeLinkPreview = null;
 		}
 
 		void LinkPreviewChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)

@@ -284,17 +284,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
         {
             var viewModel = ViewModel as ChatDialogMessageViewModel;
 
-            if (_subscribedLinkPreview != null)
-            {
-                _subscribedLinkPreview.PropertyChanged -= this.LinkPreviewChanged;
-                _subscribedLinkPreview = null;
-            }
-
-            if (viewModel.OriginalMessage.LinkPreview != null)
-            {
-                _subscribedLinkPreview = viewModel.OriginalMessage.LinkPreview;
-                _subscribedLinkPreview.PropertyChanged += this.LinkPreviewChanged;
-            }
+            PropertyChangedSubscription.Move(ref _subscribedLinkPreview, viewModel.OriginalMessage.LinkPreview, this.LinkPreviewChanged);
 
             Content.FindViewById<LinearLayout>(Resource.Id.ChatMessageFileContainer).Visibility = ViewStates.Gone;
 
