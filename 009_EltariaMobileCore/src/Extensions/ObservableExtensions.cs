@@ -89,18 +89,7 @@ public static class ObservableExtensions
                         
                         // The full bag is stored even when nothing was added, so the cached copy
                         // follows the bag's contents.
-                        try
-                        {
-                            await TaskDispatcher.Instance.Run(endpoint, ct => 
-                                CacheService.Instance.StoreObjectAsync(
-                                        bag.ToList(), 
-                                        bagCacheKey)
-                                ).ConfigureAwait(false);
-                        }
-                        catch (Exception exception)
-                        {
-                            AppLogger.Instance.TrackException(exception);
-                        }
+                        await StoreBagAsync(endpoint, bagCacheKey, bag).ConfigureAwait(false);
                     }
 
                     // Each result is followed by OnCompleted, so subscribers only ever get the
@@ -168,18 +157,7 @@ public static class ObservableExtensions
                             bag.Add(result.Request);
                         }
                         
-                        try
-                        {
-                            await TaskDispatcher.Instance.Run(endpoint, ct => 
-                                CacheService.Instance.StoreObjectAsync(
-                                        bag.ToList(), 
-                                        bagCacheKey)
-                                ).ConfigureAwait(false);
-                        }
-                        catch (Exception exception)
-                        {
-                            AppLogger.Instance.TrackException(exception);
-                        }
+                        await StoreBagAsync(endpoint, bagCacheKey, bag).ConfigureAwait(false);
                     }
 
                     observer.OnNext(result);
@@ -193,6 +171,25 @@ public static class ObservableExtensions
             
             return Disposable.Empty;
         });
+    }
+
+    /// <summary>
+    /// Saves the whole bag under bagCacheKey; a failed save is only logged.
+    /// </summary>
+    private static async Task StoreBagAsync<TRequest>(string endpoint, string bagCacheKey, ConcurrentBag<TRequest> bag)
+    {
+        try
+        {
+            await TaskDispatcher.Instance.Run(endpoint, ct => 
+                CacheService.Instance.StoreObjectAsync(
+                        bag.ToList(), 
+                        bagCacheKey)
+                ).ConfigureAwait(false);
+        }
+        catch (Exception exception)
+        {
+            AppLogger.Instance.TrackException(exception);
+        }
     }
 
     /// <summary>

@@ -115,11 +115,17 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 
         private void SubscribeRecordEvents()
         {
+            UnsubscribeRecordEvents();
+            var crossAudioRecord = (ChatAudioRecordClient)XService.Instance.ChatAudioRecordClient;
+            crossAudioRecord.RecordSamplesUpdated += UpdateSamples;
+            crossAudioRecord.TimeElapsed += UpdateTimerView;
+        }
+
+        private void UnsubscribeRecordEvents()
+        {
             var crossAudioRecord = (ChatAudioRecordClient)XService.Instance.ChatAudioRecordClient;
             crossAudioRecord.RecordSamplesUpdated -= UpdateSamples;
             crossAudioRecord.TimeElapsed -= UpdateTimerView;
-            crossAudioRecord.RecordSamplesUpdated += UpdateSamples;
-            crossAudioRecord.TimeElapsed += UpdateTimerView;
         }
 
         protected override void OnAttachedToWindow()
@@ -133,9 +139,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 
         protected override void OnDetachedFromWindow()
         {
-            var crossAudioRecord = (ChatAudioRecordClient)XService.Instance.ChatAudioRecordClient;
-            crossAudioRecord.RecordSamplesUpdated -= UpdateSamples;
-            crossAudioRecord.TimeElapsed -= UpdateTimerView;
+            UnsubscribeRecordEvents();
             base.OnDetachedFromWindow();
         }
 

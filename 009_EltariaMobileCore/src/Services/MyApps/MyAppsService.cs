@@ -159,10 +159,9 @@ internal class MyAppsService
     /// Clears the cached "List" and "ListAll" entries, so the next ListApps or ListAllApps call
     /// fetches from the API even without forceRefresh. The "ListRecent" entry is left as it is.
     /// </summary>
-    public async void ResetCacheKeys()
+    public void ResetCacheKeys()
     {
         _pendingReset = ClearListCacheKeysAsync();
-        await _pendingReset;
     }
 
     private async Task ClearListCacheKeysAsync()

@@ -65,17 +65,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                 return false;
             }
 
-            // Local state is changed before UpdatePostAfterSocialActionAsync so the update carries
-            // the Twitter share mode and the active Share button.
-            post.SetPostShareMode(SocialNetworkNameSdo.twitter,
-                                  null,
-                                  PostShareModePCL.ShareOnTwitter);
-
-            post.WallAvailableActions.ToList().FirstOrDefault(a => a.Network == SocialNetworkNameSdo.twitter && a.Type == SocialButtonTypeSdo.Share)!.State =
-                SocialButtonStateSdo.ON;
-
-
-            await SocialActionUpdaterService.Instance.UpdatePostAfterSocialActionAsync(post);
+            await MarkPostSharedOnTwitter(post);
             // The returned link is discarded here. The request still runs for the server side of
             // the share, and a failed request shows an error toast.
             await AddTwitterShareSocialAction(post.Id);
@@ -93,6 +83,22 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
             await XService.Instance.TwitterClient.Retweet(shareDetail.Id);
 
             return true;
+        }
+
+        /// <summary>
+        /// Local state is changed before UpdatePostAfterSocialActionAsync so the update carries the
+        /// Twitter share mode and the active Share button.
+        /// </summary>
+        private static Task MarkPostSharedOnTwitter(EltariaPostSdo post)
+        {
+            post.SetPostShareMode(SocialNetworkNameSdo.twitter,
+                                  null,
+                                  PostShareModePCL.ShareOnTwitter);
+
+            post.WallAvailableActions.ToList().FirstOrDefault(a => a.Network == SocialNetworkNameSdo.twitter && a.Type == SocialButtonTypeSdo.Share)!.State =
+                SocialButtonStateSdo.ON;
+
+            return SocialActionUpdaterService.Instance.UpdatePostAfterSocialActionAsync(post);
         }
 
         /// <summary>
@@ -149,14 +155,7 @@ namespace Eltaria.Mobile.Core.Services.SocialNetworks
                 return false;
             }
 
-            post.SetPostShareMode(SocialNetworkNameSdo.twitter,
-                                  null,
-                                  PostShareModePCL.ShareOnTwitter);
-
-            post.WallAvailableActions.ToList().FirstOrDefault(a => a.Network == SocialNetworkNameSdo.twitter && a.Type == SocialButtonTypeSdo.Share)!.State =
-                SocialButtonStateSdo.ON;
-
-            await SocialActionUpdaterService.Instance.UpdatePostAfterSocialActionAsync(post);
+            await MarkPostSharedOnTwitter(post);
 
             EltariaMvxMessenger.Instance.Publish(new ShareDoneMessage(this)
                                                    {

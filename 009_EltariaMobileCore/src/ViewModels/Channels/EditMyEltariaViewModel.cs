@@ -319,7 +319,6 @@ namespace Eltaria.Mobile.Core.ViewModels.Channels
 
                     if (_allChannels == null)
                     {
-                        IsLoading = false;
                         return false;
                     }
 

@@ -117,7 +117,8 @@ namespace Eltaria.DataObject.Prognostic
                         }
                         if (prognostics.Count(p => p.Type == MatchResultTypeSdo.Win) == 1)
                         {
-                            return prognostics.Where(p => p.Type != MatchResultTypeSdo.Win).All(loser => prognostics.First(p => p.Type == MatchResultTypeSdo.Win).Score.Value > loser.Score.Value);
+                            var winner = prognostics.First(p => p.Type == MatchResultTypeSdo.Win);
+                            return prognostics.Where(p => p.Type != MatchResultTypeSdo.Win).All(loser => winner.Score.Value > loser.Score.Value);
                         }
                         return false;
                     }

@@ -2050,10 +2050,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                 IsBusy = IsLoading = true;
 
                 if (!SaveNeeded || CompanyUserRegistrationInfos == null)
-                {
-                    IsBusy = IsLoading = false;
                     return;
-                }
 
                 // CanSavePhoneNumber is set by InitPhoneNumber, InitUserProfileFields and
                 // UpdateAndValidatePhoneNumber.
@@ -2064,7 +2061,6 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                             ToastMessageType.Error,
                             UserRes.TxtInvalidPhoneNumber,
                             MvxMsgToast.ToastLength.Long);
-                    IsBusy = IsLoading = false;
                     return;
                 }
 
@@ -2123,7 +2119,6 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                         ToastMessageType.Warning,
                         errorLabel + finalLabel,
                         MvxMsgToast.ToastLength.Long);
-                    IsBusy = IsLoading = false;
                     return;
                 }
 
@@ -2133,7 +2128,6 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                 {
                     DidSave = false;
                     SaveNeeded = true;
-                    IsBusy = IsLoading = false;
                     return;
                 }
 
@@ -2144,7 +2138,6 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                     await this.SocRaisePropertyChanged(() => ProfileFieldSettingsMandatories);
                     DidSave = false;
                     SaveNeeded = true;
-                    IsBusy = IsLoading = false;
                     ToastMessagingService.Instance.SendToast(
                         this,
                         ToastMessageType.Success,
@@ -2207,18 +2200,15 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
                         ToastMessageType.Error,
                         ApiErrorCode.UnknownError,
                         MvxMsgToast.ToastLength.Long);
-                    IsBusy = IsLoading = false;
                     return;
                 }
 
                 AppLogger.Instance.TrackEvent("UserProfileSaved");
                 DidSave = true;
                 SaveNeeded = false;
-                IsBusy = IsLoading = false;
             }
             catch (Exception ex)
             {
-                IsBusy = IsLoading = false;
                 ToastMessagingService.Instance.SendToast(
                         this,
                         ToastMessageType.Error,
@@ -2227,7 +2217,10 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile.Edit
 
                 AppLogger.Instance.TrackException(ex);
             }
-
+            finally
+            {
+                IsBusy = IsLoading = false;
+            }
         }
 
         /// <summary>

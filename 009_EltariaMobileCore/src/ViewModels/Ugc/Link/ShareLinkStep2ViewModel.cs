@@ -260,11 +260,7 @@ public class ShareLinkStep2ViewModel : BaseViewModel<ShareLinkStep2ViewModel.Nav
                 var settings =
                     createContentInfosSdo.UgcSettings
                         ?.FirstOrDefault(s => s.Key == CreateContentUgcTypeSdo.Eltaria).Value;
-                if (EltariaApp.Instance.CurrentDevice.Os != DeviceName.Browser)
-                {
-                    SuggestChannelsViewModel.PropertyChanged -= SuggestChannelsViewModelOnPropertyChanged;
-                }
-
+                SuggestChannelsViewModel.PropertyChanged -= SuggestChannelsViewModelOnPropertyChanged;
                 SuggestChannelsViewModel = new SuggestChannelsViewModel(settings.AvailableChannels, Nav.FailedUgc.Channels);
                 if (EltariaApp.Instance.CurrentDevice.Os != DeviceName.Browser)
                 {
