@@ -271,9 +271,7 @@ namespace Eltaria.Tests
             var media = new Android.App.Application().ContentResolver.Query(MediaStore.Files.GetContentUri("external"), new[] { "_id", "_display_name" }, null, null, null);
             while (media.MoveToNext())
                 pictures[media.GetString(1)] = new MediaInfos { OpenableData = ContentUris.WithAppendedId(MediaStore.Files.GetContentUri("external"), media.GetLong(0)), Filename = media.GetString(1), Extension = ".png", MediaType = MediaCenterType.picture };
-            var setup = new Setup();
-            setup.PlatformInitialize(new Android.App.Application());
-            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidGlobals>(setup);
+            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidGlobals>(new UgcScreensTests.Globals());
             Mvx.IoCProvider.RegisterSingleton<UploadClient>(new AndroidUploadClient());
             Mvx.IoCProvider.RegisterSingleton<IImageGalleryClient>(new ImageGalleryClient());
             EltariaApp.Instance.CurrentUserProfile.CompanyPages = new() { ["facebook"] = new() { new CompanyPageLightSdo { Id = "page-1", AccountType = UserAccountTypeSdo.CompanyPage } } };

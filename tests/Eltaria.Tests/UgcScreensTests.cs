@@ -129,7 +129,7 @@ namespace Eltaria.Tests
             }
         }
 
-        private sealed class Globals : IMvxAndroidGlobals
+        internal sealed class Globals : IMvxAndroidGlobals
         {
             public string ExecutableNamespace => "Renlaro.Eltaria.Mobile.Droid";
             public System.Reflection.Assembly ExecutableAssembly => typeof(MainApplication).Assembly;
