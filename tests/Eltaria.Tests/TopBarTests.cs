@@ -37,9 +37,7 @@ namespace Eltaria.Tests
         {
             ViewModelHost.Start();
             var root = RootScreensTests.ShownRoot();
-            // Today's post in the calendar the server gives.
-            var today = "{\"Success\":true,\"CalendarItems\":[{\"Date\":\"" + DateTime.UtcNow.ToString("yyyy-MM-dd") + "T00:00:00Z\",\"ItemCount\":1,\"Items\":[{\"TileType\":\"CalendarUgc\","
-                + "\"State\":\"published\",\"Tile\":{\"Type\":\"InternalNews\",\"PostId\":\"" + Guid.NewGuid() + "\",\"Texts\":{\"Title\":\"Lyon\"}}}]}]}";
+            var today = TodaysPostInTheCalendar();
             CalendarViewModel calendar = null;
             await WebApiRootServer.ServeAsync(path => path.Contains("/Calendar?") ? today : null, async () =>
             {
@@ -64,8 +62,7 @@ namespace Eltaria.Tests
         {
             ViewModelHost.Start();
             var root = RootScreensTests.ShownRoot();
-            var today = "{\"Success\":true,\"CalendarItems\":[{\"Date\":\"" + DateTime.UtcNow.ToString("yyyy-MM-dd") + "T00:00:00Z\",\"ItemCount\":1,\"Items\":[{\"TileType\":\"CalendarUgc\","
-                + "\"State\":\"published\",\"Tile\":{\"Type\":\"InternalNews\",\"PostId\":\"" + Guid.NewGuid() + "\",\"Texts\":{\"Title\":\"Lyon\"}}}]}]}";
+            var today = TodaysPostInTheCalendar();
             var asked = 0;
             await WebApiRootServer.ServeAsync(path => { Interlocked.Increment(ref asked); return path.Contains("/Calendar?") ? today : null; }, async () =>
             {
@@ -160,6 +157,11 @@ namespace Eltaria.Tests
             Assert.Contains(first.ToString(), api.Body("ArchiveList"));
             Assert.Contains(second.ToString(), api.Body("ArchiveList"));
         }
+
+        /// <summary>The calendar the server gives: one post today.</summary>
+        private static string TodaysPostInTheCalendar() =>
+            "{\"Success\":true,\"CalendarItems\":[{\"Date\":\"" + DateTime.UtcNow.ToString("yyyy-MM-dd") + "T00:00:00Z\",\"ItemCount\":1,\"Items\":[{\"TileType\":\"CalendarUgc\","
+            + "\"State\":\"published\",\"Tile\":{\"Type\":\"InternalNews\",\"PostId\":\"" + Guid.NewGuid() + "\",\"Texts\":{\"Title\":\"Lyon\"}}}]}]}";
 
         /// <summary>Waits until the calendar has not been loading a day for half a second.</summary>
         private static async Task LoadsEnded(CalendarViewModel calendar)
