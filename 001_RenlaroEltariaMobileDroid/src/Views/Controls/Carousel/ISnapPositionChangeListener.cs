@@ -5,6 +5,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Carousel
     /// </summary>
     public interface ISnapPositionChangeListener
     {
+        /// <summary>
+        /// Called with the new snap position when it changes.
+        /// </summary>
         void OnSnapPositionChange(int position);
     }
 }
