@@ -221,7 +221,7 @@ public partial class ChatMessagesViewModel : Base.BaseViewModel<ChatMessagesView
         }
     }
 
-#if EARLIER_VIEWERSHIP_MODEL // An earlier form of InitViewership (ChatMessagesViewModel.12.cs), on participant fields
+#if EARLIER_VIEWERSHIP_MODEL // An earlier form of InitViewership (ChatMessagesViewModel.Insertion.cs), on participant fields
     // (LastConnectedAt, FullName, PicUrl) and viewer types the app no longer has; its callers use InitViewership.
     private async Task DoMessageViewerShipSetup(bool forceRefresh = false)
     {
