@@ -33,12 +33,12 @@ public partial class ChatMessagesViewModel :
                 return;
             }
 
-            ChatDialogGroupedMessagesViewModel group = ((IEnumerable<ChatDialogGroupedMessagesViewModel>)GroupedMessages.Safe()).FirstOrDefault(insertion.MatchesGroup);
+            ChatDialogGroupedMessagesViewModel group = GroupedMessages.Safe().FirstOrDefault(insertion.MatchesGroup);
             if (group != null)
             {
                 int sectionIndex = GroupedMessages.IndexOf(group);
                 messageViewModel.SectionIndex = group.SectionIndex;
-                ChatDialogMessageViewModel nextMessage = ((IEnumerable<ChatDialogMessageViewModel>)group.Messages.Safe()).FirstOrDefault(insertion.MatchesMessageInGroup);
+                ChatDialogMessageViewModel nextMessage = group.Messages.Safe().FirstOrDefault(insertion.MatchesMessageInGroup);
                 int rowIndex = 0;
                 if (nextMessage != null)
                 {
@@ -47,7 +47,7 @@ public partial class ChatMessagesViewModel :
                     // index 3 gives row 2, and a match at 0 stays at 0.
                     rowIndex = rowIndex - 1 >= 0 ? rowIndex - 1 : 0;
                 }
-                else if (messageViewModel.CreatedAt < ((IEnumerable<ChatDialogMessageViewModel>)group.Messages).LastOrDefault()?.CreatedAt)
+                else if (messageViewModel.CreatedAt < group.Messages.LastOrDefault()?.CreatedAt)
                 {
                     // With no match, a message older than the group's last one is appended at the
                     // end.
@@ -63,7 +63,7 @@ public partial class ChatMessagesViewModel :
                     messageViewModel.IsLastMessage = true;
                 }
 
-                ((IEnumerable<ChatDialogGroupedMessagesViewModel>)GroupedMessages).ElementAt(sectionIndex)?.Messages?.Insert(rowIndex, messageViewModel);
+                GroupedMessages.ElementAt(sectionIndex)?.Messages?.Insert(rowIndex, messageViewModel);
                 if (EltariaApp.Instance.CurrentDevice.IsDroid)
                 {
                     GroupedMessages.RaiseItemAdded(sectionIndex, messageViewModel);
@@ -84,7 +84,7 @@ public partial class ChatMessagesViewModel :
                 // A message starting a new group is always flagged as last, so the flag is cleared
                 // first.
                 ResetLastMessage();
-                ChatDialogGroupedMessagesViewModel nextGroup = ((IEnumerable<ChatDialogGroupedMessagesViewModel>)GroupedMessages.Safe()).FirstOrDefault(insertion.MatchesOtherGroup);
+                ChatDialogGroupedMessagesViewModel nextGroup = GroupedMessages.Safe().FirstOrDefault(insertion.MatchesOtherGroup);
                 int sectionIndex = 0;
                 if (nextGroup != null)
                 {
@@ -93,7 +93,7 @@ public partial class ChatMessagesViewModel :
                     // new group at 1.
                     sectionIndex = sectionIndex - 1 >= 0 ? sectionIndex - 1 : 0;
                 }
-                else if (messageViewModel.CreatedAt.ToLocalTime().Date < ((IEnumerable<ChatDialogGroupedMessagesViewModel>)GroupedMessages).LastOrDefault()?.Date.Date)
+                else if (messageViewModel.CreatedAt.ToLocalTime().Date < GroupedMessages.LastOrDefault()?.Date.Date)
                 {
                     sectionIndex = GroupedMessages.Count;
                 }
