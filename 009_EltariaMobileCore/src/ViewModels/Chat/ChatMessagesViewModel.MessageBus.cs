@@ -76,7 +76,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     if (alreadyReceivedUser != null)
                     {
                         // The leave time comes from the device clock in UTC, while the join time
-                        // at 98 comes from the payload.
+                        // in UserJoinedMessageReceived comes from the payload.
                         alreadyReceivedUser.LastLeaveDate = DateTime.Now.ToUniversalTime();
                     }
                 }
