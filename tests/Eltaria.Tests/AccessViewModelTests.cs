@@ -35,7 +35,7 @@ using Xunit;
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// Sign-in and registration view models (job 2), joined as the app joins them: IoC-registered
+    /// Sign-in and registration view models, joined as the app joins them: IoC-registered
     /// navigation, a presenter, the toaster, and the web API client against a listener on this
     /// machine at ELTARIA_SERVER_URL's root.
     /// </summary>
@@ -250,7 +250,7 @@ namespace Eltaria.Tests
 
         /// <summary>
         /// Waits, up to 5 seconds, until the count of requests has stayed the same for 300 ms: what
-        /// the app still sends after a job, its other screens' reloads among them, has come and been
+        /// the app still sends after a test, its other screens' reloads among them, has come and been
         /// answered before the server goes.
         /// </summary>
         public static async Task Settled(Func<int> requests)

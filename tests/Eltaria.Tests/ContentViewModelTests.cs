@@ -50,7 +50,7 @@ using DeviceDetails = Eltaria.Mobile.Common.Models.Devices.DeviceDetails;
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// The content jobs (newsfeed, post detail, comments, reactions, share, bookmarks, writing
+    /// The content features (newsfeed, post detail, comments, reactions, share, bookmarks, writing
     /// content, documents) through their view models, with the services the app registers and the
     /// web API client against the listener at the settings' root.
     /// </summary>

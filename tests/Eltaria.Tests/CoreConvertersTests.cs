@@ -8,8 +8,8 @@ using Xunit;
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// Core's shared rules behind 001's views: the wall's plain text (job 4) and the pinned
-    /// carousel's items (job 3).
+    /// Core's shared rules behind 001's views: the wall's plain text and the pinned
+    /// carousel's items.
     /// </summary>
     [Collection("WebApiRoot")]
     public class CoreConvertersTests

@@ -30,7 +30,7 @@ using Xunit;
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// The steps of the jobs that only a gesture reaches, through the screens' own item touch callbacks and scroll listeners.
+    /// The steps that only a gesture reaches, through the screens' own item touch callbacks and scroll listeners.
     /// </summary>
     [Collection("WebApiRoot")]
     public class GestureTests

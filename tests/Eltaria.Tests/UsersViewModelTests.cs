@@ -32,7 +32,7 @@ using Xunit;
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// The signed-in user's screens (jobs 1, 3, 11 to 14), joined as in AccessViewModelTests: the
+    /// The signed-in user's screens, joined as in AccessViewModelTests: the
     /// menu built from the company's parameters, the home screen's blocks, a profile, the members
     /// directory's sorting and search, search with facets, and the quiet hours saved to the web API.
     /// </summary>
