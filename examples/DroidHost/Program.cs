@@ -100,8 +100,8 @@ Android.Views.LayoutInflater.Layouts[Resource.Layout.fragment_write_content_step
 Android.Views.LayoutInflater.Layouts[Resource.Layout.LikeControl] = context =>
 {
     var row = new LinearLayout(context) { Id = Resource.Id.social_button_container };
-    row.AddView(new ImageView(context) { Id = Resource.Id.img_icon }, new LinearLayout.LayoutParams(-2, -2));
-    row.AddView(new TextView(context) { Id = Resource.Id.lbl_description }, new LinearLayout.LayoutParams(-2, -2));
+    row.AddView(new ImageView(context) { Id = Resource.Id.img_icon }, new LinearLayout.LayoutParams(LinearLayout.LayoutParams.WrapContent, LinearLayout.LayoutParams.WrapContent));
+    row.AddView(new TextView(context) { Id = Resource.Id.lbl_description }, new LinearLayout.LayoutParams(LinearLayout.LayoutParams.WrapContent, LinearLayout.LayoutParams.WrapContent));
     return row;
 };
 // The lists of my contents and of the moderation are lists of sections in their layouts, each with its header's
@@ -130,7 +130,7 @@ foreach (var (layout, space) in new[]
     Android.Views.LayoutInflater.Layouts[layout] = context =>
     {
         var root = new AndroidX.ConstraintLayout.Widget.ConstraintLayout(context);
-        root.AddView(new Space(context) { Id = space }, new AndroidX.ConstraintLayout.Widget.ConstraintLayout.LayoutParams(-1, 0));
+        root.AddView(new Space(context) { Id = space }, new AndroidX.ConstraintLayout.Widget.ConstraintLayout.LayoutParams(AndroidX.ConstraintLayout.Widget.ConstraintLayout.LayoutParams.MatchParent, 0));
         return root;
     };
 Android.Views.LayoutInflater.Layouts[Resource.Layout.media_picker_activity] = context =>

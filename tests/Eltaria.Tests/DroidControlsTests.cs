@@ -87,7 +87,7 @@ namespace Eltaria.Tests
                 Android.Views.LayoutInflater.Layouts[layout] = context =>
                 {
                     var row = new Android.Widget.LinearLayout(context) { Id = Resource.Id.social_button_container };
-                    row.AddView(new Android.Widget.TextView(context) { Id = Resource.Id.lbl_description }, new Android.Widget.LinearLayout.LayoutParams(-2, -2));
+                    row.AddView(new Android.Widget.TextView(context) { Id = Resource.Id.lbl_description }, new Android.Widget.LinearLayout.LayoutParams(Android.Widget.LinearLayout.LayoutParams.WrapContent, Android.Widget.LinearLayout.LayoutParams.WrapContent));
                     return row;
                 };
             try
