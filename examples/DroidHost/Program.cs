@@ -660,9 +660,8 @@ AndroidX.RecyclerView.Widget.RecyclerView ListShowing(string path)
     bool Shows(AndroidX.RecyclerView.Widget.RecyclerView list) => list is MvvmCross.DroidX.RecyclerView.MvxRecyclerView mvx
         ? ReferenceEquals(mvx.ItemsSource, items)
         : list.GetAdapter() is { } a && a.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Any(f => ReferenceEquals(f.GetValue(a), items));
-    var listView = ScreenViews().OfType<AndroidX.RecyclerView.Widget.RecyclerView>().FirstOrDefault(Shows)
+    return ScreenViews().OfType<AndroidX.RecyclerView.Widget.RecyclerView>().FirstOrDefault(Shows)
         ?? throw new ArgumentException($"no list on screen shows {path}");
-    return listView;
 }
 
 // The row on screen showing item N of the list at PATH (PATH[N]), with its list, laid out as on screen: row N
