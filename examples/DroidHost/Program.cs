@@ -69,7 +69,7 @@ using FragmentManager = AndroidX.Fragment.App.FragmentManager;
 // The data folder is the device's storage too (its files, cache, sdcard).
 if (args.Length > 0)
 {
-    Environment.SetEnvironmentVariable("ELTARIA_DATA_DIR", Path.GetFullPath(args[0]));
+    Environment.SetEnvironmentVariable(Stubs.StubData.Variable, Path.GetFullPath(args[0]));
     ContextWrapper.DataDirectory = Path.GetFullPath(args[0]);
 }
 
