@@ -48,7 +48,7 @@ namespace Stubs.Essentials
         }
 
         /// <summary>
-        /// Reads a value written by Write back as T, or gives defaultValue when the key is missing.
+        /// Reads a value written by Set back as T, or gives defaultValue when the key is missing.
         /// </summary>
         public static T Get<T>(string path, string key, T defaultValue)
         {
