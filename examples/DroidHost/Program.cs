@@ -567,7 +567,7 @@ void Pick(string[] files)
     }
 
     string NameShown(Android.Views.View row) => row.Descendants().Prepend(row).OfType<ImageView>().Select(i => i.ImageUri).Where(u => u != null)
-        .Select(u => application.ContentResolver.Query(u, new[] { "_display_name" }, null, null, null) is { } c && c.MoveToFirst() ? c.GetString(0) : u.LastPathSegment)
+        .Select(u => application.ContentResolver.Query(u, new[] { Android.Provider.IOpenableColumns.DisplayName }, null, null, null) is { } c && c.MoveToFirst() ? c.GetString(0) : u.LastPathSegment)
         .FirstOrDefault();
     foreach (var file in files.Select(Path.GetFileName))
     {
