@@ -268,7 +268,7 @@ namespace Eltaria.Tests
             var dcim = Directory.CreateDirectory(Path.Combine(Android.OS.Environment.ExternalStorageDirectory.AbsolutePath, "DCIM")).FullName;
             foreach (var name in new[] { "refused.png", "office.png" }) File.WriteAllText(Path.Combine(dcim, name), "picture bytes");
             var pictures = new Dictionary<string, MediaInfos>();
-            var media = new Android.App.Application().ContentResolver.Query(MediaStore.Files.GetContentUri("external"), new[] { "_id", "_display_name" }, null, null, null);
+            var media = new Android.App.Application().ContentResolver.Query(MediaStore.Files.GetContentUri("external"), new[] { MediaStore.IMediaColumns.Id, MediaStore.IMediaColumns.DisplayName }, null, null, null);
             while (media.MoveToNext())
                 pictures[media.GetString(1)] = new MediaInfos { OpenableData = ContentUris.WithAppendedId(MediaStore.Files.GetContentUri("external"), media.GetLong(0)), Filename = media.GetString(1), Extension = ".png", MediaType = MediaCenterType.picture };
             Mvx.IoCProvider.RegisterSingleton<IMvxAndroidGlobals>(new UgcScreensTests.Globals());

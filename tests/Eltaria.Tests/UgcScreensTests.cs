@@ -71,7 +71,7 @@ namespace Eltaria.Tests
             var client = new AndroidUploadClient();
             Mvx.IoCProvider.RegisterSingleton<IMvxAndroidGlobals>(new Globals());
             Mvx.IoCProvider.RegisterSingleton<UploadClient>(client);
-            var media = new Application().ContentResolver.Query(MediaStore.Files.GetContentUri("external"), new[] { "_id" }, null, null, null);
+            var media = new Application().ContentResolver.Query(MediaStore.Files.GetContentUri("external"), new[] { MediaStore.IMediaColumns.Id }, null, null, null);
             media.MoveToFirst();
             var image = new UploadImageViewModel(new MediaInfos
             {
@@ -116,7 +116,7 @@ namespace Eltaria.Tests
             Mvx.IoCProvider.RegisterSingleton<IMvxAndroidGlobals>(new Globals());
             try
             {
-                var media = new Application().ContentResolver.Query(MediaStore.Files.GetContentUri("external"), new[] { "_id" }, null, null, null);
+                var media = new Application().ContentResolver.Query(MediaStore.Files.GetContentUri("external"), new[] { MediaStore.IMediaColumns.Id }, null, null, null);
                 media.MoveToFirst();
                 var shared = ContentUris.WithAppendedId(MediaStore.Files.GetContentUri("external"), media.GetLong(0));
 
