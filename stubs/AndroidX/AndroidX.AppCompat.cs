@@ -97,7 +97,7 @@ namespace AndroidX.AppCompat.App
         public virtual void SetCustomView(View view) => CustomView = view;
         public virtual void SetCustomView(View view, LayoutParams layoutParams) { view.LayoutParameters = layoutParams; CustomView = view; }
 
-        public new class LayoutParams : ViewGroup.MarginLayoutParams
+        public class LayoutParams : ViewGroup.MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
         }

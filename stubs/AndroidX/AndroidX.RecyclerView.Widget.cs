@@ -399,7 +399,7 @@ namespace AndroidX.RecyclerView.Widget
             public abstract int GetSpanSize(int position);
         }
 
-        public new class LayoutParams : RecyclerView.LayoutParams
+        public class LayoutParams : RecyclerView.LayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }

@@ -367,7 +367,7 @@ namespace Google.Android.Material.Snackbar
             foreach (var c in _callbacks.ToArray()) c.OnDismissed(this, dismissEvent);
         }
 
-        public new class Callback : BaseCallback
+        public class Callback : BaseCallback
         {
             public Callback() { }
             protected Callback(IntPtr javaReference, JniHandleOwnership transfer) { }
