@@ -368,17 +368,17 @@ namespace Eltaria.Mobile.Common.Extensions
         /// </summary>
         public static bool GetScheduledEndorsementValueOrDefault(this EltariaPostSdo post, EndorsementSetting settings, SocialNetworkNameSdo targetNetwork)
         {
-            bool result2;
+            bool result;
             if (post == null || settings == null)
             {
-                result2 = false;
+                result = false;
             }
             else
             {
                 ScheduleInfoSdo scheduledInfosForTargetedNetworkOrDefault = post.GetScheduledInfosForTargetedNetworkOrDefault(targetNetwork);
                 if (scheduledInfosForTargetedNetworkOrDefault != null)
                 {
-                    result2 = scheduledInfosForTargetedNetworkOrDefault.IsEndorsementEnabled;
+                    result = scheduledInfosForTargetedNetworkOrDefault.IsEndorsementEnabled;
                 }
                 else
                 {
@@ -391,12 +391,12 @@ namespace Eltaria.Mobile.Common.Extensions
                         case EndorsementTypeSdo.EnableIn:
                             return true;
                         default:
-                            result2 = false;
+                            result = false;
                             break;
                     }
                 }
             }
-            return result2;
+            return result;
         }
         public static string GetScheduledCreatedContentUrlOrEmpty(this EltariaPostSdo post, SocialNetworkNameSdo targetedNetwork)
         {

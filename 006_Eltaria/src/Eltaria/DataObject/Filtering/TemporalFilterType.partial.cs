@@ -71,39 +71,39 @@ namespace Eltaria.DataObject.Filtering
             switch (t)
             {
                 case TemporalFilterTypeSdo.Today:
-                    List<DateTime> li0 = new List<DateTime>();
-                    li0.Add(DateTime.UtcNow.Date);
-                    return li0;
+                    List<DateTime> todayList = new List<DateTime>();
+                    todayList.Add(DateTime.UtcNow.Date);
+                    return todayList;
                 case TemporalFilterTypeSdo.Yesterday:
-                    List<DateTime> li1 = new List<DateTime>();
-                    li1.Add(DateTime.UtcNow.Date.AddDays(-1));
-                    li1.Add(DateTime.UtcNow.Date);
-                    return li1;
+                    List<DateTime> yesterdayList = new List<DateTime>();
+                    yesterdayList.Add(DateTime.UtcNow.Date.AddDays(-1));
+                    yesterdayList.Add(DateTime.UtcNow.Date);
+                    return yesterdayList;
                 case TemporalFilterTypeSdo.Lastweek:
                 case TemporalFilterTypeSdo.Last30Days:
                     DateTime day = DateTime.UtcNow.Date;
                     // Today is the first entry, so the loop starts at 1 and the list holds exactly
                     // GetNbDays entries: 7 for Lastweek, 30 for Last30Days.
-                    List<DateTime> li2 = new List<DateTime>{ day };
+                    List<DateTime> dayList = new List<DateTime>{ day };
                     int nbDays = t.GetNbDays();
                     for (int i = 1; i < nbDays; i++)
                     {
-                        li2.Add(day.AddDays(-i));
+                        dayList.Add(day.AddDays(-i));
                     }
-                    return li2;
+                    return dayList;
                 case TemporalFilterTypeSdo.Last6Months:
                 case TemporalFilterTypeSdo.Last12Months:
                     DateTime today = DateTime.UtcNow.Date;
                     // Months are anchored on day 1, so AddMonths never clips a day such as the
                     // 31st. Last6Months on 15 March gives 1 March back to 1 October.
                     DateTime monthDay = new DateTime(today.Year, today.Month, 1);
-                    List<DateTime> li3 = new List<DateTime> { monthDay };
+                    List<DateTime> monthList = new List<DateTime> { monthDay };
                     int nbMonth = t.GetNbMonths();
                     for (int i = 1; i < nbMonth; i++)
                     {
-                        li3.Add(monthDay.AddMonths(-i));
+                        monthList.Add(monthDay.AddMonths(-i));
                     }
-                    return li3;
+                    return monthList;
             }
 
             return new List<DateTime>();

@@ -64,22 +64,22 @@ namespace Eltaria.DataObject.Post.Share
         }
 
         /// <summary>
-        /// With truncation allowed, str2 minus its last 3 characters must be a prefix of str. For
-        /// example, "Hello w..." matches "Hello world". A str2 of 3 characters or fewer only
+        /// With truncation allowed, maybeTruncated minus its last 3 characters must be a prefix of text. For
+        /// example, "Hello w..." matches "Hello world". A maybeTruncated of 3 characters or fewer only
         /// matches when equal.
         /// </summary>
-        private static bool IsSameText(bool canBeTruncated, string str, string str2)
+        private static bool IsSameText(bool canBeTruncated, string text, string maybeTruncated)
         {
-            if (str == str2)
+            if (text == maybeTruncated)
                 return true;
 
             if (!canBeTruncated)
                 return false;
 
-            string str1 = str ?? "";
-            string str3 = str2 ?? "";
+            string full = text ?? "";
+            string truncated = maybeTruncated ?? "";
 
-            return str3.Length > 3 && str1.StartsWith(str3.Substring(0, str3.Length - 3));
+            return truncated.Length > 3 && full.StartsWith(truncated.Substring(0, truncated.Length - 3));
         }
 
         /// <summary>
