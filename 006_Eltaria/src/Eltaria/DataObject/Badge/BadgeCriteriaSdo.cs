@@ -75,7 +75,7 @@ namespace Eltaria.DataObject.Badge
                     return UserValue.Value <= ThresholdValue ? 100 : 0;
                 }
 
-                return UserValue.Value >= ThresholdValue ? 100 : Math.Round((((double)UserValue.Value / (double)ThresholdValue) * 100));
+                return UserValue.Value >= ThresholdValue ? 100 : Math.Round((((double)UserValue.Value / ThresholdValue) * 100));
             }
         }
         public bool IsUserValueFromCache { get; private set; }

@@ -42,7 +42,7 @@ namespace Eltaria.DataObject.Media.MediaAccess
             // Id is not compared, yet GetHashCode uses Id.
             return (this.Short == m2.Short && this.MimeType == m2.MimeType &&
                 this.IsInternalMedia == m2.IsInternalMedia &&
-                (this.Attributes != null || m2.Attributes != null ? ((((this.Attributes == null) || (m2.Attributes == null)) ? (false) : ((Equals((object)this.Attributes, (object)m2.Attributes))))) : true));
+                (this.Attributes != null || m2.Attributes != null ? ((((this.Attributes == null) || (m2.Attributes == null)) ? (false) : ((Equals(this.Attributes, m2.Attributes))))) : true));
         }
 
         public object Clone()
@@ -96,7 +96,7 @@ namespace Eltaria.DataObject.Media.MediaAccess
                 height = tmp;
             }
 
-            double originalRatio = (double)width / (double)height;
+            double originalRatio = (double)width / height;
 
             if (mediaSize.IsRatioConstrained())
             {
@@ -104,7 +104,7 @@ namespace Eltaria.DataObject.Media.MediaAccess
                 if (sizeInPixel < width)
                 {
                     width = sizeInPixel;
-                    height = (int)Math.Round((double)width / originalRatio);
+                    height = (int)Math.Round(width / originalRatio);
                 }
 
                 //la hauteur et la largeur sont déjà selon le bon ratio
@@ -120,7 +120,7 @@ namespace Eltaria.DataObject.Media.MediaAccess
                 {
                     if (originalRatio < effectiveRatio)
                     {
-                        return new Tuple<int, int>(width, (int)Math.Round((double)width / effectiveRatio));
+                        return new Tuple<int, int>(width, (int)Math.Round(width / effectiveRatio));
                     }
                     else
                     {
@@ -144,7 +144,7 @@ namespace Eltaria.DataObject.Media.MediaAccess
             }
             // Unconstrained sizes scale proportionally, truncating: 1000x750 at 500 gives 500x375.
             int w = sizeInPixel >= width ? width : sizeInPixel;
-            int h2 = (int)((float)w / (float)width * height);
+            int h2 = (int)((float)w / width * height);
             return new Tuple<int, int>(w, h2);
         }
 
