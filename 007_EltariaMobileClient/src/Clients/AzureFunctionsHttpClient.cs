@@ -69,8 +69,7 @@ public class AzureFunctionsHttpClient
             if (result.IsSuccessStatusCode)
             {
                 var content = await result.Content.ReadAsStringAsync();
-                var resultContent = JsonConvert.DeserializeObject<T>(content);
-                return resultContent;
+                return JsonConvert.DeserializeObject<T>(content);
             }
 
             isApiError = true;

@@ -26,8 +26,7 @@ namespace Eltaria.Mobile.Common.Utilities
 			Match match = mediaRegex.Match(originalUrl.ToLower());
 			if (match.Success)
 			{
-				var returnedPathUrl = $"https://{match.Groups[1]}.mediaservice.example/media/display/{match.Groups[2]}/{size}";
-				return returnedPathUrl;
+				return $"https://{match.Groups[1]}.mediaservice.example/media/display/{match.Groups[2]}/{size}";
 			}
 
 			return originalUrl;

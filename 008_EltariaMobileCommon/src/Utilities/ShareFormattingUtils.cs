@@ -66,8 +66,7 @@ namespace Eltaria.Mobile.Common.Utilities
 			var regex = new Regex(regexLink, RegexOptions.CultureInvariant);
 			MatchCollection matches = regex.Matches(message);
 			var castedMatches = matches.Cast<Match>();
-			int result = message.Length + castedMatches.Sum(m => (-(m.Groups[0].Value.Length)) + tcoUrlLength);
-			return result;
+			return message.Length + castedMatches.Sum(m => (-(m.Groups[0].Value.Length)) + tcoUrlLength);
 		}
 
 		/// <summary>

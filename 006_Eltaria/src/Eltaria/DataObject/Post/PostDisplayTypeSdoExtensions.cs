@@ -47,8 +47,7 @@ namespace Eltaria.DataObject.Post
             }
 
             // For example, News gives "MANAGECONTENT_QUICKFILTER_POSTTYPE_NEWS".
-            string result = "MANAGECONTENT_QUICKFILTER_POSTTYPE_" + t.ToString().ToUpperInvariant();
-            return result;
+            return "MANAGECONTENT_QUICKFILTER_POSTTYPE_" + t.ToString().ToUpperInvariant();
         }
 
         /// <summary>

@@ -22,8 +22,7 @@ namespace Eltaria.DataObject.Post.Share.ShareOption
         /// </summary>
         public static int GetMaxMedias(this MediasDisplayModeSdo displayMode, SocialNetworkNameSdo targetNetworkName)
         {
-            var maxMediasPerPost = targetNetworkName.GetMaxMediasPerPost();
-            return maxMediasPerPost;
+            return targetNetworkName.GetMaxMediasPerPost();
         }
     }
 }
