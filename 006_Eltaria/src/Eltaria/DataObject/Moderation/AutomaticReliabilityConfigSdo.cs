@@ -13,9 +13,9 @@ namespace Eltaria.DataObject.Moderation
 
         public bool IsEnabled { get; set; }
         /// <summary>
-        /// Matches DEFAULT_RELIABILITY_THRESHOLD; keep the two in sync.
+        /// Starts at DEFAULT_RELIABILITY_THRESHOLD.
         /// </summary>
-        public int Threshold { get; set; } = 5;
+        public int Threshold { get; set; } = DEFAULT_RELIABILITY_THRESHOLD;
 
         /// <summary>
         /// GetHashCode is not overridden alongside this.
