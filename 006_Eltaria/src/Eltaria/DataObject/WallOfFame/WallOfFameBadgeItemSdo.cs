@@ -48,11 +48,11 @@ namespace Eltaria.DataObject.WallOfFame
 
         public override WallOfFameFrontItemSdo ToFrontSdo()
         {
-            var obj = ToFrontSdoBase<WallOfFameFrontBadgeItemSdo>();
-            obj.BadId = BadId;
-            obj.Level = Level;
-            obj.Description = Description;
-            return obj;
+            var frontSdo = ToFrontSdoBase<WallOfFameFrontBadgeItemSdo>();
+            frontSdo.BadId = BadId;
+            frontSdo.Level = Level;
+            frontSdo.Description = Description;
+            return frontSdo;
         }
     }
 }

@@ -41,7 +41,7 @@ namespace Eltaria.DataObject.WallOfFame
         /// </summary>
         protected virtual T ToFrontSdoBase<T>() where T : WallOfFameFrontItemSdo, new()
         {
-            var obj = new T()
+            var frontSdo = new T()
             {
                 Name = Name,
                 Image = Image,
@@ -49,7 +49,7 @@ namespace Eltaria.DataObject.WallOfFame
                 CustomNbWinText = CustomNbWinText,
                 CustomNbWinTextMany = CustomNbWinTextMany,
             };
-            return obj;
+            return frontSdo;
         }
     }
 

@@ -29,9 +29,9 @@ namespace Eltaria.DataObject.WallOfFame
 
         public override WallOfFameFrontItemSdo ToFrontSdo()
         {
-            var obj = ToFrontSdoBase<WallOfFameFrontLeaderboardItemSdo>();
-            obj.LeaderboardType = LeaderboardType;
-            return obj;
+            var frontSdo = ToFrontSdoBase<WallOfFameFrontLeaderboardItemSdo>();
+            frontSdo.LeaderboardType = LeaderboardType;
+            return frontSdo;
         }
     }
 }
