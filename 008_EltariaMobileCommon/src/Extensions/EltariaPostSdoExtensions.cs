@@ -180,9 +180,9 @@ namespace Eltaria.Mobile.Common.Extensions
 
                     // The post keeps its social-action flag while any network is still scheduled
                     // or already shared; only when none is does the flag go back to false.
-                    var test = post.WallIsScheduledOn.Any(k => k.Value != null);
-                    var _shared = post.WallIsSharedOn.Any(k => k.Value);
-                    if (!test && !_shared)
+                    var isAnyScheduled = post.WallIsScheduledOn.Any(k => k.Value != null);
+                    var isAnyShared = post.WallIsSharedOn.Any(k => k.Value);
+                    if (!isAnyScheduled && !isAnyShared)
                     {
                         post.HasSocialAction = false;
                     }
@@ -615,7 +615,7 @@ namespace Eltaria.Mobile.Common.Extensions
                 numberOfSeparators = endorsement.IsNotNullOrEmpty() ? 1 : 0;
             }
 
-            var messageHasCurrentUrl = false;
+            var mustAppendLink = false;
             var postUrl = string.Empty;
 
             // Is the post url and the message url different ?
@@ -633,9 +633,9 @@ namespace Eltaria.Mobile.Common.Extensions
 
             if (postUrl.IsNotNullOrWhiteSpace())
             {
-                // Despite its name, this flag is true when the message does NOT already contain
-                // the post link, meaning the link still has to be appended and paid for.
-                messageHasCurrentUrl = !message.ValueOrEmpty().Contains(postUrl);
+                // True when the message does NOT already contain the post link, meaning the link
+                // still has to be appended and paid for.
+                mustAppendLink = !message.ValueOrEmpty().Contains(postUrl);
             }
 
             // With no link at all, USC and created-content posts are still charged for a link, so
@@ -644,21 +644,21 @@ namespace Eltaria.Mobile.Common.Extensions
             {
                 if (post.IsUsc())
                 {
-                    messageHasCurrentUrl = true;
+                    mustAppendLink = true;
                 }
                 if (post.IsCreatedContent())
                 {
-                    messageHasCurrentUrl = true;
+                    mustAppendLink = true;
                 }
             }
 
             // Each separator counts as one character, but separators are charged only when the
             // post link will be appended. With an endorsement of 10 chars, a message and a link:
             // 280 - 10 - 2 = 268 before the link and the message.
-            var remainingChars = 280 - endorsement.ValueOrEmpty().Length - (messageHasCurrentUrl ? numberOfSeparators : 0);
+            var remainingChars = 280 - endorsement.ValueOrEmpty().Length - (mustAppendLink ? numberOfSeparators : 0);
             // The appended link is counted as a fixed 23 characters whatever its real length, so
             // 268 becomes 245 in the example above.
-            remainingChars = messageHasCurrentUrl ? remainingChars - 23 : remainingChars;
+            remainingChars = mustAppendLink ? remainingChars - 23 : remainingChars;
             // The message length is measured with any links in it counted at 23 characters each,
             // matching the link cost used for the appended link.
             remainingChars -= ShareFormattingUtils.GetTwitterMinifiedMessageLength(message.ValueOrEmpty(), 23);
