@@ -426,8 +426,7 @@ namespace Eltaria.Mobile.Common.Extensions
             }
             return (from w in post.WallIsScheduledOn
                 where w.Key == targetedNetwork.ToString()
-                select w into s
-                select s.Value).FirstOrDefault();
+                select w.Value).FirstOrDefault();
         }
 
         public static bool IsPostLinkLabelVisible(this EltariaPostSdo post, SocialNetworkNameSdo targetNetwork, CompanySetting companySetting, bool isNativeShare)
