@@ -245,8 +245,8 @@ namespace Eltaria.Mobile.Client.EltariaApiClient.Client
         {
             try
             {
-                var str = JsonConvert.SerializeObject(obj, new JsonSerializerSettings() { DateTimeZoneHandling = DateTimeZoneHandling.Utc });
-                return new StringContent(str, Encoding.UTF8, "application/json");
+                var json = JsonConvert.SerializeObject(obj, new JsonSerializerSettings() { DateTimeZoneHandling = DateTimeZoneHandling.Utc });
+                return new StringContent(json, Encoding.UTF8, "application/json");
             }
             catch (Exception ex)
             {
