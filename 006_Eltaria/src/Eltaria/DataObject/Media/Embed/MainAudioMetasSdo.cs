@@ -30,14 +30,14 @@ namespace Eltaria.DataObject.Media.Embed
 
         public override bool Equals(object o)
         {
-            MainAudioMetasSdo m2 = o as MainAudioMetasSdo;
-            if (m2 == null)
+            MainAudioMetasSdo other = o as MainAudioMetasSdo;
+            if (other == null)
             {
                 return false;
             }
-            return (this.Duration == m2.Duration &&
-                this.FileSize == m2.FileSize &&
-                this.MimeType == m2.MimeType);
+            return (this.Duration == other.Duration &&
+                this.FileSize == other.FileSize &&
+                this.MimeType == other.MimeType);
         }
 
         public object Clone()

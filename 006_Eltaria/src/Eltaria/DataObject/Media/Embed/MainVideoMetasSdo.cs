@@ -36,17 +36,17 @@ namespace Eltaria.DataObject.Media.Embed
 
         public override bool Equals(object o)
         {
-            MainVideoMetasSdo m2 = o as MainVideoMetasSdo;
-            if (m2 == null)
+            MainVideoMetasSdo other = o as MainVideoMetasSdo;
+            if (other == null)
             {
                 return false;
             }
-            return (this.Duration == m2.Duration &&
-                this.Width == m2.Width &&
-                this.Height == m2.Height &&
-                this.FileSize == m2.FileSize &&
-                this.MimeType == m2.MimeType &&
-                this.Fps == m2.Fps);
+            return (this.Duration == other.Duration &&
+                this.Width == other.Width &&
+                this.Height == other.Height &&
+                this.FileSize == other.FileSize &&
+                this.MimeType == other.MimeType &&
+                this.Fps == other.Fps);
         }
 
         public object Clone()

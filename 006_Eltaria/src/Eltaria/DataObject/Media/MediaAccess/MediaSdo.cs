@@ -33,16 +33,16 @@ namespace Eltaria.DataObject.Media.MediaAccess
 
         public override bool Equals(object o)
         {
-            MediaSdo m2 = o as MediaSdo;
-            if (m2 == null)
+            MediaSdo other = o as MediaSdo;
+            if (other == null)
             {
                 return false;
             }
             // Attributes match when both are null or both equal; one null and one set never match.
             // Id is not compared, yet GetHashCode uses Id.
-            return (this.Short == m2.Short && this.MimeType == m2.MimeType &&
-                this.IsInternalMedia == m2.IsInternalMedia &&
-                (this.Attributes != null || m2.Attributes != null ? ((((this.Attributes == null) || (m2.Attributes == null)) ? (false) : ((Equals(this.Attributes, m2.Attributes))))) : true));
+            return (this.Short == other.Short && this.MimeType == other.MimeType &&
+                this.IsInternalMedia == other.IsInternalMedia &&
+                (this.Attributes != null || other.Attributes != null ? ((((this.Attributes == null) || (other.Attributes == null)) ? (false) : ((Equals(this.Attributes, other.Attributes))))) : true));
         }
 
         public object Clone()
@@ -144,8 +144,8 @@ namespace Eltaria.DataObject.Media.MediaAccess
             }
             // Unconstrained sizes scale proportionally, truncating: 1000x750 at 500 gives 500x375.
             int w = sizeInPixel >= width ? width : sizeInPixel;
-            int h2 = (int)((float)w / width * height);
-            return new Tuple<int, int>(w, h2);
+            int scaledHeight = (int)((float)w / width * height);
+            return new Tuple<int, int>(w, scaledHeight);
         }
 
         public string GetDominantColor()
