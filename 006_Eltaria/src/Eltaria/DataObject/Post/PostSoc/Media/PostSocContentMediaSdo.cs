@@ -70,7 +70,7 @@ namespace Eltaria.DataObject.Post.PostSoc.Media
                 MediaId = MediaId,
                 Title = Title,
                 TotalPages = TotalPages,
-                Images = Images.Select(i => i).ToList() // Explicit desep.
+                Images = Images.ToList() // Explicit desep.
             };
         }
 
