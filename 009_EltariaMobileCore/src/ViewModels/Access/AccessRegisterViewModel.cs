@@ -257,8 +257,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             {
                 if (this.Policies == null || !this.Policies.Any<PolicyViewModel>())
                     return false;
-                Func<PolicyViewModel, bool> func = (p) => !p.IsPolicyAccepted;
-                return this.Policies.Any<PolicyViewModel>(func);
+                return this.Policies.Any<PolicyViewModel>(p => !p.IsPolicyAccepted);
             }
         }
 
@@ -1119,8 +1118,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     List<OrderedLanguageSdo> userLanguages = this.UserContentLanguages.Where<OrderedLanguageSdo>((Func<OrderedLanguageSdo, bool>)(l => l.Language != null)).ToList<OrderedLanguageSdo>();
                     // Languages already chosen are matched by CultureName and excluded, so the
                     // picker offers only languages not yet chosen.
-                    List<OrderedLanguageSdo> list = this.AvailableContentLanguages.Where<OrderedLanguageSdo>((Func<OrderedLanguageSdo, bool>)(l => userLanguages.Any<OrderedLanguageSdo>((Func<OrderedLanguageSdo, bool>)(ul => ul.Language.CultureName == l.Language.CultureName)))).ToList<OrderedLanguageSdo>();
-                    SelectLanguagesResult languagesResult = await NavigationService.Instance.Navigate<SelectLanguagesViewModel, SelectLanguagesViewModel.Navigation, SelectLanguagesResult>(new SelectLanguagesViewModel.Navigation(this.AvailableContentLanguages.Except<OrderedLanguageSdo>((IEnumerable<OrderedLanguageSdo>)list)), (IMvxBundle)null, new CancellationToken());
+                    List<OrderedLanguageSdo> chosenLanguages = this.AvailableContentLanguages.Where<OrderedLanguageSdo>((Func<OrderedLanguageSdo, bool>)(l => userLanguages.Any<OrderedLanguageSdo>((Func<OrderedLanguageSdo, bool>)(ul => ul.Language.CultureName == l.Language.CultureName)))).ToList<OrderedLanguageSdo>();
+                    SelectLanguagesResult languagesResult = await NavigationService.Instance.Navigate<SelectLanguagesViewModel, SelectLanguagesViewModel.Navigation, SelectLanguagesResult>(new SelectLanguagesViewModel.Navigation(this.AvailableContentLanguages.Except<OrderedLanguageSdo>((IEnumerable<OrderedLanguageSdo>)chosenLanguages)), (IMvxBundle)null, new CancellationToken());
                     if (languagesResult != null)
                     {
                         // Order is read before the Add, so the new entry takes the placeholder's
@@ -1134,9 +1133,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                             Language = languagesResult.Languages.Except<OrderedLanguageSdo>((IEnumerable<OrderedLanguageSdo>)this.UserContentLanguages).FirstOrDefault<OrderedLanguageSdo>()?.Language,
                             Order = this.UserContentLanguages.Count - 1
                         });
-                        OrderedLanguageSdo orderedLanguageSdo = this.UserContentLanguages.FirstOrDefault<OrderedLanguageSdo>((Func<OrderedLanguageSdo, bool>)(l => l.Language == null));
-                        if (orderedLanguageSdo != null)
-                            orderedLanguageSdo.Order = this.UserContentLanguages.Count - 1;
+                        OrderedLanguageSdo placeholder = this.UserContentLanguages.FirstOrDefault<OrderedLanguageSdo>((Func<OrderedLanguageSdo, bool>)(l => l.Language == null));
+                        if (placeholder != null)
+                            placeholder.Order = this.UserContentLanguages.Count - 1;
                         // The list is replaced so the setter raises the label and remove-state
                         // changes.
                         this.UserContentLanguages = new ObservableCollection<OrderedLanguageSdo>((IEnumerable<OrderedLanguageSdo>)this.UserContentLanguages.OrderBy<OrderedLanguageSdo, int>((Func<OrderedLanguageSdo, int>)(l => l.Order)));
@@ -1160,15 +1159,15 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
         /// </summary>
         public void DoChooseGroup(HierarchicalGroupExtendedSdo group)
         {
-            List<CompanyUserRegistrationInfoViewModel> item = new List<CompanyUserRegistrationInfoViewModel>();
-            List<CompanyUserRegistrationInfoViewModel> list = this.CompanyUserRegistrationInfos.ToList<CompanyUserRegistrationInfoViewModel>();
-            foreach (CompanyUserRegistrationInfoViewModel userRegistrationInfoViewModel in list)
+            List<CompanyUserRegistrationInfoViewModel> updatedInfos = new List<CompanyUserRegistrationInfoViewModel>();
+            List<CompanyUserRegistrationInfoViewModel> currentInfos = this.CompanyUserRegistrationInfos.ToList<CompanyUserRegistrationInfoViewModel>();
+            foreach (CompanyUserRegistrationInfoViewModel userRegistrationInfoViewModel in currentInfos)
             {
                 if (userRegistrationInfoViewModel.Groups.Contains(group))
                     userRegistrationInfoViewModel.DoChooseGroup(group);
-                item.Add(userRegistrationInfoViewModel);
+                updatedInfos.Add(userRegistrationInfoViewModel);
             }
-            this.CompanyUserRegistrationInfos = (IEnumerable<CompanyUserRegistrationInfoViewModel>)item;
+            this.CompanyUserRegistrationInfos = (IEnumerable<CompanyUserRegistrationInfoViewModel>)updatedInfos;
             this.DoUpdateCGUCommand();
         }
 
@@ -1194,17 +1193,17 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 if (this.IsBusy)
                     return;
                 this.IsBusy = true;
-                ObservableCollection<OrderedLanguageSdo> source;
+                ObservableCollection<OrderedLanguageSdo> languages;
                 // On iOS the placeholder entry without a Language is dropped, since the culture
                 // list below reads Language.ShortId.
                 if (EltariaApp.Instance.CurrentDevice.IsIos)
                 {
                     IEnumerable<OrderedLanguageSdo> orderedLanguageSdos = this.UserContentLanguages.Where<OrderedLanguageSdo>((Func<OrderedLanguageSdo, bool>)(l => l.Language != null));
-                    source = new ObservableCollection<OrderedLanguageSdo>(orderedLanguageSdos);
+                    languages = new ObservableCollection<OrderedLanguageSdo>(orderedLanguageSdos);
                 }
                 else
-                    source = this.UserContentLanguages;
-                List<SignUpPoliciesRequestGroupSdo> list = new List<SignUpPoliciesRequestGroupSdo>();
+                    languages = this.UserContentLanguages;
+                List<SignUpPoliciesRequestGroupSdo> groups = new List<SignUpPoliciesRequestGroupSdo>();
                 foreach (CompanyUserRegistrationInfoViewModel userRegistrationInfo in (IEnumerable<CompanyUserRegistrationInfoViewModel>)this.CompanyUserRegistrationInfos)
                 {
                     // Only the first selected group of each group info is sent, paired with the
@@ -1214,7 +1213,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     {
                         HierarchicalGroupExtendedSdo group = userRegistrationInfo.SelectedGroups.FirstOrDefault<SelectedRegistrationGroupViewModel>().Group;
                         if (group != null)
-                            list.Add(new SignUpPoliciesRequestGroupSdo()
+                            groups.Add(new SignUpPoliciesRequestGroupSdo()
                             {
                                 GroupId = ((HierarchicalGroupSdo)group).Id,
                                 TopGroupId = userRegistrationInfo.Id
@@ -1228,8 +1227,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 // The first content language sets the culture. When the list is empty or its first
                 // entry has no ShortId, an empty string is sent.
                 request.Culture = !string.IsNullOrWhiteSpace(shortId) ? shortId : string.Empty;
-                request.Groups = list;
-                request.UserContentCultures = source != null ? source.Safe<OrderedLanguageSdo>().Select<OrderedLanguageSdo, string>((Func<OrderedLanguageSdo, string>)(c => c.Language.ShortId)).ToList<string>() : (List<string>)null;
+                request.Groups = groups;
+                request.UserContentCultures = languages != null ? languages.Safe<OrderedLanguageSdo>().Select<OrderedLanguageSdo, string>((Func<OrderedLanguageSdo, string>)(c => c.Language.ShortId)).ToList<string>() : (List<string>)null;
                 // Joining sends the invitation key; registering sends the registration key.
                 request.RegistrationKey = this.GetIsJoinCompany() ? this._nav.InvitationKey : this._nav.RegistrationKey;
                 GetSignUpPoliciesResponseSdo response = await AuthenticationService.Instance.GetSignUpPolicies(request);
@@ -1339,8 +1338,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             this.FirstName = this._nav.SignupResponse?.ProviderUserInfo?.Firstname;
             this.LastName = this._nav.SignupResponse?.ProviderUserInfo?.LastName;
             // Content languages are requested in the UI language.
-            IEnumerable<OrderedLanguageSdo> source = await UserService.Instance.AvailableContentLanguages(this.CancellationToken, CultureInfo.CurrentUICulture.TwoLetterISOLanguageName, true);
-            this.AvailableContentLanguages = new ObservableCollection<OrderedLanguageSdo>(source.Safe<OrderedLanguageSdo>());
+            IEnumerable<OrderedLanguageSdo> availableLanguages = await UserService.Instance.AvailableContentLanguages(this.CancellationToken, CultureInfo.CurrentUICulture.TwoLetterISOLanguageName, true);
+            this.AvailableContentLanguages = new ObservableCollection<OrderedLanguageSdo>(availableLanguages.Safe<OrderedLanguageSdo>());
             this.UserContentLanguages = new ObservableCollection<OrderedLanguageSdo>();
             this.SelectedDisplayLanguage = UserHelper.GetUserCurrentLanguageSdo(string.Empty, this.DisplayLanguagesList);
             // When joining, the user's current content languages are preloaded in their saved
@@ -1348,7 +1347,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             if (this._nav.IsJoinCompany)
             {
                 IEnumerable<OrderedUserContentCultureSdo> contentLanguages = await UserService.Instance.CurrentUserContentLanguages(this.CancellationToken, false);
-                this.UserContentLanguages = new ObservableCollection<OrderedLanguageSdo>(((IEnumerable<OrderedLanguageSdo>)source.Safe<OrderedLanguageSdo>()).GetUserContentLanguages(contentLanguages).OrderBy<OrderedLanguageSdo, int>((Func<OrderedLanguageSdo, int>)(l => l.Order)));
+                this.UserContentLanguages = new ObservableCollection<OrderedLanguageSdo>(((IEnumerable<OrderedLanguageSdo>)availableLanguages.Safe<OrderedLanguageSdo>()).GetUserContentLanguages(contentLanguages).OrderBy<OrderedLanguageSdo, int>((Func<OrderedLanguageSdo, int>)(l => l.Order)));
             }
             if (EltariaApp.Instance.CurrentDevice.IsIos)
             {
@@ -1406,14 +1405,14 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
         {
             try
             {
-                UserProfileFieldSettingsSdo fieldSettingsSdo1 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Name));
+                UserProfileFieldSettingsSdo nameSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Name));
                 // A field is shown only when it is enabled, asked at subscription, and editable
                 // either always or while empty. Otherwise its setting is null, which hides it,
                 // leaves its label untouched and skips its validation. Name, pronouns and both
                 // dates are never shown when joining a company.
-                if (fieldSettingsSdo1 != null && fieldSettingsSdo1.IsEnabled && fieldSettingsSdo1.IsSubscriptionField && (fieldSettingsSdo1.IsEditable || fieldSettingsSdo1.IsEditableWhenEmpty) && !this._nav.IsJoinCompany)
+                if (nameSetting != null && nameSetting.IsEnabled && nameSetting.IsSubscriptionField && (nameSetting.IsEditable || nameSetting.IsEditableWhenEmpty) && !this._nav.IsJoinCompany)
                 {
-                    this.NameFieldSetting = fieldSettingsSdo1;
+                    this.NameFieldSetting = nameSetting;
                     // Provider values overwrite what SetupForm set, so a company change refills
                     // the names from the provider.
                     if (this._nav?.SignupResponse?.ProviderUserInfo != null)
@@ -1425,20 +1424,20 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 else
                     this.NameFieldSetting = (UserProfileFieldSettingsSdo)null;
 
-                UserProfileFieldSettingsSdo fieldSettingsSdo2 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Pronouns));
-                if (fieldSettingsSdo2 != null && fieldSettingsSdo2.IsEnabled && fieldSettingsSdo2.IsSubscriptionField && (fieldSettingsSdo2.IsEditable || fieldSettingsSdo2.IsEditableWhenEmpty) && !this._nav.IsJoinCompany)
+                UserProfileFieldSettingsSdo pronounsSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Pronouns));
+                if (pronounsSetting != null && pronounsSetting.IsEnabled && pronounsSetting.IsSubscriptionField && (pronounsSetting.IsEditable || pronounsSetting.IsEditableWhenEmpty) && !this._nav.IsJoinCompany)
                 {
-                    this.PronounFieldSetting = fieldSettingsSdo2;
+                    this.PronounFieldSetting = pronounsSetting;
                     if (this._nav?.SignupResponse?.ProviderUserInfo != null)
                         this.Pronoun = this._nav.SignupResponse.ProviderUserInfo.Pronouns ?? string.Empty;
                 }
                 else
                     this.PronounFieldSetting = (UserProfileFieldSettingsSdo)null;
 
-                UserProfileFieldSettingsSdo fieldSettingsSdo3 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.HiringDate));
-                if (fieldSettingsSdo3 != null && fieldSettingsSdo3.IsEnabled && fieldSettingsSdo3.IsSubscriptionField && (fieldSettingsSdo3.IsEditable || fieldSettingsSdo3.IsEditableWhenEmpty) && !this._nav.IsJoinCompany)
+                UserProfileFieldSettingsSdo hiringDateSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.HiringDate));
+                if (hiringDateSetting != null && hiringDateSetting.IsEnabled && hiringDateSetting.IsSubscriptionField && (hiringDateSetting.IsEditable || hiringDateSetting.IsEditableWhenEmpty) && !this._nav.IsJoinCompany)
                 {
-                    this.HiringDateFieldSetting = fieldSettingsSdo3;
+                    this.HiringDateFieldSetting = hiringDateSetting;
                     if (this._nav?.SignupResponse?.ProviderUserInfo != null)
                     {
                         DateTime? hiringDate = this._nav.SignupResponse.ProviderUserInfo.HiringDate;
@@ -1449,10 +1448,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 else
                     this.HiringDateFieldSetting = (UserProfileFieldSettingsSdo)null;
 
-                UserProfileFieldSettingsSdo fieldSettingsSdo4 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Birthday));
-                if (fieldSettingsSdo4 != null && fieldSettingsSdo4.IsEnabled && fieldSettingsSdo4.IsSubscriptionField && (fieldSettingsSdo4.IsEditable || fieldSettingsSdo4.IsEditableWhenEmpty) && !this._nav.IsJoinCompany)
+                UserProfileFieldSettingsSdo birthdaySetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Birthday));
+                if (birthdaySetting != null && birthdaySetting.IsEnabled && birthdaySetting.IsSubscriptionField && (birthdaySetting.IsEditable || birthdaySetting.IsEditableWhenEmpty) && !this._nav.IsJoinCompany)
                 {
-                    this.BirthDateFieldSetting = fieldSettingsSdo4;
+                    this.BirthDateFieldSetting = birthdaySetting;
                     if (this._nav?.SignupResponse?.ProviderUserInfo != null)
                     {
                         DateTime? birthday = this._nav.SignupResponse.ProviderUserInfo.Birthday;
@@ -1462,10 +1461,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 else
                     this.BirthDateFieldSetting = (UserProfileFieldSettingsSdo)null;
 
-                UserProfileFieldSettingsSdo fieldSettingsSdo5 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.JobTitle));
-                if (fieldSettingsSdo5 != null && fieldSettingsSdo5.IsEnabled && fieldSettingsSdo5.IsSubscriptionField && (fieldSettingsSdo5.IsEditable || fieldSettingsSdo5.IsEditableWhenEmpty))
+                UserProfileFieldSettingsSdo jobTitleSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.JobTitle));
+                if (jobTitleSetting != null && jobTitleSetting.IsEnabled && jobTitleSetting.IsSubscriptionField && (jobTitleSetting.IsEditable || jobTitleSetting.IsEditableWhenEmpty))
                 {
-                    this.JobFieldSetting = fieldSettingsSdo5;
+                    this.JobFieldSetting = jobTitleSetting;
                     // When joining, the value comes from the current user's profile. When
                     // registering, it comes from the provider, and only if non-empty.
                     if (this._nav.IsJoinCompany)
@@ -1476,10 +1475,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 else
                     this.JobFieldSetting = (UserProfileFieldSettingsSdo)null;
 
-                UserProfileFieldSettingsSdo fieldSettingsSdo6 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Mobile));
-                if (fieldSettingsSdo6 != null && fieldSettingsSdo6.IsEnabled && fieldSettingsSdo6.IsSubscriptionField && (fieldSettingsSdo6.IsEditable || fieldSettingsSdo6.IsEditableWhenEmpty))
+                UserProfileFieldSettingsSdo mobileSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Mobile));
+                if (mobileSetting != null && mobileSetting.IsEnabled && mobileSetting.IsSubscriptionField && (mobileSetting.IsEditable || mobileSetting.IsEditableWhenEmpty))
                 {
-                    this.MobileFieldSetting = fieldSettingsSdo6;
+                    this.MobileFieldSetting = mobileSetting;
                     if (this._nav.IsJoinCompany)
                     {
                         this.PhoneNumberRegionCode = EltariaApp.Instance.CurrentUserProfile?.PhoneCode;
@@ -1515,10 +1514,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 else
                     this.MobileFieldSetting = (UserProfileFieldSettingsSdo)null;
 
-                UserProfileFieldSettingsSdo fieldSettingsSdo7 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.PostalAddress));
-                if (fieldSettingsSdo7 != null && fieldSettingsSdo7.IsEnabled && fieldSettingsSdo7.IsSubscriptionField && (fieldSettingsSdo7.IsEditable || fieldSettingsSdo7.IsEditableWhenEmpty))
+                UserProfileFieldSettingsSdo postalAddressSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.PostalAddress));
+                if (postalAddressSetting != null && postalAddressSetting.IsEnabled && postalAddressSetting.IsSubscriptionField && (postalAddressSetting.IsEditable || postalAddressSetting.IsEditableWhenEmpty))
                 {
-                    this.PostalAddressFieldSetting = fieldSettingsSdo7;
+                    this.PostalAddressFieldSetting = postalAddressSetting;
                     if (this._nav.IsJoinCompany)
                     {
                         this.Street = EltariaApp.Instance.CurrentUserProfile?.Address.Street;
@@ -1572,19 +1571,19 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 // segmentation setting keeps its previous value.
                 if (this.CompanyUserRegistrationInfos.Any<CompanyUserRegistrationInfoViewModel>())
                 {
-                    UserProfileFieldSettingsSdo fieldSettingsSdo8 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.SegmentationGroups));
+                    UserProfileFieldSettingsSdo segmentationGroupsSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.SegmentationGroups));
                     // Inside this block the infos are non-empty, so the editable flags do not
                     // decide; enabled and subscription still do.
-                    if (fieldSettingsSdo8 != null && fieldSettingsSdo8.IsEnabled && fieldSettingsSdo8.IsSubscriptionField && (fieldSettingsSdo8.IsEditable || fieldSettingsSdo8.IsEditableWhenEmpty || this.CompanyUserRegistrationInfos.Any<CompanyUserRegistrationInfoViewModel>()))
-                        this.SegmentationGroupsFieldSetting = fieldSettingsSdo8;
+                    if (segmentationGroupsSetting != null && segmentationGroupsSetting.IsEnabled && segmentationGroupsSetting.IsSubscriptionField && (segmentationGroupsSetting.IsEditable || segmentationGroupsSetting.IsEditableWhenEmpty || this.CompanyUserRegistrationInfos.Any<CompanyUserRegistrationInfoViewModel>()))
+                        this.SegmentationGroupsFieldSetting = segmentationGroupsSetting;
                     else
                         this.SegmentationGroupsFieldSetting = (UserProfileFieldSettingsSdo)null;
                 }
 
-                UserProfileFieldSettingsSdo fieldSettingsSdo9 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Biography));
-                if (fieldSettingsSdo9 != null && fieldSettingsSdo9.IsEnabled && fieldSettingsSdo9.IsSubscriptionField && (fieldSettingsSdo9.IsEditable || fieldSettingsSdo9.IsEditableWhenEmpty))
+                UserProfileFieldSettingsSdo biographySetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Biography));
+                if (biographySetting != null && biographySetting.IsEnabled && biographySetting.IsSubscriptionField && (biographySetting.IsEditable || biographySetting.IsEditableWhenEmpty))
                 {
-                    this.BiographyFieldSetting = fieldSettingsSdo9;
+                    this.BiographyFieldSetting = biographySetting;
                     if (this._nav.IsJoinCompany)
                         this.Biography = EltariaApp.Instance.CurrentUserProfile.Biography;
                     else if (!string.IsNullOrEmpty(this._nav?.SignupResponse?.ProviderUserInfo?.AboutMe))
@@ -1593,10 +1592,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 else
                     this.BiographyFieldSetting = (UserProfileFieldSettingsSdo)null;
 
-                UserProfileFieldSettingsSdo fieldSettingsSdo10 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.WebsiteUrl));
-                if (fieldSettingsSdo10 != null && fieldSettingsSdo10.IsEnabled && fieldSettingsSdo10.IsSubscriptionField && (fieldSettingsSdo10.IsEditable || fieldSettingsSdo10.IsEditableWhenEmpty))
+                UserProfileFieldSettingsSdo websiteUrlSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.WebsiteUrl));
+                if (websiteUrlSetting != null && websiteUrlSetting.IsEnabled && websiteUrlSetting.IsSubscriptionField && (websiteUrlSetting.IsEditable || websiteUrlSetting.IsEditableWhenEmpty))
                 {
-                    this.WebsiteUrlFieldSetting = fieldSettingsSdo10;
+                    this.WebsiteUrlFieldSetting = websiteUrlSetting;
                     if (this._nav.IsJoinCompany)
                         this.MyPersonnalWebsite = EltariaApp.Instance.CurrentUserProfile?.WebsiteUrl;
                     else if (!string.IsNullOrEmpty(this._nav?.SignupResponse?.ProviderUserInfo?.Website))
@@ -1605,12 +1604,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 else
                     this.WebsiteUrlFieldSetting = (UserProfileFieldSettingsSdo)null;
 
-                UserProfileFieldSettingsSdo fieldSettingsSdo11 = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.RecoveryMail));
+                UserProfileFieldSettingsSdo recoveryMailSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.RecoveryMail));
                 // The recovery email also needs the company to allow it. It is prefilled only when
                 // joining.
-                if (fieldSettingsSdo11 != null && fieldSettingsSdo11.IsEnabled && fieldSettingsSdo11.IsSubscriptionField && (fieldSettingsSdo11.IsEditable || fieldSettingsSdo11.IsEditableWhenEmpty) && this.SelectedCompany.CanDisplayRecoveryEmail)
+                if (recoveryMailSetting != null && recoveryMailSetting.IsEnabled && recoveryMailSetting.IsSubscriptionField && (recoveryMailSetting.IsEditable || recoveryMailSetting.IsEditableWhenEmpty) && this.SelectedCompany.CanDisplayRecoveryEmail)
                 {
-                    this.RecoveryMailFieldSetting = fieldSettingsSdo11;
+                    this.RecoveryMailFieldSetting = recoveryMailSetting;
                     if (this._nav.IsJoinCompany)
                         this.RecoveryMail = EltariaApp.Instance.CurrentUserProfile?.RecoveryEmail;
                 }
@@ -1622,8 +1621,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 // joining.
                 bool profileMandatoriesDefined = this.ProfileFieldSettings.Any<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(p => !p.IsForcedMandatory() && p.IsMandatory));
                 bool segmentationGroupsDefined = this.CompanyUserRegistrationInfos.Any<CompanyUserRegistrationInfoViewModel>();
-                int num11 = this._nav.IsJoinCompany ? 0 : 1;
-                this.ShouldDisplayMandatoryLabel = profileMandatoriesDefined || segmentationGroupsDefined || num11 != 0;
+                this.ShouldDisplayMandatoryLabel = profileMandatoriesDefined || segmentationGroupsDefined || !this._nav.IsJoinCompany;
                 this.UserProfileFieldsSettingsUpdated = true;
                 // Labels are set last, after every setting above is decided.
                 this.UpdateMandatoriesStates();
@@ -1775,10 +1773,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 this.IsBusy = true;
                 try
                 {
-                    string str = this.SelectedCountry?.Country.Code;
+                    string countryCode = this.SelectedCountry?.Country.Code;
                     // Entries without a Language, such as the iOS placeholder, are left out of
                     // what is sent.
-                    ObservableCollection<OrderedLanguageSdo> observableCollection = new ObservableCollection<OrderedLanguageSdo>(this.UserContentLanguages.Where<OrderedLanguageSdo>((Func<OrderedLanguageSdo, bool>)(l => l.Language != null)));
+                    ObservableCollection<OrderedLanguageSdo> contentLanguages = new ObservableCollection<OrderedLanguageSdo>(this.UserContentLanguages.Where<OrderedLanguageSdo>((Func<OrderedLanguageSdo, bool>)(l => l.Language != null)));
                     // Recovery mail and website are lower-cased in place, so the form shows the
                     // lower-cased values afterwards. For the website this applies to the whole
                     // URL, path included.
@@ -1800,7 +1798,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     // The country code goes into the address only when the country field is shown.
                     // Both requests also send it at top level whatever the field state.
                     if (this.CountryFieldSetting != null && this.CountryFieldSetting.IsSubscriptionField)
-                        postalAddress.CountryCode = str;
+                        postalAddress.CountryCode = countryCode;
                     if (this._nav.IsJoinCompany)
                     {
                         // Joining sends the phone number as typed, without prefix, next to
@@ -1811,7 +1809,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                         {
                             RequestKey = this._nav.JoinCompanyRequestKey,
                             CompanyUserRegistrationInfoValues = this.CompanyUserRegistrationInfos.ToCompanyUserRegistrationInfoValues(),
-                            CountryCode = str,
+                            CountryCode = countryCode,
                             MailPreferences = new UserProfileMailPreferencesSdo()
                             {
                                 EmailDailyDigest = this.EmailDailyDigest,
@@ -1883,11 +1881,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                         registrationInfos.RegistrationKey = this._nav.RegistrationKey;
                         registrationInfos.OpenEltariaKey = OpenEltariaHelper.Instance.OpenEltariaCode;
                         registrationInfos.CompanyUserRegistrationInfoValues = this.CompanyUserRegistrationInfos.ToCompanyUserRegistrationInfoValues();
-                        registrationInfos.CountryCode = str;
+                        registrationInfos.CountryCode = countryCode;
                         // Order is the position after placeholders are dropped: [fr, en,
                         // placeholder] gives fr = 0 and en = 1. The Order values held in the list
                         // are not used here.
-                        registrationInfos.OrderedContentCultures = observableCollection.Safe<OrderedLanguageSdo>().Select<OrderedLanguageSdo, OrderedUserContentCultureSdo>((Func<OrderedLanguageSdo, int, OrderedUserContentCultureSdo>)((l, i) => new OrderedUserContentCultureSdo()
+                        registrationInfos.OrderedContentCultures = contentLanguages.Safe<OrderedLanguageSdo>().Select<OrderedLanguageSdo, OrderedUserContentCultureSdo>((Func<OrderedLanguageSdo, int, OrderedUserContentCultureSdo>)((l, i) => new OrderedUserContentCultureSdo()
                         {
                             Culture = l.Language.CultureName,
                             Order = i
@@ -1960,7 +1958,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
         /// </summary>
         public bool IsFormIsValid()
         {
-            bool flag = true;
+            bool profileFieldsComplete = true;
             // The list is cleared and refilled in place, so its reference never changes here. The
             // caller raises the change again once the checks are done.
             this.RaisePropertyChanged<List<UserProfileFieldSettingsSdo>>((Expression<Func<List<UserProfileFieldSettingsSdo>>>)(() => this.ProfileFieldSettingsMandatories));
@@ -1972,56 +1970,56 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 if (string.IsNullOrWhiteSpace(this.FirstName))
                 {
                     this.ProfileFieldSettingsMandatories.Add(this.NameFieldSetting);
-                    flag = false;
+                    profileFieldsComplete = false;
                 }
                 if (string.IsNullOrWhiteSpace(this.LastName))
                 {
                     this.ProfileFieldSettingsMandatories.Add(this.NameFieldSetting);
-                    flag = false;
+                    profileFieldsComplete = false;
                 }
             }
             if (this.PronounFieldSetting != null && this.PronounFieldSetting.IsMandatory && string.IsNullOrWhiteSpace(this.Pronoun))
             {
                 this.ProfileFieldSettingsMandatories.Add(this.PronounFieldSetting);
-                flag = false;
+                profileFieldsComplete = false;
             }
             if (this.HiringDateFieldSetting != null && this.HiringDateFieldSetting.IsMandatory && this.HiringDate.IsMinOrDefault())
             {
                 this.ProfileFieldSettingsMandatories.Add(this.HiringDateFieldSetting);
-                flag = false;
+                profileFieldsComplete = false;
             }
             if (this.BirthDateFieldSetting != null && this.BirthDateFieldSetting.IsMandatory && this.BirthDate.IsMinOrDefault())
             {
                 this.ProfileFieldSettingsMandatories.Add(this.BirthDateFieldSetting);
-                flag = false;
+                profileFieldsComplete = false;
             }
             if (this.CountryFieldSetting != null && this.CountryFieldSetting.IsMandatory && this.SelectedCountry == null)
             {
                 this.ProfileFieldSettingsMandatories.Add(this.CountryFieldSetting);
-                flag = false;
+                profileFieldsComplete = false;
             }
             List<string> invalidGroupNames;
             if (this.SegmentationGroupsFieldSetting != null && this.SegmentationGroupsFieldSetting.IsMandatory && !this.CompanyUserRegistrationInfos.AreValid(out invalidGroupNames))
             {
                 this.ProfileFieldSettingsMandatories.Add(this.SegmentationGroupsFieldSetting);
-                flag = false;
+                profileFieldsComplete = false;
             }
             if (this.JobFieldSetting != null && this.JobFieldSetting.IsMandatory && string.IsNullOrWhiteSpace(this.JobTitle))
             {
                 this.ProfileFieldSettingsMandatories.Add(this.JobFieldSetting);
-                flag = false;
+                profileFieldsComplete = false;
             }
             if (this.BiographyFieldSetting != null && this.BiographyFieldSetting.IsMandatory && string.IsNullOrWhiteSpace(this.Biography))
             {
                 this.ProfileFieldSettingsMandatories.Add(this.BiographyFieldSetting);
-                flag = false;
+                profileFieldsComplete = false;
             }
             if (this.MobileFieldSetting != null)
             {
                 if (this.MobileFieldSetting.IsMandatory && string.IsNullOrWhiteSpace(this.PhoneNumber))
                 {
                     this.ProfileFieldSettingsMandatories.Add(this.MobileFieldSetting);
-                    flag = false;
+                    profileFieldsComplete = false;
                 }
                 // A typed number must be valid for the chosen region even when the field is
                 // optional. Checking carries on afterwards so other missing fields are still
@@ -2029,21 +2027,21 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 if (!string.IsNullOrWhiteSpace(this.PhoneNumber) && !PhoneNumbersService.Instance.IsValidPhoneNumber(this.PhoneNumber, this.PhoneNumberRegionCode))
                 {
                     this.ProfileFieldSettingsMandatories.Add(this.MobileFieldSetting);
-                    flag = false;
+                    profileFieldsComplete = false;
                     ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Error, EmbeddedResources.User.TxtInvalidPhoneNumber, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                 }
             }
             if (this.PostalAddressFieldSetting != null && this.PostalAddressFieldSetting.IsMandatory && (string.IsNullOrWhiteSpace(this.Street) || string.IsNullOrWhiteSpace(this.City) || string.IsNullOrWhiteSpace(this.ZipCode)))
             {
                 this.ProfileFieldSettingsMandatories.Add(this.PostalAddressFieldSetting);
-                flag = false;
+                profileFieldsComplete = false;
             }
             if (string.IsNullOrWhiteSpace(this.MyPersonnalWebsite))
             {
                 if (this.WebsiteUrlFieldSetting != null && this.WebsiteUrlFieldSetting.IsMandatory)
                 {
                     this.ProfileFieldSettingsMandatories.Add(this.WebsiteUrlFieldSetting);
-                    flag = false;
+                    profileFieldsComplete = false;
                 }
             }
             else
@@ -2064,7 +2062,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 if (this.RecoveryMailFieldSetting != null && this.RecoveryMailFieldSetting.IsMandatory)
                 {
                     this.ProfileFieldSettingsMandatories.Add(this.RecoveryMailFieldSetting);
-                    flag = false;
+                    profileFieldsComplete = false;
                 }
             }
             else if (!this.RecoveryMail.IsEmail())
@@ -2076,17 +2074,17 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 return false;
             }
             // Company, password, policy and language checks run only once all profile fields pass.
-            if (!flag)
+            if (!profileFieldsComplete)
                 return false;
             if (this.SelectedCompany == null)
             {
                 ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.CoreAccessNoCompany, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
-                return flag = false;
+                return false;
             }
             if (this.IsShowPassword && (string.IsNullOrWhiteSpace(this.Password1) || string.IsNullOrWhiteSpace(this.Password2)))
             {
                 ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.MissingPassword, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
-                return flag = false;
+                return false;
             }
             // The pattern comes from the navigation parameter, and a null or blank pattern skips
             // the check. A mismatch reuses the missing-password code.
@@ -2097,26 +2095,26 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     if (!new Regex(this._nav.ValidationPasswordRegEx).IsMatch(this.Password1))
                     {
                         ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.MissingPassword, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
-                        return flag = false;
+                        return false;
                     }
                 }
                 catch (Exception)
                 {
                     // A pattern that fails to parse blocks registration with a generic error.
                     ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.Error, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
-                    return flag = false;
+                    return false;
                 }
             }
             // Compares the current values of both password fields.
             if (this.IsShowPassword && this.Password1 != this.Password2)
             {
                 ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.CoreAccessPasswordNoMatch, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
-                return flag = false;
+                return false;
             }
             if (this.NeedsPoliciesApproval)
             {
                 ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.CoreAccessCguNeeded, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
-                return flag = false;
+                return false;
             }
             // Content languages are required only when registering; joining hides them
             // (ShouldHideUserLanguages).
@@ -2128,16 +2126,16 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     if (!this.UserContentLanguages.Safe<OrderedLanguageSdo>().Where<OrderedLanguageSdo>((Func<OrderedLanguageSdo, bool>)(l => l.Language != null)).Safe<OrderedLanguageSdo>().Any<OrderedLanguageSdo>())
                     {
                         ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, EmbeddedResources.Access.TxtRegisterPreferedLanguagesRequired, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
-                        return flag = false;
+                        return false;
                     }
                 }
                 else if (!this.UserContentLanguages.Safe<OrderedLanguageSdo>().Any<OrderedLanguageSdo>())
                 {
                     ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, EmbeddedResources.Access.TxtRegisterPreferedLanguagesRequired, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
-                    return flag = false;
+                    return false;
                 }
             }
-            return flag;
+            return profileFieldsComplete;
         }
 
         /// <summary>
