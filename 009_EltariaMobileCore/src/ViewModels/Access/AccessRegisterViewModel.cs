@@ -159,21 +159,21 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
         /// <summary>
         /// Each read creates a new command instance.
         /// </summary>
-        public IMvxCommand<OrderedLanguageSdo> RemovePreferedLanguagesCommand => (IMvxCommand<OrderedLanguageSdo>)new MvxCommand<OrderedLanguageSdo>(new Action<OrderedLanguageSdo>(this.DoRemovePreferedLanguage));
+        public IMvxCommand<OrderedLanguageSdo> RemovePreferedLanguagesCommand => new MvxCommand<OrderedLanguageSdo>(new Action<OrderedLanguageSdo>(this.DoRemovePreferedLanguage));
 
-        public IMvxAsyncCommand ShowSelectPreferedLanguagesCommand => (IMvxAsyncCommand)new MvxAsyncCommand(new Func<Task>(this.DoShowSelectPreferedLanguages));
+        public IMvxAsyncCommand ShowSelectPreferedLanguagesCommand => new MvxAsyncCommand(new Func<Task>(this.DoShowSelectPreferedLanguages));
 
-        public IMvxCommand ProcessRegisterCommand => (IMvxCommand)new MvxAsyncCommand(new Func<Task>(this.DoFinalizeRegistration));
+        public IMvxCommand ProcessRegisterCommand => new MvxAsyncCommand(new Func<Task>(this.DoFinalizeRegistration));
 
-        public IMvxCommand ChooseGroupCommand => (IMvxCommand)new MvxCommand<CompanyUserRegistrationInfoViewModel>(new Action<CompanyUserRegistrationInfoViewModel>(this.DoChooseGroupCommand));
+        public IMvxCommand ChooseGroupCommand => new MvxCommand<CompanyUserRegistrationInfoViewModel>(new Action<CompanyUserRegistrationInfoViewModel>(this.DoChooseGroupCommand));
 
-        public IMvxAsyncCommand ShowHiringDateTimePickerCommand => (IMvxAsyncCommand)new MvxAsyncCommand(new Func<Task>(this.DoShowHiringDateTimePicker));
+        public IMvxAsyncCommand ShowHiringDateTimePickerCommand => new MvxAsyncCommand(new Func<Task>(this.DoShowHiringDateTimePicker));
 
-        public IMvxAsyncCommand ShowBirthDateTimePickerCommand => (IMvxAsyncCommand)new MvxAsyncCommand(new Func<Task>(this.DoShowBirthDateTimePicker));
+        public IMvxAsyncCommand ShowBirthDateTimePickerCommand => new MvxAsyncCommand(new Func<Task>(this.DoShowBirthDateTimePicker));
 
-        public IMvxAsyncCommand ResetHiringDateTimePickerCommand => (IMvxAsyncCommand)new MvxAsyncCommand(new Func<Task>(this.DoResetHiringDateTimePicker));
+        public IMvxAsyncCommand ResetHiringDateTimePickerCommand => new MvxAsyncCommand(new Func<Task>(this.DoResetHiringDateTimePicker));
 
-        public IMvxAsyncCommand ResetBirthDateTimePickerCommand => (IMvxAsyncCommand)new MvxAsyncCommand(new Func<Task>(this.DoResetBirthDateTimePicker));
+        public IMvxAsyncCommand ResetBirthDateTimePickerCommand => new MvxAsyncCommand(new Func<Task>(this.DoResetBirthDateTimePicker));
 
         public void OnBackPressed()
         {
@@ -349,7 +349,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 // PasswordsAreSame is recomputed only here, from the current Password1.
                 // IsFormIsValid compares the two fields directly rather than reading this flag.
                 this.PasswordsAreSame = this.Password1 == this._password2;
-                this.RaisePropertyChanged<string>((Expression<Func<string>>)(() => this.Password2));
+                this.RaisePropertyChanged<string>(() => this.Password2);
             }
         }
 
@@ -366,7 +366,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             {
                 this.SetProperty<bool>(ref this._isMultipleCompanies, value, nameof(IsMultipleCompanies));
                 // ShouldDisplayCompanyName depends on this flag.
-                this.RaisePropertyChanged<bool>((Expression<Func<bool>>)(() => this.ShouldDisplayCompanyName));
+                this.RaisePropertyChanged<bool>(() => this.ShouldDisplayCompanyName);
             }
         }
 
@@ -399,10 +399,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     this.IsShowPassword = (this._nav.Provider == AccessProviderTypeSdo.EltariaByCode ? value.IsPasswordNeededOnRegistrationByCode : this._nav.NeedToSetPassword) && !this._nav.IsJoinCompany;
                     // Each group info gets a callback that reloads the sign-up policies, because
                     // the policies requested depend on the groups chosen.
-                    this.CompanyUserRegistrationInfos = ((IEnumerable<CompanyUserRegistrationInfoSdo>)value.CompanyUserRegistrationInfos.Safe<CompanyUserRegistrationInfoSdo>()).Select<CompanyUserRegistrationInfoSdo, CompanyUserRegistrationInfoViewModel>((Func<CompanyUserRegistrationInfoSdo, CompanyUserRegistrationInfoViewModel>)(c => c.ToViewModel(this, (Action)(() => Task.Run((Func<Task>)(async () => await this.DoUpdateCGUCommand())))))).ToList<CompanyUserRegistrationInfoViewModel>();
+                    this.CompanyUserRegistrationInfos = value.CompanyUserRegistrationInfos.Safe<CompanyUserRegistrationInfoSdo>().Select<CompanyUserRegistrationInfoSdo, CompanyUserRegistrationInfoViewModel>(c => c.ToViewModel(this, () => Task.Run(async () => await this.DoUpdateCGUCommand()))).ToList<CompanyUserRegistrationInfoViewModel>();
                     // Policies are shown in SignUpOrder. A later DoUpdateCGUCommand replaces them
                     // with the server's list, sorted the same way.
-                    this.Policies = ((IEnumerable<PolicyViewModel>)value.Policies.ToViewModels().OrderBy<PolicyViewModel, int>((Func<PolicyViewModel, int>)(p => p.SignUpOrder))).ToList<PolicyViewModel>();
+                    this.Policies = value.Policies.ToViewModels().OrderBy<PolicyViewModel, int>(p => p.SignUpOrder).ToList<PolicyViewModel>();
                     this.CompanyLogoUrl = value.Logo;
                     this.SetupEmailDatas();
                     // InitUserProfileFields reads ProfileFieldSettings, so this must be set before
@@ -412,7 +412,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     // settings, prefilled values and labels are in place.
                     // UserProfileFieldsSettingsUpdated turns true once it has run through, and
                     // InitUserProfileFields logs its own errors.
-                    Task.Run((Func<Task>)(async () =>
+                    Task.Run(async () =>
                     {
                         try
                         {
@@ -421,10 +421,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                         catch (Exception)
                         {
                         }
-                    }));
+                    });
                 }
-                this.RaisePropertyChanged<CompanyDetailForRegistration>((Expression<Func<CompanyDetailForRegistration>>)(() => this.SelectedCompany));
-                this.RaisePropertyChanged<bool>((Expression<Func<bool>>)(() => this.NeedsPoliciesApproval));
+                this.RaisePropertyChanged<CompanyDetailForRegistration>(() => this.SelectedCompany);
+                this.RaisePropertyChanged<bool>(() => this.NeedsPoliciesApproval);
             }
         }
 
@@ -462,9 +462,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 // Properties computed from it are raised below.
                 this.OpenEltariaInfosDisplayName = value?.DisplayName ?? false;
                 this.OpenEltariaInfosLogoUrl = value?.LogoUrl;
-                this.RaisePropertyChanged<AccessFormsCustomizationInfosSdo>((Expression<Func<AccessFormsCustomizationInfosSdo>>)(() => this.OpenEltariaInfos));
-                this.RaisePropertyChanged<bool>((Expression<Func<bool>>)(() => this.ShouldDisplayCompanyName));
-                this.RaisePropertyChanged<bool>((Expression<Func<bool>>)(() => this.IsOpenEltaria));
+                this.RaisePropertyChanged<AccessFormsCustomizationInfosSdo>(() => this.OpenEltariaInfos);
+                this.RaisePropertyChanged<bool>(() => this.ShouldDisplayCompanyName);
+                this.RaisePropertyChanged<bool>(() => this.IsOpenEltaria);
             }
         }
 
@@ -666,8 +666,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             set
             {
                 this.SetProperty<ObservableCollection<OrderedLanguageSdo>>(ref this._userContentLanguages, value, nameof(UserContentLanguages));
-                this.RaisePropertyChanged<string>((Expression<Func<string>>)(() => this.SelectedUserContentLanguagesLabel));
-                this.RaisePropertyChanged<bool>((Expression<Func<bool>>)(() => this.CanRemoveUserContentLanguages));
+                this.RaisePropertyChanged<string>(() => this.SelectedUserContentLanguagesLabel);
+                this.RaisePropertyChanged<bool>(() => this.CanRemoveUserContentLanguages);
             }
         }
 
@@ -947,7 +947,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 // Prefixes are stored digits-only and the plus is added here. Example: a region
                 // whose NumberPrefix is "44" yields "+44". A null value yields just "+".
                 this._phoneNumberRegionDigitPrefix = "+" + value;
-                this.RaisePropertyChanged<string>((Expression<Func<string>>)(() => this.PhoneNumberRegionDigitPrefix));
+                this.RaisePropertyChanged<string>(() => this.PhoneNumberRegionDigitPrefix);
             }
         }
 
@@ -961,7 +961,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 // an empty region list, gives the default tuple whose NumberPrefix is null, so the
                 // prefix becomes "+". Regions therefore need to be loaded before a code is set.
                 this.PhoneNumberRegionDigitPrefix = this.PhoneNumberSupportedRegions.FirstOrDefault(r => r.Code == this._phoneNumberRegionCode).NumberPrefix;
-                this.RaisePropertyChanged<string>((Expression<Func<string>>)(() => this.PhoneNumberRegionCode));
+                this.RaisePropertyChanged<string>(() => this.PhoneNumberRegionCode);
             }
         }
 
@@ -1012,7 +1012,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             set
             {
                 this.SetProperty<DateTime>(ref this._birthDate, value, nameof(BirthDate));
-                this.RaisePropertyChanged<string>((Expression<Func<string>>)(() => this.OnlyBirthDateLabel));
+                this.RaisePropertyChanged<string>(() => this.OnlyBirthDateLabel);
             }
         }
 
@@ -1025,7 +1025,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             set
             {
                 this.SetProperty<DateTime>(ref this._hiringDate, value, nameof(HiringDate));
-                this.RaisePropertyChanged<string>((Expression<Func<string>>)(() => this.OnlyHiringDateLabel));
+                this.RaisePropertyChanged<string>(() => this.OnlyHiringDateLabel);
             }
         }
 
@@ -1037,7 +1037,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
         {
             get
             {
-                return this.HiringDate.IsMinOrDefault() ? EmbeddedResources.User.TxtUserSelectDate : this.HiringDate.ToString("dd MMM yyyy", (IFormatProvider)CultureInfo.CurrentUICulture);
+                return this.HiringDate.IsMinOrDefault() ? EmbeddedResources.User.TxtUserSelectDate : this.HiringDate.ToString("dd MMM yyyy", CultureInfo.CurrentUICulture);
             }
         }
 
@@ -1045,7 +1045,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
         {
             get
             {
-                return this.BirthDate.IsMinOrDefault() ? EmbeddedResources.User.TxtUserSelectDate : this.BirthDate.ToString("dd MMM yyyy", (IFormatProvider)CultureInfo.CurrentUICulture);
+                return this.BirthDate.IsMinOrDefault() ? EmbeddedResources.User.TxtUserSelectDate : this.BirthDate.ToString("dd MMM yyyy", CultureInfo.CurrentUICulture);
             }
         }
 
@@ -1082,7 +1082,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             if (this.UserContentLanguages?.Contains(language) != true)
                 return;
             this.UserContentLanguages.Remove(language);
-            this.RaisePropertyChanged<ObservableCollection<OrderedLanguageSdo>>((Expression<Func<ObservableCollection<OrderedLanguageSdo>>>)(() => this.UserContentLanguages));
+            this.RaisePropertyChanged<ObservableCollection<OrderedLanguageSdo>>(() => this.UserContentLanguages);
         }
 
         private async Task DoShowSelectPreferedLanguages()
@@ -1097,13 +1097,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 // languages to append one at a time.
                 if (EltariaApp.Instance.CurrentDevice.IsDroid)
                 {
-                    SelectPreferedLanguagesResult preferedLanguagesResult = await NavigationService.Instance.Navigate<SelectPreferedLanguagesViewModel, SelectPreferedLanguagesViewModel.Navigation, SelectPreferedLanguagesResult>(new SelectPreferedLanguagesViewModel.Navigation((IEnumerable<OrderedLanguageSdo>)this.UserContentLanguages, (IEnumerable<OrderedLanguageSdo>)this.AvailableContentLanguages), (IMvxBundle)null, new CancellationToken());
+                    SelectPreferedLanguagesResult preferedLanguagesResult = await NavigationService.Instance.Navigate<SelectPreferedLanguagesViewModel, SelectPreferedLanguagesViewModel.Navigation, SelectPreferedLanguagesResult>(new SelectPreferedLanguagesViewModel.Navigation(this.UserContentLanguages, this.AvailableContentLanguages), (IMvxBundle)null, new CancellationToken());
                     // The list is replaced, not edited, so the setter raises the label and
                     // CanRemoveUserContentLanguages changes. A null result, or one without
                     // changes, leaves languages and policies as they are.
                     if (preferedLanguagesResult != null && preferedLanguagesResult.HasChanged)
                     {
-                        this.UserContentLanguages = new ObservableCollection<OrderedLanguageSdo>((IEnumerable<OrderedLanguageSdo>)preferedLanguagesResult.Languages);
+                        this.UserContentLanguages = new ObservableCollection<OrderedLanguageSdo>(preferedLanguagesResult.Languages);
                         // IsBusy must be cleared before DoUpdateCGUCommand, which returns at once
                         // while IsBusy is true. Without this the policies would not be reloaded
                         // for the new languages.
@@ -1115,11 +1115,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 {
                     // The iOS placeholder is skipped here so the CultureName lookup below never
                     // reads a null Language.
-                    List<OrderedLanguageSdo> userLanguages = this.UserContentLanguages.Where<OrderedLanguageSdo>((Func<OrderedLanguageSdo, bool>)(l => l.Language != null)).ToList<OrderedLanguageSdo>();
+                    List<OrderedLanguageSdo> userLanguages = this.UserContentLanguages.Where<OrderedLanguageSdo>(l => l.Language != null).ToList<OrderedLanguageSdo>();
                     // Languages already chosen are matched by CultureName and excluded, so the
                     // picker offers only languages not yet chosen.
-                    List<OrderedLanguageSdo> chosenLanguages = this.AvailableContentLanguages.Where<OrderedLanguageSdo>((Func<OrderedLanguageSdo, bool>)(l => userLanguages.Any<OrderedLanguageSdo>((Func<OrderedLanguageSdo, bool>)(ul => ul.Language.CultureName == l.Language.CultureName)))).ToList<OrderedLanguageSdo>();
-                    SelectLanguagesResult languagesResult = await NavigationService.Instance.Navigate<SelectLanguagesViewModel, SelectLanguagesViewModel.Navigation, SelectLanguagesResult>(new SelectLanguagesViewModel.Navigation(this.AvailableContentLanguages.Except<OrderedLanguageSdo>((IEnumerable<OrderedLanguageSdo>)chosenLanguages)), (IMvxBundle)null, new CancellationToken());
+                    List<OrderedLanguageSdo> chosenLanguages = this.AvailableContentLanguages.Where<OrderedLanguageSdo>(l => userLanguages.Any<OrderedLanguageSdo>(ul => ul.Language.CultureName == l.Language.CultureName)).ToList<OrderedLanguageSdo>();
+                    SelectLanguagesResult languagesResult = await NavigationService.Instance.Navigate<SelectLanguagesViewModel, SelectLanguagesViewModel.Navigation, SelectLanguagesResult>(new SelectLanguagesViewModel.Navigation(this.AvailableContentLanguages.Except<OrderedLanguageSdo>(chosenLanguages)), (IMvxBundle)null, new CancellationToken());
                     if (languagesResult != null)
                     {
                         // Order is read before the Add, so the new entry takes the placeholder's
@@ -1130,15 +1130,15 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                         // a null Language and is later dropped by the Language != null filters.
                         this.UserContentLanguages.Add(new OrderedLanguageSdo()
                         {
-                            Language = languagesResult.Languages.Except<OrderedLanguageSdo>((IEnumerable<OrderedLanguageSdo>)this.UserContentLanguages).FirstOrDefault<OrderedLanguageSdo>()?.Language,
+                            Language = languagesResult.Languages.Except<OrderedLanguageSdo>(this.UserContentLanguages).FirstOrDefault<OrderedLanguageSdo>()?.Language,
                             Order = this.UserContentLanguages.Count - 1
                         });
-                        OrderedLanguageSdo placeholder = this.UserContentLanguages.FirstOrDefault<OrderedLanguageSdo>((Func<OrderedLanguageSdo, bool>)(l => l.Language == null));
+                        OrderedLanguageSdo placeholder = this.UserContentLanguages.FirstOrDefault<OrderedLanguageSdo>(l => l.Language == null);
                         if (placeholder != null)
                             placeholder.Order = this.UserContentLanguages.Count - 1;
                         // The list is replaced so the setter raises the label and remove-state
                         // changes.
-                        this.UserContentLanguages = new ObservableCollection<OrderedLanguageSdo>((IEnumerable<OrderedLanguageSdo>)this.UserContentLanguages.OrderBy<OrderedLanguageSdo, int>((Func<OrderedLanguageSdo, int>)(l => l.Order)));
+                        this.UserContentLanguages = new ObservableCollection<OrderedLanguageSdo>(this.UserContentLanguages.OrderBy<OrderedLanguageSdo, int>(l => l.Order));
                         this.IsBusy = false;
                         await this.DoUpdateCGUCommand();
                     }
@@ -1167,7 +1167,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     userRegistrationInfoViewModel.DoChooseGroup(group);
                 updatedInfos.Add(userRegistrationInfoViewModel);
             }
-            this.CompanyUserRegistrationInfos = (IEnumerable<CompanyUserRegistrationInfoViewModel>)updatedInfos;
+            this.CompanyUserRegistrationInfos = updatedInfos;
             this.DoUpdateCGUCommand();
         }
 
@@ -1177,7 +1177,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
         /// </summary>
         private void DoChooseGroupCommand(CompanyUserRegistrationInfoViewModel info)
         {
-            XService.Instance.RegisterModalNavigationClient.ShowChooseGroup((IRegistrationGroupPicker)this, info.Groups);
+            XService.Instance.RegisterModalNavigationClient.ShowChooseGroup(this, info.Groups);
         }
 
         /// <summary>
@@ -1198,13 +1198,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 // list below reads Language.ShortId.
                 if (EltariaApp.Instance.CurrentDevice.IsIos)
                 {
-                    IEnumerable<OrderedLanguageSdo> orderedLanguageSdos = this.UserContentLanguages.Where<OrderedLanguageSdo>((Func<OrderedLanguageSdo, bool>)(l => l.Language != null));
+                    IEnumerable<OrderedLanguageSdo> orderedLanguageSdos = this.UserContentLanguages.Where<OrderedLanguageSdo>(l => l.Language != null);
                     languages = new ObservableCollection<OrderedLanguageSdo>(orderedLanguageSdos);
                 }
                 else
                     languages = this.UserContentLanguages;
                 List<SignUpPoliciesRequestGroupSdo> groups = new List<SignUpPoliciesRequestGroupSdo>();
-                foreach (CompanyUserRegistrationInfoViewModel userRegistrationInfo in (IEnumerable<CompanyUserRegistrationInfoViewModel>)this.CompanyUserRegistrationInfos)
+                foreach (CompanyUserRegistrationInfoViewModel userRegistrationInfo in this.CompanyUserRegistrationInfos)
                 {
                     // Only the first selected group of each group info is sent, paired with the
                     // info's Id as TopGroupId. Infos with no selection or a null group add
@@ -1215,7 +1215,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                         if (group != null)
                             groups.Add(new SignUpPoliciesRequestGroupSdo()
                             {
-                                GroupId = ((HierarchicalGroupSdo)group).Id,
+                                GroupId = group.Id,
                                 TopGroupId = userRegistrationInfo.Id
                             });
                     }
@@ -1228,16 +1228,16 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 // entry has no ShortId, an empty string is sent.
                 request.Culture = !string.IsNullOrWhiteSpace(shortId) ? shortId : string.Empty;
                 request.Groups = groups;
-                request.UserContentCultures = languages != null ? languages.Safe<OrderedLanguageSdo>().Select<OrderedLanguageSdo, string>((Func<OrderedLanguageSdo, string>)(c => c.Language.ShortId)).ToList<string>() : (List<string>)null;
+                request.UserContentCultures = languages != null ? languages.Safe<OrderedLanguageSdo>().Select<OrderedLanguageSdo, string>(c => c.Language.ShortId).ToList<string>() : null;
                 // Joining sends the invitation key; registering sends the registration key.
                 request.RegistrationKey = this.GetIsJoinCompany() ? this._nav.InvitationKey : this._nav.RegistrationKey;
                 GetSignUpPoliciesResponseSdo response = await AuthenticationService.Instance.GetSignUpPolicies(request);
                 // Only a successful response replaces the policies. On failure or an exception,
                 // the shown policies and their accepted state stay.
-                if (response != null && ((ControllerResponsePcl)response).Success)
+                if (response != null && response.Success)
                 {
-                    this.Policies = ((IEnumerable<PolicyViewModel>)response.Policies.ToViewModels().OrderBy<PolicyViewModel, int>((Func<PolicyViewModel, int>)(p => p.SignUpOrder))).ToList<PolicyViewModel>();
-                    await this.RaisePropertyChanged<bool>((Expression<Func<bool>>)(() => this.NeedsPoliciesApproval));
+                    this.Policies = response.Policies.ToViewModels().OrderBy<PolicyViewModel, int>(p => p.SignUpOrder).ToList<PolicyViewModel>();
+                    await this.RaisePropertyChanged<bool>(() => this.NeedsPoliciesApproval);
                 }
                 this.IsBusy = false;
             }
@@ -1317,7 +1317,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
         {
             try
             {
-                return (Task)this.SetupForm();
+                return this.SetupForm();
             }
             catch (Exception ex)
             {
@@ -1347,7 +1347,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             if (this._nav.IsJoinCompany)
             {
                 IEnumerable<OrderedUserContentCultureSdo> contentLanguages = await UserService.Instance.CurrentUserContentLanguages(this.CancellationToken, false);
-                this.UserContentLanguages = new ObservableCollection<OrderedLanguageSdo>(((IEnumerable<OrderedLanguageSdo>)availableLanguages.Safe<OrderedLanguageSdo>()).GetUserContentLanguages(contentLanguages).OrderBy<OrderedLanguageSdo, int>((Func<OrderedLanguageSdo, int>)(l => l.Order)));
+                this.UserContentLanguages = new ObservableCollection<OrderedLanguageSdo>(availableLanguages.Safe<OrderedLanguageSdo>().GetUserContentLanguages(contentLanguages).OrderBy<OrderedLanguageSdo, int>(l => l.Order));
             }
             if (EltariaApp.Instance.CurrentDevice.IsIos)
             {
@@ -1356,7 +1356,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 // null before sending or validating. On Android the list holds only real
                 // languages.
                 this.UserContentLanguages.Add(new OrderedLanguageSdo());
-                await this.RaisePropertyChanged<ObservableCollection<OrderedLanguageSdo>>((Expression<Func<ObservableCollection<OrderedLanguageSdo>>>)(() => this.UserContentLanguages));
+                await this.RaisePropertyChanged<ObservableCollection<OrderedLanguageSdo>>(() => this.UserContentLanguages);
             }
             try
             {
@@ -1364,7 +1364,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 // selected below is the first by name. A parse error is logged and leaves
                 // Companies null.
                 List<CompanyDetailForRegistration> companies = JsonConvert.DeserializeObject<List<CompanyDetailForRegistration>>(this._nav.RegistrationCompanies);
-                this.Companies = companies?.OrderBy<CompanyDetailForRegistration, string>((Func<CompanyDetailForRegistration, string>)(c => c.Name)).ToList<CompanyDetailForRegistration>();
+                this.Companies = companies?.OrderBy<CompanyDetailForRegistration, string>(c => c.Name).ToList<CompanyDetailForRegistration>();
             }
             catch (Exception ex)
             {
@@ -1405,7 +1405,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
         {
             try
             {
-                UserProfileFieldSettingsSdo nameSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Name));
+                UserProfileFieldSettingsSdo nameSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>(stgs => stgs.Field == UserProfileFieldsSdo.Name);
                 // A field is shown only when it is enabled, asked at subscription, and editable
                 // either always or while empty. Otherwise its setting is null, which hides it,
                 // leaves its label untouched and skips its validation. Name, pronouns and both
@@ -1422,9 +1422,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     }
                 }
                 else
-                    this.NameFieldSetting = (UserProfileFieldSettingsSdo)null;
+                    this.NameFieldSetting = null;
 
-                UserProfileFieldSettingsSdo pronounsSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Pronouns));
+                UserProfileFieldSettingsSdo pronounsSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>(stgs => stgs.Field == UserProfileFieldsSdo.Pronouns);
                 if (pronounsSetting != null && pronounsSetting.IsEnabled && pronounsSetting.IsSubscriptionField && (pronounsSetting.IsEditable || pronounsSetting.IsEditableWhenEmpty) && !this._nav.IsJoinCompany)
                 {
                     this.PronounFieldSetting = pronounsSetting;
@@ -1432,9 +1432,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                         this.Pronoun = this._nav.SignupResponse.ProviderUserInfo.Pronouns ?? string.Empty;
                 }
                 else
-                    this.PronounFieldSetting = (UserProfileFieldSettingsSdo)null;
+                    this.PronounFieldSetting = null;
 
-                UserProfileFieldSettingsSdo hiringDateSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.HiringDate));
+                UserProfileFieldSettingsSdo hiringDateSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>(stgs => stgs.Field == UserProfileFieldsSdo.HiringDate);
                 if (hiringDateSetting != null && hiringDateSetting.IsEnabled && hiringDateSetting.IsSubscriptionField && (hiringDateSetting.IsEditable || hiringDateSetting.IsEditableWhenEmpty) && !this._nav.IsJoinCompany)
                 {
                     this.HiringDateFieldSetting = hiringDateSetting;
@@ -1446,9 +1446,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     }
                 }
                 else
-                    this.HiringDateFieldSetting = (UserProfileFieldSettingsSdo)null;
+                    this.HiringDateFieldSetting = null;
 
-                UserProfileFieldSettingsSdo birthdaySetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Birthday));
+                UserProfileFieldSettingsSdo birthdaySetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>(stgs => stgs.Field == UserProfileFieldsSdo.Birthday);
                 if (birthdaySetting != null && birthdaySetting.IsEnabled && birthdaySetting.IsSubscriptionField && (birthdaySetting.IsEditable || birthdaySetting.IsEditableWhenEmpty) && !this._nav.IsJoinCompany)
                 {
                     this.BirthDateFieldSetting = birthdaySetting;
@@ -1459,9 +1459,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     }
                 }
                 else
-                    this.BirthDateFieldSetting = (UserProfileFieldSettingsSdo)null;
+                    this.BirthDateFieldSetting = null;
 
-                UserProfileFieldSettingsSdo jobTitleSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.JobTitle));
+                UserProfileFieldSettingsSdo jobTitleSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>(stgs => stgs.Field == UserProfileFieldsSdo.JobTitle);
                 if (jobTitleSetting != null && jobTitleSetting.IsEnabled && jobTitleSetting.IsSubscriptionField && (jobTitleSetting.IsEditable || jobTitleSetting.IsEditableWhenEmpty))
                 {
                     this.JobFieldSetting = jobTitleSetting;
@@ -1473,9 +1473,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                         this.JobTitle = this._nav.SignupResponse.ProviderUserInfo.JobTitle;
                 }
                 else
-                    this.JobFieldSetting = (UserProfileFieldSettingsSdo)null;
+                    this.JobFieldSetting = null;
 
-                UserProfileFieldSettingsSdo mobileSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Mobile));
+                UserProfileFieldSettingsSdo mobileSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>(stgs => stgs.Field == UserProfileFieldsSdo.Mobile);
                 if (mobileSetting != null && mobileSetting.IsEnabled && mobileSetting.IsSubscriptionField && (mobileSetting.IsEditable || mobileSetting.IsEditableWhenEmpty))
                 {
                     this.MobileFieldSetting = mobileSetting;
@@ -1512,9 +1512,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     }
                 }
                 else
-                    this.MobileFieldSetting = (UserProfileFieldSettingsSdo)null;
+                    this.MobileFieldSetting = null;
 
-                UserProfileFieldSettingsSdo postalAddressSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.PostalAddress));
+                UserProfileFieldSettingsSdo postalAddressSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>(stgs => stgs.Field == UserProfileFieldsSdo.PostalAddress);
                 if (postalAddressSetting != null && postalAddressSetting.IsEnabled && postalAddressSetting.IsSubscriptionField && (postalAddressSetting.IsEditable || postalAddressSetting.IsEditableWhenEmpty))
                 {
                     this.PostalAddressFieldSetting = postalAddressSetting;
@@ -1536,34 +1536,34 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     }
                 }
                 else
-                    this.PostalAddressFieldSetting = (UserProfileFieldSettingsSdo)null;
+                    this.PostalAddressFieldSetting = null;
 
-                UserProfileFieldSettingsSdo countryFS = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Country));
+                UserProfileFieldSettingsSdo countryFS = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>(stgs => stgs.Field == UserProfileFieldsSdo.Country);
                 if (countryFS != null && countryFS.IsEnabled && countryFS.IsSubscriptionField && (countryFS.IsEditable || countryFS.IsEditableWhenEmpty))
                 {
                     // Countries are loaded only when the country field is shown. A null list gives
                     // an empty collection, so Countries is non-null below.
                     List<CountrySdo> activeCountries = await UserService.Instance.GetActiveCountries(this.CancellationToken, false);
                     if (activeCountries != null)
-                        this.Countries = new ObservableCollection<CountryViewModel>(((IEnumerable<CountryViewModel>)activeCountries.ToViewModels()).OrderBy<CountryViewModel, string>((Func<CountryViewModel, string>)(ctr => ctr.Name)));
+                        this.Countries = new ObservableCollection<CountryViewModel>(activeCountries.ToViewModels().OrderBy<CountryViewModel, string>(ctr => ctr.Name));
                     else
                         this.Countries = new ObservableCollection<CountryViewModel>();
                     if (this.Countries != null)
                     {
-                        CountryViewModel countryViewModel = (CountryViewModel)null;
+                        CountryViewModel countryViewModel = null;
                         // The saved or provider country is matched by code. No match leaves no
                         // country selected.
                         if (this._nav.IsJoinCompany && !string.IsNullOrEmpty(EltariaApp.Instance.CurrentUserProfile?.Address.CountryCode))
-                            countryViewModel = this.Countries.FirstOrDefault<CountryViewModel>((Func<CountryViewModel, bool>)(c => c.Country?.Code == EltariaApp.Instance.CurrentUserProfile.Address.CountryCode));
+                            countryViewModel = this.Countries.FirstOrDefault<CountryViewModel>(c => c.Country?.Code == EltariaApp.Instance.CurrentUserProfile.Address.CountryCode);
                         else if (this._nav?.SignupResponse?.ProviderUserInfo != null && !string.IsNullOrEmpty(this._nav.SignupResponse.ProviderUserInfo.Country))
-                            countryViewModel = this.Countries.FirstOrDefault<CountryViewModel>((Func<CountryViewModel, bool>)(c => c.Country.Code == this._nav.SignupResponse.ProviderUserInfo.Country));
+                            countryViewModel = this.Countries.FirstOrDefault<CountryViewModel>(c => c.Country.Code == this._nav.SignupResponse.ProviderUserInfo.Country);
                         this.SelectedCountry = countryViewModel;
                     }
                     // The setting is assigned after the list and the selection are filled.
                     this.CountryFieldSetting = countryFS;
                 }
                 else
-                    this.CountryFieldSetting = (UserProfileFieldSettingsSdo)null;
+                    this.CountryFieldSetting = null;
                 // Both settings are decided above, and a non-null setting always has
                 // IsSubscriptionField set. So this is true when either field is shown.
                 this.IsAddressOrCountryEnabled = this.PostalAddressFieldSetting != null && this.PostalAddressFieldSetting.IsSubscriptionField || this.CountryFieldSetting != null && this.CountryFieldSetting.IsSubscriptionField;
@@ -1571,16 +1571,16 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 // segmentation setting keeps its previous value.
                 if (this.CompanyUserRegistrationInfos.Any<CompanyUserRegistrationInfoViewModel>())
                 {
-                    UserProfileFieldSettingsSdo segmentationGroupsSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.SegmentationGroups));
+                    UserProfileFieldSettingsSdo segmentationGroupsSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>(stgs => stgs.Field == UserProfileFieldsSdo.SegmentationGroups);
                     // Inside this block the infos are non-empty, so the editable flags do not
                     // decide; enabled and subscription still do.
                     if (segmentationGroupsSetting != null && segmentationGroupsSetting.IsEnabled && segmentationGroupsSetting.IsSubscriptionField && (segmentationGroupsSetting.IsEditable || segmentationGroupsSetting.IsEditableWhenEmpty || this.CompanyUserRegistrationInfos.Any<CompanyUserRegistrationInfoViewModel>()))
                         this.SegmentationGroupsFieldSetting = segmentationGroupsSetting;
                     else
-                        this.SegmentationGroupsFieldSetting = (UserProfileFieldSettingsSdo)null;
+                        this.SegmentationGroupsFieldSetting = null;
                 }
 
-                UserProfileFieldSettingsSdo biographySetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.Biography));
+                UserProfileFieldSettingsSdo biographySetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>(stgs => stgs.Field == UserProfileFieldsSdo.Biography);
                 if (biographySetting != null && biographySetting.IsEnabled && biographySetting.IsSubscriptionField && (biographySetting.IsEditable || biographySetting.IsEditableWhenEmpty))
                 {
                     this.BiographyFieldSetting = biographySetting;
@@ -1590,9 +1590,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                         this.Biography = this._nav.SignupResponse.ProviderUserInfo.AboutMe;
                 }
                 else
-                    this.BiographyFieldSetting = (UserProfileFieldSettingsSdo)null;
+                    this.BiographyFieldSetting = null;
 
-                UserProfileFieldSettingsSdo websiteUrlSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.WebsiteUrl));
+                UserProfileFieldSettingsSdo websiteUrlSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>(stgs => stgs.Field == UserProfileFieldsSdo.WebsiteUrl);
                 if (websiteUrlSetting != null && websiteUrlSetting.IsEnabled && websiteUrlSetting.IsSubscriptionField && (websiteUrlSetting.IsEditable || websiteUrlSetting.IsEditableWhenEmpty))
                 {
                     this.WebsiteUrlFieldSetting = websiteUrlSetting;
@@ -1602,9 +1602,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                         this.MyPersonnalWebsite = this._nav.SignupResponse.ProviderUserInfo.Website;
                 }
                 else
-                    this.WebsiteUrlFieldSetting = (UserProfileFieldSettingsSdo)null;
+                    this.WebsiteUrlFieldSetting = null;
 
-                UserProfileFieldSettingsSdo recoveryMailSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(stgs => stgs.Field == UserProfileFieldsSdo.RecoveryMail));
+                UserProfileFieldSettingsSdo recoveryMailSetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>(stgs => stgs.Field == UserProfileFieldsSdo.RecoveryMail);
                 // The recovery email also needs the company to allow it. It is prefilled only when
                 // joining.
                 if (recoveryMailSetting != null && recoveryMailSetting.IsEnabled && recoveryMailSetting.IsSubscriptionField && (recoveryMailSetting.IsEditable || recoveryMailSetting.IsEditableWhenEmpty) && this.SelectedCompany.CanDisplayRecoveryEmail)
@@ -1614,12 +1614,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                         this.RecoveryMail = EltariaApp.Instance.CurrentUserProfile?.RecoveryEmail;
                 }
                 else
-                    this.RecoveryMailFieldSetting = (UserProfileFieldSettingsSdo)null;
+                    this.RecoveryMailFieldSetting = null;
 
                 // The mandatory legend is shown when some mandatory field is not forced mandatory,
                 // when the company has group infos, and always when registering rather than
                 // joining.
-                bool profileMandatoriesDefined = this.ProfileFieldSettings.Any<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(p => !p.IsForcedMandatory() && p.IsMandatory));
+                bool profileMandatoriesDefined = this.ProfileFieldSettings.Any<UserProfileFieldSettingsSdo>(p => !p.IsForcedMandatory() && p.IsMandatory);
                 bool segmentationGroupsDefined = this.CompanyUserRegistrationInfos.Any<CompanyUserRegistrationInfoViewModel>();
                 this.ShouldDisplayMandatoryLabel = profileMandatoriesDefined || segmentationGroupsDefined || !this._nav.IsJoinCompany;
                 this.UserProfileFieldsSettingsUpdated = true;
@@ -1723,7 +1723,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             // On Android the view re-reads the labels when IsLabelsSetted is raised; its value is
             // not changed here.
             if (EltariaApp.Instance.CurrentDevice.IsDroid)
-                this.RaisePropertyChanged<bool>((Expression<Func<bool>>)(() => this.IsLabelsSetted));
+                this.RaisePropertyChanged<bool>(() => this.IsLabelsSetted);
         }
 
         /// <summary>
@@ -1755,13 +1755,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 // those fields, and nothing is sent.
                 if (this.ProfileFieldSettingsMandatories.Safe<UserProfileFieldSettingsSdo>().Any<UserProfileFieldSettingsSdo>())
                 {
-                    await this.RaisePropertyChanged<List<UserProfileFieldSettingsSdo>>((Expression<Func<List<UserProfileFieldSettingsSdo>>>)(() => this.ProfileFieldSettingsMandatories));
+                    await this.RaisePropertyChanged<List<UserProfileFieldSettingsSdo>>(() => this.ProfileFieldSettingsMandatories);
                     this.IsBusy = this.IsLoading = false;
                     // The missing-fields toast appears only when a flagged field is mandatory. An
                     // invalid optional phone, website or recovery mail has already shown its own
                     // toast.
-                    if (this.ProfileFieldSettingsMandatories.Safe<UserProfileFieldSettingsSdo>().Any<UserProfileFieldSettingsSdo>((Func<UserProfileFieldSettingsSdo, bool>)(p => p.IsMandatory)))
-                        ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Info, EmbeddedResources.User.TxtUserProfilSavedMissingFieldsLabel, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                    if (this.ProfileFieldSettingsMandatories.Safe<UserProfileFieldSettingsSdo>().Any<UserProfileFieldSettingsSdo>(p => p.IsMandatory))
+                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, EmbeddedResources.User.TxtUserProfilSavedMissingFieldsLabel, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                 }
             }
             else
@@ -1776,7 +1776,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     string countryCode = this.SelectedCountry?.Country.Code;
                     // Entries without a Language, such as the iOS placeholder, are left out of
                     // what is sent.
-                    ObservableCollection<OrderedLanguageSdo> contentLanguages = new ObservableCollection<OrderedLanguageSdo>(this.UserContentLanguages.Where<OrderedLanguageSdo>((Func<OrderedLanguageSdo, bool>)(l => l.Language != null)));
+                    ObservableCollection<OrderedLanguageSdo> contentLanguages = new ObservableCollection<OrderedLanguageSdo>(this.UserContentLanguages.Where<OrderedLanguageSdo>(l => l.Language != null));
                     // Recovery mail and website are lower-cased in place, so the form shows the
                     // lower-cased values afterwards. For the website this applies to the whole
                     // URL, path included.
@@ -1789,11 +1789,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     // parts become null. Otherwise an empty address object is sent.
                     if (this.PostalAddressFieldSetting != null && this.PostalAddressFieldSetting.IsSubscriptionField)
                     {
-                        postalAddress.Street = !string.IsNullOrWhiteSpace(this.Street) ? this.Street : (string)null;
-                        postalAddress.City = !string.IsNullOrWhiteSpace(this.City) ? this.City : (string)null;
-                        postalAddress.Additional = !string.IsNullOrWhiteSpace(this.AddressSupplement) ? this.AddressSupplement : (string)null;
-                        postalAddress.State = !string.IsNullOrWhiteSpace(this.State) ? this.State : (string)null;
-                        postalAddress.ZipCode = !string.IsNullOrWhiteSpace(this.ZipCode) ? this.ZipCode : (string)null;
+                        postalAddress.Street = !string.IsNullOrWhiteSpace(this.Street) ? this.Street : null;
+                        postalAddress.City = !string.IsNullOrWhiteSpace(this.City) ? this.City : null;
+                        postalAddress.Additional = !string.IsNullOrWhiteSpace(this.AddressSupplement) ? this.AddressSupplement : null;
+                        postalAddress.State = !string.IsNullOrWhiteSpace(this.State) ? this.State : null;
+                        postalAddress.ZipCode = !string.IsNullOrWhiteSpace(this.ZipCode) ? this.ZipCode : null;
                     }
                     // The country code goes into the address only when the country field is shown.
                     // Both requests also send it at top level whatever the field state.
@@ -1852,7 +1852,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                         {
                             // A refused join keeps the user on the form with an API error toast.
                             this.IsBusy = this.IsLoading = false;
-                            ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Error, (object)CoreErrorCode.ApiError, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.ApiError, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                         }
                     }
                     else
@@ -1885,11 +1885,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                         // Order is the position after placeholders are dropped: [fr, en,
                         // placeholder] gives fr = 0 and en = 1. The Order values held in the list
                         // are not used here.
-                        registrationInfos.OrderedContentCultures = contentLanguages.Safe<OrderedLanguageSdo>().Select<OrderedLanguageSdo, OrderedUserContentCultureSdo>((Func<OrderedLanguageSdo, int, OrderedUserContentCultureSdo>)((l, i) => new OrderedUserContentCultureSdo()
+                        registrationInfos.OrderedContentCultures = contentLanguages.Safe<OrderedLanguageSdo>().Select<OrderedLanguageSdo, OrderedUserContentCultureSdo>((l, i) => new OrderedUserContentCultureSdo()
                         {
                             Culture = l.Language.CultureName,
                             Order = i
-                        })).ToList<OrderedUserContentCultureSdo>();
+                        }).ToList<OrderedUserContentCultureSdo>();
                         registrationInfos.MailPreferences = new UserProfileMailPreferencesSdo()
                         {
                             EmailDailyDigest = this.EmailDailyDigest,
@@ -1933,7 +1933,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                         }
                         else
                         {
-                            ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Error, (object)CoreErrorCode.ApiError, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                            ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.ApiError, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                             this.IsBusy = false;
                         }
                     }
@@ -1942,7 +1942,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 {
                     // Any exception while building or sending shows a generic error and clears
                     // IsBusy, so the user can submit again.
-                    ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Error, (object)CoreErrorCode.Error, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.Error, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                     this.ManageViewModelException(ex);
                     this.IsBusy = false;
                 }
@@ -1961,7 +1961,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
             bool profileFieldsComplete = true;
             // The list is cleared and refilled in place, so its reference never changes here. The
             // caller raises the change again once the checks are done.
-            this.RaisePropertyChanged<List<UserProfileFieldSettingsSdo>>((Expression<Func<List<UserProfileFieldSettingsSdo>>>)(() => this.ProfileFieldSettingsMandatories));
+            this.RaisePropertyChanged<List<UserProfileFieldSettingsSdo>>(() => this.ProfileFieldSettingsMandatories);
             this.ProfileFieldSettingsMandatories.Clear();
             // The name is not checked when joining. Missing first and last names add the same
             // setting twice.
@@ -2028,7 +2028,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 {
                     this.ProfileFieldSettingsMandatories.Add(this.MobileFieldSetting);
                     profileFieldsComplete = false;
-                    ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Error, EmbeddedResources.User.TxtInvalidPhoneNumber, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, EmbeddedResources.User.TxtInvalidPhoneNumber, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                 }
             }
             if (this.PostalAddressFieldSetting != null && this.PostalAddressFieldSetting.IsMandatory && (string.IsNullOrWhiteSpace(this.Street) || string.IsNullOrWhiteSpace(this.City) || string.IsNullOrWhiteSpace(this.ZipCode)))
@@ -2053,7 +2053,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 if (!this.MyPersonnalWebsite.IsWebsite())
                 {
                     this.ProfileFieldSettingsMandatories.Add(this.WebsiteUrlFieldSetting);
-                    ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Error, EmbeddedResources.Ugc.TxtUgcLinkInvalid, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, EmbeddedResources.Ugc.TxtUgcLinkInvalid, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                     return false;
                 }
             }
@@ -2070,7 +2070,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 // A non-empty recovery mail must be a valid address whether or not the field is
                 // mandatory, and a bad one ends validation at once.
                 this.ProfileFieldSettingsMandatories.Add(this.RecoveryMailFieldSetting);
-                ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Error, EmbeddedResources.User.TxtInvalidEmailRecoveryTitle, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, EmbeddedResources.User.TxtInvalidEmailRecoveryTitle, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                 return false;
             }
             // Company, password, policy and language checks run only once all profile fields pass.
@@ -2078,12 +2078,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 return false;
             if (this.SelectedCompany == null)
             {
-                ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.CoreAccessNoCompany, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, CoreErrorCode.CoreAccessNoCompany, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                 return false;
             }
             if (this.IsShowPassword && (string.IsNullOrWhiteSpace(this.Password1) || string.IsNullOrWhiteSpace(this.Password2)))
             {
-                ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.MissingPassword, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, CoreErrorCode.MissingPassword, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                 return false;
             }
             // The pattern comes from the navigation parameter, and a null or blank pattern skips
@@ -2094,26 +2094,26 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 {
                     if (!new Regex(this._nav.ValidationPasswordRegEx).IsMatch(this.Password1))
                     {
-                        ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.MissingPassword, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, CoreErrorCode.MissingPassword, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                         return false;
                     }
                 }
                 catch (Exception)
                 {
                     // A pattern that fails to parse blocks registration with a generic error.
-                    ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.Error, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, CoreErrorCode.Error, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                     return false;
                 }
             }
             // Compares the current values of both password fields.
             if (this.IsShowPassword && this.Password1 != this.Password2)
             {
-                ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.CoreAccessPasswordNoMatch, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, CoreErrorCode.CoreAccessPasswordNoMatch, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                 return false;
             }
             if (this.NeedsPoliciesApproval)
             {
-                ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.CoreAccessCguNeeded, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, CoreErrorCode.CoreAccessCguNeeded, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                 return false;
             }
             // Content languages are required only when registering; joining hides them
@@ -2123,15 +2123,15 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 if (EltariaApp.Instance.CurrentDevice.IsIos)
                 {
                     // On iOS the placeholder entry does not count as a chosen language.
-                    if (!this.UserContentLanguages.Safe<OrderedLanguageSdo>().Where<OrderedLanguageSdo>((Func<OrderedLanguageSdo, bool>)(l => l.Language != null)).Safe<OrderedLanguageSdo>().Any<OrderedLanguageSdo>())
+                    if (!this.UserContentLanguages.Safe<OrderedLanguageSdo>().Where<OrderedLanguageSdo>(l => l.Language != null).Safe<OrderedLanguageSdo>().Any<OrderedLanguageSdo>())
                     {
-                        ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, EmbeddedResources.Access.TxtRegisterPreferedLanguagesRequired, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, EmbeddedResources.Access.TxtRegisterPreferedLanguagesRequired, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                         return false;
                     }
                 }
                 else if (!this.UserContentLanguages.Safe<OrderedLanguageSdo>().Any<OrderedLanguageSdo>())
                 {
-                    ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, EmbeddedResources.Access.TxtRegisterPreferedLanguagesRequired, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, EmbeddedResources.Access.TxtRegisterPreferedLanguagesRequired, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                     return false;
                 }
             }
