@@ -164,8 +164,8 @@ namespace Eltaria.Mobile.Core.Extensions
             }
 
             // The loop stops before the last element, which fills its own placeholder.
-            var lastUser2 = recipients.LastOrDefault();
-            recipients.ToList().Remove(lastUser2);
+            var lastRecipient = recipients.LastOrDefault();
+            recipients.ToList().Remove(lastRecipient);
 
             for (var i = 0; i < recipients.Count - 1; i++)
             {
@@ -177,7 +177,7 @@ namespace Eltaria.Mobile.Core.Extensions
                 }
             }
 
-            return string.Format(Res.NewsFeed.TxtNewsfeedKudosToUserAndManyFullLabel, sender, resultNames, lastUser2.FullName);
+            return string.Format(Res.NewsFeed.TxtNewsfeedKudosToUserAndManyFullLabel, sender, resultNames, lastRecipient.FullName);
         }
     }
 }

@@ -162,12 +162,12 @@ namespace Eltaria.Mobile.Core.Services.Audio
 
             current.Order = max;
             current.IsCurrentlyPlaying = false;
-            var f1 = Playlist.FirstOrDefault(f => f.Order == 0);
-            f1.IsCurrentlyPlaying = true;
+            var nextFile = Playlist.FirstOrDefault(f => f.Order == 0);
+            nextFile.IsCurrentlyPlaying = true;
 
             // Rebuilt sorted so that index matches Order again.
             Playlist = new SocObservableCollection<AudioFileViewModel>(Playlist.OrderBy(f => f.Order).ToList());
-            XService.Instance.GlobalPlayerClient.StartPlayer(f1);
+            XService.Instance.GlobalPlayerClient.StartPlayer(nextFile);
         }
 
         public void PlayPreviousFile()
@@ -191,12 +191,12 @@ namespace Eltaria.Mobile.Core.Services.Audio
             {
                 _currentlyPlayingFile.IsCurrentlyPlaying = false;
             }
-            var f1 = Playlist.ElementAt(max);
-            f1.Order = 0;
-            f1.IsCurrentlyPlaying = true;
+            var previousFile = Playlist.ElementAt(max);
+            previousFile.Order = 0;
+            previousFile.IsCurrentlyPlaying = true;
 
             Playlist = new SocObservableCollection<AudioFileViewModel>(Playlist.OrderBy(f => f.Order).ToList());
-            XService.Instance.GlobalPlayerClient.StartPlayer(f1);
+            XService.Instance.GlobalPlayerClient.StartPlayer(previousFile);
         }
 
         public void PlayFileFromPlaylist(AudioFileViewModel file)

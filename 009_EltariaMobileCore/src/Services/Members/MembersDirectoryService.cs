@@ -144,12 +144,12 @@ internal class MembersDirectoryService
                 return response;
         }
 
-        var response2 = await WebApiHttpClient.Instance.GetAsync<AvailableMembersFiltersResponse>("/MembersDirectory/AvailableFilters", ct);
+        var serverResponse = await WebApiHttpClient.Instance.GetAsync<AvailableMembersFiltersResponse>("/MembersDirectory/AvailableFilters", ct);
 
-        if (response2.Success)
-            await CacheService.Instance.StoreObjectAsync(response2, cacheKey, CacheDurationInMn.MidDay, nameof(FiltersList));
+        if (serverResponse.Success)
+            await CacheService.Instance.StoreObjectAsync(serverResponse, cacheKey, CacheDurationInMn.MidDay, nameof(FiltersList));
 
-        return response2;
+        return serverResponse;
     }
 
     public async Task<AvailableSortingCriteriasResponse> SortingCriteriasList(CancellationToken ct, bool forceRefresh = false)

@@ -411,15 +411,13 @@ namespace Eltaria.Mobile.Core.Services.Security
 
 		public async Task<bool> ShouldIgnoreSecurityPopup() {
 			if (!_isUserIsConnected) return false;
-			var cachedObjectt = await CacheService.Instance.GetObjectAsync<PopupCacheObject>(GetSecurityPopupCacheKey(), "ShouldIgnoreSecurityPopup");
-			return cachedObjectt != null;
+			var cachedObject = await CacheService.Instance.GetObjectAsync<PopupCacheObject>(GetSecurityPopupCacheKey(), "ShouldIgnoreSecurityPopup");
+			return cachedObject != null;
 		}
 
         public async Task SetIgnoreSecurityPopup()
         {
-            var obj = new PopupCacheObject();
-
-			await CacheService.Instance.StoreObjectAsync(obj, GetSecurityPopupCacheKey(), null, "SetIgnoreSecurityPopup", false);
+			await CacheService.Instance.StoreObjectAsync(new PopupCacheObject(), GetSecurityPopupCacheKey(), null, "SetIgnoreSecurityPopup", false);
 		}
 
     }

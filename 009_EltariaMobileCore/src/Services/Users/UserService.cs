@@ -495,9 +495,9 @@ namespace Eltaria.Mobile.Core.Services.Users
         // Any other return mode skips the cache read but still refreshes the cached value below.
         if (returnMode == GetRequestReturnMode.CacheThenAPI)
         {
-          var obj = await CacheService.Instance.GetObjectAsync<CreateContentInfosSdo>(cacheKey);
-          if (obj != null)
-            return obj;
+          var cached = await CacheService.Instance.GetObjectAsync<CreateContentInfosSdo>(cacheKey);
+          if (cached != null)
+            return cached;
         }
 
         var resp = await WebApiHttpClient.Instance

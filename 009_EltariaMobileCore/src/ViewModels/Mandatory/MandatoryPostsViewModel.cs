@@ -284,14 +284,14 @@ namespace Eltaria.Mobile.Core.ViewModels.Mandatory
 
                 var posts = await MandatoryService.Instance.GetPostsList(CancellationToken, true);
 
-                var temp = new List<PostMoblockViewModel>();
+                var moblocks = new List<PostMoblockViewModel>();
 
                 foreach (var post in posts)
                 {
-                    temp.Add(post.ToPostMoblockViewModel(null, typeof(MandatoryPostsViewModel)));
+                    moblocks.Add(post.ToPostMoblockViewModel(null, typeof(MandatoryPostsViewModel)));
                 }
 
-                PostsList = new SocObservableCollection<PostMoblockViewModel>(temp);
+                PostsList = new SocObservableCollection<PostMoblockViewModel>(moblocks);
 
                 // An empty server list means nothing is left to read, so the screen closes itself.
                 // An empty list passed in at start does not close it; only a refresh does.

@@ -657,8 +657,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.PostV2
                 }
             }
 
-            var step1 = NavigationService.Instance;
-            var result = await step1.Navigate<ShareLinkStep1ViewModel, ShareLinkStep1ViewModel.Navigation, NavigationResults.BoolResult>(
+            var result = await NavigationService.Instance.Navigate<ShareLinkStep1ViewModel, ShareLinkStep1ViewModel.Navigation, NavigationResults.BoolResult>(
                 new ShareLinkStep1ViewModel.Navigation(string.Empty, typeof(BookmarkedPostActionsViewModel), new UgcDraftModel
                 {
                     Content = ThePostMoblock.Post.WallText(),

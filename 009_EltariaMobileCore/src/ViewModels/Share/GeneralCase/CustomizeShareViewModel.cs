@@ -289,7 +289,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                 }
                 // This plain message is used when medias are not being sent or no multiple-images
                 // option exists. The video id is dropped for a Facebook share to "myAccount".
-                var message2 = new ShareMessage(
+                var plainMessage = new ShareMessage(
                     sender: this,
                     post: this.Post,
                     targetNetworkType: this.TargetNetwork,
@@ -307,7 +307,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                     mentions: userMentions,
                     shareAISessionId: this.ShareAISessionId);
 
-                await this.SubmitMessage(message2, viewModelFromType: this.Nav.ViewModelFromType);
+                await this.SubmitMessage(plainMessage, viewModelFromType: this.Nav.ViewModelFromType);
             }
         }
     }
@@ -378,7 +378,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
         // This matches UpdatePostPreview, where a Facebook share to "myAccount" shows no video
         // preview, so no video id is sent either.
         var shareableVideo = (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.facebook && this.CompanyPageId == "myAccount") ? null : this.ShareDetails?.ShareableVideo?.MedId;
-        var message2 = new ShareMessage(
+        var plainMessage = new ShareMessage(
             sender: this,
             post: this.Post,
             targetNetworkType: this.TargetNetwork,
@@ -396,7 +396,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
             mentions: userMentions,
             shareAISessionId: this.ShareAISessionId);
 
-        await this.SubmitMessage(message2, viewModelFromType: this.Nav.ViewModelFromType);
+        await this.SubmitMessage(plainMessage, viewModelFromType: this.Nav.ViewModelFromType);
     }
 
     /// <summary>
@@ -462,7 +462,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
             }
         }
         var shareableVideo = (this.TargetNetwork == DataObject.SocialNetwork.SocialNetworkNameSdo.facebook && this.CompanyPageId == "myAccount") ? null : this.ShareDetails?.ShareableVideo?.MedId;
-        var message2 = new ShareMessage(
+        var plainMessage = new ShareMessage(
             sender: this,
             post: this.Post,
             targetNetworkType: this.TargetNetwork,
@@ -481,7 +481,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
             timeZone: TimeZoneInfo.Local.DisplayName,
             shareAISessionId: this.ShareAISessionId);
 
-        await this.SubmitMessage(message2, viewModelFromType: this.Nav.ViewModelFromType);
+        await this.SubmitMessage(plainMessage, viewModelFromType: this.Nav.ViewModelFromType);
     }
 
     /// <summary>
@@ -571,7 +571,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                 }
                 // Here the video id is not filtered for a Facebook share to "myAccount", unlike
                 // the other three paths.
-                var message2 = new ShareMessage(
+                var plainMessage = new ShareMessage(
                     sender: this,
                     post: this.Post,
                     targetNetworkType: this.TargetNetwork,
@@ -589,7 +589,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                     mentions: userMentions,
                     shareAISessionId: this.ShareAISessionId);
 
-                await this.SubmitMessage(message2, viewModelFromType: this.Nav.ViewModelFromType);
+                await this.SubmitMessage(plainMessage, viewModelFromType: this.Nav.ViewModelFromType);
             }
         }
 	}

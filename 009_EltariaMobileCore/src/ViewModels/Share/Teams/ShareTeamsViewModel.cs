@@ -529,13 +529,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
                     }
                 }
 
-                var parameter2 = new ShareMessage(this, Post, TargetNetwork, Comment,
+                var plainMessage = new ShareMessage(this, Post, TargetNetwork, Comment,
                     PostShareModePCL.ShareForDelegators,
                     IsCompanyTaglineChecked, IsPostAsYourOwn, null, PostLink, null, scheduleInfo, SocChannelId,
                     CompanyPageId, displayMode: MediasDisplayModeSdo.NoMedia, shareAISessionId: ShareAISessionId,
                     teamsShareTarget: share);
 
-                await SubmitMessage(parameter2, Nav.ViewModelFromType);
+                await SubmitMessage(plainMessage, Nav.ViewModelFromType);
             }
         }
 
@@ -595,12 +595,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
                 }
             }
 
-            var parameter2 = new ShareMessage(this, Post, TargetNetwork, Comment,
+            var plainMessage = new ShareMessage(this, Post, TargetNetwork, Comment,
                 PostShareModePCL.OnlyPostOnSocialNetwork,
                 IsCompanyTaglineChecked, IsPostAsYourOwn, null, PostLink, null, null, SocChannelId,
                 CompanyPageId, displayMode: MediasDisplayModeSdo.NoMedia, shareAISessionId: ShareAISessionId, teamsShareTarget: share);
 
-            await SubmitMessage(parameter2, Nav.ViewModelFromType);
+            await SubmitMessage(plainMessage, Nav.ViewModelFromType);
         }
 
         /// <summary>
@@ -659,13 +659,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
                 }
             }
 
-            var parameter2 = new ShareMessage(this, Post, TargetNetwork, Comment,
+            var plainMessage = new ShareMessage(this, Post, TargetNetwork, Comment,
                 PostShareModePCL.ADD_TO_QUEUE,
                 IsCompanyTaglineChecked, DisplayedScheduleInfo?.IsPostAsYourOwn ?? IsPostAsYourOwn, null, PostLink,
                 null, null, SocChannelId, CompanyPageId, null, MediasDisplayModeSdo.NoMedia,
                 null, null, null, null, share, null, TimeZoneInfo.Local.DisplayName, ShareAISessionId);
 
-            await SubmitMessage(parameter2, Nav.ViewModelFromType);
+            await SubmitMessage(plainMessage, Nav.ViewModelFromType);
         }
 
         /// <summary>
@@ -746,13 +746,13 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
                     }
                 }
 
-                var parameter2 = new ShareMessage(this, Post, TargetNetwork, Comment,
+                var plainMessage = new ShareMessage(this, Post, TargetNetwork, Comment,
                     PostShareModePCL.ShareForDelegators,
                     IsCompanyTaglineChecked, IsPostAsYourOwn, null, PostLink, null, scheduleInfo, ChannelId,
                     CompanyPageId,
                     displayMode: MediasDisplayModeSdo.NoMedia, shareAISessionId: ShareAISessionId, teamsShareTarget: share);
 
-                await SubmitMessage(parameter2, Nav.ViewModelFromType);
+                await SubmitMessage(plainMessage, Nav.ViewModelFromType);
             }
         }
 

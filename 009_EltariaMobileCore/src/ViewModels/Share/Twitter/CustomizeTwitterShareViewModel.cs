@@ -526,7 +526,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
 
             }
 
-            var message2 = new ShareMessage(
+            var plainMessage = new ShareMessage(
                 this,
                 Post,
                 TargetNetwork,
@@ -553,7 +553,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
                     TimeZoneInfo.Local.DisplayName,
                 ShareAISessionId);
 
-            await SubmitMessage(message2, Nav.ViewModelFromType);
+            await SubmitMessage(plainMessage, Nav.ViewModelFromType);
         }
 
 

@@ -454,7 +454,7 @@ public class ShareLinkStep2ViewModel : BaseViewModel<ShareLinkStep2ViewModel.Nav
         };
         localizedContents.Add(localizedUserContent);
 
-        var content1 = new UserExternalContentCreationSdo
+        var contentCreation = new UserExternalContentCreationSdo
         {
             Discriminator = ContentCreationDiscriminatorSdo.UserContent,
             ChannelIds = SuggestChannelsViewModel?.SelectedChannels.Safe().Select(c => c.Id).ToArray(),
@@ -469,7 +469,7 @@ public class ShareLinkStep2ViewModel : BaseViewModel<ShareLinkStep2ViewModel.Nav
 
         var publishUgcMessage = new PublishUgcMessage(GetType(),
             new List<UploadImageViewModel> { UploadImageViewModel },
-            content1, DateTime.Now, UgcPublishType.link, _ugcDraft?.Post, isBookmarkCreation, Nav?.FailedUgc?.PublishMessage?.MessageId);
+            contentCreation, DateTime.Now, UgcPublishType.link, _ugcDraft?.Post, isBookmarkCreation, Nav?.FailedUgc?.PublishMessage?.MessageId);
 
         // Order matters: the auto draft is removed and the post is stored for retry before any
         // upload or publish, so a failed upload still leaves a retryable copy.

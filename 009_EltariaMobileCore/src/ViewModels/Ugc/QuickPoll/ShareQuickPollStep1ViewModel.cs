@@ -224,8 +224,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
 					//This code delimits the number of possible values and ensures that they do not exceed the length of the answers array
 					if (Answers != null && Answers.Any())
 					{
-						int.TryParse(value, out var v1);
-						if (v1 == 0)
+						int.TryParse(value, out var typedCount);
+						if (typedCount == 0)
 						{
 							_authorizedAnswers = "1";
 						}
@@ -234,7 +234,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
 							// The first count is capped one below the number of answers, and 0 or
 							// unparsable text becomes 1. For example, with 4 answers a typed 4 or
 							// 7 becomes "3", and a typed 0 becomes "1".
-							_authorizedAnswers = v1 >= Answers.Count ? (Answers.Count - 1).ToString() : value;
+							_authorizedAnswers = typedCount >= Answers.Count ? (Answers.Count - 1).ToString() : value;
 						}
 
 					}
@@ -267,11 +267,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Ugc.QuickPoll
 			{
 				if (!string.IsNullOrEmpty(value))
 				{
-					int.TryParse(value, out var v1);
+					int.TryParse(value, out var typedCount);
 					// The upper bound resets to the answer count when it exceeds that count or is
 					// not above the first count. For example, with 4 answers and a first count of
 					// 2, a typed 2 or 5 becomes "4" and a typed 3 stays "3".
-					_authorizedAnswersSecondary = v1 > Answers.Count || v1 <= AuthorizedAnswersNumber
+					_authorizedAnswersSecondary = typedCount > Answers.Count || typedCount <= AuthorizedAnswersNumber
 						? Answers.Count.ToString()
 						: value;
 
