@@ -470,7 +470,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
                         ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, EmbeddedResources.Share.TxtCommentIsInappropriate, length: ToastLength.Long); 
                     }
                 }
-                else if ((int)error != -1)
+                else if (error != ApiErrorCode.UnknownError)
                 {
                     if (!isSilentShare)
                     {

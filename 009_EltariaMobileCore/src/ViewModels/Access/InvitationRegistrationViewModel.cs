@@ -83,7 +83,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
 
             if (NeedsPoliciesApproval)
             {
-                ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Warning, (object)CoreErrorCode.CoreAccessCguNeeded, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                ToastMessagingService.Instance.SendToast(this, ToastMessageType.Warning, CoreErrorCode.CoreAccessCguNeeded, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                 return;
             }
 
@@ -106,7 +106,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 }
                 else
                 {
-                    ToastMessagingService.Instance.SendToast((IMvxViewModel)this, ToastMessageType.Error, (object)CoreErrorCode.ApiError, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
+                    ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, CoreErrorCode.ApiError, MvxMsgToast.ToastLength.Long, ToastDestination.LoginRegistration);
                 }
             }
             catch (Exception ex)

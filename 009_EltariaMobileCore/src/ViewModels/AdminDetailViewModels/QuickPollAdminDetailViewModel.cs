@@ -48,7 +48,7 @@ namespace Eltaria.Mobile.Core.ViewModels.AdminDetailViewModels
 
     public override Task Initialize()
     {
-      return (Task) this.InitializeLogic();
+      return this.InitializeLogic();
     }
 
     /// <summary>
@@ -63,9 +63,9 @@ namespace Eltaria.Mobile.Core.ViewModels.AdminDetailViewModels
     private QuickPollAdminDetailViewModel.PostNavigation _navigation;
     private FlashPollPostViewModel _quickPollVm;
 
-    public IMvxAsyncCommand ValidateStepCommand => (IMvxAsyncCommand) new MvxAsyncCommand(new Func<Task>(this.DoValidateStep));
+    public IMvxAsyncCommand ValidateStepCommand => new MvxAsyncCommand(new Func<Task>(this.DoValidateStep));
 
-    public IMvxAsyncCommand RefuseStepCommand => (IMvxAsyncCommand) new MvxAsyncCommand(new Func<Task>(this.DoRefuseStep));
+    public IMvxAsyncCommand RefuseStepCommand => new MvxAsyncCommand(new Func<Task>(this.DoRefuseStep));
 
     public string RefuseContentButtonText => Eltaria.Mobile.EmbeddedResources.Admin.TxtAdminContentRefuseButton;
 
@@ -143,16 +143,16 @@ namespace Eltaria.Mobile.Core.ViewModels.AdminDetailViewModels
           this.Post.FlashPollInfos.Question.AnswerList.ElementAt<PostQuizzAnswerSdo>(index).Text = this.Answers[index].Name;
         // The method is not async, so the catch below only sees exceptions thrown before this task
         // is returned. A fault inside the task reaches the caller.
-        return this.ShowConfirmValidationCommand.ExecuteAsync((object) null);
+        return this.ShowConfirmValidationCommand.ExecuteAsync(null);
       }
       catch (Exception ex)
       {
         this.ManageViewModelException(ex, null);
         // iOS gets a short error toast. Every other device gets a long one.
         if (EltariaApp.Instance.CurrentDevice.IsIos)
-          ToastMessagingService.Instance.SendToast((MvxViewModel) this, ToastMessageType.Error, (object) EltariaApiErrorCodeHelper.GetApiErrorCode(ex), MvxMsgToast.ToastLength.Short);
+          ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, EltariaApiErrorCodeHelper.GetApiErrorCode(ex), MvxMsgToast.ToastLength.Short);
         else
-          ToastMessagingService.Instance.SendToast((MvxViewModel) this, ToastMessageType.Error, (object) EltariaApiErrorCodeHelper.GetApiErrorCode(ex), MvxMsgToast.ToastLength.Long);
+          ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, EltariaApiErrorCodeHelper.GetApiErrorCode(ex), MvxMsgToast.ToastLength.Long);
         return Task.CompletedTask;
       }
     }
@@ -164,15 +164,15 @@ namespace Eltaria.Mobile.Core.ViewModels.AdminDetailViewModels
       try
       {
         // Only a synchronous throw from ExecuteAsync is caught here.
-        return this.ShowRefuseCommand.ExecuteAsync((object) null);
+        return this.ShowRefuseCommand.ExecuteAsync(null);
       }
       catch (Exception ex)
       {
         this.ManageViewModelException(ex, null);
         if (EltariaApp.Instance.CurrentDevice.IsIos)
-          ToastMessagingService.Instance.SendToast((MvxViewModel) this, ToastMessageType.Error, (object) EltariaApiErrorCodeHelper.GetApiErrorCode(ex), MvxMsgToast.ToastLength.Short);
+          ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, EltariaApiErrorCodeHelper.GetApiErrorCode(ex), MvxMsgToast.ToastLength.Short);
         else
-          ToastMessagingService.Instance.SendToast((MvxViewModel) this, ToastMessageType.Error, (object) EltariaApiErrorCodeHelper.GetApiErrorCode(ex), MvxMsgToast.ToastLength.Long);
+          ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, EltariaApiErrorCodeHelper.GetApiErrorCode(ex), MvxMsgToast.ToastLength.Long);
         return Task.CompletedTask;
       }
     }

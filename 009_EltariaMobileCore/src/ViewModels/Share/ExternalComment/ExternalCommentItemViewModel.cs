@@ -96,7 +96,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ExternalComment
         /// This is true only when the item was built with a non-empty parentId. Top-level comments
         /// are built with null.
         /// </summary>
-        public bool IsSubComment => ((string)SubCommentsParentId).IsNotNullOrEmpty();
+        public bool IsSubComment => SubCommentsParentId.IsNotNullOrEmpty();
 
         public string TxtAnswerLabel => EmbeddedResources.Share.TxtAnswerLabel;
 
