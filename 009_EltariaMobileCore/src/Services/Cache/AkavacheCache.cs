@@ -29,8 +29,7 @@ namespace Eltaria.Mobile.Core.Services.Cache
             // broken read look the same to callers.
             try
             {
-                var placeholder = await BlobCache.UserAccount.GetObject<T>(key);
-                return placeholder;
+                return await BlobCache.UserAccount.GetObject<T>(key);
             }
             catch (Exception)
             {
@@ -40,20 +39,19 @@ namespace Eltaria.Mobile.Core.Services.Cache
 
         public async Task<DateTime?> GetObjectCreatedAtAsync<T>(string key)
         {
-            var placeholder = await BlobCache.UserAccount.GetObjectCreatedAt<T>(key);
-            if (placeholder == null)
+            var createdAt = await BlobCache.UserAccount.GetObjectCreatedAt<T>(key);
+            if (createdAt == null)
                 return null;
 
             // DateTime drops the offset, so callers get the time with no zone attached.
-            return placeholder.Value.DateTime;
+            return createdAt.Value.DateTime;
         }
 
         public async Task<T> GetValueAsync<T>(string key) where T : new()
         {
             try
             {
-                var placeholder = await BlobCache.UserAccount.GetObject<T>(key);
-                return placeholder;
+                return await BlobCache.UserAccount.GetObject<T>(key);
             }
             catch (Exception)
             {

@@ -125,8 +125,7 @@ namespace Eltaria.Mobile.Core.Services.Cache
 
         public async Task<T> GetObjectAsync<T>(string key, [CallerMemberName] string caller = "") where T : class
         {
-            var datas = await _service.GetObjectAsync<T>(key, caller);
-            return datas;
+            return await _service.GetObjectAsync<T>(key, caller);
         }
 
         public Task<DateTime?> GetObjectCreatedAtAsync<T>(string key)
