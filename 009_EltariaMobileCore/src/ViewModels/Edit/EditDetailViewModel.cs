@@ -1342,9 +1342,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
             this.IsBusy(true);
             // The screen closes only on success; otherwise the busy flags are cleared and the
             // screen stays open.
-            var published = await PostHelper.DoDeletePost(Post.Id);
+            var isDeleted = await PostHelper.DoDeletePost(Post.Id);
 
-            if (published)
+            if (isDeleted)
             {
                 await NavigationService.Instance.Close(this, new EditPostResult(Post.Id, MyContentPostActionResult.Removed));
             }
@@ -1360,9 +1360,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
                 return;
 
             this.IsBusy(true);
-            var published = await PostHelper.DoArchivePost(Post.Id);
+            var isArchived = await PostHelper.DoArchivePost(Post.Id);
 
-            if (published)
+            if (isArchived)
             {
                 await NavigationService.Instance.Close(this, new EditPostResult(Post.Id, MyContentPostActionResult.Archived));
             }

@@ -44,9 +44,9 @@ namespace Eltaria.Mobile.Core.Services.ExternalActivation.Handlers
                     return;
                 }
 
-                var succes = await UserContextService.Instance.ChangeCompany(challengeInfos.Company);
+                var isCompanyChanged = await UserContextService.Instance.ChangeCompany(challengeInfos.Company);
 
-                if (succes)
+                if (isCompanyChanged)
                 {
                     var msgRefreshData = new MvxMsgRefreshData(this, ViewLocation.TopTab);
                     EltariaMvxMessenger.Instance.Publish(msgRefreshData);

@@ -45,9 +45,9 @@ namespace Eltaria.Mobile.Core.Services.ExternalActivation.Handlers
                     }
                     else
                     {
-                        var succes = await UserContextService.Instance.ChangeCompany(mediaDriveInfos.Company);
+                        var isCompanyChanged = await UserContextService.Instance.ChangeCompany(mediaDriveInfos.Company);
 
-                        if (succes)
+                        if (isCompanyChanged)
                         {
                             var msgRefreshData = new MvxMsgRefreshData(this, ViewLocation.TopTab);
                             EltariaMvxMessenger.Instance.Publish(msgRefreshData);

@@ -43,9 +43,9 @@ namespace Eltaria.Mobile.Core.Services.ExternalActivation.Handlers
                     return;
                 }
 
-                var succes = await UserContextService.Instance.ChangeCompany(smcInfo.Company);
+                var isCompanyChanged = await UserContextService.Instance.ChangeCompany(smcInfo.Company);
 
-                if (succes)
+                if (isCompanyChanged)
                 {
                     var msgRefreshData = new MvxMsgRefreshData(this, ViewLocation.TopTab);
                     EltariaMvxMessenger.Instance.Publish(msgRefreshData);
