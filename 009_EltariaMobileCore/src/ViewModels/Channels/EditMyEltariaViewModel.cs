@@ -185,7 +185,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Channels
                     if (forcedChannels != null && forcedChannels.Any())
                     {
                         // Logging channel id/name list
-                        var list = new Dictionary<string, string>();
+                        var channelIdsByName = new Dictionary<string, string>();
 
                         foreach (var forcedChannel in forcedChannels)
                         {
@@ -194,12 +194,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Channels
 
                             // Keyed by name, so two forced channels with the same name log only
                             // the last id.
-                            list[forcedChannel.Name] = forcedChannel.Id.ToString();
+                            channelIdsByName[forcedChannel.Name] = forcedChannel.Id.ToString();
                         }
 
-                        if (list.Keys != null)
+                        if (channelIdsByName.Keys != null)
                         {
-                            AppLogger.Instance.TrackEvent("ForcedChannelAmbiguous", list);
+                            AppLogger.Instance.TrackEvent("ForcedChannelAmbiguous", channelIdsByName);
                         }
                     }
 

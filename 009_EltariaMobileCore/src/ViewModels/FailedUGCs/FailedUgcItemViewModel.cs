@@ -258,13 +258,13 @@ namespace Eltaria.Mobile.Core.ViewModels.FailedUGCs
             // Any other type sets the flag and opens nothing.
             if (Type == UgcPublishType.media)
             {
-                ICustomNavigationService s = NavigationService.Instance;
+                ICustomNavigationService navigationService = NavigationService.Instance;
 
                 // Only the article flow needs creation infos. It waits for them without
                 // cancellation before navigating.
                 var createInfos = await UserService.Instance.GetCreateContentInfos(System.Threading.CancellationToken.None);
 
-                await ((IMvxNavigationService)s).Navigate<WriteContentStep1ViewModel, WriteContentStep1ViewModel.Navigation>(new WriteContentStep1ViewModel.Navigation(this, typeof(FailedUGCsViewModel), createInfos));
+                await ((IMvxNavigationService)navigationService).Navigate<WriteContentStep1ViewModel, WriteContentStep1ViewModel.Navigation>(new WriteContentStep1ViewModel.Navigation(this, typeof(FailedUGCsViewModel), createInfos));
             }
             else if (Type == UgcPublishType.link)
             {

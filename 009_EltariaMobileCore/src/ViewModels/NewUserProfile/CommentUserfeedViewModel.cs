@@ -115,16 +115,16 @@ public class CommentUserfeedViewModel : UserFeedViewModel
     }
     DateLabel = item.CreatedAt.TimeAgoLocal();
     Comment = item.PostCommentDetail.Text;
-    string str;
+    string accountName;
     if (!string.IsNullOrEmpty(post?.SocialAccountDisplayName))
     {
-      str = post?.SocialAccountDisplayName;
+      accountName = post?.SocialAccountDisplayName;
     }
     else
     {
-      str = post?.PostSocAuthor;
+      accountName = post?.PostSocAuthor;
     }
-    PostSocialAccount = str;
+    PostSocialAccount = accountName;
     SocialNetwork = post?.SocialNetworkType;
     // Shown only when an account name exists and the author is deleted or the network is not
     // EltariaPostImage.
