@@ -153,9 +153,9 @@ namespace Eltaria.Mobile.Core.Services.Ugc
         /// The handler returns nothing, so the task is not observed. PublishUgcMessage catches and
         /// logs its own exceptions.
         /// </summary>
-        async void OnPublishUgcMessageReceived(PublishUgcMessage obj)
+        async void OnPublishUgcMessageReceived(PublishUgcMessage message)
         {
-            await PublishUgcMessage(obj);
+            await PublishUgcMessage(message);
         }
 
         /// <summary>

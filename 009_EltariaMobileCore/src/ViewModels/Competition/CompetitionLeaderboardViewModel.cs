@@ -428,18 +428,18 @@ namespace Eltaria.Mobile.Core.ViewModels.Competition
         /// so SetProperty would not fire, and the change is raised by hand. An update whose MatchId
         /// is in no group is ignored.
         /// </summary>
-        private async void UpdateMatchDatasMessageReceived(MatchUpdatedMessage obj)
+        private async void UpdateMatchDatasMessageReceived(MatchUpdatedMessage message)
         {
             if (MatchGroups != null && MatchGroups.Any())
             {
-                var groupedMatch = MatchGroups.FirstOrDefault(g => g.Matchs?.Any(m => m.MatchId == obj.UpdatedMatch?.MatchId) == true);
+                var groupedMatch = MatchGroups.FirstOrDefault(g => g.Matchs?.Any(m => m.MatchId == message.UpdatedMatch?.MatchId) == true);
 
-                var match = groupedMatch?.Matchs?.FirstOrDefault(m => m.MatchId == obj.UpdatedMatch?.MatchId);
+                var match = groupedMatch?.Matchs?.FirstOrDefault(m => m.MatchId == message.UpdatedMatch?.MatchId);
                 if (match != null)
                 {
                     var relMatchIndex = MatchGroups.IndexOf(groupedMatch);
                     var matchIdx = groupedMatch.Matchs.IndexOf(match);
-                    MatchGroups[relMatchIndex].Matchs[matchIdx] = obj.UpdatedMatch;
+                    MatchGroups[relMatchIndex].Matchs[matchIdx] = message.UpdatedMatch;
 
                     await RaisePropertyChanged(() => MatchGroups);
                 }

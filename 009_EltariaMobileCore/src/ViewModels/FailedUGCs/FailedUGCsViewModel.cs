@@ -85,23 +85,23 @@ public class FailedUGCsViewModel : MvxViewModel
             OnUpdateUgcVideoThumbnailReceived);
     }
 
-    private void OnUpdateUgcVideoThumbnailReceived(UpdateFailedUgcVideoThumbnail obj)
+    private void OnUpdateUgcVideoThumbnailReceived(UpdateFailedUgcVideoThumbnail message)
     {
-        var messageId = obj.UgcMessage?.MessageId ?? UgcService.Instance.CurrentUgcPublicationId;
+        var messageId = message.UgcMessage?.MessageId ?? UgcService.Instance.CurrentUgcPublicationId;
 
         var item = Contents?.FirstOrDefault(c => c.PublishMessage.MessageId == messageId);
 
         if (item is not null)
         {
-            item.Video = obj.UgcMessage?.Video ?? item.PublishMessage.Video;
+            item.Video = message.UgcMessage?.Video ?? item.PublishMessage.Video;
         }
     }
 
-    private void OnUgcCreationReceived(ReportUgcCreationProgressMessage obj)
+    private void OnUgcCreationReceived(ReportUgcCreationProgressMessage message)
     {
         // A report without a message id is taken to belong to the post the service is publishing
         // now.
-        var messageId = obj.PublishMessageId ?? UgcService.Instance.CurrentUgcPublicationId;
+        var messageId = message.PublishMessageId ?? UgcService.Instance.CurrentUgcPublicationId;
 
         var item = Contents?.FirstOrDefault(c => c.PublishMessage.MessageId == messageId);
 
@@ -110,15 +110,15 @@ public class FailedUGCsViewModel : MvxViewModel
             // A progress report means the post is in flight, so it is marked queued even if no
             // Sending state arrived.
             item.IsQueued = true;
-            item.Progress = obj.ReportViewModel;
+            item.Progress = message.ReportViewModel;
         }
     }
 
-    private void OnUpdateUGCsNotProcessedMessageReceived(UpdateUGCsNotProcessedMessage obj)
+    private void OnUpdateUGCsNotProcessedMessageReceived(UpdateUGCsNotProcessedMessage message)
     {
-        var item = Contents?.FirstOrDefault(c => c.PublishMessage.MessageId == obj.UgcMessage.MessageId);
+        var item = Contents?.FirstOrDefault(c => c.PublishMessage.MessageId == message.UgcMessage.MessageId);
 
-        switch (obj.UgcMessageState)
+        switch (message.UgcMessageState)
         {
             case UpdateUGCsNotProcessedMessage.State.Waiting:
                 if (item is null)
@@ -128,7 +128,7 @@ public class FailedUGCsViewModel : MvxViewModel
                 break;
             case UpdateUGCsNotProcessedMessage.State.Added:
                 Contents ??= new MvxObservableCollection<FailedUgcItemViewModel>();
-                Contents.Add(MessageToItemConversion(obj.UgcMessage));
+                Contents.Add(MessageToItemConversion(message.UgcMessage));
                 HasContents = Contents.Any();
                 break;
             case UpdateUGCsNotProcessedMessage.State.Removed:

@@ -992,17 +992,17 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
             UpdatePodcastsInPosts(message);
         }
 
-        private async void UpdateMatchDatasMessageReceived(MatchUpdatedMessage obj)
+        private async void UpdateMatchDatasMessageReceived(MatchUpdatedMessage message)
         {
-            if (Moblocks == null || !Moblocks.Any() || obj == null)
+            if (Moblocks == null || !Moblocks.Any() || message == null)
                 return;
 
-            var pstVM = Moblocks.FirstOrDefault(m => m is PostMoblockViewModel postMoblockViewModel && postMoblockViewModel.MatchInfos?.MatchId == obj.UpdatedMatch?.MatchId) as PostMoblockViewModel;
+            var pstVM = Moblocks.FirstOrDefault(m => m is PostMoblockViewModel postMoblockViewModel && postMoblockViewModel.MatchInfos?.MatchId == message.UpdatedMatch?.MatchId) as PostMoblockViewModel;
 
-            if (pstVM != null && pstVM.Post != null && obj.UpdatedMatch != null)
+            if (pstVM != null && pstVM.Post != null && message.UpdatedMatch != null)
             {
                 // Update Post in list
-                pstVM.Post.MatchInfos = obj.UpdatedMatch.Post;
+                pstVM.Post.MatchInfos = message.UpdatedMatch.Post;
 
                 // Update MatchInfos stored in view model for BadAssPostTemplateViewModelV2
                 pstVM.MatchInfos = new MatchPostViewModel(pstVM.Post);
@@ -1015,27 +1015,27 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
             }
         }
         
-        private async void UpdatePostInListMessageReceived(UpdatePostInListMessage obj)
+        private async void UpdatePostInListMessageReceived(UpdatePostInListMessage message)
         {
             try
             {
-                if (Moblocks == null || !Moblocks.Any() || obj == null || obj.Post == null)
+                if (Moblocks == null || !Moblocks.Any() || message == null || message.Post == null)
                     return;
 
-                var pstVM = Moblocks.FirstOrDefault(m => m is PostMoblockViewModel postMoblockViewModel && postMoblockViewModel.Post?.Id == obj.Post.Id) as PostMoblockViewModel;
+                var pstVM = Moblocks.FirstOrDefault(m => m is PostMoblockViewModel postMoblockViewModel && postMoblockViewModel.Post?.Id == message.Post.Id) as PostMoblockViewModel;
 
                 if (pstVM != null && pstVM.Post != null)
                 {
                     
                     // Update Post in list
-                    pstVM.Post = obj.Post;
+                    pstVM.Post = message.Post;
 
                     // The buttons view model is built from the post, so it is rebuilt whenever
                     // Post is replaced.
                     pstVM.SocialActionButtonsViewModel = new SocialActionButtonsViewModel(pstVM, typeof(HomeViewModel), pstVM.ChannelId, pstVM);
                     // A post counts as read only if it has a read action and the wall read state
                     // preference is on.
-                    pstVM.HasBeenRead = obj.Post.WallAvailableActions.Safe().Any(it => it.IsRead()) && PreferencesService.Instance.WallReadStateEnabled;
+                    pstVM.HasBeenRead = message.Post.WallAvailableActions.Safe().Any(it => it.IsRead()) && PreferencesService.Instance.WallReadStateEnabled;
                     PostToUpdate = pstVM;
 
                     await RaisePropertyChanged(() => PostToUpdate);

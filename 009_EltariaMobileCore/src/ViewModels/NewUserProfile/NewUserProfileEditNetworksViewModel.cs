@@ -252,7 +252,7 @@ namespace Eltaria.Mobile.Core.ViewModels.NewUserProfile
         /// try/catch. ShouldUpdateNetworksInProfile is set only after a reload completes without
         /// error.
         /// </summary>
-        private async void ReloadData(MvxSocialNetworksUpdateMessage obj)
+        private async void ReloadData(MvxSocialNetworksUpdateMessage message)
         {
             // While offline the notice is dropped. Nothing here queues it for a later retry, so
             // the list stays as it was until another notice arrives.

@@ -251,7 +251,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Notifications
             }
         }
 
-        private async void ShowQuietDaysOrHoursParameter(int obj)
+        private async void ShowQuietDaysOrHoursParameter(int newValue)
         {
             await ((IMvxNavigationService)NavigationService.Instance)
                 .Navigate<NotificationsSettingsQuietViewModel, NotificationsSettingsQuietViewModel.Navigation>(

@@ -676,11 +676,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Root
             }
         }
 
-        private void OnInstagramLoaderRequested(InstagramSharePictureMessage obj)
+        private void OnInstagramLoaderRequested(InstagramSharePictureMessage message)
         {
             try
             {
-                ShouldDisplayInstagramLoader = obj.ShouldDisplayLoader;
+                ShouldDisplayInstagramLoader = message.ShouldDisplayLoader;
             }
             catch (Exception ex)
             {

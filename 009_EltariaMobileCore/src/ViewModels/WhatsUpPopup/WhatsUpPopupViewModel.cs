@@ -221,11 +221,11 @@ public class WhatsUpPopupViewModel : BaseViewModel<WhatsUpPopupViewModel.Navigat
         }
     }
 
-    private void DoChallengeBegunMessageReceived(ChallengeBegunPayloadSdo obj)
+    private void DoChallengeBegunMessageReceived(ChallengeBegunPayloadSdo payload)
     {
         // A begun challenge that is already queued reloads its detail off the calling thread.
         // Otherwise the service is asked for fresh items without awaiting them.
-        var itemToUpdate = Items.FirstOrDefault(i => i is WhatsUpChallengeItemViewModel challengeItem && challengeItem.Id == obj.ChallengeId) as WhatsUpChallengeItemViewModel;
+        var itemToUpdate = Items.FirstOrDefault(i => i is WhatsUpChallengeItemViewModel challengeItem && challengeItem.Id == payload.ChallengeId) as WhatsUpChallengeItemViewModel;
         if (itemToUpdate != null)
         {
             Task.Run(() => itemToUpdate.LoadChallengeDetail(true));
@@ -235,10 +235,10 @@ public class WhatsUpPopupViewModel : BaseViewModel<WhatsUpPopupViewModel.Navigat
         WhatsUpService.Instance.GetItems(CancellationToken);
     }
 
-    private void DoChallengeEndedMessageReceived(ChallengeEndedPayloadSdo obj)
+    private void DoChallengeEndedMessageReceived(ChallengeEndedPayloadSdo payload)
     {
         // Nothing happens when the ended challenge is not in the queue.
-        var itemToRemove = Items.FirstOrDefault(i => i is WhatsUpChallengeItemViewModel challengeItem && challengeItem.Id == obj.ChallengeId);
+        var itemToRemove = Items.FirstOrDefault(i => i is WhatsUpChallengeItemViewModel challengeItem && challengeItem.Id == payload.ChallengeId);
 
         if (itemToRemove != null)
         {
@@ -246,7 +246,7 @@ public class WhatsUpPopupViewModel : BaseViewModel<WhatsUpPopupViewModel.Navigat
         }
     }
 
-    private void DoNewChallengeAvailableMessageReceived(NewChallengeAvailablePayloadSdo obj)
+    private void DoNewChallengeAvailableMessageReceived(NewChallengeAvailablePayloadSdo payload)
     {
         WhatsUpService.Instance.GetItems(CancellationToken);
     }

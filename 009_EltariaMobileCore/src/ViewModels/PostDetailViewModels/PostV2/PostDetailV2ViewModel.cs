@@ -1764,7 +1764,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.PostV2
         /// Only reacts to updates for the comment currently shown as the preview. Re-raising
         /// ShouldDisplayLastComment makes the preview rebind with the new reactions.
         /// </summary>
-        private async void OnUpdateCommentReactionDone(UpdateCommentReactionDone obj)
+        private async void OnUpdateCommentReactionDone(UpdateCommentReactionDone message)
         {
             if (LastComment == null)
             {
@@ -1772,16 +1772,16 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.PostV2
             }
 
             var lastCommentId = LastComment.CommentPost.Id;
-            if (obj?.Comment == null || obj.Comment.CommentPost.Id != lastCommentId)
+            if (message?.Comment == null || message.Comment.CommentPost.Id != lastCommentId)
             {
                 return;
             }
 
             LastComment.Reactions = new ReactionsViewModel
             {
-                Parent = obj.Comment,
-                AllReactions = obj.Comment.Reactions.AllReactions,
-                MyReactionType = obj.Comment.Reactions.MyReactionType
+                Parent = message.Comment,
+                AllReactions = message.Comment.Reactions.AllReactions,
+                MyReactionType = message.Comment.Reactions.MyReactionType
             };
             await RaisePropertyChanged(() => ShouldDisplayLastComment);
         }

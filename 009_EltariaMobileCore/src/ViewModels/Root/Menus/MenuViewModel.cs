@@ -1124,7 +1124,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Root.Menus
         /// This handler is async void, so an exception it throws is not observed by the publisher.
         /// Nothing is checked when challenges are disabled for the current company.
         /// </summary>
-        private async void OnCheckChallengeStatusMessageReceived(CheckChallengeStatusMessage obj)
+        private async void OnCheckChallengeStatusMessageReceived(CheckChallengeStatusMessage message)
         {
             if (EltariaApp.Instance.CurrentCompanyParameters?.AreChallengeEnabled ?? false)
             {
@@ -1251,11 +1251,11 @@ namespace Eltaria.Mobile.Core.ViewModels.Root.Menus
             IsAdminDisplay = message.ShouldShowAdminDisplay;
         }
 
-        private void OnNewChallengeAvailableMessageReceived(NewChallengeAvailablePayloadSdo obj)
+        private void OnNewChallengeAvailableMessageReceived(NewChallengeAvailablePayloadSdo payload)
         {
             // Task.Run(...).Result blocks the message-bus thread until the helper finishes. An
             // exception thrown by the helper surfaces here wrapped in an AggregateException.
-            var challenge = Task.Run(() => ChallengesHelper.HandleNewChallengeAvailableMessageReceived(obj, _currentChallengesResponse, _upcomingChallengesResponse, CancellationToken)).Result;
+            var challenge = Task.Run(() => ChallengesHelper.HandleNewChallengeAvailableMessageReceived(payload, _currentChallengesResponse, _upcomingChallengesResponse, CancellationToken)).Result;
             if (challenge != null)
             {
                 // The status refresh is fire-and-forget, so this handler returns without waiting
@@ -1266,22 +1266,22 @@ namespace Eltaria.Mobile.Core.ViewModels.Root.Menus
             }
         }
         
-        private void OnChallengeEndedMessageReceived(ChallengeEndedPayloadSdo obj)
+        private void OnChallengeEndedMessageReceived(ChallengeEndedPayloadSdo payload)
         {
             // The refresh runs only when the helper reports that the ended challenge concerns the
             // lists held here.
-            var eventApplies = Task.Run(() => ChallengesHelper.HandleChallengeEndedMessageReceived(obj, _currentChallengesResponse, _upcomingChallengesResponse)).Result;
+            var eventApplies = Task.Run(() => ChallengesHelper.HandleChallengeEndedMessageReceived(payload, _currentChallengesResponse, _upcomingChallengesResponse)).Result;
             if (eventApplies)
             {
                 _ = Task.Run(() => CheckChallengesStatus());
             }
         }
 
-        private void OnChallengeBegunMessageReceived(ChallengeBegunPayloadSdo obj)
+        private void OnChallengeBegunMessageReceived(ChallengeBegunPayloadSdo payload)
         {
             // The refresh runs only when the helper reports that the begun challenge concerns the
             // lists held here.
-            var eventApplies = Task.Run(() => ChallengesHelper.HandleChallengeBegunMessageReceived(obj, _currentChallengesResponse, _upcomingChallengesResponse)).Result;
+            var eventApplies = Task.Run(() => ChallengesHelper.HandleChallengeBegunMessageReceived(payload, _currentChallengesResponse, _upcomingChallengesResponse)).Result;
             if (eventApplies)
             {
                 _ = Task.Run(() => CheckChallengesStatus());

@@ -391,7 +391,7 @@ public class MyContentsViewModel : BaseViewModel, IFacetMenuViewModel
         }
     }
 
-    private void OnUpdateUGCsNotProcessedMessageReceived(UpdateUGCsNotProcessedMessage obj)
+    private void OnUpdateUGCsNotProcessedMessageReceived(UpdateUGCsNotProcessedMessage message)
     {
         UpdateNotProcessedBtn();
     }
