@@ -95,12 +95,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Audio
         /// </summary>
         private void SetupPlaylist(IEnumerable<AudioFileViewModel> servicePlaylist)
         {
-            var curently = servicePlaylist.FirstOrDefault(i => i.IsCurrentlyPlaying);
+            var currentlyPlaying = servicePlaylist.FirstOrDefault(i => i.IsCurrentlyPlaying);
 
             // first section -> currently playing
-            if (curently != null)
+            if (currentlyPlaying != null)
             {
-                SocObservableCollection<AudioFileViewModel> currentlyCollection = new SocObservableCollection<AudioFileViewModel> { curently };
+                SocObservableCollection<AudioFileViewModel> currentlyCollection = new SocObservableCollection<AudioFileViewModel> { currentlyPlaying };
 
                 // When nothing is playing, no section is added here. An up-next section added to
                 // an empty list then sits at index 0.

@@ -401,7 +401,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Badges
 
                         if (Users.Safe().Any())
                         {
-                            WallOfFameDetailUserViewModel previuos = null;
+                            WallOfFameDetailUserViewModel previous = null;
                             foreach (var item in Users.ToList())
                             {
                                 // Only the first break in numbering gets a marker entry, built
@@ -409,7 +409,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Badges
                                 // the loop then stops. Example: rows 4, 5, 6, 12 get the marker
                                 // before 12, and any later gaps get none. The loop walks a copy,
                                 // so inserting into Users does not break the enumeration.
-                                if (previuos != null && previuos.RowNumber > 3 && previuos.RowNumber != item.RowNumber - 1)
+                                if (previous != null && previous.RowNumber > 3 && previous.RowNumber != item.RowNumber - 1)
                                 {
                                     var index = Users.IndexOf(item);
                                     Users.Insert(index, new WallOfFameDetailUserViewModel(true));
@@ -421,7 +421,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Badges
                                 }
                                 else
                                 {
-                                    previuos = item;
+                                    previous = item;
                                 }
                             }
                         }
@@ -587,10 +587,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Badges
                         // Users is changed during the loop.
                         if (Users.Safe().Any())
                         {
-                            WallOfFameDetailUserViewModel previuos = null;
+                            WallOfFameDetailUserViewModel previous = null;
                             foreach (var item in Users.ToList())
                             {
-                                if (previuos != null && previuos.RowNumber > 3 && previuos.RowNumber != item.RowNumber - 1)
+                                if (previous != null && previous.RowNumber > 3 && previous.RowNumber != item.RowNumber - 1)
                                 {
                                     var index = Users.IndexOf(item);
                                     Users.Insert(index, new WallOfFameDetailUserViewModel(true));
@@ -599,7 +599,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Badges
                                 }
                                 else
                                 {
-                                    previuos = item;
+                                    previous = item;
                                 }
                             }
                         }

@@ -104,10 +104,10 @@ public class EltariaMediaListViewModel : MvxNotifyPropertyChanged
         // The input is listed once here so the OfType passes below read the same items.
         var sdoMedias = medias as IList<MediaGalleryItemSdo> ?? medias?.ToList() ?? new List<MediaGalleryItemSdo>();
         var video = sdoMedias.Safe().OfType<MediaGalleryVideoItemSdo>().FirstOrDefault();
-        var meddiaPlayer = embeddedMediaPlayers.Safe().FirstOrDefault();
+        var mediaPlayer = embeddedMediaPlayers.Safe().FirstOrDefault();
         if (video is not null)
         {
-            var firstVideoVm = video.ToMediaVideoViewModel(meddiaPlayer, size) as EltariaMediaViewModel;
+            var firstVideoVm = video.ToMediaVideoViewModel(mediaPlayer, size) as EltariaMediaViewModel;
             mediaVm.Add(firstVideoVm);
             mediaVm.AddRange(sdoMedias.OfType<MediaGalleryImageItemSdo>().ToMediaImageViewModels(size));
         }
@@ -116,14 +116,14 @@ public class EltariaMediaListViewModel : MvxNotifyPropertyChanged
             // With no video item, a post holding exactly one image plus a player is shown as a
             // video. The image becomes the thumbnail and the player's EmbedUrl becomes the video.
             if ((medias?.Count() == 1) && (medias?.FirstOrDefault() is MediaGalleryImageItemSdo image) &&
-                meddiaPlayer is not null)
+                mediaPlayer is not null)
             {
                 EltariaMediaVideoViewModel videoVm = new()
                 {
                     ThumbnaiUrl = image?.Image?.Url,
-                    VideoUrl = meddiaPlayer.EmbedUrl,
+                    VideoUrl = mediaPlayer.EmbedUrl,
                     Type = EltariaMediaGalleryItemType.Video,
-                    Provider = meddiaPlayer.Provider
+                    Provider = mediaPlayer.Provider
                 };
                 // This must run after VideoUrl and Provider are set, because it copies them.
                 videoVm.ConfigureVideoInfos();
@@ -159,22 +159,22 @@ public class EltariaMediaListViewModel : MvxNotifyPropertyChanged
         var mediaVm = new List<EltariaMediaViewModel>();
         var sdoMedias = medias as IList<MediaGalleryItemSdo> ?? medias?.ToList() ?? new List<MediaGalleryItemSdo>();
         var video = sdoMedias.Safe().OfType<MediaGalleryVideoItemSdo>().FirstOrDefault();
-        var meddiaPlayer = nativeMediaPlayers.Safe().FirstOrDefault();
+        var mediaPlayer = nativeMediaPlayers.Safe().FirstOrDefault();
         if (video is not null)
         {
-            var firstVideoVm = video.ToMediaVideoViewModel(meddiaPlayer, size) as EltariaMediaViewModel;
+            var firstVideoVm = video.ToMediaVideoViewModel(mediaPlayer, size) as EltariaMediaViewModel;
             mediaVm.Add(firstVideoVm);
             mediaVm.AddRange(sdoMedias.OfType<MediaGalleryImageItemSdo>().ToMediaImageViewModels(size));
         }
         else
         {
             if ((medias?.Count() == 1) && (medias?.FirstOrDefault() is MediaGalleryImageItemSdo image) &&
-                meddiaPlayer is not null)
+                mediaPlayer is not null)
             {
                 EltariaMediaVideoViewModel videoVm = new EltariaMediaVideoViewModel
                 {
                     ThumbnaiUrl = image?.Image.Url,
-                    VideoUrl = meddiaPlayer.EmbedMedia,
+                    VideoUrl = mediaPlayer.EmbedMedia,
                     Type = EltariaMediaGalleryItemType.Video
                 };
                 videoVm.ConfigureVideoInfos();

@@ -1034,10 +1034,10 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
 
             var mustOpenFileChooser = false;
 
-			var medieType = MediaType.Cancel;
+			var mediaType = MediaType.Cancel;
 			if (mustOpenImageChooser || (mustOpenImageChooser && mustOpenFileChooser))
 			{
-				medieType = (await NavigationService.Instance.Navigate<MediaChooserViewModel, MediaChooserViewModel.Navigation, MediaTypeNavigationResult>(new MediaChooserViewModel.Navigation(
+				mediaType = (await NavigationService.Instance.Navigate<MediaChooserViewModel, MediaChooserViewModel.Navigation, MediaTypeNavigationResult>(new MediaChooserViewModel.Navigation(
 					false,
 					mustOpenImageChooser,
 					false,
@@ -1046,10 +1046,10 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
 			}
 			else if (mustOpenFileChooser)
 			{
-				medieType = MediaType.File;
+				mediaType = MediaType.File;
 			}
 
-			switch (medieType)
+			switch (mediaType)
 			{
 				case MediaType.TakePicture: TakePictureCommand.Execute(); break;
 				case MediaType.Pictures: AddAttachmentCommand.Execute(); break;

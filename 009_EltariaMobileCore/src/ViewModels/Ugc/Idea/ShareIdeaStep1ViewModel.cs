@@ -580,8 +580,8 @@ public class ShareIdeaStep1ViewModel : BaseViewModel<ShareIdeaStep1ViewModel.Nav
             if (UgcModerationEnabled && ResilienceService.Instance.IsConnected)
             {
                 IsLoading = true;
-                var uGcApproved = await ModerationHelper.CheckModerationContent(_contentToSend);
-                if (!uGcApproved)
+                var ugcApproved = await ModerationHelper.CheckModerationContent(_contentToSend);
+                if (!ugcApproved)
                 {
                     IsLoading = false;
                     return;
