@@ -344,12 +344,12 @@ namespace Eltaria.Mobile.Core.MessageBus
 
 						if (message.TargetNetworkType == SocialNetworkNameSdo.eltaria)
 						{
-							var soc = message.Post.WallAvailableActions.ToList().FirstOrDefault(a =>
+							var likeAction = message.Post.WallAvailableActions.ToList().FirstOrDefault(a =>
 								a.Network == SocialNetworkNameSdo.eltaria && a.Type == SocialButtonTypeSdo.Like);
 
-							if (soc != null)
+							if (likeAction != null)
 							{
-								soc.State =
+								likeAction.State =
 									message.IsLiked ? SocialButtonStateSdo.OFF : SocialButtonStateSdo.ON;
 							}
 

@@ -65,15 +65,15 @@ public class ChallengeService
             }
         }
 
-        var so = await WebApiHttpClient.Instance.GetAsync<UserChallengeListResponse>($"/challenges/current", ct, request.AsQueryParameters());
+        var response = await WebApiHttpClient.Instance.GetAsync<UserChallengeListResponse>($"/challenges/current", ct, request.AsQueryParameters());
 
         // A null response is not cached, so the next call goes to the server again.
-        if (so != null)
+        if (response != null)
         {
-            await CacheService.Instance.StoreObjectAsync(so, cacheKey, CacheDurationInMn.Hour, CurrentChallengesKey);
+            await CacheService.Instance.StoreObjectAsync(response, cacheKey, CacheDurationInMn.Hour, CurrentChallengesKey);
         }
 
-        return so;
+        return response;
     }
 
     /// <summary>
@@ -120,14 +120,14 @@ public class ChallengeService
             }
         }
 
-        var so = await WebApiHttpClient.Instance.GetAsync<UserChallengeListResponse>($"/challenges/upcoming", ct, request.AsQueryParameters());
+        var response = await WebApiHttpClient.Instance.GetAsync<UserChallengeListResponse>($"/challenges/upcoming", ct, request.AsQueryParameters());
 
-        if (so != null)
+        if (response != null)
         {
-            await CacheService.Instance.StoreObjectAsync(so, cacheKey, CacheDurationInMn.Hour, UpcomingChallengesKey);
+            await CacheService.Instance.StoreObjectAsync(response, cacheKey, CacheDurationInMn.Hour, UpcomingChallengesKey);
         }
 
-        return so;
+        return response;
     }
 
     public async Task<UserChallengeListResponse> GetEndedChallenges(CancellationToken ct, UserChallengeListRequest request, bool forceRefresh = false)
@@ -144,14 +144,14 @@ public class ChallengeService
             }
         }
 
-        var so = await WebApiHttpClient.Instance.GetAsync<UserChallengeListResponse>("/challenges/ended", ct, request.AsQueryParameters());
+        var response = await WebApiHttpClient.Instance.GetAsync<UserChallengeListResponse>("/challenges/ended", ct, request.AsQueryParameters());
 
-        if (so != null)
+        if (response != null)
         {
-            await CacheService.Instance.StoreObjectAsync(so, cacheKey, CacheDurationInMn.Hour, nameof(GetEndedChallenges));
+            await CacheService.Instance.StoreObjectAsync(response, cacheKey, CacheDurationInMn.Hour, nameof(GetEndedChallenges));
         }
 
-        return so;
+        return response;
     }
 
     public async Task<GetChallengeDetailResponse> GetDetail(Guid challengeId, CancellationToken ct, bool forceRefresh = false)
@@ -169,14 +169,14 @@ public class ChallengeService
             }
         }
 
-        var so = await WebApiHttpClient.Instance.GetAsync<GetChallengeDetailResponse>($"/challenges/{challengeId}", ct);
+        var response = await WebApiHttpClient.Instance.GetAsync<GetChallengeDetailResponse>($"/challenges/{challengeId}", ct);
 
-        if (so != null)
+        if (response != null)
         {
-            await CacheService.Instance.StoreObjectAsync(so, cacheKey, CacheDurationInMn.One, nameof(GetDetail));
+            await CacheService.Instance.StoreObjectAsync(response, cacheKey, CacheDurationInMn.One, nameof(GetDetail));
         }
 
-        return so;
+        return response;
     }
 
     public async Task<ControllerResponsePcl> JoinChallenge(Guid challengeId)
@@ -200,13 +200,13 @@ public class ChallengeService
             }
         }
 
-        var so = await WebApiHttpClient.Instance.GetAsync<ChallengeStatusResponse>($"/challenges/{challengeId}/rank", ct);
+        var response = await WebApiHttpClient.Instance.GetAsync<ChallengeStatusResponse>($"/challenges/{challengeId}/rank", ct);
 
-        if (so != null)
+        if (response != null)
         {
-            await CacheService.Instance.StoreObjectAsync(so, cacheKey, CacheDurationInMn.One, nameof(GetRank));
+            await CacheService.Instance.StoreObjectAsync(response, cacheKey, CacheDurationInMn.One, nameof(GetRank));
         }
 
-        return so;
+        return response;
     }
 }

@@ -78,9 +78,9 @@ namespace Eltaria.Mobile.Core.Services.Posts
             {
                 if (!forceRefresh)
                 {
-                    EltariaPostSdo postBis = await MoblockCacheService.Instance.LoadPostFromCache(ct, postId);
-                    if (postBis != null)
-                        return postBis;
+                    EltariaPostSdo cachedPost = await MoblockCacheService.Instance.LoadPostFromCache(ct, postId);
+                    if (cachedPost != null)
+                        return cachedPost;
                 }
 
                 var data = new List<KeyValuePair<string, string>>

@@ -48,11 +48,11 @@ namespace Eltaria.Mobile.Core.Services.SecureStorage
         {
             try
             {
-                var kev = CrossPlugins.XService.Instance.LegacySecureStorage.GetAsync(key).Result;
+                var legacyValue = CrossPlugins.XService.Instance.LegacySecureStorage.GetAsync(key).Result;
                 //Migration to new format
-                if (kev.IsNotNullOrEmpty())
+                if (legacyValue.IsNotNullOrEmpty())
                 {
-                    SaveSecuredAsync(key, kev).GetAwaiter().GetResult();
+                    SaveSecuredAsync(key, legacyValue).GetAwaiter().GetResult();
                     CrossPlugins.XService.Instance.LegacySecureStorage.Remove(key);
                 }
 

@@ -171,8 +171,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Notifications
         {
             try
             {
-                var _ = await QuietHoursService.Instance.GetConfiguration();
-                var conf = _?.Configuration;
+                var configResponse = await QuietHoursService.Instance.GetConfiguration();
+                var conf = configResponse?.Configuration;
                 _storedQuietDays = conf?.QuietDays?.ToList();
 
                 // Stays empty when the server returns no configuration, so no day chips are shown.
@@ -315,8 +315,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Notifications
 
             try
             {
-                var _ = await QuietHoursService.Instance.GetConfiguration();
-                var conf = _?.Configuration;
+                var configResponse = await QuietHoursService.Instance.GetConfiguration();
+                var conf = configResponse?.Configuration;
 
                 // Without a stored configuration, a new one is built entirely from the screen's
                 // values.

@@ -116,16 +116,16 @@ public class NotificationsViewModel : BaseViewModel
             // LastOrDefaultAsync waits for the sequence to complete and keeps only the last list,
             // so with FirstCacheThenNetwork the cached list is replaced by the network result and
             // never shown alone.
-            IList<NotificationExtended> invoke = await Task.Run(async () => await NotificationService.Instance.GetAll(CancellationToken, markAsViewed, returnMode)?.LastOrDefaultAsync());
+            IList<NotificationExtended> notifications = await Task.Run(async () => await NotificationService.Instance.GetAll(CancellationToken, markAsViewed, returnMode)?.LastOrDefaultAsync());
             IsLoading = false;
-            if (invoke.Safe().Any())
+            if (notifications.Safe().Any())
             {
                 // Nulls are removed in place, which relies on the service returning a
                 // List<NotificationExtended>.
-                if (invoke.Any(n => n == null))
-                    ((List<NotificationExtended>)invoke).RemoveAll(n => n == null);
+                if (notifications.Any(n => n == null))
+                    ((List<NotificationExtended>)notifications).RemoveAll(n => n == null);
 
-                Notifications = new ObservableCollection<NotificationItemViewModel>(invoke
+                Notifications = new ObservableCollection<NotificationItemViewModel>(notifications
                     .Select(n => new NotificationItemViewModel(n, DeleteNotificationCommand)).ToList());
             }
             else

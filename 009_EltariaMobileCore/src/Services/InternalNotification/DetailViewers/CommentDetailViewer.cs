@@ -23,8 +23,8 @@ namespace Eltaria.Mobile.Core.Services.InternalNotification.DetailViewers {
         /// and ct only covers this fetch.
         /// </summary>
         public override async Task ShowDetail(NotificationExtended notification, CancellationToken ct) {
-            var sopPost = await LoadPost(notification.NotificationClickAction.Metadatas, ct);
-            await ShowDetailImpl(sopPost, notification.NotificationClickAction.Metadatas);
+            var post = await LoadPost(notification.NotificationClickAction.Metadatas, ct);
+            await ShowDetailImpl(post, notification.NotificationClickAction.Metadatas);
         }
 
         private Task ShowDetailImpl(EltariaPostSdo post, IDictionary<string, string> metadatas) {

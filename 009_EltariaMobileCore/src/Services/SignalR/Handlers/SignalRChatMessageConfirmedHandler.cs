@@ -22,16 +22,16 @@ namespace Eltaria.Mobile.Core.Services.SignalR.Handlers
                 var message = JsonConvert.DeserializeObject<ChatMessageConfirmedPayloadSdo>(payload);
 
                 //Transfer decrypted to confirmed event
-                var decr = SignalProtocolService.Instance.GetDecryptedMessage(message.AcknowledgmentId);
+                var decryptedMessage = SignalProtocolService.Instance.GetDecryptedMessage(message.AcknowledgmentId);
                 var decrMetadata = SignalProtocolService.Instance.GetDecryptedMetadata(message.AcknowledgmentId);
 
                 // Skipped when text is already cached under Id, so an existing entry is never
                 // overwritten; the acknowledgment entries are then left in place.
                 if (string.IsNullOrEmpty(SignalProtocolService.Instance.GetDecryptedMessage(message.Id)))
                 {
-                    if (decr != null)
+                    if (decryptedMessage != null)
                     {
-                        SignalProtocolService.Instance.SaveDecryptedMessage(message.Id, decr);
+                        SignalProtocolService.Instance.SaveDecryptedMessage(message.Id, decryptedMessage);
                         SignalProtocolService.Instance.RemoveDecryptedMessage(message.AcknowledgmentId);
                     }
 

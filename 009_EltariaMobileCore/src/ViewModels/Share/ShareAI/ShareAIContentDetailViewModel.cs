@@ -367,15 +367,15 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ShareAI
         /// </summary>
         private void AddNewGeneratedAndUpdateSelected()
         {
-            var tempgeneratedListExted = GeneratedContentsExtended;
+            var drafts = GeneratedContentsExtended;
 
-            foreach (var generated in tempgeneratedListExted)
+            foreach (var generated in drafts)
             {
                 generated.IsSelected = false;
             }
 
-            tempgeneratedListExted.Add(new GeneratedContentExtendedViewModel(currentGenIndex.ToString(), GeneratedContent));
-            GeneratedContentsExtended = new MvxObservableCollection<GeneratedContentExtendedViewModel>(tempgeneratedListExted);
+            drafts.Add(new GeneratedContentExtendedViewModel(currentGenIndex.ToString(), GeneratedContent));
+            GeneratedContentsExtended = new MvxObservableCollection<GeneratedContentExtendedViewModel>(drafts);
 
             // The draft switcher only appears once a second draft exists.
             if (currentGenIndex >= 2) ShouldShowDraftList = true;
@@ -390,17 +390,17 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ShareAI
                 // Replaces the editor text with the selected draft's first text. Unsaved edits to
                 // the previous draft are lost.
                 GeneratedContentStr = GeneratedContent.TextList.FirstOrDefault();
-                var tempgeneratedListExted = GeneratedContentsExtended;
+                var drafts = GeneratedContentsExtended;
 
-                foreach (var generated in tempgeneratedListExted)
+                foreach (var generated in drafts)
                 {
                     generated.IsSelected = false;
                 }
 
                 // The tapped item must belong to the current collection for this index lookup.
-                var selectedItemIndex = tempgeneratedListExted.IndexOf(generatedContentSelected);
-                tempgeneratedListExted[selectedItemIndex].IsSelected = true;
-                GeneratedContentsExtended = new MvxObservableCollection<GeneratedContentExtendedViewModel>(tempgeneratedListExted);
+                var selectedItemIndex = drafts.IndexOf(generatedContentSelected);
+                drafts[selectedItemIndex].IsSelected = true;
+                GeneratedContentsExtended = new MvxObservableCollection<GeneratedContentExtendedViewModel>(drafts);
             }
 
             return Task.CompletedTask;
