@@ -565,7 +565,7 @@ namespace Eltaria.Mobile.Core.Services.SignalR
 
         private Task<string> GetBearerDelegate() => Task.FromResult(EltariaApiSecurity.Instance.CurrentApiPayload.AuthenticationBearer);
 
-        private async Task ConnectionClosed(Exception arg)
+        private async Task ConnectionClosed(Exception error)
         {
             if (_isPaused || _isStopped)
             {
@@ -583,7 +583,7 @@ namespace Eltaria.Mobile.Core.Services.SignalR
             }
         }
 
-        private async Task ConnectionReconnected(string arg)
+        private async Task ConnectionReconnected(string connectionId)
         {
             if (!_isRetrying)
             {
@@ -604,7 +604,7 @@ namespace Eltaria.Mobile.Core.Services.SignalR
             }
         }
 
-        private Task ConnectionReconnecting(Exception arg)
+        private Task ConnectionReconnecting(Exception error)
         {
             return Task.CompletedTask;
         }

@@ -514,7 +514,7 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
         /// </summary>
         private async Task ClearConcurrentBagByNetwork(SocialNetworkNameSdo socialNetwork)
         {
-            List<ShareRequest> _tempList = new List<ShareRequest>();
+            List<ShareRequest> keptRequests = new List<ShareRequest>();
 
             while (!_notProcessedSharesList.IsEmpty)
             {
@@ -522,11 +522,11 @@ namespace Eltaria.Mobile.Core.Services.SocialActions
 
                 if (action?.ObjectToPost is not null && action.ObjectToPost.TargetNetworkType != socialNetwork)
                 {
-                    _tempList.Add(action);
+                    keptRequests.Add(action);
                 }
             }
 
-            foreach (var actionToAddBag in _tempList)
+            foreach (var actionToAddBag in keptRequests)
             {
                 _notProcessedSharesList.Add(actionToAddBag);
             }

@@ -4,11 +4,11 @@ namespace Eltaria.Mobile.Core.ViewModels.SubViewModels.Audience
     {
         #region Properties
 
-        private string _titre;
+        private string _title;
         public string Title
         {
-            get => _titre;
-            set { SetProperty(ref _titre, value); }
+            get => _title;
+            set { SetProperty(ref _title, value); }
         }
 
         #endregion
