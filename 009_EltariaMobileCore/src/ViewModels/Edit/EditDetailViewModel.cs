@@ -635,7 +635,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
                         var u = (await SearchService.Instance.SearchUsers(
                             CancellationToken,
                             mention.UserFullname,
-                            50)).FirstOrDefault(u => u.Id == mention.UserId);
+                            MentionBox.MaxResultNumberForSearch)).FirstOrDefault(u => u.Id == mention.UserId);
 
                         if (u != null)
                         {
@@ -784,7 +784,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Edit
                 var u = (await SearchService.Instance.SearchUsers(
                     CancellationToken,
                     mention.UserFullname,
-                    50)).FirstOrDefault(u => u.Id == mention.UserId);
+                    MentionBox.MaxResultNumberForSearch)).FirstOrDefault(u => u.Id == mention.UserId);
                         
                 if (u != null)
                 {
