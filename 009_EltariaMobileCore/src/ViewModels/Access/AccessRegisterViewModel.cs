@@ -159,21 +159,21 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
         /// <summary>
         /// Each read creates a new command instance.
         /// </summary>
-        public IMvxCommand<OrderedLanguageSdo> RemovePreferedLanguagesCommand => new MvxCommand<OrderedLanguageSdo>(new Action<OrderedLanguageSdo>(this.DoRemovePreferedLanguage));
+        public IMvxCommand<OrderedLanguageSdo> RemovePreferedLanguagesCommand => new MvxCommand<OrderedLanguageSdo>(this.DoRemovePreferedLanguage);
 
-        public IMvxAsyncCommand ShowSelectPreferedLanguagesCommand => new MvxAsyncCommand(new Func<Task>(this.DoShowSelectPreferedLanguages));
+        public IMvxAsyncCommand ShowSelectPreferedLanguagesCommand => new MvxAsyncCommand(this.DoShowSelectPreferedLanguages);
 
-        public IMvxCommand ProcessRegisterCommand => new MvxAsyncCommand(new Func<Task>(this.DoFinalizeRegistration));
+        public IMvxCommand ProcessRegisterCommand => new MvxAsyncCommand(this.DoFinalizeRegistration);
 
-        public IMvxCommand ChooseGroupCommand => new MvxCommand<CompanyUserRegistrationInfoViewModel>(new Action<CompanyUserRegistrationInfoViewModel>(this.DoChooseGroupCommand));
+        public IMvxCommand ChooseGroupCommand => new MvxCommand<CompanyUserRegistrationInfoViewModel>(this.DoChooseGroupCommand);
 
-        public IMvxAsyncCommand ShowHiringDateTimePickerCommand => new MvxAsyncCommand(new Func<Task>(this.DoShowHiringDateTimePicker));
+        public IMvxAsyncCommand ShowHiringDateTimePickerCommand => new MvxAsyncCommand(this.DoShowHiringDateTimePicker);
 
-        public IMvxAsyncCommand ShowBirthDateTimePickerCommand => new MvxAsyncCommand(new Func<Task>(this.DoShowBirthDateTimePicker));
+        public IMvxAsyncCommand ShowBirthDateTimePickerCommand => new MvxAsyncCommand(this.DoShowBirthDateTimePicker);
 
-        public IMvxAsyncCommand ResetHiringDateTimePickerCommand => new MvxAsyncCommand(new Func<Task>(this.DoResetHiringDateTimePicker));
+        public IMvxAsyncCommand ResetHiringDateTimePickerCommand => new MvxAsyncCommand(this.DoResetHiringDateTimePicker);
 
-        public IMvxAsyncCommand ResetBirthDateTimePickerCommand => new MvxAsyncCommand(new Func<Task>(this.DoResetBirthDateTimePicker));
+        public IMvxAsyncCommand ResetBirthDateTimePickerCommand => new MvxAsyncCommand(this.DoResetBirthDateTimePicker);
 
         public void OnBackPressed()
         {

@@ -63,9 +63,9 @@ namespace Eltaria.Mobile.Core.ViewModels.AdminDetailViewModels
     private QuickPollAdminDetailViewModel.PostNavigation _navigation;
     private FlashPollPostViewModel _quickPollVm;
 
-    public IMvxAsyncCommand ValidateStepCommand => new MvxAsyncCommand(new Func<Task>(this.DoValidateStep));
+    public IMvxAsyncCommand ValidateStepCommand => new MvxAsyncCommand(this.DoValidateStep);
 
-    public IMvxAsyncCommand RefuseStepCommand => new MvxAsyncCommand(new Func<Task>(this.DoRefuseStep));
+    public IMvxAsyncCommand RefuseStepCommand => new MvxAsyncCommand(this.DoRefuseStep);
 
     public string RefuseContentButtonText => Eltaria.Mobile.EmbeddedResources.Admin.TxtAdminContentRefuseButton;
 
