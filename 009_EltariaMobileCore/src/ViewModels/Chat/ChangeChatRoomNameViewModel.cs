@@ -114,12 +114,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
             {
                 return NavigationService.Instance.Close(this, RoomName);
             }
-            return ((IMvxNavigationService)NavigationService.Instance).Close((IMvxViewModel)this);
+            return ((IMvxNavigationService)NavigationService.Instance).Close(this);
         }
 
         private Task Cancel()
         {
-            return ((IMvxNavigationService)NavigationService.Instance).Close((IMvxViewModel)this);
+            return ((IMvxNavigationService)NavigationService.Instance).Close(this);
         }
 
         public class Navigation

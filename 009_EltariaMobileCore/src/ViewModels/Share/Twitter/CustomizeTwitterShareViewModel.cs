@@ -157,7 +157,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
                 this.ShareDetails = JsonConvert.DeserializeObject<MobileShareDetailSdo>(this.Nav.SerializedShareDetails);
                 // The option is looked up by its ShareOptionType. It is then used only if it has
                 // the multiple-medias type.
-                var shareMultipleMediasOption = ((ShareDetailSdo)this.ShareDetails).AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
+                var shareMultipleMediasOption = this.ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
                 if (shareMultipleMediasOption is ShareMultipleMediasShareOptionSdo shareMultipleOption)
                 {
                     this.MediaDisplayModes = shareMultipleOption.MediasDisplayModes;
@@ -277,7 +277,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
                 ScheduleInfoSdo share;
                 if (ShouldSendMedias)
                 {
-                    var shareMultipleMediasOption = ((ShareDetailSdo)this.ShareDetails).AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
+                    var shareMultipleMediasOption = this.ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
                     if (shareMultipleMediasOption is ShareMultipleMediasShareOptionSdo shareMultipleMedia)
                     {
                         // Only shareable medias whose Short matches a selected ShortId are sent,
@@ -393,7 +393,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
 
             if (this.ShouldSendMedias)
             {
-                var shareMultipleMediasOption = ((ShareDetailSdo)this.ShareDetails).AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
+                var shareMultipleMediasOption = this.ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
                 if (shareMultipleMediasOption is ShareMultipleMediasShareOptionSdo shareMultipleMedia)
                 {
                     var medias = shareMultipleMedia.ShareableMedias.FindAll(o => this.SelectedMedias.Any(s => s.ShortId == o.Short));
@@ -478,7 +478,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
 
             if (this.ShouldSendMedias)
             {
-                var shareMultipleMediasOption = ((ShareDetailSdo)this.ShareDetails).AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
+                var shareMultipleMediasOption = this.ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
                 if (shareMultipleMediasOption is ShareMultipleMediasShareOptionSdo shareMultipleMedia)
                 {
                     var medias = shareMultipleMedia.ShareableMedias.FindAll(o => this.SelectedMedias.Any(s => s.ShortId == o.Short));
@@ -617,7 +617,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
         private void InitCommentBox()
         {
             this.CommentPlaceholder = Eltaria.Mobile.EmbeddedResources.Share.SocialShareCommentPlaceholder;
-            this.Comment = this.DisplayedScheduleInfo.GetScheduledCommentOrDefault(((ShareDetailSdo)this.ShareDetails).PrefillTxt);
+            this.Comment = this.DisplayedScheduleInfo.GetScheduledCommentOrDefault(this.ShareDetails.PrefillTxt);
         }
 
         /// <summary>
@@ -687,7 +687,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
 
                 if (this.ShouldSendMedias)
                 {
-                    var shareMultipleMediasOption = ((ShareDetailSdo)this.ShareDetails).AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
+                    var shareMultipleMediasOption = this.ShareDetails.AvailableOptions?.FirstOrDefault(o => o.ShareOptionType == ShareOptionTypeSdo.ShareMultipleMedias);
                     if (shareMultipleMediasOption is ShareMultipleMediasShareOptionSdo shareMultipleMedia)
                     {
                         var medias = shareMultipleMedia.ShareableMedias.FindAll(o => this.SelectedMedias.Any(s => s.ShortId == o.Short));
@@ -804,7 +804,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
 
                     var medias = this.SelectedMedias;
                     this.SelectedMedias = null;
-                    var shareMultipleMediasOption = ((ShareDetailSdo)this.ShareDetails).AvailableOptions?.FirstOrDefault(o => o.GetType() == typeof(ShareMultipleMediasShareOptionSdo));
+                    var shareMultipleMediasOption = this.ShareDetails.AvailableOptions?.FirstOrDefault(o => o.GetType() == typeof(ShareMultipleMediasShareOptionSdo));
                     //Si le format est au moins facultatif on devrait reprendre le média sélectionné
                     if (shareMultipleMediasOption is ShareMultipleMediasShareOptionSdo &&
                         (scheduledInfo?.NativeSharingInfos?.MediasToShare == null ||
