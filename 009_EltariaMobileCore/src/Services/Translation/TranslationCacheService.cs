@@ -105,7 +105,7 @@ namespace Eltaria.Mobile.Core.Services.Translation
             // written for it.
             if (postContent != null)
             {
-                ((InternalContentPost)postContent).LongDesc = post.LongDesc;
+                postContent.LongDesc = post.LongDesc;
                 updatePostContentTask = CacheService.Instance.StoreObjectAsync(postContent, postContentCacheKey, CacheDurationInMn.Day);
             }
 

@@ -131,7 +131,7 @@ public class WhatsUpService : ServiceBase
             if (EltariaApp.Instance.CurrentCompany != null)
             {
                 IEnumerable<PoliciesItemInfosSdo> mandatoryCopCgus = await CompanyService.Instance.GetPoliciesAsync(
-                    ((CompanyLight)EltariaApp.Instance.CurrentCompany).Id, ct);
+                    EltariaApp.Instance.CurrentCompany.Id, ct);
 
                 if (mandatoryCopCgus != null)
                 {
@@ -139,7 +139,7 @@ public class WhatsUpService : ServiceBase
                     foreach (PoliciesItemInfosSdo policyInfo in mandatoryCopCgus.OrderBy(p => p.FooterOrder))
                     {
                         // Only policies not yet accepted for the current company are shown.
-                        if (!PreferencesService.Instance.IsPolicyAcceptedForCop(((CompanyLight)EltariaApp.Instance.CurrentCompany).Id, policyInfo.CguType))
+                        if (!PreferencesService.Instance.IsPolicyAcceptedForCop(EltariaApp.Instance.CurrentCompany.Id, policyInfo.CguType))
                         {
                             viewModels.Add(policyInfo.ToWhatsUpItemViewModel());
                         }

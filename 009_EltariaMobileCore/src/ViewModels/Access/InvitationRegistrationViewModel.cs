@@ -59,7 +59,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                     Culture = string.Empty,
                     Groups = new List<SignUpPoliciesRequestGroupSdo>()
                 });
-                if (response != null && ((ControllerResponsePcl)response).Success)
+                if (response != null && response.Success)
                 {
                     Policies = response.Policies.ToViewModels().OrderBy(p => p.SignUpOrder).ToList();
                 }

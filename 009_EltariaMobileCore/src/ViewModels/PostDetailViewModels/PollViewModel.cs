@@ -161,7 +161,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
             // The relative path is resolved against WebRootUrl by standard URI rules, so a root
             // without a trailing slash loses its last segment. The cast throws if CurrentCompany
             // is not a CompanyLight.
-            PollUri = new Uri(new Uri(GlobalConfiguration.WebRootUrl), $"{((CompanyLight)EltariaApp.Instance.CurrentCompany).Permalink}/Poll/{pollId}/{EltariaApp.Instance.CurrentDevice.Os}?lang={lang}");
+            PollUri = new Uri(new Uri(GlobalConfiguration.WebRootUrl), $"{EltariaApp.Instance.CurrentCompany.Permalink}/Poll/{pollId}/{EltariaApp.Instance.CurrentDevice.Os}?lang={lang}");
             PollUrl = PollUri.ToString();
         }
 

@@ -67,7 +67,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
         {
             var lang = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
             QuizzUrl = new Uri(new Uri(GlobalConfiguration.WebRootUrl),
-                $"{((CompanyLight)EltariaApp.Instance.CurrentCompany).Permalink}/Quizz/{_navigation.PostMoblock.Post.Id}/{EltariaApp.Instance.CurrentDevice.Os}?lang={lang}").ToString();
+                $"{EltariaApp.Instance.CurrentCompany.Permalink}/Quizz/{_navigation.PostMoblock.Post.Id}/{EltariaApp.Instance.CurrentDevice.Os}?lang={lang}").ToString();
             QuizzParams = WebViewHelper.GetWebViewParams(EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken.AccessToken,
                 EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken.Expires.ToString("o"));
 

@@ -43,7 +43,7 @@ namespace Eltaria.Mobile.Core.ViewModels.SMC
         /// </summary>
         public override Task Initialize()
         {
-            var path = $"{((CompanyLight)EltariaApp.Instance.CurrentCompany).Permalink}/Smc";
+            var path = $"{EltariaApp.Instance.CurrentCompany.Permalink}/Smc";
             if (_navigation?.ProjectId != null && _navigation.ProjectId != Guid.Empty)
             {
                 path += $"/Project/{_navigation.ProjectId}";

@@ -81,7 +81,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserRequest
             // "<root>/p/UserRequest/iOS?lang=fr". Relative resolution drops the root's last path
             // segment unless the root ends with a slash.
             Uri = new Uri(new Uri(GlobalConfiguration.WebRootUrl),
-                $"{((CompanyLight)EltariaApp.Instance.CurrentCompany).Permalink}/UserRequest/{EltariaApp.Instance.CurrentDevice.Os}?lang={l}");
+                $"{EltariaApp.Instance.CurrentCompany.Permalink}/UserRequest/{EltariaApp.Instance.CurrentDevice.Os}?lang={l}");
             Url = Uri.ToString();
             // The page receives the current access token, its expiry in round-trip "o" format and
             // the optional request id. Nav must be set before Initialize, since RequestId is read

@@ -58,7 +58,7 @@ namespace Eltaria.Mobile.Core.ViewModels.UserRequest
 
             // Same address as the request list with a Create segment added, for example
             // "<root>/p/UserRequest/Create/iOS?lang=fr".
-            Uri = new Uri(new Uri(GlobalConfiguration.WebRootUrl), $"{((CompanyLight)EltariaApp.Instance.CurrentCompany).Permalink}/UserRequest/Create/{EltariaApp.Instance.CurrentDevice.Os}?lang={l}");
+            Uri = new Uri(new Uri(GlobalConfiguration.WebRootUrl), $"{EltariaApp.Instance.CurrentCompany.Permalink}/UserRequest/Create/{EltariaApp.Instance.CurrentDevice.Os}?lang={l}");
             Url = Uri.ToString();
             // Unlike the list page, no request id is passed, only the token and its expiry in "o"
             // format.

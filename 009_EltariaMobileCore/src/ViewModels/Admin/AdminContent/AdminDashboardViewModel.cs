@@ -19,7 +19,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Admin.AdminContent
         {
             var lang = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
             DashboardUrl = new Uri(new Uri(GlobalConfiguration.WebRootUrl),
-                $"{((CompanyLight)EltariaApp.Instance.CurrentCompany).Permalink}/Analytics/{EltariaApp.Instance.CurrentDevice.Os}?lang={lang}").ToString();
+                $"{EltariaApp.Instance.CurrentCompany.Permalink}/Analytics/{EltariaApp.Instance.CurrentDevice.Os}?lang={lang}").ToString();
 
             var token = EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken;
             Params = new List<string> { token?.AccessToken, token?.Expires.ToString("o") };
