@@ -160,10 +160,10 @@ public class ProfileMySocialActivityViewModel : BaseViewModel
                         CancellationToken, forceRefresh);
             }
 
-            // This runs before the charts are filled. If CurrentCompany isn't a CompanyLight, the
-            // cast throws, and the charts aren't filled for this load.
+            // This runs before the charts are filled. If CurrentCompany is null, this throws, and
+            // the charts aren't filled for this load.
             CurrentCompanyName =
-                ((CompanyLight)EltariaApp.Instance.CurrentCompany)
+                EltariaApp.Instance.CurrentCompany
                 .Name;
 
             if (SocialActivity != null)
