@@ -1872,44 +1872,43 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                             ProviderType = this._nav.Provider,
                             UseFieldSettings = true
                         };
-                        SocialRegistrationInfos registrationInfos = request;
-                        registrationInfos.CompanyId = this.SelectedCompany.Id;
-                        registrationInfos.Culture = CultureInfo.CurrentUICulture.Name;
-                        registrationInfos.Email = this.Login;
-                        registrationInfos.FirstName = this.FirstName;
-                        registrationInfos.LastName = this.LastName;
-                        registrationInfos.RegistrationKey = this._nav.RegistrationKey;
-                        registrationInfos.OpenEltariaKey = OpenEltariaHelper.Instance.OpenEltariaCode;
-                        registrationInfos.CompanyUserRegistrationInfoValues = this.CompanyUserRegistrationInfos.ToCompanyUserRegistrationInfoValues();
-                        registrationInfos.CountryCode = countryCode;
+                        request.CompanyId = this.SelectedCompany.Id;
+                        request.Culture = CultureInfo.CurrentUICulture.Name;
+                        request.Email = this.Login;
+                        request.FirstName = this.FirstName;
+                        request.LastName = this.LastName;
+                        request.RegistrationKey = this._nav.RegistrationKey;
+                        request.OpenEltariaKey = OpenEltariaHelper.Instance.OpenEltariaCode;
+                        request.CompanyUserRegistrationInfoValues = this.CompanyUserRegistrationInfos.ToCompanyUserRegistrationInfoValues();
+                        request.CountryCode = countryCode;
                         // Order is the position after placeholders are dropped: [fr, en,
                         // placeholder] gives fr = 0 and en = 1. The Order values held in the list
                         // are not used here.
-                        registrationInfos.OrderedContentCultures = contentLanguages.Safe<OrderedLanguageSdo>().Select<OrderedLanguageSdo, OrderedUserContentCultureSdo>((l, i) => new OrderedUserContentCultureSdo()
+                        request.OrderedContentCultures = contentLanguages.Safe<OrderedLanguageSdo>().Select<OrderedLanguageSdo, OrderedUserContentCultureSdo>((l, i) => new OrderedUserContentCultureSdo()
                         {
                             Culture = l.Language.CultureName,
                             Order = i
                         }).ToList<OrderedUserContentCultureSdo>();
-                        registrationInfos.MailPreferences = new UserProfileMailPreferencesSdo()
+                        request.MailPreferences = new UserProfileMailPreferencesSdo()
                         {
                             EmailDailyDigest = this.EmailDailyDigest,
                             EmailDailyPosts = this.EmailDailyPosts,
                             CompanyId = this.SelectedCompany.Id
                         };
-                        registrationInfos.RecoveryEmail = this.RecoveryMail;
-                        registrationInfos.JobTitle = this.JobTitle;
-                        registrationInfos.Bio = this.Biography;
-                        registrationInfos.PhoneCode = this.PhoneNumberRegionCode;
-                        registrationInfos.PhoneNumber = phoneNumber;
-                        registrationInfos.WebsiteUrl = this.MyPersonnalWebsite;
-                        registrationInfos.PostalAddress = postalAddress;
-                        registrationInfos.Pronouns = this.Pronoun;
+                        request.RecoveryEmail = this.RecoveryMail;
+                        request.JobTitle = this.JobTitle;
+                        request.Bio = this.Biography;
+                        request.PhoneCode = this.PhoneNumberRegionCode;
+                        request.PhoneNumber = phoneNumber;
+                        request.WebsiteUrl = this.MyPersonnalWebsite;
+                        request.PostalAddress = postalAddress;
+                        request.Pronouns = this.Pronoun;
                         // As with joining, unset dates are sent as DateTime.MinValue, not null.
-                        registrationInfos.HiringDate = new DateTime?(this.HiringDate);
-                        registrationInfos.Birthday = new DateTime?(this.BirthDate);
+                        request.HiringDate = new DateTime?(this.HiringDate);
+                        request.Birthday = new DateTime?(this.BirthDate);
                         if (this.IsShowPassword)
                         {
-                            registrationInfos.Password = this.Password1;
+                            request.Password = this.Password1;
                             // When a password is entered in the code flow, the request is sent
                             // with the password provider type.
                             if (this._nav.Provider == AccessProviderTypeSdo.EltariaByCode)
