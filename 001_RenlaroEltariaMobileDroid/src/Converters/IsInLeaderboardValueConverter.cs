@@ -23,8 +23,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
                 // Values that are not Guids, null included, fall through to the second colour.
                 if (value is Guid)
                 {
-                    Guid value2 = new Guid(value.ToString());
-                    if (Guid.Empty != value2)
+                    Guid guid = new Guid(value.ToString());
+                    if (Guid.Empty != guid)
                     {                        
                         return orange;
                     }

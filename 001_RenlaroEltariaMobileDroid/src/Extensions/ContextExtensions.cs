@@ -531,18 +531,18 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
                 // overwrite each other.
                 var tempFile = filename.GetUniqueCacheFile(cacheFolder, mimeType);
 
-                var out1 = new Java.IO.FileOutputStream(tempFile);
+                var outputStream = new Java.IO.FileOutputStream(tempFile);
                 // The copy uses a 1 KB buffer; a read returning 0 or less ends the loop.
                 var buf = new byte[1024];
 
                 int len;
                 while ((len = inputStream.Read(buf)) > 0)
                 {
-                    out1.Write(buf, 0, len);
+                    outputStream.Write(buf, 0, len);
                 }
 
-                out1.Flush();
-                out1.Close();
+                outputStream.Flush();
+                outputStream.Close();
                 inputStream.Close();
 
                 return Android.Net.Uri.FromFile(tempFile);

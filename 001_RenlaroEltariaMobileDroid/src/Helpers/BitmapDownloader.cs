@@ -65,18 +65,18 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers
         {
             try
             {
-                var id = context.ContentResolver.Query(contentUri, null, null, null, null);
-                id.MoveToFirst();
-                var assetName = id.GetString(0);
-                id.Close();
+                var uriCursor = context.ContentResolver.Query(contentUri, null, null, null, null);
+                uriCursor.MoveToFirst();
+                var assetName = uriCursor.GetString(0);
+                uriCursor.Close();
 
                 var cursor = context.ContentResolver.Query(MediaStore.Images.Media.ExternalContentUri, null,
                     "_id = ? ", new[] { assetName }, null);
                 cursor.MoveToFirst();
-                var path1 = cursor.GetString(cursor.GetColumnIndex("_data"));
+                var path = cursor.GetString(cursor.GetColumnIndex("_data"));
                 cursor.Close();
 
-                return path1;
+                return path;
             }
             catch (Exception ex)
             {

@@ -104,20 +104,20 @@ namespace Renlaro.Eltaria.Mobile.Droid.Workers
                         var taskResult = RetryPolicyHelper.GetStandardWithFallback<FinalizeMediaSubmissionResponse>(3, 5)
                             .ExecuteAsync(() => MediaService.Instance.FinalizeMediaSubmissionAsync(objectMediadescription));
                         taskResult.Wait();
-                        var response2 = taskResult.Result;
+                        var finalizeResponse = taskResult.Result;
 
                         // A null or unsuccessful finalisation falls through to failure even though
                         // the file was uploaded.
-                        if (response2 != null && response2.Success)
+                        if (finalizeResponse != null && finalizeResponse.Success)
                         {
                             // The server's media id replaces the local one in the result returned
                             // to the caller.
-                            result.MediaDescription.MediaId = response2.Media.Id;
+                            result.MediaDescription.MediaId = finalizeResponse.Media.Id;
                             jsonResult = JsonConvert.SerializeObject(result);
                             return ListenableWorker.Result.InvokeSuccess(new Data.Builder()
                                 .PutString(WorkerConstants.Result, jsonResult)
-                                .PutString(WorkerConstants.ShortId, response2.Media.Short)
-                                .PutString(WorkerConstants.MediaUrl, response2.MediaUrl)
+                                .PutString(WorkerConstants.ShortId, finalizeResponse.Media.Short)
+                                .PutString(WorkerConstants.MediaUrl, finalizeResponse.MediaUrl)
                                 .Build());
                         }
                     }

@@ -57,8 +57,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
             // Set default image
             GlideHelper.WithCurrentFragmentOrDefaultContext(imageView.Context).Load(2131231021).Into(imageView);
 
-            var value2 = (bool)value;
-            if (value2)
+            var isEnabled = (bool)value;
+            if (isEnabled)
             {
                 imageView.SetColorFilter(ThemeService.Instance.ButtonsColor.ToAndroidColor(),
                     PorterDuff.Mode.SrcIn);

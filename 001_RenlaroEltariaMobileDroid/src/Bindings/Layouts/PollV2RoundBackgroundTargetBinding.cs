@@ -49,9 +49,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Layouts
         {
             var linearLayout = target as Android.Widget.LinearLayout;
             // A value that is not a post makes this null, so nothing is drawn.
-            var value1 = value as EltariaPostSdo;
+            var post = value as EltariaPostSdo;
 
-            if (value1 != null && linearLayout != null)
+            if (post != null && linearLayout != null)
             {
                 Color pollBackgroundColor;
 
@@ -59,7 +59,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.Layouts
                 {
                     // PollInfos is cast to the questionnaire type, so any other info type throws
                     // InvalidCastException. That exception is not caught here.
-                    pollBackgroundColor = Color.ParseColor(((EltariaPostQuestionnaireSdo)value1.PollInfos).TopHeaderColor.IsNullOrWhiteSpace() ? ThemeService.Instance.PollHeaderForeground : ((EltariaPostQuestionnaireSdo)value1.PollInfos).TopHeaderColor);
+                    pollBackgroundColor = Color.ParseColor(((EltariaPostQuestionnaireSdo)post.PollInfos).TopHeaderColor.IsNullOrWhiteSpace() ? ThemeService.Instance.PollHeaderForeground : ((EltariaPostQuestionnaireSdo)post.PollInfos).TopHeaderColor);
                 }
                 catch (Java.Lang.IllegalArgumentException)
                 {

@@ -1181,9 +1181,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                         break;
                 }
             }
-            catch (Exception e1)
+            catch (Exception ex)
             {
-                AppLogger.Instance.TrackException(e1);
+                AppLogger.Instance.TrackException(ex);
             }
         }
 

@@ -72,13 +72,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
         {
             var set = new System.Collections.Generic.Dictionary<int, StaticBindingSet>();
 
-            var set1 = new StaticBindingSet();
-            set1.Bind<ImageView>(Resource.Id.logo).Do((v) =>
+            var bindingSet = new StaticBindingSet();
+            bindingSet.Bind<ImageView>(Resource.Id.logo).Do((v) =>
             {
                 v.SetColorFilter(ThemeService.Instance.LoginRegisterFormItemsColor.ToAndroidColor());
             });
 
-            set.Add(Resource.Layout.access_login_info_recyclerview_item, set1);
+            set.Add(Resource.Layout.access_login_info_recyclerview_item, bindingSet);
 
             return set;
         }

@@ -113,18 +113,18 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
         {
             var set = new Dictionary<int, StaticBindingSet>();
 
-            var set1 = new StaticBindingSet();
-            set1.Bind<TextView>(Resource.Id.displayText).Do((textView) =>
+            var bindingSet = new StaticBindingSet();
+            bindingSet.Bind<TextView>(Resource.Id.displayText).Do((textView) =>
             {
                 textView.FormatViewText(TypefaceStyle.Normal, 15);
             });
 
-            set1.Bind<Switch>(Resource.Id.switchConsent).Do((switchView) =>
+            bindingSet.Bind<Switch>(Resource.Id.switchConsent).Do((switchView) =>
             {
                 switchView.FormatSwitch();
             });
 
-            set.Add(Resource.Layout.policy_recyclerview_item, set1);
+            set.Add(Resource.Layout.policy_recyclerview_item, bindingSet);
 
             return set;
         }
@@ -133,16 +133,16 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
         {
             var set = new Dictionary<int, StaticBindingSet>();
 
-            var set1 = new StaticBindingSet();
-            set1.Bind<TextView>(Resource.Id.label).Do((textView) =>
+            var bindingSet = new StaticBindingSet();
+            bindingSet.Bind<TextView>(Resource.Id.label).Do((textView) =>
             {
                 textView.FormatViewText(TypefaceStyle.Normal, 15);
             });
-            set1.Bind<ImageView>(Resource.Id.logo).Do((view) =>
+            bindingSet.Bind<ImageView>(Resource.Id.logo).Do((view) =>
             {
                 view.SetColorFilter(ThemeService.Instance.ButtonsColor.ToAndroidColor());
             });
-            set.Add(Resource.Layout.access_login_info_recyclerview_item, set1);
+            set.Add(Resource.Layout.access_login_info_recyclerview_item, bindingSet);
 
             return set;
         }

@@ -64,11 +64,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.BottomSheet
 		{
 			var setList = new Dictionary<int, StaticBindingSet>();
 
-			var set1 = new StaticBindingSet();
-			set1.Bind<TextView>(Resource.Id.ugc_content_choice_list_name).Do(textView => ThemeHelper.FormatViewText(textView));
+			var bindingSet = new StaticBindingSet();
+			bindingSet.Bind<TextView>(Resource.Id.ugc_content_choice_list_name).Do(textView => ThemeHelper.FormatViewText(textView));
 			// The key is the layout of the content list's rows; it must match that list's item
 			// template or the rows stay unstyled.
-			setList.Add(Resource.Layout.UgcNetworkChoiceListItem, set1);
+			setList.Add(Resource.Layout.UgcNetworkChoiceListItem, bindingSet);
 
 			return setList;
 		}
@@ -77,10 +77,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.BottomSheet
 		{
 			var setList = new Dictionary<int, StaticBindingSet>();
 
-			var set1 = new StaticBindingSet();
-			set1.Bind<TextView>(Resource.Id.ugc_network_choice_list_name).Do(textView => ThemeHelper.FormatViewText(textView));
+			var bindingSet = new StaticBindingSet();
+			bindingSet.Bind<TextView>(Resource.Id.ugc_network_choice_list_name).Do(textView => ThemeHelper.FormatViewText(textView));
 			// Rows of the network list, keyed by UgcSocialNetworkChoiceListItem.
-			setList.Add(Resource.Layout.UgcSocialNetworkChoiceListItem, set1);
+			setList.Add(Resource.Layout.UgcSocialNetworkChoiceListItem, bindingSet);
 
 			return setList;
 		}

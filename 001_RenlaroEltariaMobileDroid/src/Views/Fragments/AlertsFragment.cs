@@ -151,15 +151,15 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 		{
 			var setList = new Dictionary<int, StaticBindingSet>();
 
-			var set1 = new StaticBindingSet();
-			set1.Bind<TextView>(Resource.Id.alert_message).Do(textView =>	ThemeHelper.FormatViewText(textView, style: TypefaceStyle.Bold));
-			set1.Bind<TextView>(Resource.Id.alert_date).Do(textView => ThemeHelper.FormatViewTextDateTime(textView));
+			var bindingSet = new StaticBindingSet();
+			bindingSet.Bind<TextView>(Resource.Id.alert_message).Do(textView =>	ThemeHelper.FormatViewText(textView, style: TypefaceStyle.Bold));
+			bindingSet.Bind<TextView>(Resource.Id.alert_date).Do(textView => ThemeHelper.FormatViewTextDateTime(textView));
 			// Empty action still registers the source view in the binding set without changing its
 			// style.
-			set1.Bind<TextView>(Resource.Id.alert_source).Do(textView => { });
-			set1.Bind<View>(Resource.Id.alert_divider).Do(v => v.SetBackgroundColor(ThemeService.Instance.ListSeparatorColor.ToAndroidColor()));
-			set1.Bind<ImageView>(Resource.Id.alert_delete).Do(v => v.SetColorFilter(ThemeService.Instance.PrimaryBackgroundColor.ToAndroidColor()));
-			setList.Add(Resource.Layout.AlertItem, set1);
+			bindingSet.Bind<TextView>(Resource.Id.alert_source).Do(textView => { });
+			bindingSet.Bind<View>(Resource.Id.alert_divider).Do(v => v.SetBackgroundColor(ThemeService.Instance.ListSeparatorColor.ToAndroidColor()));
+			bindingSet.Bind<ImageView>(Resource.Id.alert_delete).Do(v => v.SetColorFilter(ThemeService.Instance.PrimaryBackgroundColor.ToAndroidColor()));
+			setList.Add(Resource.Layout.AlertItem, bindingSet);
 			
 			return setList;
 		}

@@ -408,8 +408,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
                     return titleBlock;
                 case EltariaPostDetailBlockTypeSdo.Summary:
                     SummaryBlock summaryBlock = new SummaryBlock(Context);
-                    var block5 = block.Block as EltariaPostDetailSummaryBlockSdo;
-                    summaryBlock.InitValues(block5?.Summary);
+                    var summarySdo = block.Block as EltariaPostDetailSummaryBlockSdo;
+                    summaryBlock.InitValues(summarySdo?.Summary);
                     return summaryBlock;
                 case EltariaPostDetailBlockTypeSdo.Quote:
                     QuoteBlock quoteBlock = new QuoteBlock(Context);
@@ -425,18 +425,18 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
                     return ideaBlock;
                 case EltariaPostDetailBlockTypeSdo.Retweet:
                     RetweetBlock retweetBlock = new RetweetBlock(Context);
-                    var block6 = block.Block as EltariaPostDetailRetweetBlockSdo;
-                    retweetBlock.InitValues(block6?.Retweet);
+                    var retweetSdo = block.Block as EltariaPostDetailRetweetBlockSdo;
+                    retweetBlock.InitValues(retweetSdo?.Retweet);
                     return retweetBlock;
                 case EltariaPostDetailBlockTypeSdo.LinkedInReshare:
                     ReshareBlock reshareBlock = new ReshareBlock(Context);
-                    var block7 = block.Block as EltariaPostDetailLinkedInReshareBlockSdo;
-                    reshareBlock.InitValues(block7.Reshare, ViewModel.ThePostMoblock.Post.SocialNetwork());
+                    var reshareSdo = block.Block as EltariaPostDetailLinkedInReshareBlockSdo;
+                    reshareBlock.InitValues(reshareSdo.Reshare, ViewModel.ThePostMoblock.Post.SocialNetwork());
                     return reshareBlock;
                 case EltariaPostDetailBlockTypeSdo.TwitterCard:
                     TwitterCardBlock tweetBlock = new TwitterCardBlock(Context);
-                    var block8 = block.Block as EltariaPostDetailTwitterCardBlockSdo;
-                    tweetBlock.InitValues(block8);
+                    var twitterCardSdo = block.Block as EltariaPostDetailTwitterCardBlockSdo;
+                    tweetBlock.InitValues(twitterCardSdo);
                     return tweetBlock;
             }
             return null;

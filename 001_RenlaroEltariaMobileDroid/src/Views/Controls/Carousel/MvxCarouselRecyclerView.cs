@@ -171,11 +171,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Carousel
                     GetLayoutManager().StartSmoothScroll(carouselSmoothScroller);
                 }
 
-                var adapter1 = this.Adapter as CarouselTileTrackingAdapter;
+                var trackingAdapter = this.Adapter as CarouselTileTrackingAdapter;
 
-                if (adapter1 != null)
+                if (trackingAdapter != null)
                 {
-                    adapter1.UserScroll = false;
+                    trackingAdapter.UserScroll = false;
                 }
             }
         }

@@ -228,23 +228,23 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Reactions
             if (_viewStyle == ViewStyle.Chat)
             {
                 ViewStates visibility = shouldShow ? ViewStates.Visible : ViewStates.Gone;
-                var view2 = FindViewById(Resource.Id.ivSmile);
+                var smileView = FindViewById(Resource.Id.ivSmile);
 
-                if (view2 != null)
+                if (smileView != null)
                 { 
-                    view2.Visibility = visibility;
+                    smileView.Visibility = visibility;
                 }
-                var imageView1 = FindViewById(Resource.Id.ivAdd);
+                var addImageView = FindViewById(Resource.Id.ivAdd);
 
-                if (imageView1 != null)
+                if (addImageView != null)
                 {
-                    imageView1.Visibility = visibility;
+                    addImageView.Visibility = visibility;
                 }
-                var button1 = FindViewById(Resource.Id.addReactionBtn);
+                var addReactionButton = FindViewById(Resource.Id.addReactionBtn);
 
-                if (button1 != null)
+                if (addReactionButton != null)
                 {
-                    button1.Visibility = visibility;
+                    addReactionButton.Visibility = visibility;
                 }
             }
         }

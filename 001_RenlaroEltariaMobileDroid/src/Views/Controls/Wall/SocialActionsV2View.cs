@@ -169,11 +169,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall
             var shareButton = Content.FindViewById<ImageButton>(Resource.Id.shareButton);
             var likeButton = Content.FindViewById<LikeButton>(Resource.Id.postInfoActionLike);
             var commentButton = Content.FindViewById<CommentButton>(Resource.Id.postInfoActionComment);
-            var shareButton2 = Content.FindViewById<ShareButton>(Resource.Id.postInfoActionShare);
+            var actionShareButton = Content.FindViewById<ShareButton>(Resource.Id.postInfoActionShare);
             // The custom buttons take ARGB ints here, while InitLayout passes Android colors.
             likeButton?.InitViewV2(backgroundColor.ToArgb(), textColor.ToArgb(), stroke);
             commentButton?.InitViewV2(backgroundColor.ToArgb(), textColor.ToArgb(), stroke);
-            shareButton2?.InitViewV2(backgroundColor.ToArgb(), textColor.ToArgb(), stroke);
+            actionShareButton?.InitViewV2(backgroundColor.ToArgb(), textColor.ToArgb(), stroke);
 
             if (shareButton != null)
             {

@@ -62,11 +62,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Dialogs.Invitations
 		{
 			var setList = new Dictionary<int, StaticBindingSet>();
 
-			var set1 = new StaticBindingSet();
-			set1.Bind<TextView>(Resource.Id.invitation_detail_sender_name).Do(textView => ThemeHelper.FormatDialogText(textView, style: Android.Graphics.TypefaceStyle.Normal, size: 13));
+			var bindingSet = new StaticBindingSet();
+			bindingSet.Bind<TextView>(Resource.Id.invitation_detail_sender_name).Do(textView => ThemeHelper.FormatDialogText(textView, style: Android.Graphics.TypefaceStyle.Normal, size: 13));
 			// The key must match the item layout the list's template uses, or the formatting never
 			// runs.
-			setList.Add(Resource.Layout.InvitationDetailSenderListItem, set1);
+			setList.Add(Resource.Layout.InvitationDetailSenderListItem, bindingSet);
 
 			return setList;
 		}

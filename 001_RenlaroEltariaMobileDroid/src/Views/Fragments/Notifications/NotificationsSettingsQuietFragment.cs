@@ -47,14 +47,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Notifications
             subHeaderSeparator.SetBackgroundColor(ThemeService.Instance.ListSeparatorColor.ToAndroidColor());
 
             ThemeHelper.FormatViewTitle(view.FindViewById<TextView>(Resource.Id.startTimeTitle), 15f);
-            TextView timeTextView = view.FindViewById<TextView>(Resource.Id.startTimeText);
-            ThemeHelper.FormatViewText(timeTextView, TypefaceStyle.Normal, 16f);
-            timeTextView.SetTextColor(ThemeService.Instance.ButtonsColor.ToAndroidColor());
+            TextView startTimeTextView = view.FindViewById<TextView>(Resource.Id.startTimeText);
+            ThemeHelper.FormatViewText(startTimeTextView, TypefaceStyle.Normal, 16f);
+            startTimeTextView.SetTextColor(ThemeService.Instance.ButtonsColor.ToAndroidColor());
 
             ThemeHelper.FormatViewTitle(view.FindViewById<TextView>(Resource.Id.endTimeTitle), 15f);
-            TextView timeTextView2 = view.FindViewById<TextView>(Resource.Id.endTimeText);            
-            ThemeHelper.FormatViewText(timeTextView2, TypefaceStyle.Normal, 16f);
-            timeTextView2.SetTextColor(ThemeService.Instance.ButtonsColor.ToAndroidColor());
+            TextView endTimeTextView = view.FindViewById<TextView>(Resource.Id.endTimeText);            
+            ThemeHelper.FormatViewText(endTimeTextView, TypefaceStyle.Normal, 16f);
+            endTimeTextView.SetTextColor(ThemeService.Instance.ButtonsColor.ToAndroidColor());
 
             ThemeHelper.FormatViewText(view.FindViewById<TextView>(Resource.Id.repeatDaysTitle), TypefaceStyle.Normal, 15f);
             ThemeHelper.FormatViewText(view.FindViewById<TextView>(Resource.Id.emailToggleText), TypefaceStyle.Normal, 15f);

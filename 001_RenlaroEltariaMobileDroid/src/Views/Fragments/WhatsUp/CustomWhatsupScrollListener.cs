@@ -27,10 +27,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.WhatsUp
                     // This cast assumes the listener is only attached to an
                     // MvxCarouselRecyclerView; any other RecyclerView throws here.
                     MvxCarouselRecyclerView mvxCarouselRecyclerView = (MvxCarouselRecyclerView)recyclerView;
-                    var params1 = new RelativeLayout.LayoutParams(
+                    var layoutParams = new RelativeLayout.LayoutParams(
                         RelativeLayout.LayoutParams.MatchParent,
                         RelativeLayout.LayoutParams.WrapContent);
-                    mvxCarouselRecyclerView.LayoutParameters = params1;
+                    mvxCarouselRecyclerView.LayoutParameters = layoutParams;
                 }
             }
         }

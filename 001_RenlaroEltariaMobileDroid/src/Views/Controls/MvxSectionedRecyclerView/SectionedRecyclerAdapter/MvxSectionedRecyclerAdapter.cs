@@ -315,9 +315,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.S
                         break;
                 }
             }
-            catch (Exception e2)
+            catch (Exception ex)
             {
-                AppLogger.Instance.TrackException(e2);
+                AppLogger.Instance.TrackException(ex);
             }
         }
 

@@ -406,10 +406,10 @@ public class ChatShareLinkRecyclerViewAdapter : RecyclerView.Adapter
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Move:
                     // Each moved item is reported on its own, pairing old and new indices by
                     // offset within the moved block.
-                    for (int num = 0; num < e.NewItems.Count; num++)
+                    for (int offset = 0; offset < e.NewItems.Count; offset++)
                     {
-                        var oldIndex = membersStart + e.OldStartingIndex + num;
-                        var newIndex = membersStart + e.NewStartingIndex + num;
+                        var oldIndex = membersStart + e.OldStartingIndex + offset;
+                        var newIndex = membersStart + e.NewStartingIndex + offset;
                         NotifyItemMoved(oldIndex, newIndex);
                     }
                     break;
@@ -428,9 +428,9 @@ public class ChatShareLinkRecyclerViewAdapter : RecyclerView.Adapter
                     break;
             }
         }
-        catch (Exception e2)
+        catch (Exception ex)
         {
-            AppLogger.Instance.TrackException(e2);
+            AppLogger.Instance.TrackException(ex);
         }
     }
     
@@ -447,10 +447,10 @@ public class ChatShareLinkRecyclerViewAdapter : RecyclerView.Adapter
                     NotifyItemRangeInserted(4 + newStartingIndex - addedHeaderRows, e.NewItems.Count + addedHeaderRows);
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Move:
-                    for (int num = 0; num < e.NewItems.Count; num++)
+                    for (int offset = 0; offset < e.NewItems.Count; offset++)
                     {
-                        var oldIndex = 4 + e.OldStartingIndex + num;
-                        var newIndex = 4 + e.NewStartingIndex + num;
+                        var oldIndex = 4 + e.OldStartingIndex + offset;
+                        var newIndex = 4 + e.NewStartingIndex + offset;
                         NotifyItemMoved(oldIndex, newIndex);
                     }
                     break;
@@ -469,9 +469,9 @@ public class ChatShareLinkRecyclerViewAdapter : RecyclerView.Adapter
                     break;
             }
         }
-        catch (Exception e2)
+        catch (Exception ex)
         {
-            AppLogger.Instance.TrackException(e2);
+            AppLogger.Instance.TrackException(ex);
         }
     }
     

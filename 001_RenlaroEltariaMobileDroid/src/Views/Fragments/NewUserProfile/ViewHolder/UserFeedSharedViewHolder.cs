@@ -122,9 +122,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile.ViewHolder
                                 r = Color.GetRedComponent(dominantTitleTextColor);
                                 g = Color.GetGreenComponent(dominantTitleTextColor);
                                 b = Color.GetBlueComponent(dominantTitleTextColor);
-                                var color1 = new Color(r, g, b, 255);
-                                _userLabel.SetTextColor(color1);
-                                _title.SetTextColor(color1);
+                                var titleTextColor = new Color(r, g, b, 255);
+                                _userLabel.SetTextColor(titleTextColor);
+                                _title.SetTextColor(titleTextColor);
                             }
                             else
                             {

@@ -231,9 +231,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Post.Adapters
                         break;
                 }
             }
-            catch (System.Exception e2)
+            catch (System.Exception ex)
             {
-                AppLogger.Instance.TrackException(e2);
+                AppLogger.Instance.TrackException(ex);
             }
         }
     }

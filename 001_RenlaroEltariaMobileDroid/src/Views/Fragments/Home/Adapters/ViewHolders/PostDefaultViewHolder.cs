@@ -134,10 +134,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.ViewHolders
             // the margin is 105 px.
             var paddingHeight = fullHeight -  recyclerView.MeasuredHeight;            
             var paddingMarginTop = (int)System.Math.Round(35  * ItemView.Context.Resources.DisplayMetrics.Density);
-            int[] pos2 = new int[2];
-            ItemView.GetLocationOnScreen(pos2);
+            int[] location = new int[2];
+            ItemView.GetLocationOnScreen(location);
             duplicated.SetX(0);
-            duplicated.SetY(pos2[1] - paddingHeight - paddingMarginTop);
+            duplicated.SetY(location[1] - paddingHeight - paddingMarginTop);
 
             Animations.Animations.ViewHolderTranslateY(duplicated, ItemView, 0, 300);
         }
