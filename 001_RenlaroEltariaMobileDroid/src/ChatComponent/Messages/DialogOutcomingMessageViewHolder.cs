@@ -198,7 +198,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                 {
                     var constraint = new ConstraintSet();
                     constraint.Clone(BubbleLayout);
-                    constraint.Connect(LinkPreview.Id, (int)ConstraintSet.Top, ConstraintSet.ParentId, (int)ConstraintSet.Top, 0);
+                    constraint.Connect(LinkPreview.Id, ConstraintSet.Top, ConstraintSet.ParentId, ConstraintSet.Top, 0);
                     constraint.ApplyTo(BubbleLayout);
 
                     Text.Text = string.Empty;
@@ -214,7 +214,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                         // 8dp is turned into pixels with the screen density; for example a density
                         // of 2.75 gives 22px.
                         var bottomMargin = (int)Math.Round(8 * base.ItemView.Context.Resources.DisplayMetrics.Density);
-                        constraint.Connect(LinkPreview.Id, (int)ConstraintSet.Top, Text.Id, (int)ConstraintSet.Bottom, bottomMargin);
+                        constraint.Connect(LinkPreview.Id, ConstraintSet.Top, Text.Id, ConstraintSet.Bottom, bottomMargin);
                         constraint.ApplyTo(BubbleLayout);
 
                         var messageText = message.Text;
@@ -229,7 +229,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                         constraint.Clone(BubbleLayout);
 
                         var bottomMargin = (int)Math.Round(8 * base.ItemView.Context.Resources.DisplayMetrics.Density);
-                        constraint.Connect(LinkPreview.Id, (int)ConstraintSet.Top, Text.Id, (int)ConstraintSet.Bottom, bottomMargin);
+                        constraint.Connect(LinkPreview.Id, ConstraintSet.Top, Text.Id, ConstraintSet.Bottom, bottomMargin);
                         constraint.ApplyTo(BubbleLayout);
 
                         _chatMessageParser.SetValue(Text, message.Text);
@@ -248,7 +248,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                     constraint.Clone(BubbleLayout);
 
                     var bottomMargin = (int)Math.Round(8 * base.ItemView.Context.Resources.DisplayMetrics.Density);
-                    constraint.Connect(LinkPreview.Id, (int)ConstraintSet.Top, Text.Id, (int)ConstraintSet.Bottom, bottomMargin);
+                    constraint.Connect(LinkPreview.Id, ConstraintSet.Top, Text.Id, ConstraintSet.Bottom, bottomMargin);
                     constraint.ApplyTo(BubbleLayout);
 
                     _chatMessageParser.SetValue(Text, message.Text);
@@ -272,7 +272,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                 constraint.Clone(RootLayout);
 
                 var bottomMargin = (int)Math.Round(8 * base.ItemView.Context.Resources.DisplayMetrics.Density);
-                constraint.Connect(LinkPreview.Id, (int)ConstraintSet.Top, Text.Id, (int)ConstraintSet.Bottom, bottomMargin);
+                constraint.Connect(LinkPreview.Id, ConstraintSet.Top, Text.Id, ConstraintSet.Bottom, bottomMargin);
                 constraint.ApplyTo(RootLayout);
 
                 Text.Text = message.Text;

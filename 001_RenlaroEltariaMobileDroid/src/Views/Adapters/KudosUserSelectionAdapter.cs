@@ -67,7 +67,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Adapters
             var mvxRecyclerViewHolder = (IMvxRecyclerViewHolder)sender;
             if (mvxRecyclerViewHolder.DataContext is KudosUserViewModel)
             {
-                OnItemAdapterClick(sender, (KudosUserViewModel)(object)mvxRecyclerViewHolder.DataContext);
+                OnItemAdapterClick(sender, (KudosUserViewModel)mvxRecyclerViewHolder.DataContext);
             }
         }
     }

@@ -148,9 +148,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
                     // A target id of 0 is the parent, so the card pins to the top of the bubble
                     // where the text would have been.
                     constraintSet.Connect(_linkPreviewView.Id,
-                             (int)ConstraintSet.Top, // view's side
+                             ConstraintSet.Top, // view's side
                              0, // other view's id
-                             (int)ConstraintSet.Top,
+                             ConstraintSet.Top,
                              0);
 
                     constraintSet.ApplyTo(_bubbleLayout);
@@ -169,9 +169,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
                     // 8dp becomes pixels, e.g. 8 × density 2.75 = 22.
                     var marginTop = (int)Math.Round((8 * ItemView.Context.Resources.DisplayMetrics.Density));
                     constraintSet.Connect(_linkPreviewView.Id,
-                             (int)ConstraintSet.Top, // view's side
+                             ConstraintSet.Top, // view's side
                              _textView.Id,                 // other view's id
-                             (int)ConstraintSet.Bottom,
+                             ConstraintSet.Bottom,
                              marginTop);
 
                     constraintSet.ApplyTo(_bubbleLayout);
@@ -193,9 +193,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
                     constraintSet.Clone(_bubbleLayout);
                     var marginTop = (int)Math.Round((8 * ItemView.Context.Resources.DisplayMetrics.Density));
                     constraintSet.Connect(_linkPreviewView.Id,
-                             (int)ConstraintSet.Top, // view's side
+                             ConstraintSet.Top, // view's side
                              _textView.Id,                 // other view's id
-                             (int)ConstraintSet.Bottom,
+                             ConstraintSet.Bottom,
                              marginTop);
 
                     constraintSet.ApplyTo(_bubbleLayout);
@@ -228,9 +228,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
                 constraintSet.Clone(_rootLayout);
                 var marginTop = (int)Math.Round((8 * ItemView.Context.Resources.DisplayMetrics.Density));
                 constraintSet.Connect(_linkPreviewView.Id,
-                         (int)ConstraintSet.Top, // view's side
+                         ConstraintSet.Top, // view's side
                          _textView.Id,                 // other view's id
-                         (int)ConstraintSet.Bottom,
+                         ConstraintSet.Bottom,
                          marginTop);
 
                 constraintSet.ApplyTo(_rootLayout);

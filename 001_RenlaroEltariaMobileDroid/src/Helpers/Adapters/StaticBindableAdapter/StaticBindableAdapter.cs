@@ -190,7 +190,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter
             // Scheduled share previews get a 3 px border in the share colour over the wall
             // background.
             if (DataContext is PostSharePreviewViewModel
-                && ((PostSharePreviewViewModel)(object)DataContext).IsScheduled)
+                && ((PostSharePreviewViewModel)DataContext).IsScheduled)
             {
                 var borderDrawable = new GradientDrawable();
                 borderDrawable.SetShape(ShapeType.Rectangle);

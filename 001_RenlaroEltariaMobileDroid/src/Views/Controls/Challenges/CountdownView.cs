@@ -128,7 +128,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Challenges
                 // Releases the bindings and the cached view model so the disposed view holds
                 // neither.
                 this.ClearAllBindings();
-                _cachedDataContext = (object) null;
+                _cachedDataContext = null;
             }
 
             base.Dispose(disposing);

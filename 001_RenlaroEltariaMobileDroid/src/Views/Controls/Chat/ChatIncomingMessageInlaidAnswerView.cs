@@ -451,7 +451,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 					set.Clone(layoutMessageReply);
 					// With a loaded, link-only message, the preview is pinned to the top of the
 					// reply and the text is hidden.
-					set.Connect(incomingLinkPreviewView.Id, (int)ConstraintSet.Top, 0, (int)ConstraintSet.Top, 0);
+					set.Connect(incomingLinkPreviewView.Id, ConstraintSet.Top, 0, ConstraintSet.Top, 0);
 					set.ApplyTo(layoutMessageReply);
 
 					messageReplyText.Text = string.Empty;
@@ -470,7 +470,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 							set.Clone(layoutMessageReply);
 							// Converts 8dp to pixels. For example, density 2.75 gives 22px.
 							var marginTop = (int)Math.Round(8f * base.Context.Resources.DisplayMetrics.Density);
-							set.Connect(incomingLinkPreviewView.Id, (int)ConstraintSet.Top, messageReplyText.Id, (int)ConstraintSet.Bottom, marginTop);
+							set.Connect(incomingLinkPreviewView.Id, ConstraintSet.Top, messageReplyText.Id, ConstraintSet.Bottom, marginTop);
 							set.ApplyTo(layoutMessageReply);
 
 							//text view text
@@ -491,7 +491,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 					var constraintSet = new ConstraintSet();
 					constraintSet.Clone(layoutMessageReply);
 					var marginTopConstraint = (int)Math.Round(8f * base.Context.Resources.DisplayMetrics.Density);
-					constraintSet.Connect(incomingLinkPreviewView.Id, (int)ConstraintSet.Top, messageReplyText.Id, (int)ConstraintSet.Bottom, marginTopConstraint);
+					constraintSet.Connect(incomingLinkPreviewView.Id, ConstraintSet.Top, messageReplyText.Id, ConstraintSet.Bottom, marginTopConstraint);
 					constraintSet.ApplyTo(layoutMessageReply);
 
 					textParserComponent.SetValue(message.OriginalMessage.Text);
@@ -534,7 +534,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 				var set = new ConstraintSet();
 				set.Clone(this);
 				var marginTop = (int)Math.Round(8f * base.Context.Resources.DisplayMetrics.Density);
-				set.Connect(incomingLinkPreviewView.Id, (int)ConstraintSet.Top, messageReplyText.Id, (int)ConstraintSet.Bottom, marginTop);
+				set.Connect(incomingLinkPreviewView.Id, ConstraintSet.Top, messageReplyText.Id, ConstraintSet.Bottom, marginTop);
 				set.ApplyTo(this);
 
 				textParserComponent.SetValue(message.OriginalMessage.Text);

@@ -250,8 +250,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 
             var set = new ConstraintSet();
             set.Clone(this);
-            set.Connect(ivTopImageId, (int)ConstraintSet.Start, (int)ConstraintSet.ParentId, (int)ConstraintSet.Start);
-            set.Connect(txtContentId, (int)ConstraintSet.Start, ivTopImageId, (int)ConstraintSet.End);
+            set.Connect(ivTopImageId, ConstraintSet.Start, ConstraintSet.ParentId, ConstraintSet.Start);
+            set.Connect(txtContentId, ConstraintSet.Start, ivTopImageId, ConstraintSet.End);
             set.SetHorizontalBias(Resource.Id.parentMessageLayout, 0f);
 
             set.ApplyTo(this);
@@ -271,8 +271,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 
             var set = new ConstraintSet();
             set.Clone(this);
-            set.Connect(txtContentId, (int)ConstraintSet.End, (int)ConstraintSet.ParentId, (int)ConstraintSet.End);
-            set.Connect(ivTopImageId, (int)ConstraintSet.End, txtContentId, (int)ConstraintSet.Start);
+            set.Connect(txtContentId, ConstraintSet.End, ConstraintSet.ParentId, ConstraintSet.End);
+            set.Connect(ivTopImageId, ConstraintSet.End, txtContentId, ConstraintSet.Start);
             set.SetHorizontalBias(Resource.Id.parentMessageLayout, 1f);
             set.ApplyTo(this);
 

@@ -98,13 +98,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile
                     // Reads the entry one below the top of the back stack, so the stack must hold
                     // at least two entries. With fewer, count - 2 is negative, GetBackStackEntryAt
                     // throws, and the catch below takes the same path as a first-level screen.
-                    object previousFragment = ((RootActivity)Activity).SupportFragmentManager.GetBackStackEntryAt(count - 2).Name;
+                    string previousFragment = ((RootActivity)Activity).SupportFragmentManager.GetBackStackEntryAt(count - 2).Name;
 
                     // Matching is by substring of the back stack entry name, so this relies on
                     // fragments being pushed with their type name in the entry name. When the
                     // owner arrived from one of these three screens, the normal pop applies and
                     // false is returned.
-                    if (((string)previousFragment).Contains("MembersHubFragment") || ((string)previousFragment).Contains("NewsfeedFragment") || ((string)previousFragment).Contains("NotificationFragment"))
+                    if (previousFragment.Contains("MembersHubFragment") || previousFragment.Contains("NewsfeedFragment") || previousFragment.Contains("NotificationFragment"))
                     {
                         base.OnBackPressed();
                         return false;
