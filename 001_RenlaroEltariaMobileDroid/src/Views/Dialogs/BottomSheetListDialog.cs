@@ -155,10 +155,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Dialogs
             base.OnResume();
 
             var param = Dialog.Window.Attributes;
-            param.Width = -1;
-            // Both -1 (MATCH_PARENT), so the sheet and its tap-to-close backdrop cover the whole
+            param.Width = Android.Views.ViewGroup.LayoutParams.MatchParent;
+            // Both MatchParent, so the sheet and its tap-to-close backdrop cover the whole
             // screen.
-            param.Height = -1;
+            param.Height = Android.Views.ViewGroup.LayoutParams.MatchParent;
             Dialog.Window.Attributes = param;
         }
     }

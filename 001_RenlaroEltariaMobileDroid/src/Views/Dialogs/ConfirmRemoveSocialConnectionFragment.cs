@@ -48,8 +48,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Dialogs
             var param = Dialog.Window.Attributes;
             // Full width (MATCH_PARENT) and content height (WRAP_CONTENT), applied once the window
             // exists.
-            param.Width = -1;
-            param.Height = -2;
+            param.Width = Android.Views.ViewGroup.LayoutParams.MatchParent;
+            param.Height = Android.Views.ViewGroup.LayoutParams.WrapContent;
             Dialog.Window.Attributes = param;
         }
 

@@ -48,8 +48,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Dialogs
             base.OnResume();
 
             var param = Dialog.Window.Attributes;
-            param.Width = -1;
-            param.Height = -2;
+            param.Width = ViewGroup.LayoutParams.MatchParent;
+            param.Height = ViewGroup.LayoutParams.WrapContent;
             Dialog.Window.Attributes = param;
         }
 

@@ -86,8 +86,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Dialogs
             var param = Dialog.Window.Attributes;
             // -1 is MATCH_PARENT and -2 is WRAP_CONTENT: full screen width, height fitted to
             // content. Set in OnResume, after the dialog window has been laid out.
-            param.Width = -1;
-            param.Height = -2;
+            param.Width = Android.Views.ViewGroup.LayoutParams.MatchParent;
+            param.Height = Android.Views.ViewGroup.LayoutParams.WrapContent;
             Dialog.Window.Attributes = param;
         }
     }

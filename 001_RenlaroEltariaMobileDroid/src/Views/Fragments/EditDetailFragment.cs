@@ -351,20 +351,19 @@ public class EditDetailFragment : MentionsFragmentBase<EditDetailViewModel>, Vid
     private void SetBlockConstraints(View control, int lastChildId)
     {
         var blocksRoot = View.FindViewById<ConstraintLayout>(_blocksRootId);
-        // Index 0 puts the control first in child order; its on-screen position comes only from
-        // the constraints. Width 0 is a match-constraint width, stretched between the start and
-        // end anchors. Height -2 is wrap content.
-        blocksRoot.AddView(control, 0, -2);
+        // The control is added last in child order; its on-screen position comes only from the
+        // constraints. A match-constraint width is stretched between the start and end anchors.
+        blocksRoot.AddView(control, ConstraintSet.MatchConstraint, ViewGroup.LayoutParams.WrapContent);
 
         var constraints = new ConstraintSet();
         // Cloning first keeps the constraints already on the other children. ApplyTo writes the
         // whole set, so an empty set would drop them.
         constraints.Clone(blocksRoot);
         
-        // Target 0 is the parent in ConstraintSet, so the block spans the full parent width minus
+        // Both sides are tied to the parent, so the block spans the full parent width minus
         // margins.
-        constraints.Connect(control.Id, ConstraintSet.Start, 0, ConstraintSet.Start);
-        constraints.Connect(control.Id, ConstraintSet.End, 0, ConstraintSet.End);
+        constraints.Connect(control.Id, ConstraintSet.Start, ConstraintSet.ParentId, ConstraintSet.Start);
+        constraints.Connect(control.Id, ConstraintSet.End, ConstraintSet.ParentId, ConstraintSet.End);
         // A 12 dp margin becomes pixels by screen density; for example, density 3 gives 36 px.
         constraints.SetMargin(control.Id, ConstraintSet.Start, (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 12, Context.Resources.DisplayMetrics));
         constraints.SetMargin(control.Id, ConstraintSet.End, (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 12, Context.Resources.DisplayMetrics));
@@ -372,7 +371,7 @@ public class EditDetailFragment : MentionsFragmentBase<EditDetailViewModel>, Vid
         // Zero means no previous block, so the control is pinned to the parent top.
         if (lastChildId == 0)
         {
-            constraints.Connect(control.Id, ConstraintSet.Top, 0, ConstraintSet.Top);
+            constraints.Connect(control.Id, ConstraintSet.Top, ConstraintSet.ParentId, ConstraintSet.Top);
         }
         else
         {

@@ -451,7 +451,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
 					set.Clone(layoutMessageReply);
 					// With a loaded, link-only message, the preview is pinned to the top of the
 					// reply and the text is hidden.
-					set.Connect(incomingLinkPreviewView.Id, ConstraintSet.Top, 0, ConstraintSet.Top, 0);
+					set.Connect(incomingLinkPreviewView.Id, ConstraintSet.Top, ConstraintSet.ParentId, ConstraintSet.Top, 0);
 					set.ApplyTo(layoutMessageReply);
 
 					messageReplyText.Text = string.Empty;

@@ -258,7 +258,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
             ConstraintSet constraintSet = new ConstraintSet();
             constraintSet.Clone(RootLayout);
             var rightConstraintValue = (int)Math.Round(12 * Context.Resources.DisplayMetrics.Density);
-            constraintSet.Connect(Time.Id, ConstraintSet.Start, 0, ConstraintSet.Start, rightConstraintValue);
+            constraintSet.Connect(Time.Id, ConstraintSet.Start, ConstraintSet.ParentId, ConstraintSet.Start, rightConstraintValue);
             constraintSet.SetHorizontalBias(Time.Id, 0f);
             constraintSet.ApplyTo(RootLayout);
         }
@@ -278,7 +278,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Chat
             ConstraintSet constraintSet = new ConstraintSet();
             constraintSet.Clone(RootLayout);
             var leftConstraintValue = (int)Math.Round(12 * Context.Resources.DisplayMetrics.Density);
-            constraintSet.Connect(Time.Id, ConstraintSet.End, 0, ConstraintSet.End, leftConstraintValue);
+            constraintSet.Connect(Time.Id, ConstraintSet.End, ConstraintSet.ParentId, ConstraintSet.End, leftConstraintValue);
             constraintSet.SetHorizontalBias(Time.Id, 1f);
             constraintSet.ApplyTo(RootLayout);
         }

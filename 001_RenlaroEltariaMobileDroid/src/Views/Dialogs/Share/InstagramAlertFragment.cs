@@ -72,8 +72,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Dialogs.Share
 
             var param = Dialog.Window.Attributes;
             // MATCH_PARENT width and WRAP_CONTENT height, set once the window is showing.
-            param.Width = -1;
-            param.Height = -2;
+            param.Width = Android.Views.ViewGroup.LayoutParams.MatchParent;
+            param.Height = Android.Views.ViewGroup.LayoutParams.WrapContent;
             Dialog.Window.Attributes = param;
         }
 

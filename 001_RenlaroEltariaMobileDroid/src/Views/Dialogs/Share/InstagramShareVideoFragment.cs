@@ -119,8 +119,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Dialogs.Share
             base.OnResume();
 
             var param = Dialog.Window.Attributes;
-            param.Width = -1;
-            param.Height = -2;
+            param.Width = Android.Views.ViewGroup.LayoutParams.MatchParent;
+            param.Height = Android.Views.ViewGroup.LayoutParams.WrapContent;
             Dialog.Window.Attributes = param;
         }
 

@@ -138,9 +138,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile
 					edText.FormatViewEdit();
 
 					var frameLayout = new FrameLayout(Context);
-					// -1 and -2 are MatchParent and WrapContent. The margins are dp values
-					// converted to pixels, for example 16 dp at density 3 gives 48 px.
-					var layoutParams = new FrameLayout.LayoutParams(-1, -2);
+					// The margins are dp values converted to pixels, for example 16 dp at
+					// density 3 gives 48 px.
+					var layoutParams = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
 					var density = Context.Resources.DisplayMetrics.Density;
 					layoutParams.TopMargin = (int)(16 * density);
 					layoutParams.LeftMargin = (int)(32 * density);

@@ -123,9 +123,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters.ViewHolders
             duplicated.Alpha = 0;
             duplicated.SetScaleType(ImageView.ScaleType.CenterCrop);
             duplicated.SetImageDrawable(_image.Drawable);
-            // -1 is MatchParent. The copy starts invisible and has the card's own height, so it
-            // lines up over the card before it animates.
-            duplicated.LayoutParameters = new ViewGroup.LayoutParams(-1, ItemView.Height);
+            // The copy starts invisible and has the card's own height, so it lines up over the
+            // card before it animates.
+            duplicated.LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ItemView.Height);
             recyclerView.AddView(duplicated);
 
             var fullHeight = coordinatorLayout.MeasuredHeight;
