@@ -20,6 +20,7 @@ using Renlaro.Eltaria.Mobile.Droid.AndroidMediaPicker.Internal.Entity;
 using Renlaro.Eltaria.Mobile.Droid.Authentication;
 using Renlaro.Eltaria.Mobile.Droid.FallbackAuthentication;
 using Renlaro.Eltaria.Mobile.Droid.Helpers.Permissions;
+using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Enums;
 using Eltaria.Mobile.Core.CrossPlugins.Image;
 using Eltaria.Mobile.Core.Messenging;
@@ -131,7 +132,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
             // asked; it must be set first, as the result arrives asynchronously.
             SplashScreen.CurrentRequestPermissionOrigin = origin;
             // Request code 1 marks a storage request; the result handler must use the same code.
-            ActivityCompat.RequestPermissions(currentActivity, permissions, 1);
+            ActivityCompat.RequestPermissions(currentActivity, permissions, (int)RequestPermissionCode.WriteExternalStorage);
         }
 
         /// <summary>
@@ -146,7 +147,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Extensions
             SplashScreen.CurrentRequestPermissionOrigin = origin;
             // Request code 2 marks a microphone request, kept apart from the storage code 1 so
             // both results can be told apart.
-            ActivityCompat.RequestPermissions(currentActivity, permissions, 2);
+            ActivityCompat.RequestPermissions(currentActivity, permissions, (int)RequestPermissionCode.RecordAudio);
         }
 
         /// <summary>

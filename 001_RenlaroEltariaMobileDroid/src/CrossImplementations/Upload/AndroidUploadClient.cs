@@ -298,13 +298,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Upload
                     // codes, including mirrored ones, give 0.
                     switch (orientation)
                     {
-                        case 6:
+                        case (int)Orientation.Rotate90:
                             rotate = 90;
                             break;
-                        case 3:
+                        case (int)Orientation.Rotate180:
                             rotate = 180;
                             break;
-                        case 8:
+                        case (int)Orientation.Rotate270:
                             rotate = 270;
                             break;
                     }

@@ -8,6 +8,7 @@ using Android.Widget;
 using AndroidX.Core.View;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
 using Renlaro.Eltaria.Mobile.Droid.Messenging.Messages;
+using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Biometrics;
 using MvvmCross.Plugin.Messenger;
 using Eltaria.DataObject.SocialNetwork;
 using Eltaria.Mobile.Common.Models;
@@ -169,7 +170,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
             {
                 // Only request code 101 is answered; the message reports whether the result was
                 // OK.
-                if(requestCode == 101)
+                if(requestCode == FingerprintAuthenticationFragment.GetPassword)
                 {
                     EltariaMvxMessenger.Instance.Publish(new GetPasswordMessage(this, resultCode == Result.Ok));
                 }

@@ -44,6 +44,8 @@ using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Invitations;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Kudos;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Members;
+using Renlaro.Eltaria.Mobile.Droid.Views.Controls.FileChooserWebView;
+using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Biometrics;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.MyContents;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Search;
@@ -1252,13 +1254,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
                     return;
                 }
 
-                if (requestCode == 25)
+                if (requestCode == FileChooserWebChromeClient.OpenFileChooser)
                 {
                     EltariaMvxMessenger.Instance.Publish(new FileChooserMessage(this, resultCode, data));
                     return;
                 }
 
-                if (requestCode == 101)
+                if (requestCode == FingerprintAuthenticationFragment.GetPassword)
                 {
                     EltariaMvxMessenger.Instance.Publish(new GetPasswordMessage(this, resultCode == Result.Ok));
                     return;
