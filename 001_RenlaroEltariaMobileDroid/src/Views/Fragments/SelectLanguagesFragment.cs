@@ -44,17 +44,17 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
 
             // Both the root view and the inner RelativeLayout get the theme background, so no
             // layout colour shows through behind the list.
-            var ignored = this.BindingInflate(Resource.Layout.SelectLanguagesFragment, container, false);
+            var view = this.BindingInflate(Resource.Layout.SelectLanguagesFragment, container, false);
 
-            ignored.SetBackgroundColor(ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
+            view.SetBackgroundColor(ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
 
-            var frame = ignored.FindViewById<RelativeLayout>(Resource.Id.layoutSelectFragment);
+            var frame = view.FindViewById<RelativeLayout>(Resource.Id.layoutSelectFragment);
 
             frame.SetBackgroundColor( ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor());
 
            
 
-            var list = ignored.FindViewById<MvxRecyclerView>(Resource.Id.countriesLanguagesListView);
+            var list = view.FindViewById<MvxRecyclerView>(Resource.Id.countriesLanguagesListView);
             // Row styling is applied through the static binding set, so recycled rows keep the
             // theme font and separator colour.
             var listAdapter = new StaticBindableRecyclerAdapter(base.BindingContext as IMvxAndroidBindingContext, GetStaticBindingSet());
@@ -69,11 +69,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
               .Build();
 
                 ((SelectPreferedLanguagesActivity)this.Activity).FormatEltariaMenu(actionBar);
-                ((AppCompatActivity)((SelectPreferedLanguagesActivity)this.Activity)).SupportActionBar.Title = User.TxtAddLanguageButton;
+                ((SelectPreferedLanguagesActivity)this.Activity).SupportActionBar.Title = User.TxtAddLanguageButton;
             }
 
             
-            return ignored;
+            return view;
         }
 
         /// <summary>

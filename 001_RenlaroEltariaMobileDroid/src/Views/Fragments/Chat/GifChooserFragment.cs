@@ -111,7 +111,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
         {
             // The sheet container is looked up by the Material library's own id; forcing the
             // expanded state skips the half-height peek.
-            BottomSheetBehavior bottomSheetBehavior = BottomSheetBehavior.From((View)((BottomSheetDialog)dialog).FindViewById(Resource.Id.design_bottom_sheet));
+            BottomSheetBehavior bottomSheetBehavior = BottomSheetBehavior.From(((BottomSheetDialog)dialog).FindViewById(Resource.Id.design_bottom_sheet));
             bottomSheetBehavior.State = BottomSheetBehavior.StateExpanded;
         }
     }

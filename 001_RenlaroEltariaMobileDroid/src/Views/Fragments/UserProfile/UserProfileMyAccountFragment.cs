@@ -81,8 +81,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.UserProfile
             base.OnCreateView(inflater, container, savedInstanceState);
 
             AppLogger.Instance.TrackView(this);
-            var ignored = this.BindingInflate(Resource.Layout.UserProfileMyAccount, null);
-            return ignored;
+            var view = this.BindingInflate(Resource.Layout.UserProfileMyAccount, null);
+            return view;
         }
 
         /// <summary>

@@ -149,7 +149,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.UserPublishing
         protected override void SetSupportActionLeftButton()
         {
             base.SetSupportActionLeftButton();
-            ((AppCompatActivity)((MvxActivity)Activity)).SupportActionBar.SetHomeAsUpIndicator(2131165448);
+            ((MvxActivity)Activity).SupportActionBar.SetHomeAsUpIndicator(2131165448);
         }
 
         public override void OnViewCreated(View view, Bundle savedInstanceState)

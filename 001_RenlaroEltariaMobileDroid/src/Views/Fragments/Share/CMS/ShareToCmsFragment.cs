@@ -77,7 +77,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.CMS
         /// </summary>
         protected override void SetSupportActionBarTitle()
         {
-            ((AppCompatActivity) ((RootActivity) Activity)).SupportActionBar.Title = "";
+            ((RootActivity) Activity).SupportActionBar.Title = "";
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container,
