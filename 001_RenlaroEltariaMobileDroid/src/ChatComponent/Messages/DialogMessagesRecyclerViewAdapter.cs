@@ -854,7 +854,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
 
                 // A state list with one empty state set matches every state, so the tint is one
                 // flat colour whatever the view's state.
-                ViewCompat.SetBackgroundTintList((View)incomingMessageBubble,
+                ViewCompat.SetBackgroundTintList(incomingMessageBubble,
                     new ColorStateList(
                         new int[][] {
                             new int[]{}
@@ -931,7 +931,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             {
                 outcomingMessageBubble.SetBackgroundResource(Resource.Drawable.bg_outcoming_message);
 
-                ViewCompat.SetBackgroundTintList((View)outcomingMessageBubble,
+                ViewCompat.SetBackgroundTintList(outcomingMessageBubble,
                     new ColorStateList(
                         new int[][] {
                             new int[]{}

@@ -198,11 +198,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.RecyclerViewHelper
         /// </summary>
         private void FixLayoutSize(ViewGroup parent, View view)
         {
-            var displayWidth = View.MeasureSpec.MakeMeasureSpec(((View)parent).Width, MeasureSpecMode.Exactly);
-            var displayHeight = View.MeasureSpec.MakeMeasureSpec(((View)parent).Height, MeasureSpecMode.Unspecified);
+            var displayWidth = View.MeasureSpec.MakeMeasureSpec(parent.Width, MeasureSpecMode.Exactly);
+            var displayHeight = View.MeasureSpec.MakeMeasureSpec(parent.Height, MeasureSpecMode.Unspecified);
 
-            var childWidth = ViewGroup.GetChildMeasureSpec(displayWidth, ((View)parent).PaddingLeft + ((View)parent).PaddingRight, view.LayoutParameters.Width);
-            var childHeight = ViewGroup.GetChildMeasureSpec(displayHeight, ((View)parent).PaddingTop + ((View)parent).PaddingBottom, view.LayoutParameters.Height);
+            var childWidth = ViewGroup.GetChildMeasureSpec(displayWidth, parent.PaddingLeft + parent.PaddingRight, view.LayoutParameters.Width);
+            var childHeight = ViewGroup.GetChildMeasureSpec(displayHeight, parent.PaddingTop + parent.PaddingBottom, view.LayoutParameters.Height);
 
             view.Measure(childWidth, childHeight);
 

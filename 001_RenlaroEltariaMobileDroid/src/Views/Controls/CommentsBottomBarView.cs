@@ -122,7 +122,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls
 
         void InitLayout()
         {
-            ((Android.Views.View)Content.FindViewById<ConstraintLayout>(Resource.Id.cons_background)).SetBackgroundColor((ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor()));
+            Content.FindViewById<ConstraintLayout>(Resource.Id.cons_background).SetBackgroundColor((ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor()));
             Content.FindViewById<TextView>(Resource.Id.txt_likes).FormatViewText(TypefaceStyle.Normal, 15f);
             Content.FindViewById<TextView>(Resource.Id.txt_comments).FormatViewText(TypefaceStyle.Normal, 15f);
             Content.FindViewById<ImageView>(Resource.Id.img_post_comments).SetColorFilter(ThemeService.Instance.ButtonsColor.ToAndroidColor());

@@ -360,7 +360,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile
         {
             GradientDrawable gd = new GradientDrawable();
 
-            gd.SetCornerRadii(new float[] { (float)45.0, (float)45.0, (float)45.0, (float)45.0, (float)45.0, (float)45.0, (float)45.0, (float)45.0 });
+            gd.SetCornerRadii(new float[] { 45f, 45f, 45f, 45f, 45f, 45f, 45f, 45f });
             gd.SetColor(color);
 
             return gd;

@@ -135,7 +135,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
             // The social group chooser gets the button colour as background and the button text
             // colour as icon tint, so the icon stays readable on it.
             ImageButton write_content_step2_exposure_choose_social_group_btn = View.FindViewById<ImageButton>(Resource.Id.write_content_step2_exposure_choose_social_group_btn);
-            ((View)write_content_step2_exposure_choose_social_group_btn).SetBackgroundColor(ThemeService.Instance.ButtonsColor.ToAndroidColor());
+            write_content_step2_exposure_choose_social_group_btn.SetBackgroundColor(ThemeService.Instance.ButtonsColor.ToAndroidColor());
             write_content_step2_exposure_choose_social_group_btn.SetColorFilter(ThemeService.Instance.ButtonsTextColor.ToAndroidColor());
         }
     }

@@ -96,7 +96,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.WhatsUp
 
             // The carousel is reset to wrap-content sizing now and again after every scroll
             // change.
-            var carousel = (MvxCarouselRecyclerView)view.FindViewById<MvxCarouselRecyclerView>(Resource.Id.viewWhatsUpListItems_rvWhatsUp);
+            var carousel = view.FindViewById<MvxCarouselRecyclerView>(Resource.Id.viewWhatsUpListItems_rvWhatsUp);
             carousel.ScrollChange += RecyclerView_ScrollChange;
 
             var shape = new GradientDrawable();

@@ -42,7 +42,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Adapters.StaticBindableAd
             if (_maxCount == -1)
             {
                 // If the parent has not been measured yet, its width is 0 and the cap becomes 0.
-                var viewGroupWidth = ((View)parent).MeasuredWidth;
+                var viewGroupWidth = parent.MeasuredWidth;
                 _maxCount = (int)Math.Floor(viewGroupWidth / (43f * parent.Context.Resources.DisplayMetrics.Density));
             }
 

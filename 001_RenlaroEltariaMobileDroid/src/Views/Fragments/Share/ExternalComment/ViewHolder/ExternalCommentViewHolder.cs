@@ -136,7 +136,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.ExternalComment.Vie
             {
                 // Sub-comments get 24 dp of left inset. Top-level comments reset to zero, because
                 // a recycled view may still carry an earlier inset.
-                float leftMargin = viewModel.IsSubComment ? (float)24.0 : 0;
+                float leftMargin = viewModel.IsSubComment ? 24f : 0;
                 var marginLayoutParams = ItemView.LayoutParameters as ViewGroup.MarginLayoutParams;
 
                 if (marginLayoutParams != null)
