@@ -39,7 +39,7 @@ namespace Renlaro.Eltaria.Mobile.Droid
             if (Java.Util.Locale.Default.ToString() == "th_TH")
             {
                 // Constructing the calendar is the whole point; the instance is never used.
-                var foo = new System.Globalization.ThaiBuddhistCalendar();
+                _ = new System.Globalization.ThaiBuddhistCalendar();
             }
         }
 

@@ -81,7 +81,6 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments
         public override void OnResume()
         {
             base.OnResume();
-			var s = ViewModel;
         }
 
         /// <summary>

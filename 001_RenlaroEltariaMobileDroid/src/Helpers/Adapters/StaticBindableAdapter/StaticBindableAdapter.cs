@@ -86,33 +86,33 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter
 
             if (item is NewsFeedPostItemViewModel)
             {
-                var c = item as NewsFeedPostItemViewModel ;
-                if (c != null)
+                var feedPost = item as NewsFeedPostItemViewModel ;
+                if (feedPost != null)
                 {
-                    if (c.PostType == PostSocTypeSdo.poll)
+                    if (feedPost.PostType == PostSocTypeSdo.poll)
                     {
                         // Poll colours are optional; when null, the layout's own colours stay on
                         // the card and its texts.
-                        if (c.PollColor != null)
+                        if (feedPost.PollColor != null)
                         {
-                            holder.ItemView.FindViewById<AndroidX.CardView.Widget.CardView>(Resource.Id.post_poll_cell).SetCardBackgroundColor(c.PollColor.ToAndroidColor());
+                            holder.ItemView.FindViewById<AndroidX.CardView.Widget.CardView>(Resource.Id.post_poll_cell).SetCardBackgroundColor(feedPost.PollColor.ToAndroidColor());
                         }
 
-                        if (c.PollTextColor != null)
+                        if (feedPost.PollTextColor != null)
                         {
-                            holder.ItemView.FindViewById<TextView>(Resource.Id.post_poll_cell_text).SetTextColor(c.PollTextColor.ToAndroidColor());
-                            holder.ItemView.FindViewById<TextView>(Resource.Id.post_poll_cell_count).SetTextColor(c.PollTextColor.ToAndroidColor());
-                            holder.ItemView.FindViewById<ImageView>(Resource.Id.post_poll_cell_count_image).SetColorFilter(c.PollTextColor.ToAndroidColor(), Android.Graphics.PorterDuff.Mode.SrcIn);
+                            holder.ItemView.FindViewById<TextView>(Resource.Id.post_poll_cell_text).SetTextColor(feedPost.PollTextColor.ToAndroidColor());
+                            holder.ItemView.FindViewById<TextView>(Resource.Id.post_poll_cell_count).SetTextColor(feedPost.PollTextColor.ToAndroidColor());
+                            holder.ItemView.FindViewById<ImageView>(Resource.Id.post_poll_cell_count_image).SetColorFilter(feedPost.PollTextColor.ToAndroidColor(), Android.Graphics.PorterDuff.Mode.SrcIn);
                         }
 
                         var voteButton = holder.ItemView.FindViewById<TextView>(Resource.Id.post_poll_cell_vote_btn);
-                        if (c.PollColor != null && c.PollTextColor != null)
+                        if (feedPost.PollColor != null && feedPost.PollTextColor != null)
                         {
-                            ThemeHelper.FormatTextViewAsButton(voteButton, c.PollTextColor.ToAndroidColor(),c.PollColor.ToAndroidColor());
+                            ThemeHelper.FormatTextViewAsButton(voteButton, feedPost.PollTextColor.ToAndroidColor(),feedPost.PollColor.ToAndroidColor());
                         }
-                        voteButton.Text = c.PollButtonText;
+                        voteButton.Text = feedPost.PollButtonText;
                     }
-                    else if (c.PostType == PostSocTypeSdo.idea)
+                    else if (feedPost.PostType == PostSocTypeSdo.idea)
                     {
                         holder.ItemView.FindViewById<ImageView>(Resource.Id.post_idea_cell_image).SetColorFilter(
                             ThemeService.Instance.ViewsForegroundColor.ToAndroidColor(), 
@@ -124,11 +124,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Adapters.StaticBindableAdapter
                             ThemeService.Instance.ButtonsTextColor.ToAndroidColor());
                         voteButton.Text = NewsFeed.TxtNewsfeedIdeaBtn;
                     }
-                    else if (c.PostType == PostSocTypeSdo.Newsletter)
+                    else if (feedPost.PostType == PostSocTypeSdo.Newsletter)
                     {
                         // Newsletter items are bound only when they have a cover image; this cast
                         // depends on the newsletter layout being fragment_newsfeed_ucs_item.
-                        if (!string.IsNullOrEmpty(c.ContentImageUrl))
+                        if (!string.IsNullOrEmpty(feedPost.ContentImageUrl))
                             ((NewsfeedUcsViewHolder)viewHolder).Bind();
                     }
                 }

@@ -219,9 +219,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Search
             await ViewModel.LoadExternalSearchFacet(model);
         }
 
-        private void ClickOnFirstCategory(PostMoblockViewModel obj)
+        private void ClickOnFirstCategory(PostMoblockViewModel post)
         {
-            ViewModel.ShowChannelsAndCategoriesActionSheetCommand.Execute(obj);
+            ViewModel.ShowChannelsAndCategoriesActionSheetCommand.Execute(post);
         }
 
         private void ViewModelPropertyChangedImpl(object sender, PropertyChangedEventArgs propertyChangedEventArgs)

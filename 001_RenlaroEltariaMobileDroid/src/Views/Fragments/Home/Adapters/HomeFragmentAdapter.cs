@@ -222,13 +222,13 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters
             // This is a hard cast, so any holder that is not a StaticBindableRecyclerViewHolder
             // throws here rather than being skipped.
             var staticHolder = (StaticBindableRecyclerViewHolder) holder;
-            var test = (ItemsSource as ICollection<MoblockViewModel>);
+            var items = (ItemsSource as ICollection<MoblockViewModel>);
 
-            if (test != null)
+            if (items != null)
             {
                 // ElementAt on an ICollection walks the sequence, so the position must be within
                 // the current items source; a position past the end throws.
-                var post = test.ElementAt(position);
+                var post = items.ElementAt(position);
                 if (post != null && post is PostMoblockViewModel postDk)
                 {
                     var textView = staticHolder.ItemView.FindViewById<TextView>(Resource.Id.carousel_indicator);
