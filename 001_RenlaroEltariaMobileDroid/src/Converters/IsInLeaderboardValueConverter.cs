@@ -15,7 +15,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // New drawables are built on every call, so each bound view gets its own instance.
-            ColorDrawable orange = new ColorDrawable(Color.ParseColor("#74C049"));
+            ColorDrawable green = new ColorDrawable(Color.ParseColor("#74C049"));
             ColorDrawable blue = new ColorDrawable(Color.ParseColor("#00275D"));
             try
             {
@@ -26,7 +26,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
                     Guid guid = new Guid(value.ToString());
                     if (Guid.Empty != guid)
                     {                        
-                        return orange;
+                        return green;
                     }
                 }
             }

@@ -951,7 +951,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
 
             // The popup anchors to the item's view only when the message is found in the adapter.
             // Messages not in the list are ignored.
-            if (messages.GetAdapter() is DialogMessagesRecyclerViewAdapter recyclerViewAdapter && recyclerViewAdapter.TryGetItemPosition(o => (o is MessageItem message1) && message1.Message.Id == message.Parameters.SelectedMessage.Id, out var position))
+            if (messages.GetAdapter() is DialogMessagesRecyclerViewAdapter recyclerViewAdapter && recyclerViewAdapter.TryGetItemPosition(o => (o is MessageItem messageItem) && messageItem.Message.Id == message.Parameters.SelectedMessage.Id, out var position))
             {
                 ViewModel.BottomBarViewModel.SetSelectedCopyActionCommand.Execute(message.Parameters);
                 _reactionsPopup ??= NewReactionsPopup(recyclerViewAdapter);
@@ -992,7 +992,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat
                 return;
             }
 
-            if (messages.GetAdapter() is DialogMessagesRecyclerViewAdapter recyclerViewAdapter && recyclerViewAdapter.TryGetItemPosition(o => (o is MessageItem message1) && message1.Message.Id == message.ChatMessage.Id, out var position))
+            if (messages.GetAdapter() is DialogMessagesRecyclerViewAdapter recyclerViewAdapter && recyclerViewAdapter.TryGetItemPosition(o => (o is MessageItem messageItem) && messageItem.Message.Id == message.ChatMessage.Id, out var position))
             {
                 _reactionsPopup ??= NewReactionsPopup(recyclerViewAdapter);
                 var messageView = messages.GetLayoutManager().FindViewByPosition(position);

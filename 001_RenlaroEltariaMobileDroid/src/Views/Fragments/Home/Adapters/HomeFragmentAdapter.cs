@@ -229,7 +229,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters
                 // ElementAt on an ICollection walks the sequence, so the position must be within
                 // the current items source; a position past the end throws.
                 var post = items.ElementAt(position);
-                if (post != null && post is PostMoblockViewModel postDk)
+                if (post != null && post is PostMoblockViewModel postMoblock)
                 {
                     var textView = staticHolder.ItemView.FindViewById<TextView>(Resource.Id.carousel_indicator);
                     var list = staticHolder.ItemView.FindViewById<MvxRecyclerView>(Resource.Id.list_pdf_carousel);
@@ -238,7 +238,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home.Adapters
                     // The carousel shows only when there are at least two PDFs and native PDF
                     // display is on; with zero or one PDF both the indicator and the list are
                     // hidden.
-                    if (postDk.MediasPdf.Count > 1 && postDk.IsPdfNativeIncluded)
+                    if (postMoblock.MediasPdf.Count > 1 && postMoblock.IsPdfNativeIncluded)
                     {
                         list.Adapter = new StaticBindableRecyclerAdapter(BindingContext, GetStaticBinding());
                         list.Visibility = ViewStates.Visible;

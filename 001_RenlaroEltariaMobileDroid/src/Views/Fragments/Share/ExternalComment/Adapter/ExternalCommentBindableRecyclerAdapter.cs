@@ -53,16 +53,16 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.ExternalComment.Ada
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
             base.OnBindViewHolder(holder, position);
-            if (holder is ExternalCommentViewHolder viewHolder1)
+            if (holder is ExternalCommentViewHolder viewHolder)
             {
                 // Bind runs again on every recycle, so the handler is removed first to keep a
                 // single subscription.
-                viewHolder1.LongClick -= OnItemViewLongClick; // Unsubscribe first
-                viewHolder1.LongClick += OnItemViewLongClick;
+                viewHolder.LongClick -= OnItemViewLongClick; // Unsubscribe first
+                viewHolder.LongClick += OnItemViewLongClick;
 
-                viewHolder1.NavigateToDetails = NavigateToDetails;
+                viewHolder.NavigateToDetails = NavigateToDetails;
                 // Runs after the base bind so DataContext already holds this position's item.
-                viewHolder1.Bind();
+                viewHolder.Bind();
             }
         }
 
