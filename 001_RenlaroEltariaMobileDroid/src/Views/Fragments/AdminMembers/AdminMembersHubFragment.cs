@@ -233,7 +233,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminMembers
         private void ConfigureOptionsMenu()
         {
             var menu = ((RootActivity) Activity).OptionsMenu;
-            var menuItem = menu.FindItem(2131233492);
+            var menuItem = menu.FindItem(Resource.Id.menuItem_Search);
 
             var searchView = (AndroidX.AppCompat.Widget.SearchView) menuItem.ActionView;
 
@@ -256,11 +256,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.AdminMembers
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
 
-            if (item.ItemId == 2131233488)
+            if (item.ItemId == Resource.Id.menuItem_MembersFilters)
                 ViewModel.ToggleMembersFiltersMenuCommand.Execute();
             // Returning false for the sort item lets the event continue to other handlers; every
             // other item, including filters, is reported as handled.
-            if (item.ItemId == 2131233506)
+            if (item.ItemId == Resource.Id.menuItem_Sort)
             {
                 ViewModel.ToggleSortingMenuCommand.Execute();
                 return false;

@@ -122,7 +122,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.UserPublishing
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
             // Only the send item runs the next-steps command; its task is not awaited.
-            if(item.ItemId == 2131233508) 
+            if(item.ItemId == Resource.Id.menuItem_UgcSend) 
             {
                 ViewModel.ShowNextStepsCommand.ExecuteAsync(null);
             }
