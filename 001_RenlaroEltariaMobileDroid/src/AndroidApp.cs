@@ -70,7 +70,7 @@ namespace Renlaro.Eltaria.Mobile.Droid {
             // Configuration.IsActive.
             MobileAppConfigSdo appConfig = appAccountTask.Result;
             App.SetApplicationConfiguration(appConfig);
-            bool user = userTask.Result;
+            _ = userTask.Result;
         }
 
         /// <summary>

@@ -23,10 +23,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters
             MvxVisibility vis = MvxVisibility.Collapsed;
             // Any non-null binding parameter, whatever its value, is passed to the core rule as
             // true.
-            bool param = parameter != null;
+            bool hasParameter = parameter != null;
             // The global:: prefix is needed because this class has the same simple name as the
             // core converter.
-            if (global::Eltaria.Mobile.Core.Converters.GuidToVisibilityConverter.Convert(value, param))
+            if (global::Eltaria.Mobile.Core.Converters.GuidToVisibilityConverter.Convert(value, hasParameter))
             {
                 vis = MvxVisibility.Visible;
             }

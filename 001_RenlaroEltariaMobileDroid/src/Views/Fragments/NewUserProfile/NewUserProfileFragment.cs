@@ -248,8 +248,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile
 
                 // Removing before adding keeps a single scroll subscription even though
                 // InitContentList runs again on every UserFeedItems change.
-                ScrollViewGlobal.ScrollChange -= ScrollView1_ScrollChange;
-                ScrollViewGlobal.ScrollChange += ScrollView1_ScrollChange;
+                ScrollViewGlobal.ScrollChange -= ScrollViewGlobal_ScrollChange;
+                ScrollViewGlobal.ScrollChange += ScrollViewGlobal_ScrollChange;
             }
         }
 
@@ -257,7 +257,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.NewUserProfile
         /// Async void because it is an event handler. An exception from LoadNextCommand is not
         /// observed by any caller here.
         /// </summary>
-        private async void ScrollView1_ScrollChange(object sender, EventArgs e)
+        private async void ScrollViewGlobal_ScrollChange(object sender, EventArgs e)
         {
             var view = sender as NestedScrollView;
 
