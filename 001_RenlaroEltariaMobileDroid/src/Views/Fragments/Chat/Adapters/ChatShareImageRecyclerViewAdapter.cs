@@ -72,8 +72,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat.Adapters
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
-            var currentPosition = position;
-            switch (currentPosition)
+            switch (position)
             {
                 // Positions 0 and 1 are fixed. Position 1 exists only when at least one section is
                 // non-empty, because otherwise ItemCount is 1.
@@ -88,23 +87,23 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat.Adapters
                     // Headings are tested before items. The item range checks can reach the
                     // position of the following heading, so changing this order would bind a
                     // heading position as a room.
-                    if (IsPublicRoomsSubHeader(currentPosition))
+                    if (IsPublicRoomsSubHeader(position))
                     {
                         BindSubHeader(holder, ChatStrings.TxtDiscussionGroupsTitle);
                     }
-                    else if (IsUsersSubHeader(currentPosition))
+                    else if (IsUsersSubHeader(position))
                     {
                         BindSubHeader(holder, ChatStrings.TxtShareLinkUserslabel);
                     }
-                    else if (IsPrivateDialogView(currentPosition))
+                    else if (IsPrivateDialogView(position))
                     {
                         BindPrivateDialog(holder, position);
                     }
-                    else if (IsPublicDialogView(currentPosition))
+                    else if (IsPublicDialogView(position))
                     {
                         BindPublicDialog(holder, position);
                     }
-                    else if (IsUserView(currentPosition))
+                    else if (IsUserView(position))
                     {
                         BindUser(holder, position);
                     }
@@ -245,27 +244,26 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Chat.Adapters
 
         public override int GetItemViewType(int position)
         {
-            var currentPosition = position;
-            if (currentPosition == 0)
+            if (position == 0)
             {
                 return ShareImageLayoutId;
             }
 
             // This mirrors the heading checks in OnBindViewHolder. The type returned here decides
             // which holder class the Bind methods later cast to.
-            if (currentPosition == 1 ||
+            if (position == 1 ||
                 IsPublicRoomsSubHeader(position) ||
                 IsUsersSubHeader(position))
             {
                 return ShareSubHeaderLayoutId;
             }
 
-            if (IsPrivateDialogView(currentPosition) || IsPublicDialogView(currentPosition))
+            if (IsPrivateDialogView(position) || IsPublicDialogView(position))
             {
                 return ShareRoomLayoutId;
             }
 
-            if (IsUserView(currentPosition))
+            if (IsUserView(position))
             {
                 return ShareUserLayoutId;
             }

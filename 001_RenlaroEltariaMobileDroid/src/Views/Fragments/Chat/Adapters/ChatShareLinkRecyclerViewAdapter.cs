@@ -399,9 +399,8 @@ public class ChatShareLinkRecyclerViewAdapter : RecyclerView.Adapter
             switch (e.Action)
             {
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Add:
-                    int newStartingIndex = e.NewStartingIndex;
                     int addedHeaderRows = _viewModel.Members.Safe().Count == e.NewItems.Count ? 1 : 0;
-                    NotifyItemRangeInserted(membersStart + newStartingIndex - addedHeaderRows, e.NewItems.Count + addedHeaderRows);
+                    NotifyItemRangeInserted(membersStart + e.NewStartingIndex - addedHeaderRows, e.NewItems.Count + addedHeaderRows);
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Move:
                     // Each moved item is reported on its own, pairing old and new indices by
@@ -414,13 +413,11 @@ public class ChatShareLinkRecyclerViewAdapter : RecyclerView.Adapter
                     }
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Replace:
-                    int startingIndex = e.NewStartingIndex;
-                    NotifyItemRangeChanged(membersStart + startingIndex, e.NewItems.Count);
+                    NotifyItemRangeChanged(membersStart + e.NewStartingIndex, e.NewItems.Count);
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Remove:
-                    int oldStartingIndex = e.OldStartingIndex;
                     int removedHeaderRows = _viewModel.Members.Safe().Any() ? 0 : 1;
-                    NotifyItemRangeRemoved(membersStart + oldStartingIndex, e.OldItems.Count + removedHeaderRows); 
+                    NotifyItemRangeRemoved(membersStart + e.OldStartingIndex, e.OldItems.Count + removedHeaderRows); 
                     break;
                 // Reset carries no item ranges, so the whole list is refreshed.
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Reset:
@@ -442,9 +439,8 @@ public class ChatShareLinkRecyclerViewAdapter : RecyclerView.Adapter
             switch (e.Action)
             {
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Add:
-                    int newStartingIndex = e.NewStartingIndex;
                     int addedHeaderRows = _viewModel.PrivateRooms.Safe().Count == e.NewItems.Count ? 1 : 0;
-                    NotifyItemRangeInserted(4 + newStartingIndex - addedHeaderRows, e.NewItems.Count + addedHeaderRows);
+                    NotifyItemRangeInserted(4 + e.NewStartingIndex - addedHeaderRows, e.NewItems.Count + addedHeaderRows);
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Move:
                     for (int offset = 0; offset < e.NewItems.Count; offset++)
@@ -455,13 +451,11 @@ public class ChatShareLinkRecyclerViewAdapter : RecyclerView.Adapter
                     }
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Replace:
-                    int startingIndex = e.NewStartingIndex;
-                    NotifyItemRangeChanged(4 + startingIndex, e.NewItems.Count);
+                    NotifyItemRangeChanged(4 + e.NewStartingIndex, e.NewItems.Count);
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Remove:
-                    int oldStartingIndex = e.OldStartingIndex;
                     int removedHeaderRows = _viewModel.PrivateRooms.Safe().Any() ? 0 : 1;
-                    NotifyItemRangeRemoved(4 + oldStartingIndex - removedHeaderRows, e.OldItems.Count + removedHeaderRows); 
+                    NotifyItemRangeRemoved(4 + e.OldStartingIndex - removedHeaderRows, e.OldItems.Count + removedHeaderRows); 
                     break;
                 // Reset carries no item ranges, so the whole list is refreshed.
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Reset:
