@@ -293,8 +293,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities
                                     // invalidate() on the view has no effect after the 
                                     // click has happened therefore the tint effect will
                                     // not show after the user click
-                                    var innk = k;
-                                    innerView.Post(() => actionMenuItemView.GetCompoundDrawables()[innk].SetColorFilter(colorFilter));
+                                    var finalK = k;
+                                    innerView.Post(() => actionMenuItemView.GetCompoundDrawables()[finalK].SetColorFilter(colorFilter));
                                 }
                             }
                         }

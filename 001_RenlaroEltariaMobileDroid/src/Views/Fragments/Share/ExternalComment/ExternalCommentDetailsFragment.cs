@@ -76,10 +76,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.ExternalComment
             {
                 // When the replies collection is replaced, the list scrolls back to the top so the
                 // newest state is in view.
-                var cc = View?.FindViewById<MvxRecyclerView>(2131297369);
-                if (cc != null)
+                var commentsList = View?.FindViewById<MvxRecyclerView>(2131297369);
+                if (commentsList != null)
                 {
-                    cc.SmoothScrollToPosition(0);
+                    commentsList.SmoothScrollToPosition(0);
                 }
             }
             else if (e.PropertyName == nameof(ViewModel.SelectedMedias))

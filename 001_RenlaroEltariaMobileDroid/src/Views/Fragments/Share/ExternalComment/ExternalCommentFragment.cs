@@ -72,10 +72,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Share.ExternalComment
             {
                 // When Comments is replaced, the list scrolls to the top. View may be null here,
                 // so this lookup is null-conditional.
-                var cc = View?.FindViewById<MvxRecyclerView>(2131297375);
-                if (cc != null)
+                var commentsList = View?.FindViewById<MvxRecyclerView>(2131297375);
+                if (commentsList != null)
                 {
-                    cc.SmoothScrollToPosition(0);
+                    commentsList.SmoothScrollToPosition(0);
                 }
             }
             else if (e.PropertyName == nameof(ViewModel.SelectedMedias))
