@@ -319,7 +319,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Home
                 //  Lets calculate the popup y position
                 int density = Java.Lang.Math.Round(Context.Resources.DisplayMetrics.Density);
                 int actionBarHeight = 45 * density;
-                int statusBarHeight = ((Activity)Activity).Window.GetStatusBarHeight();
+                int statusBarHeight = Activity.Window.GetStatusBarHeight();
                 int padding = 8 * density;
                 int totalMargin = (actionBarHeight + statusBarHeight + padding);
 
