@@ -23,12 +23,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings
                 {
                     if (value.Value)
                     {
-                        var alphaTemp = new AlphaAnimation(1.0f, 0.3f);
-                        alphaTemp.Duration = 1000;
-                        alphaTemp.Interpolator = new LinearInterpolator();
-                        alphaTemp.RepeatCount = Animation.Infinite;
-                        alphaTemp.RepeatMode = RepeatMode.Reverse;
-                        var anim = alphaTemp;
+                        var anim = new AlphaAnimation(1.0f, 0.3f);
+                        anim.Duration = 1000;
+                        anim.Interpolator = new LinearInterpolator();
+                        anim.RepeatCount = Animation.Infinite;
+                        anim.RepeatMode = RepeatMode.Reverse;
                         target.StartAnimation(anim);
                     }
                     else

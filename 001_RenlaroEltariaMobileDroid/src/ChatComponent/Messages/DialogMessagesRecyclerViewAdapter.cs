@@ -309,58 +309,56 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
                 return;
             }
 
-            var type = dataContext;
-
-            switch (type.Type)
+            switch (dataContext.Type)
             {
                 case ChatDialogMessageType.System:
-                    OnBindSystemMessageViewHolder(holder, type);
+                    OnBindSystemMessageViewHolder(holder, dataContext);
                     break;
 
                 case ChatDialogMessageType.Incoming:
 
-                    if (type.ContainsImage || type.GifViewModel != null)
+                    if (dataContext.ContainsImage || dataContext.GifViewModel != null)
                     {
-                        OnBindIncomingImageMessageViewHolder(holder, type);
+                        OnBindIncomingImageMessageViewHolder(holder, dataContext);
                         break;
                     }
 
-                    if (type.ContainsAudio)
+                    if (dataContext.ContainsAudio)
                     {
-                        OnBindIncomingAudioMessageViewHolder(holder, type);
+                        OnBindIncomingAudioMessageViewHolder(holder, dataContext);
                         return;
                     }
 
-                    if (type.ContainsFile)
+                    if (dataContext.ContainsFile)
                     {
-                        OnBindIncomingDocMessageViewHolder(holder, type);
+                        OnBindIncomingDocMessageViewHolder(holder, dataContext);
                         return;
                     }
 
-                    OnBindIncomingMessageViewHolder(holder, type);
+                    OnBindIncomingMessageViewHolder(holder, dataContext);
                     break;
 
                 case ChatDialogMessageType.Outcoming:
 
-                    if (type.ContainsImage || type.GifViewModel != null)
+                    if (dataContext.ContainsImage || dataContext.GifViewModel != null)
                     {
-                        OnBindOutcomingImageMessageViewHolder(holder, type);
+                        OnBindOutcomingImageMessageViewHolder(holder, dataContext);
                         return;
                     }
 
-                    if (type.ContainsAudio)
+                    if (dataContext.ContainsAudio)
                     {
-                        OnBindOutcomingAudioMessageViewHolder(holder, type);
+                        OnBindOutcomingAudioMessageViewHolder(holder, dataContext);
                         return;
                     }
 
-                    if (type.ContainsFile)
+                    if (dataContext.ContainsFile)
                     {
-                        OnBindOutcomingDocMessageViewHolder(holder, type);
+                        OnBindOutcomingDocMessageViewHolder(holder, dataContext);
                         return;
                     }
 
-                    OnBindOutcomingMessageViewHolder(holder, type);
+                    OnBindOutcomingMessageViewHolder(holder, dataContext);
                     break;
             }
         }

@@ -115,8 +115,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Kudos
         
         private void InitLayout()
         {
-            var layout = View.FindViewById<RelativeLayout>(Resource.Id.layout_rounded_container);
-            View background = layout;
+            View background = View.FindViewById<RelativeLayout>(Resource.Id.layout_rounded_container);
             background.SetBackgroundResource(Resource.Drawable.card_view_rounded);
 
             Point size = new Point();

@@ -202,7 +202,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.S
 
             // apply it to the holder's view, as well as specifying the holder.DataContext, which is the 
             // context which those bindings are applied against
-            if (((IMvxRecyclerViewHolder)holder).Id == 17367043)
+            if (((IMvxRecyclerViewHolder)holder).Id == global::Android.Resource.Layout.SimpleListItem1)
             {
                 ((TextView)holder.ItemView).Text = itemObject?.ToString();
             }
@@ -224,16 +224,15 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.S
         private void OnBindHeaderViewHolder(RecyclerView.ViewHolder holder, int position,
             ISectionViewModel sectionViewModel)
         {
-            var sectionObject = sectionViewModel;
 
             // apply it to the holder's view, as well as specifying the holder.DataContext, which is the 
             // context which those bindings are applied against
-            if (((IMvxRecyclerViewHolder)holder).Id == 17367043)
+            if (((IMvxRecyclerViewHolder)holder).Id == global::Android.Resource.Layout.SimpleListItem1)
             {
-                ((TextView)holder.ItemView).Text = sectionObject?.ToString();
+                ((TextView)holder.ItemView).Text = sectionViewModel?.ToString();
             }
-            ((IMvxRecyclerViewHolder)holder).DataContext = sectionObject;
-            OnMvxViewHolderBound(new MvxViewHolderBoundEventArgs(position, sectionObject, holder));
+            ((IMvxRecyclerViewHolder)holder).DataContext = sectionViewModel;
+            OnMvxViewHolderBound(new MvxViewHolderBoundEventArgs(position, sectionViewModel, holder));
         }
 
         /// <summary>
