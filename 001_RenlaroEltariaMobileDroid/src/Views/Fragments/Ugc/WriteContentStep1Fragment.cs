@@ -164,7 +164,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
                 // 3x screen 6 px.
                 int px = (int)metrics;
                 GradientDrawable gd =new GradientDrawable();
-                gd.SetColor(17170445.ToColor());
+                gd.SetColor(Android.Resource.Color.Transparent.ToColor());
                 gd.SetStroke(2 * px, ThemeService.Instance.ButtonsColor.ToAndroidColor());
                 view.Background = gd;
             });
@@ -192,7 +192,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Ugc
             if (view != null)
             {
                 var drawable = new GradientDrawable();
-                drawable.SetColor(17170445.ToColor());
+                drawable.SetColor(Android.Resource.Color.Transparent.ToColor());
                 drawable.SetStroke(2 * (int)metrics, ThemeService.Instance.PrimaryBackgroundColor.ToAndroidColor());
                 view.Background = drawable;
             }
