@@ -69,8 +69,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities.IntentHandlersActivities
         protected async Task RunAppStartAsync(Bundle bundle)
         {
             // If no app start is registered, nothing is started and the activity stays open.
-            var toAttach = Mvx.IoCProvider.TryResolve(out IMvxAppStart startup);
-            if (toAttach)
+            var hasAppStart = Mvx.IoCProvider.TryResolve(out IMvxAppStart startup);
+            if (hasAppStart)
             {
                 if (!startup.IsStarted)
                 {
