@@ -1,4 +1,4 @@
-// DroidHost plays Android's part for the app (001), and no more: it creates the application and
+// DroidHost plays Android's part for the app (Renlaro.Eltaria.Mobile.Droid), and no more: it creates the application and
 // calls its OnCreate, starts the launcher activity (SplashScreen) as the app's icon does, then
 // every activity the app asks for (ContextWrapper.StartedIntents), running their life cycles, and
 // destroys those that finish. The app does the rest itself: its Setup, AndroidApp.Initialize and

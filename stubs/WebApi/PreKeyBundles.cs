@@ -14,7 +14,7 @@ namespace Stubs.WebApi
 {
     public class PreKeyBundles
     {
-        /// <summary>PreKeyBundleSdo (015), as the app sends and reads it.</summary>
+        /// <summary>PreKeyBundleSdo (Eltaria.Signal.Common), as the app sends and reads it.</summary>
         public record PreKeyBundleSdo(uint Id, uint DeviceId, byte[] IdentityKey, uint RegistrationId, byte[] PreKey,
             uint SignedPreKeyId, byte[] SignedPreKey, byte[] SignedPreKeySignature);
 

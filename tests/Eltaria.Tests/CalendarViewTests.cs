@@ -9,7 +9,7 @@ using DayOfWeek = Org.Threeten.BP.DayOfWeek;
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// The calendar's own layout of months and weeks (004).
+    /// The calendar's own layout of months and weeks (Com.Solvovia.Calendar).
     /// </summary>
     public class CalendarViewTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// Core's shared rules behind 001's views: the wall's plain text and the pinned
+    /// Core's shared rules behind the app's views: the wall's plain text and the pinned
     /// carousel's items.
     /// </summary>
     [Collection("WebApiRoot")]

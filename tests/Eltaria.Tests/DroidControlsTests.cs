@@ -14,7 +14,7 @@ using Xunit;
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// The app's own list controls (001): the chat list's day groups and the sectioned list.
+    /// The app's own list controls: the chat list's day groups and the sectioned list.
     /// </summary>
     public class DroidControlsTests
     {

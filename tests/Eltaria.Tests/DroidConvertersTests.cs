@@ -19,7 +19,7 @@ using Xunit;
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// The app's value converters, target bindings and text parsers (001).
+    /// The app's value converters, target bindings and text parsers.
     /// </summary>
     public class DroidConvertersTests
     {

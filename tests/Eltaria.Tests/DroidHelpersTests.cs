@@ -14,7 +14,7 @@ using Xunit;
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// The app's list listeners and post colour bindings (001).
+    /// The app's list listeners and post colour bindings.
     /// </summary>
     public class DroidHelpersTests
     {

@@ -1,4 +1,4 @@
-// Namespaces the screens and 001's own view models import, of which none uses a type: declared
+// Namespaces the screens and the app's own view models import, of which none uses a type: declared
 // empty, once.
 namespace Eltaria.Mobile.ChatBackground { }
 namespace Eltaria.Mobile.Core.Controls.MentionBox.Services { }
