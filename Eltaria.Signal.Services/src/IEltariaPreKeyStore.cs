@@ -5,7 +5,7 @@ namespace Eltaria.Signal.Services
     /// <summary>
     /// Pre-key store with the counts needed for renewal.
     /// </summary>
-    public interface IEltariaPreKeyStore : lanrinor.state.PreKeyStore
+    public interface IEltariaPreKeyStore : libsignal.state.PreKeyStore
     {
         PreKeyStoreState GetPreKeyStoreState();
 

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using lanrinor;
-using lanrinor.state;
+using libsignal;
+using libsignal.state;
 using Eltaria.DataObject.Chat;
 
 namespace Eltaria.Signal.Services

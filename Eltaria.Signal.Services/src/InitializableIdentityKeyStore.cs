@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
-using lanrinor;
-using lanrinor.state;
+using libsignal;
+using libsignal.state;
 
 namespace Eltaria.Signal.Services
 {
@@ -10,7 +10,7 @@ namespace Eltaria.Signal.Services
     /// </summary>
     public interface InitializableIdentityKeyStore : IdentityKeyStore
     {
-        void StoreIdentityKey(lanrinor.IdentityKeyPair identityKeyPair);
+        void StoreIdentityKey(libsignal.IdentityKeyPair identityKeyPair);
 
         void StoreRegistrationId(uint registrationId);
 

@@ -5,8 +5,8 @@ using Eltaria.Mobile.Core.Extensions;
 using Eltaria.Mobile.Core.Services.PhoneNumbers;
 using Eltaria.Mobile.Core.Services.Resilience;
 using Eltaria.Mobile.Core.Services.SignalProtocol;
-using lanrinor.ecc;
-using lanrinor.state;
+using libsignal.ecc;
+using libsignal.state;
 using Xunit;
 
 namespace Eltaria.Tests

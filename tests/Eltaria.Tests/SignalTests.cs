@@ -8,9 +8,9 @@ using Eltaria.DataObject.Push.Payload.Chat;
 using Eltaria.Signal.Common.Extensions;
 using Eltaria.Signal.Services;
 using Eltaria.Signal.Services.Entities;
-using lanrinor;
-using lanrinor.exceptions;
-using lanrinor.state;
+using libsignal;
+using libsignal.exceptions;
+using libsignal.state;
 using Xunit;
 
 namespace Eltaria.Tests

@@ -1,5 +1,5 @@
-using lanrinor;
-using lanrinor.state;
+using libsignal;
+using libsignal.state;
 using System.Collections.Generic;
 
 namespace Eltaria.Signal.Common.Backup

@@ -1,6 +1,6 @@
-using global::lanrinor;
-using global::lanrinor.ecc;
-using global::lanrinor.state;
+using global::libsignal;
+using global::libsignal.ecc;
+using global::libsignal.state;
 
 namespace Eltaria.Signal.Common.Extensions
 {

@@ -1,5 +1,5 @@
 using System;
-using lanrinor.protocol;
+using libsignal.protocol;
 using Eltaria.DataObject.Chat;
 using Eltaria.DataObject.Push.Payload.Chat;
 

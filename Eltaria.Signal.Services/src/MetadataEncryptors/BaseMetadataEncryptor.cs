@@ -1,6 +1,6 @@
 using System;
-using lanrinor;
-using lanrinor.protocol;
+using libsignal;
+using libsignal.protocol;
 
 namespace Eltaria.Signal.Services.MetadataEncryptors
 {

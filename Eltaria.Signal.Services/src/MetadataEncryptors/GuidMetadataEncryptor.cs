@@ -1,7 +1,7 @@
 using System;
 using System.Text;
-using lanrinor;
-using lanrinor.protocol;
+using libsignal;
+using libsignal.protocol;
 
 namespace Eltaria.Signal.Services.MetadataEncryptors
 {

@@ -1,6 +1,6 @@
 using System.Text;
-using lanrinor;
-using lanrinor.protocol;
+using libsignal;
+using libsignal.protocol;
 
 namespace Eltaria.Signal.Services.MetadataEncryptors
 {

@@ -1,5 +1,5 @@
-using lanrinor;
-using lanrinor.state;
+using libsignal;
+using libsignal.state;
 using Eltaria.DataObject.Diagnostic;
 using Eltaria.Signal.Services.Entities;
 using System;
@@ -68,7 +68,7 @@ namespace Eltaria.Mobile.Core.CrossPlugins.XamarinEssentials
         Task<T> InvokeOnMainThreadAsync<T>(Func<T> func);
 
         /// <summary>
-        /// These members give persistent storage for the lanrinor identity, pre-key, signed
+        /// These members give persistent storage for the libsignal identity, pre-key, signed
         /// pre-key and session stores.
         /// </summary>
         void StoreIdentityKey(IdentityKeyPair identityKeyPair);
@@ -122,7 +122,7 @@ namespace Eltaria.Mobile.Core.CrossPlugins.XamarinEssentials
         bool SaveIdentity(SignalProtocolAddress address, IdentityKey identityKey);
 
         /// <summary>
-        /// Direction tells whether the key is checked for sending or for receiving, as lanrinor's
+        /// Direction tells whether the key is checked for sending or for receiving, as libsignal's
         /// identity store requires.
         /// </summary>
         bool IsTrustedIdentity(SignalProtocolAddress address, IdentityKey identityKey, Direction direction);

@@ -6,9 +6,9 @@ using Newtonsoft.Json;
 using Eltaria.Mobile.Common.Services;
 using Eltaria.Mobile.Core.Services.SignalR.SignalProtocolEncryption.StorableEntities;
 using Eltaria.Signal.Services.Entities;
-using lanrinor;
-using lanrinor.ecc;
-using lanrinor.state;
+using libsignal;
+using libsignal.ecc;
+using libsignal.state;
 
 namespace Eltaria.Mobile.Core.Services.SignalProtocol
 {

@@ -1,7 +1,7 @@
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses;
-using lanrinor;
-using lanrinor.exceptions;
-using lanrinor.state;
+using libsignal;
+using libsignal.exceptions;
+using libsignal.state;
 using MvvmCross.Plugin.Messenger;
 using Microsoft.AspNetCore.Http.Connections.Client;
 using Microsoft.AspNetCore.SignalR.Client;

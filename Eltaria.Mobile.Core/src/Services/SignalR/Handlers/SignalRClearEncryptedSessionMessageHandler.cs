@@ -1,4 +1,4 @@
-using lanrinor;
+using libsignal;
 using Newtonsoft.Json;
 using Eltaria.DataObject.Push.Payload.Chat;
 using Eltaria.Mobile.Common.Extensions;

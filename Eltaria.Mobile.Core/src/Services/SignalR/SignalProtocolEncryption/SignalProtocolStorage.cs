@@ -10,8 +10,8 @@ using Eltaria.Mobile.Core.Services.SignalR.SignalProtocolEncryption.StorableEnti
 using Eltaria.Signal.Common;
 using Eltaria.Signal.Services.Entities;
 using Eltaria.Signal.Services;
-using lanrinor;
-using lanrinor.state;
+using libsignal;
+using libsignal.state;
 
 namespace Eltaria.Mobile.Core.Services.SignalR.SignalProtocolEncryption
 {
