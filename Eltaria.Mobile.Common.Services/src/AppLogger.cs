@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
@@ -335,10 +334,9 @@ namespace Eltaria.Mobile.Common.Services
 
             try
             {
-                // The cast throws when CurrentCompany is null or is not a CompanyLight, so the
-                // fallback value is the empty Guid.
+                // This throws when CurrentCompany is null, so the fallback value is the empty Guid.
                 properties.Add("CId",
-                    ((CompanyLight)EltariaApp.Instance.CurrentCompany).Id.ToString());
+                    EltariaApp.Instance.CurrentCompany.Id.ToString());
             }
             catch
             {
@@ -348,7 +346,7 @@ namespace Eltaria.Mobile.Common.Services
             try
             {
                 properties.Add("Permalink",
-                    ((CompanyLight)EltariaApp.Instance.CurrentCompany).Permalink);
+                    EltariaApp.Instance.CurrentCompany.Permalink);
             }
             catch
             {

@@ -159,8 +159,7 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
             // culture.
             var lang = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
             // The relative path is resolved against WebRootUrl by standard URI rules, so a root
-            // without a trailing slash loses its last segment. The cast throws if CurrentCompany
-            // is not a CompanyLight.
+            // without a trailing slash loses its last segment.
             PollUri = new Uri(new Uri(GlobalConfiguration.WebRootUrl), $"{EltariaApp.Instance.CurrentCompany.Permalink}/Poll/{pollId}/{EltariaApp.Instance.CurrentDevice.Os}?lang={lang}");
             PollUrl = PollUri.ToString();
         }
