@@ -1538,8 +1538,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                 else
                     this.PostalAddressFieldSetting = null;
 
-                UserProfileFieldSettingsSdo countryFS = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>(stgs => stgs.Field == UserProfileFieldsSdo.Country);
-                if (countryFS != null && countryFS.IsEnabled && countryFS.IsSubscriptionField && (countryFS.IsEditable || countryFS.IsEditableWhenEmpty))
+                UserProfileFieldSettingsSdo countrySetting = this.ProfileFieldSettings.FirstOrDefault<UserProfileFieldSettingsSdo>(stgs => stgs.Field == UserProfileFieldsSdo.Country);
+                if (countrySetting != null && countrySetting.IsEnabled && countrySetting.IsSubscriptionField && (countrySetting.IsEditable || countrySetting.IsEditableWhenEmpty))
                 {
                     // Countries are loaded only when the country field is shown. A null list gives
                     // an empty collection, so Countries is non-null below.
@@ -1560,7 +1560,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Access
                         this.SelectedCountry = countryViewModel;
                     }
                     // The setting is assigned after the list and the selection are filled.
-                    this.CountryFieldSetting = countryFS;
+                    this.CountryFieldSetting = countrySetting;
                 }
                 else
                     this.CountryFieldSetting = null;

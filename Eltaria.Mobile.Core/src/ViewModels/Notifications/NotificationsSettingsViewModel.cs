@@ -251,7 +251,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Notifications
             }
         }
 
-        private async void ShowQuietDaysOrHoursParameter(int newValue)
+        private async void ShowQuietDaysOrHoursParameter(int index)
         {
             await ((IMvxNavigationService)NavigationService.Instance)
                 .Navigate<NotificationsSettingsQuietViewModel, NotificationsSettingsQuietViewModel.Navigation>(
