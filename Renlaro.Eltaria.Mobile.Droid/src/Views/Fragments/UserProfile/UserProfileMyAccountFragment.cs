@@ -81,8 +81,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.UserProfile
             base.OnCreateView(inflater, container, savedInstanceState);
 
             AppLogger.Instance.TrackView(this);
-            var view = this.BindingInflate(Resource.Layout.UserProfileMyAccount, null);
-            return view;
+            return this.BindingInflate(Resource.Layout.UserProfileMyAccount, null);
         }
 
         /// <summary>

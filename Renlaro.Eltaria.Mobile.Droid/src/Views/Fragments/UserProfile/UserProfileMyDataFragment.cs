@@ -39,8 +39,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Fragments.UserProfile
             base.OnCreateView(inflater, container, savedInstanceState);
 
             AppLogger.Instance.TrackView(this);
-            var view = this.BindingInflate(Resource.Layout.UserProfileMyData, null);
-            return view;
+            return this.BindingInflate(Resource.Layout.UserProfileMyData, null);
         }
 
         /// <summary>

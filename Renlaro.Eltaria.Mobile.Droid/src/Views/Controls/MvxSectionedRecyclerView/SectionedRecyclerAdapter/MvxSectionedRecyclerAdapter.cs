@@ -224,7 +224,6 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.S
         private void OnBindHeaderViewHolder(RecyclerView.ViewHolder holder, int position,
             ISectionViewModel sectionViewModel)
         {
-
             // apply it to the holder's view, as well as specifying the holder.DataContext, which is the 
             // context which those bindings are applied against
             if (((IMvxRecyclerViewHolder)holder).Id == global::Android.Resource.Layout.SimpleListItem1)
