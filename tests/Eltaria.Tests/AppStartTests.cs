@@ -3,7 +3,9 @@ using Android.Runtime;
 using Eltaria.Mobile.Core.ViewModels.Access;
 using MvvmCross.Platforms.Android.Views;
 using Renlaro.Eltaria.Mobile.Droid;
+using Renlaro.Eltaria.Mobile.Droid.SplashScreenInitModels;
 using Renlaro.Eltaria.Mobile.Droid.Views.Activities;
+using Renlaro.Eltaria.Mobile.Droid.Views.Activities.IntentHandlersActivities;
 using Xunit;
 
 namespace Eltaria.Tests
@@ -48,6 +50,19 @@ namespace Eltaria.Tests
             {
                 Environment.SetEnvironmentVariable(Stubs.StubData.Variable, dataFolder);
             }
+        }
+
+        [Fact]
+        public void ImageSharedToAPrivateMessage_WithoutStorageAccess_WaitsOnTheSplashScreenForThePermission()
+        {
+            var share = new ShareImageProbe { Intent = new Intent(Intent.ActionSend).SetType("image/png") };
+
+            Assert.Equal(InitializationCompletionMode.BreakOnSplashScreenForPermission, share.Parameters().CompletionMode);
+        }
+
+        private sealed class ShareImageProbe : ShareImagePrivateMessageActivity
+        {
+            public SplashScreenInitializationParameters Parameters() => GetInitializationParameters(this);
         }
     }
 }

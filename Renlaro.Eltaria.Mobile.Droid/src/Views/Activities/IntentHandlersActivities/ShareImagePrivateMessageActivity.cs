@@ -39,8 +39,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities.IntentHandlersActivities
                 _currentInitializationParameters.IntentHandler = new ShareImagePrivateMessageHandler();
                 var isRootVmActive = ExternalActivationService.Instance.IsRootVmActive;
                 // With storage access the root activity is brought forward and handles the image.
-                // Without it, Continue starts the app, and the base class requests permission.
-                _currentInitializationParameters.CompletionMode = hasStoragePermission ? InitializationCompletionMode.BringRootActivityToFront : InitializationCompletionMode.Continue;
+                // Without it, the splash screen waits while the base class requests permission, and
+                // OnRequestPermissionsResult handles the image.
+                _currentInitializationParameters.CompletionMode = hasStoragePermission ? InitializationCompletionMode.BringRootActivityToFront : InitializationCompletionMode.BreakOnSplashScreenForPermission;
                 if(isRootVmActive && _currentInitializationParameters.CompletionMode == InitializationCompletionMode.Continue)
                 {
                     // Last call was opened straight to the ExternalActivationVm. 
