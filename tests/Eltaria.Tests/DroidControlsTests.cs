@@ -78,6 +78,15 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public void SectionedList_FindsAnItemAtItsOwnRow_AfterItsSectionsHeader()
+        {
+            var adapter = new MvxSectionedRecyclerAdapter { ItemsSource = new[] { new Section("Read", "r1", "r2", "r3"), new Section("Unread", "u1", "u2") } };
+
+            Assert.True(adapter.TryGetItemPosition(o => (string)o == "u2", out var position));
+            Assert.Equal("u2", adapter.GetItem(position));
+        }
+
+        [Fact]
         public async Task PostActions_TheFirstReactionOnAPostWithNone_ShowsItsReactionsSummary()
         {
             MvvmCross.Mvx.IoCProvider.RegisterSingleton<MvvmCross.Platforms.Android.Binding.ResourceHelpers.IMvxAppResourceTypeFinder>(new AppResources());

@@ -352,8 +352,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.S
 
                 if (item != null)
                 {
-                    // The index is added to the section's start without counting its header row.
-                    position = viewCount + section.Objects.ToList().IndexOf(item);
+                    // The index is added to the section's start, plus one for its header row.
+                    position = viewCount + section.Objects.ToList().IndexOf(item) + 1;
                     return true;
                 }
 
