@@ -51,7 +51,7 @@ public class NotificationsSettingsElementFragment : FragmentBase<NotificationsSe
         if (ViewModel.IsEmailSettings)
         {
             var notificationsSettingsElementAdapter = new NotificationsSettingsItemsAdapter(
-                                                                                            ViewModel.SettingsGroups.Safe().FirstOrDefault().Items);
+                                                                                            ViewModel.SettingsGroups.Safe().FirstOrDefault()?.Items);
             _notificationSettingsRV.SetAdapter(notificationsSettingsElementAdapter);
         }
         else
