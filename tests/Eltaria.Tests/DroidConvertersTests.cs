@@ -5,6 +5,8 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Eltaria.DataObject.Post;
+using Eltaria.DataObject.SocialNetwork;
+using Eltaria.Mobile.Core.ViewModels.Share.SubViewModels;
 using Eltaria.Mobile.Common.Utilities.TextParsers.Models.Strong;
 using Eltaria.Mobile.EmbeddedResources;
 using MvvmCross.Converters;
@@ -13,6 +15,7 @@ using MvvmCross.UI;
 using Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView;
 using Renlaro.Eltaria.Mobile.Droid.Bindings.MvxRecyclerView;
 using Renlaro.Eltaria.Mobile.Droid.Converters;
+using Renlaro.Eltaria.Mobile.Droid.Views.Controls;
 using Renlaro.Eltaria.Mobile.Droid.TextParsers.Strong;
 using Xunit;
 
@@ -137,11 +140,34 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public void ShareButtonBinding_MarksAScheduledSharePlanned_AndADoneOneDone()
+        {
+            MvvmCross.IoC.MvxIoCProvider.Initialize().RegisterSingleton<MvvmCross.Platforms.Android.IMvxAndroidGlobals>(new Globals());
+            var button = new ShareButtonView(new Android.Content.ContextWrapper(null), null);
+            var binding = new SocialNetworkButtonImageViewTargetBinding(button);
+
+            binding.SetValue(new SocialNetworkButtonViewModel(new SocialPostButtonSdo(SocialNetworkNameSdo.linkedin, SocialButtonTypeSdo.Share, SocialButtonStateSdo.SCHEDULED, null, null, false), true));
+            Assert.True(button.Planned);
+            Assert.False(button.Done);
+
+            binding.SetValue(new SocialNetworkButtonViewModel(new SocialPostButtonSdo(SocialNetworkNameSdo.linkedin, SocialButtonTypeSdo.Share, SocialButtonStateSdo.ON, null, null, false), true));
+            Assert.False(button.Planned);
+            Assert.True(button.Done);
+        }
+
+        [Fact]
         public void NetworkIconBinding_TakesTheDefaultIconForANameWithoutDrawable()
         {
             var binding = new TintedWhiteLocalImageViewTargetBinding(new ImageView(new Android.Content.ContextWrapper(null)));
 
             Assert.Null(Record.Exception(() => binding.SetValue("social_unknown_network")));
+        }
+
+        private sealed class Globals : MvvmCross.Platforms.Android.IMvxAndroidGlobals
+        {
+            public string ExecutableNamespace => "Renlaro.Eltaria.Mobile.Droid";
+            public System.Reflection.Assembly ExecutableAssembly => typeof(ShareButtonView).Assembly;
+            public Android.Content.Context ApplicationContext { get; } = new Android.App.Application();
         }
     }
 }

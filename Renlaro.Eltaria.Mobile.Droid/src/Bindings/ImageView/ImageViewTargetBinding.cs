@@ -433,8 +433,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                     // clickable.
                     button.Enabled    = viewModel.Type != SocialButtonTypeSdo.Share;
                     button.SetColorFilter(ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor(), PorterDuff.Mode.SrcIn);
-                    button.Planned = false;
-                    button.Done    = true;
+                    button.Planned = true;
+                    button.Done    = false;
                     break;
                 // The Default state sets no colour filter, so any tint from an earlier binding
                 // stays on the view.
@@ -447,16 +447,16 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
                 case SocialButtonStateSdo.ON:
                     button.Visibility = Android.Views.ViewStates.Visible;
                     button.Enabled    = true;
-                    button.Done       = false;
-                    button.Planned    = true;
+                    button.Done       = true;
+                    button.Planned    = false;
                     button.SetColorFilter(ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor(), PorterDuff.Mode.SrcIn);
                     break;
                 // Any unlisted state is drawn the same way as Done.
                 default:
                     button.Visibility = Android.Views.ViewStates.Visible;
                     button.Enabled    = true;
-                    button.Done       = false;
-                    button.Planned    = true;
+                    button.Done       = true;
+                    button.Planned    = false;
                     button.SetColorFilter(ThemeService.Instance.ViewsBackgroundColor.ToAndroidColor(), PorterDuff.Mode.SrcIn);
                     break;
             }
