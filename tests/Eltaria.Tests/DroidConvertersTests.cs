@@ -140,6 +140,19 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public void InlaidUscProfileBinding_ShowsTheIconAgainOnARowThatHidItForAPostWithoutPicture()
+        {
+            var icon = new ImageView(new Android.Content.ContextWrapper(null));
+            var binding = new InlaidUscProfileImageViewTargetBinding(icon);
+
+            binding.SetValue(new EltariaPostSdo { SocialNetworkType = "eltaria" });
+            Assert.Equal(ViewStates.Gone, icon.Visibility);
+
+            binding.SetValue(new EltariaPostSdo { SocialNetworkType = "eltaria", AccountProfilePicture = "https://cdn.eltaria.test/alice.png" });
+            Assert.Equal(ViewStates.Visible, icon.Visibility);
+        }
+
+        [Fact]
         public void ShareButtonBinding_MarksAScheduledSharePlanned_AndADoneOneDone()
         {
             MvvmCross.IoC.MvxIoCProvider.Initialize().RegisterSingleton<MvvmCross.Platforms.Android.IMvxAndroidGlobals>(new Globals());

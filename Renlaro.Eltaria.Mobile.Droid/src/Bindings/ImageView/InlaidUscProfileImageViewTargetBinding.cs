@@ -29,12 +29,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
             if(post != null)
             {
                 // Only Eltaria posts with a picture show it; every other case hides the view.
-                // Nothing here sets it Visible again, so a recycled view that was hidden stays
-                // hidden.
+                // A picture sets it Visible again, so a recycled view that was hidden shows it.
                 if (post.SocialNetwork() == SocialNetworkNameSdo.eltaria)
                 {
                     if (post.AccountProfilePicture.IsNotNullOrWhiteSpace())
                     {
+                        imageView.Visibility = ViewStates.Visible;
                         GlideHelper.WithCurrentFragmentOrDefaultContext(imageView.Context).Load(post.AccountProfilePicture)
                         .Apply(
                             new Bumptech.Glide.Request.RequestOptions()
