@@ -1,5 +1,6 @@
 using System.Globalization;
 using Android.Graphics;
+using Android.Graphics.Drawables;
 using Android.Text.Style;
 using Android.Views;
 using Android.Widget;
@@ -166,6 +167,16 @@ namespace Eltaria.Tests
             binding.SetValue(new SocialNetworkButtonViewModel(new SocialPostButtonSdo(SocialNetworkNameSdo.linkedin, SocialButtonTypeSdo.Share, SocialButtonStateSdo.ON, null, null, false), true));
             Assert.False(button.Planned);
             Assert.True(button.Done);
+        }
+
+        [Fact]
+        public void ReactionBackgroundBinding_RemovesTheBackgroundBeforeTheButtonIsSet()
+        {
+            var image = new ImageView(new Android.Content.ContextWrapper(null)) { Background = new ColorDrawable(Color.Red) };
+            var binding = new ReactionBackgroundImageViewTargetBinding(image);
+
+            binding.SetValue(null);
+            Assert.Null(image.Background);
         }
 
         [Fact]

@@ -24,8 +24,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView
         /// </summary>
         protected override void SetValueImpl(Android.Widget.ImageView target, SocialNetworkButtonViewModel value)
         {
-            // Network is nullable, so both checks are needed before reading Value.
-            if (value.State == SocialButtonStateSdo.ON && value.Network != null)
+            // Network is nullable, so both checks are needed before reading Value. A null button,
+            // as before the data context is set, removes the background.
+            if (value?.State == SocialButtonStateSdo.ON && value.Network != null)
             {
                 var socialNetwork = value.Network.Value;
                 // Fill comes from the popup background theme color and the stroke from the
