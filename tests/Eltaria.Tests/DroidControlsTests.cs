@@ -7,6 +7,7 @@ using MvvmCross.ViewModels;
 using Renlaro.Eltaria.Mobile.Droid;
 using Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages;
 using Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.Models;
+using Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.SectionedRecyclerAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall;
 using Xunit;
@@ -60,6 +61,21 @@ namespace Eltaria.Tests
 
             days.Clear();
             Assert.Empty(adapter.Messages);
+        }
+
+        [Fact]
+        public void ChatList_ALongPressOnAnOutgoingRow_ReportsItsMessageOnce()
+        {
+            var row = new Android.Views.View(new Android.Content.ContextWrapper(null));
+            var holder = new DialogOutcomingDeletedMessageViewHolder(row);
+            var message = Message("deleted");
+            var pressed = new List<ChatDialogMessageViewModel>();
+            holder.LongClickEvent += (sender, m) => pressed.Add(m);
+            holder.Bind(message);
+
+            row.PerformLongClick();
+
+            Assert.Equal(new[] { message }, pressed);
         }
 
         [Fact]

@@ -34,6 +34,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
 		public BaseDialogOutcomingViewHolder(View itemView)
             : base(itemView)
         {
+            // The base constructor wires this same handler; removing it first keeps one subscription.
+            itemView.LongClick -= OnLongClick;
             itemView.LongClick += OnLongClick;
         }
 
