@@ -158,12 +158,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders
                 {
                     // The icon shown is the action a tap will trigger, not the current state name.
                     case ChatAudioPlayerViewModel.State.stopped:
-                        BindPlayButton(Resource.Drawable.ic_pause);
+                        BindPlayButton(Resource.Drawable.ic_play);
                         break;
 
                     case ChatAudioPlayerViewModel.State.isPlaying:
                     case ChatAudioPlayerViewModel.State.wasStopped:
-                            BindPlayButton(Resource.Drawable.ic_play);
+                            BindPlayButton(Resource.Drawable.ic_pause);
                         break;
                 }
             }
