@@ -8,13 +8,14 @@ using Eltaria.Mobile.Theme;
 using MvvmCross.DroidX.RecyclerView;
 using Renlaro.Eltaria.Mobile.Droid.Bindings.Generic;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.GlideTargets;
 using Renlaro.Eltaria.Mobile.Droid.Listeners;
 using Xunit;
 
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// The app's list listeners and post colour bindings.
+    /// The app's list listeners, post colour bindings and Glide targets.
     /// </summary>
     public class DroidHelpersTests
     {
@@ -63,6 +64,17 @@ namespace Eltaria.Tests
 
             binding.SetValue(new EltariaPostSdo { PollInfos = new EltariaPostPollSdo { TitleBackColor = " " } });
             Assert.Equal(ThemeService.Instance.PollTitleBackground.ToAndroidColor(), ((ColorDrawable)view.Background).Color);
+        }
+
+        [Fact]
+        public void BackgroundTarget_WithoutLayerTint_SetsAPlainDrawableAsTheBackground()
+        {
+            var view = new View(new Android.Content.ContextWrapper(null));
+            var drawable = new ColorDrawable(Android.Graphics.Color.Red);
+
+            new ViewCompatBackgroundTarget(view).OnResourceReady(drawable, null);
+
+            Assert.Same(drawable, view.Background);
         }
     }
 }

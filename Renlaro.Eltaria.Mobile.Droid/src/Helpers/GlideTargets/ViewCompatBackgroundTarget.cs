@@ -58,8 +58,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.GlideTargets
                     // This goes through ViewCompat so the call works on every API level.
                     ViewCompat.SetBackground(view, drawable);
 
-                    // The loaded resource must be a LayerDrawable, or this cast throws.
-                    var layerDrawable = (LayerDrawable)view.Background;
+                    // Only the layer tinting below needs a LayerDrawable; any other drawable is
+                    // just set as the background.
+                    var layerDrawable = view.Background as LayerDrawable;
 
                     if (_backgroundDrawableId != null && _backgroundColor != null)
                     {
