@@ -8,6 +8,7 @@ using Renlaro.Eltaria.Mobile.Droid;
 using Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages;
 using Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.Models;
 using Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders;
+using Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.SectionedRecyclerAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall;
 using Xunit;
@@ -15,7 +16,7 @@ using Xunit;
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// The app's own list controls: the chat list's day groups and the sectioned list.
+    /// The app's own list controls: the chat list's day groups, the sectioned list and the filters' templates.
     /// </summary>
     public class DroidControlsTests
     {
@@ -100,6 +101,16 @@ namespace Eltaria.Tests
 
             Assert.True(adapter.TryGetItemPosition(o => (string)o == "u2", out var position));
             Assert.Equal("u2", adapter.GetItem(position));
+        }
+
+        [Fact]
+        public void InvitationFilters_EachFilterGetsTheSectionTemplateTheFiltersViewStyles()
+        {
+            var selector = new InvitationsFiltersTemplateSelector();
+
+            var viewType = selector.GetItemViewType(new Eltaria.Mobile.Core.ViewModels.Invitations.Filters.InvitationFilterViewModel());
+
+            Assert.Equal(Resource.Layout.template_invitation_filter_section, selector.GetItemLayoutId(viewType));
         }
 
         [Fact]

@@ -14,11 +14,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector
         }
 
         /// <summary>
-        /// Every filter uses the same layout whatever its contents.
+        /// Every filter uses the same layout whatever its contents: the filter section template
+        /// whose title the filters view styles.
         /// </summary>
         protected override int SelectItemViewType(InvitationFilterViewModel forItemObject)
         {
-            return Resource.Layout.item_spinner;
+            return Resource.Layout.template_invitation_filter_section;
         }
     }
 }
