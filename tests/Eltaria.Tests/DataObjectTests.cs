@@ -127,6 +127,7 @@ namespace Eltaria.Tests
             answers.ReplaceAnswersByLanguage("fr", new[] { "A" });
             Assert.Throws<InvalidOperationException>(() => answers.AddAnswerByLanguage("fr", "B"));
             answers.AddAnswerByLanguage("en", "B");
+            Assert.Throws<InvalidOperationException>(() => answers.RemoveAnswerByPosition(0));
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using Eltaria.DataObject.Content.UserContent;
 using Eltaria.DataObject.Extensions;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Eltaria.DataObject.Common.PatchRequest;
 using Eltaria.DataObject.Common.PatchRequest.Extensions;
 
@@ -138,7 +139,7 @@ namespace Eltaria.DataObject.Content.PatchRequestBuilders
             InitializeRequest();
             if (!Request.HasRemoveAnswerByPositionOperation(position))
             {
-                if (Request.HasRemoveAnswerByPositionOperation(position))
+                if (Request.Operations.Any(o => o.IsReplaceContentAttributeByLanguage(null, "answers")))
                 {
                     throw new InvalidOperationException("On ne peut pas avoir une operation de replace et de remove sur les réponses");
                 }
