@@ -4,6 +4,7 @@ using Eltaria.DataObject.Common.PatchRequest;
 using Eltaria.DataObject.Competition;
 using Eltaria.DataObject.Content.PatchRequestBuilders;
 using Eltaria.DataObject.Content.UserContent;
+using Eltaria.DataObject.Filtering;
 using Eltaria.DataObject.Invitation.MailDates;
 using Eltaria.DataObject.JsonConverters.Invitations;
 using Eltaria.DataObject.Moblock;
@@ -128,6 +129,14 @@ namespace Eltaria.Tests
             Assert.Throws<InvalidOperationException>(() => answers.AddAnswerByLanguage("fr", "B"));
             answers.AddAnswerByLanguage("en", "B");
             Assert.Throws<InvalidOperationException>(() => answers.RemoveAnswerByPosition(0));
+        }
+
+        [Fact]
+        public void GraphDates_OfYesterday_RunNewestFirst_LikeTheOtherFilters()
+        {
+            var today = DateTime.UtcNow.Date;
+
+            Assert.Equal(new[] { today, today.AddDays(-1) }, TemporalFilterTypeSdo.Yesterday.GetGraphDateList());
         }
 
         [Fact]

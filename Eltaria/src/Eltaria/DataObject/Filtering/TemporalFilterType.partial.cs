@@ -76,8 +76,8 @@ namespace Eltaria.DataObject.Filtering
                     return todayList;
                 case TemporalFilterTypeSdo.Yesterday:
                     List<DateTime> yesterdayList = new List<DateTime>();
-                    yesterdayList.Add(DateTime.UtcNow.Date.AddDays(-1));
                     yesterdayList.Add(DateTime.UtcNow.Date);
+                    yesterdayList.Add(DateTime.UtcNow.Date.AddDays(-1));
                     return yesterdayList;
                 case TemporalFilterTypeSdo.Lastweek:
                 case TemporalFilterTypeSdo.Last30Days:
