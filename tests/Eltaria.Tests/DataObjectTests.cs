@@ -10,6 +10,7 @@ using Eltaria.DataObject.JsonConverters.Invitations;
 using Eltaria.DataObject.Moblock;
 using Eltaria.DataObject.Moblock.JsonConverters;
 using Eltaria.DataObject.NewsFeed;
+using Eltaria.DataObject.Notifications;
 using Eltaria.DataObject.Prognostic;
 using Eltaria.DataObject.User.DetailPage.Sections.UserFeed;
 using Eltaria.DataObject.WallOfFame.Theme;
@@ -137,6 +138,15 @@ namespace Eltaria.Tests
             var today = DateTime.UtcNow.Date;
 
             Assert.Equal(new[] { today, today.AddDays(-1) }, TemporalFilterTypeSdo.Yesterday.GetGraphDateList());
+        }
+
+        [Fact]
+        public void DynamicNotification_ReadsBackAsDynamic_NotAsSupportMyCause()
+        {
+            var notification = JsonConvert.DeserializeObject<Notification>("{\"TypeNotif\":\"Dynamic\"}");
+
+            Assert.NotEqual(Notification.NotificationType.SupportMyCause, notification.TypeNotif);
+            Assert.Contains("\"Dynamic\"", JsonConvert.SerializeObject(notification, new Newtonsoft.Json.Converters.StringEnumConverter()));
         }
 
         [Fact]

@@ -75,7 +75,7 @@ public class Notification
         Suggest = 19,
         SocialAccountList = 20,
         SupportMyCause = 21,
-        Dynamic = 21,
+        Dynamic = 28,
         MediaLib = 22,
         Global = 666,
         CampaignMentionReceived = 23,
