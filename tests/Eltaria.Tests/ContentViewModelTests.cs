@@ -8,6 +8,7 @@ using Eltaria.Mobile.Common.Configuration;
 using Eltaria.Mobile.Common.Models.Authentication;
 using Eltaria.Mobile.Core.MvvmCrossElements.Navigation;
 using Eltaria.DataObject.Post;
+using Eltaria.DataObject.Post.Detail.Blocks;
 using Eltaria.DataObject.SocialNetwork;
 using Eltaria.Mobile.Core.MessageBus.Messages.Bookmark;
 using Eltaria.Mobile.Core.MessageBus;
@@ -277,6 +278,22 @@ namespace Eltaria.Tests
             Assert.Equal(3, viewModel.CommentsNumber);
             Assert.Equal("Great", viewModel.LastComment.Message);
             Assert.True(viewModel.ShouldDisplayLastComment);
+        }
+
+        [Fact]
+        public async Task PostDetail_WithAnAudioHeaderBlock_ShowsItsOtherBlocks()
+        {
+            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", PostSocType = PostSocTypeSdo.Text };
+            var viewModel = new PostDetailV2ViewModel();
+            viewModel.Prepare(PostDetailV2ViewModel.PostNavigation.Create(new PostMoblockViewModel(post, null, typeof(NewsfeedViewModel))));
+            var detail = "{\"Id\":\"" + post.Id + "\",\"Header\":{\"HeaderName\":\"Acme news\"},\"Categories\":[],\"ChannelIds\":[],"
+                         + "\"Blocks\":[{\"Type\":\"Title\",\"Title\":\"Launch\"},{\"Type\":\"AudioHeader\"},{\"Type\":\"RichText\",\"Text\":\"Body\"}]}";
+
+            await WebApiRootServer.ServeAsync(path => path.StartsWith($"{Api}/Posts/GetDetail") ? detail
+                : path.StartsWith($"{Api}/Posts/GetInternalContentPost") ? "{\"Medias\":[]}" : "{}", viewModel.Initialize);
+
+            Assert.Equal(new[] { EltariaPostDetailBlockTypeSdo.Title, EltariaPostDetailBlockTypeSdo.RichText },
+                viewModel.Blocks.Where(b => b.Block != null).Select(b => b.Type));
         }
 
         [Fact]
