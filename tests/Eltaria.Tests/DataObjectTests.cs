@@ -12,6 +12,8 @@ using Eltaria.DataObject.Moblock.JsonConverters;
 using Eltaria.DataObject.NewsFeed;
 using Eltaria.DataObject.Notifications;
 using Eltaria.DataObject.Prognostic;
+using Eltaria.DataObject.Questionnaire.Common;
+using Eltaria.DataObject.Questionnaire.Survey;
 using Eltaria.DataObject.User.DetailPage.Sections.UserFeed;
 using Eltaria.DataObject.WallOfFame.Theme;
 using Newtonsoft.Json;
@@ -147,6 +149,29 @@ namespace Eltaria.Tests
 
             Assert.NotEqual(Notification.NotificationType.SupportMyCause, notification.TypeNotif);
             Assert.Contains("\"Dynamic\"", JsonConvert.SerializeObject(notification, new Newtonsoft.Json.Converters.StringEnumConverter()));
+        }
+
+        [Fact]
+        public void CachedSurvey_GivesEachUserTheTextsOfTheirLanguage_WithoutChangingWhatAnotherGot()
+        {
+            SurveyCachedContentSdo Content(string culture, string text) => new SurveyCachedContentSdo { CultureName = culture, Text = text };
+            var survey = new SurveyInfoCachedSdo
+            {
+                QuestionList = new List<QuestionCachedInfoSdo>(),
+                PropositionInfos = new PropositionInfoCachedSdo
+                {
+                    ContentList = new List<SurveyCachedContentSdo> { Content("fr", "Votre idée"), Content("en", "Your idea") },
+                    CategoryCachedList = new List<CategoryInfoCachedSdo>
+                    {
+                        new CategoryInfoCachedSdo { ContentList = new List<SurveyCachedContentSdo> { Content("fr", "Vélo"), Content("en", "Bike") } }
+                    }
+                }
+            };
+
+            var french = survey.GetAdminSdo(new List<string> { "fr" }, null).MandatoryInfos;
+            survey.GetAdminSdo(new List<string> { "en" }, null);
+
+            Assert.Equal(("Votre idée", "Vélo"), (french.TextPlaceholder, french.CategoryList[0].Text));
         }
 
         [Fact]

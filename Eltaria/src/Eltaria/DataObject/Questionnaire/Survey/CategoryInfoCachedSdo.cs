@@ -11,17 +11,15 @@ namespace Eltaria.DataObject.Questionnaire.Survey
         public List<SurveyCachedContentSdo> ContentList { get; set; }
 
         /// <summary>
-        /// Overwrites Text on this instance and returns the instance itself, so the cached object
-        /// is mutated rather than copied.
+        /// Returns a new category with the text of the user's language, so the cached object is
+        /// left as it is.
         /// </summary>
         internal CategoryInfoSdo GetSdo(List<string> userContentCultures)
         {
             // Throws when no content matches the user cultures and none is marked default.
             var content = SurveySdoMapper.GetContent(this.ContentList, userContentCultures);
 
-            this.Text = content.Text;
-
-            return this;
+            return new CategoryInfoSdo { Id = Id, Position = Position, Text = content.Text };
         }
     }
 }

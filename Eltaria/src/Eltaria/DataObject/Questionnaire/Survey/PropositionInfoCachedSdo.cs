@@ -13,27 +13,28 @@ namespace Eltaria.DataObject.Questionnaire.Survey
         public List<CategoryInfoCachedSdo> CategoryCachedList { get; set; }
 
         /// <summary>
-        /// Fills the localized fields on this same instance and returns it, changing the cached
-        /// object.
+        /// Fills the localized fields on a new proposition and returns it, leaving the cached
+        /// object as it is.
         /// </summary>
         internal PropositionInfoSdo GetSdo(List<string> userContentCultures)
         {
             var content = SurveySdoMapper.GetContent(ContentList, userContentCultures);
+            var sdo = new PropositionInfoSdo { Id = Id, CanAddMedia = CanAddMedia };
             // Field names differ between content and target: Description becomes SummaryText,
             // SubmitText becomes CategoryPreviewText.
-            this.SummaryText = content.Description;
-            this.TitlePlaceholder = content.Title;
-            this.TextPlaceholder = content.Text;
-            this.ImageLabel = content.ImageLabel;
-            this.TitleLabel = content.TitleLabel;
-            this.TextLabel = content.TextLabel;
-            this.CategoryPreviewText = content.SubmitText;
+            sdo.SummaryText = content.Description;
+            sdo.TitlePlaceholder = content.Title;
+            sdo.TextPlaceholder = content.Text;
+            sdo.ImageLabel = content.ImageLabel;
+            sdo.TitleLabel = content.TitleLabel;
+            sdo.TextLabel = content.TextLabel;
+            sdo.CategoryPreviewText = content.SubmitText;
 
-            // Categories are sorted by Position first. Each one is then localized the same way and
-            // mutates its own cached item.
-            this.CategoryList = CategoryCachedList.OrderBy(item => item.Position).Select(item => item.GetSdo(userContentCultures)).ToList();
+            // Categories are sorted by Position first. Each one is then localized the same way,
+            // into a new category.
+            sdo.CategoryList = CategoryCachedList.OrderBy(item => item.Position).Select(item => item.GetSdo(userContentCultures)).ToList();
 
-            return this;
+            return sdo;
         }
     }
 }
