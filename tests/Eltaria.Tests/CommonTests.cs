@@ -1,3 +1,5 @@
+using Eltaria.DataObject.WebAPI.ApiRequests.Chat;
+using Eltaria.Mobile.Client.Extensions.Chat;
 using Eltaria.Mobile.Common.Utilities.TextParsers.Models.Mention;
 using Xunit;
 
@@ -18,6 +20,17 @@ namespace Eltaria.Tests
                 result.Mentions.Select(m => (m.StartIndex, m.UserFullname, m.UserId)));
             Assert.False(new MentionParser().TryParseText("no mention @here", out result));
             Assert.Null(result);
+        }
+
+        [Fact]
+        public void LeaveRoomRequest_SendsItsUserIds_SeparatedByCommas()
+        {
+            var ann = Guid.NewGuid();
+            var bob = Guid.NewGuid();
+
+            var query = new LeaveRoomRequest { UserIds = new[] { ann, bob } }.AsQueryParameters();
+
+            Assert.Equal($"{ann},{bob}", query["userids"]);
         }
     }
 }

@@ -6,7 +6,7 @@ namespace Eltaria.Mobile.Client.Extensions.Chat
     public static class LeaveRoomRequestExtensions
     {
         /// <summary>
-        /// Produces a single "userids" entry built from every id in request.UserIds.
+        /// Produces a single "userids" entry: every id in request.UserIds, separated by commas.
         /// </summary>
         public static IDictionary<string, string> AsQueryParameters(this LeaveRoomRequest request)
         {
@@ -14,6 +14,7 @@ namespace Eltaria.Mobile.Client.Extensions.Chat
 
             foreach(Guid userId in request.UserIds)
             {
+                if (strBuilder.Length > 0) strBuilder.Append(',');
                 strBuilder.Append(userId.ToString());
             }
 
