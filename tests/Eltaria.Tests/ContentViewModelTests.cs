@@ -13,6 +13,7 @@ using Eltaria.DataObject.SocialNetwork;
 using Eltaria.Mobile.Core.MessageBus.Messages.Bookmark;
 using Eltaria.Mobile.Core.MessageBus;
 using Eltaria.Mobile.Core.MessageBus.Messages.SocialActions;
+using Eltaria.Mobile.Core.Messenging.SocialActions;
 using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.ViewModels.Bookmarks;
 using Eltaria.Mobile.Core.ViewModels.Newsfeed;
@@ -216,6 +217,27 @@ namespace Eltaria.Tests
 
             Assert.Contains($"{Api}/Actions/Like", paths);
             Assert.Equal((8, PostAndCommentReactionTypeSdo.ThumbsUp), (block.SocialActionButtonsViewModel.Reactions.ReactionNumber, post.MyReaction));
+        }
+
+        [Fact]
+        public async Task Like_RefusedWithoutAMessage_LeavesTheLikeOff_AndAnnouncesNoReaction()
+        {
+            var like = new SocialPostButtonSdo(SocialNetworkNameSdo.eltaria, SocialButtonTypeSdo.Like, SocialButtonStateSdo.OFF, null, null, false);
+            var post = new EltariaPostSdo { Id = Guid.NewGuid(), CanHaveLikes = true, WallAvailableActions = new[] { like } };
+            var block = new PostMoblockViewModel(post, null, typeof(NewsfeedViewModel));
+            var done = new List<ReactionDoneMessage>();
+            var token = EltariaMvxMessenger.Instance.Subscribe<ReactionDoneMessage>(m => { lock (done) { done.Add(m); } });
+
+            var paths = await WebApiRootServer.ServeAsync(path => path.StartsWith($"{Api}/Actions/Like") ? "{\"Success\":false}" : null, async () =>
+            {
+                await block.SocialActionButtonsViewModel.LikeUnlikeCommand.ExecuteAsync();
+                await Task.Delay(500);
+            });
+            token.Dispose();
+
+            Assert.Contains($"{Api}/Actions/Like", paths);
+            Assert.Equal(SocialButtonStateSdo.OFF, like.State);
+            Assert.DoesNotContain(done, m => m.PostId == post.Id);
         }
 
         [Fact]

@@ -266,8 +266,8 @@ namespace Eltaria.Mobile.Core.MessageBus
 		}
 
 		/// <summary>
-		/// Each result leads to exactly one outcome: a reconnect prompt, a limit or error toast, or
-		/// the done messages.
+		/// Each result leads to at most one outcome: a reconnect prompt, a limit or error toast, or
+		/// the done messages, which only a success gets; a failure without text shows nothing.
 		/// </summary>
 		private async Task HandleLikeUnlikeResponse(SocialActionApiResult result, ReactionUpdateMessage message)
 		{
@@ -324,7 +324,7 @@ namespace Eltaria.Mobile.Core.MessageBus
 						ToastMessagingService.Instance.SendToast(this, ToastMessageType.Error, result.ResponseMessage,
 							MvxMsgToast.ToastLength.Long);
 					}
-					else if (message.Post != null)
+					else if (result.Succeeded && message.Post != null)
 					{
 						EltariaMvxMessenger.Instance.Publish<ReactionDoneMessage>(
 							new ReactionDoneMessage(this)
