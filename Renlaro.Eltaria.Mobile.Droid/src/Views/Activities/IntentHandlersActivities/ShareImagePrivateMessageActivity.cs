@@ -37,17 +37,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Activities.IntentHandlersActivities
                 
 
                 _currentInitializationParameters.IntentHandler = new ShareImagePrivateMessageHandler();
-                var isRootVmActive = ExternalActivationService.Instance.IsRootVmActive;
                 // With storage access the root activity is brought forward and handles the image.
                 // Without it, the splash screen waits while the base class requests permission, and
                 // OnRequestPermissionsResult handles the image.
                 _currentInitializationParameters.CompletionMode = hasStoragePermission ? InitializationCompletionMode.BringRootActivityToFront : InitializationCompletionMode.BreakOnSplashScreenForPermission;
-                if(isRootVmActive && _currentInitializationParameters.CompletionMode == InitializationCompletionMode.Continue)
-                {
-                    // Last call was opened straight to the ExternalActivationVm. 
-                    // We need to navigate back to the RootActivity
-                    _currentInitializationParameters.CompletionMode = InitializationCompletionMode.BringRootActivityToFront;
-                }
             }
             else
             {
