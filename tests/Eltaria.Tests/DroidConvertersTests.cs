@@ -156,7 +156,7 @@ namespace Eltaria.Tests
         [Fact]
         public void ShareButtonBinding_MarksAScheduledSharePlanned_AndADoneOneDone()
         {
-            MvvmCross.IoC.MvxIoCProvider.Initialize().RegisterSingleton<MvvmCross.Platforms.Android.IMvxAndroidGlobals>(new Globals());
+            MvvmCross.IoC.MvxIoCProvider.Initialize().RegisterSingleton<MvvmCross.Platforms.Android.IMvxAndroidGlobals>(new UgcScreensTests.Globals());
             var button = new ShareButtonView(new Android.Content.ContextWrapper(null), null);
             var binding = new SocialNetworkButtonImageViewTargetBinding(button);
 
@@ -185,13 +185,6 @@ namespace Eltaria.Tests
             var binding = new TintedWhiteLocalImageViewTargetBinding(new ImageView(new Android.Content.ContextWrapper(null)));
 
             Assert.Null(Record.Exception(() => binding.SetValue("social_unknown_network")));
-        }
-
-        private sealed class Globals : MvvmCross.Platforms.Android.IMvxAndroidGlobals
-        {
-            public string ExecutableNamespace => "Renlaro.Eltaria.Mobile.Droid";
-            public System.Reflection.Assembly ExecutableAssembly => typeof(ShareButtonView).Assembly;
-            public Android.Content.Context ApplicationContext { get; } = new Android.App.Application();
         }
     }
 }
