@@ -1,5 +1,6 @@
 using Android.Provider;
 using Android.Content;
+using Eltaria.DataObject.Cognitive;
 using Eltaria.DataObject.CompanyPage;
 using Eltaria.DataObject.MicrosoftTeams;
 using Eltaria.DataObject.MicrosoftTeams.Enums;
@@ -34,6 +35,7 @@ using Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.PostV2;
 using Eltaria.Mobile.Core.ViewModels.Share.CMS;
 using Eltaria.Mobile.Core.ViewModels.Share.ExternalComment;
 using Eltaria.Mobile.Core.ViewModels.Share.GeneralCase;
+using Eltaria.Mobile.Core.ViewModels.Share.ShareAI;
 using Eltaria.Mobile.Core.ViewModels.Share.SubViewModels;
 using Eltaria.Mobile.Core.ViewModels.Share.Teams;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
@@ -193,6 +195,23 @@ namespace Eltaria.Tests
             await share.SaveCommand.ExecuteAsync();
 
             Assert.Equal("Moved to the afternoon", Assert.Single(shares).FormatedMessage);
+        }
+
+        [Fact]
+        public async Task ShareAI_WithNoDraftGenerated_ClosesOnUse()
+        {
+            var tone = Guid.NewGuid();
+            using var api = new FakeWebApi()
+                .Route("GET", "OpenAI/UserAiPreferences", new { Success = true, Languages = new[] { new { CultureName = "en", Label = "English" } }, DefaulLanguage = "en",
+                    AllTone = new[] { new { TonePromptId = tone, TonePromptName = "Friendly" } }, DefaulToneId = tone })
+                .Route("GET", "OpenAI/ShareGeneratedContentV2", new { Success = false });
+            var closing = NavigationService.Instance.Navigate<ShareAIContentDetailViewModel, ShareAIContentDetailViewModel.Navigation, GeneratedContentInfosSdo>(
+                new(SocialNetworkNameSdo.linkedin, SharedPost()));
+            var ai = await _host.WaitShown<ShareAIContentDetailViewModel>();
+
+            await ai.UseContentCommand.ExecuteAsync();
+
+            Assert.Empty((await closing).TextList);
         }
 
         [Fact]

@@ -27,7 +27,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ShareAI
 {
     /// <summary>
     /// Opened with a Navigation holding the post and target network. It closes with a
-    /// GeneratedContentInfosSdo: the chosen draft when one is used, an empty one when cleaned up.
+    /// GeneratedContentInfosSdo: the chosen draft when one is used, an empty one when cleaned up
+    /// or when Use finds no draft.
     /// </summary>
     public class ShareAIContentDetailViewModel : BaseViewModel<ShareAIContentDetailViewModel.Navigation, GeneratedContentInfosSdo>
     {
@@ -282,6 +283,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ShareAI
 
         private Task DoUseContent()
         {
+            // With no current draft (its generation failed) there is nothing to use or report, so
+            // the screen closes as Cancel does.
+            if (GeneratedContent == null) return NavigationService.Instance.Close(this, new GeneratedContentInfosSdo());
+
             // Writes the possibly edited text back over the first text, so the caller receives the
             // user's edits.
             if (GeneratedContent != null && GeneratedContent.TextList.Any())
