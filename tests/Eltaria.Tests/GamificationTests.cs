@@ -26,6 +26,7 @@ using Eltaria.Mobile.Core.ViewModels.Competition.SubViewModels;
 using Eltaria.Mobile.Core.ViewModels.Forest;
 using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels;
 using Eltaria.Mobile.Core.ViewModels.Kudos;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
 using Newtonsoft.Json;
 using Renlaro.Eltaria.Mobile.Droid.Views.Fragments.Badges;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses.Challenge;
@@ -183,6 +184,37 @@ namespace Eltaria.Tests
             Assert.True(tile.UserChoiceIsParticipant1);
             Assert.Equal(new[] { (home, MatchResultTypeSdo.Participant, 2), (away, MatchResultTypeSdo.Loss, 2) },
                 match.MyPrognosis.Select(p => (p.ParticipantId.Value, p.Type, p.Score.Value)));
+        }
+
+        [Fact]
+        public async Task Prognosis_TheScorePickerClosedWithoutAChoice_KeepsTheScore_AndSendsNoPick()
+        {
+            var (home, away) = (Guid.NewGuid(), Guid.NewGuid());
+            var match = new PostSocMatchSdo
+            {
+                Match = new MatchSdo { MatchId = Guid.NewGuid(), PrognosisType = MatchPrognosisTypeSdo.TwoWay, BeginDate = DateTime.UtcNow.AddDays(1),
+                    MinPronoDate = DateTime.UtcNow.AddDays(-1), MaxPronoDate = DateTime.UtcNow.AddHours(20) },
+                MatchGroup = new MatchGroupSdo { Name = "Group A" },
+                Participants = new List<MatchCompetitorSdo>
+                {
+                    new() { Participant = new ParticipantSdo { PatId = home, Name = "Home" } },
+                    new() { Participant = new ParticipantSdo { PatId = away, Name = "Away" } }
+                },
+                PrognosisAnswers = new List<PrognosticAnswerSdo> { new() { ParticipantId = home, Users = 1 }, new() { ParticipantId = away, Users = 1 } }
+            };
+            var prognosis = new MatchPrognosisViewModel(match, Guid.NewGuid());
+            await ServeAsync(path => path.Contains("/Prognostics") ? Ok : "{}", () => prognosis.SetScore(2, home));
+
+            // The picker for the same side opened again, then closed by the user without a choice.
+            var paths = await ServeAsync(path => path.Contains("/Prognostics") ? Ok : "{}", async () =>
+            {
+                var picking = prognosis.ShowParticipant1ScorePickerCommand.ExecuteAsync();
+                (await AppScreens.WaitShown<GenericPickerViewModel>()).ViewDestroy();
+                await picking;
+            });
+
+            Assert.Equal(2, prognosis.Participant1Score);
+            Assert.DoesNotContain(paths, p => p.Contains("/Prognostics"));
         }
 
         [Fact]

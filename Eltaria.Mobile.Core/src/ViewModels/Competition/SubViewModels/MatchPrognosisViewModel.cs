@@ -1023,8 +1023,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Competition.SubViewModels
 				var list = GetScoreChoicesList();
 
 				var result = await NavigationService.Instance.Navigate<GenericPickerViewModel, GenericPickerViewModel.Navigation, object>(new GenericPickerViewModel.Navigation(list));
-				// Any picker result that is not an int becomes a score of 0.
-				int score = result is int selectedScore ? selectedScore : 0;
+				// A picker closed without a choice gives no int, and the scores and pick stay as they are.
+				if (result is not int score)
+				{
+					return;
+				}
+
 				await SetScore(score, participantId);
 
 				// Only the flag for the side the user chose is updated. The chosen side is invalid
