@@ -327,6 +327,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Competition
             }
             catch (Exception ex)
             {
+                IsBusy = false;
                 ManageViewModelException(ex);
             }
         }
