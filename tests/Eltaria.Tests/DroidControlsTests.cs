@@ -104,6 +104,21 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public void SectionedList_ASectionAddedAtTheEnd_IsAnnouncedAsItsHeaderAndItsItems()
+        {
+            var sections = new System.Collections.ObjectModel.ObservableCollection<Section> { new Section("Read", "r1", "r2") };
+            var adapter = new MvxSectionedRecyclerAdapter { ItemsSource = sections };
+            var inserted = new InsertedRows();
+            adapter.RegisterAdapterDataObserver(inserted);
+
+            sections.Add(new Section("Unread", "u1", "u2", "u3"));
+
+            // Rows 0 to 2 are the first section's; the new one's header and three items follow.
+            Assert.Equal(new[] { (3, 4) }, inserted.Ranges);
+            Assert.Equal(7, adapter.ItemCount);
+        }
+
+        [Fact]
         public void InvitationFilters_EachFilterGetsTheSectionTemplateTheFiltersViewStyles()
         {
             var selector = new InvitationsFiltersTemplateSelector();
@@ -147,6 +162,14 @@ namespace Eltaria.Tests
         private sealed class AppResources : MvvmCross.Platforms.Android.Binding.ResourceHelpers.IMvxAppResourceTypeFinder
         {
             public Type Find() => typeof(Resource);
+        }
+
+        /// <summary>Keeps the row ranges a list is told were inserted.</summary>
+        private sealed class InsertedRows : AndroidX.RecyclerView.Widget.RecyclerView.AdapterDataObserver
+        {
+            public List<(int, int)> Ranges { get; } = new();
+
+            public override void OnItemRangeInserted(int positionStart, int itemCount) => Ranges.Add((positionStart, itemCount));
         }
 
         private sealed class Section : Eltaria.Mobile.Core.ViewModels.ISectionViewModel

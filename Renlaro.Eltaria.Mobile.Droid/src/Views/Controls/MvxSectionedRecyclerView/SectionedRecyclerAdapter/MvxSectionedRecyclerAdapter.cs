@@ -288,7 +288,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.S
                         // assume these items have been added to the end of the adapter - therefore, 
                         // you should account for any header views in the list view you're adding new items to
 
-                        NotifyItemRangeInserted(GetNewSectionPosition(e.NewStartingIndex), e.NewItems.Count);
+                        NotifyItemRangeInserted(GetNewSectionPosition(e.NewStartingIndex), e.NewItems.Cast<ISectionViewModel>().Sum(s => s.Count));
                         break;
                     // Moves are announced one row at a time because the view has no ranged move
                     // notification.
