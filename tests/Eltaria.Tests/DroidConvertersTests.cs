@@ -15,7 +15,9 @@ using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.UI;
 using Renlaro.Eltaria.Mobile.Droid.Bindings.ImageView;
 using Renlaro.Eltaria.Mobile.Droid.Bindings.MvxRecyclerView;
+using Renlaro.Eltaria.Mobile.Droid;
 using Renlaro.Eltaria.Mobile.Droid.Converters;
+using Renlaro.Eltaria.Mobile.Droid.Converters.Members;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls;
 using Renlaro.Eltaria.Mobile.Droid.TextParsers.Strong;
 using Xunit;
@@ -83,6 +85,15 @@ namespace Eltaria.Tests
             Assert.Equal("2 " + User.PointsLabel, Convert(converter, 2));
             Assert.Equal("1 " + User.PointLabel, Convert(converter, 1));
             Assert.Equal("0 " + User.PointLabel, Convert(converter, 0));
+        }
+
+        [Fact]
+        public void MemberDisabledColour_IsTheErrorColourForADisabledMember_AndBlueForAnEnabledOne()
+        {
+            var converter = new MemberDisabledToColorResourceConverter();
+
+            Assert.Equal(Resource.Color.BadgeErrorColor, Convert(converter, true));
+            Assert.Equal(Resource.Color.MyBlue, Convert(converter, false));
         }
 
         [Fact]

@@ -8,10 +8,10 @@ namespace Renlaro.Eltaria.Mobile.Droid.Converters.Members
     {
         protected override int Convert(bool value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value)
+            if (!value)
             {
-                // The mapping runs the opposite way to the admin converter: true gives blue and
-                // false gives the error colour.
+                // Enabled members get blue and disabled ones the error colour, as the admin
+                // converter gives the error colour to its true value.
                 return Resource.Color.MyBlue;
             }
 
