@@ -57,5 +57,20 @@ namespace Eltaria.Tests
 
             Assert.Equal(0, list.GetAdapter().ItemCount);
         }
+
+        [Fact]
+        public async Task NotificationSettingsGroup_OpenedWithoutGroups_ShowsAGroupAddedLater()
+        {
+            ViewModelHost.Start();
+            var root = RootScreensTests.ShownRoot();
+
+            await ((MvvmCross.Navigation.IMvxNavigationService)NavigationService.Instance).Navigate<NotificationsSettingsElementViewModel, NotificationsSettingsElementViewModel.Navigation>(new(null));
+            var screen = Assert.Single(root.SupportFragmentManager.Fragments.OfType<NotificationsSettingsElementFragment>());
+            var list = screen.View.FindViewById<AndroidX.RecyclerView.Widget.RecyclerView>(Resource.Id.recycler_view_settings);
+
+            screen.ViewModel.SettingsGroups.Add(new SettingGroupViewModel("E-mails", new[] { new SettingMailItemViewModel(new MailPreferenceEntrySdo { Text = "Weekly digest", Value = true }) }));
+
+            Assert.Equal(1, list.GetAdapter()?.ItemCount);
+        }
     }
 }

@@ -81,13 +81,14 @@ public class NotificationsSettingsElementFragment : FragmentBase<NotificationsSe
             // With no item animator, the adapter swaps on every change appear without animation.
             _notificationSettingsRV.SetItemAnimator(null);
 
-            // With an empty collection no adapter is set here, and the list stays blank until a
-            // subscribed collection changes.
-            if (ViewModel is not null && ViewModel.SettingsGroups.Any())
+            // With an empty collection no adapter is set here; the first change of the
+            // collection sets one.
+            if (ViewModel is not null)
             {
                 ViewModel.SettingsGroups.CollectionChanged -= SettingsGroups_CollectionChanged;
                 ViewModel.SettingsGroups.CollectionChanged += SettingsGroups_CollectionChanged;
-                InitAdapter();
+                if (ViewModel.SettingsGroups.Any())
+                    InitAdapter();
             }
         }
     }
