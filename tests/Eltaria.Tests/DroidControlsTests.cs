@@ -1,4 +1,5 @@
 using Eltaria.Mobile.Core.ViewModels.Chat.SubViewModels;
+using Eltaria.Mobile.Core.ViewModels.Medias;
 using Eltaria.Mobile.Core.ViewModels.Chat.Interfaces;
 using Eltaria.Mobile.Core.MvvmCrossElements;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions;
@@ -9,6 +10,7 @@ using Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages;
 using Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.Models;
 using Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages.ViewHolders;
 using Renlaro.Eltaria.Mobile.Droid.MvxTemplateSelector;
+using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Carousel;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.MvxSectionedRecyclerView.SectionedRecyclerAdapter;
 using Renlaro.Eltaria.Mobile.Droid.Views.Controls.Wall;
 using Xunit;
@@ -116,6 +118,20 @@ namespace Eltaria.Tests
             // Rows 0 to 2 are the first section's; the new one's header and three items follow.
             Assert.Equal(new[] { (3, 4) }, inserted.Ranges);
             Assert.Equal(7, adapter.ItemCount);
+        }
+
+        [Fact]
+        public void MediaCarousel_SwipedToTheNextMedia_FocusesItAndTakesTheFocusFromThePreviousOne()
+        {
+            MvvmCross.Mvx.IoCProvider.RegisterSingleton<MvvmCross.Platforms.Android.Binding.ResourceHelpers.IMvxAppResourceTypeFinder>(new AppResources());
+            var gallery = new MediaGalleryViewModel();
+            var medias = new[] { new EltariaMediaImageViewModel { Parent = gallery }, new EltariaMediaImageViewModel { Parent = gallery }, new EltariaMediaImageViewModel { Parent = gallery } };
+            var carousel = new MvxCarouselRecyclerView(new Android.Content.ContextWrapper(null), null) { ItemsSource = medias };
+
+            carousel.OnSnapPositionChange(0);
+            carousel.OnSnapPositionChange(1);
+
+            Assert.Equal(new[] { false, true, false }, medias.Select(m => m.IsFocused));
         }
 
         [Fact]

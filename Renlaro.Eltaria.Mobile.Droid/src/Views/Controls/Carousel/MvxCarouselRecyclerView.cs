@@ -238,14 +238,14 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Carousel
                 object prev = null;
                 var curr = this.Adapter.GetItem(position);
 
-                // FocusedPosition is overwritten before prev is read, so prev is looked up at the
-                // new position.
-                FocusedPosition = position;
-
-                if (FocusedPosition != -1)
+                // prev is read at the old FocusedPosition, while that is still in the list (an item
+                // may have been removed since), before it is overwritten with the new one.
+                if (FocusedPosition != -1 && FocusedPosition < GetAdapter().ItemCount)
                 {
                     prev = this.Adapter.GetItem(FocusedPosition);
                 }
+
+                FocusedPosition = position;
 
                 // Only post items update the view model's current post; media items leave it
                 // unchanged.
@@ -265,6 +265,8 @@ namespace Renlaro.Eltaria.Mobile.Droid.Views.Controls.Carousel
                         if( prevItem.ViewModel is IFocusableCarouselItemViewModel focusableVmItem)
                             focusableVmItem.IsFocused = false;
                     }
+                    else if (prev is IFocusableCarouselItemViewModel focusablePrev)
+                        focusablePrev.IsFocused = false;
                 }
 
                 //Set 'IsFocused' current item to True & set this.FocusedPosition
