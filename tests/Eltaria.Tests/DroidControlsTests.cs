@@ -82,6 +82,48 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public void ChatList_AnOutgoingVoiceMessage_ShowsPauseWhilePlaying_AndPlayOnceItHasPlayedToItsEnd()
+        {
+            MvvmCross.Mvx.IoCProvider.RegisterSingleton<MvvmCross.Platforms.Android.IMvxAndroidGlobals>(new UgcScreensTests.Globals());
+            // The play and pause icons, told apart by a colour each, for this test only.
+            const int play = 0x11223344, pause = 0x55667788;
+            var values = Android.Content.Res.Resources.Values;
+            lock (values)
+            {
+                values[Resource.Drawable.ic_play] = play;
+                values[Resource.Drawable.ic_pause] = pause;
+            }
+            try
+            {
+                var player = new ChatAudioPlayerViewModel { PlayerState = ChatAudioPlayerViewModel.State.AwaitingPlay };
+                var message = new ChatDialogMessageViewModel { Type = ChatDialogMessageType.Outcoming, ContainsAudio = true, PlayerViewModel = player, Reactions = new ReactionsViewModel { AllReactions = new MvxObservableCollection<ReactionViewModel>() } };
+                var adapter = new DialogMessagesRecyclerViewAdapter(new IMessageGroup[] { Day(message) })
+                {
+                    Style = new DialogMessagesRecyclerViewStyle { HeaderTemplateId = Resource.Layout.item_date_separator }
+                };
+                var row = adapter.OnCreateViewHolder(new Android.Widget.FrameLayout(new Renlaro.Eltaria.Mobile.Droid.Views.Activities.RootActivity()), adapter.GetItemViewType(0));
+                adapter.OnBindViewHolder(row, 0);
+                var button = row.ItemView.FindViewById<Android.Widget.ImageButton>(Resource.Id.play_button);
+                int Icon() => ((Android.Graphics.Drawables.GradientDrawable)button.Drawable).Color.DefaultColor;
+
+                player.PlayerState = ChatAudioPlayerViewModel.State.Playing;
+                Assert.Equal(pause, Icon());
+
+                // Played to its end, the player awaits a play again.
+                player.PlayerState = ChatAudioPlayerViewModel.State.AwaitingPlay;
+                Assert.Equal(play, Icon());
+            }
+            finally
+            {
+                lock (values)
+                {
+                    values.Remove(Resource.Drawable.ic_play);
+                    values.Remove(Resource.Drawable.ic_pause);
+                }
+            }
+        }
+
+        [Fact]
         public void SectionedList_FlattensSections_HeaderFirstThenTheSectionsObjects()
         {
             var first = new Section("Read", "r1", "r2", "r3");

@@ -120,13 +120,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.ChatComponent.Messages
             {
                 switch (ViewModel.PlayerViewModel.PlayerState)
                 {
-                    // Playing shows the pause icon; AwaitingPlay leaves the icon unchanged,
-                    // because OnClick has already switched it to pause for that state.
+                    // Playing shows the pause icon; AwaitingPlay (playback ended, or stopped for
+                    // another message) and Paused show play.
                     case ChatAudioPlayerViewModel.State.Playing:
                         BindPlayButton(Resource.Drawable.ic_pause);
                         break;
                     case ChatAudioPlayerViewModel.State.AwaitingPlay:
-                        break;
                     default:
                         BindPlayButton(Resource.Drawable.ic_play);
                         break;
