@@ -7,6 +7,7 @@ using Eltaria.Mobile.Client;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Models.Authentication;
 using Eltaria.Mobile.Core.CrossPlugins.PushNotifications;
+using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.Services.Preferences;
 using Eltaria.Mobile.Core.ViewModels.Home;
 using Eltaria.Mobile.Core.ViewModels.Invitations;
@@ -101,6 +102,29 @@ namespace Eltaria.Tests
             var post = Assert.Single(carousel.Posts);
             Assert.True(post.IsPinned);
             Assert.Equal(("Kick-off day", "News", false), (post.Text, post.FirstCategoryOrChannel.Name, post.ShouldShowMoreCategoriesOrChannels));
+        }
+
+        [Fact]
+        public async Task Home_AChannelOpenedFromAnotherScreen_ShowsItsPosts_AndIsNoLongerChanging()
+        {
+            var sports = Guid.NewGuid();
+            using var api = new FakeWebApi()
+                .Route("GET", "/Moblock/", new { Success = true, Moblocks = new object[0] })
+                .Route("GET", "/Channels/?", new { Success = true, Channels = new[] { new { Type = "Colored", Id = sports, Name = "Sports" } } })
+                .Route("GET", $"/Channels/{sports}/Moblocks/", new[] { new { Type = "Wall", Id = Guid.NewGuid(), ChannelId = sports, PinFilter = "All" } })
+                .Route("GET", $"/Posts/Channel/{sports}", new { Success = true, Posts = new[] { new { Id = Guid.NewGuid(), Title = "Derby night" } } })
+                .Route("POST", "Channels/PostChannelActivity", new { Success = true });
+            var app = SignedIn(new CompanyParameters());
+            MvxIoCProvider.Instance.IoCConstruct<RootViewModel>();
+            var home = await app.Open<HomeViewModel>();
+
+            // As a post's channel tapped on another screen asks for it.
+            EltariaMvxMessenger.Instance.Publish(new MvxChangeChannelActivationEvent(this, sports));
+
+            await ViewModelHost.Until(() => home.CurrentRequest?.ChannelId == sports && home.MoBlocksLoaded);
+            Assert.False(home.IsChangingChannel);
+            // The channel's tracking is answered before the test ends, so it is not sent again later.
+            await Until(() => api.Body("Channels/PostChannelActivity"));
         }
 
         [Fact]

@@ -1255,7 +1255,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
                     Moblocks.Safe().Clear();
                     SetCurrentChannel(channel);
                     await GetChannel(channel.Id, channel.GetPostListType(), GetRequestReturnMode.Both);
-
+                    IsChangingChannel = false;
                 }
             }
             catch (Exception ex)
