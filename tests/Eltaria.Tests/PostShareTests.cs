@@ -127,6 +127,28 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public async Task ShareToTeams_OpenedAgainAfterClosing_ReadsItsRecentChatsAndChannelsFromTheServer()
+        {
+            var post = SharedPost();
+            using var api = new FakeWebApi()
+                .Route("GET", "nextPageToken=page2", new { Success = true, Targets = new[] { new { Id = "chat-2", Name = "Carol", ShareType = "Users" } } })
+                .Route("GET", "SocialNetwork/teams/recent-chats/search", new { Success = true, Targets = new[] { new { Id = "chat-1", Name = "Bob", ShareType = "Users" } }, NextPageToken = "page2" })
+                .Route("GET", "SocialNetwork/teams/team-1/channels", new { Success = true, Targets = new[] { new { Id = "channel-1", Name = "General", ShareType = "Channel" } } });
+
+            for (var opened = 0; opened < 2; opened++)
+            {
+                var teams = await _host.Open<ShareTeamsViewModel, ShareTeamsViewModel.Navigation>(new(JsonConvert.SerializeObject(post),
+                    JsonConvert.SerializeObject(new MobileShareDetailSdo()), null, SocialNetworkNameSdo.teams, typeof(NewsfeedViewModel), null));
+                await Until(() => teams.Targets.Count == 1);
+                await teams.LoadNextDatasCommand.ExecuteAsync();
+                await teams.GetShareTeamsChannelCommand.ExecuteAsync("team-1");
+                await teams.Close();
+            }
+
+            Assert.Equal((4, 2), (api.Paths.Count(p => p.Contains("recent-chats")), api.Paths.Count(p => p.Contains("team-1/channels"))));
+        }
+
+        [Fact]
         public async Task ShareToTeams_AnotherTeamPicked_DropsTheChannelOfTheFirstTeam()
         {
             var post = SharedPost();

@@ -105,20 +105,20 @@ public class ShareTeamsSocialNetworkInformationService: ShareSocialNetworkInform
     }
 
     /// <summary>
-    /// Each key here is built from the root, a method name and the user id alone.
+    /// The teams key is built from the root, a method name and the user id alone, and cleared as
+    /// is. The recent chats (one key per page token) and the channels (one key per team) are
+    /// cleared by the parts their keys hold: the root with the method name, and the user id.
     /// </summary>
     public async Task ClearShareTeamsCache()
     {
         //Target Teams new chat block
-        var cacheKey = CacheService.Instance.ComputeCacheKey(RootCacheKey, "GetShareTeamRecentChats", EltariaApp.Instance.CurrentUserProfile.User.Id.ToString());
-        await CacheService.Instance.ClearCacheAsync(cacheKey);
+        await CacheService.Instance.ClearCacheThatContainsKeys(new List<string> { RootCacheKey + "GetTeamsRecentChats", EltariaApp.Instance.CurrentUserProfile.User.Id.ToString() });
 
         //target Teams teams block
-        cacheKey = CacheService.Instance.ComputeCacheKey(RootCacheKey, "GetShareTeamsTeams", EltariaApp.Instance.CurrentUserProfile.User.Id.ToString());
+        var cacheKey = CacheService.Instance.ComputeCacheKey(RootCacheKey, "GetShareTeamsTeams", EltariaApp.Instance.CurrentUserProfile.User.Id.ToString());
         await CacheService.Instance.ClearCacheAsync(cacheKey);
 
         //target teams channels block
-        cacheKey = CacheService.Instance.ComputeCacheKey(RootCacheKey, "GetShareTeamsChannel", EltariaApp.Instance.CurrentUserProfile.User.Id.ToString());
-        await CacheService.Instance.ClearCacheAsync(cacheKey);
+        await CacheService.Instance.ClearCacheThatContainsKeys(new List<string> { RootCacheKey + "GetShareTeamsChannel", EltariaApp.Instance.CurrentUserProfile.User.Id.ToString() });
     }
 }
