@@ -32,6 +32,8 @@ using Eltaria.DataObject.SocialActions;
 using Eltaria.Mobile.Core.ViewModels.Ugc.MyContents;
 using Eltaria.Mobile.Core.Services.Ugc;
 using Eltaria.Mobile.Core.Services.Cache;
+using Eltaria.Mobile.Core.Services.Bookmarks.Models;
+using Eltaria.Mobile.Core.Services.Resilience.Interfaces;
 using Eltaria.Mobile.Common.IosExtensionManager;
 using Eltaria.Mobile.Core.Messenging.ShareUgc;
 using Eltaria.DataObject.Content.UserContent;
@@ -266,6 +268,25 @@ namespace Eltaria.Tests
             Assert.Equal(new[] { $"{Api}/Bookmark", $"{Api}/Bookmark/{bokId}" }, paths);
             Assert.Equal(new[] { true, false }, announced.Select(m => m.IsBookmarked));
             Assert.Equal(bokId, announced[0].BokId);
+        }
+
+        [Fact]
+        public async Task Bookmark_RemoveLeftPending_IsSentAgainByTheFlush_ToItsBookmark()
+        {
+            var bokId = Guid.NewGuid();
+            var service = (IResilientService)typeof(BookmarkViewModel).Assembly.GetType("Eltaria.Mobile.Core.Services.Bookmarks.BookmarkService").GetProperty("Instance").GetValue(null);
+            var key = (string)service.GetType().GetField("NotProcessedBookmarksListCacheKey", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(service);
+            await CacheService.Instance.StoreObjectAsync(new List<BookmarkAction> { new(false) { ObjectToPost = new() { PotId = Guid.NewGuid() }, BookmarkId = bokId } }, key);
+            await service.Initialize();
+            var deleted = false;
+
+            var paths = await WebApiRootServer.ServeAsync(path => path.StartsWith($"{Api}/Bookmark") && (deleted = true) ? "{\"Success\":true}" : null, async () =>
+            {
+                await service.Flush();
+                await Until(() => deleted);
+            });
+
+            Assert.Equal(new[] { $"{Api}/Bookmark/{bokId}" }, paths);
         }
 
         [Fact]

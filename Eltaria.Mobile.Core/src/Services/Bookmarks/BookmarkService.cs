@@ -111,7 +111,7 @@ namespace Eltaria.Mobile.Core.Services.Bookmarks
         {
             SimpleWebApiHttpClient.Instance.ResilientDelete<BookmarkAction, RemoveBookmarkResult,
                 Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses.ControllerResponsePcl>(
-                $"/Bookmark/{post.BookmarkInfos.BokId}", request).ConfigResilienceBag<BookmarkAction, RemoveBookmarkResult, Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses.ControllerResponsePcl>($"/Bookmark/{post.BookmarkInfos.BokId}",
+                $"/Bookmark/{request.BookmarkId}", request).ConfigResilienceBag<BookmarkAction, RemoveBookmarkResult, Renlaro.ZalreTix.WebAPI.Entities.PCL.ApiResponses.ControllerResponsePcl>($"/Bookmark/{request.BookmarkId}",
                 NotProcessedBookmarksListCacheKey, _notProcessedBookmarksList, result =>
                 {
                     // A null result gets a fresh remove action instead of a lookup in the bag.

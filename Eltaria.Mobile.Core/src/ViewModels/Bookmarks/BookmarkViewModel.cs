@@ -120,7 +120,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Bookmarks
 						{
 							var remove = new BookmarkAction(false)
 							{
-								ObjectToPost = bookPost
+								ObjectToPost = bookPost,
+								BookmarkId = _bookmarkId.Value
 							};
 							BookmarkService.Instance.Remove(remove, _post);
 							_bookmarkId = null;
