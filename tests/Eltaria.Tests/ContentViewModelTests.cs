@@ -271,6 +271,26 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public async Task Bookmark_AddedThenToggledOff_DeletesTheBookmarkTheAddGave()
+        {
+            var post = new EltariaPostSdo { Id = Guid.NewGuid() };
+            var bokId = Guid.NewGuid();
+
+            var paths = await WebApiRootServer.ServeAsync(path => path.StartsWith($"{Api}/Bookmark") ? "{\"Success\":true,\"BokId\":\"" + bokId + "\"}" : null, async () =>
+            {
+                var bookmark = new BookmarkViewModel(post);
+                await bookmark.ToggleBookmarkingCommand.ExecuteAsync();
+                await Until(() => post.BookmarkInfos?.BokId == bokId);
+
+                await bookmark.ToggleBookmarkingCommand.ExecuteAsync();
+                Assert.False(bookmark.IsBookmarked);
+                await Until(() => post.BookmarkInfos == null);
+            });
+
+            Assert.Equal(new[] { $"{Api}/Bookmark", $"{Api}/Bookmark/{bokId}" }, paths);
+        }
+
+        [Fact]
         public async Task Bookmark_RemoveLeftPending_IsSentAgainByTheFlush_ToItsBookmark()
         {
             var bokId = Guid.NewGuid();

@@ -114,8 +114,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Bookmarks
 						// The flag flips before the service call, so the view updates even if the
 						// call throws.
 						IsBookmarked = false;
-						// A remove request goes out only when a bookmark id is known; this method
-						// never sets one, so it comes from a constructor or the BookmarkId setter.
+						// A remove request goes out only when a bookmark id is known: from a
+						// constructor, the BookmarkId setter, or the post, which gets the id an add
+						// was answered with.
+						_bookmarkId ??= _post.BookmarkInfos?.BokId;
 						if (_bookmarkId != null)
 						{
 							var remove = new BookmarkAction(false)
