@@ -1,3 +1,4 @@
+using Eltaria.DataObject.Post;
 using Eltaria.DataObject.Post.Detail.Blocks;
 using Eltaria.DataObject.User;
 using Eltaria.DataObject.User.Profile;
@@ -9,6 +10,7 @@ using Eltaria.Mobile.Common.Models.ToastMessaging;
 using Eltaria.Mobile.Core.Services.Preferences;
 using Eltaria.Mobile.Core.ViewModels.Admin.AdminAlerts;
 using Eltaria.Mobile.Core.ViewModels.Admin.AdminContent;
+using Eltaria.Mobile.Core.ViewModels.AdminDetailViewModels;
 using Eltaria.Mobile.Core.ViewModels.Edit;
 using Eltaria.Mobile.Core.ViewModels.Invitations;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
@@ -80,6 +82,25 @@ namespace Eltaria.Tests
 
             Assert.Equal("Bike racks", ((EltariaPostDetailTitleBlockSdo)edit.Blocks[0].Block).Title);
             Assert.Equal("More racks", ((EltariaPostDetailRichTextBlockSdo)edit.Blocks[1].Block).Text);
+        }
+
+        [Fact]
+        public async Task Moderation_AQuickPollWithoutItsPoll_TakesTheAnswersTyped_AndGoesOnToPublishing()
+        {
+            using var api = new FakeWebApi()
+                .Route("GET", $"{Api}/Users/CreateContentInfos", new { UgcSettings = new { Normal = new { AvailableChannels = new object[0], CategoriesAllowedByChannel = new { } } } });
+            var post = new EltariaPostSdo { Id = Guid.NewGuid(), PostSocType = PostSocTypeSdo.poll };
+            var poll = await _host.Open<QuickPollAdminDetailViewModel, QuickPollAdminDetailViewModel.PostNavigation>(QuickPollAdminDetailViewModel.PostNavigation.Create(post, false));
+
+            poll.Question = "Where should the racks go?";
+            poll.Answers[0].Name = "Front yard";
+            poll.Answers[1].Name = "Car park";
+            _ = poll.ValidateStepCommand.ExecuteAsync();
+            await _host.WaitShown<AdminContentPublishViewModel>();
+
+            Assert.Equal("Where should the racks go?", post.FlashPollInfos.Question.Text);
+            Assert.Equal(new[] { "Front yard", "Car park" }, post.FlashPollInfos.Question.AnswerList.Select(a => a.Text));
+            Assert.DoesNotContain(_host.Toasts, t => t.MessageType == ToastMessageType.Error);
         }
 
         [Fact]

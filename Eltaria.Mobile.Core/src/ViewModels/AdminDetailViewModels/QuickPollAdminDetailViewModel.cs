@@ -1,6 +1,7 @@
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using Eltaria.DataObject.Post;
+using Eltaria.DataObject.Post.FlashPoll;
 using Eltaria.DataObject.Post.Quizz;
 using Eltaria.Mobile.Client.Clients.ExceptionHandling;
 using Eltaria.Mobile.Common;
@@ -137,7 +138,9 @@ namespace Eltaria.Mobile.Core.ViewModels.AdminDetailViewModels
         return Task.CompletedTask;
       try
       {
-        // Edits are copied onto the post by index: Answers[i] goes to AnswerList element i.
+        // Edits are copied onto the post by index: Answers[i] goes to AnswerList element i. A post
+        // without FlashPollInfos gets one, with an answer for each of the blank answers shown.
+        this.Post.FlashPollInfos ??= new FlashPollSdo() { Question = new PostQuizzQuestionSdo() { AnswerList = this.Answers.Select(a => new PostQuizzAnswerSdo() { Position = a.Index }).ToList() } };
         this.Post.FlashPollInfos.Question.Text = this.Question;
         for (int index = 0; index < this.Answers.Count<QuickPollAnswerViewModel>(); ++index)
           this.Post.FlashPollInfos.Question.AnswerList.ElementAt<PostQuizzAnswerSdo>(index).Text = this.Answers[index].Name;
