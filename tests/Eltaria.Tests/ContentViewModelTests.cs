@@ -387,6 +387,22 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public async Task LiveComment_Sent_LeavesTheScreenNoLongerBusy()
+        {
+            var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Town hall" };
+            var viewModel = new LiveDetailViewModel { ThePost = post, NewComment = "When do the questions start?" };
+            var comments = $"{Api}/Posts/{post.Id}/Comments";
+
+            var paths = await WebApiRootServer.ServeAsync(path => path == comments ? "{\"Success\":true,\"Id\":\"" + Guid.NewGuid() + "\"}" : null,
+                () => viewModel.PostCommentCommand.ExecuteAsync());
+
+            Assert.Equal(new[] { comments }, paths);
+            Assert.Equal("", viewModel.NewComment);
+            Assert.False(viewModel.IsBusy);
+            Assert.False(viewModel.IsSendingComment);
+        }
+
+        [Fact]
         public async Task Comments_ScrolledPastTwoPages_AskForTheThirdPage()
         {
             var post = new EltariaPostSdo { Id = Guid.NewGuid(), Title = "Launch", CommentNumber = 60 };

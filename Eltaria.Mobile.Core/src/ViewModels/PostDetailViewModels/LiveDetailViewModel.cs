@@ -737,14 +737,11 @@ namespace Eltaria.Mobile.Core.ViewModels.PostDetailViewModels
                     return;
                 }
 
-                var result = await SendComment(fillComment);
+                await SendComment(fillComment);
 
-                // Busy flags are reset here only on failure. On success they stay as set above.
-                if (!result)
-                {
-                    IsBusy = false;
-                    IsSendingComment = false;
-                }
+                // Busy flags are reset once the send has ended, whether it succeeded or failed.
+                IsBusy = false;
+                IsSendingComment = false;
             }
             catch (Exception e)
             {
