@@ -32,6 +32,8 @@ using Eltaria.DataObject.SocialActions;
 using Eltaria.Mobile.Core.ViewModels.Ugc.MyContents;
 using Eltaria.Mobile.Core.Services.Ugc;
 using Eltaria.Mobile.Core.Services.Cache;
+using Eltaria.Mobile.Core.Services.Posts;
+using Eltaria.DataObject.Post.Live;
 using Eltaria.Mobile.Core.Services.Bookmarks.Models;
 using Eltaria.Mobile.Core.Services.Resilience.Interfaces;
 using Eltaria.Mobile.Common.IosExtensionManager;
@@ -384,6 +386,19 @@ namespace Eltaria.Tests
             Assert.Contains(paths, p => p.StartsWith(comments + "?") && p.Contains("page=1"));
             Assert.Contains(comments, paths);
             Assert.Equal(new[] { "Nice work", "First!" }, viewModel.Comments.Select(c => c.Message));
+        }
+
+        [Fact]
+        public async Task LivePanel_OfAPost_IsReadFromItsLive()
+        {
+            var postId = Guid.NewGuid();
+            PostSocLiveDetailSdo panel = null;
+
+            var paths = await WebApiRootServer.ServeAsync(path => path.EndsWith("/Live") ? "{\"PotId\":\"" + postId + "\",\"Title\":\"Town hall\"}" : null,
+                async () => panel = await PostService.Instance.GetPostLivePanel(postId, CancellationToken.None));
+
+            Assert.Equal($"{Api}/Posts/{postId}/Live", Assert.Single(paths));
+            Assert.Equal("Town hall", panel.Title);
         }
 
         [Fact]

@@ -332,7 +332,7 @@ namespace Eltaria.Mobile.Core.Services.Posts
 
         public Task<PostSocLiveDetailSdo> GetPostLivePanel(Guid postId, CancellationToken ct, bool forceRefresh = false)
         {
-            return  WebApiHttpClient.Instance.GetAsync<PostSocLiveDetailSdo>($"/Posts/{postId}/ArticleExtractByPotId", ct);
+            return  WebApiHttpClient.Instance.GetAsync<PostSocLiveDetailSdo>($"/Posts/{postId}/Live", ct);
         }
 
         /// <summary>
