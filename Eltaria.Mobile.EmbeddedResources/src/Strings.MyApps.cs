@@ -10,16 +10,13 @@ namespace Eltaria.Mobile.EmbeddedResources
 
         public static string TxtNoAppsLabel => GetString("TxtNoAppsLabel");
         /// <summary>
-        /// This property reads the key "TxtNoAppsLabel", so it returns the same text as
-        /// TxtNoAppsLabel above.
+        /// The resources hold no "TxtCategories" key, so this property reads the categories title's
+        /// key, "TxtCategoriesTitle", and returns the same text as TxtCategoriesTitle below.
         /// </summary>
-        public static string TxtCategories => GetString("TxtNoAppsLabel");
+        public static string TxtCategories => GetString("TxtCategoriesTitle");
         public static string TxtRecentTitle => GetString("TxtRecentTitle");
         public static string TxtAllTitle => GetString("TxtAllTitle");
         public static string TxtFavoritesTitle => GetString("TxtFavoritesTitle");
-        /// <summary>
-        /// TxtCategoriesTitle has its own key, separate from the one read by TxtCategories.
-        /// </summary>
         public static string TxtCategoriesTitle => GetString("TxtCategoriesTitle");
     }
 }

@@ -41,6 +41,13 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public void MyAppsCategoriesLabel_IsTheCategoriesTitle_NotTheNoAppsText()
+        {
+            Assert.Equal(MyApps.TxtCategoriesTitle, MyApps.TxtCategories);
+            Assert.NotEqual(MyApps.TxtNoAppsLabel, MyApps.TxtCategories);
+        }
+
+        [Fact]
         public void EveryCoreErrorCode_HasAText_ElseItsToastIsDropped()
         {
             Assert.Empty(Enum.GetValues<CoreErrorCode>().Where(code => string.IsNullOrEmpty(EnumCodes.GetCoreError(code))));
