@@ -25,6 +25,20 @@ using MvvmCross.Presenters;
 using MvvmCross.ViewModels;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Companies;
 using Eltaria.Mobile.Client;
+using Android.Content;
+using Android.Provider;
+using Eltaria.Mobile.Core.CrossPlugins;
+using Eltaria.Mobile.Core.CrossPlugins.Image;
+using Eltaria.Mobile.Core.CrossPlugins.Upload;
+using Eltaria.Mobile.Core.MvvmCrossElements;
+using Eltaria.Mobile.Core.SectionedList;
+using Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions;
+using Eltaria.Mobile.Core.ViewModels.Upload;
+using MvvmCross;
+using MvvmCross.Platforms.Android;
+using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Upload;
+using Renlaro.ZalreTix.WebAPI.Entities.PCL.Enums;
+using Renlaro.ZalreTix.WebAPI.Entities.PCL.Media;
 using Xunit;
 using static Eltaria.Tests.ViewModelHost;
 using static Eltaria.Tests.WebApiRootServer;
@@ -154,6 +168,79 @@ namespace Eltaria.Tests
             Assert.All(gallery.Medias, m => Assert.Same(gallery, m.Parent));
             Assert.Equal((800, 600), (((EltariaMediaImageViewModel)gallery.Medias[1]).Width, ((EltariaMediaImageViewModel)gallery.Medias[1]).Height));
         }
+
+        [Fact]
+        public async Task ImageRetry_OfAPhotoNotYetUploaded_ShowsTheListedMessageSendingWhileItUploads()
+        {
+            // The device holds the picture the failed message shows; the gallery gave its content address.
+            var device = ContextWrapper.DataDirectory;
+            ContextWrapper.DataDirectory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            var dcim = Directory.CreateDirectory(Path.Combine(Android.OS.Environment.ExternalStorageDirectory.AbsolutePath, "DCIM")).FullName;
+            File.WriteAllText(Path.Combine(dcim, "lunch.png"), "picture bytes");
+            Mvx.IoCProvider.RegisterSingleton<IMvxAndroidGlobals>(new UgcScreensTests.Globals());
+            Mvx.IoCProvider.RegisterSingleton<UploadClient>(new AndroidUploadClient());
+            var media = new Android.App.Application().ContentResolver.Query(MediaStore.Files.GetContentUri("external"), new[] { MediaStore.IMediaColumns.Id }, null, null, null);
+            media.MoveToFirst();
+            var roomId = Guid.NewGuid();
+            var messages = await AppScreens.OpenRoom(roomId);
+            var failed = FailedMessage(m => (m.ContainsImage, m.Image) = (true, new UploadImageViewModel(new MediaInfos
+            {
+                OpenableData = ContentUris.WithAppendedId(MediaStore.Files.GetContentUri("external"), media.GetLong(0)),
+                Filename = "lunch", Extension = ".png", MediaType = MediaCenterType.picture
+            }, MediaStyleSdo.ChatMessageMedia)));
+            messages.GroupedMessages = Listed(failed);
+            var (asked, answer) = (new SemaphoreSlim(0), new ManualResetEventSlim());
+            try
+            {
+                await ServeAsync(path =>
+                {
+                    if (!path.Contains("/Media/GetNewUploadInfos")) return null;
+                    asked.Release();
+                    answer.Wait(TimeSpan.FromSeconds(5));
+                    return "{\"Success\":false}";
+                }, async () =>
+                {
+                    // The room's list comes in and the failed photo is sent again: its upload starts.
+                    ChatMessageBus.Instance.ChatMessageListReceived(new ChatMessageListPayloadSdo { TargetedGroupId = roomId, Messages = new() { UserMessage(roomId, DateTime.UtcNow.AddHours(-1), "hi") } });
+                    Assert.True(await asked.WaitAsync(TimeSpan.FromSeconds(5)));
+                    Assert.Equal(BaseMessageViewModel.State.IsSending, ListedMessage(messages, failed.AcknowledgmentId).MessageState);
+                    answer.Set();
+                    await Until(() => messages.MessagesLoaded);
+                });
+            }
+            finally
+            {
+                answer.Set();
+                ContextWrapper.DataDirectory = device;
+            }
+        }
+
+        /// <summary>
+        /// The current user's message whose send failed, as the room keeps it.
+        /// </summary>
+        private static ChatDialogMessageViewModel FailedMessage(Action<ChatDialogMessageViewModel> content)
+        {
+            var message = new ChatDialogMessageViewModel
+            {
+                MessageState = BaseMessageViewModel.State.Failed,
+                AcknowledgmentId = Guid.NewGuid(),
+                CreatedAt = DateTime.Now,
+                CreatorId = EltariaApp.Instance.CurrentUserProfile.User.Id,
+                User = new ChatDialogUserViewModel { Id = EltariaApp.Instance.CurrentUserProfile.User.Id, Firstname = "Me" },
+                Type = ChatDialogMessageType.Outcoming,
+                Reactions = new ReactionsViewModel { AllReactions = new SocObservableCollection<ReactionViewModel>() }
+            };
+            content(message);
+            return message;
+        }
+
+        private static SectionedObservableCollection<ChatDialogGroupedMessagesViewModel> Listed(ChatDialogMessageViewModel message) => new(new[]
+        {
+            new ChatDialogGroupedMessagesViewModel { Date = message.CreatedAt.Date, Messages = new SocObservableCollection<ChatDialogMessageViewModel> { message } }
+        });
+
+        private static ChatDialogMessageViewModel ListedMessage(ChatMessagesViewModel room, Guid acknowledgmentId) =>
+            room.GroupedMessages.SelectMany(g => g.Messages).Single(m => m.AcknowledgmentId == acknowledgmentId);
 
         private static ChatMessagePayloadSdo UserMessage(Guid roomId, DateTime utc, string text) => new()
         {

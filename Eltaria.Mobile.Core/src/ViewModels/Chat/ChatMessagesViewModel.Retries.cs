@@ -371,8 +371,9 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     var uploadTask = uploadViewModel.OpenAndUploadAsync(CancellationToken, UploadType.Chat, messageViewModel.AcknowledgmentId, 1920, 1080);
 
                     // From here on, messageViewModel is this new instance. It keeps the same
-                    // AcknowledgmentId, and the retry timer and all later state changes go to it
-                    // rather than to the instance passed in.
+                    // AcknowledgmentId and replaces the instance passed in within the list, so the
+                    // retry timer and all later state changes show on the listed message.
+                    RemoveMessageFromList(messageViewModel);
                     messageViewModel = new ChatDialogMessageViewModel
                     {
                         MessageState = BaseMessageViewModel.State.IsSending,
@@ -418,6 +419,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 
                     Result.LastMessage = messageViewModel;
                     messageViewModel.Reactions.ParentChat = messageViewModel.ToOriginalReactions();
+                    await AddMessage(messageViewModel, true);
 
                     messageViewModel.ShouldRetry -= messageViewModel_ShouldRetry;
                     messageViewModel.ShouldRetry += messageViewModel_ShouldRetry;
