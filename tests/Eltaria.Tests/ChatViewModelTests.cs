@@ -28,6 +28,7 @@ using Eltaria.Mobile.Client;
 using Android.Content;
 using Android.Provider;
 using Eltaria.Mobile.Core.CrossPlugins;
+using Eltaria.Mobile.Core.CrossPlugins.Files;
 using Eltaria.Mobile.Core.CrossPlugins.Image;
 using Eltaria.Mobile.Core.CrossPlugins.Upload;
 using Eltaria.Mobile.Core.MvvmCrossElements;
@@ -36,9 +37,11 @@ using Eltaria.Mobile.Core.ViewModels.SubViewModels.Reactions;
 using Eltaria.Mobile.Core.ViewModels.Upload;
 using MvvmCross;
 using MvvmCross.Platforms.Android;
+using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.FilePicker;
 using Renlaro.Eltaria.Mobile.Droid.CrossImplementations.Upload;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Enums;
 using Renlaro.ZalreTix.WebAPI.Entities.PCL.Media;
+using System.Reflection;
 using Xunit;
 using static Eltaria.Tests.ViewModelHost;
 using static Eltaria.Tests.WebApiRootServer;
@@ -212,6 +215,46 @@ namespace Eltaria.Tests
             {
                 answer.Set();
                 ContextWrapper.DataDirectory = device;
+            }
+        }
+
+        [Fact]
+        public async Task FileRetry_ShowsTheListedMessageSendingWhileItUploads()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            File.WriteAllText(file, "report");
+            Mvx.IoCProvider.RegisterSingleton<UploadClient>(new AndroidUploadClient());
+            // XService keeps the first picker it resolves; the retry reads the file again through this one.
+            var picker = typeof(XService).GetField("_filePickerClient", BindingFlags.Instance | BindingFlags.NonPublic);
+            var previous = picker.GetValue(XService.Instance);
+            picker.SetValue(XService.Instance, new FilePickerClient());
+            var roomId = Guid.NewGuid();
+            var messages = await AppScreens.OpenRoom(roomId);
+            var failed = FailedMessage(m => (m.ContainsFile, m.FileInfos) = (true, new FileInfos { Path = file, Filename = "report", Extension = ".pdf", MimeType = "application/pdf", Size = 6 }));
+            messages.GroupedMessages = Listed(failed);
+            var (asked, answer) = (new SemaphoreSlim(0), new ManualResetEventSlim());
+            try
+            {
+                await ServeAsync(path =>
+                {
+                    if (!path.Contains("/Media/GetNewUploadInfos")) return null;
+                    asked.Release();
+                    answer.Wait(TimeSpan.FromSeconds(5));
+                    return "{\"Success\":false}";
+                }, async () =>
+                {
+                    // The room's list comes in and the failed file is sent again: its upload starts.
+                    ChatMessageBus.Instance.ChatMessageListReceived(new ChatMessageListPayloadSdo { TargetedGroupId = roomId, Messages = new() { UserMessage(roomId, DateTime.UtcNow.AddHours(-1), "hi") } });
+                    Assert.True(await asked.WaitAsync(TimeSpan.FromSeconds(5)));
+                    Assert.Equal(BaseMessageViewModel.State.IsSending, ListedMessage(messages, failed.AcknowledgmentId).MessageState);
+                    answer.Set();
+                    await Until(() => messages.MessagesLoaded);
+                });
+            }
+            finally
+            {
+                answer.Set();
+                picker.SetValue(XService.Instance, previous);
             }
         }
 

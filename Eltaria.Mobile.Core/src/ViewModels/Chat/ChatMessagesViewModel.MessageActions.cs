@@ -122,6 +122,10 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 				Result.LastMessage = messageViewModel;
 
 				messageViewModel.Reactions.ParentChat = messageViewModel.ToOriginalReactions();
+				// The replacement takes the original's place in the list, so its progress and
+				// state are the ones shown.
+				RemoveMessageFromList(originalMessage);
+				await AddMessage(messageViewModel, true);
 				// Removing the handler before adding it keeps exactly one ShouldRetry
 				// subscription.
 				messageViewModel.ShouldRetry -= messageViewModel_ShouldRetry;
