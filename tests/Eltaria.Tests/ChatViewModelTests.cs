@@ -258,6 +258,40 @@ namespace Eltaria.Tests
             }
         }
 
+        [Fact]
+        public async Task LoadPrevious_AskedAgainWhileAPageLoads_LoadsThatPageOnce()
+        {
+            var roomId = Guid.NewGuid();
+            var messages = await AppScreens.OpenRoom(roomId);
+            ChatMessageBus.Instance.ChatMessageListReceived(new ChatMessageListPayloadSdo
+            {
+                TargetedGroupId = roomId,
+                ContinuationToken = "page2",
+                Messages = new() { UserMessage(roomId, DateTime.UtcNow, "latest") }
+            });
+            await Until(() => messages.MessagesLoaded);
+            var (asked, answer) = (new SemaphoreSlim(0), new ManualResetEventSlim());
+
+            var paths = await ServeAsync(path =>
+            {
+                if (!path.Contains("/Messages")) return null;
+                asked.Release();
+                answer.Wait(TimeSpan.FromSeconds(5));
+                return "{\"Success\":true,\"ContinuationToken\":\"\",\"Messages\":[]}";
+            }, async () =>
+            {
+                // The list's top is reached three times while the older page is on its way.
+                var first = messages.LoadPreviousMessagesCommand.ExecuteAsync();
+                Assert.True(await asked.WaitAsync(TimeSpan.FromSeconds(5)));
+                await messages.LoadPreviousMessagesCommand.ExecuteAsync();
+                var third = messages.LoadPreviousMessagesCommand.ExecuteAsync();
+                answer.Set();
+                await Task.WhenAll(first, third);
+            });
+
+            Assert.Single(paths, p => p.Contains("/Messages"));
+        }
+
         /// <summary>
         /// The current user's message whose send failed, as the room keeps it.
         /// </summary>

@@ -64,17 +64,17 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
         /// <returns>The load previous messages.</returns>
         private async Task DoLoadPreviousMessages()
         {
+            // An empty continuation token means no older page remains, while a null token
+            // still loads. The loading flag stops a second page request while one is running.
+            if (CurrentRequest == null ||
+                CurrentRequest.ContinuationToken == string.Empty ||
+                IsLoadingPreviousMessages)
+            {
+                return;
+            }
+
             try
             {
-                // An empty continuation token means no older page remains, while a null token
-                // still loads. The loading flag stops a second page request while one is running.
-                if (CurrentRequest == null ||
-                    CurrentRequest.ContinuationToken == string.Empty ||
-                    IsLoadingPreviousMessages)
-                {
-                    return;
-                }
-
                 IsLoadingPreviousMessages = true;
                 IsProcessingMessageList = true;
 
@@ -107,8 +107,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
             }
             finally
             {
-                // The early return above also passes through here, so both flags are set to false
-                // on that path too.
+                // The early return above stands before the try, so only the load that set the
+                // flags clears them here.
                 IsLoadingPreviousMessages = false;
                 IsProcessingMessageList = false;
             }
