@@ -292,6 +292,34 @@ namespace Eltaria.Tests
             Assert.Single(paths, p => p.Contains("/Messages"));
         }
 
+        [Fact]
+        public async Task ImageRetry_WhileTheUserDraftsAReply_LeavesTheDraftsReplyTarget()
+        {
+            var roomId = Guid.NewGuid();
+            var messages = await AppScreens.OpenRoom(roomId);
+            // The photo went up before its send failed: the retry only sends the message again.
+            var failed = FailedMessage(m => (m.ContainsImage, m.Image) = (true, new UploadImageViewModel(new MediaInfos(), MediaStyleSdo.ChatMessageMedia)
+            {
+                MediaDescription = new SubmittedMediaDescription
+                {
+                    Metadata = new() { ["media"] = "lunch1" },
+                    Attributes = new SubmittedMediaAttributes { Height = 480, Width = 640 }
+                }
+            }));
+            messages.GroupedMessages = Listed(failed);
+            // The user answers Ann's message, and is still typing.
+            await messages.ReplyCommand.ExecuteAsync(new ChatDialogMessageViewModel { Id = Guid.NewGuid(), Text = "Lunch?", User = new ChatDialogUserViewModel { Firstname = "Ann" } });
+            var answer = Assert.IsType<ChatAnswerViewModel>(messages.CurrentAnswer);
+
+            await ServeAsync(_ => null, async () =>
+            {
+                ChatMessageBus.Instance.ChatMessageListReceived(new ChatMessageListPayloadSdo { TargetedGroupId = roomId, Messages = new() { UserMessage(roomId, DateTime.UtcNow.AddHours(-1), "hi") } });
+                await Until(() => messages.MessagesLoaded);
+            });
+
+            Assert.Same(answer, messages.CurrentAnswer);
+        }
+
         /// <summary>
         /// The current user's message whose send failed, as the room keeps it.
         /// </summary>

@@ -147,8 +147,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 				var type = messageViewModel.ContainsAudio
 					? ChatMessageContentTypes.Audio.ToString()
 					: ChatMessageContentTypes.Document.ToString();
-				// The reply target comes from CurrentAnswer, which is cleared right after. A
-				// pending reply therefore attaches to this message only once.
+				// The reply target is the message's own, so a reply the user is drafting meanwhile
+				// is neither used nor cleared.
 				var request = new SendChatMessageRequestSdo
 				{
 					AcknowledgmentId = messageViewModel.AcknowledgmentId,
@@ -164,7 +164,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 						{ "size", uploadViewModel.FileInfos.Size.ToString() },
 						{ "media", response?.Media?.Short?.ToString() }
 					},
-					OriginalMessageId = CurrentAnswer?.OriginalMessage?.Id
+					OriginalMessageId = messageViewModel.OriginalMessage?.Id
 				};
 
 				if (messageViewModel.ContainsAudio)
@@ -172,8 +172,6 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
 					request.Metadata.Add("audio_duration", messageViewModel.FileInfos.AudioDuration);
 					request.Metadata.Add("audio_sound_waves", JsonConvert.SerializeObject(messageViewModel.FileInfos.AudioSoundWaves));
 				}
-
-				CurrentAnswer = null;
 
 				// A false result only marks the message Failed. The cache is saved in both
 				// outcomes.

@@ -377,7 +377,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                     messageViewModel = new ChatDialogMessageViewModel
                     {
                         MessageState = BaseMessageViewModel.State.IsSending,
-                        OriginalMessage = CurrentAnswer?.OriginalMessage,
+                        OriginalMessage = messageViewModel.OriginalMessage,
                         AcknowledgmentId = messageViewModel.AcknowledgmentId,
                         SectionIndex = 0,
                         RowIndex = 0,
@@ -481,9 +481,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Chat
                         { "media_height", uploadViewModel.MediaDescription.Attributes.Height },
                         { "media_width", uploadViewModel.MediaDescription.Attributes.Width },
                     },
-                    OriginalMessageId = CurrentAnswer?.OriginalMessage?.Id
+                    OriginalMessageId = messageViewModel.OriginalMessage?.Id
                 };
-                CurrentAnswer = null;
                 // The cache is saved before sending, so the stored short link survives a failed
                 // send.
                 await SaveMessagesInCache(false);
