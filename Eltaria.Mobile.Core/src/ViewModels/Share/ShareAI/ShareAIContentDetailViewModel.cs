@@ -289,7 +289,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ShareAI
 
             // Writes the possibly edited text back over the first text, so the caller receives the
             // user's edits.
-            if (GeneratedContent != null && GeneratedContent.TextList.Any())
+            if (GeneratedContent.TextList.Any())
             {
                 GeneratedContent.TextList[0] = GeneratedContentStr;
                 GeneratedContent.SessionId = SessionId;
