@@ -192,28 +192,12 @@ namespace Eltaria.Tests
                 Filename = "lunch", Extension = ".png", MediaType = MediaCenterType.picture
             }, MediaStyleSdo.ChatMessageMedia)));
             messages.GroupedMessages = Listed(failed);
-            var (asked, answer) = (new SemaphoreSlim(0), new ManualResetEventSlim());
             try
             {
-                await ServeAsync(path =>
-                {
-                    if (!path.Contains("/Media/GetNewUploadInfos")) return null;
-                    asked.Release();
-                    answer.Wait(TimeSpan.FromSeconds(5));
-                    return "{\"Success\":false}";
-                }, async () =>
-                {
-                    // The room's list comes in and the failed photo is sent again: its upload starts.
-                    ChatMessageBus.Instance.ChatMessageListReceived(new ChatMessageListPayloadSdo { TargetedGroupId = roomId, Messages = new() { UserMessage(roomId, DateTime.UtcNow.AddHours(-1), "hi") } });
-                    Assert.True(await asked.WaitAsync(TimeSpan.FromSeconds(5)));
-                    Assert.Equal(BaseMessageViewModel.State.IsSending, ListedMessage(messages, failed.AcknowledgmentId).MessageState);
-                    answer.Set();
-                    await Until(() => messages.MessagesLoaded);
-                });
+                await RetriedByTheRoomsList_IsListedSendingWhileItUploads(messages, roomId, failed);
             }
             finally
             {
-                answer.Set();
                 ContextWrapper.DataDirectory = device;
             }
         }
@@ -232,28 +216,12 @@ namespace Eltaria.Tests
             var messages = await AppScreens.OpenRoom(roomId);
             var failed = FailedMessage(m => (m.ContainsFile, m.FileInfos) = (true, new FileInfos { Path = file, Filename = "report", Extension = ".pdf", MimeType = "application/pdf", Size = 6 }));
             messages.GroupedMessages = Listed(failed);
-            var (asked, answer) = (new SemaphoreSlim(0), new ManualResetEventSlim());
             try
             {
-                await ServeAsync(path =>
-                {
-                    if (!path.Contains("/Media/GetNewUploadInfos")) return null;
-                    asked.Release();
-                    answer.Wait(TimeSpan.FromSeconds(5));
-                    return "{\"Success\":false}";
-                }, async () =>
-                {
-                    // The room's list comes in and the failed file is sent again: its upload starts.
-                    ChatMessageBus.Instance.ChatMessageListReceived(new ChatMessageListPayloadSdo { TargetedGroupId = roomId, Messages = new() { UserMessage(roomId, DateTime.UtcNow.AddHours(-1), "hi") } });
-                    Assert.True(await asked.WaitAsync(TimeSpan.FromSeconds(5)));
-                    Assert.Equal(BaseMessageViewModel.State.IsSending, ListedMessage(messages, failed.AcknowledgmentId).MessageState);
-                    answer.Set();
-                    await Until(() => messages.MessagesLoaded);
-                });
+                await RetriedByTheRoomsList_IsListedSendingWhileItUploads(messages, roomId, failed);
             }
             finally
             {
-                answer.Set();
                 picker.SetValue(XService.Instance, previous);
             }
         }
@@ -343,6 +311,36 @@ namespace Eltaria.Tests
         {
             new ChatDialogGroupedMessagesViewModel { Date = message.CreatedAt.Date, Messages = new SocObservableCollection<ChatDialogMessageViewModel> { message } }
         });
+
+        /// <summary>
+        /// The room's list comes in, so the failed message is sent again; while its upload is held,
+        /// the listed message shows it sending.
+        /// </summary>
+        private static async Task RetriedByTheRoomsList_IsListedSendingWhileItUploads(ChatMessagesViewModel messages, Guid roomId, ChatDialogMessageViewModel failed)
+        {
+            var (asked, answer) = (new SemaphoreSlim(0), new ManualResetEventSlim());
+            try
+            {
+                await ServeAsync(path =>
+                {
+                    if (!path.Contains("/Media/GetNewUploadInfos")) return null;
+                    asked.Release();
+                    answer.Wait(TimeSpan.FromSeconds(5));
+                    return "{\"Success\":false}";
+                }, async () =>
+                {
+                    ChatMessageBus.Instance.ChatMessageListReceived(new ChatMessageListPayloadSdo { TargetedGroupId = roomId, Messages = new() { UserMessage(roomId, DateTime.UtcNow.AddHours(-1), "hi") } });
+                    Assert.True(await asked.WaitAsync(TimeSpan.FromSeconds(5)));
+                    Assert.Equal(BaseMessageViewModel.State.IsSending, ListedMessage(messages, failed.AcknowledgmentId).MessageState);
+                    answer.Set();
+                    await Until(() => messages.MessagesLoaded);
+                });
+            }
+            finally
+            {
+                answer.Set();
+            }
+        }
 
         private static ChatDialogMessageViewModel ListedMessage(ChatMessagesViewModel room, Guid acknowledgmentId) =>
             room.GroupedMessages.SelectMany(g => g.Messages).Single(m => m.AcknowledgmentId == acknowledgmentId);
