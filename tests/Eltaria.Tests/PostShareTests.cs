@@ -237,6 +237,28 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public async Task ShareAI_ARegenerationAnsweredWithAMessage_UsesTheDraftShown()
+        {
+            var (friendly, formal) = (Guid.NewGuid(), Guid.NewGuid());
+            using var api = new FakeWebApi()
+                .Route("GET", "OpenAI/UserAiPreferences", new { Success = true, Languages = new[] { new { CultureName = "en", Label = "English" } }, DefaulLanguage = "en",
+                    AllTone = new[] { new { TonePromptId = friendly, TonePromptName = "Friendly" }, new { TonePromptId = formal, TonePromptName = "Formal" } }, DefaulToneId = friendly })
+                .Route("GET", $"tonePromptTypeId={formal}", new { Success = true, GeneratedContent = new { MessageToNoty = "Try again later" } })
+                .Route("GET", "OpenAI/ShareGeneratedContentV2", new { Success = true, GeneratedContent = new { TextList = new[] { "Join us on Friday" } } })
+                .Route("POST", "OpenAI/ClosePopinStats", new { Success = true });
+            var closing = NavigationService.Instance.Navigate<ShareAIContentDetailViewModel, ShareAIContentDetailViewModel.Navigation, GeneratedContentInfosSdo>(
+                new(SocialNetworkNameSdo.linkedin, SharedPost()));
+            var ai = await _host.WaitShown<ShareAIContentDetailViewModel>();
+            ai.DefaultToneId = formal;
+            await ai.RegenerateContentCommand.ExecuteAsync();
+
+            await ai.UseContentCommand.ExecuteAsync();
+
+            Assert.Equal("Join us on Friday", Assert.Single((await closing).TextList));
+            await Until(() => api.Paths.Any(p => p.Contains("ClosePopinStats")));
+        }
+
+        [Fact]
         public async Task ShareToAWebsite_IsSentToTheCmsNetwork()
         {
             var post = SharedPost();

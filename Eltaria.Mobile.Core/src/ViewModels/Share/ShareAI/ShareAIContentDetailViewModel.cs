@@ -337,19 +337,21 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ShareAI
                     SessionPopinId = SessionId
                 };
                 var responsePcl = await ShareService.Instance.GetShareGeneratedContent(Post.Id, request, CancellationToken);
-                // A null response leaves no current draft.
-                GeneratedContent = responsePcl?.GeneratedContent;
+                // Only a new draft replaces the current one: a null response or a service message
+                // leaves the draft shown as the one Use returns.
+                var generatedContent = responsePcl?.GeneratedContent;
 
-                if (GeneratedContent != null)
+                if (generatedContent != null)
                 {
                     // A service message is shown instead of adding a draft, and the attempt still
                     // counts toward the limit.
-                    if (GeneratedContent.MessageToNoty.IsNotNullOrEmpty())
+                    if (generatedContent.MessageToNoty.IsNotNullOrEmpty())
                     {
-                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, GeneratedContent.MessageToNoty);
+                        ToastMessagingService.Instance.SendToast(this, ToastMessageType.Info, generatedContent.MessageToNoty);
                     }
                     else
                     {
+                        GeneratedContent = generatedContent;
                         GeneratedContentStr = GeneratedContent.TextList.FirstOrDefault();
                         AddNewGeneratedAndUpdateSelected();
                     }
