@@ -220,6 +220,25 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public async Task SharedPictures_WithNoDisplayModeSelected_AreSentAsACarousel()
+        {
+            var post = SharedPost();
+            var pictures = new List<ShareableMediaSdo> { new ShareableMediaSdo { Short = "team-photo" } };
+            var details = new MobileShareDetailSdo { ShareableMedias = new(), AvailableOptions = new() { new ShareMultipleMediasShareOptionSdo { ShareableMedias = pictures,
+                MediasDisplayModes = new() { new MediasDisplayModeEntrySdo(SocialNetworkNameSdo.linkedin, MediasDisplayModeSdo.IMAGE, false) } } } };
+            var shares = new List<ShareMessage>();
+            using var token = EltariaMvxMessenger.Instance.Subscribe<ShareMessage>(m => { lock (shares) { shares.Add(m); } });
+            using var api = new FakeWebApi();
+            var share = await _host.Open<CustomizeShareViewModel, CustomizeShareViewModel.Navigation>(new(JsonConvert.SerializeObject(post),
+                JsonConvert.SerializeObject(details), null, SocialNetworkNameSdo.linkedin, false, false, typeof(NewsfeedViewModel), null, medias: pictures.ToUploadImageViewModels().ToList()));
+
+            await share.PostCommand.ExecuteAsync();
+
+            var sent = Assert.Single(shares);
+            Assert.Equal(("team-photo", MediasDisplayModeSdo.CAROUSEL), (Assert.Single(sent.Medias).Short, sent.MediasDisplayMode));
+        }
+
+        [Fact]
         public async Task ShareAI_WithNoDraftGenerated_ClosesOnUse()
         {
             var tone = Guid.NewGuid();

@@ -276,7 +276,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                             channelId: this.ChannelId,
                             companyPage: this.CompanyPageId,
                             medias: totalMedias,
-                            displayMode: this.SelectedDisplayMode.DisplayMode,
+                            displayMode: this.SelectedDisplayMode?.DisplayMode ?? MediasDisplayModeSdo.CAROUSEL,
                             cmsCustomTitle: null, cmsCustomText: null, customImage: null, nativeVideoMediaId: null,
                             teamsShareTarget: null, mentions: userMentions, timeZone: null,
                             shareAISessionId: this.ShareAISessionId);
@@ -366,7 +366,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                     channelId: this.ChannelId,
                     companyPage: this.CompanyPageId,
                     medias: totalMedias,
-                    displayMode: this.SelectedDisplayMode.DisplayMode,
+                    displayMode: this.SelectedDisplayMode?.DisplayMode ?? MediasDisplayModeSdo.CAROUSEL,
                     cmsCustomTitle: null, cmsCustomText: null, customImage: null, nativeVideoMediaId: null,
                     teamsShareTarget: null, mentions: userMentions, timeZone: null,
                     shareAISessionId: this.ShareAISessionId);
@@ -452,7 +452,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                     channelId: this.ChannelId,
                     companyPage: this.CompanyPageId,
                     medias: totalMedias,
-                    displayMode: this.SelectedDisplayMode.DisplayMode,
+                    displayMode: this.SelectedDisplayMode?.DisplayMode ?? MediasDisplayModeSdo.CAROUSEL,
                     cmsCustomTitle: null, cmsCustomText: null, customImage: null, nativeVideoMediaId: null,
                     teamsShareTarget: null, mentions: userMentions, timeZone: TimeZoneInfo.Local.DisplayName,
                     shareAISessionId: this.ShareAISessionId);
@@ -560,7 +560,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                             channelId: this.ChannelId,
                             companyPage: this.CompanyPageId,
                             medias: totalMedias,
-                            displayMode: this.SelectedDisplayMode.DisplayMode,
+                            displayMode: this.SelectedDisplayMode?.DisplayMode ?? MediasDisplayModeSdo.CAROUSEL,
                             cmsCustomTitle: null, cmsCustomText: null, customImage: null, nativeVideoMediaId: null,
                             teamsShareTarget: null, mentions: userMentions, timeZone: null,
                             shareAISessionId: this.ShareAISessionId);
@@ -627,7 +627,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
             {
                 this.MediaDisplayModes = availableImageSharingOption.MediasDisplayModes;
                 // SelectedDisplayMode stays null when no display mode is flagged Selected. The
-                // media paths read its DisplayMode.
+                // media paths then send the carousel mode, a share message's default.
                 this.SelectedDisplayMode = this.MediaDisplayModes
                     .FirstOrDefault(m => m.Selected);
 
