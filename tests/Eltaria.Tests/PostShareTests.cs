@@ -278,6 +278,23 @@ namespace Eltaria.Tests
         }
 
         [Fact]
+        public async Task ShareAI_WithNoRegenerationLimit_KeepsItsParametersEditable()
+        {
+            EltariaApp.Instance.CurrentCompanyParameters.MaximumAIGeneratedContentForPopinSession = 0;
+            var tone = Guid.NewGuid();
+            using var api = new FakeWebApi()
+                .Route("GET", "OpenAI/UserAiPreferences", new { Success = true, Languages = new[] { new { CultureName = "en", Label = "English" } }, DefaulLanguage = "en",
+                    AllTone = new[] { new { TonePromptId = tone, TonePromptName = "Friendly" } }, DefaulToneId = tone })
+                .Route("GET", "OpenAI/ShareGeneratedContentV2", new { Success = true, GeneratedContent = new { TextList = new[] { "Join us on Friday" } } });
+
+            _ = NavigationService.Instance.Navigate<ShareAIContentDetailViewModel, ShareAIContentDetailViewModel.Navigation, GeneratedContentInfosSdo>(
+                new(SocialNetworkNameSdo.linkedin, SharedPost()));
+            var ai = await _host.WaitShown<ShareAIContentDetailViewModel>();
+
+            Assert.True(ai.ShouldEnableEditParameters);
+        }
+
+        [Fact]
         public async Task ShareToAWebsite_IsSentToTheCmsNetwork()
         {
             var post = SharedPost();

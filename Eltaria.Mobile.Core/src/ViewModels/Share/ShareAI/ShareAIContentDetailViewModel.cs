@@ -323,8 +323,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.ShareAI
                     return;
                 }
                 // With a limit of 3, parameters stay editable after drafts 1 and 2 and lock on
-                // draft 3, since nothing later can use them.
-                ShouldEnableEditParameters = currentGenIndex < MaxRegenerationAuthorized;
+                // draft 3, since nothing later can use them. With no limit they never lock.
+                ShouldEnableEditParameters = MaxRegenerationAuthorized <= 0 || currentGenIndex < MaxRegenerationAuthorized;
                 NumberOfCurrentRegenerationToDisplay = currentGenIndex + "/" + MaxRegenerationAuthorized;
                 RaisePropertyChanged(() => RegenerateBtnLabel);
                 IsLoading = true;
