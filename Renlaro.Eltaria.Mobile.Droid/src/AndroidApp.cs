@@ -116,14 +116,15 @@ namespace Renlaro.Eltaria.Mobile.Droid {
 
         /// <summary>
         /// Gets the app configuration from cache first and then from the network, off the calling
-        /// thread for the same deadlock reason as InitUserContext.
+        /// thread for the same deadlock reason as InitUserContext. If the load throws, the result
+        /// is an empty configuration, as GetAppConfigAsync gives when the request fails.
         /// </summary>
         private Task<MobileAppConfigSdo> InitAppConfiguration() {
             var result = new TaskCompletionSource<MobileAppConfigSdo>();
             Task.Run(async () => {
                 var appAccount = await MobileApplicationService.Instance.GetAppConfigAsync(GetRequestReturnMode.Both);
                 result.SetResult(appAccount);
-            });
+            }).ContinueWith(_ => result.SetResult(new MobileAppConfigSdo()), TaskContinuationOptions.OnlyOnFaulted);
             return result.Task;
         }
 

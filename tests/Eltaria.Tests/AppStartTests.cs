@@ -1,5 +1,7 @@
+using System.Reflection;
 using Android.Content;
 using Android.Runtime;
+using Eltaria.DataObject.Mobile;
 using Eltaria.Mobile.Core.ViewModels.Access;
 using MvvmCross.Platforms.Android.Views;
 using Renlaro.Eltaria.Mobile.Droid;
@@ -59,6 +61,38 @@ namespace Eltaria.Tests
 
             Assert.Equal(InitializationCompletionMode.BreakOnSplashScreenForPermission, share.Parameters().CompletionMode);
         }
+
+        [Fact]
+        public void ConfigurationLoad_StoredUserIdIsNoGuid_GivesAnEmptyConfigurationInsteadOfHanging()
+        {
+            WithPreferences("{\"LastUserId\":\"x\"}", () =>
+            {
+                var load = Started<MobileAppConfigSdo>("InitAppConfiguration");
+
+                Assert.True(load.Wait(TimeSpan.FromSeconds(5)));
+                Assert.True(load.Result.IsActive);
+            });
+        }
+
+        /// <summary>Runs the action with a data folder of its own, holding these preferences.</summary>
+        private static void WithPreferences(string preferences, Action action)
+        {
+            var dataFolder = Environment.GetEnvironmentVariable(Stubs.StubData.Variable);
+            Environment.SetEnvironmentVariable(Stubs.StubData.Variable, Directory.CreateTempSubdirectory("eltaria-start").FullName);
+            try
+            {
+                File.WriteAllText(Path.Combine(Stubs.StubData.Folder("Essentials"), "preferences.json"), preferences);
+                action();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(Stubs.StubData.Variable, dataFolder);
+            }
+        }
+
+        /// <summary>Starts one of the loads the app's Initialize blocks on.</summary>
+        private static Task<T> Started<T>(string load) =>
+            (Task<T>)typeof(AndroidApp).GetMethod(load, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new AndroidApp(), null);
 
         private sealed class ShareImageProbe : ShareImagePrivateMessageActivity
         {
