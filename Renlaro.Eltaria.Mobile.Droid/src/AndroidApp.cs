@@ -86,12 +86,13 @@ namespace Renlaro.Eltaria.Mobile.Droid {
 
             var result = new TaskCompletionSource<bool>();
             // Task.Run keeps the await off the calling thread, which later blocks on .Result, so
-            // continuations do not deadlock on it. If the load throws, SetResult is never reached.
+            // continuations do not deadlock on it. If the load throws, the result is false, as
+            // LoadUserContext gives on a failure.
             Task.Run(async () => {
                 var user = await UserContextService.Instance.LoadUserContext(GetRequestReturnMode.Both,
                     PreferencesService.Instance.LastCompanyId);
                 result.SetResult(user);
-            });
+            }).ContinueWith(_ => result.SetResult(false), TaskContinuationOptions.OnlyOnFaulted);
             return result.Task;
         }
         

@@ -2,6 +2,8 @@ using System.Reflection;
 using Android.Content;
 using Android.Runtime;
 using Eltaria.DataObject.Mobile;
+using Eltaria.Mobile.Client;
+using Eltaria.Mobile.Common.Models.Authentication;
 using Eltaria.Mobile.Core.ViewModels.Access;
 using MvvmCross.Platforms.Android.Views;
 using Renlaro.Eltaria.Mobile.Droid;
@@ -72,6 +74,27 @@ namespace Eltaria.Tests
                 Assert.True(load.Wait(TimeSpan.FromSeconds(5)));
                 Assert.True(load.Result.IsActive);
             });
+        }
+
+        [Fact]
+        public void UserContextLoad_SavedTokenAndStoredCompanyIdIsNoGuid_GivesFalseInsteadOfHanging()
+        {
+            var token = EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken;
+            EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken = new MobileToken { AccessToken = "t", Expires = DateTime.UtcNow.AddHours(1) };
+            try
+            {
+                WithPreferences("{\"LastCompanyId\":\"x\"}", () =>
+                {
+                    var load = Started<bool>("InitUserContext");
+
+                    Assert.True(load.Wait(TimeSpan.FromSeconds(5)));
+                    Assert.False(load.Result);
+                });
+            }
+            finally
+            {
+                EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken = token;
+            }
         }
 
         /// <summary>Runs the action with a data folder of its own, holding these preferences.</summary>
