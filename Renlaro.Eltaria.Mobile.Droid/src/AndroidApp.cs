@@ -99,7 +99,8 @@ namespace Renlaro.Eltaria.Mobile.Droid {
         /// <summary>
         /// Reads the saved login token only when none is set in memory. If a token is already
         /// present, a new empty MobileToken is returned, and Initialize assigns it over the
-        /// existing one.
+        /// existing one. If the read throws, the result is null, no session, as for an unreadable
+        /// stored token.
         /// </summary>
         private Task<MobileToken> InitAppToken() {
             if (EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken == null) {
@@ -107,7 +108,7 @@ namespace Renlaro.Eltaria.Mobile.Droid {
                 Task.Run(async () => {
                     var token = await SecureStorageService.Instance.GetEltariaAuthToken();
                     result.SetResult(token);
-                });
+                }).ContinueWith(_ => result.SetResult(null), TaskContinuationOptions.OnlyOnFaulted);
                 return result.Task;
             }
             else {

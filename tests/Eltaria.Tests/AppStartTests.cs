@@ -4,6 +4,7 @@ using Android.Runtime;
 using Eltaria.DataObject.Mobile;
 using Eltaria.Mobile.Client;
 using Eltaria.Mobile.Common.Models.Authentication;
+using Eltaria.Mobile.Core.Services.SecureStorage;
 using Eltaria.Mobile.Core.ViewModels.Access;
 using MvvmCross.Platforms.Android.Views;
 using Renlaro.Eltaria.Mobile.Droid;
@@ -89,6 +90,32 @@ namespace Eltaria.Tests
 
                     Assert.True(load.Wait(TimeSpan.FromSeconds(5)));
                     Assert.False(load.Result);
+                });
+            }
+            finally
+            {
+                EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken = token;
+            }
+        }
+
+        [Fact]
+        public void TokenLoad_StoredTokenUnreadableAndStoreRefusesWrites_GivesNoTokenInsteadOfHanging()
+        {
+            ViewModelHost.Start();
+            var token = EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken;
+            EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken = null;
+            try
+            {
+                WithPreferences("{}", () =>
+                {
+                    SecureStorageService.Instance.SetEltariaAuthToken(null).Wait();
+                    Microsoft.Maui.Storage.SecureStorage.SetAsync("soctoken", "not a token").Wait();
+                    Directory.CreateDirectory(Path.Combine(Stubs.StubData.Folder("Essentials"), "securestorage.json.tmp"));
+
+                    var load = Started<MobileToken>("InitAppToken");
+
+                    Assert.True(load.Wait(TimeSpan.FromSeconds(5)));
+                    Assert.Null(load.Result);
                 });
             }
             finally
