@@ -179,7 +179,8 @@ namespace Renlaro.Eltaria.Mobile.Droid {
             
         /// <summary>
         /// Without a token no user data has been cached, so there is nothing to clear and this
-        /// returns true at once.
+        /// returns true at once. If clearing throws, the result is false, as when a cache is not
+        /// cleared.
         /// </summary>
         private Task<bool> Cleanup()
         {
@@ -188,7 +189,7 @@ namespace Renlaro.Eltaria.Mobile.Droid {
             }
                     
             var result = new TaskCompletionSource<bool>();
-            Task.Run(async () => { var user = await CacheService.Instance.ClearAllCachesAsync(); result.SetResult(user);});
+            Task.Run(async () => { var user = await CacheService.Instance.ClearAllCachesAsync(); result.SetResult(user);}).ContinueWith(_ => result.SetResult(false), TaskContinuationOptions.OnlyOnFaulted);
             return result.Task;
 
         }
