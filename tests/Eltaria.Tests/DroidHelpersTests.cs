@@ -4,10 +4,12 @@ using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Eltaria.DataObject.Post;
 using Eltaria.DataObject.Post.Questionnaire;
+using Eltaria.Mobile.Core.ViewModels.Biometrics;
 using Eltaria.Mobile.Theme;
 using MvvmCross.DroidX.RecyclerView;
 using Renlaro.Eltaria.Mobile.Droid.Bindings.Generic;
 using Renlaro.Eltaria.Mobile.Droid.Extensions;
+using Renlaro.Eltaria.Mobile.Droid.Helpers.Biometrics;
 using Renlaro.Eltaria.Mobile.Droid.Helpers.GlideTargets;
 using Renlaro.Eltaria.Mobile.Droid.Listeners;
 using Xunit;
@@ -15,7 +17,7 @@ using Xunit;
 namespace Eltaria.Tests
 {
     /// <summary>
-    /// The app's list listeners, post colour bindings and Glide targets.
+    /// The app's list listeners, post colour bindings, Glide targets and fingerprint helper.
     /// </summary>
     public class DroidHelpersTests
     {
@@ -75,6 +77,30 @@ namespace Eltaria.Tests
             new ViewCompatBackgroundTarget(view).OnResourceReady(drawable, null);
 
             Assert.Same(drawable, view.Background);
+        }
+
+        [Fact]
+        public void Fingerprint_TooManyAttempts_AreReportedAsLockouts()
+        {
+            var callback = new FingerprintCallback();
+            var helper = new FingerprintUiHelper(AndroidX.Core.Hardware.Fingerprint.FingerprintManagerCompat.From(new Android.Content.ContextWrapper(null)), callback);
+
+            // Android's codes: 7 a lockout for a while, 9 one until the device is unlocked otherwise.
+            helper.OnAuthenticationError(7, "Too many attempts. Try again later.");
+            helper.OnAuthenticationError(9, "Too many attempts. Fingerprint sensor disabled.");
+
+            Assert.Equal(new[] { FingerprintAuthenticationResult.ErrorCode.Lockout, FingerprintAuthenticationResult.ErrorCode.LockoutPermanent }, callback.Errors);
+        }
+
+        private class FingerprintCallback : FingerprintUiHelper.ICallback
+        {
+            public List<FingerprintAuthenticationResult.ErrorCode> Errors { get; } = new();
+
+            public void OnAuthenticated() { }
+
+            public void OnError(FingerprintAuthenticationResult.ErrorCode errorCode) => Errors.Add(errorCode);
+
+            public void OnFailed() { }
         }
     }
 }

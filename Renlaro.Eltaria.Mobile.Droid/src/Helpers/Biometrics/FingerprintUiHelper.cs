@@ -89,12 +89,12 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Biometrics
 
             if (errMsgId == 7)
             {
-                _callback.OnError(FingerprintAuthenticationResult.ErrorCode.Cancelled);
+                _callback.OnError(FingerprintAuthenticationResult.ErrorCode.Lockout);
                 return;
             }
             else if (errMsgId == 9)
             {
-                _callback.OnError(FingerprintAuthenticationResult.ErrorCode.Lockout);
+                _callback.OnError(FingerprintAuthenticationResult.ErrorCode.LockoutPermanent);
                 return;
             }
             else if (errMsgId == 5)
