@@ -92,6 +92,18 @@ namespace Eltaria.Tests
             Assert.Equal(new[] { FingerprintAuthenticationResult.ErrorCode.Lockout, FingerprintAuthenticationResult.ErrorCode.LockoutPermanent }, callback.Errors);
         }
 
+        [Fact]
+        public void Fingerprint_ListenCancelled_IsReportedAsCancelled()
+        {
+            var callback = new FingerprintCallback();
+            var helper = new FingerprintUiHelper(AndroidX.Core.Hardware.Fingerprint.FingerprintManagerCompat.From(new Android.Content.ContextWrapper(null)), callback);
+
+            // What Android sends once the listen's cancellation signal is cancelled (the screen pausing).
+            helper.OnAuthenticationError(5, "Fingerprint operation canceled.");
+
+            Assert.Equal(new[] { FingerprintAuthenticationResult.ErrorCode.Cancelled }, callback.Errors);
+        }
+
         private class FingerprintCallback : FingerprintUiHelper.ICallback
         {
             public List<FingerprintAuthenticationResult.ErrorCode> Errors { get; } = new();

@@ -99,7 +99,7 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Biometrics
             }
             else if (errMsgId == 5)
             {
-                _callback.OnError(FingerprintAuthenticationResult.ErrorCode.ErrorHwUnavailable);
+                _callback.OnError(FingerprintAuthenticationResult.ErrorCode.Cancelled);
                 return;
             }
         }
