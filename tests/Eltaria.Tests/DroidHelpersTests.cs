@@ -104,6 +104,17 @@ namespace Eltaria.Tests
             Assert.Equal(new[] { FingerprintAuthenticationResult.ErrorCode.Cancelled }, callback.Errors);
         }
 
+        [Fact]
+        public void Fingerprint_HardwareUnavailable_IsReportedAsSuch()
+        {
+            var callback = new FingerprintCallback();
+            var helper = new FingerprintUiHelper(AndroidX.Core.Hardware.Fingerprint.FingerprintManagerCompat.From(new Android.Content.ContextWrapper(null)), callback);
+
+            helper.OnAuthenticationError(1, "Fingerprint hardware not available.");
+
+            Assert.Equal(new[] { FingerprintAuthenticationResult.ErrorCode.ErrorHwUnavailable }, callback.Errors);
+        }
+
         private class FingerprintCallback : FingerprintUiHelper.ICallback
         {
             public List<FingerprintAuthenticationResult.ErrorCode> Errors { get; } = new();

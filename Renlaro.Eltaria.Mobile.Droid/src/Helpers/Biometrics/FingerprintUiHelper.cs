@@ -102,6 +102,11 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Biometrics
                 _callback.OnError(FingerprintAuthenticationResult.ErrorCode.Cancelled);
                 return;
             }
+            else if (errMsgId == 1)
+            {
+                _callback.OnError(FingerprintAuthenticationResult.ErrorCode.ErrorHwUnavailable);
+                return;
+            }
         }
 
         /// <summary>
