@@ -18,6 +18,7 @@ using Eltaria.Mobile.Core.Messenging;
 using Eltaria.Mobile.Core.ViewModels.Bookmarks;
 using Eltaria.Mobile.Core.ViewModels.Newsfeed;
 using Eltaria.Mobile.Core.ViewModels.Home.MoblockViewModels;
+using Eltaria.Mobile.Core.ViewModels.Mandatory;
 using Eltaria.Mobile.Core.ViewModels.PdfDocuments;
 using Eltaria.Mobile.Core.ViewModels.PostDetailViewModels;
 using Eltaria.Mobile.Core.ViewModels.PostDetailViewModels.PostV2;
@@ -242,6 +243,43 @@ namespace Eltaria.Tests
             Assert.Contains($"{Api}/Actions/Like", paths);
             Assert.Equal(SocialButtonStateSdo.OFF, like.State);
             Assert.DoesNotContain(done, m => m.PostId == post.Id);
+        }
+
+        [Fact]
+        public async Task MandatoryPosts_AReactionTheirPostHasNoButtonFor_IsReportedNotThrown()
+        {
+            var like = new SocialPostButtonSdo(SocialNetworkNameSdo.eltaria, SocialButtonTypeSdo.Like, SocialButtonStateSdo.ON, "ThumbsUp", null, false);
+            var post = new EltariaPostSdo { Id = Guid.NewGuid(), CanHaveLikes = true, WallAvailableActions = new[] { like } };
+            var viewModel = new MandatoryPostsViewModel();
+            viewModel.Prepare(new MandatoryPostsViewModel.Navigation(new[] { post }));
+            await viewModel.Initialize();
+            viewModel.ViewCreated();
+
+            // The reaction's post is read again; its buttons hold no Love button. The handler runs
+            // on a context that keeps what it throws, as the main thread would crash on it.
+            var context = new ThrowsKept();
+            await WebApiRootServer.ServeAsync(path => path.StartsWith($"{Api}/Posts/GetById") ? JsonConvert.SerializeObject(post) : null, async () =>
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+                EltariaMvxMessenger.Instance.Publish(new ReactionDoneMessage(this) { PostId = post.Id, ReactionString = "Love" });
+                SynchronizationContext.SetSynchronizationContext(null);
+                await Until(() => viewModel.PostsList[0].Post.WallAvailableActions.All(a => a.State == SocialButtonStateSdo.OFF));
+                await Task.Delay(200);
+            });
+            viewModel.ViewDestroy();
+
+            Assert.Null(context.Thrown);
+        }
+
+        private sealed class ThrowsKept : SynchronizationContext
+        {
+            public Exception Thrown { get; private set; }
+
+            public override void Post(SendOrPostCallback d, object state) => ThreadPool.QueueUserWorkItem(_ =>
+            {
+                SetSynchronizationContext(this);
+                try { d(state); } catch (Exception e) { Thrown = e; }
+            });
         }
 
         [Fact]

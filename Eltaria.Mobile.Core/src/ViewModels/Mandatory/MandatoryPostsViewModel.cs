@@ -386,11 +386,18 @@ namespace Eltaria.Mobile.Core.ViewModels.Mandatory
         
         /// <summary>
         /// async void because the messenger takes a void handler. Exceptions from the awaited work
-        /// are not returned to any caller.
+        /// are not returned to any caller; they are reported here.
         /// </summary>
         private async void LikeDone(ReactionDoneMessage message)
         {
-            await HandleLikeDoneOnWall(message);
+            try
+            {
+                await HandleLikeDoneOnWall(message);
+            }
+            catch (Exception e)
+            {
+                ManageViewModelException(e);
+            }
         }
 
         private async Task HandleLikeDoneOnWall(ReactionDoneMessage message)
