@@ -8,6 +8,7 @@ using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Common.Models.Authentication;
 using Eltaria.Mobile.Core.CrossPlugins.PushNotifications;
 using Eltaria.Mobile.Core.Messenging;
+using Eltaria.Mobile.Core.Messenging.Share;
 using Eltaria.Mobile.Core.Services.Preferences;
 using Eltaria.Mobile.Core.ViewModels.Home;
 using Eltaria.Mobile.Core.ViewModels.Invitations;
@@ -125,6 +126,20 @@ namespace Eltaria.Tests
             Assert.False(home.IsChangingChannel);
             // The channel's tracking is answered before the test ends, so it is not sent again later.
             await Until(() => api.Body("Channels/PostChannelActivity"));
+        }
+
+        [Fact]
+        public async Task Home_AShareJobCanceledBeforeAnyShareJobCame_IsIgnored()
+        {
+            using var api = new FakeWebApi().Route("GET", "/Moblock/", new { Success = true, Moblocks = new object[0] });
+            var app = SignedIn(new CompanyParameters());
+            MvxIoCProvider.Instance.IoCConstruct<RootViewModel>();
+            var home = await app.Open<HomeViewModel>();
+
+            EltariaMvxMessenger.Instance.Publish(new ShareWorkerCanceledMessage(this) { JobId = Guid.NewGuid() });
+
+            Assert.Null(home.ShareWorkerItems);
+            await ViewModelHost.Settled(() => api.Paths.Count);
         }
 
         [Fact]

@@ -1358,7 +1358,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Home
 
         private void ShareWorkerCanceledMessageReceived(ShareWorkerCanceledMessage message)
         {
-            var item = ShareWorkerItems.FirstOrDefault(w => w.JobId == message.JobId);
+            var item = ShareWorkerItems?.FirstOrDefault(w => w.JobId == message.JobId);
             if (item != null)
             {
                 ShareWorkerItems.Remove(item);
