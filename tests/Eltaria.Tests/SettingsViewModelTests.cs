@@ -1,11 +1,14 @@
 using System.Reflection;
 using Eltaria.DataObject.User;
 using Eltaria.DataObject.User.Profile;
+using Eltaria.Mobile.Client;
 using Eltaria.Mobile.Common;
 using Eltaria.Mobile.Core.CrossPlugins;
 using Eltaria.Mobile.Core.CrossPlugins.Biometrics;
 using Eltaria.Mobile.Core.CrossPlugins.Display;
+using Eltaria.Mobile.Core.Services.Context;
 using Eltaria.Mobile.Core.Services.Preferences;
+using Eltaria.Mobile.Core.Services.SecureStorage;
 using Eltaria.Mobile.Core.ViewModels.Biometrics;
 using Eltaria.Mobile.Core.ViewModels.Diagnostic;
 using Eltaria.Mobile.Core.ViewModels.Preloading;
@@ -133,6 +136,28 @@ namespace Eltaria.Tests
                 Use("_biometricsClient", previous);
                 PreferencesService.Instance.EnableBiometrics = false;
                 EltariaApp.Instance.IsBiometricsEnabled = false;
+            }
+        }
+
+        [Fact]
+        public async Task ChangeCompany_WhenTheNewCompanysContextDoesNotLoad_ReportsAFailure()
+        {
+            var other = new Company { Id = Guid.NewGuid(), Name = "Globex" };
+            using var api = new FakeWebApi()
+                .Route("POST", $"{Api}/UserProfiles/ChangeOrg", true)
+                .Route("GET", $"{Api}/Users/newToken", new { AccessToken = "globex-token", Expires = DateTime.UtcNow.AddDays(1) });
+            var (token, saved) = (EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken, await SecureStorageService.Instance.GetEltariaAuthToken());
+            try
+            {
+                // The context request is answered 404.
+                Assert.False(await UserContextService.Instance.ChangeCompany(other));
+                Assert.Contains(api.Paths, p => p.Contains("/Users/loadusercontext"));
+                await Settled(() => api.Paths.Count);
+            }
+            finally
+            {
+                EltariaApiSecurity.Instance.CurrentApiPayload.AuthToken = token;
+                await SecureStorageService.Instance.SetEltariaAuthToken(saved);
             }
         }
 

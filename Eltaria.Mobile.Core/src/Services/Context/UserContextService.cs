@@ -83,6 +83,7 @@ namespace Eltaria.Mobile.Core.Services.Context
         #endregion
 
         private Eltaria.DataObject.User.DetailPage.UserDetailPageSdo _userDetail;
+        private bool _contextApplied;
 
         public bool DisableForegroundLoadUserContext { get; set; }
 
@@ -249,12 +250,12 @@ namespace Eltaria.Mobile.Core.Services.Context
 
         /// <summary>
         /// LazyCache waits for the last value before the sequence completes. Every other mode
-        /// resumes on the first value. The emitted value is never inspected, so this returns true
-        /// whenever the sequence ends without throwing. Success shows only through the EltariaApp
-        /// state that the result callbacks set.
+        /// resumes on the first value. The emitted value is never inspected: this returns true
+        /// only when a result callback applied a context, from the cache or the API.
         /// </summary>
         private async Task<bool> LoadCompanyContext(Guid companyId, GetRequestReturnMode returnMode = GetRequestReturnMode.Both)
         {
+            _contextApplied = false;
             if (returnMode == GetRequestReturnMode.LazyCache)
                 await ObservableLoadUserContext(companyId, returnMode).LastOrDefaultAsync();
             else
@@ -271,7 +272,7 @@ namespace Eltaria.Mobile.Core.Services.Context
                     NotificationHubService.NotificationHubConnectOrderType.Register));
             }
 
-            return true;
+            return _contextApplied;
         }
 
         private async Task<bool> UpdateContextAfterResult(UserContextResponseExtended context)
@@ -583,9 +584,9 @@ namespace Eltaria.Mobile.Core.Services.Context
             return CacheService.Instance.StoreObjectAsync(userContext.UserContextResponse, _userContextCacheKey, CacheDurationInMn.None);
         }
 
-        private Task UpdateUserContextResult(UserContextResponseExtended userContext)
+        private async Task UpdateUserContextResult(UserContextResponseExtended userContext)
         {
-            return UpdateContextAfterResult(userContext);
+            _contextApplied |= await UpdateContextAfterResult(userContext);
         }
     }
 }
