@@ -1,3 +1,4 @@
+using System.Reflection;
 using Eltaria.DataObject.Post;
 using Eltaria.DataObject.Post.Detail.Blocks;
 using Eltaria.DataObject.User;
@@ -10,7 +11,9 @@ using Eltaria.Mobile.Common.Models.ToastMessaging;
 using Eltaria.Mobile.Core.Services.Preferences;
 using Eltaria.Mobile.Core.ViewModels.Admin.AdminAlerts;
 using Eltaria.Mobile.Core.ViewModels.Admin.AdminContent;
+using Eltaria.Mobile.Core.ViewModels.Admin.AdminMembers;
 using Eltaria.Mobile.Core.ViewModels.AdminDetailViewModels;
+using Eltaria.Mobile.Core.ViewModels.Dialogs;
 using Eltaria.Mobile.Core.ViewModels.Edit;
 using Eltaria.Mobile.Core.ViewModels.Invitations;
 using Eltaria.Mobile.Core.ViewModels.SubViewModels.Pickers;
@@ -139,6 +142,41 @@ namespace Eltaria.Tests
             await timePicker.ConfirmCommand.ExecuteAsync();
 
             await ViewModelHost.Until(() => create.EndDate == new DateTime(2026, 12, 21));
+        }
+
+        [Fact]
+        public async Task AdminMembers_AToggleAfterARestart_AlsoDropsTheListsCachedBeforeIt()
+        {
+            EltariaApp.Instance.CurrentUserProfile = new UserProfileSdo { User = new UserSdo { Id = Guid.NewGuid() } };
+            var carla = Guid.NewGuid();
+            FakeWebApi Server(bool disabled) => new FakeWebApi()
+                .Route("GET", "AdminMembersDirectory/AvailableFilters", new { Success = true, AvailableFilters = new object[0], DefaultSelectedFilters = new object[0] })
+                .Route("GET", "AdminMembersDirectory/AvailableSortingCriterias", new { Success = true, DefaultSelectedSortingCriteria = new { Field = 1 } })
+                .Route("POST", "/ToggleUserActivation", new { Success = true })
+                .Route("GET", "AdminMembersDirectory?", new { Success = true, PaginatedMembers = new[] { new { Actions = new[] { "Deactivate" }, Item = new { Type = "Admin", Id = carla, Lastname = "Rossi", IsDisabled = disabled } } } });
+            using (Server(disabled: false))
+            {
+                await (await _host.Open<AdminMembersHubViewModel>()).SearchCommand.ExecuteAsync("rossi");
+            }
+
+            // The app starts again: a new directory service, with no key recorded.
+            typeof(AdminMembersHubViewModel).Assembly.GetType("Eltaria.Mobile.Core.Services.Members.AdminMembersDirectoryService")
+                .GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            AdminMembersHubViewModel hub;
+            using (Server(disabled: false))
+            {
+                hub = await _host.Open<AdminMembersHubViewModel>();
+                var toggle = hub.Members[0].ToggleUserActivationCommand.ExecuteAsync();
+                await (await _host.WaitShown<GenericConfirmRemoveViewModel>()).ConfirmCommand.ExecuteAsync();
+                await toggle;
+            }
+
+            using (Server(disabled: true))
+            {
+                await hub.SearchCommand.ExecuteAsync("rossi");
+            }
+
+            Assert.True(hub.Members.Single().IsDisabled);
         }
 
         [Fact]

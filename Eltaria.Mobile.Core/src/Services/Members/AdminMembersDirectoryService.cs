@@ -56,7 +56,7 @@ internal class AdminMembersDirectoryService
 
     public AdminMembersDirectoryService()
     {
-        // Starts empty, so ClearCache does nothing until a list method has run on this instance.
+        // Starts empty: ClearCache also clears, by the root key, what earlier sessions stored.
         CacheKeysList = new List<string>();
     }
 
@@ -167,13 +167,15 @@ internal class AdminMembersDirectoryService
 
     #region Private
     /// <summary>
-    /// Clears only keys requested through this instance. The list itself is not emptied, so keys
-    /// stay recorded after clearing.
+    /// Clears the keys requested through this instance, then every entry under the root key,
+    /// those stored before a restart among them. The list itself is not emptied, so keys stay
+    /// recorded after clearing.
     /// </summary>
     private async Task ClearCache()
     {
         foreach (var couponKeys in CacheKeysList.ToList())
             await CacheService.Instance.ClearCacheAsync(couponKeys);
+        await CacheService.Instance.ClearCacheThatContainsKeys(new List<string> { RootCacheKey });
     }
     #endregion
 
