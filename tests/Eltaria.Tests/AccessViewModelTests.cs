@@ -2,6 +2,7 @@ using System.Net;
 using System.Text;
 using Eltaria.DataObject.ApiClients;
 using Eltaria.DataObject.AuthAndRegister;
+using Eltaria.DataObject.Mobile;
 using Eltaria.DataObject.User.AuthAndRegister;
 using Eltaria.DataObject.UserGroup;
 using Eltaria.Mobile.Client;
@@ -126,6 +127,25 @@ namespace Eltaria.Tests
             info.RemoveGroupCommand.Execute(first);
             Assert.Equal("Paris", Assert.Single(info.SelectedGroups).Name);
             Assert.True(info.IsAddButtonVisible);
+        }
+
+        [Fact]
+        public async Task IntegrityCheck_ARootedDeviceWhosePolicyIgnoresRoot_StillHasItsHarmfulAppsChecked()
+        {
+            ViewModelHost.Start();
+            MvxIoCProvider.Instance.RegisterSingleton<ISecurityClient>(new RootedDeviceWithAHarmfulApp());
+            var security = new SecurityService { CurrentIntegrityPolicy = new AppIntegrityPolicy { RootPolicy = AppIntegrityPolicyMode.Silent, HarmfulAppsPolicy = AppIntegrityPolicyMode.Lock } };
+
+            var result = await security.CanContinueOnCheckIntegrityAsync(true);
+
+            Assert.Equal((false, AppIntegrityPolicyMode.Lock), (result.IsDeviceSafe, result.IntegrityPolicyMode));
+        }
+
+        private sealed class RootedDeviceWithAHarmfulApp : ISecurityClient
+        {
+            public Task<SecurityCheckAppIntegrity> CheckIntegrityAsync() => Task.FromResult(new SecurityCheckAppIntegrity { IsValid = true, IsRooted = true });
+
+            public Task<SecurityCheckHarmfulAppsValidation> CheckHarmfulAppsAsync() => Task.FromResult(new SecurityCheckHarmfulAppsValidation { ErrorCode = SecurityErrorCode.AndroidHarmfulApp });
         }
     }
 

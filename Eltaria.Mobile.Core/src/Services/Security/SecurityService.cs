@@ -229,7 +229,7 @@ namespace Eltaria.Mobile.Core.Services.Security
                     switch (CurrentIntegrityPolicy.RootPolicy)
                     {
                         //Policy is not managing integrity
-                        case AppIntegrityPolicyMode.Silent: break;
+                        case AppIntegrityPolicyMode.Silent: DeviceIsSafe = true; break;
                         case AppIntegrityPolicyMode.Warning:
                             {
                                 _isFirstTimeAccessCheckedAndCanContinue = !_isUserIsConnected;
