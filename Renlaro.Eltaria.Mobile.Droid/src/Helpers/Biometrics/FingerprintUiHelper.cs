@@ -55,9 +55,9 @@ namespace Renlaro.Eltaria.Mobile.Droid.Helpers.Biometrics
             }
             catch (System.Exception ex)
             {
-                // A failure to start is reported as code 5 with an empty message. The callback
-                // therefore gets an error instead of an exception.
-                OnAuthenticationError(5, string.Empty);
+                // A failure to start is reported as code 1 (hardware unavailable) with an empty
+                // message. The callback therefore gets an error instead of an exception.
+                OnAuthenticationError(1, string.Empty);
                 AppLogger.Instance.TrackException(ex, null);
             }
         }
