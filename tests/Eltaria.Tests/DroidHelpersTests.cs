@@ -80,39 +80,20 @@ namespace Eltaria.Tests
         }
 
         [Fact]
-        public void Fingerprint_TooManyAttempts_AreReportedAsLockouts()
+        public void Fingerprint_AndroidsErrorCodes_AreReportedAsTheirErrors()
         {
             var callback = new FingerprintCallback();
             var helper = new FingerprintUiHelper(AndroidX.Core.Hardware.Fingerprint.FingerprintManagerCompat.From(new Android.Content.ContextWrapper(null)), callback);
 
-            // Android's codes: 7 a lockout for a while, 9 one until the device is unlocked otherwise.
+            // Android's codes: 7 a lockout for a while, 9 one until the device is unlocked otherwise,
+            // 5 the listen's cancellation signal cancelled (the screen pausing), 1 no hardware.
             helper.OnAuthenticationError(7, "Too many attempts. Try again later.");
             helper.OnAuthenticationError(9, "Too many attempts. Fingerprint sensor disabled.");
-
-            Assert.Equal(new[] { FingerprintAuthenticationResult.ErrorCode.Lockout, FingerprintAuthenticationResult.ErrorCode.LockoutPermanent }, callback.Errors);
-        }
-
-        [Fact]
-        public void Fingerprint_ListenCancelled_IsReportedAsCancelled()
-        {
-            var callback = new FingerprintCallback();
-            var helper = new FingerprintUiHelper(AndroidX.Core.Hardware.Fingerprint.FingerprintManagerCompat.From(new Android.Content.ContextWrapper(null)), callback);
-
-            // What Android sends once the listen's cancellation signal is cancelled (the screen pausing).
             helper.OnAuthenticationError(5, "Fingerprint operation canceled.");
-
-            Assert.Equal(new[] { FingerprintAuthenticationResult.ErrorCode.Cancelled }, callback.Errors);
-        }
-
-        [Fact]
-        public void Fingerprint_HardwareUnavailable_IsReportedAsSuch()
-        {
-            var callback = new FingerprintCallback();
-            var helper = new FingerprintUiHelper(AndroidX.Core.Hardware.Fingerprint.FingerprintManagerCompat.From(new Android.Content.ContextWrapper(null)), callback);
-
             helper.OnAuthenticationError(1, "Fingerprint hardware not available.");
 
-            Assert.Equal(new[] { FingerprintAuthenticationResult.ErrorCode.ErrorHwUnavailable }, callback.Errors);
+            Assert.Equal(new[] { FingerprintAuthenticationResult.ErrorCode.Lockout, FingerprintAuthenticationResult.ErrorCode.LockoutPermanent,
+                FingerprintAuthenticationResult.ErrorCode.Cancelled, FingerprintAuthenticationResult.ErrorCode.ErrorHwUnavailable }, callback.Errors);
         }
 
         private class FingerprintCallback : FingerprintUiHelper.ICallback
