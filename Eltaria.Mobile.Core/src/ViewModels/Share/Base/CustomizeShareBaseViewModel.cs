@@ -86,6 +86,12 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Base
             set => SetProperty(ref _selectedDisplayMode, value);
         }
 
+        /// <summary>
+        /// The mode the media paths send: the selected one, else the carousel, a share message's
+        /// default, when no mode is flagged Selected.
+        /// </summary>
+        protected MediasDisplayModeSdo DisplayModeToSend => SelectedDisplayMode?.DisplayMode ?? MediasDisplayModeSdo.CAROUSEL;
+
         string _userPicture;
         public string UserPicture
         {

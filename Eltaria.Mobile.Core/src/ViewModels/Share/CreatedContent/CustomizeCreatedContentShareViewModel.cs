@@ -345,7 +345,7 @@ public class
                 message = new ShareMessage(this, Post, TargetNetwork,
                     Comment, PostShareModePCL.Validate, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
                     PostLink, SelectedYammerGroup?.Id, null, ChannelId, CompanyPageId, medias,
-                    SelectedDisplayMode?.DisplayMode ?? MediasDisplayModeSdo.CAROUSEL, mentions:mentions, shareAISessionId: ShareAISessionId);
+                    DisplayModeToSend, mentions:mentions, shareAISessionId: ShareAISessionId);
             }
             else
             {
@@ -442,7 +442,7 @@ public class
                 message = new ShareMessage(this, Post, TargetNetwork,
                     Comment, PostShareModePCL.NOW, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
                     PostLink, SelectedYammerGroup?.Id, scheduleInfo, ChannelId, CompanyPageId, medias,
-                    SelectedDisplayMode?.DisplayMode ?? MediasDisplayModeSdo.CAROUSEL, mentions:mentions, shareAISessionId: ShareAISessionId);
+                    DisplayModeToSend, mentions:mentions, shareAISessionId: ShareAISessionId);
             }
             else
             {
@@ -508,7 +508,7 @@ public class
                 message = new ShareMessage(this, Post, TargetNetwork,
                     Comment, PostShareModePCL.ADD_TO_QUEUE, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
                     PostLink, SelectedYammerGroup?.Id, null, ChannelId, CompanyPageId, medias,
-                    SelectedDisplayMode?.DisplayMode ?? MediasDisplayModeSdo.CAROUSEL, mentions:mentions, timeZone: TimeZoneInfo.Local.DisplayName, shareAISessionId: ShareAISessionId);
+                    DisplayModeToSend, mentions:mentions, timeZone: TimeZoneInfo.Local.DisplayName, shareAISessionId: ShareAISessionId);
             }
             else
             {
@@ -733,7 +733,7 @@ public class
                 message = new ShareMessage(this, Post, TargetNetwork,
                     Comment, PostShareModePCL.Edit, IsCompanyTaglineChecked, false, _selectedDescription.PscId,
                     PostLink, SelectedYammerGroup?.Id, scheduleInfo, ChannelId, CompanyPageId, medias,
-                    SelectedDisplayMode?.DisplayMode ?? MediasDisplayModeSdo.CAROUSEL, mentions:mentions, shareAISessionId: ShareAISessionId);
+                    DisplayModeToSend, mentions:mentions, shareAISessionId: ShareAISessionId);
             }
             else
             {

@@ -276,7 +276,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                             channelId: this.ChannelId,
                             companyPage: this.CompanyPageId,
                             medias: totalMedias,
-                            displayMode: this.SelectedDisplayMode?.DisplayMode ?? MediasDisplayModeSdo.CAROUSEL,
+                            displayMode: this.DisplayModeToSend,
                             cmsCustomTitle: null, cmsCustomText: null, customImage: null, nativeVideoMediaId: null,
                             teamsShareTarget: null, mentions: userMentions, timeZone: null,
                             shareAISessionId: this.ShareAISessionId);
@@ -366,7 +366,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                     channelId: this.ChannelId,
                     companyPage: this.CompanyPageId,
                     medias: totalMedias,
-                    displayMode: this.SelectedDisplayMode?.DisplayMode ?? MediasDisplayModeSdo.CAROUSEL,
+                    displayMode: this.DisplayModeToSend,
                     cmsCustomTitle: null, cmsCustomText: null, customImage: null, nativeVideoMediaId: null,
                     teamsShareTarget: null, mentions: userMentions, timeZone: null,
                     shareAISessionId: this.ShareAISessionId);
@@ -452,7 +452,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                     channelId: this.ChannelId,
                     companyPage: this.CompanyPageId,
                     medias: totalMedias,
-                    displayMode: this.SelectedDisplayMode?.DisplayMode ?? MediasDisplayModeSdo.CAROUSEL,
+                    displayMode: this.DisplayModeToSend,
                     cmsCustomTitle: null, cmsCustomText: null, customImage: null, nativeVideoMediaId: null,
                     teamsShareTarget: null, mentions: userMentions, timeZone: TimeZoneInfo.Local.DisplayName,
                     shareAISessionId: this.ShareAISessionId);
@@ -560,7 +560,7 @@ public class CustomizeShareViewModel : CustomizeShareOldBaseViewModel<CustomizeS
                             channelId: this.ChannelId,
                             companyPage: this.CompanyPageId,
                             medias: totalMedias,
-                            displayMode: this.SelectedDisplayMode?.DisplayMode ?? MediasDisplayModeSdo.CAROUSEL,
+                            displayMode: this.DisplayModeToSend,
                             cmsCustomTitle: null, cmsCustomText: null, customImage: null, nativeVideoMediaId: null,
                             teamsShareTarget: null, mentions: userMentions, timeZone: null,
                             shareAISessionId: this.ShareAISessionId);
