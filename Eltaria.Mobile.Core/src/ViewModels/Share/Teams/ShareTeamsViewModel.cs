@@ -520,7 +520,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
                             PostShareModePCL.ShareForDelegators,
                             IsCompanyTaglineChecked, IsPostAsYourOwn, null, PostLink, null, scheduleInfo,
                             SocChannelId, CompanyPageId, medias,
-                            SelectedDisplayMode.DisplayMode, shareAISessionId: ShareAISessionId,
+                            DisplayModeToSend, shareAISessionId: ShareAISessionId,
                             teamsShareTarget: share);
 
                         await SubmitMessage(parameter, Nav.ViewModelFromType);
@@ -587,7 +587,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
                         PostShareModePCL.OnlyPostOnSocialNetwork,
                         IsCompanyTaglineChecked, IsPostAsYourOwn, null, PostLink, null, null, SocChannelId,
                         CompanyPageId, medias,
-                        SelectedDisplayMode.DisplayMode, shareAISessionId: ShareAISessionId, teamsShareTarget: share);
+                        DisplayModeToSend, shareAISessionId: ShareAISessionId, teamsShareTarget: share);
 
                     await SubmitMessage(parameter, Nav.ViewModelFromType);
 
@@ -650,7 +650,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
                     var parameter = new ShareMessage(this, Post, TargetNetwork, Comment,
                         PostShareModePCL.ADD_TO_QUEUE,
                         IsCompanyTaglineChecked, IsPostAsYourOwn, null, string.Empty, SelectedYammerGroup?.Id, null,
-                        SocChannelId, CompanyPageId, medias, SelectedDisplayMode.DisplayMode,
+                        SocChannelId, CompanyPageId, medias, DisplayModeToSend,
                         null, null, null, null, share, null, TimeZoneInfo.Local.DisplayName, ShareAISessionId);
 
                     await SubmitMessage(parameter, Nav.ViewModelFromType);
@@ -738,7 +738,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Teams
                             IsCompanyTaglineChecked, IsPostAsYourOwn, null, PostLink, null, scheduleInfo, ChannelId,
                             CompanyPageId,
                             medias,
-                            SelectedDisplayMode.DisplayMode, shareAISessionId: ShareAISessionId, teamsShareTarget: share);
+                            DisplayModeToSend, shareAISessionId: ShareAISessionId, teamsShareTarget: share);
 
                         await SubmitMessage(parameter, Nav.ViewModelFromType);
 

@@ -162,8 +162,8 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
                 {
                     this.MediaDisplayModes = shareMultipleOption.MediasDisplayModes;
 
-                    // The send paths that include medias read SelectedDisplayMode.DisplayMode, so
-                    // they rely on one mode being marked Selected here.
+                    // With no mode marked Selected, the send paths that include medias send the
+                    // carousel mode (DisplayModeToSend).
                     this.SelectedDisplayMode = this.MediaDisplayModes.FirstOrDefault(m => m.Selected);
                     // The media button appears only when there is a choice. For example, 2
                     // shareable medias show it, and 1 does not.
@@ -327,7 +327,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
                             ChannelId,
                             CompanyPageId,
                             medias,
-                            SelectedDisplayMode.DisplayMode,
+                            DisplayModeToSend,
                             null,
                             null,
                             null,
@@ -424,7 +424,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
                         ChannelId,
                         CompanyPageId,
                         medias,
-                        SelectedDisplayMode.DisplayMode,
+                        DisplayModeToSend,
                         null,
                         null,
                         null,
@@ -509,7 +509,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
                         ChannelId,
                         CompanyPageId,
                         medias,
-                        SelectedDisplayMode.DisplayMode,
+                        DisplayModeToSend,
                         null,
                         null,
                         null,
@@ -718,7 +718,7 @@ namespace Eltaria.Mobile.Core.ViewModels.Share.Twitter
                             ChannelId,
                             CompanyPageId,
                             medias,
-                            SelectedDisplayMode.DisplayMode,
+                            DisplayModeToSend,
                             null,
                             null,
                             null,
