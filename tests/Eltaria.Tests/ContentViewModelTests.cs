@@ -536,6 +536,7 @@ namespace Eltaria.Tests
                 await viewModel.Initialize();
                 viewModel.Content = "Plant a tree per sale";
                 Assert.False(viewModel.CanSend);
+                Assert.True(viewModel.SuggestChannelsViewModel.AreChannelsVisible);
 
                 viewModel.SuggestChannelsViewModel.SelectedChannels = new(viewModel.SuggestChannelsViewModel.AvailableChannels);
                 Assert.True(viewModel.CanSend);

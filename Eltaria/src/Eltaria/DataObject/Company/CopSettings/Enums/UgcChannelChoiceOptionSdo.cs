@@ -1,6 +1,6 @@
 namespace Eltaria.DataObject.Company.CopSettings.Enums;
 /// <summary>
-/// Values are explicit and contiguous from 0 to 5; RequiredChannelChoice is the default.
+/// Values are explicit and contiguous from 0 to 4; RequiredChannelChoice is the default.
 /// </summary>
 public enum UgcChannelChoiceOptionSdo
 {
@@ -8,6 +8,5 @@ public enum UgcChannelChoiceOptionSdo
   OptionalChannelChoice = 1,
   NoChannelChoice = 2,
   RequiredOneChannelChoice = 3,
-  OptionalOneChannelChoice = 4,
-  ReadonlyChannelChoice = 5
+  OptionalOneChannelChoice = 4
 }

@@ -8,18 +8,18 @@ namespace Eltaria.DataObject.Company.CopSettings.Enums
         }
 
         /// <summary>
-        /// Four values are editable, ReadonlyChannelChoice among them. The default,
-        /// RequiredChannelChoice, is not editable.
+        /// Four values are editable, the default RequiredChannelChoice among them. Only
+        /// NoChannelChoice is not.
         /// </summary>
         public static bool IsChannelEditable(this UgcChannelChoiceOptionSdo o)
         {
-            return o == UgcChannelChoiceOptionSdo.ReadonlyChannelChoice || o == UgcChannelChoiceOptionSdo.OptionalChannelChoice ||
+            return o == UgcChannelChoiceOptionSdo.RequiredChannelChoice || o == UgcChannelChoiceOptionSdo.OptionalChannelChoice ||
                 o == UgcChannelChoiceOptionSdo.RequiredOneChannelChoice || o == UgcChannelChoiceOptionSdo.OptionalOneChannelChoice;
         }
 
         public static bool IsChannelRequired(this UgcChannelChoiceOptionSdo o)
         {
-            return o == UgcChannelChoiceOptionSdo.ReadonlyChannelChoice || o == UgcChannelChoiceOptionSdo.RequiredOneChannelChoice;
+            return o == UgcChannelChoiceOptionSdo.RequiredChannelChoice || o == UgcChannelChoiceOptionSdo.RequiredOneChannelChoice;
         }
 
         /// <summary>
