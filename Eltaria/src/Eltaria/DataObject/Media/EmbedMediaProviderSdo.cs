@@ -10,7 +10,6 @@ namespace Eltaria.DataObject.Media
         Youtube,
         Eltaria,
         AzureVideo,
-        Brightcove,
-        None
+        Brightcove
     }
 }

@@ -34,16 +34,17 @@ namespace Eltaria.DataObject.Media
         }
 
         /// <summary>
-        /// None counts as live-capable, so a post without an embed provider passes this check.
+        /// Vimeo, the default, counts as live-capable, so a post without an embed provider passes
+        /// this check.
         /// </summary>
         public static bool CanBeLiveProvider(this EmbedMediaProviderSdo provider)
         {
-            return provider == EmbedMediaProviderSdo.Eltaria || provider == EmbedMediaProviderSdo.None || provider == EmbedMediaProviderSdo.AzureVideo;
+            return provider == EmbedMediaProviderSdo.Eltaria || provider == EmbedMediaProviderSdo.Vimeo || provider == EmbedMediaProviderSdo.AzureVideo;
         }
         public static bool IsVideoPlayerShareSupported(this EmbedMediaProviderSdo provider)
         {
-            // None also passes here, together with Youtube and Brightcove.
-            return provider == EmbedMediaProviderSdo.Youtube || provider == EmbedMediaProviderSdo.None || provider == EmbedMediaProviderSdo.Brightcove;
+            // Vimeo also passes here, together with Youtube and Brightcove.
+            return provider == EmbedMediaProviderSdo.Youtube || provider == EmbedMediaProviderSdo.Vimeo || provider == EmbedMediaProviderSdo.Brightcove;
         }
         public static bool IsAudioPlayerShareSupported(this EmbedMediaProviderSdo provider)
         {
@@ -203,8 +204,8 @@ namespace Eltaria.DataObject.Media
         }
 
         /// <summary>
-        /// Key of the account setting. Eltaria, Vimeo and Youtube share "userId". Unlisted
-        /// providers such as None throw NotImplementedException.
+        /// Key of the account setting. Eltaria, Vimeo and Youtube share "userId". An unlisted
+        /// value throws NotImplementedException.
         /// </summary>
         public static string GetAccountIdSettingKey(this EmbedMediaProviderSdo provider)
         {
@@ -229,7 +230,7 @@ namespace Eltaria.DataObject.Media
 
         /// <summary>
         /// Rank is the provider's index in the list, so a lower rank comes first. For news,
-        /// AzureVideo is 0 and Vimeo is 2. A provider not in the list, such as None, gives -1. Any
+        /// AzureVideo is 0 and Vimeo is 2. A provider not in the list gives -1. Any
         /// other post type ranks every provider 1, so they all tie.
         /// </summary>
         public static int GetOrderByPostSocType(this EmbedMediaProviderSdo provider, PostSocTypeSdo postSocType)
