@@ -14,7 +14,6 @@ namespace Eltaria.DataObject.User.ActivityMetrics
         TotalSocialAccountsLinked=5,
         IsAcceptingNotifications=6,
         TotalReads=7,
-        IsKycChecked=8,
         TotalBadges = 9,
         TotalShares=10,
         TotalArticleUgcAccepted=11,
@@ -43,6 +42,7 @@ namespace Eltaria.DataObject.User.ActivityMetrics
         TotalPrognosesWon = 30,
         TotalTreesPlanted = 31,
         TotalExternalClicks = 32,
-        IsKycCheckedAbortedKyc = 33
+        IsKycCheckedAbortedKyc = 33,
+        IsKycChecked = 34
     }
 }
