@@ -122,8 +122,8 @@ namespace Eltaria.Tests
             // As a post's channel tapped on another screen asks for it.
             EltariaMvxMessenger.Instance.Publish(new MvxChangeChannelActivationEvent(this, sports));
 
-            await ViewModelHost.Until(() => home.CurrentRequest?.ChannelId == sports && home.MoBlocksLoaded);
-            Assert.False(home.IsChangingChannel);
+            // The channel's posts may be shown before its load ends, so the flag is awaited with them.
+            await ViewModelHost.Until(() => home.CurrentRequest?.ChannelId == sports && home.MoBlocksLoaded && !home.IsChangingChannel);
             // The channel's tracking is answered before the test ends, so it is not sent again later.
             await Until(() => api.Body("Channels/PostChannelActivity"));
         }
